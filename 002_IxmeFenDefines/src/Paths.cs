@@ -1,0 +1,141 @@
+using System;
+using IxmeFen.Defines;
+
+public static class StringLngExt // hier stehen erweiterten Funktionen für Lng !
+{
+    public const string cITMsign ="§°§";
+    public const string cLNGsign = "¡";
+						
+    #region static Kultur-Funktionen
+
+    /// <summary>
+    /// holt den Text aus einem ¡-String so heraus, daß dieser mit der Kultur übereinstimmt.
+    /// ist der Text der Kultur leer, dann der erste nicht leere Text
+    /// </summary>
+    public static string GetTextCulture(this string lngField, ELngDisplay lngDisplay)
+    {
+        // Entries are split on "¡" with empty parts kept, so each position stays tied to its enum
+        // value; "A¡¡C" gives three entries and German (2) picks "C".
+        string[] lngArray = lngField.Split(new string[] { cLNGsign }, StringSplitOptions.None);
+        if (lngArray.Length-1 < lngDisplay.ToInt32())
+        { return string.Empty; }
+
+        string retV = lngArray[lngDisplay.ToInt32()];
+        // When the wanted language is blank, the first non-blank entry is used; if every entry is
+        // blank, the last entry is returned.
+        if (retV.IsBlank())
+        {
+            foreach (string vrt in lngArray)
+            {
+                retV = vrt;
+                if (retV.IsUsed()) break;
+            }
+        }
+        return retV;
+    }
+
+    public static string SetTextCulture(this string lngField,  ELngDisplay lngDisplay, string vrtField)
+    {
+        if (lngField is null)
+        {
+            // With no existing field, an array just long enough for this language is built; Join
+            // turns the unset earlier slots into empty texts.
+            string[] lngCaptionsX = new string[lngDisplay.ToInt32()+1];
+            lngCaptionsX[lngDisplay.ToInt32()] = vrtField;
+            return StringLngExt.JoinTextCulture(lngCaptionsX);
+                         
+        }
+
+        string[] lngCaptions = lngField.Split(new string[] { cLNGsign }, StringSplitOptions.None);
+        // A field shorter than the wanted index is grown, copying old entries and padding with
+        // empty slots, e.g. "A¡B" with Italian (4) becomes "A¡B¡¡X".
+        if (lngCaptions.Length - 1 < lngDisplay.ToInt32())
+        {
+            string[] lngCaptionsV = new string[lngDisplay.ToInt32()+1];
+            for (int iii = 0; iii < lngCaptions.Length; iii++)
+            {
+                lngCaptionsV[iii] = lngCaptions[iii];
+            }
+            lngCaptionsV[lngDisplay.ToInt32()] = vrtField;
+            lngCaptions = lngCaptionsV;
+            return StringLngExt.JoinTextCulture(lngCaptions);
+        }
+
+        lngCaptions[lngDisplay.ToInt32()] = vrtField;
+        return StringLngExt.JoinTextCulture(lngCaptions);
+    }
+    public static string JoinTextCulture(params string[] lngCaptions)
+    {
+        string retV = string.Join(cLNGsign, lngCaptions);
+        return retV;
+    }
+    #endregion
+
+}
+
+namespace IxmeFen.Defines // holder der Enumerationen usw
+{
+    /// <summary>
+    /// Enum values are positions in the "¡" string, so renumbering them moves every stored text.
+    /// </summary>
+    public enum ELngDisplay
+    {
+        None = 0,
+        English = 1,
+        German = 2,
+        French = 3,
+        Italian = 4,
+    }
+}
+namespace IxmeFen.Network
+{
+	using System.Net;
+	using System.Net.Sockets;
+	
+    public class NetworkHelper
+	{
+	
+    /// <summary>
+    /// ermitteln der IP des Hosts. notfalls localhost
+    /// </summary>
+    public static string ResolveMachineIP(string hostName = "localhost")
+    {
+      string retV = "localhost";
+
+      string ip = string.Empty;
+      string ipV6 = string.Empty;
+      try
+      {
+
+        // Backslashes are stripped so a name like "\\host" resolves; "localhost" becomes empty so
+        // the local machine's own addresses are listed.
+        hostName = hostName.Replace("\\", "");
+        if (hostName.Equals("localhost"))
+        {
+          hostName = string.Empty;
+        }
+
+        foreach (IPAddress ipa in Dns.GetHostEntry(hostName).AddressList)
+        {
+          if (ip.IsBlank() && ipa.AddressFamily == AddressFamily.InterNetwork)
+          {
+            ip = ipa.ToString();
+          }
+
+          if (ipV6.IsBlank() && ipa.AddressFamily == AddressFamily.InterNetworkV6)
+          {
+            // IPv6 is bracketed so it can be joined with a port.
+            ipV6 = $"[{ipa.ToString()}]";
+          }
+        }
+
+        // IPv4 wins over IPv6; with neither, or on any lookup failure, "localhost" is returned.
+        retV = ip.IsUsed() ? ip : ipV6.IsUsed() ? ipV6 : "localhost";
+
+      }
+      catch { }
+
+      return retV;
+    }
+	}
+}

@@ -1,0 +1,15 @@
+namespace IxmeFen.Defines
+{
+    /// <summary>
+    /// Values are sparse codes, so do not renumber them.
+    /// </summary>
+    public enum EConfession : byte
+    {
+        None = 0,
+        Evangelic = 2,
+        RomanCatholic = 3,
+        ChristCatholic = 4,
+        Judaism = 7,
+        Other = 99
+    }
+}

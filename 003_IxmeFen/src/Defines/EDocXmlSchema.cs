@@ -1,0 +1,16 @@
+using System;
+
+namespace IxmeFen.Defines
+{
+    /// <summary>
+    /// Flags may be combined.
+    /// </summary>
+    [Flags]
+    public enum EDocXmlSchema : uint
+    {
+        None = 0,
+
+        SalState = 0x01,
+        TaxValor = 0x02,
+    }
+}

@@ -1,0 +1,12 @@
+namespace IxmeFen.Defines
+{
+    /// <summary>
+    /// Server-side execute commands.
+    /// </summary>
+    public enum EExecuteCmdType
+    {
+        None = 0,
+        LicenseUpdate = 1,
+        SalaryDefaults = 2,
+    }
+}

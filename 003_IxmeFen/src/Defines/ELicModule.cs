@@ -1,0 +1,12 @@
+namespace IxmeFen.Defines
+{
+    /// <summary>
+    /// Licensed modules.
+    /// </summary>
+    public enum ELicModule : byte
+    {
+        None = 0,
+        Taxation = 1,
+        Salary = 2
+    }
+}

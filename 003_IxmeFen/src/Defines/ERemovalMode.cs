@@ -1,0 +1,10 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// The numbering starts at 1, so a default zero value is not a valid mode.
+/// </summary>
+public enum ERemovalMode
+{
+    QueryRemove = 1,
+    CheckRemove = 2,
+    FinalRemove = 3
+}

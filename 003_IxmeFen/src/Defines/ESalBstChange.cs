@@ -1,0 +1,10 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "None", "Raise", "Lower",
+/// </summary>
+public enum ESalBstChange : byte
+{
+    None,
+    Raise,
+    Lower
+}

@@ -1,0 +1,9 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "Children", "Vocatial"
+/// </summary>
+public enum ESalFAKType : byte
+{
+    Children,
+    Education
+}

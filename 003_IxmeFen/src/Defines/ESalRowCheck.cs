@@ -1,0 +1,10 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "None", "Limit Min", "Limit Max"
+/// </summary>
+public enum ESalRowCheck : byte
+{
+    None,
+    Min,
+    Max
+}

@@ -1,0 +1,11 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "Count", "Unit", "Rate", "Value"
+/// </summary>
+public enum ESalRowColumn
+{
+    Count,
+    Unit,
+    Rate,
+    Value
+}

@@ -1,0 +1,11 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// 'None', 'Usage', 'Forward', 'Initial'
+/// </summary>
+public enum ESalYFwdMode : byte
+{
+    None,
+    UseSpecificMonth,
+    CopyYearStructure,
+    FinishUsage
+}

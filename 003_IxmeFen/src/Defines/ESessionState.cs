@@ -1,0 +1,10 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "None", "Valid", "TAN Required"
+/// </summary>
+public enum ESessionState : byte
+{
+    None,
+    Valid,
+    TanRequired
+}

@@ -1,0 +1,12 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "None", "Client", "Proxy", "Catalog Service"
+/// </summary>
+public enum ESessionType : byte
+{
+    None,
+    Client,
+    Proxy,
+    Catalog,
+    Service
+}

@@ -1,0 +1,10 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "None", "Mail", "Mobile"
+/// </summary>
+public enum ESysLogin : byte
+{
+    None,
+    Mail,
+    Mobile
+}

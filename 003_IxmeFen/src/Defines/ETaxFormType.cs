@@ -1,0 +1,10 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// Byte-backed. None is zero.
+/// </summary>
+public enum ETaxFormType : byte
+{
+    None,
+    Natural,
+    Legal
+}

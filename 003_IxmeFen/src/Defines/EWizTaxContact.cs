@@ -1,0 +1,11 @@
+namespace IxmeFen.Defines;
+/// <summary>
+/// "Start", "Persons", "Addresses"
+/// </summary>
+public enum EWizTaxContact
+{
+    Start,
+    Person,
+    Address,
+    Assignment,
+}

@@ -1,0 +1,5 @@
+namespace IxmeFen.Messaging;
+interface IClientCmd
+{
+    void Execute(MsgEnvelope msgEnvelope);
+}

@@ -1,0 +1,58 @@
+using System;
+
+using IxmeFen.Config;
+using IxmeFen.Defines;
+using IxmeFen.Exceptions;
+using IxmeFen.Logging;
+using IxmeFen.Messaging;
+using IxmeFen.Model;
+using IxmeFen.Objects;
+using IxmeFen.Service;
+using IxmeFen.WebSockets;
+
+namespace IxmeFen.Messaging
+{
+    public class ServerCmdStore : IServerCmd
+    {
+        private IAppService m_appService;
+        private IWsSession m_wsSession;
+        private ObjStore m_objStore;
+
+        private ObjStorage ObjStorage { get { return m_appService.ObjStorage; } }
+        private Data.DataStoreMgr DataStoreMgr { get { return m_appService.DataStoreMgr; } }
+
+        public void Execute(IAppService appService, IWsSession wsSession, MsgEnvelope msgEnvelope)
+        {
+            m_appService = appService;
+            m_wsSession = wsSession;
+            m_sessionId = wsSession.SessionId;
+            m_storeId = msgEnvelope.StoreId;
+            m_syncId = msgEnvelope.SyncId;
+            m_objStore = ObjStorage.GetStore(m_storeId);
+            if (m_objStore != null)
+            {
+                switch (msgEnvelope.Content)
+                {
+                    case EMsgContent.ListStoreRequest:
+                        ProcessStoreListResponse(new MsgBagStore(msgEnvelope.Buffer));
+                        break;
+                    case EMsgContent.ListStoreResponse:
+                        ProcessStoreListRequest(new MsgBagBinary(msgEnvelope.Buffer));
+                        break;
+                }
+            }
+        }
+
+        private void ProcessStoreListResponse(MsgBagStore msgBagStore)
+        {
+        }
+
+        private void ProcessStoreListRequest(MsgBagBinary msgBagBinary)
+        {
+        }
+
+        private Guid m_storeId = Guid.Empty;
+        private Guid m_sessionId = Guid.Empty;
+        private Guid m_syncId = Guid.Empty;
+    }
+}

@@ -1,0 +1,13 @@
+namespace IxmeFen.ICT {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.ech.ch/xmlns/eCH-0097/4")]
+    public enum uidOrganisationIdCategorieType {
+        
+        CHE,
+        
+        ADM,
+    }
+}

@@ -1,0 +1,770 @@
+using IxmeFen.Defines;
+using IxmeFen.Events;
+using IxmeFen.TaxDefines;
+using IxmeFen.Value;
+using System;
+
+namespace IxmeFen.WpfTax;
+
+/// <summary>
+/// One property line of the return: keeps rent, cost, profit, tax-value, business-valuation and
+/// mortgage figures linked to its own rent, cost and mortgage sub-tables, and keeps the country
+/// code in step with country and canton.
+/// </summary>
+public class TLine_CHN_EST : TblLine
+{
+    private ITaxCell<EOwnType_ZHN_EST> m_cellCode;
+
+    private ITaxCell<ECountry> m_cellCountry;
+
+    private ITaxCell<string> m_cellCtryCode;
+
+    private ITaxCell<ValBool> m_cellForeign;
+
+    private ITaxCell<EAdm1CH> m_cellCanton;
+
+    private ITaxCell<EBizForm_ZHN_EST> m_cellBizForm;
+
+    private ITaxCell<ETaxAccSource> m_cellValSource;
+
+    private ITaxCell<ValBool> m_cellIsDirect;
+
+    private ITaxCell<ValBool> m_cellIsRentSelf;
+
+    private ITaxCell<ValBool> m_cellIsCostFlat;
+
+    private ITaxCell<ValBool> m_cellIsCostPrint;
+
+    private ITaxCell<ValBool> m_cellIsBought;
+
+    private ITaxCell<ValBool> m_cellIsSold;
+
+    public ITaxCell<EOwnType_ZHN_EST> CellCode
+    {
+        get
+        {
+            return GetColValCell(ref m_cellCode, ECol_CHN_EST.Code);
+        }
+    }
+
+    public ITaxCell<ECountry> CellCountry
+    {
+        get
+        {
+            return GetColValCell(ref m_cellCountry, ECol_CHN_EST.Country);
+        }
+    }
+
+    public ITaxCell<string> CellCtryCode
+    {
+        get
+        {
+            return GetColValCell(ref m_cellCtryCode, ECol_CHN_EST.CtryCode);
+        }
+    }
+
+    public ITaxCell<ValBool> CellForeign => GetColValCell(ref m_cellForeign, ECol_CHN_EST.Foreign);
+
+    public ITaxCell<EAdm1CH> CellCanton => GetColValCell(ref m_cellCanton, ECol_CHN_EST.Canton);
+
+    public ITaxCell<EBizForm_ZHN_EST> CellBizForm
+    {
+        get
+        {
+            return GetColValCell(ref m_cellBizForm, ECol_CHN_EST.BizForm);
+        }
+    }
+
+    public ITaxCell<ETaxAccSource> CellValSource
+    {
+        get
+        {
+            return GetColValCell(ref m_cellValSource, ECol_CHN_EST.ValSource);
+        }
+    }
+
+    public ITaxCell<ValBool> CellIsDirect
+    {
+        get
+        {
+            return GetColValCell(ref m_cellIsDirect, ECol_CHN_EST.IsDirect);
+        }
+    }
+
+    public ITaxCell<ValBool> CellIsRentSelf
+    {
+        get
+        {
+            return GetColValCell(ref m_cellIsRentSelf, ECol_CHN_EST.IsRentSelf);
+        }
+    }
+
+    public ITaxCell<ValBool> CellIsCostFlat
+    {
+        get
+        {
+            return GetColValCell(ref m_cellIsCostFlat, ECol_CHN_EST.IsCostFlat);
+        }
+    }
+
+    public ITaxCell<ValBool> CellIsCostPrint
+    {
+        get
+        {
+            return GetColValCell(ref m_cellIsCostPrint, ECol_CHN_EST.IsCostPrint);
+        }
+    }
+
+    public ITaxCell<ValBool> CellIsBought
+    {
+        get
+        {
+            return GetColValCell(ref m_cellIsBought, ECol_CHN_EST.IsBought);
+        }
+    }
+
+    public ITaxCell<ValBool> CellIsSold
+    {
+        get
+        {
+            return GetColValCell(ref m_cellIsSold, ECol_CHN_EST.IsSold);
+        }
+    }
+
+    public TaxData TaxData
+    {
+        get
+        {
+            return Calc.TaxData;
+        }
+    }
+
+    private ETaxEstateInput m_estateInput = ETaxEstateInput.Detail;
+
+    public TLine_CHN_EST()
+    {
+    }
+
+    /// <summary>
+    /// Wires every derived cell of the line to its inputs and to the sub-table totals for the same
+    /// data row. Handlers are registered last, so the initial values set here do not pass through
+    /// them. ShutLineFunc must remove each handler that is added here.
+    /// </summary>
+    public override void InitLineFunc()
+    {
+        TaxData taxData = Calc.TaxData;
+        int taxYear = taxData.TaxYear;
+        EAdm1CH taxCanton = taxData.TaxCanton;
+        TblView view = taxData.Tbl[ETblZHN.TblESTRENT].View[DatRow];
+        TblView view2 = taxData.Tbl[ETblZHN.TblESTCOST].View[DatRow];
+        TblView view3 = taxData.Tbl[ETblZHN.TblESTMORG].View[DatRow];
+        ITaxCell taxCell = view.Tot[ECol_CHN_ESTrent.Private];
+        ITaxCell taxCell2 = view.Tot[ECol_CHN_ESTrent.Trade];
+        ITaxCell taxCell3 = view2.GTot[ECol_CHN_ESTcost.Deduct];
+        // The cell is fetched only so it exists before the calculations below refer to it through
+        // CellCode.
+        _ = GetColValCell(ECol_CHN_EST.Code);
+        ITaxCell taxCell4 = GetColValCell(ECol_CHN_EST.Zip);
+        ITaxCell taxCell5 = GetColValCell(ECol_CHN_EST.City);
+        ITaxCell taxCell6 = GetColValCell(ECol_CHN_EST.Street);
+        ITaxCell taxCell7 = GetColValCell(ECol_CHN_EST.Place);
+        ITaxCell taxCell8 = GetColValCell(ECol_CHN_EST.IsRentSelf);
+        ITaxCell taxCell9 = GetColValCell(ECol_CHN_EST.BrtRentSelf);
+        ITaxCell taxCell10 = GetColValCell(ECol_CHN_EST.SubRentSelf);
+        ITaxCell taxCell11 = GetColValCell(ECol_CHN_EST.RedRentSelf);
+        ITaxCell taxCell12 = GetColValCell(ECol_CHN_EST.NetRentSelf);
+        ITaxCell taxCell13 = GetColValCell(ECol_CHN_EST.TotRentAppt);
+        ITaxCell taxCell14 = GetColValCell(ECol_CHN_EST.AccRentPrivate);
+        ITaxCell taxCell15 = GetColValCell(ECol_CHN_EST.SumRentPrivate);
+        ITaxCell taxCell16 = GetColValCell(ECol_CHN_EST.AccRentTrade);
+        ITaxCell taxCell17 = GetColValCell(ECol_CHN_EST.SumRentTrade);
+        ITaxCell taxCell18 = GetColValCell(ECol_CHN_EST.SumRentOther);
+        ITaxCell taxCell19 = GetColValCell(ECol_CHN_EST.TotRent);
+        ITaxCell taxCell20 = GetColValCell(ECol_CHN_EST.IsCostFlat);
+        ITaxCell taxCell21 = GetColValCell(ECol_CHN_EST.SumCostFlat);
+        ITaxCell taxCell22 = GetColValCell(ECol_CHN_EST.AccCostReal);
+        ITaxCell taxCell23 = GetColValCell(ECol_CHN_EST.SumCostReal);
+        ITaxCell taxCell24 = GetColValCell(ECol_CHN_EST.TotCost);
+        ITaxCell taxCell25 = GetColValCell(ECol_CHN_EST.TotProfit);
+        ITaxCell taxCell26 = GetColValCell(ECol_CHN_EST.IsFarming);
+        _ = GetColValCell(ECol_CHN_EST.IsCostPrint);
+        ITaxCell taxCell27 = GetColValCell(ECol_CHN_EST.EdtSimple);
+        ITaxCell taxCell28 = GetColValCell(ECol_CHN_EST.SumSimple);
+        ITaxCell taxCell29 = GetColValCell(ECol_CHN_EST.ValSimple);
+        ITaxCell taxCell30 = GetColValCell(ECol_CHN_EST.ValMarket);
+        ITaxCell taxCell31 = GetColValCell(ECol_CHN_EST.DateBuy);
+        ITaxCell taxCell32 = GetColValCell(ECol_CHN_EST.DateSale);
+        ITaxCell taxCell33 = GetColValCell(ECol_CHN_EST.TaxValSrc);
+        ITaxCell taxCell34 = GetColValCell(ECol_CHN_EST.RepPrcSrc);
+        ITaxCell taxCell35 = GetColValCell(ECol_CHN_EST.RepValSrc);
+        ITaxCell taxCell36 = GetColValCell(ECol_CHN_EST.RepPrcMain);
+        ITaxCell taxCell37 = GetColValCell(ECol_CHN_EST.TaxValMain);
+        ITaxCell taxCell38 = GetColValCell(ECol_CHN_EST.RepValDiff);
+        ITaxCell taxCell39 = GetColValCell(ECol_CHN_EST.MorgAmount);
+        ITaxCell taxCell40 = GetColValCell(ECol_CHN_EST.MorgInterest);
+        ITaxCell taxCell41 = GetColValCell(ECol_CHN_EST.BizValStart);
+        ITaxCell taxCell42 = GetColValCell(ECol_CHN_EST.BizValIncrease);
+        ITaxCell taxCell43 = GetColValCell(ECol_CHN_EST.BizValDecrease);
+        ITaxCell taxCell44 = GetColValCell(ECol_CHN_EST.BizValBrt);
+        ITaxCell taxCell45 = GetColValCell(ECol_CHN_EST.BizValOff);
+        ITaxCell taxCell46 = GetColValCell(ECol_CHN_EST.BizPrcOff);
+        ITaxCell taxCell47 = GetColValCell(ECol_CHN_EST.BizValNet);
+        ITaxCell taxCell48 = GetColValCell(ECol_CHN_EST.BizTaxValDiff);
+        ITaxCell taxCell49 = GetColValCell(ECol_CHN_EST.BizTaxValSrc);
+        decimal reppercentage = TaxConstants.GetRepVal(taxYear, taxCanton, false);
+        decimal chnCostFlatRate = TaxConstants.GetCommon(ETaxConst.EstCostFlatRate, taxYear);
+        decimal chnProfitRate = TaxConstants.GetCommon(ETaxConst.EstValProfitPrc, taxYear);
+        taxCell7.SetCalcFunc(false, CalcTitleName).UseCells(taxCell4,taxCell5,taxCell6);
+        taxCell9.AddTotSum(taxCell12,taxCell10,taxCell11);
+        // With input as the value source, private rent comes from the line's own accounting cell.
+        // Otherwise it comes from the rent sub-table total. Trade rent below works the same way.
+        taxCell15.SetCndVal(false, CellValSource, ETaxValCheck.Equal, ETaxAccSource.Input.ToInt32(), taxCell14, taxCell);
+        taxCell17.SetCndVal(false, CellValSource, ETaxValCheck.Equal, ETaxAccSource.Input.ToInt32(), taxCell16, taxCell2);
+        taxCell18.AddTotSum(taxCell15,taxCell17);
+        taxCell13.AddTotSum(taxCell12,taxCell15);
+        taxCell19.AddTotSum(taxCell12,taxCell18);
+        // Actual costs come from the accounting cell only for an accounting source; otherwise they
+        // come from the deductible total of the cost sub-table.
+        taxCell23.SetCalcFunc(false, CalcCostReal).UseCells(CellValSource,taxCell22,taxCell3);
+        taxCell21.SetCalcFunc(true, CalcCostFlat, chnCostFlatRate).UseCells(taxCell12,taxCell10,taxCell11,taxCell15,taxCell17);
+        taxCell20.SetCalcFunc(false, CalcIsCostFlat).UseCells(taxCell21,taxCell23);
+        // The cost total takes the larger of flat-rate and actual costs. CalcIsCostFlat marks flat
+        // rate only when it is strictly larger, so a tie counts as actual costs.
+        taxCell24.SetCmpMax(false, taxCell21,taxCell23);
+        taxCell25.AddTotSum(taxCell19);
+        taxCell25.SubTotSum(taxCell24);
+        taxCell28.SetCalcFunc(false, CalcValProfit, chnProfitRate).UseCells(taxCell8,taxCell30,taxCell27,taxCell19);
+        taxCell29.AddTotSum(taxCell27);
+        taxCell33.SetCalcFunc(true, CalcTaxValSrc).UseCells(CellCode,taxCell30,taxCell29,taxCell49);
+        taxCell34.SetCalcFunc(true, TaxHelper.GetRepPercentage).UseCells(CellCountry,CellCanton,taxCell26);
+        // The apportioned value is the percentage times the source tax value divided by 100.
+        taxCell35.SetMltVal(true, taxCell34, taxCell33, 0.01m);
+        taxCell36.SetCalcFunc(true, TaxHelper.GetRepMainValue, reppercentage).UseCells(taxCell34,taxCell26,CellCountry);
+        taxCell37.SetCalcFunc(true, CalcTaxValueMain).UseCells(taxCell35,taxCell34,taxCell33,taxCell36);
+        taxCell38.AddTotSum(taxCell37);
+        taxCell38.SubTotSum(taxCell33);
+        taxCell44.AddTotSum(taxCell41,taxCell42);
+        taxCell44.SubTotSum(taxCell43);
+        // The depreciation percentage is the amount written off relative to the gross business
+        // value, scaled by 100.
+        taxCell46.SetDivVal(false, taxCell45, taxCell44, 100.0m);
+        taxCell47.AddTotSum(taxCell44);
+        taxCell47.SubTotSum(taxCell45);
+        taxCell48.SetCalcFunc(false, CalcTaxTaxValDiff).UseCells(taxCell49,taxCell47);
+        CellIsBought.SetCalcFunc(false, CalcBuySaleYear).UseCells(taxCell31);
+        CellIsSold.SetCalcFunc(false, CalcBuySaleYear).UseCells(taxCell32);
+        taxCell39.AddRefSum(false, view3.Tot[ECol_CHN_DBT.Amount]);
+        taxCell40.AddRefSum(false, view3.Tot[ECol_CHN_DBT.Interest]);
+        CellCountry.InitValue(ECountry.Schweiz, bAddUndo: true);
+        CellValSource.InitValue(ETaxAccSource.Input, bAddUndo: true);
+        // Direct entry simply mirrors whether the value source is input.
+        CellIsDirect.SetCndVal(false, CellValSource, ETaxValCheck.Equal, ETaxAccSource.Input.ToInt32(), ValBool.True, ValBool.False);
+        CellCanton.ValueChanged.AddHandler(OnCanton_ValueChanged);
+        CellCountry.ValueChanged.AddHandler(OnCountry_ValueChanged);
+        CellForeign.ValueChanged.AddHandler(OnForeign_ValueChanged);
+        CellCode.ValueChanged.AddHandler(OnCode_ValueChanged);
+        CellBizForm.ValueChanged.AddHandler(OnCode_ValueChanged);
+        CellValSource.ValueChanged.AddHandler(OnValSource_ValueChanged);
+    }
+
+    /// <summary>
+    /// Unhooks exactly the handlers added in InitLineFunc and drops the cached cells, so the next
+    /// getter call fetches them again.
+    /// </summary>
+    public override void ShutLineFunc()
+    {
+        CellCanton.ValueChanged.DelHandler(OnCanton_ValueChanged);
+        CellCountry.ValueChanged.DelHandler(OnCountry_ValueChanged);
+        CellForeign.ValueChanged.DelHandler(OnForeign_ValueChanged);
+        CellCode.ValueChanged.DelHandler(OnCode_ValueChanged);
+        CellBizForm.ValueChanged.DelHandler(OnCode_ValueChanged);
+        CellValSource.ValueChanged.DelHandler(OnValSource_ValueChanged);
+        m_cellCode = null;
+        m_cellCountry = null;
+        m_cellCtryCode = null;
+        m_cellForeign = null;
+        m_cellCanton = null;
+        m_cellBizForm = null;
+        m_cellValSource = null;
+        m_cellIsDirect = null;
+        m_cellIsRentSelf = null;
+        m_cellIsCostFlat = null;
+        m_cellIsCostPrint = null;
+        m_cellIsBought = null;
+        m_cellIsSold = null;
+    }
+
+    protected override void EnterLineEdit()
+    {
+        base.EnterLineEdit();
+    }
+
+    protected override void ExitLineEdit()
+    {
+        base.ExitLineEdit();
+    }
+
+    public override void ShutLine()
+    {
+        // Only an active line holds sub-table rows for its data row. Clearing them here stops a
+        // removed property from feeding the return through the rent, cost and mortgage totals.
+        if (IsActive)
+        {
+            EstateInput = ETaxEstateInput.None;
+            TaxData taxData = Calc.TaxData;
+            taxData.Tbl[ETblZHN.TblESTRENT].View[DatRow].Calc.ClearValues();
+            taxData.Tbl[ETblZHN.TblESTCOST].View[DatRow].Calc.ClearValues();
+            taxData.Tbl[ETblZHN.TblESTMORG].View[DatRow].Calc.ClearValues();
+        }
+        base.ShutLine();
+    }
+
+    public override void RecalcValues()
+    {
+        if (IsActive)
+        {
+            // The country code is not stored by any calculation, so it is rebuilt on each
+            // recalculation.
+            SetCountryCode(CellCountry.GetValue());
+        }
+        base.RecalcValues();
+    }
+
+    protected override string GetLineDisplay()
+    {
+        if (TblRow == 0)
+        {
+            return "Ste";
+        }
+        return TblRow.ToString();
+    }
+
+    private void OnCanton_ValueChanged(object sender, ValueChangedArgs e)
+    {
+        // While the data is suspended, for example during bulk loading, the dependent cells are
+        // left alone. The same guard appears in every handler.
+        if (TaxData.IsSuspended)
+        {
+            return;
+        }
+        if (string.Equals(e.PropertyName, "EditValue"))
+        {
+            SetCountryCode(CellCountry.GetValue());
+        }
+    }
+
+    private void OnCountry_ValueChanged(object sender, ValueChangedArgs e)
+    {
+        if (TaxData.IsSuspended)
+        {
+            return;
+        }
+        if (string.Equals(e.PropertyName, "EditValue"))
+        {
+            ECountry eCountry = (ECountry)e.NewValue;
+            if (eCountry != ECountry.Schweiz)
+            {
+                // A canton is only meaningful in Switzerland, so it is reset when another country
+                // is chosen.
+                CellCanton.SetValue(EAdm1CH.N);
+            }
+            SetCountryCode(eCountry);
+        }
+    }
+
+    private void OnForeign_ValueChanged(object sender, ValueChangedArgs e)
+    {
+        if (TaxData.IsSuspended)
+        {
+            return;
+        }
+        if (string.Equals(e.PropertyName, "EditValue"))
+        {
+            if ((ValBool)e.NewValue)
+            {
+                SetCountryCode(CellCountry.GetValue());
+            }
+            else
+            {
+                // Clearing the foreign flag moves the property back to Switzerland, which then
+                // runs the country handler.
+                CellCountry.SetValue(ECountry.Schweiz);
+            }
+        }
+    }
+
+    private void OnCode_ValueChanged(object sender, ValueChangedArgs e)
+    {
+        if (TaxData.IsSuspended)
+        {
+            return;
+        }
+        if (string.Equals(e.PropertyName, "EditValue"))
+        {
+            EOwnType_ZHN_EST value = CellCode.GetValue();
+            EBizForm_ZHN_EST value2 = CellBizForm.GetValue();
+            // For a business property with a business form chosen, the simple value is cleared.
+            // For the two SteAV forms the market value takes the business tax value; for any other
+            // form it is cleared.
+            if (value == EOwnType_ZHN_EST.Business && (int)value2 > 0)
+            {
+                ITaxCell cellEdit = GetColValCell(ECol_CHN_EST.EdtSimple);
+                ITaxCell cellMarket = GetColValCell(ECol_CHN_EST.ValMarket);
+                ITaxCell cellBizTaxVal = GetColValCell(ECol_CHN_EST.BizTaxValSrc);
+                if (value2.IsAnyOf(EBizForm_ZHN_EST.SteAV_P1, EBizForm_ZHN_EST.SteAV_P2))
+                {
+                    cellEdit?.ClearValue();
+                    cellMarket.SetTaxVal(cellBizTaxVal?.GetTaxVal());
+                }
+                else
+                {
+                    cellEdit?.ClearValue();
+                    cellMarket?.ClearValue();
+                }
+            }
+            // These list flags depend on the ownership type, so bound views have to re-read them.
+            RaisePropChanged("IsRentList");
+            RaisePropChanged("IsCostList");
+            RaisePropChanged("IsMorgList");
+        }
+    }
+
+    private void OnValSource_ValueChanged(object sender, ValueChangedArgs e)
+    {
+        if (TaxData.IsSuspended)
+        {
+            return;
+        }
+        if (string.Equals(e.PropertyName, "EditValue"))
+        {
+            RaisePropChanged("HasAccounting");
+            RaisePropChanged("IsRentList");
+            RaisePropChanged("IsCostList");
+            RaisePropChanged("IsMorgList");
+        }
+    }
+
+    public ETaxEstateInput EstateInput
+    {
+        get
+        {
+            return m_estateInput;
+        }
+        set
+        {
+            SetPropChanged(ref m_estateInput, value, null, "EstateInput");
+        }
+    }
+
+    public bool HasAccounting
+    {
+        get
+        {
+            ITaxCell<ETaxAccSource> cellValSource = CellValSource;
+            if (cellValSource != null)
+            {
+                return cellValSource.GetValue() == ETaxAccSource.Accounting;
+            }
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// The rent list is only shown for private property whose values are entered directly rather
+    /// than taken from accounting. IsCostList follows the same rule.
+    /// </summary>
+    public bool IsRentList
+    {
+        get
+        {
+            bool result;
+            if (CellCode != null)
+            {
+                result = CellCode.GetValue() == EOwnType_ZHN_EST.Private;
+            }
+            else
+            {
+                result = false;
+            }
+            if (result)
+            {
+                ITaxCell<ETaxAccSource> cellValSource = CellValSource;
+                if (cellValSource != null)
+                {
+                    return cellValSource.GetValue() == ETaxAccSource.Input;
+                }
+                return false;
+            }
+            return false;
+        }
+    }
+
+    public bool IsCostList
+    {
+        get
+        {
+            bool result;
+            if (CellCode != null)
+            {
+                result = CellCode.GetValue() == EOwnType_ZHN_EST.Private;
+            }
+            else
+            {
+                result = false;
+            }
+            if (result)
+            {
+                ITaxCell<ETaxAccSource> cellValSource = CellValSource;
+                if (cellValSource != null)
+                {
+                    return cellValSource.GetValue() == ETaxAccSource.Input;
+                }
+                return false;
+            }
+            return false;
+        }
+    }
+
+    public bool IsMorgList
+    {
+        get
+        {
+            ITaxCell<EOwnType_ZHN_EST> cellCode = CellCode;
+            if (cellCode != null)
+            {
+                return cellCode.GetValue() == EOwnType_ZHN_EST.Private;
+            }
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// A Swiss property with a canton set shows the canton. A foreign country shows its name in
+    /// brackets. Switzerland without a canton, or no country, gives null. The cell is only written
+    /// when the text changes, so no needless change event is raised.
+    /// </summary>
+    private void SetCountryCode(ECountry estCountry)
+    {
+        EAdm1CH value = CellCanton.GetValue();
+        string value2 = CellCtryCode.GetValue();
+        string text = null;
+        if (estCountry == ECountry.Schweiz && value != 0)
+        {
+            text = value.ToString();
+        }
+        else if (estCountry.NotAnyOf(ECountry.none, ECountry.Schweiz))
+        {
+            text = $"[{estCountry}]";
+        }
+        if (value2 != text)
+        {
+            CellCtryCode.SetValue(text);
+        }
+    }
+
+    /// <summary>
+    /// The cells at positions 1 to 3 are zip, city and street. The street is appended after a comma
+    /// only when it is present, giving "zip city, street".
+    /// </summary>
+    public static string CalcTitleName(string curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        string text = string.Empty;
+        string stringVal = calcCells[1].StringVal;
+        string stringVal2 = calcCells[2].StringVal;
+        string stringVal3 = calcCells[3].StringVal;
+        if (stringVal3.IsUsed())
+        {
+            text = $"{stringVal} {stringVal2}, {stringVal3}";
+        }
+        else
+        {
+            text = stringVal + " " + stringVal2;
+        }
+        return text;
+    }
+
+    /// <summary>
+    /// Index 0 of calcCells holds the cell being calculated, and the inputs start at index 1. The
+    /// same holds for the other Calc methods.
+    /// </summary>
+    public static ValInt32 CalcCostReal(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        _ = ValInt32.Zero;
+        ETaxAccSource enumVal = calcCells[1].GetEnumVal<ETaxAccSource>();
+        int int32Val = calcCells[2].Int32Val;
+        int int32Val2 = calcCells[3].Int32Val;
+        return (ValInt32)((enumVal == ETaxAccSource.Accounting) ? int32Val : int32Val2);
+    }
+
+    public static ValInt32 CalcCostFlat(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        ValInt32 result = ValInt32.Zero;
+        decimal decimalVal = calcCells[1].DecimalVal;
+        decimal decimalVal2 = calcCells[2].DecimalVal;
+        decimal decimalVal3 = calcCells[3].DecimalVal;
+        // The sum is net own rent plus the reduction plus private rent. The deduction passed in as
+        // the second cell is read but not added.
+        decimal num = decimalVal + decimalVal3;
+        decimal decimalVal4 = calcCells[4].DecimalVal;
+        decimal decimalVal5 = calcCells[5].DecimalVal;
+        decimal num2 = num + decimalVal4;
+        decimal num3 = decimalVal5;
+        decimal num4 = num2 + num3;
+        decimal chnCostFlatRate = (decimal)calcParams[0];
+        // From tax year 2021 on, halves round up toward positive infinity; earlier years round
+        // away from zero. For positive amounts both give the same result, so the switch only
+        // matters for negative totals.
+        MidpointRounding mode = ((calcCells[0].TaxYear > 2020) ? MidpointRounding.ToPositiveInfinity : MidpointRounding.AwayFromZero);
+        // No flat rate unless the total is positive and the rent part outweighs the trade rent.
+        // For example, 20000 own rent plus 5000 rent at a rate of 0.2 gives 5000; with 5000 own
+        // rent and 8000 trade rent it stays zero.
+        if (num4 > 0m && num2 > num3)
+        {
+            result = (int)Math.Round(num4 * chnCostFlatRate, mode);
+        }
+        return result;
+    }
+
+    public static ValBool CalcIsCostFlat(ValBool curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        ValBool result = ValBool.False;
+        decimal cmp1 = calcCells[1].DecimalVal;
+        decimal decimalVal = calcCells[2].DecimalVal;
+        if (cmp1 > decimalVal)
+        {
+            result = ValBool.True;
+        }
+        return result;
+    }
+
+    public static ValInt32 CalcValProfit(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        ValInt32 result = ValInt32.Zero;
+        if (!calcCells[1].BooleanVal)
+        {
+            MidpointRounding mode = ((calcCells[0].TaxYear > 2020) ? MidpointRounding.ToPositiveInfinity : MidpointRounding.AwayFromZero);
+            int int32Val = calcCells[2].Int32Val;
+            int int32Val2 = calcCells[3].Int32Val;
+            int int32Val3 = calcCells[4].Int32Val;
+            decimal chnProfitRate = (decimal)calcParams[0];
+            if (int32Val == 0 && int32Val2 == 0 && int32Val3 > 0)
+            {
+                // The capitalised value is the rent times 100, divided by the profit rate given as
+                // a percentage. For example, 12000 at a rate of 6 gives 200000. It only applies
+                // when the return is not own-use, no market value and no simple value are entered,
+                // and there is positive rent. A zero rate cannot reach here unless the rent is
+                // positive, and then it divides by zero.
+                result = (int)Math.Round((decimal)(int32Val3 * 100) / chnProfitRate, 0, mode);
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Only private and business ownership produce a value; any other type gives zero. Private
+    /// property sums the market and simple values, while business property uses the business tax
+    /// value.
+    /// </summary>
+    public static ValInt32 CalcTaxValSrc(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        ValInt32 result = ValInt32.Zero;
+        EOwnType_ZHN_EST enumVal = calcCells[1].GetEnumVal<EOwnType_ZHN_EST>();
+        int int32Val = calcCells[2].Int32Val;
+        int int32Val2 = calcCells[3].Int32Val;
+        int int32Val3 = calcCells[4].Int32Val;
+        switch (enumVal)
+        {
+            case EOwnType_ZHN_EST.Private:
+                result = (int32Val + int32Val2);
+                break;
+            case EOwnType_ZHN_EST.Business:
+                result = int32Val3;
+                break;
+        }
+        return result;
+    }
+
+    public static ValInt32 CalcTaxValueMain(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        ValInt32 result = ValInt32.Zero;
+        int int32Val = calcCells[1].Int32Val;
+        if (int32Val > 0)
+        {
+            int int32Val2 = calcCells[2].Int32Val;
+            int int32Val3 = calcCells[3].Int32Val;
+            int int32Val4 = calcCells[4].Int32Val;
+            if (int32Val4 > 0)
+            {
+                // If the source value differs from the main percentage, the value is rescaled:
+                // value × 100 / main percentage. For example, 45000 at 60 gives 75000. If they are
+                // equal, the source tax value is taken unchanged. The product uses int, so a value
+                // above about 21 million overflows before the division.
+                result = ((int32Val2 != int32Val4) ? (int)(int32Val * 100 / int32Val4) : int32Val3);
+            }
+        }
+        return result;
+    }
+
+    public static ValInt32 CalcTaxTaxValDiff(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        ValInt32 result = ValInt32.Zero;
+        int int32Val = calcCells[1].Int32Val;
+        int int32Val2 = calcCells[2].Int32Val;
+        if (int32Val > 0 && int32Val2 > 0)
+        {
+            // A difference is only formed when both the tax value and the net business value are
+            // positive. A zero or negative side leaves the result at zero rather than producing a
+            // large difference.
+            result = (int)(int32Val - int32Val2);
+        }
+        return result;
+    }
+
+    public static ValBool CalcBuySaleYear(ValBool curValue, object[] calcParams, ITaxCell[] calcCells)
+    {
+        ValBool result = ValBool.False;
+        DateOnly dateOnlyVal = calcCells[1].DateOnlyVal;
+        int year = dateOnlyVal.Year;
+        // A date whose year is 1900 or earlier counts as not entered; this includes a default
+        // date. A date after the tax year does not count as bought or sold in the return.
+        if (year > 1900 && year <= calcCells[0].TaxYear)
+        {
+            result = ValBool.True;
+        }
+        return result;
+    }
+
+    public static bool CheckEstIsSkip(ITblLine tblLine)
+    {
+        bool result = false;
+        if (tblLine is TLine_CHN_EST { IsActive: true } tLine_CHN_EST)
+        {
+            // An active line is skipped unless it is marked sold. Inactive lines, and lines with
+            // no sold cell, are never skipped.
+            result = !(tLine_CHN_EST.GetColCell(ECol_CHN_EST.IsSold, false)?.BooleanVal ?? false);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// The first entry names the line as type, country code and place. The second entry is the
+    /// fixed message that a detail is missing.
+    /// </summary>
+    public override string[] GetTaskItemInfo(ITaxCell taxCell)
+    {
+        string[] obj = new string[3]
+{
+            GetColCell(ECol_CHN_EST.Type, false)?.StringVal,
+            GetColCell(ECol_CHN_EST.CtryCode, false)?.StringVal,
+            GetColCell(ECol_CHN_EST.Place, false)?.StringVal
+};
+        string[] array = obj;
+        string[] obj2 = new string[2]
+        {
+            $"[{array[0]}] {array[1]} {array[2]}".Trim(),
+            null
+        };
+        obj2[1] = "[Liegenschaft] Angabe fehlt.";
+        return obj2;
+    }
+}

@@ -1,0 +1,31 @@
+using IxmeFen.Localizer;
+using Perst;
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using System.Xml.Serialization;
+
+namespace IxmeFen.WpfTax
+{
+    [GeneratedCodeAttribute("xsd", "4.6.1590.0")]
+    [SerializableAttribute]
+    [DebuggerStepThroughAttribute]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace = "http://xmlns.estv.admin.ch/ictax/2.0.0/kursliste")]
+    public class currency : entity
+    {
+
+		[XmlElementAttribute("currencyName")]
+		public langName[] currencyName;
+
+		[XmlAttributeAttribute("currency")]
+		public string currency1;
+		public currency()
+        {
+        }
+    }
+}

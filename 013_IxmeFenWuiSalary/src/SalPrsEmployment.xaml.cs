@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace IxmeFen.WuiSalary
+{
+    public partial class SalPrsEmployment : UserControl, WpfControls.IDxMenuBoxCtrl
+    {
+        /// <summary>
+        /// Code-behind for the employment periods editor; the menu box contract comes from the
+        /// implemented interface.
+        /// </summary>
+        public SalPrsEmployment()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace IxmeFen.WuiSalary;
+
+public partial class SalPrsStatementNLA : System.Windows.Controls.UserControl, WpfControls.IDxMenuBoxCtrl
+{
+	/// <summary>
+	/// Empty layout root filled through the menu box control contract.
+	/// </summary>
+	public SalPrsStatementNLA()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,14 @@
+namespace IxmeFen.WuiSalary
+{
+    /// <summary>
+    /// Interaction logic for SalRowEdit.xaml
+    /// </summary>
+    public partial class SalRowEdit
+    {
+        public SalRowEdit()
+        {
+            // Loads the XAML layout, which holds only the root grid.
+            InitializeComponent();
+        }
+    }
+}

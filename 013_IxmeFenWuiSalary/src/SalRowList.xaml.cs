@@ -1,0 +1,29 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using IxmeFen.Collect;
+using IxmeFen.Mvvm;
+using IxmeFen.Objects;
+using IxmeFen.XamlControls;
+using IxmeFen.WpfControls;
+
+using IxmeFen.Localizer;
+using ErrorMsg = IxmeFen.Errors.Msg;
+using ErrorMsgBox = IxmeFen.XamlControls.MsgBox;
+using IxmeFen.Defines;
+
+namespace IxmeFen.WuiSalary
+{
+    /// <summary>
+    /// class SalRowList
+    /// XAML/code-behind for SalRowList
+    /// </summary>
+    public partial class SalRowList : DxCatVCrud, IDxMenuBoxCtrl
+    {
+        public SalRowList()
+        {
+            // The XAML defines no content; all behaviour comes from the base catalog view.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Windows;
+using IxmeFen.WpfWinds;
+using IxmeFen.WpfCustoms;
+using IxmeFen.WpfControls;
+using IxmeFen.XamlControls;
+
+using lcMnu = IxmeFen.XamlMenus.DxMenuData;
+using IxmeFen.Model;
+
+namespace IxmeFen.WuiSalary
+{
+    /// <summary>
+    /// Description for SalUvzList.
+    /// </summary>
+    public partial class SalUvzList : DxCatVCrud, IDxMenuBoxCtrl
+    {
+        /// <summary>
+        /// Initializes a new instance of the SalUvzList class.
+        /// </summary>
+        public SalUvzList() : base()
+        {
+            // Required to initialize variables
+            InitializeComponent();
+        }
+    }//endclass
+}//endnamespace

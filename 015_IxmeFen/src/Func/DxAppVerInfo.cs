@@ -1,0 +1,23 @@
+using System;
+using Drarafen.Win;
+using IxmeFen.Defines;
+
+namespace IxmeFen.Func
+{
+    public class DxAppVerInfo : DxRegItem
+    {
+        public DxAppVerInfo(ESysPrdName prdName) 
+            : base(prdName, "AppVersion") 
+        { }
+
+        public static int GetYear(ESysPrdName prdName)
+        {
+            var info = new DxAppVerInfo(prdName).GetString()?.Split('.');
+            if (info?.Length == 4)
+            {
+                return info[1].ToInteger() + 2000;
+            }
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxmeFen.Func
+{
+  public interface IFuncLogger
+  {
+    string LogFile { get; }
+
+    void WriteLine(string logLine);
+  }
+}

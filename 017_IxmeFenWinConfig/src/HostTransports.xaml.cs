@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+
+namespace IxmeFen.WinConfig;
+
+/// <summary>
+/// HostTransports.xaml 的交互逻辑
+/// </summary>
+public partial class HostTransports : UserControl
+{
+    /// <summary>
+    /// Holds transport settings; the layout has no content yet.
+    /// </summary>
+    public HostTransports()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Windows;
+using System.Windows.Threading;
+using IxmeFen;
+using IxmeFen.Config;
+using IxmeFen.Func;
+using IxmeFen.Localizer;
+using IxmeFen.XamlControls;
+
+namespace IxmeFen.WinConfig;
+
+/// <summary>
+/// Interaction logic for App.xaml
+/// </summary>
+public partial class App : Application
+{
+    /// <summary>
+    /// Startup stops at the first settings group that fails to load, so later groups and the
+    /// language and colour are never applied.
+    /// </summary>
+    protected override void OnStartup(StartupEventArgs e)
+    {
+        try
+        {
+            if (DxAppStateInfo.IsCfgLocked(Defines.ESysPrdName.WinConfig, ResText.Current.errIsAppLocked))
+            {
+                // A locked configuration ends the process at once with exit code 0, before any
+                // settings are read.
+                Environment.Exit(0);
+            }
+
+            if (!CfgAppServer.Current.InitConfig(false))
+            {
+                DxDialog.ShowError("CfgAppServer init");
+                // Returning skips base.OnStartup, so the StartupUri main window is not opened.
+                return;
+            }
+
+            if (!CfgWinConfig.Current.InitConfig())
+            {
+                DxDialog.ShowError("CfgConfig init");
+                return;
+            }
+
+            if (!CfgWpfUI.Current.InitConfig(false))
+            {
+                DxDialog.ShowError("CfgWpfUI init");
+                return;
+            }
+
+            // 关闭主窗口时退出应用程序
+            ShutdownMode = ShutdownMode.OnMainWindowClose;
+
+            // Shutdown mode is set before the base call creates the main window.
+            base.OnStartup(e);
+
+            ResText.Current.SetResLng(CfgAppCustom.Current.IetfLanguageTag);
+            DxUIColor.Current.AppColor = CfgAppCustom.Current.AppColor.ToColor();
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(ex.GetDescription());
+        }
+    }
+
+    protected override void OnExit(ExitEventArgs e)
+    {
+        CfgWpfUI.Current.ShutConfig(false);
+        base.OnExit(e);
+        // Forces the process to end even if other windows or threads remain.
+        Environment.Exit(0);
+    }
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Linq;
+using System.Runtime.InteropServices;
+
+using System.Data.OleDb;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace OBTANOR
+{
+    /// <summary>
+    /// Datenbank-Zugriff für jur. Personen (PEBE)
+    /// </summary>
+    [ComVisible(true)]
+    [Guid("BD4D9E17-38D3-462D-9F4F-47AFCD29098A")]
+    public class PersonPebeData : PersonCsvBase
+    {
+        /// <summary>
+        /// Column order of PebeMitDaten.csv. The fixed indexes used in ReadAllFields depend on this
+        /// order.
+        /// </summary>
+        enum eCsv
+        {
+            ID = 0, Anrede, Vorname, Name, Strasse, Plz, Ort, Land, MobileP, eMailP,
+            Geschlecht, Geburt, AHVnew, Zivilstand, Stellung, Status, JobStart,
+            Beschäftigungsgrad, SUVACode, AnstellungsArt, AnstellungsBez, WorkPermit, Heimatland,
+            PaymentIBAN,
+        }
+        #region Constants
+
+        const string cFileName = "PebeMitDaten.csv";
+        const char cDelimiter = ';';
+
+        #endregion
+
+        public PersonPebeData()
+            : base(cFileName, (int)eCsv.ID, typeof(eCsv), true)
+        {
+        }
+
+        protected override string[] ReadAllFields(string csvLine)
+        {
+            // The split is plain, so a quoted value that contains ';' is split across columns.
+            string[] fields = csvLine.Split(cDelimiter);
+            // Strings and dates from CSV need to be converted for correct display in browser
+            for (int i = 0; i < fields?.Length; i++)
+            {
+                if (fields[i]?.Length > 0)
+                {
+                    var field = fields[i];
+                    if (field.StartsWith("\"")) // Stringwert im Kolonne gekapselt
+                    {
+                        // Strips the outer quotes, so "\"Bern\"" becomes "Bern". A value that
+                        // opens with a quote must also close with one.
+                        field = field.Substring(1, field.Length - 2);
+                        fields[i] = field;
+                    }
+                }
+            }
+
+            // Keeps the first 10 characters of the birth date, such as a date followed by a time.
+            // A shorter value throws.
+            fields[11] = fields[11].Substring(0, 10);   // Geburtstag
+            fields[10] = fields[10].ToUpper();  // Geschlecht
+
+            // CH AHV
+            fields[12] = fields[12].Replace(".", "");   // '.' entfernen
+            // Index 5 is Plz and index 7 is Land in eCsv. A foreign zip gets a country prefix,
+            // e.g. DE and 10115 give "D-10115".
+            var ahv = fields[5];
+            var plz = fields[7];
+            if (plz?.Length > 0)
+            {
+                if (plz != "CH")
+                {
+                    if ((plz == "DE") || (plz == "AT") || (plz == "FR") || (plz == "IT"))
+                    {
+                        ahv = plz.Substring(0, 1) + "-" + ahv;
+                    }
+                    else
+                    {
+                        // Any other country takes its first two characters. A one-character value
+                        // throws here.
+                        ahv = plz.Substring(0, 2) + "-" + ahv;
+                    }
+                }
+                fields[5] = ahv;
+            }
+
+            // Strings in Zahlen umwandeln
+            var marital = fields[13];
+            // Maps marital status text to a code from 0 to 4. Unknown text, and "ledig", both give
+            // 0.
+            switch (marital)
+            {
+                case "ledig":
+                    marital = "0";
+                    break;
+                case "verheiratet":
+                    marital = "1";
+                    break;
+                case "verwittwet":
+                    marital = "2";
+                    break;
+                case "geschieden":
+                    marital = "3";
+                    break;
+                case "getrennt":
+                    marital = "4";
+                    break;
+                default:
+                    marital = "0";
+                    break;
+            }
+            fields[13] = marital;
+
+            return fields;
+        }
+
+        protected override string[] GetBrwFields(string[] csvFields)
+        {
+            // The 9th slot is the spare column in PrsRecBrw. Here Unit shows the gender and
+            // Division shows the position.
+            return new string[] { // PersonId, LastName, FirstName, Zip, City, Birthdate, Unit, Division
+                csvFields[(int)eCsv.ID],
+                csvFields[(int)eCsv.Name],
+                csvFields[(int)eCsv.Vorname],
+                csvFields[(int)eCsv.Plz],
+                csvFields[(int)eCsv.Ort],
+                csvFields[(int)eCsv.Geburt],
+                csvFields[(int)eCsv.Geschlecht],
+                csvFields[(int)eCsv.Stellung],
+                null
+            };
+        }
+        protected override bool CheckInclude(string[] csvFields, string mitExcludes)
+        {
+            // IDs are matched as "ID|" against the exclude list. Because of the terminator, "1|"
+            // does not match inside "21|".
+            string id = csvFields[(int)eCsv.ID].Trim() + "|";
+            return (mitExcludes.IndexOf(id) < 0);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  /// <summary>
+  /// A 2D point that also stores its distance to another point.
+  /// </summary>
+  internal class ContextTable
+  {
+    /// <summary>
+    /// Points closer than about 1e-14 count as the same.
+    /// </summary>
+    internal const double firstCaption = 9.9999998245167E-15;
+    internal double firstPropStore, categoryEnabled;
+    internal double parentManager;
+
+    internal ContextTable(double x, double y)
+    {
+      this.firstPropStore = x;
+      this.categoryEnabled = y;
+      parentManager = 0;
+    }
+
+    /// <summary>
+    /// Records the distance to other and returns true only if the two points differ.
+    /// </summary>
+    internal bool ToggleTreeNode(ContextTable other)
+    {
+      double dx = other.firstPropStore - firstPropStore;
+      double dy = other.categoryEnabled - categoryEnabled;
+
+      this.parentManager = System.Math.Sqrt(dx * dx + dy * dy);
+      return parentManager > ContextTable.firstCaption;
+    }
+  }
+}

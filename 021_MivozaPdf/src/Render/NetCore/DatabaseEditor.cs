@@ -1,0 +1,45 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using System;
+
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Expands each gray byte into RGBA, with the same value for R, G and B and alpha fixed at 255.
+    /// </summary>
+    internal class DatabaseEditor : NodeEventArgs
+    {
+        internal DatabaseEditor(PdfGray8RenderingSurface surface)
+            : base(surface)
+        {
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            {
+                return 0;
+            }
+
+            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+
+            count = len;
+            
+            PdfGray8RenderingSurface subject = this.generatorHeader as PdfGray8RenderingSurface;
+
+            while (count > 0)
+            {
+                // Every 4 output bytes come from 1 source byte, so the source index is the output
+                // position divided by 4.
+                buffer[offset] = buffer[offset + 1] = buffer[offset + 2] = subject.Bitmap[this.categoryEnabled / 4];
+                buffer[offset + 3] = 255;
+
+                this.categoryEnabled += 4;
+                count -= 4;
+                offset += 4;
+            }
+
+            return len;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+	/// <summary>
+	/// Holds three mutable ushort values set together on construction.
+	/// </summary>
+	internal class DatabaseProvider
+	{
+		private ushort firstValue;
+		private ushort secondValue;
+		private ushort thirdValue;
+
+		internal DatabaseProvider(ushort firstValue, ushort secondValue, ushort thirdValue)
+		{ 
+			this.firstValue = firstValue;
+			this.secondValue = secondValue;
+			this.thirdValue = thirdValue;
+		}
+
+		internal ushort PrintContext
+		{
+			get { return this.firstValue; }
+			set { this.firstValue = value; }
+		}
+
+		internal ushort GenerateReference
+		{
+			get { return this.secondValue; }
+			set { this.secondValue = value; }
+		}
+
+		internal ushort ToggleTreeNode
+		{
+			get { return this.thirdValue; }
+			set { this.thirdValue = value; }
+		}
+	}
+}

@@ -1,0 +1,21 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  using Mivoza.Pdf.Content;
+
+  /// <summary>
+  /// Nearest-neighbour palette sampler with one byte per index.
+  /// </summary>
+  internal class DeploymentOptions : WindowTree
+  {
+    internal DeploymentOptions(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+      : base(image, interpolator, image.Palette, alpha)
+    {
+      dataEnabled = 1;
+    }
+
+    internal override int RemovePane(int x, int y)
+    {
+      return (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0][y * optionsHandle.Width + x];
+    }
+  }
+}

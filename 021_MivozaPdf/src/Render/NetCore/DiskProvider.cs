@@ -1,0 +1,82 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  using Mivoza.Pdf.Content;
+
+  /// <summary>
+  /// Base for image samplers: fills rows of 32-bit ARGB pixels from a raster image, stepping source
+  /// coordinates in 24.8 fixed point.
+  /// </summary>
+  internal class DiskProvider
+  {
+    #region FIELDS && CONSTANTS
+
+    /// <summary>
+    /// One whole source pixel in fixed point (256 = 1.0); half of it is the centring offset set
+    /// below.
+    /// </summary>
+    protected const int variableCollection = 256;
+    protected const int windowAvailable = 8;
+    protected const int currentLock = 255;
+    protected EmulatorFactory generatorHeader;
+    protected PdfVisualImage optionsHandle;
+    protected int logCache;
+    protected int currentQuery;
+    protected double firstCancel;
+    protected double optionsAvailable;
+    protected int dataEnabled;
+    protected byte outputAvailable;
+
+    #endregion
+
+    #region CONSTRUCTORS
+
+    internal DiskProvider(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    {
+      optionsHandle = image;
+      generatorHeader = interpolator;
+      outputAvailable = alpha;
+      // Row and column positions are shifted by half a pixel so each destination pixel samples at
+      // its centre.
+      firstCancel = optionsAvailable = 0.5;
+
+      // 128 = half a pixel in fixed point; bilinear samplers subtract it so weights are measured
+      // from source pixel centres.
+      logCache = currentQuery = variableCollection >> 1;
+    }
+
+    #endregion
+
+    #region PROPERTIES
+
+    /// <summary>
+    /// Текущий Указатель 
+    /// </summary>
+    internal EmulatorFactory ProcessCondition
+    {
+      get { return generatorHeader; }
+      set { generatorHeader = value; }
+    }
+
+    internal PdfVisualImage ViewProject
+    {
+      get { return optionsHandle; }
+    }
+    #endregion
+
+    #region VIRTUAL FUNCTIONS
+
+    internal virtual void CheckMenu()
+    {
+    }
+
+    /// <summary>
+    /// Writes length pixels into buffer from offset for destination row y starting at column x.
+    /// </summary>
+    internal virtual void UncheckFile(int[] buffer, int offset, int x, int y, int length)
+    {
+    }
+
+    #endregion
+
+  }
+}

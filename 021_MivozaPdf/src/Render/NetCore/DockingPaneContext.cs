@@ -1,0 +1,22 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  using Mivoza.Pdf.Content;
+
+  /// <summary>
+  /// Palette-indexed image with one byte per pixel, sampled bilinearly.
+  /// </summary>
+  internal class DockingPaneContext : NetworkHelper
+  {
+    internal DockingPaneContext(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+      : base(image, interpolator, image.Palette, alpha)
+    {
+      dataEnabled = 1;
+    }
+
+    internal override int RemovePane(int x, int y)
+    {
+      // One byte per pixel, rows of exactly Width bytes.
+      return (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0][y * optionsHandle.Width + x];
+    }
+  }
+}

@@ -1,0 +1,600 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using Mivoza.Pdf.Core;
+using Mivoza.Pdf.Core.Cos;
+
+namespace Mivoza.Pdf.Render.NetCore
+{
+    internal partial class DriveStack
+    {
+        private string _name;
+        private DriveStack _parent;
+
+        private bool _horizontal;
+        private List<DatabaseProvider> _notMapRanges;
+        private List<EmulatorToken> _ranges;
+        private List<ushort> _singleMappings;
+
+        internal DriveStack()
+        {
+            _notMapRanges = new List<DatabaseProvider>();
+            _ranges = new List<EmulatorToken>();
+            _singleMappings = new List<ushort>();
+        }
+
+        internal string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        internal DriveStack Parent
+        {
+            get { return _parent; }
+            set { _parent = value; }
+        }
+
+        internal bool Horizontal
+        {
+            get { return _horizontal; }
+            set { _horizontal = value; }
+        }
+
+        internal List<DatabaseProvider> NotMapRanges
+        {
+            get { return _notMapRanges; }
+        }
+
+        internal List<EmulatorToken> Ranges
+        {
+            get { return _ranges; }
+        }
+
+        internal List<ushort> SingleMappings
+        {
+            get { return _singleMappings; }
+        }
+
+        private bool AddSingleMapping(ushort mapping)
+        {
+            if (_singleMappings.Count >= 65536)
+                return false;
+
+            _singleMappings.Add(mapping);
+            return true;
+        }
+
+        internal void AddRange(ushort codeLow, ushort codeHigh, PcitureLayout toType, ushort value)
+        {
+            if (codeLow > codeHigh)
+                return;
+
+            if ((codeHigh - codeLow) > 16383)
+            {
+                this.AddRange(codeLow, (ushort)(codeLow + 16383), toType, value);
+                this.AddRange((ushort)(codeLow + 16383), codeHigh, toType, (ushort)(value + 16383));
+                return;
+            }
+
+            var range = new EmulatorToken();
+            range.GenerateReference = codeLow;
+            range.ToggleTreeNode = (ushort)(codeHigh - codeLow);
+            range.DisableTemplate = toType;
+            range.DetachPage = value;
+            _ranges.Add(range);
+        }
+
+        internal void AddMapping(ushort codeLow, ushort codeHigh, ushort value)
+        {
+            ushort singleCodeLow = codeLow;
+            ushort singleCodeHigh = codeHigh;
+            PcitureLayout to;
+            if (codeHigh - codeLow != 0)
+            {
+                to = PcitureLayout.firstPropStore;
+            }
+            else
+            {
+                to = PcitureLayout.firstCaption;
+            }
+
+            AddRange(singleCodeLow, singleCodeHigh, to, value);
+        }
+
+        internal void Organize()
+        {
+            if (_ranges.Count <= 1)
+                return;
+
+            _ranges.Sort(EmulatorToken.ViewClient);
+            int outputIndex = 0;
+            int index = 1;
+            EmulatorToken input = _ranges[index];
+            for (; index < _ranges.Count; index++)
+            {
+                EmulatorToken output = _ranges[outputIndex];
+
+                if (input.DisableTemplate == PcitureLayout.parentManager)
+                {
+                    _ranges[++outputIndex] = _ranges[index];
+                    continue;
+                }
+
+                if (output.JoinAddin + 1 == _ranges[index].GenerateReference)
+                {
+                    if (((output.JoinAddin - output.GenerateReference) + output.DetachPage) + 1 == _ranges[index].DetachPage)
+                    {
+                        if (output.DisableTemplate == PcitureLayout.firstCaption || output.DisableTemplate == PcitureLayout.firstPropStore)
+                        {
+                            if ((_ranges[index].JoinAddin - output.GenerateReference) <= 16383)
+                            {
+                                output.DisableTemplate = PcitureLayout.firstPropStore;
+                                output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                continue;
+                            }
+                        }
+                        else if (output.DisableTemplate == PcitureLayout.categoryEnabled)
+                        {
+                            if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
+                            {
+                                if ((_ranges[index].JoinAddin - output.GenerateReference) <= 16383)
+                                {
+                                    if (AddSingleMapping(_ranges[index].DetachPage))
+                                    {
+                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                        continue;
+                                    }
+                                    else
+                                    {
+                                        _ranges[++outputIndex] = _ranges[index];
+                                        continue;
+                                    }
+                                }
+                            }
+                        }
+
+                        if (output.DisableTemplate == PcitureLayout.categoryEnabled)
+                        {
+                            if (_ranges[index].DisableTemplate == PcitureLayout.firstPropStore)
+                            {
+                                _ranges[++outputIndex] = _ranges[index];
+                                continue;
+                            }
+                        }
+
+                        _ranges[++outputIndex] = _ranges[index];
+                        continue;
+                    }
+                    else
+                    {
+                        if (output.DisableTemplate == PcitureLayout.firstCaption)
+                        {
+                            if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
+                            {
+                                if (!(AddSingleMapping(output.DetachPage) | AddSingleMapping(_ranges[index].DetachPage)))
+                                {
+                                    output.DisableTemplate = PcitureLayout.categoryEnabled;
+                                    output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                    output.DetachPage = (ushort)(_singleMappings.Count - 2);
+                                    continue;
+                                }
+                                else
+                                {
+                                    _ranges[++outputIndex] = _ranges[index];
+                                    continue;
+                                }
+                            }
+                        }
+                        else if (output.DisableTemplate == PcitureLayout.categoryEnabled)
+                        {
+                            if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
+                            {
+                                if ((_ranges[index].JoinAddin - output.GenerateReference) <= 16383)
+                                {
+                                    if (!AddSingleMapping(_ranges[index].DetachPage))
+                                    {
+                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                        continue;
+                                    }
+                                    else
+                                    {
+                                        _ranges[++outputIndex] = _ranges[index];
+                                        continue;
+                                    }
+                                }
+                            }
+                        }
+                        _ranges[++outputIndex] = _ranges[index];
+                        continue;
+                    }
+                }
+                else
+                {
+                    _ranges[++outputIndex] = _ranges[index];
+                    continue;
+                }
+            }
+        }
+
+        internal int GetValueFromDefault(byte[] code, int length, out int dimension)
+        {
+            int value = 0;
+
+            int ilen;
+            int num = Math.Min(code.Length - length, 4);
+            for (int i = 0; i < num; i++)
+            {
+                value = (value << 8) | code[i + length];
+                for (ilen = 0; ilen < _notMapRanges.Count; ilen++)
+                {
+                    if (_notMapRanges[ilen].PrintContext == i + 1 && value >= _notMapRanges[ilen].GenerateReference)
+                    {
+                        if (value <= _notMapRanges[ilen].ToggleTreeNode)
+                        {
+                            dimension = i + 1;
+                            return value;
+                        }
+                    }
+                }
+            }
+
+            dimension = 1;
+            return 0;
+        }
+
+        internal int MapOne(int code)
+        {
+            int lo = 0;
+            int hi = _ranges.Count - 1;
+            while (lo <= hi)
+            {
+                int index = (lo + hi) >> 1;
+                if (code < _ranges[index].GenerateReference)
+                {
+                    hi = index - 1;
+                    continue;
+                }
+
+                if (code > _ranges[index].JoinAddin)
+                {
+                    lo = index + 1;
+                    continue;
+                }
+
+                int offset = code - _ranges[index].GenerateReference + _ranges[index].DetachPage;
+
+                if (_ranges[index].DisableTemplate == PcitureLayout.categoryEnabled)
+                {
+                    if (offset < 0 || offset >= _singleMappings.Count)
+                        return -1;
+
+                    return _singleMappings[offset];
+                }
+                else if (_ranges[index].DisableTemplate == PcitureLayout.parentManager)
+                {
+                    return -1;
+                }
+
+                return offset;
+            }
+
+            if (_parent != null)
+                return _parent.MapOne(code);
+
+            return -1;
+        }
+
+        internal int MapAll(int code, int[] mapping)
+        {
+            int index;
+            int i;
+            int lo = 0;
+            int hi = _ranges.Count - 1;
+            while (lo <= hi)
+            {
+                int mid = (lo + hi) >> 1;
+                if (code < _ranges[mid].GenerateReference)
+                {
+                    hi = mid - 1;
+                    continue;
+                }
+
+                if (code > _ranges[mid].JoinAddin)
+                {
+                    lo = mid + 1;
+                    continue;
+                }
+                index = (code - _ranges[mid].GenerateReference) + _ranges[mid].DetachPage;
+
+                if (_ranges[mid].DisableTemplate == PcitureLayout.categoryEnabled)
+                {
+                    if (index < 0 || index >= _singleMappings.Count || mapping.Length < 1)
+                        return 0;
+
+                    mapping[0] = _singleMappings[index];
+                    return 1;
+                }
+
+                if (_ranges[mid].DisableTemplate == PcitureLayout.parentManager)
+                {
+                    int offset = _ranges[mid].DetachPage;
+                    if (offset >= _singleMappings.Count)
+                        return 0;
+
+                    int count = Math.Min((int)_singleMappings[offset], Math.Min(_singleMappings.Count - offset - 1, mapping.Length));
+                    for (i = 0; i < count; i++)
+                    {
+                        mapping[i] = _singleMappings[offset + i + 1];
+                    }
+
+                    return count;
+                }
+
+                if (mapping.Length < 1)
+                    return 0;
+
+                mapping[0] = index;
+                return 1;
+            }
+
+            if (this._parent != null)
+                return this._parent.MapAll(code, mapping);
+
+            return 0;
+        }
+
+        internal static DriveStack CreateIdentity(bool horizontal, int valueField)
+        {
+            var cidMap = new DriveStack()
+            {
+                Name = string.Concat("Identity-", horizontal ? "H" : "V"),
+                Horizontal = horizontal,
+                NotMapRanges = { new DatabaseProvider((ushort)valueField, 0, 65535) }
+            };
+
+            cidMap.AddMapping(0, 65535, 0);
+            cidMap.Organize();
+            return cidMap;
+        }
+
+        internal static DriveStack Parse(PdfCosStream cmapStream)
+        {
+            var cidMap = new DriveStack();
+            cidMap.Horizontal = true;
+
+            var byteBuffer = new byte[16 * 1024];
+            bool isCidChar = false;
+            bool isCidRange = false;
+            bool isCodeSpaceRange = false;
+            var pdfBlockStream = (object)cmapStream.DecodedStream as PdfBlockStream;
+            bool endStream = false;
+            int bytesCount = 0;
+            int itemCounter = 0;
+            ushort[] items = new ushort[128];
+            var instructionsReader = new ConditionSet(pdfBlockStream);
+            ConfigDesigner instructionToken = ConfigDesigner.parentCategory;
+            while (!endStream)
+            {
+                bytesCount = instructionsReader.ChangeDatabase(byteBuffer, out instructionToken);
+                if (bytesCount < 0 || instructionToken == ConfigDesigner.parentCategory)
+                {
+                    endStream = true;
+                    break;
+                }
+
+                var stringToken = Encoding.UTF8.GetString(byteBuffer, 0, bytesCount).Trim();
+                if (stringToken == "begincodespacerange")
+                {
+                    isCodeSpaceRange = true;
+                    itemCounter = 0;
+                    continue;
+                }
+                else if (stringToken == "endcodespacerange")
+                {
+                    isCodeSpaceRange = false;
+                    continue;
+                }
+                else if (stringToken == "begincidchar")
+                {
+                    isCidChar = true;
+                    itemCounter = 0;
+                    continue;
+                }
+                else if (stringToken == "begincidrange")
+                {
+                    isCidRange = true;
+                    itemCounter = 0;
+                    continue;
+                }
+                else if (stringToken == "endcidchar")
+                {
+                    isCidChar = false;
+                    continue;
+                }
+                else if (stringToken == "endcidrange")
+                {
+                    isCidRange = false;
+                    continue;
+                }
+                else if (isCodeSpaceRange)
+                {
+                    items[itemCounter++] = ReadHexValue(byteBuffer, bytesCount);
+                    items[itemCounter++] = (ushort)bytesCount;
+                    if (itemCounter == 4)
+                    {
+                        cidMap.NotMapRanges.Add(new DatabaseProvider(items[1], items[0], items[2]));
+                        itemCounter = 0;
+                    }
+                }
+                else if (isCidChar || isCidRange)
+                {
+                    if (instructionToken == ConfigDesigner.firstCancel)
+                    {
+                        items[itemCounter++] = ReadHexValue(byteBuffer, bytesCount);
+                    }
+                    else
+                    {
+                        items[itemCounter++] = (ushort)ReadDecimalValue(byteBuffer, bytesCount);
+                    }
+
+                    items[itemCounter++] = (ushort)bytesCount;
+                    if (itemCounter == 4)
+                    {
+                        if (isCidChar == true)
+                        {
+                            cidMap.AddRange(items[0], items[0], PcitureLayout.firstCaption, items[2]);
+                            itemCounter = 0;
+                        }
+                        else if (isCidRange == false)
+                        {
+                            itemCounter = 0;
+                        }
+                    }
+
+                    if (itemCounter == 6)
+                    {
+                        if (isCidRange == true)
+                        {
+                            cidMap.AddRange(items[0], items[2], PcitureLayout.firstPropStore, items[4]);
+                        }
+                        itemCounter = 0;
+                        continue;
+                    }
+                }
+            }
+
+            cidMap.Organize();
+            return cidMap;
+        }
+
+        private static int ReadToken(Stream input, byte[] output)
+        {
+            int len = 0;
+            int c = 0;
+            bool left = false;
+            while (len < output.Length)
+            {
+                c = input.ReadByte();
+                if (c == -1)
+                    break;
+
+                if (c == 32 || c == 10 || c == 13 || c == 9)
+                {
+                    if (!left)
+                        continue;
+
+                    break;
+                }
+
+                output[len++] = (byte)c;
+                left = true;
+            }
+
+            return len;
+        }
+
+        private static ushort ReadHexValue(byte[] data, int length)
+        {
+            ushort value = 0;
+            if (length == 1)
+            {
+                value = data[0];
+            }
+            else if (length == 2)
+            {
+                value = (ushort)((256 * data[0]) + data[1]);
+            }
+
+            return value;
+        }
+
+        private static int ReadDecimalValue(byte[] data, int length)
+        {
+            int value = 0;
+            int numCnt = 1;
+            for (int i = length - 1; i >= 0; i--)
+            {
+                value = value + ((data[i] - '0') * numCnt);
+                numCnt = numCnt * 10;
+            }
+
+            return value;
+        }
+
+        internal static DriveStack GetPredefined(string cmapName)
+        {
+            DriveStack driveStack = null;
+
+            switch (cmapName)
+            {
+                case "/Adobe-CNS1-UCS2":
+                    driveStack = BatchBuildDirectory();
+                    break;
+                case "/Adobe-GB1-UCS2":
+                    driveStack = GeneratePane();
+                    break;
+                case "/Adobe-Japan1-UCS2":
+                case "/Adobe-Japan2-UCS2":
+                    driveStack = DisconnectAspect();
+                    break;
+                case "/Adobe-Korea1-UCS2":
+                    driveStack = RemovePane();
+                    break;
+                case "/83pv-RKSJ-H":
+                    driveStack = CheckMenu();
+                    break;
+                case "/90ms-RKSJ-H":
+                case "/90ms-RKSJ-V":
+                    driveStack = UncheckFile();
+                    break;
+                case "/90msp-RKSJ-H":
+                    driveStack = ProcessCondition();
+                    break;
+                case "/UniCNS-UCS2-H":
+                    driveStack = ViewProject();
+                    break;
+                case "/UniCNS-UTF16-H":
+                    driveStack = ReplaceProcess();
+                    break;
+                case "/UniGB-UCS2-H":
+                    driveStack = AllocateIcon();
+                    break;
+                case "/UniGB-UTF16-H":
+                    driveStack = OpenToolbox();
+                    break;
+                case "/GBK-EUC-H":
+                    driveStack = UnregisterEmulator();
+                    break;
+                case "/GBK2K-H":
+                case "/GBK2K-V":
+                    driveStack = ResolvePane();
+                    break;
+                case "/UniJIS-UCS2-H":
+                case "/UniJIS-UTF16-H":
+                    driveStack = UpdateSolution();
+                    break;
+                case "/UniJIS-UCS2-HW-H":
+                    driveStack = JoinServer();
+                    break;
+                case "/KSCpc-EUC-H":
+                    driveStack = FindView();
+                    break;
+                case "/KSCms-UHC-H":
+                    driveStack = ViewSymbol();
+                    break;
+                case "/UniKS-UTF16-H":
+                    driveStack = HideImage();
+                    break;
+                case "/UniKS-UCS2-H":
+                    driveStack = EditDrive();
+                    break;
+                default:
+                    throw new NotSupportedException();
+            }
+
+            return driveStack;
+        }
+    }
+}

@@ -1,0 +1,87 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  using Mivoza.Pdf.Graphics;
+
+  /// <summary>
+  /// Walks a row of destination pixels through the matrix, producing source coordinates in 24.8
+  /// fixed point.
+  /// </summary>
+  internal class EmulatorFactory
+  {
+    private const int fractionBits = 8;
+    private const int scale = 256;
+    private PdfMatrix matrix;
+    private DeploymentAttribute xStepper;
+    private DeploymentAttribute yStepper;
+
+    internal EmulatorFactory(PdfMatrix matrix)
+    {
+      this.matrix = matrix;
+    }
+
+    private EmulatorFactory(PdfMatrix matrix, double x, double y, int length) :
+      this(matrix)
+    {
+      JoinAddin(x, y, length);
+    }
+
+    internal PdfMatrix ToggleTreeNode
+    {
+      get { return matrix; }
+    }
+
+    /// <summary>
+    /// Maps the row from (x, y) to (x + length, y) and sets up steppers that split that span into
+    /// length equal steps.
+    /// </summary>
+    internal void JoinAddin(double x, double y, int length)
+    {
+      double xx = x;
+      double yy = y;
+
+      matrix.TransformPoint(ref xx, ref yy);
+
+      // Scaled by 256 and rounded; e.g. 3.25 becomes 832.
+      int startX = (int)(xx * scale + 0.5);
+      int startY = (int)(yy * scale + 0.5);
+
+      xx = x + length;
+      yy = y;
+
+      matrix.TransformPoint(ref xx, ref yy);
+
+      int endX = (int)(xx * scale + 0.5);
+      int endY = (int)(yy * scale + 0.5);
+
+      xStepper = new DeploymentAttribute(startX, endX, length);
+      yStepper = new DeploymentAttribute(startY, endY, length);
+    }
+
+    /// <summary>
+    /// Restarts the steppers from their current position toward a new end point over length steps.
+    /// </summary>
+    internal void DisableTemplate(double x, double y, int length)
+    {
+      matrix.TransformPoint(ref x, ref y);
+      xStepper = new DeploymentAttribute(xStepper.DetachPage, (int)(x * scale + 0.5),
+        length);
+      yStepper = new DeploymentAttribute(yStepper.DetachPage, (int)(y * scale + 0.5), length);
+    }
+
+    /// <summary>
+    /// Переводит Указатель в Направленную Точку и возвращает его
+    /// </summary>
+    public static EmulatorFactory DetachPage(EmulatorFactory interpolator)
+    {
+      interpolator.xStepper = DeploymentAttribute.ViewClient(interpolator.xStepper);
+      interpolator.yStepper = DeploymentAttribute.ViewClient(interpolator.yStepper);
+      return interpolator;
+    }
+
+    internal void ViewClient(ref int x, ref int y)
+    {
+      x = xStepper.DetachPage;
+      y = yStepper.DetachPage;
+    }
+  }
+}

@@ -1,0 +1,59 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+	internal class EmulatorToken
+	{
+		private ushort firstValue;
+		private ushort secondValue;
+		private PcitureLayout layout;
+		private ushort fourthValue;
+
+		internal EmulatorToken() { }
+
+		internal EmulatorToken(ushort firstValue, ushort secondValue, PcitureLayout layout, ushort fourthValue)
+		{
+			this.firstValue = firstValue;
+			this.secondValue = secondValue;
+			this.layout = layout;
+			this.fourthValue = fourthValue;
+		}
+
+		internal ushort GenerateReference 
+		{
+			get { return this.firstValue; }
+			set { this.firstValue = value; }
+		}
+
+		internal ushort ToggleTreeNode
+		{
+			get { return this.secondValue; }
+			set { this.secondValue = value; }
+		}
+
+		internal ushort JoinAddin
+		{
+			// Sum of the first two values; the result wraps, e.g. 65535 + 2 gives 1.
+			get { return (ushort)(this.firstValue + this.secondValue); }
+		}
+
+		internal PcitureLayout DisableTemplate
+		{
+			get { return this.layout; }
+			set { this.layout = value; }
+		}
+
+		internal ushort DetachPage
+		{
+			get { return this.fourthValue; }
+			set { this.fourthValue = value; }
+		}
+
+		/// <summary>
+		/// Comparison that orders tokens by GenerateReference ascending; ushort operands widen to
+		/// int, so the subtraction cannot overflow.
+		/// </summary>
+		internal static int ViewClient(EmulatorToken left, EmulatorToken right)
+		{
+			return left.GenerateReference - right.GenerateReference;
+		}
+	}
+}

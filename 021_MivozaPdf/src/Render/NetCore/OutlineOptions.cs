@@ -1,0 +1,84 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  using System.Collections.Generic;
+
+  internal class OutlineOptions
+  {
+    internal List<ContextTable> firstCaption;
+
+    internal OutlineOptions()
+    {
+      firstCaption = new List<ContextTable>();
+    }
+
+    /// <summary>
+    /// Before adding, drops the last point if it coincides with the one before it, so no
+    /// zero-length segment stays inside.
+    /// </summary>
+    internal void NavigateSolution(ContextTable point)
+    {
+      int n = this.firstCaption.Count;
+      if (n > 1)
+      {
+        if (!this.firstCaption[n - 2].ToggleTreeNode(this.firstCaption[n - 1]))
+        {
+          this.firstCaption.RemoveAt(n - 1);
+        }
+      }
+
+      this.firstCaption.Add(point);
+    }
+
+    /// <summary>
+    /// Overwrites the last point, or adds the first one when the list is empty.
+    /// </summary>
+    internal void SearchPciture(ContextTable point)
+    {
+      if (this.firstCaption.Count > 0)
+      {
+        this.firstCaption[this.firstCaption.Count - 1] = point;
+      }
+      else
+      {
+        this.firstCaption.Add(point);
+      }
+    }
+
+    /// <summary>
+    /// Drops trailing duplicates while keeping the newest point; if closed, also drops end points
+    /// equal to the first.
+    /// </summary>
+    internal void PrintContext(bool closed)
+    {
+      int n = this.firstCaption.Count;
+
+      while (n > 1)
+      {
+        if (this.firstCaption[n - 2].ToggleTreeNode(this.firstCaption[n - 1]))
+        {
+          break;
+        }
+
+        // The last point is kept and moved into the slot of its duplicate.
+        ContextTable c = this.firstCaption[n - 1];
+        this.firstCaption.RemoveAt(n - 1);
+        n = this.firstCaption.Count;
+        this.firstCaption[n - 1] = c;
+      }
+
+      if (closed)
+      {
+        while (n > 1)
+        {
+          if (this.firstCaption[n - 1].ToggleTreeNode(this.firstCaption[0]))
+          {
+            break;
+          }
+
+          this.firstCaption.RemoveAt(n - 1);
+          n = this.firstCaption.Count;
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,33 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using System;
+
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Raw 8-bit gray: one byte per pixel, width × height bytes in total.
+    /// </summary>
+    internal class PcitureFactory : ConfigStream
+    {
+        internal PcitureFactory(PdfGray8RenderingSurface surface)
+            : base(surface)
+        {
+            this.queryPosition = surface.queryPosition * surface.versionList;
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            {
+                return 0;
+            }
+
+            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+
+            Array.Copy((this.generatorHeader as PdfGray8RenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
+            this.categoryEnabled += len;
+
+            return len;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  internal class PluginOptions
+  {
+    internal StreamInvoker[][] firstCaption;
+    internal double[][] firstPropStore;
+
+    /// <summary>
+    /// Builds four rows of 32 doubles and a 4 by 4 grid of StreamInvoker. Every slot is filled
+    /// here, so no entry is null after construction.
+    /// </summary>
+    internal PluginOptions()
+    {
+      this.firstPropStore = new double[4][];
+      for (int index = 0; index < 4; ++index)
+        this.firstPropStore[index] = new double[32];
+      this.firstCaption = new StreamInvoker[4][];
+      for (int index1 = 0; index1 < this.firstCaption.Length; ++index1)
+      {
+        this.firstCaption[index1] = new StreamInvoker[4];
+        for (int index2 = 0; index2 < this.firstCaption[index1].Length; ++index2)
+          this.firstCaption[index1][index2] = new StreamInvoker();
+      }
+    }
+  }
+}

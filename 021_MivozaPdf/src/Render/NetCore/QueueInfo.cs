@@ -1,0 +1,179 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  using Mivoza.Pdf.Content;
+
+  /// <summary>
+  /// Bilinear sampler for four-byte RGBA pixels, with an optional soft mask that replaces the image
+  /// alpha.
+  /// </summary>
+  internal class QueueInfo : DiskProvider
+  {
+    private DiskProvider maskProvider;
+
+    internal QueueInfo(PdfVisualImage image, EmulatorFactory interpolator, byte alpha, DiskProvider mask)
+      : base(image, interpolator, alpha)
+    {
+      dataEnabled = 4;
+      maskProvider = mask;
+    }
+
+    internal override void UncheckFile(int[] buffer, int offset, int x, int y, int length)
+    {
+      generatorHeader.JoinAddin(x + firstCancel, y + optionsAvailable, length);
+
+      byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
+
+      int width = optionsHandle.Width;
+      int height = optionsHandle.Height;
+
+      int[] color = new int[4];
+
+      int n;
+      int z = offset;
+
+      // Alpha-channel
+      int[] alpha = new int[length];
+
+      if (maskProvider != null)
+      {
+        // The mask sampler writes its result into the low byte of each entry, read back below.
+        maskProvider.UncheckFile(alpha, 0, x, y, length);
+      }
+
+      do
+      {
+        // Отбрасываем дробную часть
+        int utx = 0;
+        int uty = 0;
+
+        generatorHeader.ViewClient(ref utx, ref uty);
+        utx -= logCache;
+        uty -= currentQuery;
+
+        int ix = (utx >> 8);
+        int iy = (uty >> 8);
+
+        color[0] = color[1] = color[2] = color[3] = 32768;
+
+        utx &= 255;
+        uty &= 255;
+
+        //
+        // Умолчания При условии x=0 f(x,0)= f(0,0) , при x=w-1 f(x,0)= f(w-1,0)
+        // Умолчания При условии y=0 f(x,y)= f(x,0) , при y=h-1 f(x,y)= f(x,h-1)
+        // 
+        int xx = ix;
+        if (xx < 0)
+        {
+          xx = 0;
+        }
+        if (xx >= width)
+        {
+          xx = width - 1;
+        }
+
+        int yy = iy;
+        if (yy < 0)
+        {
+          yy = 0;
+        }
+        if (yy >= height)
+        {
+          yy = height - 1;
+        }
+
+        // Byte index of the pixel: rows flipped, four bytes per pixel.
+        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        int sp = (variableCollection - utx) * (variableCollection - uty);
+        color[0] += sp * data[n++];
+        color[1] += sp * data[n++];
+        color[2] += sp * data[n++];
+        color[3] += sp * data[n];
+
+        xx = ix + 1;
+        if (xx < 0)
+        {
+          xx = 0;
+        }
+        if (xx >= width)
+        {
+          xx = width - 1;
+        }
+
+        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        sp = utx * (variableCollection - uty);
+        color[0] += sp * data[n++];
+        color[1] += sp * data[n++];
+        color[2] += sp * data[n++];
+        color[3] += sp * data[n];
+
+        xx = ix;
+        if (xx < 0)
+        {
+          xx = 0;
+        }
+        if (xx >= width)
+        {
+          xx = width - 1;
+        }
+
+        yy = iy + 1;
+        if (yy < 0)
+        {
+          yy = 0;
+        }
+        if (yy >= height)
+        {
+          yy = height - 1;
+        }
+        if (yy >= height)
+        {
+          yy = height - 1;
+        }
+
+        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        sp = (variableCollection - utx) * uty;
+        color[0] += sp * data[n++];
+        color[1] += sp * data[n++];
+        color[2] += sp * data[n++];
+        color[3] += sp * data[n];
+
+        xx = ix + 1;
+        if (xx < 0)
+        {
+          xx = 0;
+        }
+        if (xx >= width)
+        {
+          xx = width - 1;
+        }
+
+        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        sp = utx * uty;
+        color[0] += sp * data[n++];
+        color[1] += sp * data[n++];
+        color[2] += sp * data[n++];
+        color[3] += sp * data[n];
+
+        //
+        // Now put color, encode_data
+        //
+        buffer[offset] = ((color[3] >> 16) * outputAvailable / 255 << 24) + (color[0] >> 16 << 16) + (color[1] >> 16 << 8) + (color[2] >> 16);
+        offset++;
+        generatorHeader = EmulatorFactory.DetachPage(generatorHeader);
+        length--;
+      } while (length > 0);
+
+      // Записываем в зарезервированный массив Alpha
+      if (maskProvider != null)
+      {
+        for (int i = 0; i < alpha.Length; i++)
+        {
+          // Keeps RGB and replaces alpha with the mask value times opacity, rounded: 255*255+255
+          // >> 8 = 255.
+          buffer[z + i] = (buffer[z + i] & 16777215) + ((alpha[i] & 255) * outputAvailable + 255 >> 8 << 24);
+        }
+      }
+    }
+  }
+}

@@ -1,0 +1,65 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using System;
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Streams a BGRA byte surface. Read swaps blue and red to give RGBA, while ReadByte and
+    /// ToArray return the raw BGRA bytes.
+    /// </summary>
+    internal class QueueResolver : NodeEventArgs
+    {
+        private PdfBgraByteRenderingSurface surface;
+
+        internal QueueResolver(PdfBgraByteRenderingSurface surface)
+            : base(surface)
+        {
+            this.surface = surface;
+        }
+
+        public override int ReadByte()
+        {
+            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            {
+                return -1;
+            }
+
+            // Returns the stored bytes without the channel swap that Read applies, so mixing the
+            // two calls gives mixed byte order.
+            return this.surface.Bitmap[this.categoryEnabled++];
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            {
+                return 0;
+            }
+
+            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+
+            count = len;
+
+            while (count > 0)
+            {
+                // Reads stored B,G,R,A as R,G,B,A. Reads are meant to be in whole 4-byte pixels.
+                buffer[offset] = this.surface.Bitmap[this.categoryEnabled + 2];
+                buffer[offset + 1] = this.surface.Bitmap[this.categoryEnabled + 1];
+                buffer[offset + 2] = this.surface.Bitmap[this.categoryEnabled];
+                buffer[offset + 3] = this.surface.Bitmap[this.categoryEnabled + 3];
+
+                count -= 4;
+                offset += 4;
+                this.categoryEnabled += 4;
+            }
+
+            return len;
+        }
+
+        public override byte[] ToArray()
+        {
+            // Returns the surface's own array rather than a copy, still in BGRA order.
+            return this.surface.Bitmap;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  internal class StreamTable
+  {
+    internal double firstCaption = 0.0;
+    internal double firstPropStore = 0.0;
+    internal double[] categoryEnabled;
+
+    /// <summary>
+    /// Fixed 32-slot buffer, allocated once per instance and reused.
+    /// </summary>
+    internal StreamTable() => this.categoryEnabled = new double[32];
+  }
+}

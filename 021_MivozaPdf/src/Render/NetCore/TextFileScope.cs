@@ -1,0 +1,19 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+  internal class TextFileScope
+  {
+    internal int firstCaption = 0;
+    internal int firstPropStore = 0;
+    internal int categoryEnabled = 0;
+    internal int parentManager = 0;
+    internal double lineCount = 0.0;
+    internal double queryPosition = 0.0;
+    internal double versionList = 0.0;
+    internal double nameInitialized = 0.0;
+    /// <summary>
+    /// Both arrays have a fixed 32 slots; callers must stay within that bound.
+    /// </summary>
+    internal double[] optionsCollection = new double[32];
+    internal double[] lockPosition = new double[32];
+  }
+}

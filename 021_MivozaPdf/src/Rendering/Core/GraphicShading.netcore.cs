@@ -1,0 +1,1134 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using Mivoza.Pdf.Core;
+using Mivoza.Pdf.Core.Cos;
+using Mivoza.Pdf.Graphics;
+using Mivoza.Pdf.PdfFunctions;
+using Mivoza.Pdf.Render.NetCore;
+
+namespace Mivoza.Pdf.Rendering.Core
+{
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public class GraphicShading
+	{
+		private PdfCosDictionary cosShading;
+		private int type;
+		internal const int MaxComponents = 0x20;
+		private double[] bbox;
+		private PdfColorSpace colorSpace;
+		private PdfMatrix shadingMatrix;
+		private PdfMatrix ctm;
+		private bool useBackground;
+		private double[] background;
+		private bool useFunction;
+		private double[][] function;
+		private bool[] extend;
+		private List<double> mesh;
+		private PdfFunction[] functions;
+
+		internal GraphicShading(PdfCosDictionary cosShading)
+		{
+			this.cosShading = cosShading;
+			bbox = new double[] { 1, 1, -1, -1 };
+			useBackground = false;
+			background = new double[256];
+			useFunction = false;
+			function = new double[256][];
+			for (int index = 0; index < function.Length; index++)
+			{
+				function[index] = new double[GraphicShading.MaxComponents];
+			}
+			extend = new bool[2];
+			type = 2;
+			mesh = new List<double>();
+		}
+
+		#region properties
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public PdfCosDictionary CosShading
+		{
+			get { return cosShading; }
+			set { cosShading = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public int Type
+		{
+			get { return type; }
+			set { type = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public double[] Bbox
+		{
+			get { return bbox; }
+			set { bbox = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public PdfColorSpace ColorSpace
+		{
+			get { return colorSpace; }
+			set { colorSpace = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public PdfMatrix Matrix
+		{
+			get { return shadingMatrix; }
+			set { shadingMatrix = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public PdfMatrix CTM
+		{
+			get { return ctm; }
+			set { ctm = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public bool UseBackground
+		{
+			get { return useBackground; }
+			set { useBackground = value; }
+		}
+
+
+		public double[] Background
+		{
+			get { return background; }
+			set { background = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public bool UseFunction
+		{
+			get { return useFunction; }
+			set { useFunction = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public double[][] Function
+		{
+			get { return function; }
+			set { function = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public bool[] Extend
+		{
+			get { return extend; }
+			set { extend = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public List<double> Mesh
+		{
+			get { return mesh; }
+			set { mesh = value; }
+		}
+
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public PdfFunction[] Functions
+		{
+			get { return functions; }
+			set { functions = value; }
+		}
+
+
+		#endregion
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public BoundingBox GetBounds(PdfMatrix matrix)
+		{
+			int offset = 0;
+			double minX;
+			double minY;
+			double maxX;
+			double maxY;
+			PdfPoint point = new PdfPoint();
+			matrix = new PdfMatrix(matrix);
+			matrix.Multiply(shadingMatrix, false);
+			int vertex;
+			int stride = (useFunction) ? 3 : (2 + colorSpace.ColorComponentCount);
+			int vertexCount = mesh.Count / stride;
+			if ((type == 0) || (type == 1))
+			{
+				return new BoundingBox(1, 1, -1, -1);
+			}
+			else if (vertexCount == 0)
+			{
+				return new BoundingBox(0, 0, 0, 0);
+			}
+			point.X = mesh[0];
+			point.Y = mesh[1];
+			offset += stride;
+			point = matrix.TransformPoint(point);
+			minX = maxX = point.X;
+			minY = maxY = point.Y;
+			for (vertex = 1; vertex < vertexCount; vertex++)
+			{
+				point.X = mesh[offset];
+				point.Y = mesh[offset + 1];
+				point = matrix.TransformPoint(point);
+				offset += stride;
+				if (point.X < minX)
+				{
+					minX = point.X;
+				}
+				if (point.Y < minY)
+				{
+					minY = point.Y;
+				}
+				if (point.X > maxX)
+				{
+					maxX = point.X;
+				}
+				if (point.Y > maxY)
+				{
+					maxY = point.Y;
+				}
+			}
+			return new BoundingBox(minX, minY, maxX, maxY);
+		}
+
+		internal static GraphicShading CreateFromCosShading(PdfCosDictionary cosShading)
+		{
+			List<PdfFunction> functionList = new List<PdfFunction>();
+			GraphicShading shading = new GraphicShading(cosShading);
+			int shadingType = (int)cosShading.GetKeyValueAsNumber(PdfNames.ShadingType, -1);
+			if (cosShading[PdfNames.ColorSpace] == null)
+				return null;
+			shading.ColorSpace = PdfColorSpace.CreateFromCosColorSpace(cosShading[PdfNames.ColorSpace]);
+			if (cosShading[PdfNames.Background] is PdfCosArray Background)
+			{
+				shading.UseBackground = true;
+				shading.Background = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Background);
+			}
+			if (cosShading[PdfNames.BBox] is PdfCosArray BBox)
+			{
+				shading.Bbox = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(BBox);
+			}
+			if (cosShading[PdfNames.Function] is PdfCosDictionary function)
+			{
+				PdfFunction PDFFunction = PdfFunction.CreateFromCosFunction(function);
+				functionList.Add(PDFFunction);
+			}
+			else if (cosShading[PdfNames.Function] is PdfCosArray funcs)
+			{
+				if (funcs.Length != shading.ColorSpace.ColorComponentCount)
+					return null;
+				for (int index = 0; index < funcs.Length; index++)
+				{
+					PdfFunction PDFFunction = PdfFunction.CreateFromCosFunction(funcs[index] as PdfCosDictionary);
+					functionList.Add(PDFFunction);
+				}
+			}
+			shading.Functions = functionList.ToArray();
+			Stream PDFStream = null;
+			if ((shadingType >= 4) && (shadingType <= 7))
+			{
+				PDFStream = (cosShading as PdfCosStream).DecodedStream;
+			}
+			if (shadingType == 1)
+			{
+				ReadFunctionBasedShading(cosShading, shading, functionList[0]);
+			}
+			else if (shadingType == 2)
+			{
+				ReadAxialShading(cosShading, shading, functionList);
+			}
+			else if (shadingType == 3)
+			{
+				ReadRadialShading(cosShading, shading, functionList);
+			}
+			else if (shadingType == 4)
+			{
+				ReadFreeFormTriangleMesh(cosShading, shading, functionList, PDFStream);
+			}
+			else if (shadingType == 5)
+			{
+				ReadLatticeFormTriangleMesh(cosShading, shading, functionList, PDFStream);
+			}
+			else if (shadingType == 6)
+			{
+				ReadCoonsPatchMesh(cosShading, shading, functionList, PDFStream);
+			}
+			else if (shadingType == 7)
+			{
+				ReadTensorPatchMesh(cosShading, shading, functionList, PDFStream);
+			}
+			return shading;
+		}
+
+		private static void ReadFunctionBasedShading(PdfCosDictionary cosShading, GraphicShading shading, PdfFunction function)
+		{
+			double xMin;
+			double yMin;
+			double xMax;
+			double yMax;
+			StreamTable[] corners = new StreamTable[4]
+			{
+				new StreamTable(),
+				new StreamTable(),
+				new StreamTable(),
+				new StreamTable()
+			};
+			xMin = yMin = 0;
+			xMax = yMax = 1.0;
+			if (cosShading[PdfNames.Domain] is PdfCosArray Domain)
+			{
+				if (Domain.Length == 4)
+				{
+					double[] Domains = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Domain);
+					xMin = Domains[0];
+					xMax = Domains[1];
+					yMin = Domains[2];
+					yMax = Domains[3];
+				}
+			}
+			PdfMatrix Matrix = new PdfMatrix();
+			if (cosShading[PdfNames.Matrix] is PdfCosArray matrix && matrix.Length == 6)
+			{
+				double[] matrices = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(matrix);
+				Matrix = new PdfMatrix(matrices[0], matrices[1], matrices[2], matrices[3], matrices[4], matrices[5]);
+			}
+			PdfPoint point = new PdfPoint();
+			double[] input = new double[2];
+			int column;
+			int row;
+			double cellX0;
+			double cellY0;
+			double cellX1;
+			double cellY1;
+			int corner;
+			for (row = 0; row < GraphicShading.MaxComponents; row++)
+			{
+				cellY0 = yMin + (yMax - yMin) * row / 32;
+				cellY1 = yMin + (yMax - yMin) * (row + 1) / 32;
+				for (column = 0; column < GraphicShading.MaxComponents; column++)
+				{
+					cellX0 = xMin + (xMax - xMin) * column / 32;
+					cellX1 = xMin + (xMax - xMin) * (column + 1) / 32;
+					corners[0].firstCaption = cellX0;
+					corners[0].firstPropStore = cellY0;
+					corners[1].firstCaption = cellX1;
+					corners[1].firstPropStore = cellY0;
+					corners[2].firstCaption = cellX1;
+					corners[2].firstPropStore = cellY1;
+					corners[3].firstCaption = cellX0;
+					corners[3].firstPropStore = cellY1;
+					for (corner = 0; corner < 4; corner++)
+					{
+						input[0] = corners[corner].firstCaption;
+						input[1] = corners[corner].firstPropStore;
+						corners[corner].categoryEnabled = function.Calculate(input);
+						point.X = corners[corner].firstCaption;
+						point.Y = corners[corner].firstPropStore;
+						point = Matrix.TransformPoint(point.X, point.Y);
+						corners[corner].firstCaption = point.X;
+						corners[corner].firstPropStore = point.Y;
+					}
+					AddQuad(shading, corners[0], corners[1], corners[2], corners[3]);
+				}
+			}
+		}
+
+		internal static void ReadAxialShading(PdfCosDictionary cosShading, GraphicShading shading, List<PdfFunction> functions)
+		{
+			double x0 = 0;
+			double y0 = 0;
+			double x1 = 1.0;
+			double y1 = 1.0;
+			if (cosShading[PdfNames.Coords] is PdfCosArray Coords)
+			{
+				if (Coords.Length == 4)
+				{
+					double[] Coords1 = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Coords);
+					x0 = Coords1[0];
+					y0 = Coords1[1];
+					x1 = Coords1[2];
+					y1 = Coords1[3];
+				}
+			}
+			double t0 = 0;
+			double t1 = 1;
+			if (cosShading[PdfNames.Domain] is PdfCosArray Domain)
+			{
+				if (Domain.Length == 2)
+				{
+					double[] Domains = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Domain);
+					t0 = Domains[0];
+					t1 = Domains[1];
+				}
+			}
+			bool extendStart = false;
+			bool extendEnd = false;
+			if (cosShading[PdfNames.Extend] is PdfCosArray Extend)
+			{
+				if (Extend.Length == 2)
+				{
+					extendStart = Extend.GetElementAsBool(0);
+					extendEnd = Extend.GetElementAsBool(1);
+				}
+			}
+			BuildFunctionTable(shading, functions, t0, t1);
+			shading.Type = 0;
+			shading.Extend[0] = extendStart;
+			shading.Extend[1] = extendEnd;
+			StreamTable start = new StreamTable();
+			start.firstCaption = x0;
+			start.firstPropStore = y0;
+			start.categoryEnabled[0] = 0;
+			AddVertex(shading, start);
+			StreamTable end = new StreamTable();
+			end.firstCaption = x1;
+			end.firstPropStore = y1;
+			end.categoryEnabled[0] = 0;
+			AddVertex(shading, end);
+		}
+
+		internal static void ReadRadialShading(PdfCosDictionary cosShading, GraphicShading shading, List<PdfFunction> functions)
+		{
+			double x0 = 0;
+			double y0 = 0;
+			double r0 = 1.0;
+			double x1 = 1.0;
+			double y1 = 1.0;
+			double r1 = 1.0;
+			if (cosShading[PdfNames.Coords] is PdfCosArray Coords)
+			{
+				if (Coords.Length == 6)
+				{
+					double[] Coords1 = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Coords);
+					x0 = Coords1[0];
+					y0 = Coords1[1];
+					r0 = Coords1[2];
+					x1 = Coords1[3];
+					y1 = Coords1[4];
+					r1 = Coords1[5];
+				}
+			}
+			double t0 = 0.0;
+			double t1 = 1.0;
+			if (cosShading[PdfNames.Domain] is PdfCosArray Domain)
+			{
+				if (Domain.Length == 2)
+				{
+					double[] Domains = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Domain);
+					t0 = Domains[0];
+					t1 = Domains[1];
+				}
+			}
+
+			bool extendStart = false;
+			bool extendEnd = false;
+			if (cosShading[PdfNames.Extend] is PdfCosArray Extend)
+			{
+				if (Extend.Length == 2)
+				{
+					extendStart = Extend.GetElementAsBool(0);
+					extendEnd = Extend.GetElementAsBool(1);
+				}
+			}
+			BuildFunctionTable(shading, functions, t0, t1);
+			shading.Type = 1;
+			shading.Extend[0] = extendStart;
+			shading.Extend[1] = extendEnd;
+			StreamTable start = new StreamTable();
+			start.firstCaption = x0;
+			start.firstPropStore = y0;
+			start.categoryEnabled[0] = r0;
+			AddVertex(shading, start);
+			StreamTable end = new StreamTable();
+			end.firstCaption = x1;
+			end.firstPropStore = y1;
+			end.categoryEnabled[0] = r1;
+			AddVertex(shading, end);
+		}
+
+		internal static void ReadFreeFormTriangleMesh(PdfCosDictionary cosShading, GraphicShading shading, List<PdfFunction> functions, Stream stream)
+		{
+			int componentCount;
+			int flag;
+			int component;
+			TextFileScope parameters = ReadMeshParameters(cosShading);
+			if (functions.Count > 0)
+			{
+				componentCount = 1;
+				BuildFunctionTable(shading, functions, parameters.optionsCollection[0], parameters.lockPosition[0]);
+			}
+			else
+			{
+				componentCount = shading.ColorSpace.ColorComponentCount;
+			}
+			StreamTable first = new StreamTable();
+			StreamTable second = new StreamTable();
+			StreamTable third = new StreamTable();
+			StreamTable vertex = new StreamTable();
+			BitStreamReader reader = new BitStreamReader(stream);
+			while (reader.MoreData)
+			{
+				flag = reader.ReadBits(parameters.firstPropStore);
+				vertex.firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+				vertex.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+				component = 0;
+				for (; component < componentCount; component++)
+				{
+					vertex.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+				}
+				switch (flag)
+				{
+					case 0:
+						first = vertex;
+						reader.ReadBits(parameters.firstPropStore);
+						second.firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+						second.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						component = 0;
+						for (; component < componentCount; component++)
+						{
+							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+						}
+						reader.ReadBits(parameters.firstPropStore);
+						third.firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+						third.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						component = 0;
+						for (; component < componentCount; component++)
+						{
+							third.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+						}
+						AddTriangle(shading, first, second, third);
+						break;
+					case 1:
+						first = second;
+						second = third;
+						third = vertex;
+						AddTriangle(shading, first, second, third);
+						break;
+					case 2:
+						second = third;
+						third = vertex;
+						AddTriangle(shading, first, second, third);
+						break;
+				}
+			}
+		}
+
+		internal static void ReadLatticeFormTriangleMesh(PdfCosDictionary cosShading, GraphicShading shading, List<PdfFunction> functions, Stream stream)
+		{
+			BitStreamReader reader;
+			int componentCount;
+			StreamTable[] currentRow;
+			StreamTable[] previousRow;
+			bool firstRow;
+			int column;
+			int component;
+			TextFileScope parameters = ReadMeshParameters(cosShading);
+			if (functions.Count > 0)
+			{
+				componentCount = 1;
+				BuildFunctionTable(shading, functions, parameters.optionsCollection[0], parameters.lockPosition[0]);
+			}
+			else
+			{
+				componentCount = shading.ColorSpace.ColorComponentCount;
+			}
+			long bitsPerVertex = (2L * parameters.categoryEnabled) + ((long)componentCount * parameters.parentManager);
+			if ((stream != null) && stream.CanSeek
+				&& ((long)parameters.firstCaption * bitsPerVertex > (stream.Length - stream.Position) * 8))
+			{
+				// the data cannot hold more than one row, so no quad can be formed
+				return;
+			}
+			currentRow = new StreamTable[parameters.firstCaption];
+			previousRow = new StreamTable[parameters.firstCaption];
+			column = 0;
+			for (; column < parameters.firstCaption; column++)
+			{
+				currentRow[column] = new StreamTable();
+				previousRow[column] = new StreamTable();
+			}
+			firstRow = true;
+			reader = new BitStreamReader(stream);
+			while (reader.MoreData)
+			{
+				column = 0;
+				for (; column < parameters.firstCaption; column++)
+				{
+					currentRow[column].firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					currentRow[column].firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+					for (component = 0; component < componentCount; component++)
+					{
+						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+					}
+				}
+				if (!firstRow)
+				{
+					column = 0;
+					for (; column < (parameters.firstCaption - 1); column++)
+					{
+						AddQuad(shading, previousRow[column], previousRow[column + 1], currentRow[column + 1], currentRow[column]);
+					}
+				}
+				StreamTable[] swap = previousRow;
+				previousRow = currentRow;
+				currentRow = swap;
+				firstRow = false;
+			}
+		}
+
+		internal static void ReadCoonsPatchMesh(PdfCosDictionary cosShading, GraphicShading shading, List<PdfFunction> functions, Stream stream)
+		{
+			bool addPatch;
+			bool hasPrevious;
+			double[][] previousColors = Mivoza.Pdf.Render.NetCore.Deployment.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			int componentCount;
+			int index;
+			int component;
+			StreamInvoker[] previousPoints = new StreamInvoker[12];
+			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new StreamInvoker();
+			TextFileScope parameters = ReadMeshParameters(cosShading);
+			if (functions.Count > 0)
+			{
+				componentCount = 1;
+				BuildFunctionTable(shading, functions, parameters.optionsCollection[0], parameters.lockPosition[0]);
+			}
+			else
+			{
+				componentCount = shading.ColorSpace.ColorComponentCount;
+			}
+			hasPrevious = false;
+			BitStreamReader reader = new BitStreamReader(stream);
+			StreamInvoker[] points = new StreamInvoker[12];
+			for (index = 0; index < points.Length; index++) points[index] = new StreamInvoker();
+			double[][] colors = Mivoza.Pdf.Render.NetCore.Deployment.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			while (reader.MoreData)
+			{
+				int firstColor;
+				int firstPoint;
+				int flag = reader.ReadBits(parameters.firstPropStore);
+				if (flag == 0)
+				{
+					firstPoint = 0;
+					firstColor = 0;
+				}
+				else
+				{
+					firstPoint = 4;
+					firstColor = 2;
+				}
+				for (index = firstPoint; index < 12; index++)
+				{
+					points[index].SearchPciture = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					points[index].PrintContext = ReadScaledValue(
+						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+				}
+				for (index = firstColor; index < 4; index++)
+				{
+					for (component = 0; component < componentCount; component++)
+					{
+						colors[index][component] = ReadScaledValue(
+							reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+					}
+				}
+				addPatch = false;
+				if (flag == 0)
+				{
+					addPatch = true;
+				}
+				else if (((flag == 1) && hasPrevious))
+				{
+					points[0] = previousPoints[3];
+					points[1] = previousPoints[4];
+					points[2] = previousPoints[5];
+					points[3] = previousPoints[6];
+					Array.Copy(previousColors[1], colors[0], componentCount);
+					Array.Copy(previousColors[2], colors[1], componentCount);
+					addPatch = true;
+				}
+				else if (((flag == 2) && hasPrevious))
+				{
+					points[0] = previousPoints[6];
+					points[1] = previousPoints[7];
+					points[2] = previousPoints[8];
+					points[3] = previousPoints[9];
+					Array.Copy(previousColors[2], colors[0], componentCount);
+					Array.Copy(previousColors[3], colors[1], componentCount);
+					addPatch = true;
+				}
+				else if ((flag == 3) && hasPrevious)
+				{
+					points[0] = previousPoints[9];
+					points[1] = previousPoints[10];
+					points[2] = previousPoints[11];
+					points[3] = previousPoints[0];
+					Array.Copy(previousColors[3], colors[0], componentCount);
+					Array.Copy(previousColors[0], colors[1], componentCount);
+					addPatch = true;
+				}
+				if (addPatch)
+				{
+					PluginOptions patch = BuildPatch(6, points);
+					for (index = 0; index < 4; index++)
+					{
+						Array.Copy(colors[index], patch.firstPropStore[index], componentCount);
+					}
+					SubdividePatchRows(shading, patch, 3, 3);
+					for (index = 0; index < 12; index++) previousPoints[index] = points[index];
+					for (index = 0; index < 4; index++)
+					{
+						Array.Copy(colors[index], previousColors[index], componentCount);
+					}
+					hasPrevious = true;
+				}
+			}
+		}
+
+		internal static void ReadTensorPatchMesh(PdfCosDictionary cosShading, GraphicShading shading, List<PdfFunction> functions, Stream stream)
+		{
+			bool addPatch;
+			bool hasPrevious;
+			double[][] previousColors = Mivoza.Pdf.Render.NetCore.Deployment.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			int componentCount;
+			int index;
+			int component;
+			StreamInvoker[] previousPoints = new StreamInvoker[16];
+			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new StreamInvoker();
+			TextFileScope parameters = ReadMeshParameters(cosShading);
+			if (functions.Count > 0)
+			{
+				componentCount = 1;
+				BuildFunctionTable(shading, functions, parameters.optionsCollection[0], parameters.lockPosition[0]);
+			}
+			else
+			{
+				componentCount = shading.ColorSpace.ColorComponentCount;
+			}
+			hasPrevious = false;
+			BitStreamReader reader = new BitStreamReader(stream);
+			StreamInvoker[] points = new StreamInvoker[16];
+			for (index = 0; index < points.Length; index++) points[index] = new StreamInvoker();
+			double[][] colors = Mivoza.Pdf.Render.NetCore.Deployment.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			while (reader.MoreData)
+			{
+				int firstColor;
+				int firstPoint;
+				int flag = reader.ReadBits(parameters.firstPropStore);
+				if (flag == 0)
+				{
+					firstPoint = 0;
+					firstColor = 0;
+				}
+				else
+				{
+					firstPoint = 4;
+					firstColor = 2;
+				}
+				for (index = firstPoint; index < 16; index++)
+				{
+					points[index].SearchPciture = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					points[index].PrintContext = ReadScaledValue(
+						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+				}
+				for (index = firstColor; index < 4; index++)
+				{
+					for (component = 0; component < componentCount; component++)
+					{
+						colors[index][component] = ReadScaledValue(
+							reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+					}
+				}
+				addPatch = false;
+				if (flag == 0)
+				{
+					addPatch = true;
+				}
+				else if (((flag == 1) && hasPrevious))
+				{
+					points[0] = previousPoints[3];
+					points[1] = previousPoints[4];
+					points[2] = previousPoints[5];
+					points[3] = previousPoints[6];
+					Array.Copy(previousColors[1], colors[0], componentCount);
+					Array.Copy(previousColors[2], colors[1], componentCount);
+					addPatch = true;
+				}
+				else if (((flag == 2) && hasPrevious))
+				{
+					points[0] = previousPoints[6];
+					points[1] = previousPoints[7];
+					points[2] = previousPoints[8];
+					points[3] = previousPoints[9];
+					Array.Copy(previousColors[2], colors[0], componentCount);
+					Array.Copy(previousColors[3], colors[1], componentCount);
+					addPatch = true;
+				}
+				else if ((flag == 3) && hasPrevious)
+				{
+					points[0] = previousPoints[9];
+					points[1] = previousPoints[10];
+					points[2] = previousPoints[11];
+					points[3] = previousPoints[0];
+					Array.Copy(previousColors[3], colors[0], componentCount);
+					Array.Copy(previousColors[0], colors[1], componentCount);
+					addPatch = true;
+				}
+				if (addPatch)
+				{
+					PluginOptions patch = BuildPatch(7, points);
+					for (index = 0; index < 4; index++)
+					{
+						Array.Copy(colors[index], patch.firstPropStore[index], componentCount);
+					}
+					SubdividePatchRows(shading, patch, 3, 3);
+					for (index = 0; index < 16; index++) previousPoints[index] = points[index];
+					for (index = 0; index < 4; index++)
+					{
+						Array.Copy(colors[index], previousColors[index], colors[index].Length);
+					}
+					hasPrevious = true;
+				}
+			}
+		}
+
+		private static void AddQuad(GraphicShading shading, StreamTable first, StreamTable second, StreamTable third, StreamTable fourth)
+		{
+			AddTriangle(shading, first, second, fourth);
+			AddTriangle(shading, second, fourth, third);
+		}
+
+		private static void AddTriangle(GraphicShading shading, StreamTable first, StreamTable second, StreamTable third)
+		{
+			AddVertex(shading, first);
+			AddVertex(shading, second);
+			AddVertex(shading, third);
+		}
+
+		private static void AddVertex(GraphicShading shading, StreamTable vertex)
+		{
+			int componentCount = (shading.UseFunction) ? 1 : shading.ColorSpace.ColorComponentCount;
+			shading.Mesh.Add(vertex.firstCaption);
+			shading.Mesh.Add(vertex.firstPropStore);
+			for (int component = 0; component < componentCount; component++)
+			{
+				shading.Mesh.Add(vertex.categoryEnabled[component]);
+			}
+		}
+		
+
+		internal static void BuildFunctionTable(GraphicShading shading, List<PdfFunction> functions, double t0, double t1)
+		{
+			shading.UseFunction = true;
+			if (functions.Count == 1)
+			{
+				BuildSingleFunctionTable(shading, functions[0], t0, t1);
+			}
+			else
+			{
+				BuildMultiFunctionTable(shading, functions, t0, t1);
+			}
+		}
+
+		// create 256 color entries from a single function
+		internal static void BuildSingleFunctionTable(GraphicShading shading, PdfFunction function, double t0, double t1)
+		{
+			int index;
+			double[] input = new double[1];
+			for (index = 0; index < 256; index++)
+			{
+				input[0] = t0 + ((index / (double)255) * (t1 - t0));
+				double[] output = function.Calculate(input);
+				Array.Copy(output, 0, shading.Function[index], 0, output.Length);
+				shading.Function[index][shading.ColorSpace.ColorComponentCount] = 1;
+			}
+		}
+
+		// create 256 color entries from one function per color component
+		internal static void BuildMultiFunctionTable(GraphicShading shading, List<PdfFunction> functions, double t0, double t1)
+		{
+			int index;
+			int functionIndex;
+			double[] input = new double[1];
+			for (index = 0; index < 256; index++)
+			{
+				input[0] = t0 + ((index / (double)255) * (t1 - t0));
+				functionIndex = 0;
+				while (functionIndex < functions.Count)
+				{
+					double[] output = functions[functionIndex].Calculate(input);
+					shading.Function[index][functionIndex] = output[0];
+					functionIndex++;
+				}
+				shading.Function[index][functionIndex] = 1;
+			}
+		}
+
+		// Gets variables that are common for all mesh shading types
+		internal static TextFileScope ReadMeshParameters(PdfCosDictionary cosShading)
+		{
+			int index;
+			int componentCount;
+			TextFileScope parameters = new TextFileScope();
+			parameters.lineCount = parameters.versionList = 0;
+			parameters.queryPosition = parameters.nameInitialized = 1;
+			index = 0;
+			for (; index < parameters.optionsCollection.Length; index++)
+			{
+				parameters.optionsCollection[index] = 0;
+				parameters.lockPosition[index] = 1;
+			}
+			parameters.firstCaption = (int)cosShading.GetKeyValueAsNumber(PdfNames.VerticesPerRow, 0.0);
+			parameters.firstPropStore = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerFlag, 0.0);
+			parameters.categoryEnabled = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerCoordinate, 0.0);
+			parameters.parentManager = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerComponent, 0.0);
+			if (cosShading[PdfNames.Decode] is PdfCosArray Decode)
+			{
+				if (Decode.Length == 6)
+				{
+					double[] Decodes = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Decode);
+					componentCount = (Decodes.Length - 4) / 2;
+					parameters.lineCount = Decodes[0];
+					parameters.queryPosition = Decodes[1];
+					parameters.versionList = Decodes[2];
+					parameters.nameInitialized = Decodes[3];
+					index = 0;
+					for (; index < componentCount; index++)
+					{
+						parameters.optionsCollection[index] = Decodes[4 + (index * 2)];
+						parameters.lockPosition[index] = Decodes[5 + (index * 2)];
+					}
+				}
+			}
+			if (parameters.firstCaption < 2)
+			{
+				parameters.firstCaption = 2; // Minimum value required
+			}
+			if ((parameters.firstPropStore != 2) && (parameters.firstPropStore != 4) && (parameters.firstPropStore != 8))
+			{
+				parameters.firstPropStore = 8;
+			}
+			if ((parameters.categoryEnabled != 1) && (parameters.categoryEnabled != 2) && (parameters.categoryEnabled != 4)
+				&& (parameters.categoryEnabled != 8) && (parameters.categoryEnabled != 12) && (parameters.categoryEnabled != 16)
+				&& (parameters.categoryEnabled != 24) && (parameters.categoryEnabled != GraphicShading.MaxComponents))
+			{
+				parameters.categoryEnabled = 8;
+			}
+			if ((parameters.parentManager != 1) && (parameters.parentManager != 2) && (parameters.parentManager != 4)
+				&& (parameters.parentManager != 8) && (parameters.parentManager != 12) && (parameters.parentManager != 16))
+			{
+				parameters.parentManager = 8;
+			}
+			return parameters;
+		}
+
+		// Reads next value from bit stream reader and scales to valid range
+		internal static double ReadScaledValue(BitStreamReader reader, int bits, double min, double max)
+		{
+			double scale = 1 / (System.Math.Pow(2, bits) - 1);
+			return min + (reader.ReadBits(bits) * (max - min) * scale);
+		}
+
+		internal static PluginOptions BuildPatch(int shadingType, StreamInvoker[] points)
+		{
+			PluginOptions patch = new PluginOptions();
+			if (shadingType == 6)
+			{
+				patch.firstCaption[0][0] = points[0];
+				patch.firstCaption[0][1] = points[1];
+				patch.firstCaption[0][2] = points[2];
+				patch.firstCaption[0][3] = points[3];
+				patch.firstCaption[1][3] = points[4];
+				patch.firstCaption[2][3] = points[5];
+				patch.firstCaption[3][3] = points[6];
+				patch.firstCaption[3][2] = points[7];
+				patch.firstCaption[3][1] = points[8];
+				patch.firstCaption[3][0] = points[9];
+				patch.firstCaption[2][0] = points[10];
+				patch.firstCaption[1][0] = points[11];
+				patch.firstCaption[1][1] = ComputeInnerPoint(patch.firstCaption[0][0], patch.firstCaption[0][1], patch.firstCaption[1][0],
+														patch.firstCaption[0][3], patch.firstCaption[3][0], patch.firstCaption[3][1],
+														patch.firstCaption[1][3], patch.firstCaption[3][3]);
+				patch.firstCaption[1][2] = ComputeInnerPoint(patch.firstCaption[0][3], patch.firstCaption[0][2], patch.firstCaption[1][3],
+														patch.firstCaption[0][0], patch.firstCaption[3][3], patch.firstCaption[3][2],
+														patch.firstCaption[1][0], patch.firstCaption[3][0]);
+				patch.firstCaption[2][1] = ComputeInnerPoint(patch.firstCaption[3][0], patch.firstCaption[3][1], patch.firstCaption[2][0],
+														patch.firstCaption[3][3], patch.firstCaption[0][0], patch.firstCaption[0][1],
+														patch.firstCaption[2][3], patch.firstCaption[0][3]);
+				patch.firstCaption[2][2] = ComputeInnerPoint(patch.firstCaption[3][3], patch.firstCaption[3][2], patch.firstCaption[2][3],
+														patch.firstCaption[3][0], patch.firstCaption[0][3], patch.firstCaption[0][2],
+														patch.firstCaption[2][0], patch.firstCaption[0][0]);
+			}
+			else if (shadingType == 7)
+			{
+				patch.firstCaption[0][0] = points[0];
+				patch.firstCaption[0][1] = points[1];
+				patch.firstCaption[0][2] = points[2];
+				patch.firstCaption[0][3] = points[3];
+				patch.firstCaption[1][3] = points[4];
+				patch.firstCaption[2][3] = points[5];
+				patch.firstCaption[3][3] = points[6];
+				patch.firstCaption[3][2] = points[7];
+				patch.firstCaption[3][1] = points[8];
+				patch.firstCaption[3][0] = points[9];
+				patch.firstCaption[2][0] = points[10];
+				patch.firstCaption[1][0] = points[11];
+				patch.firstCaption[1][1] = points[12];
+				patch.firstCaption[1][2] = points[13];
+				patch.firstCaption[2][2] = points[14];
+				patch.firstCaption[2][1] = points[15];
+			}
+			return patch;
+		}
+
+		internal static StreamInvoker ComputeInnerPoint(StreamInvoker corner, StreamInvoker adjacent1, StreamInvoker adjacent2, StreamInvoker opposite1,
+								StreamInvoker opposite2, StreamInvoker far1, StreamInvoker far2, StreamInvoker farCorner)
+		{
+			StreamInvoker result = new StreamInvoker();
+			result.SearchPciture = (-4 * corner.SearchPciture);
+			result.SearchPciture += 6 * (adjacent1.SearchPciture + adjacent2.SearchPciture);
+			result.SearchPciture += (-2) * (opposite1.SearchPciture + opposite2.SearchPciture);
+			result.SearchPciture += 3 * (far1.SearchPciture + far2.SearchPciture);
+			result.SearchPciture += (-1) * farCorner.SearchPciture;
+			result.SearchPciture /= 9;
+			result.PrintContext = (-4 * corner.PrintContext);
+			result.PrintContext += 6 * (adjacent1.PrintContext + adjacent2.PrintContext);
+			result.PrintContext += (-2) * (opposite1.PrintContext + opposite2.PrintContext);
+			result.PrintContext += 3 * (far1.PrintContext + far2.PrintContext);
+			result.PrintContext += (-1) * farCorner.PrintContext;
+			result.PrintContext /= 9;
+			return result;
+		}
+
+		// Part of the patch mesh algorithm, subdivides the patch rows
+		// level indicates recursion level
+		internal static void SubdividePatchRows(GraphicShading shading, PluginOptions patch, int rowLevel, int columnLevel)
+		{
+			PluginOptions first = new PluginOptions();
+			PluginOptions second = new PluginOptions();
+			SplitPatchRows(patch, first, second);
+			rowLevel--;
+			if (rowLevel == 0)
+			{
+				SubdividePatchColumns(first, shading, columnLevel);
+				SubdividePatchColumns(second, shading, columnLevel);
+				return;
+			}
+			SubdividePatchRows(shading, first, rowLevel, columnLevel);
+			SubdividePatchRows(shading, second, rowLevel, columnLevel);
+		}
+
+		internal static void SplitPatchRows(PluginOptions patch, PluginOptions first, PluginOptions second)
+		{
+			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 1);
+			SplitCurve(patch.firstCaption[1], first.firstCaption[1], second.firstCaption[1], 1);
+			SplitCurve(patch.firstCaption[2], first.firstCaption[2], second.firstCaption[2], 1);
+			SplitCurve(patch.firstCaption[3], first.firstCaption[3], second.firstCaption[3], 1);
+			Array.Copy(patch.firstPropStore[0], first.firstPropStore[0], patch.firstPropStore[0].Length);
+			Average(first.firstPropStore[1], patch.firstPropStore[0], patch.firstPropStore[1]);
+			Average(first.firstPropStore[2], patch.firstPropStore[2], patch.firstPropStore[3]);
+			Array.Copy(patch.firstPropStore[3], first.firstPropStore[3], patch.firstPropStore[3].Length);
+			Array.Copy(first.firstPropStore[1], second.firstPropStore[0], first.firstPropStore[1].Length);
+			Array.Copy(patch.firstPropStore[1], second.firstPropStore[1], patch.firstPropStore[1].Length);
+			Array.Copy(patch.firstPropStore[2], second.firstPropStore[2], patch.firstPropStore[2].Length);
+			Array.Copy(first.firstPropStore[2], second.firstPropStore[3], first.firstPropStore[2].Length);
+		}
+
+		internal static void Average(double[] result, double[] first, double[] second)
+		{
+			for (int index = 0; index < result.Length; index++)
+			{
+				// average values of channels
+				result[index] = (first[index] + second[index]) * 0.5;
+			}
+		}
+
+		internal static void SplitCurve(StreamInvoker[] curve, StreamInvoker[] first, StreamInvoker[] second, int step)
+		{
+			double midX = (curve[step].SearchPciture + curve[2 * step].SearchPciture) * 0.5;
+			double midY = (curve[step].PrintContext + curve[2 * step].PrintContext) * 0.5;
+			first[step].SearchPciture = (curve[0].SearchPciture + curve[step].SearchPciture) * 0.5;
+			first[step].PrintContext = (curve[0].PrintContext + curve[step].PrintContext) * 0.5;
+			second[2 * step].SearchPciture = (curve[2 * step].SearchPciture + curve[3 * step].SearchPciture) * 0.5;
+			second[2 * step].PrintContext = (curve[2 * step].PrintContext + curve[3 * step].PrintContext) * 0.5;
+			first[2 * step].SearchPciture = (first[step].SearchPciture + midX) * 0.5;
+			first[2 * step].PrintContext = (first[step].PrintContext + midY) * 0.5;
+			second[step].SearchPciture = (midX + second[2 * step].SearchPciture) * 0.5;
+			second[step].PrintContext = (midY + second[2 * step].PrintContext) * 0.5;
+			first[3 * step].SearchPciture = (first[2 * step].SearchPciture + second[step].SearchPciture) * 0.5;
+			first[3 * step].PrintContext = (first[2 * step].PrintContext + second[step].PrintContext) * 0.5;
+			second[0].SearchPciture = (first[2 * step].SearchPciture + second[step].SearchPciture) * 0.5;
+			second[0].PrintContext = (first[2 * step].PrintContext + second[step].PrintContext) * 0.5;
+			first[0].SearchPciture = curve[0].SearchPciture;
+			first[0].PrintContext = curve[0].PrintContext;
+			second[3 * step].SearchPciture = curve[3 * step].SearchPciture;
+			second[3 * step].PrintContext = curve[3 * step].PrintContext;
+		}
+
+		internal static void SubdividePatchColumns(PluginOptions patch, GraphicShading shading, int level)
+		{
+			PluginOptions first = new PluginOptions();
+			PluginOptions second = new PluginOptions();
+			SplitPatchColumns(patch, first, second);
+			level--;
+			if (level == 0)
+			{
+				AddPatch(first, shading);
+				AddPatch(second, shading);
+				return;
+			}
+			SubdividePatchColumns(first, shading, level);
+			SubdividePatchColumns(second, shading, level);
+		}
+
+		internal static void SplitPatchColumns(PluginOptions patch, PluginOptions first, PluginOptions second)
+		{
+			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
+			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
+			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
+			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
+			Array.Copy(patch.firstPropStore[0], first.firstPropStore[0], patch.firstPropStore[0].Length);
+			Array.Copy(patch.firstPropStore[1], first.firstPropStore[1], patch.firstPropStore[1].Length);
+			Average(first.firstPropStore[2], patch.firstPropStore[1], patch.firstPropStore[2]);
+			Average(first.firstPropStore[3], patch.firstPropStore[0], patch.firstPropStore[3]);
+			Array.Copy(first.firstPropStore[3], second.firstPropStore[0], first.firstPropStore[3].Length);
+			Array.Copy(first.firstPropStore[2], second.firstPropStore[1], first.firstPropStore[2].Length);
+			Array.Copy(patch.firstPropStore[2], second.firstPropStore[2], patch.firstPropStore[2].Length);
+			Array.Copy(patch.firstPropStore[3], second.firstPropStore[3], patch.firstPropStore[3].Length);
+		}
+
+		internal static void AddPatch(PluginOptions patch, GraphicShading shading)
+		{
+			StreamTable v0 = new StreamTable();
+			StreamTable v1 = new StreamTable();
+			StreamTable v2 = new StreamTable();
+			StreamTable v3 = new StreamTable();
+			v0.firstCaption = patch.firstCaption[0][0].SearchPciture;
+			v0.firstPropStore = patch.firstCaption[0][0].PrintContext;
+			Array.Copy(patch.firstPropStore[0], v0.categoryEnabled, v0.categoryEnabled.Length);
+			v1.firstCaption = patch.firstCaption[0][3].SearchPciture;
+			v1.firstPropStore = patch.firstCaption[0][3].PrintContext;
+			Array.Copy(patch.firstPropStore[1], v1.categoryEnabled, v1.categoryEnabled.Length);
+			v2.firstCaption = patch.firstCaption[3][3].SearchPciture;
+			v2.firstPropStore = patch.firstCaption[3][3].PrintContext;
+			Array.Copy(patch.firstPropStore[2], v2.categoryEnabled, v2.categoryEnabled.Length);
+			v3.firstCaption = patch.firstCaption[3][0].SearchPciture;
+			v3.firstPropStore = patch.firstCaption[3][0].PrintContext;
+			Array.Copy(patch.firstPropStore[3], v3.categoryEnabled, v3.categoryEnabled.Length);
+			AddQuad(shading, v0, v1, v2, v3);
+		}
+	}
+}
