@@ -1,5 +1,4 @@
 using System;
-using Drarafen.Win;
 using IxmeFen.Defines;
 
 namespace IxmeFen.Func

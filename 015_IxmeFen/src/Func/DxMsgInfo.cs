@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 using IxmeFen.Defines;
 
 namespace IxmeFen.Func
@@ -17,9 +18,10 @@ namespace IxmeFen.Func
                 var appDir = WinFolder.GetFolder(prdName, ECfgLocation.ProgFile, EAppFolder.Sys);
                 // A positive duration adds the /w= switch ahead of the quoted text.
                 var arg = duration > 0 ? $"/w={duration} " : string.Empty;
-                // Embedded double quotes are backslash-escaped so the whole text stays one quoted
-                // argument.
-                var safeText = msgText?.Replace("\"", "\\\"");
+                // Backslashes before each quote are doubled and the quote escaped, and trailing
+                // backslashes are doubled, so the whole text stays one quoted argument.
+                var safeText = Regex.Replace(msgText ?? string.Empty, @"(\\*)""", @"$1$1\""");
+                safeText = Regex.Replace(safeText, @"(\\+)$", @"$1$1");
                 var startInfo = new ProcessStartInfo
                 {
                     FileName = $"{prdName.ToString()}.win.MsgInfo.exe",

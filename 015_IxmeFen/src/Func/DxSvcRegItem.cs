@@ -49,7 +49,7 @@ namespace IxmeFen.Func
 
         public void SetBackup()
         {
-            SetString($"{cSvcSignInstall}[Backup: {DateTime.Now.ToString()}]");
+            SetString($"{cSvcSignBackup}[Backup: {DateTime.Now.ToString()}]");
         }
 
         public void SetInstall()

@@ -1,0 +1,10 @@
+/// <summary>Extension methods for strings</summary>
+public static partial class StringExt {
+    /// <summary>
+    /// A text counts as used when it holds anything but white space; null, empty and white space
+    /// are blank.
+    /// </summary>
+    public static bool IsUsed(this string srcText) => !string.IsNullOrWhiteSpace(srcText);
+
+    public static bool IsBlank(this string srcText) => string.IsNullOrWhiteSpace(srcText);
+}

@@ -1,0 +1,9 @@
+namespace IxmeFen.Backup;
+
+/// <summary>
+/// How a backup task copies its source folder.
+/// </summary>
+public enum EBackupMethod
+{
+    None = 0,
+}

@@ -1,0 +1,55 @@
+// Stand-in for the Windows registry, which this machine lacks. It is compiled into the
+// assemblies that read or write the registry and shadows Microsoft.Win32.Registry there.
+// Each key is a folder under $IXMEFEN_REGISTRY (default: <LocalApplicationData>/IxmeFen.Registry),
+// below a folder per hive; each string value is a file "<name>.sz" holding its text.
+using System;
+using System.IO;
+
+namespace Microsoft.Win32
+{
+  internal static class Registry
+  {
+    public static readonly RegistryKey LocalMachine = new RegistryKey("HKEY_LOCAL_MACHINE");
+    public static readonly RegistryKey CurrentUser = new RegistryKey("HKEY_CURRENT_USER");
+
+    internal static string Root => Environment.GetEnvironmentVariable("IXMEFEN_REGISTRY")
+      ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "IxmeFen.Registry");
+  }
+
+  internal sealed class RegistryKey : IDisposable
+  {
+    private readonly string m_name;
+    private readonly bool m_writable;
+
+    internal RegistryKey(string name, bool writable = false)
+    {
+      m_name = name;
+      m_writable = writable;
+    }
+
+    public string Name => m_name;
+
+    private string Folder => Path.Combine(Registry.Root, Path.Combine(m_name.Split('\\')));
+
+    /// <summary>Returns null where the key does not exist, as the registry does.</summary>
+    public RegistryKey OpenSubKey(string name, bool writable = false)
+    {
+      var subKey = new RegistryKey($"{m_name}\\{name.Trim('\\')}", writable);
+      return Directory.Exists(subKey.Folder) ? subKey : null;
+    }
+
+    public object GetValue(string name, object defaultValue = null)
+    {
+      string file = Path.Combine(Folder, name + ".sz");
+      return File.Exists(file) ? File.ReadAllText(file) : defaultValue;
+    }
+
+    public void SetValue(string name, object value)
+    {
+      if (!m_writable) throw new UnauthorizedAccessException($"Cannot write to the registry key {m_name}.");
+      File.WriteAllText(Path.Combine(Folder, name + ".sz"), value?.ToString() ?? string.Empty);
+    }
+
+    public void Dispose() { }
+  }
+}
