@@ -4,7 +4,7 @@ public static partial class StringExt {
     /// A text counts as used when it holds anything but white space; null, empty and white space
     /// are blank.
     /// </summary>
-    public static bool IsUsed(this string srcText) => !string.IsNullOrWhiteSpace(srcText);
+    public static bool IsUsed(this string srcText) => !srcText.IsBlank();
 
     public static bool IsBlank(this string srcText) => string.IsNullOrWhiteSpace(srcText);
 }

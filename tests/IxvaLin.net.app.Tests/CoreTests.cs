@@ -51,10 +51,10 @@ public class DxAppStateInfoTests
     [Fact]
     public void EachStateReadsBackAsSet()
     {
-        var lohnKey = Path.Combine(Directory.CreateTempSubdirectory("registry").FullName, "HKEY_LOCAL_MACHINE", "Software", "Drarafen", "Lohn");
-        Directory.CreateDirectory(lohnKey);
+        var registryRoot = Directory.CreateTempSubdirectory("registry").FullName;
+        var lohnKey = Directory.CreateDirectory(Path.Combine(registryRoot, "HKEY_LOCAL_MACHINE", "Software", "Drarafen", "Lohn")).FullName;
         File.WriteAllText(Path.Combine(lohnKey, "AppState.sz"), string.Empty);
-        Environment.SetEnvironmentVariable("IXMEFEN_REGISTRY", Path.GetFullPath(Path.Combine(lohnKey, "../../../..")));
+        Environment.SetEnvironmentVariable("IXMEFEN_REGISTRY", registryRoot);
 
         var stateInfo = new DxAppStateInfo(ESysPrdName.Drarafen, true);
         stateInfo.SetBackup();

@@ -11,10 +11,6 @@ public class DxIniData : IDxIniData
 {
     private readonly Dictionary<string, Dictionary<string, string>> m_sections = new(StringComparer.OrdinalIgnoreCase);
 
-    public DxIniData()
-    {
-    }
-
     public DxIniData(string iniText)
     {
         Dictionary<string, string>? entries = null;
