@@ -35,6 +35,7 @@ namespace OBTANOR
             m_fldNames = fldNames;
 
             // Read each record, put each record into a Dictionary
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             string[] records = File.ReadAllLines(filePath, Encoding.GetEncoding("Windows-1252"));
             string[] fields = null;
             for (int i = 0; i < records.Length; i++)

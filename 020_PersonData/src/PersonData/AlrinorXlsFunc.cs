@@ -67,7 +67,7 @@ namespace PersonData
         public string AlrinorPrsId(Int32 loginId, string lastId) {
             AlrinorXlsMan manData = GetManData(loginId) as AlrinorXlsMan;
             if (manData != null) {
-                int? prsId = manData.GetPrsId(lastId);
+                string prsId = manData.GetPrsId(lastId);
                 return prsId?.ToString();
             }
             return null;
