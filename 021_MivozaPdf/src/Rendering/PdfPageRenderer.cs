@@ -170,7 +170,7 @@ namespace Mivoza.Pdf.Rendering
 			surface.versionList = bbox.Y2 - bbox.Y1;
 			PdfTileRenderer tileRenderer = new PdfTileRenderer(settings.EnableRenderingCache);
 			tileRenderer.GraphicRenderer = m_graphicRenderer;
-			tileRenderer.JoinAddin(surface, bbox, pageRectangle, pageRectangle, settings, m_page.Rotation);
+			tileRenderer.InitializeRendering(surface, bbox, pageRectangle, pageRectangle, settings, m_page.Rotation);
 			List<PdfRenderingError> pdfRenderingErrorList = new List<PdfRenderingError>();
 			// Stays -1 when the page has no owning document, and that value goes into every error
 			// reported.
@@ -190,7 +190,7 @@ namespace Mivoza.Pdf.Rendering
 			PdfRenderNode pdfRenderNode = _Interpreter.LoadMemory(tileRenderer, settings.DpiX / 72.0, settings.DpiY / 72.0, settings, capabilities);
 			// Runs after interpretation has drawn into the tile renderer and before the surface is
 			// encoded.
-			tileRenderer.DisableTemplate();
+			tileRenderer.ReleaseRendering();
 			if (stream != null)
 			{
 				switch (pageImageFormat)

@@ -123,7 +123,7 @@ namespace Mivoza.Pdf.Rendering
                                   PdfStandardRectangle visibleBox, PdfRendererSettings settings, PdfRenderList renderList, int rotation)
         {
             InitializeRendering(rs, pageImageBounds, pageBox, visibleBox, settings, rotation);
-            RenderNodes(renderList.SearchPciture, settings);
+            RenderNodes(renderList.FirstNode, settings);
             ReleaseRendering();
         }
 
@@ -181,7 +181,7 @@ namespace Mivoza.Pdf.Rendering
 
             // The zoom becomes DPI (scale 2 gives 144 DPI), so RenderNodes divides by 72 again to
             // get back to scale 2.
-            RenderNodes(renderList.SearchPciture, new PdfRendererSettings(scale * 72, scale * 72));
+            RenderNodes(renderList.FirstNode, new PdfRendererSettings(scale * 72, scale * 72));
 
             graphicRenderer.Release();
         }

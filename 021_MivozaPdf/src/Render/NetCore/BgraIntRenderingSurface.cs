@@ -21,12 +21,12 @@ namespace Mivoza.Pdf.Render.NetCore
     
     internal BgraIntRenderingSurface()
     {
-      Recreate(0, 0, 0, 0);
+      DisconnectSymbol(0, 0, 0, 0);
     }
 
     internal BgraIntRenderingSurface(int x, int y, int width, int height)
     {
-      Recreate(x, y, width, height);
+      DisconnectSymbol(x, y, width, height);
     }
 
     internal BgraIntRenderingSurface(int[] bitmap, int x, int y, int width, int height)
@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Render.NetCore
     }
 
 
-    internal override void Recreate(int x, int y, int width, int height)
+    internal override void DisconnectSymbol(int x, int y, int width, int height)
     {
       // Passing null makes CreateData allocate a zeroed width*height array.
       CreateData(null, x, y, width, height);
@@ -64,7 +64,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 
 
-    internal override PdfRenderingSurface GetEmpty()
+    internal override PdfRenderingSurface UnregisterAspect()
     {
       // The 0x0 surface shares this surface's buffer.
       return new BgraIntRenderingSurface(0, 0) { bitmap = bitmap };
@@ -75,7 +75,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Reverses the byte order of each int, switching between 0xAARRGGBB and 0xBBGGRRAA; applying
     /// it twice restores the original.
     /// </summary>
-    internal override void ChangeFormat()
+    internal override void DetachTextFile()
     {
       {
         byte r, g, b, a;
@@ -207,7 +207,7 @@ namespace Mivoza.Pdf.Render.NetCore
       }
     }
 
-    internal override void Save(Stream stream)
+    internal override void BatchBuildFunction(Stream stream)
     {
       // Same blocking as the ARGB surface: 8192 pixels fill the 32768-byte buffer; output bytes
       // are R, G, B, A per pixel.
@@ -242,23 +242,23 @@ namespace Mivoza.Pdf.Render.NetCore
     }
 
 
-    internal override PdfRenderer CreateRenderer()
+    internal override NodeEventArgs FreeAspect()
     {
-      return new BgraIntSurfaceRenderer(this);
+      return new EmulatorScope(this);
     }
 
-    internal override PdfRasterizer CreateRasterizer()
+    internal override Network FindServer()
     {
-      return new BgraIntSurfaceRenderer(this);
+      return new EmulatorScope(this);
     }
 
-    internal override bool ValidateInitParams(int x, int y)
+    internal override bool DisposePath(int x, int y)
     {
       // Counts ints, one per pixel.
       return (x * y) <= bitmap.Length;
     }
 
-    internal override void SetData(object data)
+    internal override void DeleteGroup(object data)
     {
       bitmap = (int[])data;
     }

@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal class DatabaseEditor : NodeEventArgs
     {
-        internal DatabaseEditor(PdfGray8RenderingSurface surface)
+        internal DatabaseEditor(PdfByteRenderingSurface surface)
             : base(surface)
         {
         }
@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
             
-            PdfGray8RenderingSurface subject = this.generatorHeader as PdfGray8RenderingSurface;
+            PdfByteRenderingSurface subject = this.generatorHeader as PdfByteRenderingSurface;
 
             while (count > 0)
             {

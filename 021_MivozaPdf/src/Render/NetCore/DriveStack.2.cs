@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore {
     /// receives the value pool that some of those rows index into. The rows and the pool are
     /// written to match each other by position, so neither can be edited alone.
     /// </summary>
-    internal class DriveStack {
+    internal partial class DriveStack {
 
         /// <summary>
         /// Builds and returns a fully loaded instance. Each call allocates a new object, the whole
@@ -21,14 +21,14 @@ namespace Mivoza.Pdf.Render.NetCore {
             // holds nothing before the pool is appended.
             DriveStack ranges = new DriveStack();
 
-            ranges.JoinAddin = "Adobe-Korea1-UCS2";
-            ranges.DetachPage = true;
+            ranges.Name = "Adobe-Korea1-UCS2";
+            ranges.Horizontal = true;
 
             // One range is added, spanning 0 to 0xffff. The first column of the token table is a
             // ushort, so every start code in it is at most 0xffff and can fall inside this range.
             // The highest row starts at 18349 and covers three codes, ending at 18351, so it is
             // well inside the bound. The leading 2 is passed through unchanged.
-            ranges.ViewClient.Add(new DatabaseProvider(2, 0, 0xffff));
+            ranges.NotMapRanges.Add(new DatabaseProvider(2, 0, 0xffff));
 
             ushort[,] tokens = new ushort[,]
 {
@@ -3302,7 +3302,7 @@ namespace Mivoza.Pdf.Render.NetCore {
                 // to 7084. The low two bits yield 0 to 3. A C# enum cast does not check that the
                 // enum declares a member for that number, so the cast succeeds either way. The
                 // first and third columns are passed to the constructor unchanged.
-                ranges.ChangeDatabase.Add(new EmulatorToken(tokens[i, 0], (ushort)((int)tokens[i, 1] >> 2 & 0xffff), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
+                ranges.Ranges.Add(new EmulatorToken(tokens[i, 0], (ushort)((int)tokens[i, 1] >> 2 & 0xffff), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
                 i++;
             }
 
@@ -3710,7 +3710,7 @@ namespace Mivoza.Pdf.Render.NetCore {
             // loop; any earlier entry would shift every offset in the token table by that many
             // places.
             while (i0 < length) {
-                ranges.FindEmulator.Add(findEmulator[i0]);
+                ranges.SingleMappings.Add(findEmulator[i0]);
                 i0++;
             }
             // The instance is returned with all three collections loaded. No further step is

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw 1-bit rows. Each row is padded to whole bytes, so a width of 10 uses 2 bytes per row.
     /// </summary>
-    internal class DriveStream : ConfigStream
+    internal class DriveStream : Network
     {
         internal DriveStream(PdfBlackWhiteRenderingSurface surface)
             : base(surface)

@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         private int pixelIndex;
 
-        internal EmulatorScope(CommandDictionary surface)
+        internal EmulatorScope(BgraIntRenderingSurface surface)
             : base(surface)
         {
             this.channelIndex = this.pixelIndex = 0;
@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
 
-            CommandDictionary subject = this.generatorHeader as CommandDictionary;
+            BgraIntRenderingSurface subject = this.generatorHeader as BgraIntRenderingSurface;
 
             while (count > 0)
             {

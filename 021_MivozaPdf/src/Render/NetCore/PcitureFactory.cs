@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw 8-bit gray: one byte per pixel, width × height bytes in total.
     /// </summary>
-    internal class PcitureFactory : ConfigStream
+    internal class PcitureFactory : Network
     {
-        internal PcitureFactory(PdfGray8RenderingSurface surface)
+        internal PcitureFactory(PdfByteRenderingSurface surface)
             : base(surface)
         {
             this.queryPosition = surface.queryPosition * surface.versionList;
@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
 
-            Array.Copy((this.generatorHeader as PdfGray8RenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
+            Array.Copy((this.generatorHeader as PdfByteRenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
             this.categoryEnabled += len;
 
             return len;

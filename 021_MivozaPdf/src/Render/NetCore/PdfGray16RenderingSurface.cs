@@ -30,17 +30,17 @@ namespace Mivoza.Pdf.Render.NetCore
         /// </summary>
         internal PdfGray16RenderingSurface()
         {
-            this.Initialize(0, 0, 0, 0);
+            this.DisconnectSymbol(0, 0, 0, 0);
         }
 
         
 
         internal PdfGray16RenderingSurface(int x, int y, int width, int height)
         {
-            this.Initialize(x, y, width, height);
+            this.DisconnectSymbol(x, y, width, height);
         }
         
-        internal override void Initialize(int x, int y, int width, int height)
+        internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             m_width = width;
             m_height = height;
@@ -53,12 +53,12 @@ namespace Mivoza.Pdf.Render.NetCore
             Bounds = new BoundingBox(x, y, x + m_width, y + m_height);
         }
 
-        internal override GlyphRenderer CreateGlyphRenderer(byte[] color)
+        internal override BuilderList FindEmulator(byte[] color)
         {
             return new GlyphRendererGray16(this, color);
         }
 
-        internal override void ApplyGlobalAlpha(int alpha)
+        internal override void LoadMemory(int alpha)
         {
             // The packed integer holds red in the low byte and blue in bits 16 to 23.
             byte b = (byte)((alpha >> 16) & 0xFF);
@@ -79,7 +79,7 @@ namespace Mivoza.Pdf.Render.NetCore
             }
         }
 
-        internal override void ApplyLuminosityMask()
+        internal override void DisableCommand()
         {
         }
 
@@ -114,13 +114,13 @@ namespace Mivoza.Pdf.Render.NetCore
             }
         }
 
-        internal override PdfRenderingSurface CreateEmptySurface()
+        internal override PdfRenderingSurface UnregisterAspect()
         {
             // The returned surface shares this bitmap array instead of copying it.
             return new PdfGray16RenderingSurface(0, 0) { bitmap = bitmap };
         }
 
-        internal override void BitmapDataArrayCopyToStream(System.IO.Stream stream)
+        internal override void BatchBuildFunction(System.IO.Stream stream)
         {
             stream.Write(bitmap, 0, m_width * m_height * 2);
         }

@@ -523,9 +523,9 @@ namespace Mivoza.Pdf.Render.NetCore
 			{
 				// A path always begins with a move item; a second move in a row replaces the point
 				// instead of adding an empty subpath.
-				if (this._graphicPath.JoinAddin.ItemCommand == PathCommandMoveTo)
+				if (this._graphicPath.LastAddedGraphicPathItem.ItemCommand == PathCommandMoveTo)
 				{
-					this._graphicPath.JoinAddin.Points = new double[] { doubleOperands[1], doubleOperands[2] };
+					this._graphicPath.LastAddedGraphicPathItem.Points = new double[] { doubleOperands[1], doubleOperands[2] };
 				}
 				else
 				{
@@ -535,7 +535,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 					firstItem.Points = new double[] { doubleOperands[1], doubleOperands[2] };
 
-					this._graphicPath.ChangeDatabase(firstItem);
+					this._graphicPath.AddGraphicPathItem(firstItem);
 				}
 			}
 			else if (op == PdfContentStreamOperatorType.PathLineToCurrentPoint)
@@ -546,7 +546,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { doubleOperands[1], doubleOperands[2] };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 			}
 			else if (op == PdfContentStreamOperatorType.PathRect)
 			{
@@ -562,9 +562,9 @@ namespace Mivoza.Pdf.Render.NetCore
 				// the next segment starts there.
 				GraphicPathItem firstItem = null;
 
-				if (this._graphicPath.JoinAddin.ItemCommand == PathCommandMoveTo)
+				if (this._graphicPath.LastAddedGraphicPathItem.ItemCommand == PathCommandMoveTo)
 				{
-					this._graphicPath.JoinAddin.Points = new double[] { lowerLeftX, lowerLeftY };
+					this._graphicPath.LastAddedGraphicPathItem.Points = new double[] { lowerLeftX, lowerLeftY };
 				}
 				else
 				{
@@ -574,7 +574,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 					firstItem.Points = new double[] { lowerLeftX, lowerLeftY };
 
-					this._graphicPath.ChangeDatabase(firstItem);
+					this._graphicPath.AddGraphicPathItem(firstItem);
 				}
 
 				// With corner (10, 20), width 30 and height 40 the points are (40, 20), (40, 60),
@@ -585,7 +585,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { lowerLeftX + width, lowerLeftY };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 
 				firstItem = new GraphicPathItem();
 
@@ -593,7 +593,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { lowerLeftX + width, lowerLeftY + height };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 
 				firstItem = new GraphicPathItem();
 
@@ -601,7 +601,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { lowerLeftX, lowerLeftY + height };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 
 				firstItem = new GraphicPathItem();
 
@@ -610,7 +610,7 @@ namespace Mivoza.Pdf.Render.NetCore
 				// Close items carry no coordinates.
 				firstItem.Points = new double[0];
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 
 				firstItem = new GraphicPathItem();
 
@@ -618,7 +618,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { lowerLeftX, lowerLeftY };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 			}
 			else if (op == PdfContentStreamOperatorType.PathCurveToFirstPoint)
 			{
@@ -628,7 +628,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { doubleOperands[1], doubleOperands[2], doubleOperands[3], doubleOperands[4], doubleOperands[5], doubleOperands[6] };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 			}
 			else if (op == PdfContentStreamOperatorType.PathCurveToFirstPointOmitted)
 			{
@@ -638,7 +638,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { doubleOperands[1], doubleOperands[2], doubleOperands[3], doubleOperands[4] };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 			}
 			else if (op == PdfContentStreamOperatorType.PathCurveToLastPointOmitted)
 			{
@@ -648,7 +648,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[] { doubleOperands[1], doubleOperands[2], doubleOperands[3], doubleOperands[4] };
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 			}
 			else if (op == PdfContentStreamOperatorType.PathCloseSubpath)
 			{
@@ -658,7 +658,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[0];
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 			}
 			else if (op == PdfContentStreamOperatorType.PathEndPath)
 			{
@@ -721,7 +721,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[0];
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 
 				this.captionList(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), false);
 
@@ -768,7 +768,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[0];
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 
 				this.outputID(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.NonZero, false);
 
@@ -789,7 +789,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				firstItem.Points = new double[0];
 
-				this._graphicPath.ChangeDatabase(firstItem);
+				this._graphicPath.AddGraphicPathItem(firstItem);
 
 				this.outputID(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.EvenOdd, false);
 
@@ -1403,7 +1403,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (shadingDictionary != null)
 				{
-					shading = GraphicShading.FindForm(shadingDictionary);
+					shading = GraphicShading.CreateFromCosShading(shadingDictionary);
 				}
 			}
 

@@ -1,7 +1,7 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
   /// <summary>
-  /// A 2d Vector
+  /// A 2d Vector: SearchPciture is x, PrintContext is y.
   /// </summary>
   internal class StreamInvoker
   {
@@ -19,13 +19,13 @@ namespace Mivoza.Pdf.Render.NetCore
       m_y = y;
     }
 
-    internal double X
+    internal double SearchPciture
     {
       get { return m_x; }
       set { m_x = value; }
     }
 
-    internal double Y
+    internal double PrintContext
     {
       get { return m_y; }
       set { m_y = value; }

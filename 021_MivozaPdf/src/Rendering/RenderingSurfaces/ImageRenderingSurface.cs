@@ -74,7 +74,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }
 
 
-    internal override PdfRenderingSurface GetEmpty()
+    internal override PdfRenderingSurface UnregisterAspect()
     {
       // Builds a new surface over the same image rather than an empty buffer.
       return new ImageRenderingSurface(pixelProvider.Image, isMask);
@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     [EditorBrowsable(EditorBrowsableState.Never)]
     public override int GetPixel(int x, int y, byte[] color, int colorOffset)
     {
-      pixelProvider.GetPixel(x, y, color, colorOffset);
+      pixelProvider.ReadPixel(x, y, color, colorOffset);
       return channelCount;
     }
 
@@ -135,13 +135,13 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     [EditorBrowsable(EditorBrowsableState.Never)]
     public override void GetSpan(int x, int y, int width, byte[] span, int spanOffset)
     {
-      pixelProvider.GetSpan(x, y, width, span, spanOffset);
+      pixelProvider.ReadPixels(x, y, width, span, spanOffset);
     }
 
     /// <summary>
     /// Writes the image's encoded stream as is, not decoded pixels.
     /// </summary>
-    internal override void Save(Stream stream)
+    internal override void BatchBuildFunction(Stream stream)
     {
       pixelProvider.Image.ImageStream.WriteTo(stream);
     }

@@ -59,7 +59,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }
 
 
-    internal override PdfRenderingSurface GetEmpty()
+    internal override PdfRenderingSurface UnregisterAspect()
     {
       // The 0x0 single-channel surface shares this surface's buffer.
       return new NChannelRenderingSurface(0, 0, 1) { bitmap = bitmap };
@@ -176,18 +176,18 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       Array.Copy(span, spanOffset, bitmap, offset, width * channelCount);
     }
 
-    internal override void Save(Stream stream)
+    internal override void BatchBuildFunction(Stream stream)
     {
       stream.Write(bitmap, 0, bitmap.Length);
     }
 
-    internal override bool ValidateInitParams(int x, int y)
+    internal override bool DisposePath(int x, int y)
     {
       // Accounts for channelCount bytes per pixel.
       return (x * y * channelCount) <= bitmap.Length;
     }
 
-    internal override void SetData(object data)
+    internal override void DeleteGroup(object data)
     {
       bitmap = (byte[])data;
     }

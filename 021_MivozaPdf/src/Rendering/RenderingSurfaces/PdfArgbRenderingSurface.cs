@@ -62,8 +62,8 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             if (typeof(T) == typeof(byte))
             {
                 // The byte branch ignores the bitmap argument and always allocates new storage.
-                baseSurface = new PdfArgbByteRenderingSurface(x, y, width, height);
-                bitmapData = (baseSurface as PdfArgbByteRenderingSurface).Bitmap;
+                baseSurface = new PackageDictionary(x, y, width, height);
+                bitmapData = (baseSurface as PackageDictionary).Bitmap;
             }
             else if (typeof(T) == typeof(int))
             {
@@ -115,14 +115,14 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
             if (typeof(T) == typeof(byte))
             {
-                bitmapData = (baseSurface as PdfArgbByteRenderingSurface).Bitmap;
+                bitmapData = (baseSurface as PackageDictionary).Bitmap;
             }
             else if (typeof(T) == typeof(int))
             {
                 bitmapData = (baseSurface as PdfArgbIntRenderingSurface).Bitmap;
             }
         }
-        internal override SurfaceCompositor FindServer()
+        internal override Network FindServer()
         {
             return baseSurface.FindServer();
         }

@@ -67,8 +67,8 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             else if (typeof(T) == typeof(int))
             {
                 int[] intBitmap = bitmap as int[];
-                baseSurface = new PdfBgraIntRenderingSurface(intBitmap, x, y, width, height);
-                bitmapData = (baseSurface as PdfBgraIntRenderingSurface).Bitmap;
+                baseSurface = new BgraIntRenderingSurface(intBitmap, x, y, width, height);
+                bitmapData = (baseSurface as BgraIntRenderingSurface).Bitmap;
             }
             else
             {
@@ -115,10 +115,10 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
             else if (typeof(T) == typeof(int))
             {
-                bitmapData = (baseSurface as PdfBgraIntRenderingSurface).Bitmap;
+                bitmapData = (baseSurface as BgraIntRenderingSurface).Bitmap;
             }
         }
-        internal override SurfaceCompositor FindServer()
+        internal override Network FindServer()
         {
             return baseSurface.FindServer();
         }

@@ -29,12 +29,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfBlackWhiteRenderingSurface()
         {
-            this.Initialize(0, 0, 0, 0);
+            this.DisconnectSymbol(0, 0, 0, 0);
         }
 
         internal PdfBlackWhiteRenderingSurface(int x, int y, int width, int height)
         {
-            this.Initialize(x, y, width, height);
+            this.DisconnectSymbol(x, y, width, height);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override void Initialize(int x, int y, int width, int height)
+        internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             hasAlphaChannel = false;
             // Every initialization resets the filter to Floyd-Steinberg dithering, replacing any
@@ -116,29 +116,29 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
         }
 
-        internal override void BitmapDataArrayCopyToStream(Stream stream)
+        internal override void BatchBuildFunction(Stream stream)
         {
             // The whole array is written, including row padding bits.
             stream.Write(bitmap, 0, bitmap.Length);
         }
 
-        internal override PixmapTiler CreatePixmapTiler()
+        internal override NodeEventArgs FreeAspect()
         {
             return null;
         }
 
-        internal override ColorConverter GetColorConverter()
+        internal override Network FindServer()
         {
-            return new ColorConverterBW(this);
+            return new DriveStream(this);
         }
 
-        internal override bool IsValidBitmapArray(int width, int height)
+        internal override bool DisposePath(int width, int height)
         {
             // Uses the same rounded-up row size as the allocation.
             return (((width + 7) / 8) * height <= bitmap.Length);
         }
 
-        internal override void CopyToBitmapArray(object bitmap)
+        internal override void DeleteGroup(object bitmap)
         {
             this.bitmap = (byte[])bitmap;
         }

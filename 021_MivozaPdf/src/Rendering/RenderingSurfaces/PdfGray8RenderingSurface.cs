@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfGray8RenderingSurface()
         {
-            this.Initialize(0, 0, 0, 0);
+            this.DisconnectSymbol(0, 0, 0, 0);
         }
 
         /// <summary>
@@ -31,10 +31,10 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal PdfGray8RenderingSurface(int x, int y, int width, int height)
         {
-            this.Initialize(x, y, width, height);
+            this.DisconnectSymbol(x, y, width, height);
         }
         
-        internal override void Initialize(int x, int y, int width, int height)
+        internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             m_width = width;
             m_height = height;
@@ -46,16 +46,16 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             Bounds = new BoundingBox(x, y, x + m_width, y + m_height);
         }
 
-        internal override GlyphRenderer CreateGlyphRenderer(byte[] color)
+        internal override BuilderList FindEmulator(byte[] color)
         {
             return new GlyphRendererGray(this, color);
         }
 
-        internal override void ApplyGlobalAlpha(int alpha)
+        internal override void LoadMemory(int alpha)
         {
         }
 
-        internal override void ApplyLuminosityMask()
+        internal override void DisableCommand()
         {
         }
 
@@ -96,31 +96,31 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override bool IsValidBitmapArray(int width, int height)
+        internal override bool DisposePath(int width, int height)
         {
             return bitmap.Length >= width * height;
         }
 
-        internal override PdfRenderingSurface CreateEmptySurface()
+        internal override PdfRenderingSurface UnregisterAspect()
         {
             // The returned surface shares this bitmap array.
             return new PdfGray8RenderingSurface(0, 0) { bitmap = bitmap };
         }
 
         
-        internal override void BitmapDataArrayCopyToStream(System.IO.Stream stream)
+        internal override void BatchBuildFunction(System.IO.Stream stream)
         {
             stream.Write(bitmap, 0, m_width * m_height);
         }
 
-        internal override ColorConverter GetColorConverter()
+        internal override Network FindServer()
         {
-            return new ColorConverterGray(this);
+            return new PcitureFactory(this);
         }
 
-        internal override PixmapTiler CreatePixmapTiler()
+        internal override NodeEventArgs FreeAspect()
         {
-            return new PixmapTilerGray(this);
+            return new DatabaseEditor(this);
         }
 
         internal PdfGray8RenderingSurface Extract(BoundingBox subsurfaceBounds)

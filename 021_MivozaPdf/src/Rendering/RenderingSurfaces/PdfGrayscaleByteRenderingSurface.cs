@@ -200,14 +200,14 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // DeleteGroup swaps in a larger buffer.
             stream.Write(bitmap, 0, queryPosition * versionList);
         }
-        internal override SurfaceSampler FreeAspect()
+        internal override NodeEventArgs FreeAspect()
         {
-            return new GrayscaleSurfaceSampler(this);
+            return new DatabaseEditor(this);
         }
 
-        internal override SurfaceCompositor FindServer()
+        internal override Network FindServer()
         {
-            return new GrayscaleSurfaceCompositor(this);
+            return new PcitureFactory(this);
         }
 
         internal override bool DisposePath(int width, int height)

@@ -113,6 +113,17 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
+        /// <summary>
+        /// Width and height under the names that some derived layouts use.
+        /// </summary>
+        internal int stride { get { return this.queryPosition; } set { this.queryPosition = value; } }
+
+        internal int height { get { return this.versionList; } set { this.versionList = value; } }
+
+        internal int m_width { get { return this.queryPosition; } set { this.queryPosition = value; } }
+
+        internal int m_height { get { return this.versionList; } set { this.versionList = value; } }
+
         [EditorBrowsable(EditorBrowsableState.Never)]
         public int X
         {

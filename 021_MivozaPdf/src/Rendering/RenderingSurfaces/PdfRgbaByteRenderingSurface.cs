@@ -196,13 +196,13 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bitmap[i + 2] = temp;
             }
         }
-        internal override SurfaceSampler FreeAspect()
+        internal override NodeEventArgs FreeAspect()
         {
             // One processor object serves both as sampler and as compositor for this layout.
             return new RgbaByteSurfaceProcessor(this);
         }
 
-        internal override SurfaceCompositor FindServer()
+        internal override Network FindServer()
         {
             return new RgbaByteSurfaceProcessor(this);
         }
@@ -221,9 +221,9 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// Builds a gray plus alpha mask with the same bounds. Luminance uses the 0.299, 0.587 and
         /// 0.114 weights, so pure red becomes 76. Alpha is copied unchanged.
         /// </summary>
-        internal GrayAlphaRenderingSurface RemovePane()
+        internal PdfGray16RenderingSurface RemovePane()
         {
-            GrayAlphaRenderingSurface grayScaleMaskSurface = new GrayAlphaRenderingSurface(Bounds.X1, Bounds.Y1, Bounds.Width, Bounds.Height);
+            PdfGray16RenderingSurface grayScaleMaskSurface = new PdfGray16RenderingSurface(Bounds.X1, Bounds.Y1, Bounds.Width, Bounds.Height);
             byte[] grayScaleBitmap = grayScaleMaskSurface.Bitmap;
 
             for (int i = 0, ic = queryPosition * versionList; i < ic; i++)

@@ -269,12 +269,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bc = Math.Min(8192, nc);
             }
         }
-        internal override SurfaceSampler FreeAspect()
+        internal override NodeEventArgs FreeAspect()
         {
             return new RgbaIntSurfaceProcessor(this);
         }
 
-        internal override SurfaceCompositor FindServer()
+        internal override Network FindServer()
         {
             return new RgbaIntSurfaceProcessor(this);
         }

@@ -1,0 +1,57 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+	/// <summary>
+	/// Token kinds of the PDF tokenizer (ConditionSet).
+	/// </summary>
+	internal enum ConfigDesigner
+	{
+		/// <summary>Integer number.</summary>
+		firstCaption,
+		/// <summary>Real number.</summary>
+		firstPropStore,
+		/// <summary>Keyword R.</summary>
+		categoryEnabled,
+		/// <summary>Keyword true.</summary>
+		parentManager,
+		/// <summary>Keyword trailer.</summary>
+		queryPosition,
+		/// <summary>Keyword false.</summary>
+		lineCount,
+		/// <summary>Keyword null.</summary>
+		optionsCollection,
+		/// <summary>Keyword obj.</summary>
+		versionList,
+		/// <summary>Keyword endobj.</summary>
+		nameInitialized,
+		/// <summary>Keyword endstream.</summary>
+		lastContainer,
+		/// <summary>Keyword stream.</summary>
+		lockPosition,
+		/// <summary>Keyword startxref.</summary>
+		currentManager,
+		/// <summary>Keyword xref.</summary>
+		nameHandle,
+		/// <summary>Any other bare keyword, such as an operator.</summary>
+		namesSet,
+		/// <summary>End of the stream.</summary>
+		parentCategory,
+		/// <summary>Name.</summary>
+		currentQuery,
+		/// <summary>Literal or hex string.</summary>
+		firstCancel,
+		/// <summary>A byte that starts no token.</summary>
+		cancelCache,
+		/// <summary>Dictionary start.</summary>
+		variableCollection,
+		/// <summary>Dictionary end.</summary>
+		windowAvailable,
+		/// <summary>Array start.</summary>
+		currentLock,
+		/// <summary>Array end.</summary>
+		generatorHeader,
+		/// <summary>Brace open.</summary>
+		optionsHandle,
+		/// <summary>Brace close.</summary>
+		logCache
+	}
+}

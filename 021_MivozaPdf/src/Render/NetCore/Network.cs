@@ -1,0 +1,34 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using Mivoza.Pdf.Core;
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Reads the pixels of a surface as bytes, from the first row on. The subclasses set the length
+    /// in queryPosition and advance categoryEnabled as they read.
+    /// </summary>
+    internal class Network : PdfStream
+    {
+        protected PdfRenderingSurface generatorHeader;
+
+        protected long queryPosition;
+
+        protected long categoryEnabled;
+
+        internal Network(PdfRenderingSurface surface)
+        {
+            this.generatorHeader = surface;
+        }
+
+        public override long Length
+        {
+            get { return this.queryPosition; }
+        }
+
+        public override long Position
+        {
+            get { return this.categoryEnabled; }
+            set { this.categoryEnabled = value; }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Reads a surface as RGBA, four bytes per pixel, whatever its own layout.
+    /// </summary>
+    internal class NodeEventArgs : Network
+    {
+        internal NodeEventArgs(PdfRenderingSurface surface)
+            : base(surface)
+        {
+            this.queryPosition = (long)surface.queryPosition * surface.versionList * 4;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using System;
+
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Expands 3-byte RGB pixels into 4-byte RGBA, with alpha fixed at 255.
+    /// </summary>
+    internal class OptionsContext : NodeEventArgs
+    {
+        internal OptionsContext(PdfRgbRenderingSurface surface)
+            : base(surface)
+        {
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            byte[] bitmap = (this.generatorHeader as PdfRgbRenderingSurface).Bitmap;
+
+            for (int i = 0; i < len; i++, this.categoryEnabled++)
+            {
+                long channel = this.categoryEnabled % 4;
+                buffer[offset + i] = channel == 3 ? (byte)255 : bitmap[this.categoryEnabled / 4 * 3 + channel];
+            }
+
+            return len;
+        }
+    }
+}

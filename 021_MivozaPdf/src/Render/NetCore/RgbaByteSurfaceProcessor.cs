@@ -1,0 +1,27 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using System;
+
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Streams an RGBA byte surface as stored.
+    /// </summary>
+    internal class RgbaByteSurfaceProcessor : NodeEventArgs
+    {
+        internal RgbaByteSurfaceProcessor(PdfRgbaByteRenderingSurface surface)
+            : base(surface)
+        {
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+
+            Array.Copy((this.generatorHeader as PdfRgbaByteRenderingSurface).Bitmap, this.categoryEnabled, buffer, offset, len);
+            this.categoryEnabled += len;
+
+            return len;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using System;
+
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Streams an RGBA int surface, low byte of each int first, which gives R, G, B, A.
+    /// </summary>
+    internal class RgbaIntSurfaceProcessor : NodeEventArgs
+    {
+        internal RgbaIntSurfaceProcessor(PdfRgbaIntRenderingSurface surface)
+            : base(surface)
+        {
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int[] bitmap = (this.generatorHeader as PdfRgbaIntRenderingSurface).Bitmap;
+
+            for (int i = 0; i < len; i++, this.categoryEnabled++)
+            {
+                buffer[offset + i] = (byte)(bitmap[this.categoryEnabled / 4] >> (int)(8 * (this.categoryEnabled % 4)));
+            }
+
+            return len;
+        }
+    }
+}

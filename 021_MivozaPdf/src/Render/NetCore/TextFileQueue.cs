@@ -1,0 +1,28 @@
+namespace Mivoza.Pdf.Render.NetCore
+{
+    using System;
+
+    using Mivoza.Pdf.Rendering.RenderingSurfaces;
+
+    /// <summary>
+    /// Raw RGB: three bytes per pixel, width × height × 3 bytes in total.
+    /// </summary>
+    internal class TextFileQueue : Network
+    {
+        internal TextFileQueue(PdfRgbRenderingSurface surface)
+            : base(surface)
+        {
+            this.queryPosition = (long)surface.queryPosition * surface.versionList * 3;
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+
+            Array.Copy((this.generatorHeader as PdfRgbRenderingSurface).Bitmap, this.categoryEnabled, buffer, offset, len);
+            this.categoryEnabled += len;
+
+            return len;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mivoza.Pdf.Rendering
+{
+	public enum PdfRenderingErrorType
+	{
+		InvalidPageContentToken,
+		InvalidPageContentOperator,
+		TooManyGraphicsStateRestores,
+		InvalidObjectType,
+		MissingObject,
+		MissingImageData
+	}
+}
