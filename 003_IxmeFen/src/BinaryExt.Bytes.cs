@@ -1,5 +1,9 @@
 using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Security;
 using System.Text;
+using IxmeFen.Serializer;
 
 public static partial class BinaryExt {
     public static byte[] ToUTF8(this string srcText) => srcText == null ? null : Encoding.UTF8.GetBytes(srcText);
@@ -9,6 +13,30 @@ public static partial class BinaryExt {
         if (srcBytes == null) return null;
         return Encoding.UTF8.GetString(srcBytes, index, count < 0 ? srcBytes.Length - index : count);
     }
+
+    /// <summary>The UTF-8 bytes of a secure string; null gives null.</summary>
+    public static byte[] ToUTF8(this SecureString secText) {
+        if (secText == null) return null;
+        var textPtr = Marshal.SecureStringToGlobalAllocUnicode(secText);
+        try {
+            return Marshal.PtrToStringUni(textPtr, secText.Length).ToUTF8();
+        }
+        finally {
+            Marshal.ZeroFreeGlobalAllocUnicode(textPtr);
+        }
+    }
+
+    /// <summary>The UTF-8 bytes as a read-only secure string; null gives null.</summary>
+    public static SecureString ToSecString(this byte[] srcBytes) {
+        if (srcBytes == null) return null;
+        var secText = new SecureString();
+        foreach (var chr in srcBytes.FromUTF8()) secText.AppendChar(chr);
+        secText.MakeReadOnly();
+        return secText;
+    }
+
+    /// <summary>The guid of 16 bytes.</summary>
+    public static Guid ToGuid(this byte[] srcBytes) => new Guid(srcBytes);
 
     /// <summary>A copy of count bytes from index on.</summary>
     public static byte[] Extract(this byte[] srcBytes, int index, int count) {
@@ -26,4 +54,105 @@ public static partial class BinaryExt {
         addBytes.CopyTo(result, srcBytes.Length);
         return result;
     }
+
+    #region BinaryReader / BinaryWriter
+
+    public static Guid ReadGuid(this BinaryReader binReader) => new Guid(binReader.ReadBytes(16));
+
+    /// <summary>
+    /// An Int32 count, then that many Int32 values. A count of zero yields null when allowNull is
+    /// true and an empty array otherwise, as ReadObjArray does.
+    /// </summary>
+    public static int[] ReadInt32Array(this BinaryReader binReader, bool allowNull = true) {
+        var count = binReader.ReadInt32();
+        if (count == 0 && allowNull) return null;
+        var result = new int[count];
+        for (var i = 0; i < count; i++) result[i] = binReader.ReadInt32();
+        return result;
+    }
+
+    /// <summary>An Int32 length, then that many bytes; a negative length stands for null.</summary>
+    public static byte[] ReadBinArray(this BinaryReader binReader) {
+        var count = binReader.ReadInt32();
+        return count < 0 ? null : binReader.ReadBytes(count);
+    }
+
+    /// <summary>An Int32 byte length, then the UTF-8 bytes of the text.</summary>
+    public static string ReadUTF8(this BinaryReader binReader) => binReader.ReadBinArray().FromUTF8();
+
+    /// <summary>The bytes as they are, without a length; null writes nothing.</summary>
+    public static void WriteBytes(this BinaryWriter binWriter, byte[] srcBytes) {
+        if (srcBytes != null) binWriter.Write(srcBytes);
+    }
+
+    /// <summary>An Int32 count, then each text as BinaryWriter writes strings; null counts as empty and a null text as "".</summary>
+    public static void WriteTextArray(this BinaryWriter binWriter, string[] textArray) {
+        binWriter.Write(textArray?.Length ?? 0);
+        foreach (var text in textArray ?? Array.Empty<string>()) binWriter.Write(text ?? string.Empty);
+    }
+
+    /// <summary>
+    /// One value of the type as BinaryWriter writes it: dates as day number, times and stamps as
+    /// Int64, money as decimal, bytes as ReadBinArray reads them. A Nullable type is preceded by
+    /// a bool that tells whether a value follows.
+    /// </summary>
+    public static object ReadObjVal(this BinaryReader binReader, EBtonValue objType) {
+        if ((objType & EBtonValue.Nullable) != 0 && !binReader.ReadBoolean()) return null;
+        return (objType & EBtonValue.Container) switch {
+            EBtonValue.Bytes => binReader.ReadBinArray(),
+            EBtonValue.String => binReader.ReadString(),
+            EBtonValue.Boolean => binReader.ReadBoolean(),
+            EBtonValue.SByte => binReader.ReadSByte(),
+            EBtonValue.Byte => binReader.ReadByte(),
+            EBtonValue.Int16 => binReader.ReadInt16(),
+            EBtonValue.UInt16 => binReader.ReadUInt16(),
+            EBtonValue.Int32 => binReader.ReadInt32(),
+            EBtonValue.UInt32 => binReader.ReadUInt32(),
+            EBtonValue.Int64 => binReader.ReadInt64(),
+            EBtonValue.UInt64 => binReader.ReadUInt64(),
+            EBtonValue.Single => binReader.ReadSingle(),
+            EBtonValue.Double => binReader.ReadDouble(),
+            EBtonValue.Guid => binReader.ReadGuid(),
+            EBtonValue.DateOnly => DateOnly.FromDayNumber(binReader.ReadInt32()),
+            EBtonValue.TimeOnly => new TimeOnly(binReader.ReadInt64()),
+            EBtonValue.DateStamp => DateTime.FromBinary(binReader.ReadInt64()),
+            >= EBtonValue.Money01 and <= EBtonValue.MoneyNano => binReader.ReadDecimal(),
+            _ => throw new NotSupportedException($"no plain binary form for {objType}")
+        };
+    }
+
+    /// <summary>Writes what ReadObjVal reads; a null without the Nullable flag writes the type's default.</summary>
+    public static void WriteObjVal(this BinaryWriter binWriter, EBtonValue objType, object objValue) {
+        if ((objType & EBtonValue.Nullable) != 0) {
+            binWriter.Write(objValue != null);
+            if (objValue == null) return;
+        }
+        switch (objType & EBtonValue.Container) {
+            case EBtonValue.Bytes:
+                var bytes = (byte[])objValue;
+                binWriter.Write(bytes?.Length ?? -1);
+                binWriter.WriteBytes(bytes);
+                break;
+            case EBtonValue.String: binWriter.Write((string)objValue ?? string.Empty); break;
+            case EBtonValue.Boolean: binWriter.Write((bool)(objValue ?? false)); break;
+            case EBtonValue.SByte: binWriter.Write(Convert.ToSByte(objValue)); break;
+            case EBtonValue.Byte: binWriter.Write(Convert.ToByte(objValue)); break;
+            case EBtonValue.Int16: binWriter.Write(Convert.ToInt16(objValue)); break;
+            case EBtonValue.UInt16: binWriter.Write(Convert.ToUInt16(objValue)); break;
+            case EBtonValue.Int32: binWriter.Write(Convert.ToInt32(objValue)); break;
+            case EBtonValue.UInt32: binWriter.Write(Convert.ToUInt32(objValue)); break;
+            case EBtonValue.Int64: binWriter.Write(Convert.ToInt64(objValue)); break;
+            case EBtonValue.UInt64: binWriter.Write(Convert.ToUInt64(objValue)); break;
+            case EBtonValue.Single: binWriter.Write(Convert.ToSingle(objValue)); break;
+            case EBtonValue.Double: binWriter.Write(Convert.ToDouble(objValue)); break;
+            case EBtonValue.Guid: binWriter.Write(((Guid)(objValue ?? Guid.Empty)).ToByteArray()); break;
+            case EBtonValue.DateOnly: binWriter.Write(((DateOnly)(objValue ?? default(DateOnly))).DayNumber); break;
+            case EBtonValue.TimeOnly: binWriter.Write(((TimeOnly)(objValue ?? default(TimeOnly))).Ticks); break;
+            case EBtonValue.DateStamp: binWriter.Write(((DateTime)(objValue ?? default(DateTime))).ToBinary()); break;
+            case >= EBtonValue.Money01 and <= EBtonValue.MoneyNano: binWriter.Write(Convert.ToDecimal(objValue)); break;
+            default: throw new NotSupportedException($"no plain binary form for {objType}");
+        }
+    }
+
+    #endregion
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using IxmeFen.Defines;
 
@@ -9,6 +10,36 @@ public static class HttpClientExt {
     public static void SetAgentHdr(this HttpClient httpClient) {
         httpClient.DefaultRequestHeaders.Remove(WebConstants.cHDRAGENT);
         httpClient.DefaultRequestHeaders.TryAddWithoutValidation(WebConstants.cHDRAGENT, WebConstants.cUSERAGENT);
+    }
+
+    public static void SetBearerHdr(this HttpClient httpClient, string accessToken) {
+        httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
+    }
+
+    /// <summary>
+    /// Posts the bytes to the url and hands the bytes of a successful answer to onSuccess. A
+    /// failed request or status goes to onError as text; what onError throws reaches the caller.
+    /// </summary>
+    public static async Task CallApiAsync(this HttpClient httpClient, string apiUrl, byte[] requestData, Action<byte[]> onSuccess, Action<string> onError) {
+        byte[] result = null;
+        string error = null;
+        try {
+            using (var content = new ByteArrayContent(requestData ?? Array.Empty<byte>()))
+            using (var response = await httpClient.PostAsync(apiUrl, content).ConfigureAwait(false)) {
+                if (response.IsSuccessStatusCode)
+                    result = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                else
+                    error = $"{(int)response.StatusCode} {response.ReasonPhrase}";
+            }
+        }
+        catch (Exception x0) {
+            error = x0.GetDescription();
+        }
+
+        if (error == null)
+            onSuccess?.Invoke(result);
+        else
+            onError?.Invoke(error);
     }
 
     /// <summary>

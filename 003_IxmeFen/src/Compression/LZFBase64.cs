@@ -33,7 +33,7 @@ namespace IxmeFen.Compression
                 {
                     byte[] comData = null;
                     if (isProtected)
-                        comData = TEAEncryption.DecryptFromString(rawString).ToUTF8();
+                        comData = TEAEncryption.Decrypt(Convert.FromBase64String(rawString));
                     else
                         comData = Convert.FromBase64String(rawString);
                     result = LZFCompression.Decompress(comData, true).Data;

@@ -34,7 +34,7 @@ namespace IxmeFen.Config
     public bool IsCfgSaved => CurIniString.IsUsed();
     public bool IsCfgValid => false;
 
-    private string FileFolder(ECfgLocation cfgLocation) => IxmeFenFolder.GetFolder(cfgLocation, EAppFolder.Config);
+    private string FileFolder(ECfgLocation cfgLocation) => IxmeFenFolder.GetFolder(cfgLocation, EAppFolder.Cfg);
 
     public BaseConfig(IDxIniStore iniStore)
     {

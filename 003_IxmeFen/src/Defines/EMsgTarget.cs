@@ -8,6 +8,8 @@ namespace IxmeFen.Defines
         Server = 0,
         Session = 1,
         Store = 2,
-        Broadcast = 3
+        Broadcast = 3,
+        Any = Server,
+        StoreMgr = Store
     }
 }

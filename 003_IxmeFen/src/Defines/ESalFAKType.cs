@@ -5,5 +5,7 @@ namespace IxmeFen.Defines;
 public enum ESalFAKType : byte
 {
     Children,
-    Education
+    Education,
+    Fts = Children,
+    Apprentice = Education
 }

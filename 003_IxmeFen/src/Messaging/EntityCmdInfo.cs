@@ -23,7 +23,7 @@ namespace IxmeFen.Messaging
     /// Describes one entity command. IsResultList, NoSelfNotify and PreferRecKey stay false unless
     /// set from inside the assembly.
     /// </summary>
-    public EntityCmdInfo(Guid queryGuid, EObjView objView, EEntityCmdType cmdType, byte[] paramsData): this()
+    public EntityCmdInfo(Guid queryGuid, EObjView objView, EEntityCmdType cmdType, byte[] paramsData = null): this()
     {
 			this.QueryGuid = queryGuid;
 			this.EntityCmdType = cmdType;

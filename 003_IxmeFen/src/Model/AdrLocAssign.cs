@@ -1,6 +1,5 @@
 using IxmeFen.Defines;
 using IxmeFen.Objects;
-using IxmeFen.Props;
 using IxmeFen.Serializer;
 using System;
 

@@ -271,82 +271,82 @@ namespace IxmeFen.Model
         #region === Field Properties ==============================================================
 
         // Verwaltungskriterien
-        [Objects.ObjProperty((Enum)EField.fldAPPPRS, Objects.EObjFldDisplay.Left20)]
+        [Objects.ObjProperty(EField.fldAPPPRS, Objects.EObjFldDisplay.Left20)]
         public Defines.EAppPrs fldAPPPRS { get { return m_fldAPPPRS; } set { SetObjPropValue(EField.fldAPPPRS, ref m_fldAPPPRS, value); } }
 
         /// <summary>
         /// Changing the scope flags refreshes every derived vrtIS* flag.
         /// </summary>
         [Objects.ObjUpdating(EField.vrtISCLIENT, EField.vrtISSUPPLIER, EField.vrtISASSET, EField.vrtISCONTRACT, EField.vrtISADMIN, EField.vrtISTAX, EField.vrtISSALARY)]
-        [Objects.ObjProperty((Enum)EField.fldSCOPE, Objects.EObjFldDisplay.Left16)]
+        [Objects.ObjProperty(EField.fldSCOPE, Objects.EObjFldDisplay.Left16)]
         public Defines.EAdrScope fldSCOPE { get { return m_fldSCOPE; } set { SetObjPropValue(EField.fldSCOPE, ref m_fldSCOPE, value); } }
         /// <summary>
         /// Each vrtIS* getter recomputes its value from fldSCOPE on every read. A value passed to
         /// the setter is therefore overwritten on the next read.
         /// </summary>
-        [Objects.ObjProperty((Enum)EField.vrtISCLIENT, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISCLIENT, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISCLIENT { get { m_vrtISCLIENT = fldSCOPE.HasFlag(Defines.EAdrScope.Client); return m_vrtISCLIENT; } set { SetObjPropValue(EField.vrtISCLIENT, ref m_vrtISCLIENT, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISSUPPLIER, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISSUPPLIER, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISSUPPLIER { get { m_vrtISSUPPLIER = fldSCOPE.HasFlag(Defines.EAdrScope.Supplier); return m_vrtISSUPPLIER; } set { SetObjPropValue(EField.vrtISSUPPLIER, ref m_vrtISSUPPLIER, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISASSET, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISASSET, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISASSET { get { m_vrtISASSET = fldSCOPE.HasFlag(Defines.EAdrScope.Asset); return m_vrtISASSET; } set { SetObjPropValue(EField.vrtISASSET, ref m_vrtISASSET, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISCONTRACT, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISCONTRACT, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISCONTRACT { get { m_vrtISCONTRACT = fldSCOPE.HasFlag(Defines.EAdrScope.Contract); return m_vrtISCONTRACT; } set { SetObjPropValue(EField.vrtISCONTRACT, ref m_vrtISCONTRACT, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISADMIN, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISADMIN, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISADMIN { get { m_vrtISADMIN = fldSCOPE.HasFlag(Defines.EAdrScope.Admin); return m_vrtISADMIN; } set { SetObjPropValue(EField.vrtISADMIN, ref m_vrtISADMIN, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISTAX, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISTAX, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISTAX { get { m_vrtISTAX = fldSCOPE.HasFlag(Defines.EAdrScope.Tax); return m_vrtISTAX; } set { SetObjPropValue(EField.vrtISTAX, ref m_vrtISTAX, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISSALARY, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISSALARY, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISSALARY { get { m_vrtISSALARY = fldSCOPE.HasFlag(Defines.EAdrScope.Salary); return m_vrtISSALARY; } set { SetObjPropValue(EField.vrtISSALARY, ref m_vrtISSALARY, value); } }
 
-        [Objects.ObjExport((Enum)EField.fldKEY, "txt_KeySearch")]
-        [Objects.ObjProperty((Enum)EField.fldKEY, Objects.EObjFldDisplay.Left8, InputLength = 16)]
+        [Objects.ObjExport(EField.fldKEY, "txt_KeySearch")]
+        [Objects.ObjProperty(EField.fldKEY, Objects.EObjFldDisplay.Left8, InputLength = 16)]
         public string fldKEY { get { return m_fldKEY; } set { SetObjPropValue(EField.fldKEY, ref m_fldKEY, value); SetObjPropError(EField.fldKEY); } }
 
         // Bezeichnungszeile
         [Objects.ObjUpdating(EField.vrtISHUMAN, EField.vrtISLEGAL, EField.vrtISGROUP, EField.vrtCLR_GENDER)]
-        [Objects.ObjProperty((Enum)EField.fldENTITY, Objects.EObjFldDisplay.Left8)]
+        [Objects.ObjProperty(EField.fldENTITY, Objects.EObjFldDisplay.Left8)]
         public Defines.EAdrSex fldENTITY { get { return m_fldENTITY; } set { SetObjPropValue(EField.fldENTITY, ref m_fldENTITY, value); } }
         /// <summary>
         /// Only Female and Male count as human. This flag gates both the spouse link and the
         /// employer link.
         /// </summary>
-        [Objects.ObjProperty((Enum)EField.vrtISHUMAN, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISHUMAN, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISHUMAN { get { m_vrtISHUMAN = fldENTITY.IsAnyOf(Defines.EAdrSex.Female, Defines.EAdrSex.Male); return m_vrtISHUMAN; } set { SetObjPropValue(EField.vrtISHUMAN, ref m_vrtISHUMAN, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISLEGAL, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISLEGAL, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISLEGAL { get { m_vrtISLEGAL = fldENTITY.Equals(Defines.EAdrSex.Legal); return m_vrtISLEGAL; } set { SetObjPropValue(EField.vrtISLEGAL, ref m_vrtISLEGAL, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtISGROUP, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtISGROUP, Objects.EObjFldDisplay.Hidden)]
         public bool vrtISGROUP { get { m_vrtISGROUP = fldENTITY.Equals(Defines.EAdrSex.Group); return m_vrtISGROUP; } set { SetObjPropValue(EField.vrtISGROUP, ref m_vrtISGROUP, value); } }
-        [Objects.ObjProperty((Enum)EField.fldLEGALTYPE, Objects.EObjFldDisplay.Left12)]
+        [Objects.ObjProperty(EField.fldLEGALTYPE, Objects.EObjFldDisplay.Left12)]
         public Defines.EPrsLegal fldLEGALTYPE { get { return m_fldLEGALTYPE; } set { SetObjPropValue(EField.fldLEGALTYPE, ref m_fldLEGALTYPE, value); } }
         
         // Identität
         [Objects.ObjUpdating(EField.vrtDISPLAYNAME)]
-        [Objects.ObjProperty((Enum)EField.fldLEGALNAME, Objects.EObjFldDisplay.Left24, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldLEGALNAME, Objects.EObjFldDisplay.Left24, InputLength = 64)]
         public string fldLEGALNAME { get { return m_fldLEGALNAME; } set { SetObjPropValue(EField.fldLEGALNAME, ref m_fldLEGALNAME, value); } }
 
         [Objects.ObjUpdating(EField.vrtDISPLAYNAME)]
-        [Objects.ObjProperty((Enum)EField.fldFIRSTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldFIRSTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldFIRSTNAME { get { return m_fldFIRSTNAME; } set { SetObjPropValue(EField.fldFIRSTNAME, ref m_fldFIRSTNAME, value); } }
 
         [Objects.ObjUpdating(EField.vrtDISPLAYNAME)]
-        [Objects.ObjProperty((Enum)EField.fldMIDNAME, Objects.EObjFldDisplay.Left8, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldMIDNAME, Objects.EObjFldDisplay.Left8, InputLength = 64)]
         public string fldMIDNAME { get { return m_fldMIDNAME; } set { SetObjPropValue(EField.fldMIDNAME, ref m_fldMIDNAME, value); } }
 
         [Objects.ObjUpdating(EField.vrtDISPLAYNAME)]
-        [Objects.ObjProperty((Enum)EField.fldLASTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldLASTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldLASTNAME { get { return m_fldLASTNAME; } set { SetObjPropValue(EField.fldLASTNAME, ref m_fldLASTNAME, value); } }
 
-        [Objects.ObjProperty((Enum)EField.fldMAIDENNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldMAIDENNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldMAIDENNAME { get { return m_fldMAIDENNAME; } set { SetObjPropValue(EField.fldMAIDENNAME, ref m_fldMAIDENNAME, value); } }
 
-        [Objects.ObjProperty((Enum)EField.fldNAMEPREFIX, Objects.EObjFldDisplay.Left6, InputLength = 32)]
+        [Objects.ObjProperty(EField.fldNAMEPREFIX, Objects.EObjFldDisplay.Left6, InputLength = 32)]
         public string fldNAMEPREFIX { get { return m_fldNAMEPREFIX; } set { SetObjPropValue(EField.fldNAMEPREFIX, ref m_fldNAMEPREFIX, value); } }
 
-        [Objects.ObjProperty((Enum)EField.fldNAMESUFFIX, Objects.EObjFldDisplay.Left6, InputLength = 32)]
+        [Objects.ObjProperty(EField.fldNAMESUFFIX, Objects.EObjFldDisplay.Left6, InputLength = 32)]
         public string fldNAMESUFFIX { get { return m_fldNAMESUFFIX; } set { SetObjPropValue(EField.fldNAMESUFFIX, ref m_fldNAMESUFFIX, value); } }
 
-        [Objects.ObjProperty((Enum)EField.fldINFOLINE, Objects.EObjFldDisplay.Left24, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldINFOLINE, Objects.EObjFldDisplay.Left24, InputLength = 64)]
         public string fldINFOLINE { get { return m_fldINFOLINE; } set { SetObjPropValue(EField.fldINFOLINE, ref m_fldINFOLINE, value); } }
         
         /// <summary>
@@ -354,37 +354,37 @@ namespace IxmeFen.Model
         /// of them is filled. For example, an empty legal name with "Anna" and "Muster" gives "Anna
         /// Muster". When only a legal name is set, the trailing space is trimmed away.
         /// </summary>
-        [Objects.ObjProperty((Enum)EField.vrtDISPLAYNAME, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtDISPLAYNAME, Objects.EObjFldDisplay.Hidden)]
         public string vrtDISPLAYNAME { get { m_vrtDISPLAYNAME = $"{m_fldLEGALNAME}{m_fldFIRSTNAME} {m_fldLASTNAME}".Trim(); return m_vrtDISPLAYNAME; } set { SetObjPropValue(EField.vrtDISPLAYNAME, ref m_vrtDISPLAYNAME, value); } }
         
         [Objects.ObjUpdating("prpEMPLOY_CANLINK", "prpEMPLOY_CANEDIT")]
-        [Objects.ObjProperty((Enum)EField.fldEMPLOYER, Objects.EObjFldDisplay.Left24, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldEMPLOYER, Objects.EObjFldDisplay.Left24, InputLength = 64)]
         public string fldEMPLOYER { get { return m_fldEMPLOYER; } set { SetObjPropValue(EField.fldEMPLOYER, ref m_fldEMPLOYER, value); } }
 
         [Objects.ObjUpdating("prpSPOUSE_CANLINK", "prpSPOUSE_CANEDIT")]
-        [Objects.ObjProperty((Enum)EField.fldSPOUSE_NAMEPREFIX, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldSPOUSE_NAMEPREFIX, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldSPOUSE_NAMEPREFIX { get { return m_fldSPOUSE_NAMEPREFIX; } set { SetObjPropValue(EField.fldSPOUSE_NAMEPREFIX, ref m_fldSPOUSE_NAMEPREFIX, value); } }
 
         [Objects.ObjUpdating(EField.vrtSPOUSE_DISPLAYNAME, "prpSPOUSE_CANLINK", "prpSPOUSE_CANEDIT")]
-        [Objects.ObjProperty((Enum)EField.fldSPOUSE_FIRSTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldSPOUSE_FIRSTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldSPOUSE_FIRSTNAME { get { return m_fldSPOUSE_FIRSTNAME; } set { SetObjPropValue(EField.fldSPOUSE_FIRSTNAME, ref m_fldSPOUSE_FIRSTNAME, value); } }
 
         [Objects.ObjUpdating(EField.vrtSPOUSE_DISPLAYNAME, "prpSPOUSE_CANLINK", "prpSPOUSE_CANEDIT")]
-        [Objects.ObjProperty((Enum)EField.fldSPOUSE_MIDNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldSPOUSE_MIDNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldSPOUSE_MIDNAME { get { return m_fldSPOUSE_MIDNAME; } set { SetObjPropValue(EField.fldSPOUSE_MIDNAME, ref m_fldSPOUSE_MIDNAME, value); } }
 
         [Objects.ObjUpdating(EField.vrtSPOUSE_DISPLAYNAME, "prpSPOUSE_CANLINK", "prpSPOUSE_CANEDIT")]
-        [Objects.ObjProperty((Enum)EField.fldSPOUSE_LASTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldSPOUSE_LASTNAME, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldSPOUSE_LASTNAME { get { return m_fldSPOUSE_LASTNAME; } set { SetObjPropValue(EField.fldSPOUSE_LASTNAME, ref m_fldSPOUSE_LASTNAME, value); } }
 
         [Objects.ObjUpdating("prpSPOUSE_CANLINK", "prpSPOUSE_CANEDIT")]
-        [Objects.ObjProperty((Enum)EField.fldSPOUSE_BIRTHDATE, Objects.EObjFldDisplay.DateOnly)]
+        [Objects.ObjProperty(EField.fldSPOUSE_BIRTHDATE, Objects.EObjFldDisplay.DateOnly)]
         public DateOnly? fldSPOUSE_BIRTHDATE { get { return m_fldSPOUSE_BIRTHDATE; } set { SetObjPropValue(EField.fldSPOUSE_BIRTHDATE, ref m_fldSPOUSE_BIRTHDATE, value); } }
 
         /// <summary>
         /// A linked spouse's display line takes priority over the locally typed spouse names.
         /// </summary>
-        [Objects.ObjProperty((Enum)EField.vrtSPOUSE_DISPLAYNAME, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtSPOUSE_DISPLAYNAME, Objects.EObjFldDisplay.Hidden)]
         public string vrtSPOUSE_DISPLAYNAME { get { m_vrtSPOUSE_DISPLAYNAME = vrtLNKSPOUSE_LINE.IsUsed() ? vrtLNKSPOUSE_LINE : $"{m_fldSPOUSE_FIRSTNAME} {m_fldSPOUSE_LASTNAME}".Trim(); return m_vrtSPOUSE_DISPLAYNAME; } set { SetObjPropValue(EField.vrtSPOUSE_DISPLAYNAME, ref m_vrtSPOUSE_DISPLAYNAME, value); } }
 
         /// <summary>
@@ -404,22 +404,22 @@ namespace IxmeFen.Model
         public bool prpSPOUSE_CANLINK { get { return vrtLNKSPOUSE != 0 || vrtSPOUSE_DISPLAYNAME.IsBlank(); } }
         public bool prpSPOUSE_CANEDIT { get { return vrtLNKSPOUSE == 0; } }
 
-        [Objects.ObjProperty((Enum)EField.arrLNKITEMS, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.arrLNKITEMS, Objects.EObjFldDisplay.Hidden)]
         public int[] arrLNKITEMS { get { return m_arrLNKITEMS; } set { SetObjPropValue(EField.arrLNKITEMS, ref m_arrLNKITEMS, value); } }
         /// <summary>
         /// The extra IsAppClient argument to SetObjPropValue applies only to the working copies,
         /// whose values are rebuilt on the client.
         /// </summary>
-        [Objects.ObjProperty((Enum)EField.vrtLNKITEMS, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtLNKITEMS, Objects.EObjFldDisplay.Hidden)]
         public int[] vrtLNKITEMS { get { return m_vrtLNKITEMS; } set { SetObjPropValue(EField.vrtLNKITEMS, ref m_vrtLNKITEMS, value, CfgGlobal.Current.IsAppClient); } }
-        [Objects.ObjProperty((Enum)EField.arrLNKTYPES, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.arrLNKTYPES, Objects.EObjFldDisplay.Hidden)]
         public Defines.EAdrLnkType[] arrLNKTYPES { get { return m_arrLNKTYPES; } set { SetObjPropValue(EField.arrLNKTYPES, ref m_arrLNKTYPES, value); } }
-        [Objects.ObjProperty((Enum)EField.vrtLNKTYPES, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtLNKTYPES, Objects.EObjFldDisplay.Hidden)]
         public Defines.EAdrLnkType[] vrtLNKTYPES { get { return m_vrtLNKTYPES; } set { SetObjPropValue(EField.vrtLNKTYPES, ref m_vrtLNKTYPES, value, CfgGlobal.Current.IsAppClient); } }
         
         [Objects.ObjUpdating(EField.vrtLNKSPOUSE_LINE, "prpSPOUSE_CANLINK", "prpSPOUSE_CANEDIT")]
         [Objects.ObjForeign(ERelation.AdrPrsSpouse, typeof(AdrPrsData))]
-        [Objects.ObjProperty((Enum)EField.vrtLNKSPOUSE)]
+        [Objects.ObjProperty(EField.vrtLNKSPOUSE)]
         public int vrtLNKSPOUSE
         {
             get
@@ -472,7 +472,7 @@ namespace IxmeFen.Model
 
         [Objects.ObjUpdating(EField.vrtLNKEMPLOY_LINE, "prpEMPLOY_CANLINK", "prpEMPLOY_CANEDIT")]
         [Objects.ObjForeign(ERelation.AdrPrsEmployer, typeof(AdrPrsData))]
-        [Objects.ObjProperty((Enum)EField.vrtLNKEMPLOY)]
+        [Objects.ObjProperty(EField.vrtLNKEMPLOY)]
         public int vrtLNKEMPLOY
         {
             get
@@ -519,28 +519,28 @@ namespace IxmeFen.Model
         }
 
         [Objects.ObjResult(ERelation.AdrPrsSpouse, EField.vrtDISPLAYNAME)]
-        [Objects.ObjProperty((Enum)EField.vrtLNKSPOUSE_LINE, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtLNKSPOUSE_LINE, Objects.EObjFldDisplay.Hidden)]
         public string vrtLNKSPOUSE_LINE { get { return GetObjPropValue(EField.vrtLNKSPOUSE_LINE, ref m_vrtLNKSPOUSE_LINE); } set { SetObjPropValue(EField.vrtLNKSPOUSE_LINE, ref m_vrtLNKSPOUSE_LINE, value); } }
 
         [Objects.ObjResult(ERelation.AdrPrsSpouse, EField.fldSPOUSE_NAMEPREFIX)]
-        [Objects.ObjProperty((Enum)EField.vrtSPOUSE_NAMEPREFIX, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtSPOUSE_NAMEPREFIX, Objects.EObjFldDisplay.Hidden)]
         public string vrtSPOUSE_NAMEPREFIX { get { return GetObjPropValue(EField.vrtSPOUSE_NAMEPREFIX, ref m_vrtSPOUSE_NAMEPREFIX); } set { SetObjPropValue(EField.vrtSPOUSE_NAMEPREFIX, ref m_vrtSPOUSE_NAMEPREFIX, value); } }
         [Objects.ObjResult(ERelation.AdrPrsSpouse, EField.fldFIRSTNAME)]
-        [Objects.ObjProperty((Enum)EField.vrtSPOUSE_FIRSTNAME, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtSPOUSE_FIRSTNAME, Objects.EObjFldDisplay.Hidden)]
         public string vrtSPOUSE_FIRSTNAME { get { return GetObjPropValue(EField.vrtSPOUSE_FIRSTNAME, ref m_vrtSPOUSE_FIRSTNAME); } set { SetObjPropValue(EField.vrtSPOUSE_FIRSTNAME, ref m_vrtSPOUSE_FIRSTNAME, value); } }
         [Objects.ObjResult(ERelation.AdrPrsSpouse, EField.fldMIDNAME)]
-        [Objects.ObjProperty((Enum)EField.vrtSPOUSE_MIDNAME, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtSPOUSE_MIDNAME, Objects.EObjFldDisplay.Hidden)]
         public string vrtSPOUSE_MIDNAME { get { return GetObjPropValue(EField.vrtSPOUSE_MIDNAME, ref m_vrtSPOUSE_MIDNAME); } set { SetObjPropValue(EField.vrtSPOUSE_MIDNAME, ref m_vrtSPOUSE_MIDNAME, value); } }
         [Objects.ObjResult(ERelation.AdrPrsSpouse, EField.fldLASTNAME)]
-        [Objects.ObjProperty((Enum)EField.vrtSPOUSE_LASTNAME, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtSPOUSE_LASTNAME, Objects.EObjFldDisplay.Hidden)]
         public string vrtSPOUSE_LASTNAME { get { return GetObjPropValue(EField.vrtSPOUSE_LASTNAME, ref m_vrtSPOUSE_LASTNAME); } set { SetObjPropValue(EField.vrtSPOUSE_LASTNAME, ref m_vrtSPOUSE_LASTNAME, value); } }
         [Objects.ObjResult(ERelation.AdrPrsSpouse, EField.fldBIRTHDATE)]
-        [Objects.ObjProperty((Enum)EField.vrtSPOUSE_BIRTHDATE, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtSPOUSE_BIRTHDATE, Objects.EObjFldDisplay.Hidden)]
         public DateOnly? vrtSPOUSE_BIRTHDATE { get { return GetObjPropValue(EField.vrtSPOUSE_BIRTHDATE, ref m_vrtSPOUSE_BIRTHDATE); } set { SetObjPropValue(EField.vrtSPOUSE_BIRTHDATE, ref m_vrtSPOUSE_BIRTHDATE, value); } }
 
 
         [Objects.ObjResult(ERelation.AdrPrsEmployer, EField.vrtDISPLAYNAME)]
-        [Objects.ObjProperty((Enum)EField.vrtLNKEMPLOY_LINE, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtLNKEMPLOY_LINE, Objects.EObjFldDisplay.Hidden)]
         public string vrtLNKEMPLOY_LINE { get { return GetObjPropValue(EField.vrtLNKEMPLOY_LINE, ref m_vrtLNKEMPLOY_LINE); } set { SetObjPropValue(EField.vrtLNKEMPLOY_LINE, ref m_vrtLNKEMPLOY_LINE, value); } }
 
         public enum ERelation { None, AdrPrsSpouse, AdrPrsEmployer }
@@ -622,9 +622,9 @@ namespace IxmeFen.Model
             return result;
         }
 
-        [Objects.ObjProperty((Enum)EField.fldMSGNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldMSGNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
         public string fldMSGNOTES { get { return m_fldMSGNOTES; } set { SetObjPropValue(EField.fldMSGNOTES, ref m_fldMSGNOTES, value); } }
-        [Objects.ObjProperty((Enum)EField.fldMSGASSIGNS, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.fldMSGASSIGNS, Objects.EObjFldDisplay.Hidden)]
         public AdrMsgAssign[] fldMSGASSIGNS { get { return m_fldMSGASSIGNS; } set { SetObjPropValue(EField.fldMSGASSIGNS, ref m_fldMSGASSIGNS, value); } }
         /// <summary>
         /// Appends a message contact with the first free key among the existing entries. A null
@@ -642,9 +642,9 @@ namespace IxmeFen.Model
         }
 
         // Telefon
-        [Objects.ObjProperty((Enum)EField.fldTELNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldTELNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
         public string fldTELNOTES { get { return m_fldTELNOTES; } set { SetObjPropValue(EField.fldTELNOTES, ref m_fldTELNOTES, value); } }
-        [Objects.ObjProperty((Enum)EField.fldTELASSIGNS, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.fldTELASSIGNS, Objects.EObjFldDisplay.Hidden)]
         public AdrTelAssign[] fldTELASSIGNS { get { return m_fldTELASSIGNS; } set { SetObjPropValue(EField.fldTELASSIGNS, ref m_fldTELASSIGNS, value); } }
 
         /// <summary>
@@ -661,9 +661,9 @@ namespace IxmeFen.Model
         }
 
         // Anschriften
-        [Objects.ObjProperty((Enum)EField.fldLOCNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldLOCNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
         public string fldLOCNOTES { get { return m_fldLOCNOTES; } set { SetObjPropValue(EField.fldLOCNOTES, ref m_fldLOCNOTES, value); } }
-        [Objects.ObjProperty((Enum)EField.fldLOCASSIGNS, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.fldLOCASSIGNS, Objects.EObjFldDisplay.Hidden)]
         public AdrLocAssign[] fldLOCASSIGNS { get { return m_fldLOCASSIGNS; } set { SetObjPropValue(EField.fldLOCASSIGNS, ref m_fldLOCASSIGNS, value); } }
 
         /// <summary>
@@ -681,14 +681,14 @@ namespace IxmeFen.Model
         }
 
         // Finanzstatus
-        [Objects.ObjProperty((Enum)EField.fldDBTASSIGNS, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.fldDBTASSIGNS, Objects.EObjFldDisplay.Hidden)]
         public PrsDbtAssign[] fldDBTASSIGNS { get { return m_fldDBTASSIGNS; } set { SetObjPropValue(EField.fldDBTASSIGNS, ref m_fldDBTASSIGNS, value); } }
 
         // Bonität
-        [Objects.ObjProperty((Enum)EField.fldCDTASSIGNS, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.fldCDTASSIGNS, Objects.EObjFldDisplay.Hidden)]
         public PrsTortezaAssign[] fldCDTASSIGNS { get { return m_fldCDTASSIGNS; } set { SetObjPropValue(EField.fldCDTASSIGNS, ref m_fldCDTASSIGNS, value); } }
 
-        [Objects.ObjProperty((Enum)EField.vrtADRMSG_INFO, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtADRMSG_INFO, Objects.EObjFldDisplay.Hidden)]
         public string vrtADRMSG_INFO { 
             // Shows the first message entry's address, or an empty string when there are none. The
             // setter is empty because the value is always derived.
@@ -696,52 +696,52 @@ namespace IxmeFen.Model
             set { }
         }
 
-        [Objects.ObjProperty((Enum)EField.vrtADRTEL_INFO, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtADRTEL_INFO, Objects.EObjFldDisplay.Hidden)]
         public string vrtADRTEL_INFO {
             get { m_vrtADRTEL_INFO = (fldTELASSIGNS?.Length ?? 0) > 0 ? fldTELASSIGNS[0].fldADDRESS : string.Empty; return m_vrtADRTEL_INFO; }
             set { }
         }
 
-        [Objects.ObjProperty((Enum)EField.vrtADRLOC_CITY, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtADRLOC_CITY, Objects.EObjFldDisplay.Hidden)]
         public string vrtADRLOC_CITY {
             // The city, street and place summaries all come from the first postal entry.
             get { m_vrtADRLOC_CITY = (fldLOCASSIGNS?.Length ?? 0) > 0 ? fldLOCASSIGNS[0].vrtLOC_CITY : string.Empty; return m_vrtADRLOC_CITY; }
             set { }
         }
 
-        [Objects.ObjProperty((Enum)EField.vrtADRLOC_STREET, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtADRLOC_STREET, Objects.EObjFldDisplay.Hidden)]
         public string vrtADRLOC_STREET {
             get { m_vrtADRLOC_STREET = (fldLOCASSIGNS?.Length ?? 0) > 0 ? fldLOCASSIGNS[0].vrtLOC_STREET : string.Empty; return m_vrtADRLOC_STREET; }
             set { }
         }
 
-        [Objects.ObjProperty((Enum)EField.vrtADRLOC_PLACE, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtADRLOC_PLACE, Objects.EObjFldDisplay.Hidden)]
         public string vrtADRLOC_PLACE {
             get { m_vrtADRLOC_PLACE = (fldLOCASSIGNS?.Length ?? 0) > 0 ? fldLOCASSIGNS[0].vrtLOC_PLACE : string.Empty; return m_vrtADRLOC_PLACE; }
             set { }
         }
 
         // Kontakt
-        [Objects.ObjProperty((Enum)EField.fldPRSNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldPRSNOTES, Objects.EObjFldDisplay.Left6, InputLength = 64)]
         public string fldPRSNOTES { get { return m_fldPRSNOTES; } set { SetObjPropValue(EField.fldPRSNOTES, ref m_fldPRSNOTES, value); } }
         // Person
-        [Objects.ObjProperty((Enum)EField.fldBIRTHDATE, Objects.EObjFldDisplay.DateOnly)]
+        [Objects.ObjProperty(EField.fldBIRTHDATE, Objects.EObjFldDisplay.DateOnly)]
         public DateOnly? fldBIRTHDATE { get { return m_fldBIRTHDATE; } set { SetObjPropValue(EField.fldBIRTHDATE, ref m_fldBIRTHDATE, value); } }
-        [Objects.ObjProperty((Enum)EField.fldDEATHDATE, Objects.EObjFldDisplay.DateOnly)]
+        [Objects.ObjProperty(EField.fldDEATHDATE, Objects.EObjFldDisplay.DateOnly)]
         public DateOnly? fldDEATHDATE { get { return m_fldDEATHDATE; } set { SetObjPropValue(EField.fldDEATHDATE, ref m_fldDEATHDATE, value); } }
-        [Objects.ObjProperty((Enum)EField.fldORIGINCTRY, Objects.EObjFldDisplay.Default)]
+        [Objects.ObjProperty(EField.fldORIGINCTRY, Objects.EObjFldDisplay.Default)]
         public Defines.ECountry fldORIGINCTRY { get { return m_fldORIGINCTRY; } set { SetObjPropValue(EField.fldORIGINCTRY, ref m_fldORIGINCTRY, value); } }
-        [Objects.ObjProperty((Enum)EField.fldCITIZENCTRY, Objects.EObjFldDisplay.Default)]
+        [Objects.ObjProperty(EField.fldCITIZENCTRY, Objects.EObjFldDisplay.Default)]
         public Defines.ECountry fldCITIZENCTRY { get { return m_fldCITIZENCTRY; } set { SetObjPropValue(EField.fldCITIZENCTRY, ref m_fldCITIZENCTRY, value); } }
-        [Objects.ObjProperty((Enum)EField.fldCITIZENTOWN, Objects.EObjFldDisplay.Left16, InputLength = 64)]
+        [Objects.ObjProperty(EField.fldCITIZENTOWN, Objects.EObjFldDisplay.Left16, InputLength = 64)]
         public string fldCITIZENTOWN { get { return m_fldCITIZENTOWN; } set { SetObjPropValue(EField.fldCITIZENTOWN, ref m_fldCITIZENTOWN, value); } }
-        [Objects.ObjProperty((Enum)EField.fldLANGUAGE, Objects.EObjFldDisplay.Left12)]
+        [Objects.ObjProperty(EField.fldLANGUAGE, Objects.EObjFldDisplay.Left12)]
         public Defines.ELanguage fldLANGUAGE { get { return m_fldLANGUAGE; } set { SetObjPropValue(EField.fldLANGUAGE, ref m_fldLANGUAGE, value); } }
-        [Objects.ObjProperty((Enum)EField.fldLANGUAGES, Objects.EObjFldDisplay.Left20)]
+        [Objects.ObjProperty(EField.fldLANGUAGES, Objects.EObjFldDisplay.Left20)]
         public Defines.ELanguages fldLANGUAGES { get { return m_fldLANGUAGES; } set { SetObjPropValue(EField.fldLANGUAGES, ref m_fldLANGUAGES, value); } }
-        [Objects.ObjProperty((Enum)EField.fldRELIGION, Objects.EObjFldDisplay.Left12)]
+        [Objects.ObjProperty(EField.fldRELIGION, Objects.EObjFldDisplay.Left12)]
         public Defines.EReligion fldRELIGION { get { return m_fldRELIGION; } set { SetObjPropValue(EField.fldRELIGION, ref m_fldRELIGION, value); } }
-        [Objects.ObjProperty((Enum)EField.fldCONFESSION, Objects.EObjFldDisplay.Left12)]
+        [Objects.ObjProperty(EField.fldCONFESSION, Objects.EObjFldDisplay.Left12)]
         public Defines.EConfession fldCONFESSION { get { return m_fldCONFESSION; } set { SetObjPropValue(EField.fldCONFESSION, ref m_fldCONFESSION, value); } }
 
         /// <summary>
@@ -754,23 +754,23 @@ namespace IxmeFen.Model
         public DateOnly? vrtDEATHDATE { get { return m_fldDEATHDATE; } set { DateOnly? date = value; DateOnly maxDate = Date.CurDateOnly; if (date.HasValue && date.Value > maxDate) { date = maxDate; } fldDEATHDATE = date; } }
 
         // Identifikation
-        [Objects.ObjProperty((Enum)EField.fldCHUID, Objects.EObjFldDisplay.Left12, InputLength = 12)]
+        [Objects.ObjProperty(EField.fldCHUID, Objects.EObjFldDisplay.Left12, InputLength = 12)]
         public string fldCHUID { get { return m_fldCHUID; } set { SetObjPropValue(EField.fldCHUID, ref m_fldCHUID, value); SetObjPropError(EField.fldCHUID); } }
 
-        [Objects.ObjProperty((Enum)EField.fldCHZEFIX, Objects.EObjFldDisplay.Left12, InputLength = 12)]
+        [Objects.ObjProperty(EField.fldCHZEFIX, Objects.EObjFldDisplay.Left12, InputLength = 12)]
         public string fldCHZEFIX { get { return m_fldCHZEFIX; } set { SetObjPropValue(EField.fldCHZEFIX, ref m_fldCHZEFIX, value); SetObjPropError(EField.fldCHZEFIX); } }
 
         /// <summary>
         /// On the client, entering a number clears the "no number" flag so the two cannot
         /// contradict each other. The reverse is not enforced.
         /// </summary>
-        [Objects.ObjProperty((Enum)EField.fldCHSSN, Objects.EObjFldDisplay.Left14, InputLength = 13)]
+        [Objects.ObjProperty(EField.fldCHSSN, Objects.EObjFldDisplay.Left14, InputLength = 13)]
         public string fldCHSSN { get { return m_fldCHSSN; } set { SetObjPropValue(EField.fldCHSSN, ref m_fldCHSSN, value); SetObjPropError(EField.fldCHSSN); if (CfgGlobal.Current.IsAppClient && m_fldCHSSN.IsUsed()) { fldCHSSN_NONE = false; } } }
 
-        [Objects.ObjProperty((Enum)EField.fldCHSSN_NONE, Objects.EObjFldDisplay.Boolean)]
+        [Objects.ObjProperty(EField.fldCHSSN_NONE, Objects.EObjFldDisplay.Boolean)]
         public bool fldCHSSN_NONE { get { return m_fldCHSSN_NONE; } set { SetObjPropValue(EField.fldCHSSN_NONE, ref m_fldCHSSN_NONE, value); } }
 
-        [Objects.ObjProperty((Enum)EField.vrtCLR_GENDER, Objects.EObjFldDisplay.Hidden)]
+        [Objects.ObjProperty(EField.vrtCLR_GENDER, Objects.EObjFldDisplay.Hidden)]
         public string vrtCLR_GENDER
         {
             get

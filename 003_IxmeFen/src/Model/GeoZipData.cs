@@ -1,5 +1,4 @@
 using IxmeFen.Defines;
-using IxmeFen.Help;
 using IxmeFen.Model;
 using IxmeFen.Objects;
 using IxmeFen.Serializer;

@@ -3,10 +3,7 @@ using System;
 using IxmeFen.Serializer;
 using System.Linq;
 using IxmeFen.Defines;
-using IxmeFen.Res;
 using IxmeFen.Store;
-using IxmeFen.Api;
-using IxmeFen.Ctrls;
 using static IxmeFen.Model.SalPrsAssign;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,13 +1,9 @@
 namespace IxmeFen.Model
 {
-    using IxmeFen.App;
-    using IxmeFen.Core;
     using IxmeFen.Config;
     using IxmeFen.Defines;
-    using IxmeFen.Common;
     using IxmeFen.Objects;
     using IxmeFen.Serializer;
-    using IxmeFen.Resources;
     using IxmeFen.Store;
     using System;
     #region Table

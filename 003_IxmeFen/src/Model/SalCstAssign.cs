@@ -7,7 +7,6 @@ namespace IxmeFen.Model
 	using Objects;
 	using Serializer;
 	using Store;
-	using Utils;
 
 	[RawStore(ERawStore.None, EObjEnum.SalCstAssign, false)]
 	public class SalCstAssign : ObjData<SalCstAssign>

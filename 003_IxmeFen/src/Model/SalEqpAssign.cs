@@ -7,8 +7,6 @@ namespace IxmeFen.Model
 	using Objects;
 	using Serializer;
 	using Store;
-	using Utils;
-	using ViewModel;
 
 	[RawStore(ERawStore.None, EObjEnum.SalEqpAssign, false)]
 	public class SalEqpAssign : ObjData<SalEqpAssign>

@@ -1,16 +1,12 @@
 using System;
 using System.Text;
 
-using IxmeFen.Apps;
-using IxmeFen.Cern;
 using IxmeFen.Defines;
 using IxmeFen.Localizer;
 using IxmeFen.Model;
 using IxmeFen.Objects;
 using IxmeFen.Serializer;
 using IxmeFen.Store;
-using IxmeFen.Structs;
-using IxmeFen.Utilities;
 
 namespace IxmeFen.Model {
   /// <summary>

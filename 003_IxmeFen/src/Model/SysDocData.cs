@@ -374,7 +374,7 @@ namespace IxmeFen.Model
         /// There is one cache subfolder per store (RecSTORE as 32 hex digits) inside the document
         /// cache folder. The path is built with backslashes.
         /// </summary>
-        public string CacheFolder { get { return IxmeFenFolder.GetFolder(ECfgLocation.NET_CFG, EAppFolder.DOC_CACHE) + @"\" + this.RecSTORE.ToString("N"); } }
+        public string CacheFolder { get { return IxmeFenFolder.GetFolder(ECfgLocation.UserData, EAppFolder.Doc) + @"\" + this.RecSTORE.ToString("N"); } }
 
         /// <summary>
         /// The file name is the record GUID as 32 hex digits with the extension .img.

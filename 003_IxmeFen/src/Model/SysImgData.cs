@@ -87,7 +87,7 @@ namespace IxmeFen.Model
         /// <summary>
         /// The image cache uses its own application folder, with one subfolder per store GUID.
         /// </summary>
-        public string CacheFolder { get { return IxmeFenFolder.GetFolder(ECfgLocation.NET_CFG, EAppFolder.IMG_CACHE) + @"\" + this.RecSTORE.ToString("N"); } }
+        public string CacheFolder { get { return IxmeFenFolder.GetFolder(ECfgLocation.UserData, EAppFolder.Img) + @"\" + this.RecSTORE.ToString("N"); } }
 
         public string CachePath { get { return this.CacheFolder + @"\" + this.RecGUID.ToString("N") + ".img"; } }
 

@@ -1,6 +1,5 @@
 using System;
 
-using IxmeFen.Apps;
 using IxmeFen.Localizer;
 
 namespace IxmeFen.Model {

@@ -3,8 +3,6 @@ using IxmeFen.Objects;
 using IxmeFen.Defines;
 using IxmeFen.Serializer;
 using IxmeFen.Store;
-using IxmeFen.Util;
-using IxmeFen.Security;
 
 namespace IxmeFen.Model
 {

@@ -1,5 +1,4 @@
 using IxmeFen.Config;
-using IxmeFen.Contracts;
 using IxmeFen.Defines;
 using IxmeFen.Func;
 

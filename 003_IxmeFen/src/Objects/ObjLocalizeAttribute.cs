@@ -1,4 +1,3 @@
-using IxmeFen.Extensions;
 using IxmeFen.Func;
 
 using System;

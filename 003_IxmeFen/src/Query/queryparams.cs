@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using IxmeFen.Api;
 using IxmeFen.Defines;
 
 namespace IxmeFen.Query;

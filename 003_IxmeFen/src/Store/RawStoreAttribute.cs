@@ -5,7 +5,7 @@ namespace IxmeFen.Store
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public sealed class RawStoreAttribute : Attribute
     {
-        public RawStoreAttribute(object rawStore, object objEnum, bool isStoreView)
+        public RawStoreAttribute(object rawStore, object objEnum, bool isStoreView = false)
         {
             // ObjFamily is always None here; rawStore is cast to ERawStore and must hold that
             // type.

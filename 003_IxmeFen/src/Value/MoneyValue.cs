@@ -19,7 +19,7 @@ public struct Money : global::System.IFormattable, global::System.IEquatable<Mon
     /// <summary>
     /// Looked up by kind index in EnumScales.
     /// </summary>
-    public MoneyScale Scale => IxmeFen.Value.MoneyExt.EnumScales[m_money];
+    public MoneyScale Scale => MoneyExt.EnumScales[m_money];
     public Int64 Value => m_value;
     public bool IsShowZero => m_fmtShowZero;
 
@@ -138,7 +138,7 @@ static readonly string[] StringFormats = {
             var scaleMax = Math.Max(lEm, rEm);
             var valLMoney = MoneyExt.RescaleTo(m_value, lEm, scaleMax);
             var valRMoney = MoneyExt.RescaleTo(argValue.m_value, rEm, scaleMax);
-            var valResult = MoneyExt.RescaleTo(MoneyExt.DivideTowards(IntegerExt.MultiplyBy(valLMoney, valRMoney), IxmeFen.Value.MoneyExt.EnumScales[scaleMax].Factor), scaleMax, lEm);
+            var valResult = MoneyExt.RescaleTo(MoneyExt.DivideTowards(IntegerExt.MultiplyBy(valLMoney, valRMoney), MoneyExt.EnumScales[scaleMax].Factor), scaleMax, lEm);
             return new Money((D.EMoney)(byte)lEm, valResult);
         }
     }
@@ -156,7 +156,7 @@ static readonly string[] StringFormats = {
             var scaleMax = Math.Max(lEm, rEm);
             var valLMoney = MoneyExt.RescaleTo(m_value, lEm, scaleMax);
             var valRMoney = MoneyExt.RescaleTo(argValue.m_value, rEm, scaleMax);
-            var valResult = valLMoney / valRMoney * IxmeFen.Value.MoneyExt.EnumScales[scaleMax].Factor;
+            var valResult = valLMoney / valRMoney * MoneyExt.EnumScales[scaleMax].Factor;
             valResult = MoneyExt.RescaleTo(valResult, scaleMax, lEm);
             return new Money((D.EMoney)(byte)lEm, valResult);
         }

@@ -4,6 +4,7 @@ using IxmeFen.Serializer;
 
 namespace IxmeFen.Value
 {
+#if false // Value/MetaDoubleP10.cs builds this struct
     /// <summary>
     /// Metadata for ValDblP10: signed decimal format for both fixed and variable display, inner
     /// type double, and ValDblP10.Zero as the zero value.
@@ -18,6 +19,7 @@ namespace IxmeFen.Value
         public TypeCode TypeCode => TypeCode.Double;
         public IVal ZeroVal => ValDblP10.Zero;
     }
+#endif
 
     /// <summary>
     /// Values to be displayed im minor resolution

@@ -5,7 +5,7 @@ namespace IxmeFen.Value {
     /// Factory for the typed value wrappers, chosen by the entry type and, for double and Money01
     /// entries, by the money type as well.
     /// </summary>
-    public class ValFunc {
+    public static class ValFunc {
         /// <summary>
         /// Any exception inside, such as a failed cast, a conversion error or an overflow, is
         /// swallowed and the default of TValue is returned instead. When TValue is not an IVal, or
@@ -22,7 +22,7 @@ namespace IxmeFen.Value {
                 // Strings are cut down to their number part first, so every later branch that
                 // tests for a string sees the trimmed text.
                 if(baseVal is string baseText) {
-                    baseVal = IxmeFen.Value.StringExt.TrimToNumberString(baseText);
+                    baseVal = StringExt.TrimToNumberString(baseText);
                 }
                 //
                 // Boolean
@@ -409,7 +409,7 @@ namespace IxmeFen.Value {
         /// If parsing fails, TryParse yields 0, so unreadable text becomes 0 after rounding and no
         /// error is reported.
         /// </summary>
-        public static double ConvertTextToDouble(string txtValue, IxmeFen.Defines.EMoney moneyType) {
+        public static double ConvertTextToDouble(this string txtValue, IxmeFen.Defines.EMoney moneyType) {
             Double parDecimal;
             // Parsing uses the Presentation culture, whose group separator is a space. Text
             // grouped with the current culture's own separator may therefore not parse.

@@ -1,19 +1,24 @@
 using System;
-using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using IxmeFen.List;
 
 namespace IxmeFen.IniData;
 
 /// <summary>
 /// INI text as BaseConfig writes it: "[Section]" lines, each followed by "Key=Value" lines.
-/// Names are compared without regard to case; lines starting with ';' are comments.
+/// GetIniValue compares names without regard to case; lines starting with ';' are comments.
 /// </summary>
 public class DxIniData : IDxIniData
 {
-    private readonly Dictionary<string, Dictionary<string, string>> m_sections = new(StringComparer.OrdinalIgnoreCase);
+    public DictTxtOf<IDxIniSection> IniSections { get; } = new();
 
-    public DxIniData(string iniText)
+    public DxIniData() { }
+
+    /// <summary>With splitValues each entry also holds its value split at ';'.</summary>
+    public DxIniData(string iniText, bool splitValues = false)
     {
-        Dictionary<string, string>? entries = null;
+        IDxIniSection? section = null;
 
         foreach (var rawLine in (iniText ?? string.Empty).Split('\n'))
         {
@@ -23,20 +28,49 @@ public class DxIniData : IDxIniData
 
             if (line[0] == '[' && line[^1] == ']')
             {
-                var name = line[1..^1].Trim();
-                if (!m_sections.TryGetValue(name, out entries))
-                    m_sections[name] = entries = new(StringComparer.OrdinalIgnoreCase);
+                section = AddSection(line[1..^1].Trim());
             }
-            else if (entries != null && line.IndexOf('=') is int i && i > 0)
+            else if (section != null && line.IndexOf('=') is int i && i > 0)
             {
                 // Only the first '=' divides; the value may hold more of them.
-                entries[line[..i].Trim()] = line[(i + 1)..].Trim();
+                ((DxIniSection)section).SetValue(line[..i].Trim(), line[(i + 1)..].Trim(), splitValues);
             }
         }
     }
 
     public string? GetIniValue(string section, string param)
     {
-        return m_sections.TryGetValue(section, out var entries) && entries.TryGetValue(param, out var value) ? value : null;
+        var iniSection = IniSections.Values.FirstOrDefault(x => x.Name.Equals(section, StringComparison.OrdinalIgnoreCase));
+        return iniSection?.IniEntries.Values.FirstOrDefault(x => x.Name.Equals(param, StringComparison.OrdinalIgnoreCase))?.IniValue.TxtValue;
+    }
+
+    public IDxIniSection AddSection(string name) => IniSections.GetValue(name, () => new DxIniSection(name));
+
+    public string GetString()
+    {
+        var iniText = new StringBuilder();
+        foreach (var section in IniSections.Values)
+        {
+            iniText.Append('[').Append(section.Name).AppendLine("]");
+            foreach (var entry in section.IniEntries.Values)
+                iniText.Append(entry.Name).Append('=').AppendLine(entry.IniValue.TxtValue);
+        }
+        return iniText.ToString();
     }
 }
+
+public class DxIniSection(string name) : IDxIniSection
+{
+    public string Name { get; } = name;
+    public DictTxtOf<IDxIniEntry> IniEntries { get; } = new();
+
+    public string? GetValue(string name) => IniEntries.GetValue(name)?.IniValue.TxtValue;
+
+    /// <summary>A null value is written as empty text.</summary>
+    public void AddValue(string name, string? value) => SetValue(name, value ?? string.Empty, false);
+
+    internal void SetValue(string name, string value, bool splitValues)
+        => IniEntries.MapValue(name, new DxIniEntry(name, (value, splitValues ? value.Split(';') : null)));
+}
+
+public record DxIniEntry(string Name, (string TxtValue, string[]? SubValues) IniValue) : IDxIniEntry;

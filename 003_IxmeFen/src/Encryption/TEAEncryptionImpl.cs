@@ -1,7 +1,19 @@
 using System;
 
 namespace IxmeFen.Encryption {
-   public class TEADecryption {
+   /// <summary>
+   /// XXTEA (corrected block TEA) over 32-bit little-endian words; the encrypted data carries the
+   /// plaintext length in its last word.
+   /// </summary>
+   public class TEAEncryptionImpl {
+      /// <summary>
+      /// Null or empty data is returned unchanged.
+      /// </summary>
+      public static byte[] Encrypt(byte[] data, byte[] key) {
+         if(data == null || data.Length == 0) { return data; }
+         return ToByteArray(DoEncrypt(ToUInt32Array(data, true), ToUInt32Array(key, false)), false);
+      }
+
       /// <summary>
       /// Null or empty data is returned unchanged. The result length comes from the last decrypted
       /// word, so the plaintext must have been encrypted with its length appended.
@@ -17,12 +29,33 @@ namespace IxmeFen.Encryption {
          return Decrypt(nData, nKey).FromUTF8();
       }
 
-      private static uint[] DoDecrypt(uint[] v, uint[] k) {
-         // Fewer than two 32-bit words cannot be processed by this cipher, so such input is
-         // returned as is.
+      private static uint[] DoEncrypt(uint[] v, uint[] k) {
          int n = (v.Length - 1);
          if(n < 1) { return v; }
+         k = PadKey(k);
 
+         uint z = v[n];
+         uint y = v[0];
+         const uint delta = 0x9E3779B9;
+         uint sum = 0;
+         int q = 6 + 52 / (n + 1);
+
+         while(q-- > 0) {
+            sum += delta;
+            uint e = (sum >> 2) & 3;
+            int p;
+            for(p = 0; p < n; p++) {
+               y = v[p + 1];
+               z = v[p] += (((z >> 5) ^ (y << 2)) + ((y >> 3) ^ (z << 4))) ^ ((sum ^ y) + (k[(p & 3) ^ e] ^ z));
+            }
+
+            y = v[0];
+            z = v[n] += (((z >> 5) ^ (y << 2)) + ((y >> 3) ^ (z << 4))) ^ ((sum ^ y) + (k[(p & 3) ^ e] ^ z));
+         }
+         return v;
+      }
+
+      private static uint[] PadKey(uint[] k) {
          // Shorter keys are zero-padded to four words. Any words past the fourth are never
          // indexed.
          if(k.Length < 4) {
@@ -30,6 +63,16 @@ namespace IxmeFen.Encryption {
             k.CopyTo(key, 0);
             k = key;
          }
+         return k;
+      }
+
+      private static uint[] DoDecrypt(uint[] v, uint[] k) {
+         // Fewer than two 32-bit words cannot be processed by this cipher, so such input is
+         // returned as is.
+         int n = (v.Length - 1);
+         if(n < 1) { return v; }
+
+         k = PadKey(k);
 
          uint z = v[n];
          uint y = v[0];
