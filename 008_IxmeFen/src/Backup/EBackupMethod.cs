@@ -6,4 +6,5 @@ namespace IxmeFen.Backup;
 public enum EBackupMethod
 {
     None = 0,
+    ZipFile = 1,
 }

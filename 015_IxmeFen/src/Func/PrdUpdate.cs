@@ -18,6 +18,9 @@ namespace IxmeFen.Func
   {
     private const string cDordeDorCH = "dordedor.example";
 
+    /// <summary>The update server's web address; a setting may point it elsewhere.</summary>
+    public static string UpdWebUrl { get; set; } = $"https://www.{ESysPrdName.Drarafen.ToString().ToLower()}file.example";
+
     public static void DisplayInfo(ESysPrdName prdName, string appServer, string appClients)
     {
       Console.WriteLine(string.Format("Update von {0} ausführen.", prdName));
@@ -90,7 +93,7 @@ namespace IxmeFen.Func
       ECfgLocation cfgLoc = (updPack == EUpdPackage.AppAll || prdCode == ESysPrdCode.Dia) ? ECfgLocation.ProgFile : ECfgLocation.ProgData;
       string rootDir = WinFolder.GetFolder((ESysPrdName)(byte)prdCode, cfgLoc, EAppFolder.None);
 
-      string sourceUrl = $"https://www.{ESysPrdName.Drarafen.ToString().ToLower()}file.example/{prdCode}Deploy/{prdYear}/{prdCode}Deploy.{prdYear}.{updPack}.zip";
+      string sourceUrl = $"{UpdWebUrl}/{prdCode}Deploy/{prdYear}/{prdCode}Deploy.{prdYear}.{updPack}.zip";
       IPHostEntry ixmefenHost = Dns.GetHostEntry(cDordeDorCH);
       string sourceFtp = $"ftp://{ixmefenHost.AddressList[0]}/{prdCode}Deploy/{prdYear}/{prdCode}Deploy.{prdYear}.{updPack}.zip";
       string zipPath = string.Format("{0}\\Upd\\{1}{2}.{3}.zip", rootDir, prdCode, prdYear, Guid.NewGuid().ToString("N").Substring(0, 16));
