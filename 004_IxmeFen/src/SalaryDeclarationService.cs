@@ -62,18 +62,6 @@ public class SalaryDeclarationPortClient : System.ServiceModel.ClientBase<Salary
     public SalaryDeclarationPortClient() {
     }
     
-    public SalaryDeclarationPortClient(string endpointConfigurationName) : 
-            base(endpointConfigurationName) {
-    }
-    
-    public SalaryDeclarationPortClient(string endpointConfigurationName, string remoteAddress) : 
-            base(endpointConfigurationName, remoteAddress) {
-    }
-    
-    public SalaryDeclarationPortClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-            base(endpointConfigurationName, remoteAddress) {
-    }
-    
     public SalaryDeclarationPortClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
             base(binding, remoteAddress) {
     }

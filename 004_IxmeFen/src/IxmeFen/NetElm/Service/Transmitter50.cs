@@ -15,12 +15,18 @@ namespace IxmeFen.NetElm.Service {
         /// </summary>
         private const string cSVCURL = "https://tst.itserve.ch/swissdec/refapps/next/receiver/services/SalaryDeclarationService20200220";
 
+        /// <summary>
+        /// Setting (an environment variable) that points the service address elsewhere, such as at
+        /// the receiver stand-in on this machine; without it the address above is used.
+        /// </summary>
+        public const string cSVCURL_SETTING = "IXMEFEN_ELM_URL";
+
         public Utils50 SvcUtils { get; init; }
 
         /// <summary>
         /// Swissdec Reference Application, Test Environment
         /// </summary>
-        public Transmitter50() : base(cSVCURL) {
+        public Transmitter50() : base(Environment.GetEnvironmentVariable(cSVCURL_SETTING) ?? cSVCURL) {
             SvcUtils = new Utils50();
         }
 

@@ -33,7 +33,7 @@ namespace IxmeFen.NetElm.Service {
 
     #region Methods
 
-        private static string NotificationsToString(NotificationType[] notTypes) {
+        private static string NotificationsToString(IEnumerable<NotificationType> notTypes) {
             // An empty array yields an empty string; every entry starts with a space before its
             // first line break.
             return notTypes.Aggregate("",

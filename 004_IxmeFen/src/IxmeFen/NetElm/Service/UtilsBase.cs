@@ -8,6 +8,9 @@ namespace IxmeFen.NetElm.Service
 {
     public abstract class UtilsBase
     {
+        /** The prefixes and namespaces a serialized request carries. */
+        public abstract XmlSerializerNamespaces Namespaces50 { get; }
+
         private static string GetRootAttributeWarning(Type srcType)
         {
             return "You need to specify XmlRootAttribute on the type " + srcType.Name;

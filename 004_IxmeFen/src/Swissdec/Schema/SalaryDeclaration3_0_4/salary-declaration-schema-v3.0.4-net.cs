@@ -7,7 +7,7 @@ namespace Swissdec.Schema.SalaryDeclaration3_0_4 {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.swissdec.ch/schema/sd/20200220/SalaryDeclaration")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class TableAIncomeLineType : Swissdec.Schema.Common1_1_0.FormularRowBaseType {
+    public class TableAIncomeLineType : DC.API.Logic.Generated.FormularRowBaseType {
         
         private System.DateTime acquisitionDateField;
         
@@ -600,7 +600,7 @@ namespace Swissdec.Schema.SalaryDeclaration3_0_4 {
         
         private TimePeriodType periodField;
         
-        private Swissdec.Schema.Common1_1_0.NotificationType[] commentField;
+        private www.swissdec.ch.schema.common._20200220.Common1.NotificationType[] commentField;
         
         [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string DocID {
@@ -769,7 +769,7 @@ namespace Swissdec.Schema.SalaryDeclaration3_0_4 {
         
         [System.Xml.Serialization.XmlArrayAttribute(Order=15)]
         [System.Xml.Serialization.XmlArrayItemAttribute("Notification", Namespace="http://www.swissdec.ch/schema/common/20200220/Common", IsNullable=false)]
-        public Swissdec.Schema.Common1_1_0.NotificationType[] Comment {
+        public www.swissdec.ch.schema.common._20200220.Common1.NotificationType[] Comment {
             get {
                 return this.commentField;
             }

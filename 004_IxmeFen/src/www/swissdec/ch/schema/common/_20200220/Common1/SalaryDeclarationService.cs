@@ -6,6 +6,7 @@ namespace www.swissdec.ch.schema.common._20200220.Common1
     [System.SerializableAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Name="FaultStateType", Namespace="http://www.swissdec.ch/schema/common/20200220/Common")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlRootAttribute("FaultState", Namespace="http://www.swissdec.ch/schema/sd/20200220/SalaryDeclarationContainer", IsNullable=false)]
     public class FaultStateType : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]
@@ -368,6 +369,7 @@ namespace Swissdec.Common.Sd20200220.SalaryDeclarationContainer {
     [System.SerializableAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Name="FaultContextType", Namespace="http://www.swissdec.ch/schema/sd/20200220/SalaryDeclarationContainer")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlRootAttribute("FaultContext", Namespace="http://www.swissdec.ch/schema/sd/20200220/SalaryDeclarationContainer", IsNullable=false)]
     public class FaultContextType : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
         
         [System.NonSerializedAttribute()]
