@@ -85,6 +85,58 @@ public static partial class BinaryExt {
         if (srcBytes != null) binWriter.Write(srcBytes);
     }
 
+    /// <summary>The bytes written so far by a writer of BinaryFactory.GetWriter().</summary>
+    public static byte[] GetBinary(this BinaryWriter binWriter) {
+        binWriter.Flush();
+        return ((MemoryStream)binWriter.BaseStream).ToArray();
+    }
+
+    /// <summary>What ReadBinArray reads: an Int32 length (-1 for null), then the bytes.</summary>
+    public static void WriteBinArray(this BinaryWriter binWriter, byte[] srcBytes) {
+        binWriter.Write(srcBytes?.Length ?? -1);
+        binWriter.WriteBytes(srcBytes);
+    }
+
+    /// <summary>What ReadUTF8 reads.</summary>
+    public static void WriteUTF8(this BinaryWriter binWriter, string text) => binWriter.WriteBinArray(text.ToUTF8());
+
+    /// <summary>What ReadInt32Array reads; null counts as empty.</summary>
+    public static void WriteInt32Array(this BinaryWriter binWriter, int[] values) {
+        binWriter.Write(values?.Length ?? 0);
+        foreach (var value in values ?? []) binWriter.Write(value);
+    }
+
+    /// <summary>An Int32 count, then that many Int64 values; zero reads as null when allowNull is true.</summary>
+    public static long[] ReadInt64Array(this BinaryReader binReader, bool allowNull = true) {
+        var count = binReader.ReadInt32();
+        if (count == 0 && allowNull) return null;
+        var result = new long[count];
+        for (var i = 0; i < count; i++) result[i] = binReader.ReadInt64();
+        return result;
+    }
+
+    /// <summary>What ReadInt64Array reads; null counts as empty.</summary>
+    public static void WriteInt64Array(this BinaryWriter binWriter, long[] values) {
+        binWriter.Write(values?.Length ?? 0);
+        foreach (var value in values ?? []) binWriter.Write(value);
+    }
+
+    /// <summary>An enum stored in one byte.</summary>
+    public static T ReadEnumByte<T>(this BinaryReader binReader) where T : struct, Enum => (T)Enum.ToObject(typeof(T), binReader.ReadByte());
+
+    /// <summary>An Int32 count, then one byte per enum value.</summary>
+    public static T[] ReadByteArray<T>(this BinaryReader binReader) where T : struct, Enum {
+        var result = new T[binReader.ReadInt32()];
+        for (var i = 0; i < result.Length; i++) result[i] = binReader.ReadEnumByte<T>();
+        return result;
+    }
+
+    /// <summary>What ReadByteArray reads; null counts as empty.</summary>
+    public static void WriteByteArray<T>(this BinaryWriter binWriter, T[] values) where T : struct, Enum {
+        binWriter.Write(values?.Length ?? 0);
+        foreach (var value in values ?? []) binWriter.Write(Convert.ToByte(value));
+    }
+
     /// <summary>An Int32 count, then each text as BinaryWriter writes strings; null counts as empty and a null text as "".</summary>
     public static void WriteTextArray(this BinaryWriter binWriter, string[] textArray) {
         binWriter.Write(textArray?.Length ?? 0);

@@ -205,7 +205,7 @@ namespace IxmeFen.WuiSalary
 
             // The employer record is the one entry flagged EAppPrs.Employer; it is null when none
             // exists, and only the LSE statement section receives it.
-            AdrEmployer = m_adrPrsList.GetObjDataByIndex(AdrPrsData.EField.AppAdrPrs, null, EAppPrs.Employer) as AdrPrsData;
+            AdrEmployer = m_adrPrsList.GetObjDataByIndex(AdrPrsData.EField.fldAPPPRS, null, EAppPrs.Employer) as AdrPrsData;
 
             // Picks the system salary row for the current salary year; null when no row for that
             // year exists.
@@ -231,7 +231,7 @@ namespace IxmeFen.WuiSalary
 
             if( adrPrsData.vrtISSALARY )
             {
-            AdrFamData? adrFamData = m_adrFamList.GetObjDataByIndex( AdrFamData.EField.SpoIdPrs, null, adrPrsData.RecKEY ) as AdrFamData;
+            AdrFamData? adrFamData = m_adrFamList.GetObjDataByIndex( AdrFamData.EField.keyADRPRS, null, adrPrsData.RecKEY ) as AdrFamData;
 
                 if( adrFamData is null )
                 {
@@ -268,7 +268,7 @@ namespace IxmeFen.WuiSalary
                 m_salPrsList?.ObjChanged.DelHandler( OnSalPrsListChanged ); // Replace previous m_salList
                 m_salPrsList = await AppClient.Current.GetCachedObjListAsync( EObjEnum.SalPrsData, CurYear );
 
-            SalPrsData? salPrsData = m_salPrsList.GetObjDataByIndex( SalPrsData.EField.keyPERS, null, adrPrsData.RecKEY ) as SalPrsData;
+            SalPrsData? salPrsData = m_salPrsList.GetObjDataByIndex( SalPrsData.EField.keyADRPRS, null, adrPrsData.RecKEY ) as SalPrsData;
 
                 if( salPrsData is null )
                 {

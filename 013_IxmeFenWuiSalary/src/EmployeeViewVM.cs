@@ -104,8 +104,8 @@ namespace IxmeFen.WuiSalary
                 // Initialize filter, identical with (adr) EmployeeList
                 GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISVOIDED,        false, EFilterCriteria.Is, false );
                 GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISSYSOBJ,        false, EFilterCriteria.Is, true );
-                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.AppAdrScp,    false, EFilterCriteria.Is, EAdrScope.Individual );
-                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.AppAdrPrs,    false, EFilterCriteria.Is, EAppPrs.None );
+                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldSCOPE,    false, EFilterCriteria.Is, EAdrScope.Individual );
+                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldAPPPRS,    false, EFilterCriteria.Is, EAppPrs.None );
 
                 ApplyUserFilters();
                 GridQuery.AttachData(adrPrsList);
@@ -366,7 +366,7 @@ namespace IxmeFen.WuiSalary
             // With no stored sort, the grid falls back to ascending by name.
             if( GridQuery.ResultOrderBy.Count == 0 ) // Set initial orderby
             {
-                GridQuery.AddResultOrderBy<AdrPrsData>( AdrPrsData.EField.VrtName, ListSortDirection.Ascending );
+                GridQuery.AddResultOrderBy<AdrPrsData>( AdrPrsData.EField.vrtDISPLAYNAME, ListSortDirection.Ascending );
             }
         }
 

@@ -80,7 +80,7 @@ public class SalRowDefBrowser_VM : VMChildWnd
         if (needInit)
         {
             // object list
-            var lst = await AppClient.Current.GetCachedObjListAsync(EObjEnum.obj_SalRowDef, Globals.Salary.SalaryYear);
+            var lst = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalRowData, Globals.Salary.SalaryYear);
             // Casts through object because the cached list comes back untyped; the handler below
             // is attached only when InitVMData reports the first initialization.
             ObjList = (IObjList<SalRowData>)(object)lst;

@@ -24,7 +24,7 @@ namespace IxmeFen.WuiSalary
 			{
 				// Settings list for all years; the row of the current salary year is selected in
 				// ApplySalSysData.
-				m_salSysList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalEqpSetting, 0);
+				m_salSysList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalSysData, 0);
 				if (m_salSysList != null) m_salSysList.ObjChanged.AddHandler(new EventHandler<ObjChangedArgs>(OnSalSysList_ObjChanged));
 				autMdl.Globals.Salary.ValueChanged.AddHandler(new EventHandler<Events.ValueChangedArgs>(OnSalaryValueChanged));
 				ApplySalSysData();

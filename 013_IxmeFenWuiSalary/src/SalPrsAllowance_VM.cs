@@ -286,7 +286,7 @@ public class SalPrsAllowance_VM : ViewModelSalPrsEditAssign<SalFakAssign, FAKAss
         }
 
         // The year comes from the person's RecVIEW; models are reloaded only when it changes.
-        m_salFakList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalFak, salYear);
+        m_salFakList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalFakData, salYear);
 
         m_salYear = salYear; //store last data cache year
       }

@@ -267,12 +267,12 @@ namespace IxmeFen.WuiSalary
             m_salBvgList?.ObjChanged.DelHandler(OnChoiceList_ObjChanged);
             m_salQstList?.ObjChanged.DelHandler(OnChoiceList_ObjChanged);
           }
-          m_salAhvList = AppClient.Current.GetCachedObjList(EObjEnum.SalAhvModelObj, prsYear);
-          m_salUvgList = AppClient.Current.GetCachedObjList(EObjEnum.SalUvgModelObj, prsYear);
-          m_salUvzList = AppClient.Current.GetCachedObjList(EObjEnum.SalUvzModelObj, prsYear);
-          m_salKvgList = AppClient.Current.GetCachedObjList(EObjEnum.SalKvgModelObj, prsYear);
-          m_salBvgList = AppClient.Current.GetCachedObjList(EObjEnum.SalBvgModelObj, prsYear);
-          m_salQstList = AppClient.Current.GetCachedObjList(EObjEnum.SalQstModelObj, prsYear);
+          m_salAhvList = AppClient.Current.GetCachedObjList(EObjEnum.SalAhvData, prsYear);
+          m_salUvgList = AppClient.Current.GetCachedObjList(EObjEnum.SalUvgData, prsYear);
+          m_salUvzList = AppClient.Current.GetCachedObjList(EObjEnum.SalUvzData, prsYear);
+          m_salKvgList = AppClient.Current.GetCachedObjList(EObjEnum.SalKvgData, prsYear);
+          m_salBvgList = AppClient.Current.GetCachedObjList(EObjEnum.SalBvgData, prsYear);
+          m_salQstList = AppClient.Current.GetCachedObjList(EObjEnum.SalQstData, prsYear);
           // All six caches must be ready before the year is recorded, or ApplyChoices would fill
           // from partial lists.
           await TaskList.Until(m_salAhvList.CacheReady(), m_salUvgList.CacheReady(), m_salUvzList.CacheReady(), m_salKvgList.CacheReady(), m_salBvgList.CacheReady(), m_salQstList.CacheReady());

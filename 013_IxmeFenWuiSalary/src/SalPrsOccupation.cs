@@ -172,9 +172,9 @@ namespace IxmeFen.WuiSalary
     /// </summary>
     protected override async Task ApplyPerson()
     {
-      m_salDptList = AppClient.Current.GetCachedObjList( EObjEnum.vwSalDepartments );
-      m_salGrpList = AppClient.Current.GetCachedObjList( EObjEnum.vwSalGroups );
-      m_salUntList = AppClient.Current.GetCachedObjList( EObjEnum.vwSalUnits );
+      m_salDptList = AppClient.Current.GetCachedObjList( EObjEnum.SalDptData );
+      m_salGrpList = AppClient.Current.GetCachedObjList( EObjEnum.SalGrpData );
+      m_salUntList = AppClient.Current.GetCachedObjList( EObjEnum.SalUntData );
 
       await TaskList.Until
       (

@@ -33,7 +33,7 @@ namespace IxmeFen.WuiSalary
         IsCheckAdrPrsSource = true;
         IsCheckSalPrsSource = true;
 
-        m_salSysList = await AppClient.Current.GetCachedObjListAsync( EObjEnum.vwSalSystems );
+        m_salSysList = await AppClient.Current.GetCachedObjListAsync( EObjEnum.SalSysData );
         m_salSysList?.ObjChanged.AddHandler( OnSalSysList_ObjChanged );
 
         await ApplyPerson();
@@ -74,7 +74,7 @@ namespace IxmeFen.WuiSalary
           if( m_salYear != 0 ) // default while no person is set
             m_salPayList?.ObjChanged.DelHandler( OnChoiceList_ObjChanged );
 
-          m_salPayList = AppClient.Current.GetCachedObjList( EObjEnum.vwSalPayments, salYear );
+          m_salPayList = AppClient.Current.GetCachedObjList( EObjEnum.SalPayData, salYear );
 
           // ensure the list is available
           await m_salPayList.CacheReady();

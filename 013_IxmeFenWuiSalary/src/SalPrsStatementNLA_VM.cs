@@ -49,7 +49,7 @@ public class SalPrsStatementNLA_VM : ViewModelSalPrsEdit
 			}
 
 			// Models are cached per year, so moving from 2023 to 2024 fetches the 2024 list.
-			IObjList? _objList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalNLAModel, _newYear);
+			IObjList? _objList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalNlaData, _newYear);
 
 			m_salNlaList = _objList;
 			m_salYear = _newYear;

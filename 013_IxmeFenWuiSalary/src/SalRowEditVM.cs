@@ -95,10 +95,10 @@ namespace IxmeFen.WuiSalary
             if (_needInit)
             {
                 //per Values
-                RowValEditCount = new PerValEditVM<SalRowData>(SalRowData.EField.COUNT_SALVAL, IsPerValDisplay);
-                RowValEditUnit = new PerValEditVM<SalRowData>(SalRowData.EField.UNIT_SALVAL, IsPerValDisplay);
-                RowValEditRate = new PerValEditVM<SalRowData>(SalRowData.EField.RATE_SALVAL, IsPerValDisplay);
-                RowValEditValue = new PerValEditVM<SalRowData>(SalRowData.EField.VALUE_SALVAL, IsPerValDisplay);
+                RowValEditCount = new PerValEditVM<SalRowData>(SalRowData.EField.keyCOUNT_SALVAL, IsPerValDisplay);
+                RowValEditUnit = new PerValEditVM<SalRowData>(SalRowData.EField.keyUNIT_SALVAL, IsPerValDisplay);
+                RowValEditRate = new PerValEditVM<SalRowData>(SalRowData.EField.keyRATE_SALVAL, IsPerValDisplay);
+                RowValEditValue = new PerValEditVM<SalRowData>(SalRowData.EField.keyVALUE_SALVAL, IsPerValDisplay);
 
                 // The salary value list is taken from the cache for the current salary year; its
                 // keys resolve the row's per-value entries.
@@ -446,13 +446,13 @@ namespace IxmeFen.WuiSalary
             // display.
             switch (foreignKeyField as SalRowData.EField?)
             {
-                case SalRowData.EField.COUNT_SALVAL:
+                case SalRowData.EField.keyCOUNT_SALVAL:
                     return EditObj?.fldCOUNT_MODE == ESalEntryMode.WERT;
-                case SalRowData.EField.UNIT_SALVAL:
+                case SalRowData.EField.keyUNIT_SALVAL:
                     return EditObj?.fldUNIT_MODE == ESalEntryMode.WERT;
-                case SalRowData.EField.RATE_SALVAL:
+                case SalRowData.EField.keyRATE_SALVAL:
                     return EditObj?.fldRATE_MODE == ESalEntryMode.WERT;
-                case SalRowData.EField.VALUE_SALVAL:
+                case SalRowData.EField.keyVALUE_SALVAL:
                     return EditObj?.fldVALUE_MODE == ESalEntryMode.WERT;
                 default:
                     return false;

@@ -107,10 +107,10 @@ namespace IxmeFen.WuiSalary
             {
                 ObjList = (IObjList<SalRowData>)AppClient.Current.GetCachedObjList(EObjEnum.vrtSalRow, Globals.Salary.SalaryYear);
                 m_salFinList = AppClient.Current.GetCachedObjList(EObjEnum.vrtSalFin, Globals.Salary.SalaryYear);
-                m_salDptList = AppClient.Current.GetCachedObjList(EObjEnum.vrtSalDept, 0);
-                m_salGrpList = AppClient.Current.GetCachedObjList(EObjEnum.vrtSalGrp, 0);
-                m_salUntList = AppClient.Current.GetCachedObjList(EObjEnum.vrtSalUnit, 0);
-                m_adrPrsList = AppClient.Current.GetCachedObjList(EObjEnum.vrtAdrPrs, 0);
+                m_salDptList = AppClient.Current.GetCachedObjList(EObjEnum.SalDptData, 0);
+                m_salGrpList = AppClient.Current.GetCachedObjList(EObjEnum.SalGrpData, 0);
+                m_salUntList = AppClient.Current.GetCachedObjList(EObjEnum.SalUntData, 0);
+                m_adrPrsList = AppClient.Current.GetCachedObjList(EObjEnum.AdrPrsData, 0);
 
                 // All six caches must be ready before the first rebuild, because applySalFinData
                 // looks keys up in them.

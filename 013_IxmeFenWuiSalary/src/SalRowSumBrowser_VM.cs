@@ -95,7 +95,7 @@ namespace IxmeFen.WuiSalary
             {
                 // The cached salary row list for the current salary year is shared, so this dialog
                 // only subscribes to its changes.
-                var _workObj = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalRow, Globals.Salary.SalaryYear);
+                var _workObj = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalRowData, Globals.Salary.SalaryYear);
                 ObjList = (IObjList<SalRowData>)_workObj;
                 // The handler rebuilds the list on every change and must be removed in
                 // ShutVMDataSync.

@@ -78,7 +78,7 @@ namespace IxmeFen.WuiSalary
             bool _needInit = await base.InitVMDataAsync();
             if (_needInit)
             {
-                m_salSysList = await AppClient.Current.GetCachedObjListAsync(IxmeFen.Defines.EObjEnum.SAL_SYSPARAM, 0);
+                m_salSysList = await AppClient.Current.GetCachedObjListAsync(IxmeFen.Defines.EObjEnum.SalSysData, 0);
                 // Handlers added here must match the removals in ShutVMDataSync, or the page stays
                 // subscribed to global events.
                 m_salSysList?.ObjChanged.AddHandler(OnSalSysList_ObjChanged);

@@ -32,13 +32,13 @@ public class SalTblEditVM : ViewModelSalEdit<SalTblData>
       m_salValList = AppClient.Current.GetCachedObjList(EObjEnum.SalVal,
                                                         Globals.Salary.SalaryYear);
       // The value list is cached per salary year, the system list under key 0.
-      m_salSysList = AppClient.Current.GetCachedObjList(EObjEnum.SalSys, 0);
+      m_salSysList = AppClient.Current.GetCachedObjList(EObjEnum.SalSysData, 0);
 
       //wait for completion
       await TaskList.Until(m_salValList.CacheReady(), m_salSysList.CacheReady());
 
       // Created only after both caches are ready, so the first value lookup finds loaded data.
-      ValEditVM = new PerValEditVM<SalTblData>(SalTblData.EField.vrtA, IsPerValDisplay);
+      ValEditVM = new PerValEditVM<SalTblData>(SalTblData.EField.keySALVAL, IsPerValDisplay);
 
       m_salSysList.ObjChanged.AddHandler(OnSalSysList_ObjChanged);
       Globals.Salary.ValueChanged.AddHandler(OnSalaryValueChanged);
@@ -70,7 +70,7 @@ public class SalTblEditVM : ViewModelSalEdit<SalTblData>
   private void OnSalaryValueChanged(object sender, ValueChangedArgs e)
   {
     // Only a change of salary year reloads values, dropping unsaved edits to them.
-    if (e.PropertyName.Equals(nameof(Globals.SalaryInfo.SalaryYear)))
+    if (e.PropertyName.Equals(nameof(Globals.Salary.SalaryYear)))
     {
       ApplySalValData(true);
     }

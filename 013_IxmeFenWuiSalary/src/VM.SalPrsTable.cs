@@ -197,7 +197,7 @@ namespace IxmeFen.WuiSalary
       if (m_finCsbList == null)
       {
         // fetch Cost&Service-Bucket list
-        m_finCsbList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.FinCsbList, 0);
+        m_finCsbList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.FinCsbData, 0);
       }
       // The flag makes sure the change handler is added only once, however often ApplyPerson runs.
       if (!m_isSubscribed)
@@ -259,7 +259,7 @@ namespace IxmeFen.WuiSalary
 
         #region sys list
         // create the system list
-        m_salSysList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalSysList, 0);
+        m_salSysList = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalSysData, 0);
         // add an event for changed object
         m_salSysList?.ObjChanged.AddHandler(OnSalSysList_ObjChanged);
         #endregion
@@ -295,7 +295,7 @@ namespace IxmeFen.WuiSalary
         // A year of 0 means no list was loaded yet, so there is no handler to remove.
         if (m_salYear != 0)
           m_salEqpList?.ObjChanged.DelHandler(OnChoiceList_ObjChanged);
-        m_salEqpList = AppClient.Current.GetCachedObjList(EObjEnum.SalEqpList, procYear); // assignment utilities
+        m_salEqpList = AppClient.Current.GetCachedObjList(EObjEnum.SalEqpData, procYear); // assignment utilities
         // The choices are only built after the cache is filled, otherwise they would come out
         // empty.
         await m_salEqpList.CacheReady();

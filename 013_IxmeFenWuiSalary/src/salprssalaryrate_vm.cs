@@ -24,7 +24,7 @@ public class SalPrsSalaryRate_VM : ViewModelSalPrsEditView<SalValData, VALAssign
       // preset
       IsCheckAdrPrsSource = true;
       IsCheckSalPrsSource = true;
-      SrcObjInfo = ObjInfoMgr.Current.GetObjInfo(EObjEnum.SalValView);
+      SrcObjInfo = ObjInfoMgr.Current.GetObjInfo(EObjEnum.SalValData);
       SortPropertyName = "fldSALVALTYPE";
       // Rows are sorted by salary value type; the sort property name and the expression must name
       // the same field.

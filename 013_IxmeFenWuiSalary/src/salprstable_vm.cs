@@ -38,7 +38,7 @@ public class SalPrsTable_VM : ViewModelSalPrsEditAssign<SalTblAssign, TBLAssign_
       IsCheckSalPrsSource = true;
 
       // get additional object lists
-      m_salSysList = await AppClient.Current!.GetCachedObjListAsync(EObjEnum.SalTblSys, 0);
+      m_salSysList = await AppClient.Current!.GetCachedObjListAsync(EObjEnum.SalSysData, 0);
       // The system table list is cached and shared; any change to it re-applies the choices on the
       // UI thread.
       m_salSysList?.ObjChanged.AddHandler(OnSalSysList_ObjChanged);
@@ -90,7 +90,7 @@ public class SalPrsTable_VM : ViewModelSalPrsEditAssign<SalTblAssign, TBLAssign_
           m_salTblList?.ObjChanged.DelHandler(OnChoiceList_ObjChanged);
 
         // get tables list for new salary year
-        m_salTblList = await AppClient.Current!.GetCachedObjListAsync(EObjEnum.SalTblView, _salYear);
+        m_salTblList = await AppClient.Current!.GetCachedObjListAsync(EObjEnum.SalTblData, _salYear);
         // The year is stored only after the fetch completes, so the handler below is attached to
         // the new list.
         m_salYear = _salYear;

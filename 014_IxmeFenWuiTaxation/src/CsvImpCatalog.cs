@@ -156,8 +156,8 @@ namespace IxmeFen.WuiTaxation
       DictTaxMap = new DictGuidOf<AdrRecord>();
       
       m_sysLngList = AppClient.Current.GetCachedObjList(EObjEnum.SysLng);
-      m_sysOrgList = AppClient.Current.GetCachedObjList(EObjEnum.TaxOrg);
-      m_sysUsrList = AppClient.Current.GetCachedObjList(EObjEnum.TaxUsr);
+      m_sysOrgList = AppClient.Current.GetCachedObjList(EObjEnum.SysOrgData);
+      m_sysUsrList = AppClient.Current.GetCachedObjList(EObjEnum.SysUsrData);
 
       m_adrPrsList = AppClient.Current.GetCachedObjList(EObjEnum.AdrPrs);
       m_taxPrsList = AppClient.Current.GetCachedObjList(EObjEnum.TaxPrs);

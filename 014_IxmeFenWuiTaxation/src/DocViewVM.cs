@@ -106,7 +106,7 @@ public class DocViewVM : ViewModelPage, IDxMergeAccessor
     bool isInited = base.InitVMDataSync();
     if (isInited)
     {
-      m_lngList = AppClient.Current.GetCachedObjList(EObjEnum.eSysLngList);
+      m_lngList = AppClient.Current.GetCachedObjList(EObjEnum.SysLngData);
       m_lngList?.ObjChanged.AddHandler(OnLngList_ObjChanged);
     }
 

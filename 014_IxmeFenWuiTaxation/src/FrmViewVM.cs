@@ -107,7 +107,7 @@ namespace IxmeFen.WuiTaxation
             // otherlists
             m_adrPrsList = AppClient.Current.GetCachedObjList(EObjEnum.AdrPrs);
             m_sysOrgList = AppClient.Current.GetCachedObjList(EObjEnum.SysOrg);
-            m_sysUsrList = AppClient.Current.GetCachedObjList(EObjEnum.SysUsr);
+            m_sysUsrList = AppClient.Current.GetCachedObjList(EObjEnum.SysUsrData);
             return baseResult;
         }
         public override bool ShutVMDataSync()

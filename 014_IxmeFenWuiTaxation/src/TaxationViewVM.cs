@@ -254,11 +254,11 @@ namespace IxmeFen.WuiTaxation
        { 
               if (filterFormState != 0)
               {
-                  GridQuery.AddResultFilter <TaxPrsData> (TaxPrsData.EField.TAX_STATE, false, EFilterCriteria.Equal, filterFormState);
+                  GridQuery.AddResultFilter <TaxPrsData> (TaxPrsData.EField.vrtTAX_STATE, false, EFilterCriteria.Equal, filterFormState);
               }
               else
               {
-                  GridQuery.DelResultFilter <TaxPrsData> (TaxPrsData.EField.TAX_STATE);
+                  GridQuery.DelResultFilter <TaxPrsData> (TaxPrsData.EField.vrtTAX_STATE);
               }
               CfgAppCustom.Current.TaxFilterFormState = filterFormState;
        }
@@ -280,11 +280,11 @@ namespace IxmeFen.WuiTaxation
               if (filterFormType != EFlgTaxFormType.ANY)
               {
                   ETaxFormType  taxFormType = filterFormType == EFlgTaxFormType.LST ? ETaxFormType.LST : ETaxFormType.STE;
-                  GridQuery.AddResultFilter <TaxPrsData> (TaxPrsData.EField.TAX_TYPE, false, EFilterCriteria.Equal, taxFormType);
+                  GridQuery.AddResultFilter <TaxPrsData> (TaxPrsData.EField.fldFORMTYPE, false, EFilterCriteria.Equal, taxFormType);
               }
               else
               {
-                  GridQuery.DelResultFilter <TaxPrsData> (TaxPrsData.EField.TAX_TYPE);
+                  GridQuery.DelResultFilter <TaxPrsData> (TaxPrsData.EField.fldFORMTYPE);
               }
               CfgAppCustom.Current.TaxFilterFormType  = filterFormType;
        }
@@ -339,17 +339,17 @@ namespace IxmeFen.WuiTaxation
                                        filterVal = SA[3].ToEnum<ETaxFormYear>();
                                   }
                                   else
-                                  if (TE == TaxPrsData.EField.TAX_CANTON)
+                                  if (TE == TaxPrsData.EField.fldTAXCANTON)
                                   { 
                                        filterVal = SA[3].ToEnum<EAdm1CH>();
                                   }
                                   else
-                                  if (TE == TaxPrsData.EField.TAX_TYPE)
+                                  if (TE == TaxPrsData.EField.fldFORMTYPE)
                                   { 
                                        filterVal = SA[3].ToEnum<ETaxFormType>();
                                   }
                                   else
-                                  if (TE == TaxPrsData.EField.TAX_STATE)
+                                  if (TE == TaxPrsData.EField.vrtTAX_STATE)
                                   { 
                                        filterVal = SA[3].ToEnum<ETaxFormState>();
                                   }
@@ -388,7 +388,7 @@ namespace IxmeFen.WuiTaxation
           //------------
             if (GridQuery.ResultOrderBy.Count == 0)
             {
-                GridQuery.AddResultOrderBy<TaxPrsData> (TaxPrsData.EField.SA1_Name, ListSortDirection.Ascending);
+                GridQuery.AddResultOrderBy<TaxPrsData> (TaxPrsData.EField.vrtADRPRS_NAME, ListSortDirection.Ascending);
             }
             FilterTaxPeriod = CfgAppCustom.Current.TaxFilterTaxPeriod;
           //-------------------------------------------------
@@ -405,7 +405,7 @@ namespace IxmeFen.WuiTaxation
 		   {
 		       foreach (IObjFilter f in GridQuery.ResultFilter)
 		       {
-	               if (f.FieldEnum.NotAnyOf ((Int32)TaxPrsData.EField.TAX_STATE, (Int32)TaxPrsData.EField.TAX_TYPE)  &&  f.FilterValue.ToString().IsUsed())
+	               if (f.FieldEnum.NotAnyOf ((Int32)TaxPrsData.EField.vrtTAX_STATE, (Int32)TaxPrsData.EField.fldFORMTYPE)  &&  f.FilterValue.ToString().IsUsed())
 	               {
                        fi.Add($"{f.FieldEnum};0;{(Int32)f.FilterCriteria};{f.FilterValue.ToString()}");
 	               }
@@ -454,7 +454,7 @@ namespace IxmeFen.WuiTaxation
             }
             if (m_adrSelectKey > 0) 
             { //----------
-                var  taxPrsData = m_taxPrsList.GetObjDataByIndex (TaxPrsData.EField.ADRPRS_KEY, null, m_adrSelectKey) as TaxPrsData;
+                var  taxPrsData = m_taxPrsList.GetObjDataByIndex (TaxPrsData.EField.keyADRPRS, null, m_adrSelectKey) as TaxPrsData;
                 if (taxPrsData != null)
                 { 
                     m_adrSelectKey = 0;

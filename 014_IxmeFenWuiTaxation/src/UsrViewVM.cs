@@ -122,7 +122,7 @@ namespace IxmeFen.WuiTaxation
         internal async Task ApplyDocuments(IObjList objList, bool isUpdate)
         {
             await AsyncInit.AwaitState(false);
-            DxCollectionHelper.FillObjVMList<SysDocData, TaxUsrItem, ITaxTreeItem, string>(TaxData.TaxUsrList, EObjEnum.Document, isUpdate, objList);
+            DxCollectionHelper.FillObjVMList<SysDocData, TaxUsrItem, ITaxTreeItem, string>(TaxData.TaxUsrList, EObjEnum.SysDocData, isUpdate, objList);
         }
 
         #endregion

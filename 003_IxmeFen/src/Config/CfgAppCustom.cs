@@ -64,7 +64,7 @@ namespace IxmeFen.Config
     /// a reset one.
     /// </summary>
     EFlgTaxFormType m_taxFilterFormType = EFlgTaxFormType.All;
-    ETaxFormYear m_taxFilterTaxPeriod = Model.Tax.CurPeriod;
+    ETaxFormYear m_taxFilterTaxPeriod = Model.Globals.Tax.CurPeriod;
     string m_taxFilterColumns;
     string m_taxOrderByColumns;
     int m_taxViewCurrentRow;
@@ -247,7 +247,7 @@ namespace IxmeFen.Config
         TaxFilterFormType = (iniSection.GetValue(nameof(TaxFilterFormType).Substring(3)))?.ToEnum<EFlgTaxFormType>() ?? EFlgTaxFormType.All;
         // A missing period falls back to the tax model's current period, which is evaluated at
         // read time.
-        TaxFilterTaxPeriod = (iniSection.GetValue(nameof(TaxFilterTaxPeriod).Substring(3)))?.ToEnum<ETaxFormYear>() ?? Model.Tax.CurPeriod;
+        TaxFilterTaxPeriod = (iniSection.GetValue(nameof(TaxFilterTaxPeriod).Substring(3)))?.ToEnum<ETaxFormYear>() ?? Model.Globals.Tax.CurPeriod;
       }
 
       if ((iniSection = iniData.IniSections.GetValue(cTAXFORM)) is not null)
@@ -322,7 +322,7 @@ namespace IxmeFen.Config
 
       TaxFilterFormState = ETaxFormState.None;
       TaxFilterFormType = EFlgTaxFormType.All;
-      TaxFilterTaxPeriod = Model.Tax.CurPeriod;
+      TaxFilterTaxPeriod = Model.Globals.Tax.CurPeriod;
       TaxFrmZoom = 100;
       TaxDocZoom = 100;
       TaxUsrZoom = 100;

@@ -13,6 +13,14 @@ namespace IxmeFen.Defines
         Query = 5,
         Search = 6,
         Image = 7,
-        Document = 8
+        Document = 8,
+        // the names the app server uses
+        ErrChange = Failed,
+        ErrRemove = Removal,
+        ObjPart = Catalog,
+        ObjData = Query,
+        ObjSear = Search,
+        ObjImgVal = Image,
+        ObjPdfVal = Document
     }
 }

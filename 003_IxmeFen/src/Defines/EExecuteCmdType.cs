@@ -8,5 +8,8 @@ namespace IxmeFen.Defines
         None = 0,
         LicenseUpdate = 1,
         SalaryDefaults = 2,
+        // the names the app server uses
+        ChkLicense = LicenseUpdate,
+        CreDefaults = SalaryDefaults,
     }
 }

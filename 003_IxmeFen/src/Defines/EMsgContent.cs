@@ -39,5 +39,18 @@ namespace IxmeFen.Defines
 
         TextRequest = 31,
         TextResponse = 32,
+
+        // the names the app server uses
+        NoneEmpty = None,
+        ListStoreRequest = StoreListRequest,
+        ListStoreResponse = StoreListResponse,
+        UsrLoginRequest = LoginRequest,
+        UsrRegisterRequest = LoginTanCode,
+        UsrLoginResponse = LoginResult,
+        UsrLogoutRequest = LogoutRequest,
+        TermRequest = TerminateSession,
+        ExecuteRequests = ExecuteRequest,
+        EntityRequests = EntityRequest,
+        TextRequests = TextRequest,
     }
 }

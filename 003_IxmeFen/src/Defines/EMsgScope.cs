@@ -12,6 +12,9 @@ namespace IxmeFen.Defines
 
         Login = 3,
         Entity = 4,
-        Result = 5
+        Result = 5,
+        // the names the app server uses
+        Echo = None,
+        OneToOne = Result
     }
 }

@@ -10,6 +10,10 @@ namespace IxmeFen.Defines
         Store = 2,
         Broadcast = 3,
         Any = Server,
-        StoreMgr = Store
+        StoreMgr = Store,
+        // the names the app server uses: the sender's session, the other sessions of the store
+        Client = Session,
+        Complain = Session,
+        Notify = Broadcast
     }
 }

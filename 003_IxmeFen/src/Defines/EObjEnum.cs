@@ -25,9 +25,11 @@ namespace IxmeFen.Defines
         GeoZipData = 2,
 
         SysLicData = 6,
+        SysLic = SysLicData,
         SysDocData = 7,
         SysImgData = 8,
         SysLngData = 9,
+        SysLng = SysLngData,
 
         RptCfgData = 10,
 
@@ -42,6 +44,7 @@ namespace IxmeFen.Defines
         /// value can break that lookup.
         /// </summary>
         AdrPrsData = 92,
+        AdrPerson = AdrPrsData, AdrPrs = AdrPrsData, D = AdrPrsData,
 
         AdrMsgAssign = 94,
         AdrTelAssign = 95,
@@ -56,11 +59,13 @@ namespace IxmeFen.Defines
         PrsTortezaAssign = 106,
 
         TaxPrsData = 124,
+        TaxPrs = TaxPrsData, L = TaxPrsData,
 
         PrsTaxAssign = 125,
 
         TaxDocData = 127,
         TaxFrmData = 128,
+        TaxFrm = TaxFrmData,
 
         FinAccGrp = 151,
         FinAccData = 152,
@@ -99,10 +104,13 @@ namespace IxmeFen.Defines
 
         SalElmData = 222,
         SalValData = 223,
+        SalVal = SalValData,
         SalTblData = 224,
         SalRowData = 225,
+        vrtSalRow = SalRowData,
         SalEqpData = 226,
         SalFinData = 227,
+        vrtSalFin = SalFinData,
 
         SalPrsData = 231,
 
@@ -119,6 +127,7 @@ namespace IxmeFen.Defines
         /// System org and user at 490.
         /// </summary>
         SysOrgData = 490,
+        SysOrg = SysOrgData, eSysOrgList = SysOrgData,
         SysUsrData = 491,
     }
 }

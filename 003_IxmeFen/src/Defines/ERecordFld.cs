@@ -9,6 +9,9 @@ public enum ERecordFld
     FcsINDEX = -3, // FullCultureTexts INDEX / no Value
     KeyINDEX = -2, // RecKEY-INDEX / no Value
     TagINDEX = -1, // RecGUID-INDEX / no Value
+    RecOWNER = -5, // query: the records of an owner key / no Value
+    RecGUIDs = -6, // query: the records of a list of GUIDs / no Value
+    RecLCL = -7, // query: local records (not served) / no Value
 
     // Common Fields
     None = 0,
@@ -37,4 +40,9 @@ public enum ERecordFld
     /// range.
     /// </summary>
     RecCULTURE = 31, //  must exists in every localsable entity
+
+    // Names callers use: the sort by key, and the filter pair "not deleted, active"
+    KeyValue = RecKEY, RecINF = RecACTIV,
+    fldRECDEL = RecDEL, fldDELETED = RecDEL, ISDELETED = RecDEL, ObjDELETE = RecDEL, OBJ_ISVOIDED = RecDEL, Paused = RecDEL,
+    fldACTIVE = RecACTIV, ISACTIVE = RecACTIV, fldSYSTEM = RecACTIV, ObjISTEMP = RecACTIV, OBJ_ISSYSOBJ = RecACTIV, Removed = RecACTIV,
 }

@@ -6,5 +6,8 @@ public enum ERemovalMode
 {
     QueryRemove = 1,
     CheckRemove = 2,
-    FinalRemove = 3
+    FinalRemove = 3,
+    // the names the app server uses: only checked, removed
+    Invalidate = CheckRemove,
+    RemoveEntry = FinalRemove
 }

@@ -6,5 +6,9 @@ public enum ESessionState : byte
 {
     None,
     Valid,
-    TanRequired
+    TanRequired,
+    // the names the app server uses
+    NotAuthorized = None,
+    Authorized = Valid,
+    WaitingForTAN = TanRequired
 }

@@ -8,5 +8,10 @@ public enum ESessionType : byte
     Client,
     Proxy,
     Catalog,
-    Service
+    Service,
+    // the names the app server uses
+    Invalid = None,
+    WSClient = Client,
+    WSServer = Proxy,
+    WSCallback = Catalog
 }

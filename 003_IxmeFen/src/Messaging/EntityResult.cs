@@ -5,7 +5,7 @@ using System;
 
 namespace IxmeFen.Messaging
 {
-  public class EntityResult : IBag
+  public partial class EntityResult : IBag
   {
     public Guid          QueryGuid     { get; set; }
     public EObjView      ObjView       { get; set; }    // ObjView of error result

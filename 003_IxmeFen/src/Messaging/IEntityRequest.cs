@@ -55,7 +55,7 @@ public interface IEntityRequest
 
     IEntityRequest AddAdrRelations(Guid srcRecGuid, int[] newLnkItems, EAdrLnkType[] newLnkTypes);
 
-    IEntityRequest AddAssignUpdate(IObjData objData, EObjView dstObjView, Guid dstRecGuid, int dstArrayKey, int srcIndexKey, bool noSelfNotify);
+    IEntityRequest AddAssignUpdate(IObjData objData, EObjView dstObjView, Guid dstRecGuid, int dstArrayKey, int srcIndexKey, bool noSelfNotify = false);
 
     IEntityRequest AddTaxFrmForward(IObjData objData, int taxYear);
     IEntityRequest AddTaxFrmArchive(IObjData objData, int taxYear, byte[] rawData);

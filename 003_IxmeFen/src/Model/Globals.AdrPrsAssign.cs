@@ -104,7 +104,7 @@ namespace IxmeFen.Model
 		private DateOnly? m_fldDATE2 = null;
 
 		[ObjMember(EField.fldEMPLOYMENT, EBtonSegment.Value, EBtonValue.Byte)]
-		private ESalEmployment m_fldEMPLOYMENT = ESalEmployment.None;
+		private ESalEmployment m_fldEMPLOYMENT = ESalEmployment.Employment;
 
 		[ObjMember(EField.fldMEMO, EBtonSegment.Value, EBtonValue.String)]
 		private string m_fldMEMO = String.Empty;

@@ -55,14 +55,14 @@ namespace IxmeFen.Model
     /// <summary>
     /// Enums are written as one byte each, so their underlying values must stay within 0 to 255.
     /// </summary>
-    [ObjMember(EField.fldMARITAL, EBtonSegment.Value, EBtonValue.Byte)] private ESalMarital m_fldMARITAL = ESalMarital.Unknown;
-    [ObjMember(EField.fldSAMESEX, EBtonSegment.Value, EBtonValue.Byte)] private EPrsSameSex m_fldSAMESEX = EPrsSameSex.No ;
+    [ObjMember(EField.fldMARITAL, EBtonSegment.Value, EBtonValue.Byte)] private ESalMarital m_fldMARITAL = ESalMarital.None;
+    [ObjMember(EField.fldSAMESEX, EBtonSegment.Value, EBtonValue.Byte)] private EPrsSameSex m_fldSAMESEX = EPrsSameSex.None ;
     [ObjMember(EField.fldCONCUBINAGE, EBtonSegment.Value, EBtonValue.Byte)] private EPrsConcubinage m_fldCONCUBINAGE = EPrsConcubinage.No;
     /// <summary>
     /// Null means the single parent flag was never set, as distinct from an explicit false.
     /// </summary>
     [ObjMember(EField.fldSINGLEPARENT, EBtonSegment.Value, EBtonValue.Bool0)] private bool? m_fldSINGLEPARENT = null;
-    [ObjMember(EField.fldRESIDENTAL, EBtonSegment.Value, EBtonValue.Byte)] private ESalCHResidental m_fldRESIDENTAL = ESalCHResidental.Unknown;
+    [ObjMember(EField.fldRESIDENTAL, EBtonSegment.Value, EBtonValue.Byte)] private ESalCHResidental m_fldRESIDENTAL = ESalCHResidental.None;
     [ObjMember(EField.fldMEMO, EBtonSegment.Value, EBtonValue.String)] private string m_fldMEMO = string.Empty;
 
     #endregion F i e l d s ---------

@@ -65,7 +65,7 @@ namespace IxmeFen.Model
     //---------
     [ObjMember(EField.fldFIRSTNAME, EBtonSegment.Value, EBtonValue.String)] private string m_fldFIRSTNAME = string.Empty;
     [ObjMember(EField.fldLASTNAME, EBtonSegment.Value, EBtonValue.String)] private string m_fldLASTNAME = string.Empty;
-    [ObjMember(EField.fldGENDER, EBtonSegment.Value, EBtonValue.Byte)] private EPrsSex m_fldGENDER = EPrsSex.Unknown;
+    [ObjMember(EField.fldGENDER, EBtonSegment.Value, EBtonValue.Byte)] private EPrsSex m_fldGENDER = EPrsSex.None;
     [ObjMember(EField.fldBIRTHDATE, EBtonSegment.Value, EBtonValue.DateOnly0)] private DateOnly? m_fldBIRTHDATE = null;
     /// <summary>
     /// Has no initial value, unlike the other strings, so it is null until set or read.

@@ -41,7 +41,7 @@ namespace IxmeFen.Model
 
 		[ObjMember(	EField.fldPER_RENEWALMODE,	EBtonSegment.Value,
 												EBtonValue.Byte)]
-		private ESalYFwdMode m_fldPER_RENEWALMODE = ESalYFwdMode.Prolongate;
+		private ESalYFwdMode m_fldPER_RENEWALMODE = ESalYFwdMode.None;
 		[ObjMember(	EField.fldPER_RENEWALMONTH,	EBtonSegment.Value,
 												EBtonValue.Byte)]
 		private EPeriod m_fldPER_RENEWALMONTH = EPeriod.Dec;

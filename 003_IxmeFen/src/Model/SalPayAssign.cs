@@ -120,34 +120,29 @@ namespace IxmeFen.Model
 
             /// <summary>
             /// Calculated fields are not stored; they are resolved by following SalPayData to the
-            /// finance account and on to the bank account key and name.
+            /// finance account's key and name.
             /// </summary>
             [EObjFldType(typeof(ESqlFldType), ESqlFldType.Calc),
-                EObjFldLay(EObjFldLay.EFldLay.Right, 8)]
+                EObjFldLay(EObjFldLayAttribute.EFldLay.Right, 8)]
             [EObjEFType(typeof(EFTextBoxSearch), true, true)]
             [EObjResult(ERelation.SalPayData, SalPayData.EField.keyFINACC,
-                SalPayData.ERelation.SalFinAcc, SalFinAcc.ERelation.BnkAccData, BnkAccData.EField.fldKEY)]
+                SalPayData.ERelation.FinAccData, FinAccData.EField.fldKEY)]
             [EObjSearchBtn(typeof(EBnkAcc), nameof(vrtFINACC_KEY))]
             [EObjValid(typeof(EObjectVal))]
             vrtFINACC_KEY,
-            [EObjFldType(typeof(ESqlFldType), ESqlFldType.Calc), EObjFldMax(40), EObjFldWrap(EObjFldWrap.EString.Trim)]
-            [EObjFldLay(EObjFldLay.EFldLay.Left16, 20)]
+            [EObjFldType(typeof(ESqlFldType), ESqlFldType.Calc), EObjFldMax(40), EObjFldWrap(EObjFldWrapAttribute.EString.Trim)]
+            [EObjFldLay(EObjFldLayAttribute.EFldLay.Left16, 20)]
             [EObjEFType(typeof(EFTextBox))]
             [EObjResult(ERelation.SalPayData, SalPayData.EField.keyFINACC,
-                SalPayData.ERelation.SalFinAcc, SalFinAcc.ERelation.BnkAccData, BnkAccData.EField.fldNAME)]
+                SalPayData.ERelation.FinAccData, FinAccData.EField.vrtNAME)]
             vrtFINACC_NAME,
             /// <summary>
-            /// Two result paths are declared: one through the pay type's budget, one straight
-            /// through the source on SalPayData.
+            /// Resolved through the source on SalPayData: its key.
             /// </summary>
             [EObjFldType(typeof(ESqlFldType), ESqlFldType.Calc),
-                EObjFldLay(EObjFldLay.EFldLay.Right, 4)]
+                EObjFldLay(EObjFldLayAttribute.EFldLay.Right, 4)]
             [EObjEFType(typeof(EFTextBoxSearch), true, true)]
-            [EObjResult(ERelation.SalPayData, SalPayData.EField.fldPAYTYPE,
-                SalPayData.ERelation.SalPayType, SalPayType.ERelation.Budget,
-                BudData.ERelation.Cl1dcData, Cl1dcData.EField.fldKEY)]
-            [EObjResult(ERelation.SalPayData, SalPayData.EField.keyPAYSRC,
-                SalPayData.ERelation.Cl1dcData, Cl1dcData.EField.fldKEY)]
+            [EObjResult(ERelation.SalPayData, SalPayData.EField.fldKEY)]
             vrtPAYSRC_KEY,
         }
 

@@ -959,9 +959,8 @@ public class TaxPrsData : ObjData<TaxPrsData>
     /// <summary>Read byte data into object.</summary>
     public TaxPrsData(byte[] rawBytes) : this()
     {
-        // The discarded return value of the read is not checked; the object keeps its defaults for
-        // anything not in the bytes.
-        _ = ReadBtonTag(rawBytes);
+        // The object keeps its defaults for anything not in the bytes.
+        ReadBtonTag(rawBytes);
     }
 
     /// <summary>Client-Server

@@ -18,7 +18,8 @@ public enum EObjChange
     Reset = 0,
     Add,
     Remove,
-    Replace
+    Replace,
+    Clear
 }
 
 public enum EObjCmdInfo

@@ -10,11 +10,11 @@ namespace IxmeFen.Objects {
             ObjFieldInfo = objFieldInfo;
             // The index type picks the implementation; any other type leaves InternalIndex null,
             // and every method below then throws.
-            if (ObjFieldInfo.MetaIndex.IndexType == Defines.EIndexType.HashDuplicate) {
+            if (ObjFieldInfo.MetaIndex.IndexType == EIndexType.HashDuplicate) {
                 InternalIndex = new HashIndexData<TSource>(objFieldInfo, items);
-            } else if (ObjFieldInfo.MetaIndex.IndexType == Defines.EIndexType.SortDuplicate) {
+            } else if (ObjFieldInfo.MetaIndex.IndexType == EIndexType.SortDuplicate) {
                 InternalIndex = new SortIndexData<TSource>(objFieldInfo, items);
-            } else if (ObjFieldInfo.MetaIndex.IndexType == Defines.EIndexType.SortUnique) {
+            } else if (ObjFieldInfo.MetaIndex.IndexType == EIndexType.SortUnique) {
                 InternalIndex = new SortIndexData<TSource>(objFieldInfo, items);
             }
         }

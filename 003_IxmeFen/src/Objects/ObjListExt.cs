@@ -52,7 +52,7 @@ namespace IxmeFen.Objects
                         var innerList = innerIndex.GetForeignKeys(key);
                         // A hash present only on the inner side may give a null outer list here.
                         var outerList = outerIndex.GetForeignKeys(key);
-                        if (innerList != null && innerList.Count > 0)
+                        if (innerList != null && innerList.Length > 0)
                         {
                             var ie1 = innerList.AsEnumerable();
                             // The selectors are compiled once per bucket, which costs a compile

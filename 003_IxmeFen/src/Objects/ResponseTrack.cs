@@ -1,5 +1,4 @@
 using System;
-using IxmeFen.Client;
 using IxmeFen.Defines;
 using IxmeFen.Network;
 using IxmeFen.Func;

@@ -5,8 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO.Compression;
 using System.Runtime.CompilerServices;
-using IxmeFen.Reflect;
-using IxmeFen.Serializer.BtonReflect;
 
 //================================  FILE STREAMER
 

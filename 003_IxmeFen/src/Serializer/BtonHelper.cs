@@ -3,8 +3,6 @@ namespace IxmeFen.Serializer;
 using System;
 using System.Buffers;
 using System.Collections.Generic;
-using IxmeFen.Reflect;
-using IxmeFen.Serializer.BtonReflect;
 
 public static class BtonHelper
 {

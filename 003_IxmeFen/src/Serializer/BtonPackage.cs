@@ -6,8 +6,6 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO.Compression;
-using IxmeFen.Reflect;
-using IxmeFen.Serializer.BtonReflect;
 
 [DebuggerDisplay("{DebuggerDisplay,nq}")]
 public class BtonPackage : IDisposable

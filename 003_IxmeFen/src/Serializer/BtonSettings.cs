@@ -5,8 +5,6 @@ using System.Buffers;
 using System.Collections;
 using System.Collections.Generic;
 using IxmeFen.List;
-using IxmeFen.Reflect;
-using IxmeFen.Serializer.BtonReflect;
 
 /// <summary>
 /// Routes creation to a resolver: object-data types go to the shared family table, and all others

@@ -42,7 +42,7 @@ public class WriteVal {
             if (m_noValue = (fieldValue == null || (sbyte)fieldValue == 0))
                 return false;
             m_sizeOf = 1;
-            m_byteValue = new byte[] { (byte)fieldValue! };
+            m_byteValue = new byte[] { (byte)(sbyte)fieldValue! };
             break;
         case EBtonValue.Int16:
             // Convert.ToInt16(null) returns 0, so the conversion runs before the null test and a

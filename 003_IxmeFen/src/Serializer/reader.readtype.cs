@@ -61,16 +61,18 @@ namespace IxmeFen.Serializer {
         break;
 
       case EBtonContent.Array:
-        TagValue = (EBtonValue)reader.ReadByte();
-        IsObjData = reader.ReadBool();
-        IsObjPoco = reader.ReadBool();
-        break;
-
       case EBtonContent.Dict:
         TagValue = (EBtonValue)reader.ReadByte();
-        TagDictKey = (EBtonValue)reader.ReadByte();
+        if(TagContent == EBtonContent.Dict) {
+          TagDictKey = (EBtonValue)reader.ReadByte();
+          }
         IsObjData = reader.ReadBool();
         IsObjPoco = reader.ReadBool();
+        // the resolver creates the items of a list of entities by their type
+        if(TagValue == EBtonValue.Container && IsObjData) {
+          TypeId = reader.ReadDescriptor();
+          FamilyId = reader.ReadDescriptor();
+          }
         break;
 
       case EBtonContent.Entity:

@@ -798,8 +798,8 @@ public partial class ServerCmdEntity : IServerCmd
             }
             if (prsChanged)
             {
-                IFldInfo fldNumbref = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.fldLNKITEMS)!;
-                IFldInfo fltTyperef = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.fldLNKTYPES)!;
+                IFldInfo fldNumbref = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.arrLNKITEMS)!;
+                IFldInfo fltTyperef = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.arrLNKTYPES)!;
 
                 var itmValues = (int[])fldNumbref.GetMemberCall(adrPrsData);
                 var typValues = (EAdrLnkType[])fltTyperef.GetMemberCall(adrPrsData);
@@ -1220,7 +1220,7 @@ public partial class ServerCmdEntity : IServerCmd
     private byte[]? RetrieveImageBinary(Guid msgGuid, Guid imgGuid)
     {
         byte[]? imgBinary = null;
-        var kdsRecord = (SysImgData)DataStoreMgr.LoadRecord(m_storeId, new EObjView(EObjEnum.SysImg, 0), 0, imgGuid)!;
+        var kdsRecord = (SysImgData)DataStoreMgr.LoadRecord(m_storeId, new EObjView(EObjEnum.SysImgData, 0), 0, imgGuid)!;
 
         if (kdsRecord != null && !kdsRecord.RecDEL)
         {

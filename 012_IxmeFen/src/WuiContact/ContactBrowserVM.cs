@@ -101,7 +101,7 @@ namespace IxmeFen.WuiContact {
                 // The tax person list is loaded only for the taxpayer view; elsewhere it stays
                 // null and the tax filter and lookups must not run.
                 if (EditView == EContactView.Taxpayer) {
-                    m_taxPrsList = AppClient.Current.GetCachedObjList(EObjEnum.TaxPerson);
+                    m_taxPrsList = AppClient.Current.GetCachedObjList(EObjEnum.TaxPrsData);
                 }
                 // create a temporary instance for enforcing data flag
                 var tmpPerson = AppClient.Current.CreateObjItem<AdrPrsData>(0);
@@ -149,21 +149,21 @@ namespace IxmeFen.WuiContact {
             GridQuery.AddSourceFilter<AdrPrsData>(ERecordFld.fldSYSTEM, false, EFilterCriteria.Equal, true);
             switch (ListFilter) {
                 case EContactView.Person:
-                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPROLE, false, EFilterCriteria.Equal, EAppPrs.Registrated);
+                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.Registrated);
                 break;
                 case EContactView.Officer:
                 GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAUTHORITY, false, EFilterCriteria.Equal, false);
-                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPROLE, false, EFilterCriteria.Equal, EAppPrs.Registrated);
+                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.Registrated);
                 break;
                 case EContactView.Taxpayer:
-                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPROLE, false, EFilterCriteria.Equal, EAppPrs.Registrated);
+                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.Registrated);
                 // Taxpayers get an extra result filter after the source filters, so only persons
                 // with a still untaxed location remain.
                 GridQuery.SetResultFilterFunc<AdrPrsData>(TaxContactFilter);
                 break;
                 case EContactView.Administrator:
                 GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldACLROLES, false, EFilterCriteria.Equal, true);
-                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPROLE, false, EFilterCriteria.Equal, EAppPrs.Registrated);
+                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.Registrated);
                 break;
             }
             // attach to live data

@@ -65,7 +65,7 @@ namespace IxmeFen.WuiContact
 
                 var adrPrsList  = AppClient.Current.GetCachedObjList(EObjEnum.AdrPerson);
                 var sysOrgList  = AppClient.Current.GetCachedObjList(EObjEnum.SysOrg);
-                var adrPrjCdts  = AppClient.Current.GetCachedObjList(EObjEnum.PrsTortezaAssigns);
+                var adrPrjCdts  = AppClient.Current.GetCachedObjList(EObjEnum.PrsTortezaAssign);
 
                 var tasks = new[] { adrPrsList.CacheReady(), sysOrgList.CacheReady(), adrPrjCdts.CacheReady() };
                 // All three caches must be ready within 5000 ms. Otherwise an error is shown and
@@ -86,7 +86,7 @@ namespace IxmeFen.WuiContact
                 // the grid.
                 GridQuery.AddSourceFilter<AdrPrsData>(ERecordFld.Paused, false, EFilterCriteria.Equal, false);
                 GridQuery.AddSourceFilter<AdrPrsData>(ERecordFld.Removed, false, EFilterCriteria.Equal, true);
-                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.APPPRS, false, EFilterCriteria.Equal, EAppPrs.None);
+                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.None);
                 
                 // The data is attached only after the filters are added.
                 GridQuery.AttachData(adrPrsList);

@@ -139,7 +139,7 @@ namespace IxmeFen.WuiSystem
 
         private void OnQuerySysImgData(bool isResultList, bool isUpdate)
         {
-            DxCollectionHelper.FillObjList<SysImgData, string>(SysImgList, EObjEnum.ObjSysImg, isUpdate, QuerySysImgData!.ObjList);
+            DxCollectionHelper.FillObjList<SysImgData, string>(SysImgList, EObjEnum.SysImgData, isUpdate, QuerySysImgData!.ObjList);
         }
 
         private SysImgData? m_sysImgCurrent;

@@ -99,7 +99,7 @@ namespace IxmeFen.WuiSystem
 			{
 				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, ERecordFld.RecDEL, EFilterCriteria.IsEqual, false),
 				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, ERecordFld.RecINF, EFilterCriteria.IsEqual, true),
-				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, AdrPrsData.EField.fldEAPRS, EFilterCriteria.IsEqual, EAppPrs.Admin)
+				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, AdrPrsData.EField.fldAPPPRS, EFilterCriteria.IsEqual, EAppPrs.Admin)
 			};
 		}
 

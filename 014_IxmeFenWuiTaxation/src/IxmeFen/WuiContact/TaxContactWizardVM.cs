@@ -238,7 +238,7 @@ namespace IxmeFen.WuiContact {
             // Grid lists only active, not deleted contacts whose APPPRS is NOTUSED.
             GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.ISDELETED, false, EFilterCriteria.EQUALS, false );
             GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.ISACTIVE, false, EFilterCriteria.EQUALS, true  );
-            GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.APPPRS, false, EFilterCriteria.EQUALS, EAppPrs.NOTUSED );
+            GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.EQUALS, EAppPrs.NOTUSED );
             // bind cached query
             GridQuery.AttachData( AppClient.Current.GetCachedObjList( EObjEnum.AdrPrs ) );
         }
@@ -261,7 +261,7 @@ namespace IxmeFen.WuiContact {
         /// </summary>
         public bool TaxContactFilter( AdrPrsData? adrPerson ) {
             if (adrPerson is not null  &&  adrPerson.fldLOCASSIGNS.IsUsed() ) {
-                var adrList = ((IObjList<TaxPrsData>)m_taxPrsList).GetForeignKeys( TaxPrsData.EField.ADRPRS, adrPerson.RecKEY, true, true );
+                var adrList = ((IObjList<TaxPrsData>)m_taxPrsList).GetForeignKeys( TaxPrsData.EField.keyADRPRS, adrPerson.RecKEY, true, true );
                 if (adrList == null) {
                     // No tax returns at all for this person, so every location is still open.
                     return true;
@@ -294,7 +294,7 @@ namespace IxmeFen.WuiContact {
 
                 // if the person has locations, load its tax declarations
                 if (CurrentAdrPerson?.fldLOCASSIGNS.IsUsed() == true) {
-                    var taxList = ((IObjList<TaxPrsData>)m_taxPrsList).GetForeignKeys( TaxPrsData.EField.ADRPRS, CurrentAdrPerson.RecKEY, true, true );
+                    var taxList = ((IObjList<TaxPrsData>)m_taxPrsList).GetForeignKeys( TaxPrsData.EField.keyADRPRS, CurrentAdrPerson.RecKEY, true, true );
                     PrsEditVM.SetTaxPrsList( taxList );
                     CurrentTaxAssign = PrsEditVM.TaxLoc_List?.FirstOrDefault();
                 }
@@ -552,7 +552,7 @@ namespace IxmeFen.WuiContact {
                     rootRequest.AddEntityWrite( taxPrs, false );
                     // wire query to remote contact person (if bound)
                     if (taxPrs.keyADRPRS == 0 ) {
-                        rootRequest.AddQueryAction( EEntityCmdType.SET, adrPrs, taxPrs, (int)TaxPrsData.EField.ADRPRS );
+                        rootRequest.AddQueryAction( EEntityCmdType.SET, adrPrs, taxPrs, (int)TaxPrsData.EField.keyADRPRS );
                     }
                 }
                 // Sent without waiting; the result is the person's GUID, not the tax return's.
