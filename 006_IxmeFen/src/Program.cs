@@ -13,6 +13,7 @@ using Microsoft.Extensions.Hosting;
 using IxmeFen.Config;
 using IxmeFen.Defines;
 using IxmeFen.Func;
+using IxmeFen.Messaging;
 using IxmeFen.SysServer;
 
 namespace IxmeFen {
@@ -28,6 +29,7 @@ namespace IxmeFen {
          var settings = builder.Configuration;
          CfgAppServer.Current.InitConfig(false);
          PrdUpdate.UpdWebUrl = settings["UpdWebUrl"] ?? PrdUpdate.UpdWebUrl;
+         ApiPwdClient.ApiUrls["cfg"] = settings["LicApiUrl"];
 
          builder.Services.AddWindowsService(x => x.ServiceName = $"{ESysPrdName.DordeDor} SysServer");
          builder.WebHost.ConfigureKestrel(x => x.Listen(IPAddress.Loopback, CfgAppServer.Current.PortSysApi));

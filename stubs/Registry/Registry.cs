@@ -4,6 +4,7 @@
 // below a folder per hive; each string value is a file "<name>.sz" holding its text.
 using System;
 using System.IO;
+using System.Linq;
 
 namespace Microsoft.Win32
 {
@@ -11,10 +12,15 @@ namespace Microsoft.Win32
   {
     public static readonly RegistryKey LocalMachine = new RegistryKey("HKEY_LOCAL_MACHINE");
     public static readonly RegistryKey CurrentUser = new RegistryKey("HKEY_CURRENT_USER");
+    public static readonly RegistryKey Users = new RegistryKey("HKEY_USERS");
 
     internal static string Root => Environment.GetEnvironmentVariable("IXMEFEN_REGISTRY")
       ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "IxmeFen.Registry");
   }
+
+  internal enum RegistryHive { Users }
+
+  internal enum RegistryView { Default }
 
   internal sealed class RegistryKey : IDisposable
   {
@@ -37,6 +43,20 @@ namespace Microsoft.Win32
       var subKey = new RegistryKey($"{m_name}\\{name.Trim('\\')}", writable);
       return Directory.Exists(subKey.Folder) ? subKey : null;
     }
+
+    public RegistryKey CreateSubKey(string name, bool writable)
+    {
+      var subKey = new RegistryKey($"{m_name}\\{name.Trim('\\')}", writable);
+      Directory.CreateDirectory(subKey.Folder);
+      return subKey;
+    }
+
+    public static RegistryKey OpenBaseKey(RegistryHive hKey, RegistryView view) => new RegistryKey("HKEY_" + hKey.ToString().ToUpperInvariant());
+
+    /// <summary>Empty where the key does not exist.</summary>
+    public string[] GetSubKeyNames() => Directory.Exists(Folder) ? Directory.GetDirectories(Folder).Select(Path.GetFileName).ToArray() : Array.Empty<string>();
+
+    public string[] GetValueNames() => Directory.Exists(Folder) ? Directory.GetFiles(Folder, "*.sz").Select(Path.GetFileNameWithoutExtension).ToArray() : Array.Empty<string>();
 
     public object GetValue(string name, object defaultValue = null)
     {

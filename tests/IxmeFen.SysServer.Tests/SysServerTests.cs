@@ -92,6 +92,32 @@ public class SysServerTests : IDisposable
     }
 
     [Fact]
+    public async Task LicenceInfoIsRefusedAndTheMonthCountsAsSent()
+    {
+        string mandant = Directory.CreateDirectory(Path.Combine(m_dir, "reg", "HKEY_USERS", "S-1-5-21-1004", "SOFTWARE", "Drarafen", "Lohn", "Mandant")).FullName;
+        File.WriteAllText(Path.Combine(mandant, "M1.sz"), "Muster AG");
+        int licPort = FreePort();
+        using var licApi = new LicenceApi(licPort);
+        await using var app = await StartService($"--LicApiUrl=http://127.0.0.1:{licPort}");
+        var output = new StringWriter();
+        var oldOut = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            await Call("update/CheckUpdate", 3);
+            await Call("update/CheckUpdate", 3);
+        }
+        finally { Console.SetOut(oldOut); }
+
+        var (path, body) = Assert.Single(licApi.Refused);
+        Assert.Equal("/api/License/SetLicInfoAsync", path);
+        Assert.Contains("M1|Muster AG", body.FromUTF8());
+        Assert.Contains("SetLicInfo failed", output.ToString());
+        // the month is recorded before sending: the refused send is not repeated this month
+        Assert.Equal($"{DateTime.Now.Year}.{DateTime.Now.Month}", File.ReadAllText(Path.Combine(m_dir, "reg", "HKEY_LOCAL_MACHINE", "SOFTWARE", "Drarafen", "Lohn", "License", "LicInfoSync.sz")));
+    }
+
+    [Fact]
     public async Task EachProcessorRunsItsScheduledPass()
     {
         string store = Directory.CreateDirectory(Path.Combine(m_dir, "store")).FullName;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using IxmeFen.Func;
 using IxmeFen.Messaging;
 
-using IxmeFen.DiaServer.Models;
 using Microsoft.Win32;
 
 namespace IxmeFen.SysServer {

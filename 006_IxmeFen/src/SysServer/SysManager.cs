@@ -131,7 +131,8 @@ namespace IxmeFen.SysServer {
       /// <summary>
       /// Fetches the installed year's packages from the update server and puts each one that
       /// differs from the last one put in place into the program folder. The answer has one byte
-      /// per package (AppAll, DatAll, DatUpd, PrdCfg): 0 current or not there, 1 updated.
+      /// per package (AppAll, DatAll, DatUpd, PrdCfg): 0 current or not there, 1 updated. The
+      /// licence info goes to the licence web API first (CfgClient, once a month).
       /// </summary>
       public async Task<byte[]> CheckUpdate(ESysHours sysHours) {
          var updResult = new byte[s_updPackages.Length];
@@ -140,6 +141,7 @@ namespace IxmeFen.SysServer {
             m_logger.WriteLine(prdYear == 0 ? "CheckUpdate no installation" : $"CheckUpdate outside of {m_sysHrsInfo.FromHour}..{m_sysHrsInfo.UntilHour}h");
             return updResult;
          }
+         await new CfgClient().SendDiaLicInfo(m_logger);
          string rootDir = WinFolder.GetFolder(ESysPrdName.Drarafen, ECfgLocation.ProgFile, EAppFolder.None);
          string updDir = WinFolder.GetFolder(ESysPrdName.Drarafen, ECfgLocation.ProgFile, EAppFolder.Upd, true);
          using var httpClient = new HttpClient();
