@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
-using IxmeFen.Extentions;
 
 /// <summary>
 /// Navigation helpers that step through a collection in the order a grouped and sorted view would
@@ -80,5 +79,11 @@ public static class CollectionExtension
          catch { }
       }
       return default(TSource);
+   }
+   //-------------------------------------------------------------------
+   /// <summary>The items of an ArrayList as a list of TItem; an item of another type throws.</summary>
+   public static List<TItem> ArrayToList<TItem>(this System.Collections.ArrayList arrayList)
+   {
+      return arrayList.Cast<TItem>().ToList();
    }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Input;
-using IxmeFen.Extentions;
 
 public static class InputKeyExtensions
 {

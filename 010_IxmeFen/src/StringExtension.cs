@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Media;
-using IxmeFen.Extentions;
 
 public static class StringExtension
 {

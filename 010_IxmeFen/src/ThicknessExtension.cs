@@ -1,5 +1,4 @@
 using System.Windows;
-using IxmeFen.Extentions;
 
 public static class ThicknessExtension
 {

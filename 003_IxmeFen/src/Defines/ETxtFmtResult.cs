@@ -7,6 +7,8 @@ public enum ETxtFmtResult
 {
     // not suitable for converting input value
     Default = 0,
+    // the tax controls' name (011) for the text shown as it is
+    Free = Default,
 
     // suitable for converting input value
     Word1st,

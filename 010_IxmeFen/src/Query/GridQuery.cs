@@ -5,7 +5,6 @@ using IxmeFen.Linq;
 using IxmeFen.List;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
-using IxmeFen.Validate;
 using System;
 using System.Collections;
 using System.Collections.Generic;

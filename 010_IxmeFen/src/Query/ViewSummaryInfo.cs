@@ -44,12 +44,11 @@ namespace IxmeFen.Query
         }
 
         /// <summary>
-        /// Passes RunSumObjField, the resolved field info, in the running-sum slot rather than the
-        /// raw field enum.
+        /// The fields go back as their field enums, as the constructor from the parameters takes them.
         /// </summary>
         public ParamViewSummaryInfo GetParamData()
         {
-            return new ParamViewSummaryInfo(Field, ViewType, SummaryType, RunSumObjField);
+            return new ParamViewSummaryInfo(Field, ViewType, SummaryType, RunSumObjField?.FieldEnum);
         }
 
         #endregion

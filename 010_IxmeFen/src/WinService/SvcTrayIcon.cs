@@ -31,8 +31,8 @@ public class SvcTrayIcon
     private string? InstallDisplay { get; init; }
     public SvcMonitor? SvcAppMonitor { get; protected set; }
     public SvcMonitor? SvcSysMonitor { get; protected set; }
-    public bool IsPrdIxmeFen { get {return SysPrdName == ESysPrdName.IxmeFen;} }
-    public bool IsPrdDia { get {return SysPrdName == ESysPrdName.DiaClub;} }
+    public bool IsPrdIxmeFen { get {return SysPrdName == ESysPrdName.DordeDor;} }
+    public bool IsPrdDia { get {return SysPrdName == ESysPrdName.Drarafen;} }
     public string SysServiceName { get {return $"{SysPrdName} {cSysServer}";} }
     public string AppServiceName { get {return $"{SysPrdName} {cAppServer}";} }
     #endregion Properties
@@ -52,10 +52,10 @@ public class SvcTrayIcon
 
 		    InstallDisplay = SysInstallType switch
 		    {   
-			    ESysInstall.Einplatz  => "Einplatz",
+			    ESysInstall.Desktop   => "Einplatz",
                 ESysInstall.Client    => "Client",
                 ESysInstall.Server    => "Server",                                       
-                ESysInstall.TerminSrv => "TrmSrv",                                       
+                ESysInstall.TrmSrv    => "TrmSrv",                                       
                 _ => null,
             };
         }

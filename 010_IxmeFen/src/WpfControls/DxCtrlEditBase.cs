@@ -91,7 +91,7 @@ public abstract class DxCtrlEditBase<TControl> : Control, IDxCtrl where TControl
         = DependencyProperty.Register(
             "DisplayFormat", typeof(ETxtFmtResult), ThisType,
             new FrameworkPropertyMetadata(
-                ETxtFmtResult.Display,
+                ETxtFmtResult.Default,
                 FrameworkPropertyMetadataOptions.AffectsRender)
         );
     public ETxtFmtResult DisplayFormat { get => (ETxtFmtResult)GetValue(DisplayFormatProperty); set => SetValue(DisplayFormatProperty, value); }

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using IxmeFen.Defines;
-using IxmeFen.Services;
 using IxmeFen.XamlControls;
 
 
@@ -83,7 +82,7 @@ namespace IxmeFen.WpfControls
 
         public static readonly DependencyProperty DisplayFormatProperty =
             DependencyProperty.Register("DisplayFormat", typeof(ETxtFmtResult), ThisType,
-                new FrameworkPropertyMetadata(ETxtFmtResult.Unchanged, FrameworkPropertyMetadataOptions.AffectsRender));
+                new FrameworkPropertyMetadata(ETxtFmtResult.Default, FrameworkPropertyMetadataOptions.AffectsRender));
 
         public ETxtFmtResult DisplayFormat
         {

@@ -7,7 +7,6 @@ using IxmeFen.XamlControls;
 using IxmeFen.WpfFunc;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using IxmeFen.CoreFunc;
 
 namespace IxmeFen.WpfControls
 {

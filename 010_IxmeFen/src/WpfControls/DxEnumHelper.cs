@@ -3,6 +3,7 @@ using IxmeFen.Mvvm;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using PropChangedNotify = System.ComponentModel.INotifyPropertyChanged;
 
 namespace IxmeFen.WpfControls
@@ -188,7 +189,7 @@ namespace IxmeFen.WpfControls
 
 			// Items are added between BeginUpdate and EndUpdate so listeners see one refresh
 			// instead of one per item.
-			_ = refEnumCollection.EndUpdate();
+			refEnumCollection.EndUpdate();
 			return isFlags;
 		}  // END --- GetEnumDataCollection  ---
 		#endregion

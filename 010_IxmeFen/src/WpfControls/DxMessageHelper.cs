@@ -8,7 +8,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using IxmeFen.CoreFunc;
 using IxmeFen.List;
 using IxmeFen.WpfFunc;
 using IxmeFen.XamlControls;
@@ -430,7 +429,7 @@ namespace IxmeFen.WpfControls
         /// <param name="isInverse">Stilvariante.</param>
         /// <param name="isTax">Für Textbox-Control.</param>
         /// <returns>Der Pinsel.</returns>
-        public virtual Brush? GetBrush(EDrawTint ctrlState, bool isInverse, bool isTax)
+        public virtual Brush? GetBrush(EDrawTint ctrlState, bool isInverse, bool isTax = false)
         {
             // The textbox table takes precedence over isInverse.
             if (isTax)

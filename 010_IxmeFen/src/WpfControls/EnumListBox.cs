@@ -14,7 +14,7 @@ using IxmeFen.WpfFunc;
 
 namespace IxmeFen.WpfControls
 {
-    public class EnumListBox : BindableListBox
+    public class EnumListBox : BindableListBox, IEditorBinding
     {
         private bool m_pendingCollect;
         private bool m_pendingUpdate;

@@ -268,7 +268,7 @@ public class MsgBoxInput_VM : VMChildWnd
             ResultData = InputValue;
             // ResultHash holds either the password hash or the raw password as UTF-8 bytes,
             // depending on HashPassword.
-            ResultHash = HashPassword ? HashUtil.HashPassword(InputPassword) : ByteArrayExt.ToUTF8(InputPassword);
+            ResultHash = HashPassword ? HashUtil.HashPassword(InputPassword) : BinaryExt.ToUTF8(InputPassword);
             CloseAction();
         }
 

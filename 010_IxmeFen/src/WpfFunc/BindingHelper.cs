@@ -11,7 +11,7 @@ namespace IxmeFen.WpfFunc
   public static class BindingHelper
   {
     //
-    public static void ClearDsxErrors(FrameworkElement uiControl, DependencyProperty dp)
+    public static void ClearDsxErrors(this FrameworkElement uiControl, DependencyProperty dp)
     {
       var bindingExpr = uiControl.GetBindingExpression(dp);
       if (bindingExpr != null)
@@ -25,7 +25,7 @@ namespace IxmeFen.WpfFunc
     }
 
     //
-    public static void ClearDsxBinding(FrameworkElement uiControl, DependencyProperty dp)
+    public static void ClearDsxBinding(this FrameworkElement uiControl, DependencyProperty dp)
     {
       if (uiControl != null)
       {
@@ -47,7 +47,7 @@ namespace IxmeFen.WpfFunc
     }
 
     //
-    public static bool CreateDsxConvertedBinding(FrameworkElement uiControl, DependencyProperty dp, object dataContext, object propertyName, IValueConverter converter, object converterParameter)
+    public static bool CreateDsxConvertedBinding(this FrameworkElement uiControl, DependencyProperty dp, object dataContext, object propertyName, IValueConverter converter, object converterParameter)
     {
       // The helper returns null when dataContext or propertyName is null, so the next line would
       // throw a NullReferenceException.
@@ -58,7 +58,7 @@ namespace IxmeFen.WpfFunc
     }
 
     //
-    public static bool CreateDsxBinding(FrameworkElement uiControl, DependencyProperty dp, BindingMode bindingMode, object dataContext, object propertyName, UpdateSourceTrigger updateMode = UpdateSourceTrigger.PropertyChanged, int bindingDelay = 0, bool notifyOnValidationErrors = true)
+    public static bool CreateDsxBinding(this FrameworkElement uiControl, DependencyProperty dp, BindingMode bindingMode, object dataContext, object propertyName, UpdateSourceTrigger updateMode = UpdateSourceTrigger.PropertyChanged, int bindingDelay = 0, bool notifyOnValidationErrors = true)
     {
       var bindingExpr = InternalCreateDsxBinding(uiControl, dp, bindingMode, dataContext, propertyName, updateMode, bindingDelay, notifyOnValidationErrors);
       var bindingExprBase = uiControl.SetBinding(dp, bindingExpr);

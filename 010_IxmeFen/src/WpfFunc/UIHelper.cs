@@ -40,7 +40,7 @@ namespace IxmeFen.WpfFunc
     /// <param name="parent">Recursive DOM-parent item</param>
     /// <param name="visibleOnly">Accept visible children only</param>
     /// <param name="childName">A c# name as indicated in Designer, typically needed for Templates only</param>
-    public static T FindVisualChild<T>(DependencyObject parent, bool visibleOnly, string childName = "") where T : DependencyObject
+    public static T FindVisualChild<T>(this DependencyObject parent, bool visibleOnly, string childName = "") where T : DependencyObject
     {
 
       if (parent == null) return default;
@@ -361,7 +361,7 @@ namespace IxmeFen.WpfFunc
     /// <summary>
     /// Goes up the visual tree to find the first ancestor of type T.
     /// </summary>
-    public static T TryFindVisualParent<T>(DependencyObject child) where T : DependencyObject
+    public static T TryFindVisualParent<T>(this DependencyObject child) where T : DependencyObject
     {
       DependencyObject parentObject = UIHelper.GetParent(child);
       if (parentObject == null) return null;
@@ -393,7 +393,7 @@ namespace IxmeFen.WpfFunc
 
     } // GetParent
 
-    public static DependencyObject TryFindFirstChildOfVisualParent<T>(DependencyObject child) where T : DependencyObject
+    public static DependencyObject TryFindFirstChildOfVisualParent<T>(this DependencyObject child) where T : DependencyObject
     {
       DependencyObject parentObject = UIHelper.GetParent(child);
       if (parentObject == null) return null;

@@ -196,7 +196,7 @@ public class DxChildWnd : DxWindow
 
       if(viewModel.IsOneTime)
       {
-        viewModel.InitVMData(propagate: true);
+        viewModel.InitVMData(awaitAsync: true);
       }
 
       if(!userDataProvided)
@@ -230,7 +230,7 @@ public class DxChildWnd : DxWindow
 
     if(viewModel.IsOneTime)
     {
-      viewModel.ShutVMData(propagate: true);
+      viewModel.ShutVMData(awaitAsync: true);
     }
 
     viewModel.IsDialogOpened = false;

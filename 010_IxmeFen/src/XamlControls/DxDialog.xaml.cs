@@ -48,7 +48,7 @@ namespace IxmeFen.XamlControls
                 dia.Height = wndSize.Height;
             }
 
-            (bool dlgResult, _) = dia.ShowModal(vm);
+            (bool dlgResult, _, _) = dia.ShowModal(vm);
 
             return dlgResult;
 

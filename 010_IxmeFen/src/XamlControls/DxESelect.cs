@@ -2,10 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using IxmeFen.Base;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfControls;
-using IxmeFen.XamlBackend;
 
 namespace IxmeFen.XamlControls;
 

@@ -2,7 +2,6 @@ namespace IxmeFen.XamlControls
 {
     using System;
     using System.Windows;
-    using IxmeFen.Extensions;
     using IxmeFen.Localizer;
     using IxmeFen.WpfControls;
     using IxmeFen.WpfFunc;

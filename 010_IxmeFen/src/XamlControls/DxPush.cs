@@ -7,7 +7,6 @@ namespace IxmeFen.XamlControls
 	using System.Windows.Controls;
 	using System.Windows.Input;
 
-	using IxmeFen.Extensions;
 	using IxmeFen.Localizer;
 	using IxmeFen.Mvvm;
 	using IxmeFen.WpfControls;

@@ -4,7 +4,6 @@ namespace IxmeFen.XamlControls
 	using System.Windows;
 	using System.Windows.Controls;
 
-	using IxmeFen.Extensions;
 	using IxmeFen.Localizer;
 	using IxmeFen.WpfControls;
 	using IxmeFen.WpfFunc;

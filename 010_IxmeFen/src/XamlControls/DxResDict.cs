@@ -37,12 +37,12 @@ namespace IxmeFen.XamlControls
 				if (LibName != EDCxLib.None)
 				{
 					asmName =
-						$"{IxmeFen.PackConstants.LibWpf}.{LibName.ToString()};component{asmName}";
+						$"{PackConstants.LibWpf}.{LibName.ToString()};component{asmName}";
 				}
 				else if (ModName != EDCxMod.None)
 				{
 					asmName =
-						$"{IxmeFen.PackConstants.ModWpf}.{ModName.ToString()};component{asmName}";
+						$"{PackConstants.ModWpf}.{ModName.ToString()};component{asmName}";
 				}
 
 				if (IsInDesignMode)

@@ -6,7 +6,6 @@ namespace IxmeFen.XamlControls
 	using System.Windows.Controls;
 	using System.Windows.Controls.Primitives;
 
-	using IxmeFen.Extensions;
 	using IxmeFen.WpfControls;
 
 	/// <summary>A light weight ScrollBar.</summary>

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using IxmeFen.Base;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfControls;
 

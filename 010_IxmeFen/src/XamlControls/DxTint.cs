@@ -335,7 +335,7 @@ namespace IxmeFen.XamlControls
                         txtColor = dxCtrl.TextColor;
                     }
 
-                    if(dxCtrl.DisplayFormat == IxmeFen.Defines.ETxtFmtResult.Undefined)
+                    if(dxCtrl.DisplayFormat == IxmeFen.Defines.ETxtFmtResult.Default)
                         capText = dxCtrl.CaptionText;
                     else
                         capText = StringFmtExt.FormatCustom( dxCtrl.CaptionText, dxCtrl.DisplayFormat, dxCtrl.CaptionEnumVal );

@@ -701,7 +701,7 @@ namespace IxmeFen.XamlControls
         void StartAppStateListener()
         {
             m_stateCounter = 0;
-            m_appStateInfo = new(Defines.ESysPrdName.eIxmeFen);
+            m_appStateInfo = new(Defines.ESysPrdName.DordeDor);
             // A second start reuses the running listener but resets the counter and state info.
             if (m_dateListener == null)
             {
@@ -728,7 +728,7 @@ namespace IxmeFen.XamlControls
             if (!m_awaitClosing)
             {
                 var serviceState = m_appStateInfo.GetState();
-                if (serviceState != Defines.ESvcState.eRunning)
+                if (serviceState != Defines.ESvcState.Running)
                 {
                     // This is set once and never cleared, so later second ticks do no further
                     // checks and the next minute tick closes the window.
@@ -754,10 +754,10 @@ namespace IxmeFen.XamlControls
                         // empty string.
                         switch (serviceState) 
                         {
-                            case Defines.ESvcState.eInstallation:
+                            case Defines.ESvcState.Install:
                                 state = "Installation";
                                 break;
-                            case Defines.ESvcState.eStop:
+                            case Defines.ESvcState.Stopped:
                                 state = "Stop";
                                 break;
 

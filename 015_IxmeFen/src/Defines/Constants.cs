@@ -9,5 +9,6 @@ namespace IxmeFen.Defines
   public enum ESvcState : byte { None = 0, Running = 1, Backup = 2, Install = 3, Stopped = 4, Disabled = 5 }
 
   public enum ESysPrdCode : byte { None = 0, IxmeFen = 1, Dia = 2 }
-  public enum ESysPrdName : byte { None = 0, DordeDor, Drarafen }
+  // ALRINOR: the name the Drarafen config tool (018) gives its product (its service is "Drarafen SysServer")
+  public enum ESysPrdName : byte { None = 0, DordeDor, Drarafen, ALRINOR = Drarafen }
 }

@@ -1,0 +1,26 @@
+using System;
+using System.Globalization;
+
+/// <summary>
+/// Calendar values of a date for the date controls and the age calculation.
+/// </summary>
+public static class DateOnlyExtension
+{
+   /// <summary>
+   /// Whole years from the date to refDate: a birthday not yet reached in refDate's year counts
+   /// one year less (29 February counts as reached on 1 March).
+   /// </summary>
+   public static int CalculateAge(this DateOnly birthDate, DateOnly refDate)
+   {
+      int age = refDate.Year - birthDate.Year;
+      if (refDate.Month < birthDate.Month || (refDate.Month == birthDate.Month && refDate.Day < birthDate.Day))
+         age--;
+      return age;
+   }
+
+   /// <summary>The ISO 8601 week of the date (weeks start on Monday; week 1 holds the first Thursday).</summary>
+   public static int GetWeekNumber(this DateOnly date)
+   {
+      return ISOWeek.GetWeekOfYear(date.ToDateTime(TimeOnly.MinValue));
+   }
+}

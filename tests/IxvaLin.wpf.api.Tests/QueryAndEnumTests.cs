@@ -1,0 +1,35 @@
+using IxmeFen.Query;
+using IxmeFen.WpfControls;
+
+public class QueryAndEnumTests
+{
+    private enum ESample { Negative = -1, Zero = 0, One = 1, Five = 5 }
+
+    [Fact]
+    public void GroupTreeKeyJoinsFieldAndGroupTitle()
+    {
+        var tree = new ObjGrpTree("Amount", "2023/Q1");
+        Assert.Equal("Amount|2023/Q1", tree.KeyTree);
+        Assert.Equal(ObjGrpTree.ComposeKey("Amount", "2023/Q1"), tree.KeyTree);
+        Assert.Equal(Guid.Empty, tree.KeyHdrInfo);
+    }
+
+    [Fact]
+    public void EnumItemsKeepValueNumberAndName()
+    {
+        // in the order of Enum.GetValues (by unsigned value, so the negative member comes last)
+        EnumItem[] items = EnumItem.ExtractItems(typeof(ESample), false, false, false);
+        Assert.Equal(new[] { "Zero", "One", "Five", "Negative" }, items.Select(itm => itm.ItemName));
+        Assert.Equal(new[] { 0, 1, 5, -1 }, items.Select(itm => itm.ItemKey));
+        Assert.Equal(ESample.Five, items[2].ItemVal);
+        Assert.Equal("Five", items[2].ToString());
+    }
+
+    [Fact]
+    public void EnumItemsIgnoreZeroDropsNegativesAndIgnoreNameShowsNumbers()
+    {
+        Assert.Equal(new[] { 1, 5 }, EnumItem.ExtractItems(typeof(ESample), true, false, false).Select(itm => itm.ItemKey));
+        Assert.Equal(new[] { "", "1", "5", "-1" }, EnumItem.ExtractItems(typeof(ESample), false, false, true).Select(itm => itm.ItemName));
+        Assert.Empty(EnumItem.ExtractItems(typeof(string), false, false, false));
+    }
+}
