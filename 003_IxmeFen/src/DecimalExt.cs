@@ -21,4 +21,11 @@ public static class DecimalExt {
         decimal factor = MoneyExt.EnumScales[(int)moneyType].Factor;
         return Math.Abs(value) > decimal.MaxValue / factor ? value : decimal.Round(value * factor, rounding) / factor;
     }
+
+    /// <summary>Adds two times written as hours and minutes (8.15 is 8:15): 8.50 + 0.20 = 9.10.</summary>
+    public static decimal AddAsMinutes(this decimal value, decimal other) {
+        static decimal Minutes(decimal hhmm) => decimal.Truncate(hhmm) * 60 + (hhmm - decimal.Truncate(hhmm)) * 100;
+        decimal minutes = Minutes(value) + Minutes(other);
+        return decimal.Truncate(minutes / 60) + (minutes % 60) / 100;
+    }
 }

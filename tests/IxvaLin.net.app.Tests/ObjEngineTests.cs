@@ -162,4 +162,34 @@ public class ObjDataTests
         Assert.Equal(DateOnly.FromDateTime(DateTime.Today), since.MetaDefault.GetValue());
         Assert.Equal(EBtonSegment.None, ((ObjFieldInfo<KeyRec>)info.GetFieldInfo(ERecordFld.RecCULTURE)).ObjSegment);
     }
+    [Fact]
+    public void EditWithoutChangeLeavesTheRecordCleanAndSilent()
+    {
+        var frm = new TaxFrmData { fldFRMYEAR = (ETaxFormYear)2023 };
+        frm.FinalizeObjInit();
+        var told = new List<string>();
+        frm.PropertyChanged += (_, e) => told.Add(e.PropertyName);
+        var year = (ObjFieldInfo<TaxFrmData>)TaxFrmData.StaticInfo.GetFieldInfo(TaxFrmData.EField.fldFRMYEAR);
+
+        frm.BeginEdit();
+        year.SetObjPropValueCasted(frm, 2024m);   // a grid total (decimal) into the field's own type
+        frm.EndEdit(false, false);
+        Assert.Equal(((ETaxFormYear)2024, false, false), (frm.fldFRMYEAR, frm.IsDirty, frm.IsChanged));
+        Assert.Empty(told);
+        frm.RevertChanges();
+        Assert.Equal((ETaxFormYear)2024, frm.fldFRMYEAR);
+
+        frm.BeginEdit();
+        frm.fldFRMYEAR = (ETaxFormYear)2025;
+        frm.EndEdit(true, true);
+        Assert.True(frm.IsChanged);
+        Assert.Equal([""], told);
+    }
+
+    [Fact]
+    public void TimesAddAsHoursAndMinutes()
+    {
+        Assert.Equal(9.10m, 8.50m.AddAsMinutes(0.20m));
+        Assert.Equal(4.15m, 1.45m.AddAsMinutes(2.30m));
+    }
 }

@@ -7,5 +7,7 @@ public enum ERowType
 {
     Hdr = -1,
     Itm = 0,
-    Ftr = 1
+    Ftr = 1,
+    // the grid query's names
+    Header = Hdr, Row = Itm, Footer = Ftr,
 }

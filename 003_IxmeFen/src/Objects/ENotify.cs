@@ -19,7 +19,9 @@ public enum EObjChange
     Add,
     Remove,
     Replace,
-    Clear
+    Clear,
+    // the grid query's names: a whole new list (Reset) is a change it rebuilds from
+    Change = Reset, InsertRow = Add, DeleteRow = Remove, ReplaceRow = Replace,
 }
 
 public enum EObjCmdInfo

@@ -21,10 +21,14 @@ public interface IObjData : IObjBase, IDataSerialize, INotifyPropertyChanged, IN
     ELngKey RecCULTURE { get; set; }
     EObjView ObjView { get; }
     IObjInfo ObjInfo { get; }
-    bool IsDirty { get; }
+    bool IsDirty { get; set; }
     bool IsChanged { get; }
     bool IsError { get; }
     void RevertChanges();
+    /// <summary>The row's place in a sorted list (ERecordFld.SortVal: not stored).</summary>
+    int SortVal { get; set; }
+    void BeginEdit();
+    void EndEdit(bool isChange, bool isNotify);
     TResult CreateClone<TResult>() where TResult : IObjData;
     void FinalizeObjInit();
     string GetObjDisplay(bool isDebug = false);
@@ -98,7 +102,30 @@ public abstract class ObjData<TSource> : ObjErrorNotify, IObjData where TSource 
     private Dictionary<int, object> m_orgValues;
 
     /// <summary>A field was set since the record was loaded (or made).</summary>
-    public bool IsDirty { get; private set; }
+    public bool IsDirty { get; set; }
+
+    public int SortVal { get; set; }
+
+    private (bool isDirty, HashSet<int> orgFields)? m_editState;
+
+    /// <summary>Holds the property notifications of the values set until EndEdit.</summary>
+    public void BeginEdit() => m_editState = (IsDirty, m_orgValues == null ? [] : [.. m_orgValues.Keys]);
+
+    /// <summary>Ends the edit: without isChange the values set are no change of the record (not dirty, not
+    /// reverted); with isNotify every property is told once.</summary>
+    public void EndEdit(bool isChange, bool isNotify)
+    {
+        if (m_editState is not { } editState)
+            return;
+        m_editState = null;
+        if (!isChange)
+        {
+            IsDirty = editState.isDirty;
+            m_orgValues?.Keys.Where(fld => !editState.orgFields.Contains(fld)).ToList().ForEach(fld => m_orgValues.Remove(fld));
+        }
+        if (isNotify)
+            RaisePropChanged(string.Empty);
+    }
 
     /// <summary>A field holds another value than when the record was loaded.</summary>
     public bool IsChanged
@@ -138,12 +165,15 @@ public abstract class ObjData<TSource> : ObjErrorNotify, IObjData where TSource 
         }
         member = newValue;
         InvalidateBag(fldInfo?.ObjSegment ?? EBtonSegment.None);
-        RaisePropChanged(fldInfo?.PropertyInfo?.Name ?? propName);
-        if (fldInfo?.MetaUpdating != null)
-            foreach (var updField in fldInfo.MetaUpdating.UpdateFields)
-                RaisePropChanged(StaticInfo.GetFieldInfo(updField)?.PropertyName ?? updField.ToString());
-        if (fldInfo?.MetaProperty != null && ActiveINFC)
-            RaiseFieldChanged(new ObjEdit(fldInfo, oldValue, newValue));
+        if (m_editState == null)
+        {
+            RaisePropChanged(fldInfo?.PropertyInfo?.Name ?? propName);
+            if (fldInfo?.MetaUpdating != null)
+                foreach (var updField in fldInfo.MetaUpdating.UpdateFields)
+                    RaisePropChanged(StaticInfo.GetFieldInfo(updField)?.PropertyName ?? updField.ToString());
+            if (fldInfo?.MetaProperty != null && ActiveINFC)
+                RaiseFieldChanged(new ObjEdit(fldInfo, oldValue, newValue));
+        }
         SetObjPropError(fieldEnum);
         return true;
     }

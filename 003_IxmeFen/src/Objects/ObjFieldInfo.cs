@@ -78,6 +78,19 @@ public class ObjFieldInfo<TSource> : IFldInfo where TSource : IObjData
         return getCall == null ? null : item => getCall(item);
     }
 
+    /// <summary>Sets the property from a value of another type (a decimal sum into an int field, bool? into bool).</summary>
+    public void SetObjPropValueCasted<TValue>(object item, TValue value)
+    {
+        Type propType = PropertyInfo?.PropertyType;
+        Type valueType = propType == null ? null : Nullable.GetUnderlyingType(propType) ?? propType;
+        object newValue = value;
+        if (value != null && valueType != null && !valueType.IsInstanceOfType(value))
+            newValue = valueType.IsEnum ? Enum.ToObject(valueType, Convert.ToInt64(value)) : Convert.ChangeType(value, valueType);
+        else if (value == null && valueType != null && valueType.IsValueType && propType == valueType)
+            newValue = Activator.CreateInstance(valueType);
+        SetPropertyCall(item, newValue);
+    }
+
     /// <summary>Copies the member; a list of records is copied record by record, any other list as a new list.</summary>
     public void CopyMemberValue(object srcItem, object dstItem, bool applyCulture)
     {

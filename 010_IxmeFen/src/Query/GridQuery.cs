@@ -302,7 +302,7 @@ namespace IxmeFen.Query
 			int fieldEnumInt = (int)fieldEnum;
 			for (int i = 0; i < this.ResultFilter.Count; i++)
 			{
-				if (this.ResultFilter[i].FieldEnum == fieldEnumInt)
+				if (Convert.ToInt32(this.ResultFilter[i].FieldEnum) == fieldEnumInt)
 				{
 					this.ResultFilter.RemoveAt(i);
 					break;

@@ -1,16 +1,18 @@
 namespace IxmeFen.WpfFunc
 {
-    /// <summary>Size limit of an image file picked in a file dialog (012's image browser).</summary>
-    public enum EImageSize
+    /// <summary>
+    /// Suffix lengths for DlgFileOpen.RestrictExt when picking images (012's image browser: ".jpg", ".png").
+    /// </summary>
+    public static class EImageSize
     {
-        None,
-        Size100K,
+        public const int Size100K = 4;
     }
 
-    /// <summary>Access to the path of a file picked in a file dialog (013's salary messaging).</summary>
-    public enum EDlgFilePathAccess
+    /// <summary>
+    /// Suffix lengths for DlgFileOpen.RestrictExt when picking a declaration file (013's salary messaging: ".xml").
+    /// </summary>
+    public static class EDlgFilePathAccess
     {
-        None,
-        PathProtected,
+        public const int PathProtected = 4;
     }
 }

@@ -137,7 +137,7 @@ namespace IxmeFen.XamlControls
 
                     // Typefaces are cached by family source, weight and stretch. Style is always
                     // Normal, so it is not part of the key.
-                    fontKey = $"{fontFamily.Source}|{fontWeight.ToInteger()}|{fontStretch.ToInteger()}";
+                    fontKey = $"{fontFamily.Source}|{fontWeight.ToOpenTypeWeight()}|{fontStretch.ToOpenTypeStretch()}";
                     typeFace = sDictFonts.GetValue( fontKey );
                     if(typeFace == null)
                     {
