@@ -180,11 +180,7 @@ public static partial class BinaryExt {
             if (objValue == null) return;
         }
         switch (objType & EBtonValue.Container) {
-            case EBtonValue.Bytes:
-                var bytes = (byte[])objValue;
-                binWriter.Write(bytes?.Length ?? -1);
-                binWriter.WriteBytes(bytes);
-                break;
+            case EBtonValue.Bytes: binWriter.WriteBinArray((byte[])objValue); break;
             case EBtonValue.String: binWriter.Write((string)objValue ?? string.Empty); break;
             case EBtonValue.Boolean: binWriter.Write((bool)(objValue ?? false)); break;
             case EBtonValue.SByte: binWriter.Write(Convert.ToSByte(objValue)); break;

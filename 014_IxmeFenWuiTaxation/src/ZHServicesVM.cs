@@ -63,32 +63,29 @@ namespace IxmeFen.WuiTaxation {
             UpdateDisplay();
         }
 
-        private async Task ExeLogin(Object param) {
-            try {
+        private Task ExeLogin(Object param) {
+            return CallService("Anmeldung treuhand.services.zh.ch", () => {
                 var sysUsr = AppClient.Current.GetCachedObjList(EObjEnum.SysUsrData).GetObjDataByKey<SysUsrData>(AppClient.Current.WsClient.KeyUser);
-                await Proxy.Login(sysUsr?.fldZHSUSR, TEAEncryption.Decrypt(sysUsr?.fldZHSPWD)?.FromUTF8());
-            } catch (Exception ex) {
-                DxDialog.ShowException("Anmeldung treuhand.services.zh.ch", ex);
-            } finally {
-                SessionChanged();
-            }
+                return Proxy.Login(sysUsr?.fldZHSUSR, TEAEncryption.Decrypt(sysUsr?.fldZHSPWD)?.FromUTF8());
+            });
         }
 
-        private async Task ExeApprove(Object param) {
-            try {
-                await Proxy.ConfirmTerms();
-            } catch (Exception ex) {
-                DxDialog.ShowException("Nutzungsbedingungen treuhand.services.zh.ch", ex);
-            } finally {
-                SessionChanged();
-            }
+        private Task ExeApprove(Object param) {
+            return CallService("Nutzungsbedingungen treuhand.services.zh.ch", () => Proxy.ConfirmTerms());
         }
 
-        private async Task ExeLogout(Object param) {
+        private Task ExeLogout(Object param) {
+            return CallService("Abmeldung treuhand.services.zh.ch", () => Proxy.Logout());
+        }
+
+        /// <summary>
+        /// Runs a call of the service; an error is shown under the caption, and the session state is shown again either way.
+        /// </summary>
+        private async Task CallService(string caption, Func<Task> serviceCall) {
             try {
-                await Proxy.Logout();
+                await serviceCall();
             } catch (Exception ex) {
-                DxDialog.ShowException("Abmeldung treuhand.services.zh.ch", ex);
+                DxDialog.ShowException(caption, ex);
             } finally {
                 SessionChanged();
             }

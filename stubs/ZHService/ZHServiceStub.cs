@@ -209,8 +209,7 @@ public sealed class ZHServiceStub : IDisposable
 
   /// <summary>A Swiss social security number: 756 and 10 digits, the last an EAN-13 check digit.</summary>
   static bool IsSvn(string svn) =>
-    svn?.Length == 13 && svn.StartsWith("756") && svn.All(char.IsAsciiDigit)
-    && (10 - svn.Take(12).Select((c, i) => (c - '0') * (i % 2 == 0 ? 1 : 3)).Sum() % 10) % 10 == svn[12] - '0';
+    svn?.Length == 13 && svn.StartsWith("756") && svn.All(char.IsAsciiDigit) && IxmeFen.Checksum.ModuloHelper.CheckEan13(svn);
 
   static XElement Reply(string op, params (string Name, object Value)[] members) =>
     new(Ns + (op + "Response"), members.Where(m => m.Value != null).Select(m => new XElement(m.Name, m.Value)));

@@ -23,12 +23,6 @@ namespace IxmeFen.Encryption {
          return ToByteArray(DoDecrypt(ToUInt32Array(data, false), ToUInt32Array(key, false)), true);
       }
 
-      public static string DecryptFromString(string data, string key) {
-         var nData = Convert.FromBase64String(data);
-         var nKey = Convert.FromBase64String(key);
-         return Decrypt(nData, nKey).FromUTF8();
-      }
-
       private static uint[] DoEncrypt(uint[] v, uint[] k) {
          int n = (v.Length - 1);
          if(n < 1) { return v; }

@@ -24,11 +24,8 @@ public class ObjInfo<TSource> : IObjInfo where TSource : IObjData
     {
         Index = index;
         ObjType = dataType;
-        MetaRawStore = dataType.GetCustomAttribute<RawStoreAttribute>();
-        MetaLocalize = dataType.GetCustomAttribute<ObjLocalizeAttribute>();
-        MetaRecSingleton = dataType.GetCustomAttribute<ObjRecSingletonAttribute>();
-        MetaAxisSupplier = dataType.GetCustomAttribute<ObjAxisSupplierAttribute>();
-        MetaAxisConsumer = dataType.GetCustomAttribute<ObjAxisConsumerAttribute>();
+        this.GetObjTypeAttributes(dataType, out var rawStore);
+        MetaRawStore = rawStore;
         ObjEnum = MetaRawStore?.ObjEnum is EObjEnum objEnum ? objEnum : EObjEnum.None;
 
         for (Type type = dataType; type != null && type != typeof(object); type = type.BaseType)

@@ -63,14 +63,7 @@ public class ObjRemoval : IObjRemoval
 
     public int TrackForeignKeys(object[] srcFields, EObjView tgtView, object[] tgtFields, bool withInactive)
     {
-        var objList = m_objStore.EnsureObjResult(tgtView).GetCatalogList();
-        if (objList == null)
-            return 0;
-        var srcValues = srcFields.Select(fld => m_objData.ObjInfo.GetFieldInfo(fld)?.GetMemberCall(m_objData)).ToArray();
-        var tgtInfos = tgtFields.Select(fld => objList.ObjInfo.GetFieldInfo(fld)).ToArray();
-        var keys = objList.GetObjDataItems<IObjData>(true)
-            .Where(itm => (withInactive || itm.RecACTIV) && tgtInfos.Select((fld, i) => fld != null && Equals(fld.GetMemberCall(itm), srcValues[i])).All(isMatch => isMatch))
-            .Select(itm => itm.RecKEY).ToArray();
+        var keys = m_objStore.FindForeignKeys(null, m_objData, srcFields, tgtView, tgtFields, withInactive, false, false).Select(itm => itm.RecKEY).ToArray();
         if (keys.Length > 0)
             LstRmveInfo.Add(new ObjRmveInfo(tgtView, keys));
         return keys.Length;

@@ -63,27 +63,24 @@ public partial class ObjStore
     public int SearchForeignKeys(IObjQuery objQuery, IObjData srcData, object[] srcFields, EObjView tgtView, object[] tgtFields,
                                  bool withInactive, bool withDeleted, bool firstOnly, bool skipSelf)
     {
-        var objList = objQuery?.ObjList ?? EnsureObjResult(tgtView).GetCatalogList();
-        if (objList == null || srcFields.Length != tgtFields.Length)
+        if (srcFields.Length != tgtFields.Length)
             return 0;
+        var found = FindForeignKeys(objQuery, srcData, srcFields, tgtView, tgtFields, withInactive, withDeleted, skipSelf);
+        return firstOnly ? (found.Any() ? 1 : 0) : found.Count();
+    }
+
+    /// <summary>The records that SearchForeignKeys counts, in list order.</summary>
+    internal IEnumerable<IObjData> FindForeignKeys(IObjQuery objQuery, IObjData srcData, object[] srcFields, EObjView tgtView, object[] tgtFields,
+                                                   bool withInactive, bool withDeleted, bool skipSelf)
+    {
+        var objList = objQuery?.ObjList ?? EnsureObjResult(tgtView).GetCatalogList();
+        if (objList == null)
+            return [];
         var srcValues = srcFields.Select(fld => srcData.ObjInfo.GetFieldInfo(fld)?.GetMemberCall(srcData)).ToArray();
         var tgtInfos = tgtFields.Select(fld => objList.ObjInfo.GetFieldInfo(fld)).ToArray();
-        int count = 0;
-        foreach (var tgtData in objList.GetObjDataItems<IObjData>())
-        {
-            if (tgtData.RecDEL && !withDeleted || !tgtData.RecACTIV && !withInactive || skipSelf && tgtData.RecGUID == srcData.RecGUID)
-                continue;
-            bool isMatch = true;
-            for (int i = 0; i < tgtInfos.Length && isMatch; i++)
-                isMatch = tgtInfos[i] != null && Equals(tgtInfos[i].GetMemberCall(tgtData), srcValues[i]);
-            if (isMatch)
-            {
-                count++;
-                if (firstOnly)
-                    break;
-            }
-        }
-        return count;
+        return objList.GetObjDataItems<IObjData>().Where(tgtData =>
+            !(tgtData.RecDEL && !withDeleted || !tgtData.RecACTIV && !withInactive || skipSelf && tgtData.RecGUID == srcData.RecGUID)
+            && tgtInfos.Select((fld, i) => fld != null && Equals(fld.GetMemberCall(tgtData), srcValues[i])).All(isMatch => isMatch));
     }
 
     #endregion
