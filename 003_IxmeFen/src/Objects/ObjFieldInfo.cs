@@ -39,9 +39,7 @@ public class ObjFieldInfo<TSource> : IFldInfo where TSource : IObjData
         GetPropertyCall = MethodCompiler.CreateGetHandler(typeof(TSource), propInfo);
         if (propInfo.CanWrite)
             SetPropertyCall = MethodCompiler.CreateSetHandler(typeof(TSource), propInfo);
-        MetaUpdating = propInfo.GetCustomAttribute<ObjUpdatingAttribute>();
-        MetaForeign = propInfo.GetCustomAttribute<ObjForeignAttribute>();
-        MetaExport = propInfo.GetCustomAttribute<ObjExportAttribute>();
+        this.GetObjPropAttributes(propInfo);
     }
 
     public EObjEnum ObjEnum { get; private set; }
