@@ -11,5 +11,7 @@ namespace IxmeFen.Defines
         Info = 3,
         Debug = 4,
         Trace = 5,
+        // the name the app server uses
+        Verbose = Trace,
     }
 }

@@ -129,4 +129,13 @@ public class ObjStorage
 
     /// <summary>The store of the id, made on first use.</summary>
     public ObjStore GetStore(Guid storeId) => m_stores.GetOrAdd(storeId, id => new ObjStore(id));
+
+    /// <summary>At the server's end: the stores are let go, each one logged.</summary>
+    public System.Threading.Tasks.Task ShutDown(IxmeFen.Func.IFuncLogger funcLogger)
+    {
+        foreach (Guid storeId in m_stores.Keys)
+            funcLogger?.WriteLine($"store {storeId:N} closed");
+        m_stores.Clear();
+        return System.Threading.Tasks.Task.CompletedTask;
+    }
 }

@@ -184,7 +184,7 @@ namespace IxmeFen.WebSockets
                     }
                 }
                 else if (sessionState == ESessionState.TanRequired) { sessionState = ESessionState.None; }
-                if (IsValid == false)
+                if (IsValid == false || sessionState != ESessionState.Valid)
                 {
                     ClearSessionState();
                     loginError?.Invoke();
@@ -219,7 +219,7 @@ namespace IxmeFen.WebSockets
                     }
                 }
                 else if (sessionState == ESessionState.TanRequired) { sessionState = ESessionState.None; }
-                if (IsValid == false)
+                if (IsValid == false || sessionState != ESessionState.Valid)
                 {
                     ClearSessionState();
                     loginError?.Invoke();

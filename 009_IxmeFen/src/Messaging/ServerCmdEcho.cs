@@ -47,8 +47,8 @@ namespace IxmeFen.Messaging
             if (m_objStore is null)
                 return;
 
-            // Content is read and then dropped; nothing is echoed back to the session.
-            _ = msgEnvelope.Content;
+            // The message goes back to the session as it came, with its sync id.
+            m_wsSession.SendEnvelope(msgEnvelope);
         }
         #endregion
     }

@@ -1,4 +1,3 @@
-using IxmeFen.Base;
 using IxmeFen.Data;
 using IxmeFen.Defines;
 using IxmeFen.List;

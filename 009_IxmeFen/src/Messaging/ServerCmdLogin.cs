@@ -2,7 +2,6 @@ using System;
 
 using IxmeFen.Config;
 using IxmeFen.Defines;
-using IxmeFen.Exceptions;
 using IxmeFen.Logging;
 using IxmeFen.Messaging;
 using IxmeFen.Model;
@@ -73,7 +72,7 @@ namespace IxmeFen.Messaging
                     if (loginRequest.TanGuid.IsUsed() && loginRequest.TanCode > 0)
                     {
                         if (m_wsSession.TanGuid == loginRequest.TanGuid && m_wsSession.TanCode == loginRequest.TanCode)
-                            m_wsSession.SetSessionState(ESessionState.Authorized, m_storeId, m_wsSession.KeyUser, false);
+                            m_wsSession.SetSessionState(ESessionState.Authorized, m_storeId, m_wsSession.KeyUser, m_wsSession.IsAdmUser);
                         else
                             m_wsSession.TanCounter++;
                     }

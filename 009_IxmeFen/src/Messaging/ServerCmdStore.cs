@@ -2,7 +2,6 @@ using System;
 
 using IxmeFen.Config;
 using IxmeFen.Defines;
-using IxmeFen.Exceptions;
 using IxmeFen.Logging;
 using IxmeFen.Messaging;
 using IxmeFen.Model;
@@ -45,6 +44,12 @@ namespace IxmeFen.Messaging
 
         private void ProcessStoreListResponse(MsgBagStore msgBagStore)
         {
+            MsgBagStore msgBagResponse = new MsgBagStore(EMsgContent.ListStoreResponse)
+            {
+                ServerId = m_appService.CfgAppServer.ServerId,
+                StoreInfos = m_appService.StoreList.StoreInfos,
+            };
+            m_wsSession.SendEnvelope(new MsgEnvelope(EMsgTarget.Client, m_storeId, m_sessionId, m_syncId, msgBag: msgBagResponse));
         }
 
         private void ProcessStoreListRequest(MsgBagBinary msgBagBinary)

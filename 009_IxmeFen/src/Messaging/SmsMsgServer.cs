@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security;
 
-using IxmeFen.Cryptography;
+using IxmeFen.Defines;
 using IxmeFen.Logging;
 
 namespace IxmeFen.Messaging

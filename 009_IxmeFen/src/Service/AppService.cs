@@ -7,7 +7,6 @@ using IxmeFen.Defines;
 using IxmeFen.Func;
 using IxmeFen.Messaging;
 using IxmeFen.Objects;
-using IxmeFen.Runtime;
 using IxmeFen.Store;
 using IxmeFen.WebSockets;
 using IxmeFen.Data;
@@ -62,10 +61,10 @@ namespace IxmeFen.Service
         {
             get
             {
-                // Under IIS logs go to a fixed folder instead of the per-product WebLog folder.
+                // Under IIS logs go to a fixed folder instead of the product's Log folder.
                 if (IsIIS)
                     return "C:\\ixmefenCloud\\WebLog";
-                return WinFolder.GetFolder(ESysPrdName.Rater, ECfgLocation.App, EAppFolder.WebLog);
+                return WinFolder.GetFolder(ESysPrdName.DordeDor, ECfgLocation.ProgData, EAppFolder.Log);
             }
         }
         #endregion

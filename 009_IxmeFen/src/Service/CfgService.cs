@@ -1,7 +1,5 @@
-using IxmeFen.CfgDs;
 using IxmeFen.Config;
 using IxmeFen.Defines;
-using IxmeFen.Runtime;
 using IxmeFen.WebSockets;
 
 namespace IxmeFen.Service

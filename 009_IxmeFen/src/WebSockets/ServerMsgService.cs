@@ -2,7 +2,6 @@ using System;
 
 using IxmeFen.Config;
 using IxmeFen.Defines;
-using IxmeFen.Exceptions;
 using IxmeFen.Logging;
 using IxmeFen.Messaging;
 using IxmeFen.Service;
@@ -61,9 +60,11 @@ namespace IxmeFen.WebSockets
                     serverCmd = new ServerCmdStore();
                     break;
 
+#if SERVER_CMD_ENTITY // ServerCmdEntity builds with the data store (its own issue)
                 case EMsgScope.Entity:
                     serverCmd = new ServerCmdEntity();
                     break;
+#endif
             }
             try
             {
