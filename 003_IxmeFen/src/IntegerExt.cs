@@ -46,4 +46,7 @@ public static partial class IntegerExt {
 
     /// <summary>The first free record key among the keys in use; keys start at 1.</summary>
     public static int GetFirstValidKey(this int[] usedKeys) => usedKeys.GetFirstUnusedIndex();
+
+    /// <summary>Whether the value lies from min to max, both included.</summary>
+    public static bool IsBetween(this int value, int min, int max) => value >= min && value <= max;
 }

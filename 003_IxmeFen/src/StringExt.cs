@@ -71,4 +71,7 @@ public static partial class StringExt {
     public static bool IsValidPhone(this string srcText) {
         return srcText != null && Regex.IsMatch(srcText, @"^\+?[0-9][0-9\-/().]*$") && srcText.Count(char.IsDigit) >= 3;
     }
+
+    /// <summary>Only the digits of the text (an AHV or phone number without separators); null stays null.</summary>
+    public static string TrimToDigitString(this string srcText) => srcText == null ? null : string.Concat(srcText.Where(char.IsDigit));
 }

@@ -168,6 +168,15 @@ public class TaxAtSourceTotalsType {
 [System.SerializableAttribute()]
 [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.swissdec.ch/schema/sd/20200220/SalaryDeclaration")]
 public class TaxBVGLPPContributionType {
+    public decimal Regular;
+
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    public bool RegularSpecified;
+
+    public decimal Purchase;
+
+    [System.Xml.Serialization.XmlIgnoreAttribute()]
+    public bool PurchaseSpecified;
 }
 
 [System.SerializableAttribute()]

@@ -18,6 +18,9 @@ public static class DateOnlyExtension
       return age;
    }
 
+   /// <summary>The last day of the date's month (28 or 29 February, 30 or 31 otherwise).</summary>
+   public static DateOnly GetLastDayOfMonth(this DateOnly date) => new DateOnly(date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month));
+
    /// <summary>The ISO 8601 week of the date (weeks start on Monday; week 1 holds the first Thursday).</summary>
    public static int GetWeekNumber(this DateOnly date)
    {

@@ -30,11 +30,11 @@ public class TimerQueueHelper<TSource> {
         }
     }
 
-    /// <summary>Adds the item and starts the delay anew.</summary>
-    public void Restart(TSource item) {
+    /// <summary>Adds the item and starts the delay anew (msDelay, where given, instead of the helper's).</summary>
+    public void Restart(TSource item, int msDelay = 0) {
         lock (m_items) {
             if (!m_items.Contains(item)) m_items.Add(item);
-            StartTimer();
+            StartTimer(msDelay);
         }
     }
 
@@ -46,8 +46,8 @@ public class TimerQueueHelper<TSource> {
         }
     }
 
-    private void StartTimer() {
-        m_timer.Change(m_msDelay, Timeout.Infinite);
+    private void StartTimer(int msDelay = 0) {
+        m_timer.Change(msDelay > 0 ? msDelay : m_msDelay, Timeout.Infinite);
         m_isRunning = true;
     }
 

@@ -10,6 +10,10 @@ namespace IxmeFen.Defines
         RomanCatholic = 3,
         ChristCatholic = 4,
         Judaism = 7,
-        Other = 99
+        Other = 99,
+        // the tax rates' names (reformed, catholic, christ-catholic church)
+        CRO = Evangelic, CRC = RomanCatholic, CRR = ChristCatholic,
+        // the tax declaration's (German) names
+        reformiert = Evangelic, katholisch = RomanCatholic, israelitisch = Judaism, christkatholisch = ChristCatholic, andere = Other
     }
 }

@@ -122,6 +122,9 @@ namespace IxmeFen.Defines
         /// Switzerland is 223.
         /// </summary>
         CH = 223,  // Switzerland
+        // the tax forms' (German) names
+        Schweiz = CH, none = None, Any = None, Deutschland = DE, Frankreich = FR, Italien = IT, Oesterreich = AT, Spanien = ES,
+        Belgien = BE, Niederlande = NL, Tschechische_Republik = CZ, Vereinigtes_Koenigreich = GB,
         AE = 224,  // United Arab Emirates
         TT = 225,  // Trinidad and Tobago
         TH = 227,  // Thailand

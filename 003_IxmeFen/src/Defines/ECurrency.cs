@@ -7,6 +7,7 @@ namespace IxmeFen.Defines
     public enum ECurrency : short
     {
         None = 0,
+        Unsupported = None,
         ALL = 8,
         /// <summary>
         /// The leading zero is decorative; C# has no octal literals, so this is decimal 36.

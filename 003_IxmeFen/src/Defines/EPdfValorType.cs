@@ -14,6 +14,8 @@ namespace IxmeFen.Defines
         Skipped = 6,
         Liabilities = 7,
         Expenses = 8,
-        Total = 9
+        Total = 9,
+        // the row kinds of an e-tax statement read from its PDF (ICT/ValorPdfItem, ValorPdfResult)
+        WVPosition, DAPosition, SBPosition, DLReceipt, VeDisclosure, LLAccount, LVFonds, Reference
     }
 }

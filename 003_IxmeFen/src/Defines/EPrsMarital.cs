@@ -17,5 +17,8 @@ namespace IxmeFen.Defines
         Widowed = 6,
         Annulled = 7,
         Missing = 8,
+
+        // the tax address' name
+        Couple = Married,
     }
 }

@@ -11,4 +11,7 @@ public enum ETaxFormState : byte
     Done,       // all info handled, form generated
 
     Archive,    // form archived with returned data, read only
+
+    // the tax engine's names
+    NEEDSOPEN = Todo, TAXPDFEDIT = Archive,
 }

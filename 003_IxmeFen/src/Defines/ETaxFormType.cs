@@ -6,5 +6,9 @@ public enum ETaxFormType : byte
 {
     None,
     Natural,
-    Legal
+    Legal,
+    // the contact browser's names
+    Individual = Natural, Juristic = Legal,
+    // the tax engine's names
+    NAT = Natural, LEG = Legal, IsNat = Natural, IsLeg = Legal
 }

@@ -42,7 +42,7 @@ public class BtonFactory
    }
 
    [MethodImpl(MethodImplOptions.AggressiveInlining)]
-   public static byte[] WriteArrayPackage(IList listArray, EBtonValue tagValue, EBtonZip rawOutput = EBtonZip.None, EBtonSegment objSegment = EBtonSegment.Value)
+   public static byte[] WriteArrayPackage(IList listArray, EBtonValue tagValue = EBtonValue.Any, EBtonZip rawOutput = EBtonZip.None, EBtonSegment objSegment = EBtonSegment.Value)
    {
       // Returns null for a null or empty list.
       using var package = new BtonPackage();
@@ -50,7 +50,7 @@ public class BtonFactory
    }
 
    [MethodImpl(MethodImplOptions.AggressiveInlining)]
-   public static byte[] WriteDictPackage(IList dictKeys, IList dictVals, EBtonValue tagValue, EBtonZip rawOutput = EBtonZip.None,
+   public static byte[] WriteDictPackage(IList dictKeys, IList dictVals, EBtonValue tagValue = EBtonValue.Any, EBtonZip rawOutput = EBtonZip.None,
                                                                                                EBtonSegment objSegment = EBtonSegment.Value, EBtonValue tagDictKey = EBtonValue.None)
    {
       using var package = new BtonPackage();

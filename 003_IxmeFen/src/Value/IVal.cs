@@ -49,6 +49,8 @@ namespace IxmeFen.Value {
         FixSuffix,
         Variable,
         FormatStr,
-        DebugVal
+        DebugVal,
+        // the tax cells' names: fixed decimals, variable decimals, the plain value
+        F2 = FixSuffix, K100 = FixSuffix, Date = FixSuffix, P = Variable, U = DebugVal, TaxValText = DebugVal
     }
 }

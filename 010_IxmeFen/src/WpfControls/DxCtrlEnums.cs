@@ -121,6 +121,8 @@ namespace IxmeFen.WpfControls
         MonthDay,
         MonthYearFirst,
         MonthYearLast,
+        // the tax date control's names
+        TT4D = ShortDate, TT2D = MonthDay, MM4D = MonthYearFirst, MM4M = MonthYearLast,
     }
 
     /// <summary>Part of a formatted date-time text.</summary>

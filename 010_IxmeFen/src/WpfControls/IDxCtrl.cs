@@ -134,14 +134,6 @@ namespace IxmeFen.WpfControls
         void SetDate(DateOnly? newDate);
     }
 
-    /// <summary>An enum value with its number and its text, as lists of choices hold it.</summary>
-    public interface IEnumItem
-    {
-        object ItemVal { get; set; }
-        int ItemKey { get; set; }
-        string ItemName { get; set; }
-    }
-
     /// <summary>An enum item of a list control, with its shown caption.</summary>
     public interface IEnumListItem : IEnumItem
     {

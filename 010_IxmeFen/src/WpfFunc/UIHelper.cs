@@ -40,7 +40,7 @@ namespace IxmeFen.WpfFunc
     /// <param name="parent">Recursive DOM-parent item</param>
     /// <param name="visibleOnly">Accept visible children only</param>
     /// <param name="childName">A c# name as indicated in Designer, typically needed for Templates only</param>
-    public static T FindVisualChild<T>(this DependencyObject parent, bool visibleOnly, string childName = "") where T : DependencyObject
+    public static T FindVisualChild<T>(this DependencyObject parent, bool visibleOnly = false, string childName = "") where T : DependencyObject
     {
 
       if (parent == null) return default;
@@ -293,7 +293,7 @@ namespace IxmeFen.WpfFunc
     /// </summary>
     /// <param name="linkOnly">Optionally closes TxLink popus only, e.g. when wanting 
     /// to keep the Login-, Profile-, or Options popup open.</param>
-    public static void CloseAllPopus(bool linkOnly)
+    public static void CloseAllPopus(bool linkOnly = false)
     {
       // The popups are copied to a list first so closing them does not disturb the lazy query.
       var popus = GetOpenPopups().ToList();

@@ -13,6 +13,7 @@ using IxmeFen.Value;
 using IxmeFen.LA_CH;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
+using IxvaLin.net.elm;
 
 namespace IxmeFen.ICT
 {

@@ -1,3 +1,5 @@
+using IxvaLin.net.elm;
+
 namespace IxmeFen.LA_CH;
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]

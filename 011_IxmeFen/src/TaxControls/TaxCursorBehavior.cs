@@ -1,4 +1,3 @@
-using IxmeFen.NetApp;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfFunc;
 using IxmeFen.WpfTax;

@@ -1,4 +1,3 @@
-using IxmeFen.NetApp;
 using IxmeFen.TaxDefines;
 using System;
 using System.Windows;

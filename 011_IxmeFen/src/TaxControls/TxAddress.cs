@@ -1,8 +1,6 @@
 namespace IxmeFen.TaxControls
 {
-    using IxmeFen.Asserts;
     using IxmeFen.Defines;
-    using IxmeFenBase;
     using IxmeFen.WpfControls;
     using System;
     using System.Threading.Tasks;
@@ -218,9 +216,7 @@ namespace IxmeFen.TaxControls
 
 namespace IxmeFen.TaxControls
 {
-    using IxmeFen.Asserts;
     using IxmeFen.Defines;
-    using IxmeFenBase;
     using IxmeFen.WpfControls;
     using System;
     using System.Threading.Tasks;
@@ -229,8 +225,6 @@ namespace IxmeFen.TaxControls
     using System.Windows.Controls.Primitives;
     using System.Windows.Data;
     using System.Windows.Input;
-    using IxmeFenBase.Resource;
-    using IxmeFen.XamlControls.Resource;
     using IxmeFen.XamlControls;
     using IxmeFen.WpfFunc;
 
@@ -294,7 +288,7 @@ namespace IxmeFen.TaxControls
             // Switzerland.
             AdrCountryDP = DependencyProperty.Register(nameof(AdrCountry), typeof(ECountry), ThisType, new FrameworkPropertyMetadata
             (
-                ECountry.Switzerland, OnInputChanged
+                ECountry.CH, OnInputChanged
             ));
 
             AdrZipDP = DependencyProperty.Register(nameof(AdrZip), typeof(string), ThisType, new FrameworkPropertyMetadata

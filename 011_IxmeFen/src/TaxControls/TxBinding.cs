@@ -321,7 +321,7 @@ public class TxBinding : DependencyObject
         {
             // Walks form, view, item and then column; what each indexer returns for an unknown key
             // is defined by TaxData.
-            txCell   = taxData.Frm[frmData].View[frmView].Itm[frmItm][frmCol];
+            txCell   = taxData.Frm[frmData].View[frmView].Itm[Convert.ToInt32(frmItm)][frmCol];
         }
             
         return txCell;

@@ -1,8 +1,6 @@
 namespace IxmeFen.TaxControls
 {
-    using IxmeFen.Asserts;
     using IxmeFen.WpfControls;
-    using IxmeFenBase.Std;
     using System;
     using System.Windows;
     using System.Windows.Controls;
@@ -206,7 +204,6 @@ namespace IxmeFen.TaxControls
 
 namespace IxmeFen.TaxControls
 {
-    using IxmeFen.Asserts;
     using System;
     using System.Windows;
 

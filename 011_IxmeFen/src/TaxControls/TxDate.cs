@@ -96,7 +96,7 @@ namespace IxmeFen.TaxControls
             }
         }
 
-        public override void ApplySelection(string inputText)
+        public override void ApplySelection(string inputText = null)
         {
             // A single character means editing was started by a digit key. The field is cleared
             // and that digit is placed at the caret. Background priority runs this after the

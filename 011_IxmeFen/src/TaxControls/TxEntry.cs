@@ -1,4 +1,3 @@
-using IxmeFen.ElemView;
 using IxmeFen.Localizer;
 using IxmeFen.WpfControls;
 using IxmeFen.WpfFunc;
@@ -314,7 +313,7 @@ namespace IxmeFen.TaxControls
             return false;
         }
         /// <inheritdoc/>
-        public override void ApplySelection(string? inputText)
+        public override void ApplySelection(string? inputText = null)
         {
             // Exactly one typed character replaces the text and places the caret after it. Null,
             // empty or longer input selects the text instead.
@@ -324,7 +323,7 @@ namespace IxmeFen.TaxControls
             var prtPriority = blIsInput ?
                     DispatcherPriority.Background : DispatcherPriority.Input;
 
-            _ = Dispatcher.InvokeForgetPriority(prtPriority, () => {
+            Dispatcher.InvokeForgetPriority(prtPriority, () => {
                 if (PART_InputCtrl != null)
                 {
                     if (blIsInput)
@@ -383,7 +382,7 @@ namespace IxmeFen.TaxControls
             return CtrlMode == ECtrlMode.Edit;
         }
         /// <inheritdoc/>
-        public override void ApplyDataTarget(bool selectAll)
+        public override void ApplyDataTarget(bool selectAll = false)
         {
             if (PART_InputCtrl != null)
             {

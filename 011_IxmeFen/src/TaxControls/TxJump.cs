@@ -1,4 +1,3 @@
-using IxmeFen.ElemView;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfControls;
 using IxmeFen.WpfTax;

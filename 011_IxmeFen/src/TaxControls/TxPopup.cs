@@ -275,7 +275,7 @@ namespace IxmeFen.TaxControls
                 {
                     if (m_resultVal is WpfTax.RefTaxCell linkCell)
                     {
-                        if (linkCell.RefType != WpfTax.RefType.Unknown)
+                        if (linkCell.RefType != TaxDefines.ERefType.ManValue)
                         {
                             if (m_hostCtrl.GetValue(TxContext.FrmViewVMProperty) is WpfTax.ITxFrmStore frmStore)
                             {
@@ -295,7 +295,7 @@ namespace IxmeFen.TaxControls
         {
             if (m_listBox?.SelectedItem is WpfTax.RefTaxCell linkCell)
             {
-                if (linkCell.RefType != WpfTax.RefType.Unknown)
+                if (linkCell.RefType != TaxDefines.ERefType.ManValue)
                 {
                     return true;
                 }

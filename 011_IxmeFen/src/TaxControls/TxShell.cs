@@ -4,8 +4,6 @@ using IxmeFen.Mvvm;
 using IxmeFen.XamlControls;
 using System.Windows.Markup;
 using IxmeFen.WpfControls;
-using IxmeFen.JT;
-using IxmeFen.WpfExtensions;
 using IxmeFen.WpfTax;
 
 namespace IxmeFen.TaxControls;

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using IxmeFen.WpfControls;
 using IxmeFen.WpfFunc;
-using ProEx;
 
 namespace IxmeFen.TaxControls
 {

@@ -1,6 +1,4 @@
 using System;
-using cf = IxmeFen.CoreServices;
-
 namespace IxmeFen.TaxDefines
 {
     /// <summary>
@@ -200,7 +198,11 @@ namespace IxmeFen.TaxDefines
     }
     public enum ETaxDataState : int  // Data Source State
     {
-        None = 0, Ready, Dirty, Blocked, Closed
+        None = 0, Ready, Dirty, Blocked, Closed, PdfPersistBagsOnly, PlainPersistBags
+    }
+    public enum EAdmView : int  // View mark of an assignment update (TaxData)
+    {
+        None = 0, Mark
     }
     public enum ETaxDisableType : byte  // Disabled Persons
     {
@@ -318,11 +320,11 @@ namespace IxmeFen.TaxDefines
     }
     public enum ETaxTariffCH : int
     {
-        None = 0, A, V
+        None = 0, A, V, NONE = None
     }
     public enum ETaxTariffZH : int
     {
-        None = 0, GT, VT
+        None = 0, GT, VT, NONE = None
     }
     public enum ETaxValorInput : int  // Valor Input Details
     {
@@ -371,7 +373,7 @@ namespace IxmeFen.TaxDefines
     }
     public enum EValType_ZHN_ICT : byte  // Income Value Type
     {
-        None = 0, Business, Usufruct, Heritage, Gift, QPHold, QBHold
+        None = 0, Business, Usufruct, Heritage, Gift, QPHold, QBHold, Unknown = None
     }
     public enum EVatH03Type  // Vat Sales and Debt Per Item Type
     {

@@ -41,6 +41,14 @@ namespace IxmeFen.TaxDefines
         Pos302
     }
 
+    /// <summary>The rows of the FEK table (17, in this order); TLine_CHL_FEK weights each row's amount.</summary>
+    public enum ERow_CHL_FEK : int
+    {
+        Extern, Agent, ForeignAgent, FreelanceMale, FreelanceFemale, VeterinaryServices, Midwifery, DastURealtor,
+        TaxAdvisory, NotaryFunctions, NurseSisterMale, NurseSisterFemale, Engineer, Gleispeciality, OtherActivity,
+        OtherIncime, ActivityCoefficient
+    }
+
     public enum EFrm_CHL_FEK : int
     {
         None = default,

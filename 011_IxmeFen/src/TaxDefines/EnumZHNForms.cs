@@ -7,7 +7,10 @@ namespace IxmeFen.TaxDefines
     {
         Edit = default,
         Print,
-        Check
+        Check,
+        Pdf,
+        CaptureOCR,
+        None = Edit, Printer = Print
     }
     public enum EFrmCol : int
     {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using IxmeFen.App;
 using IxmeFen.Defines;
 using IxmeFen.TaxControls;
 using IxmeFen.WpfTax;

@@ -3,12 +3,6 @@ using sc = System.Collections;
 using scg = System.Collections.Generic;
 using System.Windows.Controls;
 using IxmeFen.Defines;
-using IxmeFen.Helpers;
-using IxmeFen.CoreServices;
-using IxmeFen.Applications;
-using wfx = IxmeFen.WpfCalcs;
-using IxmeFen.WpfMain;
-
 namespace IxmeFen.WpfControls
 {
 	public interface ITxAddress

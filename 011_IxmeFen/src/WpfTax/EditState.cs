@@ -1,4 +1,3 @@
-using cf = IxmeFen.CoreServices;
 namespace IxmeFen.WpfTax
 {
     /// <summary>

@@ -348,7 +348,7 @@ namespace IxmeFen.WpfTax
     /// <summary>
     /// beforeLoad marks values set while loading, so they do not count as user edits.
     /// </summary>
-    void InitValue(object newValue, bool beforeLoad);
+    void InitValue(object newValue, bool beforeLoad = false);
     void SetCalcVal(object newValue);
     void SetTextVal(string newValue);
     string GetXmlString();
@@ -369,7 +369,7 @@ namespace IxmeFen.WpfTax
     /// The bytes from GetRawData are meant to be passed back to SetRawData to restore the cell.
     /// </summary>
     byte[] GetRawData();
-    void SetRawData(byte[] rawData, bool fullNotify);
+    void SetRawData(byte[] rawData, bool fullNotify = false);
 
     //---------------------------------------------------------
     // State properties:
@@ -404,6 +404,8 @@ namespace IxmeFen.WpfTax
     object TaxForm { get; }
     ITblLine TblLine { get; }
     object CalcCol { get; }
+    /// <summary>The value (its name is the one ValueChanged tells).</summary>
+    object EditValue { get; }
     TaxData TaxData { get; }
   }
 

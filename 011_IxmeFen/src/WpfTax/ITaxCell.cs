@@ -85,6 +85,7 @@ public partial class TaxCell<TValue> : ITaxCell
     /// Gibt den Tabellenspaltenbezeichner zur Zelle an
     /// </summary>
     public object CalcCol { get; private set; }
+    object ITaxCell.EditValue => EditValue;
 
     /// <summary>
     /// Format-Zeichenfolge für eigenes Format
@@ -508,8 +509,8 @@ public partial class TaxCell<TValue> : ITaxCell
     {
         // The range covers the whole tax year. For tax year 2023 the allowed dates are 01.01.2023
         // through 31.12.2023.
-        IxmeFen.Value.ValDateOnly minValue = new IxmeFen.Value.ValDateOnly(new System.DateOnly(this.TaxYear, 1, 1));
-        IxmeFen.Value.ValDateOnly maxValue = new IxmeFen.Value.ValDateOnly(new System.DateOnly(this.TaxYear, 12, 31));
+        IxmeFen.Value.ValDateOnly minValue = new IxmeFen.Value.ValDateOnly(new System.DateOnly(this.TaxYear, 1, 1), null);
+        IxmeFen.Value.ValDateOnly maxValue = new IxmeFen.Value.ValDateOnly(new System.DateOnly(this.TaxYear, 12, 31), null);
         this.SetMinMax(minValue, maxValue, autoCorrect);
     }
 

@@ -1,14 +1,9 @@
 using IxmeFen.Defines;
 
 using IxmeFen.TaxDefines;
-using IxmeFen.WpfApp;
-
 using IxmeFen.WpfControls;
 
 
-using IxmeFen.Xaml.Library;
-
-using IxmeFen.Tax.Library;
 using System;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -1,4 +1,3 @@
-using IxmeFen.Xaml.Library;
 using IxmeFen.TaxDefines;
 using System;
 

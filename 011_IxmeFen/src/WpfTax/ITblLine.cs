@@ -58,7 +58,7 @@ namespace IxmeFen.WpfTax
 
     ITaxCell GetColCell(
       object taxColumn, 
-      bool createMissing);
+      bool createMissing = true);
     ITaxCell GetColValCell(
       object taxColumn);
     ITaxCell<TResult> GetColValCell<TResult>(

@@ -1,8 +1,5 @@
 using IxmeFen.Value;
-using IxmeFen.WpfApp;
 using IxmeFen.WpfControls;
-using IxmeFen.Tax.Library;
-
 namespace IxmeFen.WpfTax
 {
   /// <summary>

@@ -132,14 +132,14 @@ public class IctViewValor : PropNotify, ITblEditView {
     m_ictLine.CellDateStart.ValueChanged.DelHandler(OnStockItem_ValueChanged);      // Stichtag-1
     m_ictLine.CellDateEnd.ValueChanged.DelHandler(OnStockItem_ValueChanged);        // Stichtag-2
     m_ictLine.CellIsOverwrite.ValueChanged.DelHandler(OnIsOverwrite_ValueChanged); // Überschreiben
-    m_ictLine.CellTaxIncFree.ClearCalcRefs(fullRelease: true);  // Berechnungsreferenzen zurücksetzen
-    m_ictLine.CellDA1ValueTax.ClearCalcRefs(fullRelease: true);
-    m_ictLine.CellDA1HoldUSA.ClearCalcRefs(fullRelease: true);
+    m_ictLine.CellTaxIncFree.ClearCalcRefs();  // Berechnungsreferenzen zurücksetzen
+    m_ictLine.CellDA1ValueTax.ClearCalcRefs();
+    m_ictLine.CellDA1HoldUSA.ClearCalcRefs();
     RemoveStockHandler(); // Stock-Änderungsverteiler entnehmen
     // The title is read before its calculation references are cleared, and written back as a plain
     // text value. This keeps the title visible after Shut.
     var calcText = m_ictLine.CellTxtTitle.StringVal; // Text-Titel
-    m_ictLine.CellTxtTitle.ClearCalcRefs(fullRelease: true);
+    m_ictLine.CellTxtTitle.ClearCalcRefs();
     if (calcText.IsUsed()) {
       m_ictLine.CellTxtTitle.SetTextVal(calcText);
     }
@@ -283,7 +283,7 @@ public class IctViewValor : PropNotify, ITblEditView {
         if (dtzIssue.Year == m_taxYear) {
           var calcDate = m_ictLine.CellDateStart.GetValue();
           if (calcDate.IsEmpty || calcDate.Value < dtzIssue) {
-            m_ictLine.CellDateStart.SetValue(dtzIssue);
+            m_ictLine.CellDateStart.SetValue(new ValDateOnly(dtzIssue, null));
           }
         }
         // For a bond redeemed within the tax year, the holding end is moved back to the redemption
@@ -291,7 +291,7 @@ public class IctViewValor : PropNotify, ITblEditView {
         if (dtzRedemp.Year == m_taxYear) {
           var calcDate = m_ictLine.CellDateEnd.GetValue();
           if (calcDate.IsEmpty || calcDate.Value > dtzRedemp) {
-            m_ictLine.CellDateEnd.SetValue(dtzRedemp);
+            m_ictLine.CellDateEnd.SetValue(new ValDateOnly(dtzRedemp, null));
           }
         }
         goto case securityTypeESTV.DEVTCOMBINEDPRODUCT;
@@ -444,7 +444,7 @@ public class IctViewValor : PropNotify, ITblEditView {
       for (int ix = 0; ix < sortlist.Length; ix++) {
         if (ix == 0) {
           if ((sortlist[ix].Begin.DayOfYear > 1 && sortlist[ix].Count != 0)) {
-            m_ictLine.CellDateStart.SetValue(sortlist[ix].Begin);
+            m_ictLine.CellDateStart.SetValue(new ValDateOnly(sortlist[ix].Begin, null));
           } else {
             m_ictLine.CellDateStart.SetValue(ValDateOnly.Zero);
           }
@@ -459,7 +459,7 @@ public class IctViewValor : PropNotify, ITblEditView {
           // A final count of zero after earlier holdings marks a sale. Its date becomes the
           // holding end.
           if (count == 0 && sortlist.Length > 1) {
-            m_ictLine.CellDateEnd.SetValue(sortlist[ix].Begin); // Verkaufstermin
+            m_ictLine.CellDateEnd.SetValue(new ValDateOnly(sortlist[ix].Begin, null)); // Verkaufstermin
           } else {
             m_ictLine.CellDateEnd.SetValue(ValDateOnly.Zero);   // Kein Verkaufstermin
           }

@@ -107,7 +107,8 @@ namespace IxmeFen.WpfTax
 		/// 0x2000 is left unused between ReadOnly and IsMenuOpen.
 		/// </summary>
 		ReadOnly = 0x1000, IsMenuOpen = 0x4000, IsDropOpen = 0x8000,
-		DataChanged = 0x10000, RequestFocus = 0x20000
+		DataChanged = 0x10000, RequestFocus = 0x20000,
+		CalcTChange = 0x40000, CalcTipped = 0x80000, ENotCalcAble = 0x100000, IsHint = 0x200000
 	}
 	/// <summary>
 	/// Values must match the Button style IDs they are compared with, so they may not be
@@ -119,7 +120,7 @@ namespace IxmeFen.WpfTax
 	}
 	public enum ETaxValCheck : byte
 	{ 
-		EqualTo = 0x00, NotEqualTo = 0x01, GreaterThan = 0x02, LessThen = 0x03
+		EqualTo = 0x00, NotEqualTo = 0x01, GreaterThan = 0x02, LessThen = 0x03, gt = GreaterThan, Equal = EqualTo
 	}
 	public enum ETaxValString
 	{

@@ -10,24 +10,24 @@ using System.Linq;
 namespace IxmeFen.WpfTax
 {
     /// <summary>Zu serialisierende Elemente ist in einem Record im Sinne Perst zusammenzufassen.</summary>
-    public class KurslisteHelper
+    public static class KurslisteHelper
     {
         /// <summary>Vorlage</summary>
-        public static void WriteSingleItem<TSource>(ObjectWriter writer, TSource singleitem) where TSource : ISelfSerializable
+        public static void WriteSingleItem<TSource>(this ObjectWriter writer, TSource singleitem) where TSource : ISelfSerializable
         {
             // Writes nothing of its own; the item's Pack decides the layout, so ReadSingleItem
             // must call the matching Unpack.
             singleitem.Pack(writer);
         }
         /// <summary>Vorlage</summary>
-        public static void WriteItemArray<TSource>(ObjectWriter writer, TSource[] itemArray, Func<TSource, Boolean> criteria = null) where TSource : ISelfSerializable
+        public static Int32 WriteItemArray<TSource>(this ObjectWriter writer, TSource[] itemArray, Func<TSource, Boolean> criteria = null) where TSource : ISelfSerializable
         {
             // A null array is written as count zero, and ReadItemArray turns zero back into null,
             // so null and empty arrays cannot be told apart after a round trip.
             if (itemArray == null)
             {
                 writer.Write((Byte)0);
-                return;
+                return 0;
             }
             if (criteria == null)
             {
@@ -39,6 +39,7 @@ namespace IxmeFen.WpfTax
                 {
                     itemArray[i].Pack(writer);
                 }
+                return itemArray.Length;
             }
             else
             {
@@ -58,19 +59,20 @@ namespace IxmeFen.WpfTax
                         itemArray[i].Pack(writer);
                     }
                 }
+                return count;
             }
         }
-        public static void WriteInteger(ObjectWriter writer, String numValue)
+        public static void WriteInteger(this ObjectWriter writer, String numValue)
         {
             // Depends on ToInteger for parsing; it has to write exactly four bytes so that
             // ReadInteger reads it back.
             writer.Write(numValue.ToInteger());
         }
-        public static void WriteInteger(ObjectWriter writer, Int32 numValue)
+        public static void WriteInteger(this ObjectWriter writer, Int32 numValue)
         {
             writer.Write(numValue);
         }
-        public static void WriteDecimal(ObjectWriter writer, Decimal decValue, EBtonValue tagValue, Boolean allowRounding)
+        public static void WriteDecimal(this ObjectWriter writer, Decimal decValue, EBtonValue tagValue, Boolean allowRounding = true)
         {
             // Zero is written only as a false flag, and ReadDecimal returns 0 when it sees that
             // flag, so zero survives the round trip without a packed value. allowRounding is not
@@ -82,7 +84,7 @@ namespace IxmeFen.WpfTax
                 writer.WriteBinArray(BtonWriter.GetPackedDecimalValue(decValue, tagValue));
             }
         }
-        public static void WriteDateOnly(ObjectWriter writer, String dateString)
+        public static void WriteDateOnly(this ObjectWriter writer, String dateString)
         {
             // An unused string is written as a false flag with no payload; the reader then gets
             // null.
@@ -94,7 +96,7 @@ namespace IxmeFen.WpfTax
                 writer.WriteBinArray(BtonWriter.GetBinaryDateOnly(treeDate));
             }
         }
-        public static void WriteDateOnly(ObjectWriter writer, DateTime dateTime)
+        public static void WriteDateOnly(this ObjectWriter writer, DateTime dateTime)
         {
             // DateTime.MinValue counts as no date, which matches an unset XML date field.
             var hasDate = dateTime != DateTime.MinValue;
@@ -105,27 +107,27 @@ namespace IxmeFen.WpfTax
                 writer.WriteBinArray(BtonWriter.GetBinaryDateOnly(treeDate));
             }
         }
-        public static void WriteEnum(ObjectWriter writer, Byte enumValue)
+        public static void WriteEnum(this ObjectWriter writer, Byte enumValue)
         {
             writer.Write(enumValue);
         }
-        public static void WriteString(ObjectWriter writer, String stringValue)
+        public static void WriteString(this ObjectWriter writer, String stringValue)
         {
             writer.WriteUTF8(stringValue);
         }
-        public static void WriteBool(ObjectWriter writer, Boolean boolValue)
+        public static void WriteBool(this ObjectWriter writer, Boolean boolValue)
         {
             writer.Write(boolValue);
         }
         /// <summary>Vorlage</summary>
-        public static TSource ReadSingleItem<TSource>(ObjectReader reader) where TSource : ISelfSerializable, new()
+        public static TSource ReadSingleItem<TSource>(this ObjectReader reader) where TSource : ISelfSerializable, new()
         {
             var item = new TSource();
             item.Unpack(reader);
             return item;
         }
         /// <summary>Vorlage</summary>
-        public static TSource[] ReadItemArray<TSource>(ObjectReader reader) where TSource : ISelfSerializable, new()
+        public static TSource[] ReadItemArray<TSource>(this ObjectReader reader) where TSource : ISelfSerializable, new()
         {
             var itemList = new List<TSource>();
             // A count of zero returns null, not an empty array, so callers must check for null.
@@ -142,16 +144,16 @@ namespace IxmeFen.WpfTax
             }
             return itemList.ToArray();
         }
-        public static Int32 ReadInteger(ObjectReader reader)
+        public static Int32 ReadInteger(this ObjectReader reader)
         {
             return reader.ReadInt32();
         }
-        public static Decimal ReadDecimal(ObjectReader reader, EBtonValue tagValue)
+        public static Decimal ReadDecimal(this ObjectReader reader, EBtonValue tagValue)
         {
             var hasValue = reader.ReadBoolean();
             return hasValue ? BtonReader.GetPackedDecimalValue(reader.ReadBinArray(), tagValue) : 0;
         }
-        public static DateOnly? ReadDateOnly(ObjectReader reader)
+        public static DateOnly? ReadDateOnly(this ObjectReader reader)
         {
             var hasDate = reader.ReadBoolean();
             if (hasDate)
@@ -177,17 +179,17 @@ namespace IxmeFen.WpfTax
             }
             return null;
         }
-        public static TSource ReadEnum<TSource>(ObjectReader reader) where TSource : Enum
+        public static TSource ReadEnum<TSource>(this ObjectReader reader) where TSource : Enum
         {
             // The stored byte is converted without checking that it is a defined member, so
             // unknown values come through as plain numbers.
             return (TSource)Enum.ToObject(typeof(TSource), reader.ReadByte());
         }
-        public static String ReadString(ObjectReader reader)
+        public static String ReadString(this ObjectReader reader)
         {
             return reader.ReadUTF8();
         }
-        public static Boolean ReadBool(ObjectReader reader)
+        public static Boolean ReadBool(this ObjectReader reader)
         {
             return reader.ReadBoolean();
         }

@@ -34,8 +34,7 @@ namespace IxmeFen.WpfTax
         //--------------------
         public void InitItm<TValue>(TaxData taxData, object taxForm, EPrsCol prsCol, ECellFmts cellFmts, bool isAdrUpdate)
         {
-            // Slots are indexed by the EPrsCol value, so P0, P1 and P2 are assumed to map to 0, 1
-            // and 2; unused slots stay null.
+            // Slots 0, 1 and 2 hold P0, P1 and P2 (EPrsCol counts from None = 0); unused slots stay null.
             m_arrColData = new ITaxCell[3];
             ITaxCell taxCell = null;
             // All builds P0 here and P1 and P2 in the Px branch, so it fills all three slots.
@@ -45,7 +44,7 @@ namespace IxmeFen.WpfTax
                 taxCell.InitCell(taxData, ETaxDict.Val, taxForm,
                     null, -1, m_keyItm, EFrmCol.None, EPrsCol.P0, cellFmts);
                 taxCell.SetCalcTaxAdr(isAdrUpdate);
-                m_arrColData[(int)EPrsCol.P0] = taxCell;
+                m_arrColData[0] = taxCell;
             }
             // A single P1 or P2 builds only that slot; this branch is checked before Px and All.
             if (prsCol.IsAnyOf(EPrsCol.P1, EPrsCol.P2))
@@ -54,7 +53,7 @@ namespace IxmeFen.WpfTax
                 taxCell.InitCell(taxData, ETaxDict.Val, taxForm, 
                     null, -1, m_keyItm, EFrmCol.None, prsCol, cellFmts);
                 taxCell.SetCalcTaxAdr(isAdrUpdate);
-                m_arrColData[(int)prsCol] = taxCell;
+                m_arrColData[prsCol - EPrsCol.P0] = taxCell;
             }
             else if (prsCol.IsAnyOf(EPrsCol.Px, EPrsCol.All))
             {

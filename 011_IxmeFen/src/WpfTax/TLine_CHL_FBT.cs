@@ -1,4 +1,4 @@
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax {
 

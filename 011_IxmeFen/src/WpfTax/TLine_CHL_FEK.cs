@@ -1,6 +1,6 @@
 using IxmeFen.Value;
 
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax {
 

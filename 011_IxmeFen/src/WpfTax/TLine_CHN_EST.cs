@@ -211,9 +211,9 @@ public class TLine_CHN_EST : TblLine
         ITaxCell taxCell47 = GetColValCell(ECol_CHN_EST.BizValNet);
         ITaxCell taxCell48 = GetColValCell(ECol_CHN_EST.BizTaxValDiff);
         ITaxCell taxCell49 = GetColValCell(ECol_CHN_EST.BizTaxValSrc);
-        decimal reppercentage = TaxConstants.GetRepVal(taxYear, taxCanton, false);
-        decimal chnCostFlatRate = TaxConstants.GetCommon(ETaxConst.EstCostFlatRate, taxYear);
-        decimal chnProfitRate = TaxConstants.GetCommon(ETaxConst.EstValProfitPrc, taxYear);
+        decimal reppercentage = (decimal)TaxConstants.GetRepVal(taxYear, taxCanton, false);
+        decimal chnCostFlatRate = (decimal)TaxConstants.GetCommon(ETaxConst.EstCostFlatRate, taxYear);
+        decimal chnProfitRate = (decimal)TaxConstants.GetCommon(ETaxConst.EstValProfitPrc, taxYear);
         taxCell7.SetCalcFunc(false, CalcTitleName).UseCells(taxCell4,taxCell5,taxCell6);
         taxCell9.AddTotSum(taxCell12,taxCell10,taxCell11);
         // With input as the value source, private rent comes from the line's own accounting cell.
@@ -255,8 +255,8 @@ public class TLine_CHN_EST : TblLine
         CellIsSold.SetCalcFunc(false, CalcBuySaleYear).UseCells(taxCell32);
         taxCell39.AddRefSum(false, view3.Tot[ECol_CHN_DBT.Amount]);
         taxCell40.AddRefSum(false, view3.Tot[ECol_CHN_DBT.Interest]);
-        CellCountry.InitValue(ECountry.Schweiz, bAddUndo: true);
-        CellValSource.InitValue(ETaxAccSource.Input, bAddUndo: true);
+        CellCountry.InitValue(ECountry.Schweiz, beforeLoad: true);
+        CellValSource.InitValue(ETaxAccSource.Input, beforeLoad: true);
         // Direct entry simply mirrors whether the value source is input.
         CellIsDirect.SetCndVal(false, CellValSource, ETaxValCheck.Equal, ETaxAccSource.Input.ToInt32(), ValBool.True, ValBool.False);
         CellCanton.ValueChanged.AddHandler(OnCanton_ValueChanged);
@@ -366,7 +366,7 @@ public class TLine_CHN_EST : TblLine
             {
                 // A canton is only meaningful in Switzerland, so it is reset when another country
                 // is chosen.
-                CellCanton.SetValue(EAdm1CH.N);
+                CellCanton.SetValue(EAdm1CH.None);
             }
             SetCountryCode(eCountry);
         }
@@ -620,7 +620,7 @@ public class TLine_CHN_EST : TblLine
         // rent and 8000 trade rent it stays zero.
         if (num4 > 0m && num2 > num3)
         {
-            result = (int)Math.Round(num4 * chnCostFlatRate, mode);
+            result = (ValInt32)((int)Math.Round(num4 * chnCostFlatRate, mode));
         }
         return result;
     }
@@ -654,7 +654,7 @@ public class TLine_CHN_EST : TblLine
                 // when the return is not own-use, no market value and no simple value are entered,
                 // and there is positive rent. A zero rate cannot reach here unless the rent is
                 // positive, and then it divides by zero.
-                result = (int)Math.Round((decimal)(int32Val3 * 100) / chnProfitRate, 0, mode);
+                result = (ValInt32)((int)Math.Round((decimal)(int32Val3 * 100) / chnProfitRate, 0, mode));
             }
         }
         return result;
@@ -675,10 +675,10 @@ public class TLine_CHN_EST : TblLine
         switch (enumVal)
         {
             case EOwnType_ZHN_EST.Private:
-                result = (int32Val + int32Val2);
+                result = (ValInt32)((int32Val + int32Val2));
                 break;
             case EOwnType_ZHN_EST.Business:
-                result = int32Val3;
+                result = (ValInt32)(int32Val3);
                 break;
         }
         return result;
@@ -699,7 +699,7 @@ public class TLine_CHN_EST : TblLine
                 // value × 100 / main percentage. For example, 45000 at 60 gives 75000. If they are
                 // equal, the source tax value is taken unchanged. The product uses int, so a value
                 // above about 21 million overflows before the division.
-                result = ((int32Val2 != int32Val4) ? (int)(int32Val * 100 / int32Val4) : int32Val3);
+                result = (ValInt32)(((int32Val2 != int32Val4) ? (int)(int32Val * 100 / int32Val4) : int32Val3));
             }
         }
         return result;
@@ -715,7 +715,7 @@ public class TLine_CHN_EST : TblLine
             // A difference is only formed when both the tax value and the net business value are
             // positive. A zero or negative side leaves the result at zero rather than producing a
             // large difference.
-            result = (int)(int32Val - int32Val2);
+            result = (ValInt32)((int)(int32Val - int32Val2));
         }
         return result;
     }

@@ -1,18 +1,6 @@
 using IxmeFen.TaxDefines;
-using IxmeFen.Expressions;
-using IxmeFen.Etax212;
-using IxmeFen.Validate;
-using IxmeFen.TaxExtension;
 using System;
-using IxmeFen.TemplateBase;
-using IxmeFen.UtilMain;
 using IxmeFen.Value;
-using IxmeFen.XF.DBase;
-using IxmeFen.XF.Procedures.Edt;
-using IxmeFenTaxlib.wpfNet6.Standard.DefineClasses;
-using IxmeFen.TaxRules;
-using IxmeFen.EdtProcedures;
-
 namespace IxmeFen.WpfTax
 {
     public class TLine_CHN_ESTcost : TblLine
@@ -22,7 +10,7 @@ namespace IxmeFen.WpfTax
         {
             TaxData taxData = Calc.TaxData;
             int taxYear = taxData.TaxYear;
-            TaxOwner prs = taxData.Prs;
+            PrsDict prs = taxData.Prs;
 
             ITaxCell vcInvoice = GetColValCell(ECol_CHN_ESTcost.Invoice);
             ITaxCell vcPercent = GetColValCell(ECol_CHN_ESTcost.Percent);
@@ -55,7 +43,7 @@ namespace IxmeFen.WpfTax
         public static ValInt32 CalcCostDeduct(
             ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
         {
-            ValInt32 result = 0;
+            ValInt32 result = ValInt32.Zero;
 
             int taxYear = calcCells[0].TaxYear;
             int invoice = calcCells[0].Int32Val;
@@ -89,12 +77,12 @@ namespace IxmeFen.WpfTax
                     }
                     else
                     {
-                        result = result1;
+                        result = (ValInt32)result1;
                     }
                 }
                 else
                 {
-                    result = value;
+                    result = (ValInt32)value;
                 }
             }
             return result;

@@ -1,15 +1,6 @@
 using IxmeFen.TaxDefines;
-using IxmeFen.Expressions;
-using IxmeFen.Etax212;
-using IxmeFen.Validate;
-using IxmeFen.TaxExtension;
 using System;
-using IxmeFen.TemplateBase;
-using IxmeFen.UtilMain;
 using IxmeFen.Value;
-using IxmeFen.XF.DBase;
-using IxmeFen.XF.Procedures.Edt;
-
 namespace IxmeFen.WpfTax
 {
     /// <summary>

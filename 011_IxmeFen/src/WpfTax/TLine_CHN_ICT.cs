@@ -7,6 +7,7 @@ using IxmeFen.Defines;
 using IxmeFen.Value;
 using IxmeFen.Events;
 
+using IxmeFen.TaxDefines;
 using static IxmeFen.TaxDefines.ECol_CHN_ICT;
 using static IxmeFen.TaxDefines.EDA1Type_ZHN_ICT;
 using static IxmeFen.TaxDefines.EBizForm_ZHN_ICT;
@@ -575,9 +576,17 @@ namespace IxmeFen.WpfTax
             // Instrument data is applied only while the Valor view is active. Any other input type
             // ignores it.
             if (ValorInput == ETaxValorInput.Valor) {
-                ViewValor.UpdateValor(instrumentItem);
+                IsWithinUpdate = true;
+                try {
+                    ViewValor.UpdateValor(instrumentItem);
+                } finally {
+                    IsWithinUpdate = false;
+                }
             }
         }
+
+        /// <summary>True while the instrument data is written into the line, so the edits it makes start no new search.</summary>
+        public bool IsWithinUpdate { get; private set; }
 
         //--------------------------------------------------------------------
         public void ClearIsForwarded() {

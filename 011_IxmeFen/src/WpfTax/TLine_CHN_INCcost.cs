@@ -1,6 +1,4 @@
 using IxmeFen;
-using IxmeFen.wpf;
-using IxmeFen.win;
 using IxmeFen.TaxDefines;
 using System;
 

@@ -207,8 +207,8 @@ namespace IxmeFen.WpfTax
          cell48.SetCalcFunc(true, CalcTaxDeduction, TaxDeduction)
             .UseCells(CellLocation, cell38, cell41, cellP40, cellP41);
 
-         CellPgyType.ValueChanged += OnPgyType_ValueChanged;
-         m_prsMarital.ValueChanged += OnPrsMarital_ValueChanged;
+         CellPgyType.ValueChanged.AddHandler(OnPgyType_ValueChanged);
+         m_prsMarital.ValueChanged.AddHandler(OnPrsMarital_ValueChanged);
 
          // Child update related
          CellLocation.SetChangeAction(() => UpdateChildProps());
@@ -226,8 +226,8 @@ namespace IxmeFen.WpfTax
       /// </summary>
       public override void ShutLineFunc()
       {
-         CellPgyType.ValueChanged -= OnPgyType_ValueChanged;
-         m_prsMarital.ValueChanged -= OnPrsMarital_ValueChanged;
+         CellPgyType.ValueChanged.DelHandler(OnPgyType_ValueChanged);
+         m_prsMarital.ValueChanged.DelHandler(OnPrsMarital_ValueChanged);
 
          m_cellPgyType = null;
          m_cellLocation = null;
@@ -783,7 +783,7 @@ namespace IxmeFen.WpfTax
 
          // Only a former-partner row carries the household alimony. Every other type yields 0.
          if (calcCells[1].GetEnumVal<ETaxPgyType>() == ETaxPgyType.ExPartner)
-            res = calcCells[2].Int32Val;
+            res = (ValInt32)calcCells[2].Int32Val;
 
          return res;
       }
@@ -805,7 +805,7 @@ namespace IxmeFen.WpfTax
             // Alimony for a child only counts when a positive amount is paid and the child is not
             // past the legal age. Otherwise it is 0.
             if (alimonyP > 0 && !childBord18)
-               res = alimonyP;
+               res = (ValInt32)alimonyP;
          }
 
          return res;
@@ -929,7 +929,7 @@ namespace IxmeFen.WpfTax
             // The result is the share of the child deduction in percent: 100 when the child is
             // fully counted in this household, 50 when the deduction is split, otherwise 0. pmHome
             // wins over pmTax.
-            res = pmHome ? 100 : pmTax ? 50 : ValInt32.Zero;
+            res = pmHome ? (ValInt32)100 : pmTax ? (ValInt32)50 : ValInt32.Zero;
          }
 
          return res;
@@ -953,7 +953,7 @@ namespace IxmeFen.WpfTax
 
             // Support replaces the child deduction: it applies only when the child gets no share
             // and this taxpayer is the main supporter.
-            res = (pm07 == 0) && isMainSupp;
+            res = (ValBool)((pm07 == 0) && isMainSupp);
          }
 
          return res;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using IxmeFen.Defines;
 using IxmeFen.TaxDefines;
-using IxmeFen.TaxLib;
 using IxmeFen.WpfControls;
 
 namespace IxmeFen.WpfTax

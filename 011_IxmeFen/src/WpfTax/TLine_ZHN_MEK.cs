@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using IxmeFen.Defines;
 using IxmeFen.TaxDefines;
-using IxmeFen.TaxLib;
 using IxmeFen.WpfControls;
 
 namespace IxmeFen.WpfTax

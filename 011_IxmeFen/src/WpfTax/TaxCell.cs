@@ -332,6 +332,25 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
     /// <summary>
     /// Aktualisiert die Eigenschaft regelgemäß
     /// </summary>
+    /// <summary>
+    /// Sets the cell's value: checked against its range, told as "EditValue" (the cells that
+    /// reference it and the table line follow), the data marked changed; with doSynchronize the
+    /// edit text follows the value (the text path calls with false, having set the text itself).
+    /// </summary>
+    private void ApplyEditValue(TValue oldValue, TValue newValue, bool doSynchronize)
+    {
+        newValue = ApplyValidation(newValue).resultValue;
+        if (SetChangedValue(ref m_editValue, newValue, nameof(EditValue), nameof(DisplayText)))
+        {
+            if (doSynchronize)
+            {
+                ApplyEditText(m_editText, this.IsValType ? null : newValue?.ToString(), false);
+                UpdateCellState();
+            }
+            this.TaxData?.SetDataDirty(this.TaxForm, true, false);
+        }
+    }
+
     private void ApplyEditText(string oldValue, string newValue, bool doSynchronize)
     {
         IxmeFen.Value.IVal iVal = null;
@@ -972,7 +991,7 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
     /// <summary>
     /// Setzt die Bezugswerte der Eigenschaft vor der Bearbeitung. NICHT MEHR beforeLoad für Auto-Korrektur "DarfAbzTg" bei Überschreitung Min-Max
     /// </summary>
-    public void InitValue(object newValue, bool beforeLoad)
+    public void InitValue(object newValue, bool beforeLoad = false)
     {
         this.OrgValue = newValue;
         if (newValue == null)
@@ -1420,7 +1439,7 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
         return result;
     }
 
-    public void SetRawData(byte[] rawData, bool fullNotify)
+    public void SetRawData(byte[] rawData, bool fullNotify = false)
     {
         valOper.BtonReader bReader = new valOper.BtonReader(rawData);
         valOper.ReadVal cellState = new valOper.ReadVal(bReader);

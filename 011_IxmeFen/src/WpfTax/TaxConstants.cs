@@ -3,8 +3,7 @@ using IxmeFen;
 using static System.FormattableString;
 using System.Diagnostics.Contracts;
 using IxmeFen.Defines;
-using IxmeFen.ExtensionMethods;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 using IxmeFen.Model;
 
 namespace IxmeFen.WpfTax

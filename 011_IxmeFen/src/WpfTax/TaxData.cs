@@ -13,13 +13,11 @@ using IxmeFen.List;
 using IxmeFen.Async;
 using IxmeFen.Compression;
 using IxmeFen.Defines;
-using IxmeFen.Document;
 using IxmeFen.Messaging;
 using IxmeFen.Model;
 using IxmeFen.Objects;
 using IxmeFen.Serializer;
 using IxmeFen.TaxDefines;
-using IxmeFen.Transfer;
 using IxmeFen.XamlControls;
 using IxmeFen.WpfControls;
 using IxmeFen.Client;
@@ -382,7 +380,7 @@ namespace IxmeFen.WpfTax
         /// <summary>
         /// set data dirty to enqueue persistency.
         /// </summary>
-        public void SetDataDirty(object taxForm, Boolean setInput, Boolean setOutput)
+        public void SetDataDirty(object taxForm = null, Boolean setInput = true, Boolean setOutput = false)
         {
             // Changes made during loading, while locked, or in simulation neither mark
             // input/output nor schedule a save.

@@ -281,7 +281,7 @@ namespace IxmeFen.WpfTax
             }
             else
             {
-                if (taxCanton != EAdm1CH.NONE)
+                if (taxCanton != EAdm1CH.None)
                 {
                     int taxYear = calcCells[0].TaxData.TaxYear;
                     result = (int)TaxConstants.GetRepVal(taxYear, taxCanton, taxRepInc);

@@ -1,9 +1,7 @@
 using System;
 using IxmeFen;
-using IxmeFen.API;
 using IxmeFen.List;
 using IxmeFen.Mvvm;
-using IxmeFen.PerDefines;
 using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax

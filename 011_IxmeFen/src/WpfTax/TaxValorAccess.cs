@@ -1,5 +1,3 @@
-using IxmeFen.Compress;
-using IxmeFen.Disposing;
 using IxmeFen.Localizer;
 using IxmeFen.XamlControls;
 using Perst;

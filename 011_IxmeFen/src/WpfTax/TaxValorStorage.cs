@@ -1,4 +1,3 @@
-using IxmeFen.Compress;
 using IxmeFen.Defines;
 using IxmeFen.List;
 using IxmeFen.Localizer;

@@ -1329,7 +1329,7 @@ namespace IxmeFen.WpfTax
           return BtonFactory.WriteDictPackage(
             dataKeys,
             dataList,
-            EBtonValue.Int16,
+            EBtonValue.Any,
             EBtonZip.None,
             EBtonSegment.None,
             EBtonValue.Int32);

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IxmeFen.Serializer;
 
-using static IxmeFen.ValueDefines;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax {
 

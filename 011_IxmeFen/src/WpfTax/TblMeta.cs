@@ -1,7 +1,7 @@
 using System;
 using IxmeFen.Value;
 
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax {
 

@@ -1,8 +1,7 @@
 using System;
 using IxmeFen.Value;
 
-using static IxmeFen.ValueDefines;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax {
 

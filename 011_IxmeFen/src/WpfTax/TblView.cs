@@ -1,6 +1,6 @@
 using System;
 
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using IxmeFen.ICT;
 using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;

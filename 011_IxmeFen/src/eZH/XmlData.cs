@@ -1,7 +1,7 @@
 using System;
+using IxmeFen.ICT;
 using System.Xml.Serialization;
 
-using IxmeFen.UsrTsks;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 

@@ -1,13 +1,14 @@
 using System.Xml;
+using IxmeFen.ICT;
 using System.Xml.Serialization;
 
 namespace IxmeFen.eZH;
 
-public class XmlHelper {
+public static class XmlHelper {
   /// <summary>
   /// Wraps any serializable element as a canton extension tagged ZH.
   /// </summary>
-  public static cantonExtensionType GetZHExtension<TElement>(TElement cantonElement) {
+  public static cantonExtensionType GetZHExtension<TElement>(this TElement cantonElement) {
     var extCanton = new cantonExtensionType() {
       Any = GetXMlFragment(cantonElement),
       canton = cantonFlAbbreviationType.ZH

@@ -1,4 +1,5 @@
 using System;
+using IxmeFen.ICT;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Xml;

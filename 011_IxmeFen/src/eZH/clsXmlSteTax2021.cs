@@ -469,7 +469,7 @@ namespace IxmeFen.eZH
     public static employedSidelineRevenueDetailType Create(ITblLine tblLine)
       {
       var sd = new employedSidelineRevenueDetailType();
-      if (tblLine.GetColCell(ECol_CHN_INC.DateCustom, bMayBeNull: false)?.BooleanVal == true)
+      if (tblLine.GetColCell(ECol_CHN_INC.DateCustom, createMissing: true)?.BooleanVal == true)
         {
         sd.beginDate      = tblLine.GetXmlDateTime(ECol_CHN_INC.DateFrom);
       	sd.beginDateSpecified = sd.beginDate != default(System.DateTime);
@@ -527,7 +527,7 @@ namespace IxmeFen.eZH
     public static employedMainRevenueDetailType Create(ITblLine tblLine)
       {
       var sd = new employedMainRevenueDetailType();
-      if (tblLine.GetColCell(ECol_CHN_INC.DateCustom, bMayBeNull: false)?.BooleanVal == true)
+      if (tblLine.GetColCell(ECol_CHN_INC.DateCustom, createMissing: true)?.BooleanVal == true)
         {
         sd.beginDate      = tblLine.GetXmlDateTime(ECol_CHN_INC.DateFrom);
       	sd.beginDateSpecified = sd.beginDate != default(System.DateTime);
@@ -579,9 +579,9 @@ namespace IxmeFen.eZH
     public static disabledPersonSupportDetailType Create(ITblLine tblLine)
       {
       var cd = new disabledPersonSupportDetailType();
-      var cellDate      = tblLine.GetColCell(ECol_CHN_PGYsupp.Date,      bMayBeNull: false);
-      var cellAnbieter  = tblLine.GetColCell(ECol_CHN_PGYsupp.Recipient, bMayBeNull: false);
-      var cellCostUs    = tblLine.GetColCell(ECol_CHN_PGYsupp.Amount,    bMayBeNull: false);
+      var cellDate      = tblLine.GetColCell(ECol_CHN_PGYsupp.Date,      createMissing: true);
+      var cellAnbieter  = tblLine.GetColCell(ECol_CHN_PGYsupp.Recipient, createMissing: true);
+      var cellCostUs    = tblLine.GetColCell(ECol_CHN_PGYsupp.Amount,    createMissing: true);
       cd.date           = cellDate?.GetXmlDateTime() ?? default(System.DateTime);
       cd.dateSpecified  = cd.date != default(System.DateTime);
       cd.description    = cellAnbieter?.GetXmlString();
@@ -622,15 +622,15 @@ namespace IxmeFen.eZH
     public static childExternalCareDetailType Create(ITblLine tblLine)
       {
       var cd = new childExternalCareDetailType();
-      var cellDate      = tblLine.GetColCell(ECol_CHN_PGYcare.Date,     bMayBeNull: false);
-      var cellAnbieter  = tblLine.GetColCell(ECol_CHN_PGYcare.Recipient, bMayBeNull: false)?.GetXmlString();
-      var cellAdresse   = tblLine.GetColCell(ECol_CHN_PGYcare.Address, bMayBeNull: false)?.GetXmlString();
-      var cellCostUs    = tblLine.GetColCell(ECol_CHN_PGYcare.Amount,    bMayBeNull: false);
+      var cellDate      = tblLine.GetColCell(ECol_CHN_PGYcare.Date,     createMissing: true);
+      var cellAnbieter  = tblLine.GetColCell(ECol_CHN_PGYcare.Recipient, createMissing: true)?.GetXmlString();
+      var cellAdresse   = tblLine.GetColCell(ECol_CHN_PGYcare.Address, createMissing: true)?.GetXmlString();
+      var cellCostUs    = tblLine.GetColCell(ECol_CHN_PGYcare.Amount,    createMissing: true);
       var text_Anbieter = StringExt.JoinWith(" - ", cellAnbieter, cellAdresse);
       cd.date           = cellDate?.GetXmlDateTime() ?? default(System.DateTime);
       cd.dateSpecified  = cd.date != default(System.DateTime);
       cd.receiver       = text_Anbieter;
-      cd.amount         = taxAmountType.Create(cellCostUs);
+      cd.amount         = taxAmountType.Create(cellCostUs, null, null);
       return cd.IsUsed ? cd : null;
       }
     }
@@ -744,8 +744,8 @@ namespace IxmeFen.eZH
     public static childAlimonyDetailType Create(bool isAdult, ITblLine tblLine)
       {
       var ad = new childAlimonyDetailType();
-      var cellDate      = tblLine.GetColCell(ECol_CHN_PGYaliR.Date,    bMayBeNull: false);
-      var cellAmount    = tblLine.GetColCell(ECol_CHN_PGYaliR.Amount,  bMayBeNull: false);
+      var cellDate      = tblLine.GetColCell(ECol_CHN_PGYaliR.Date,    createMissing: true);
+      var cellAmount    = tblLine.GetColCell(ECol_CHN_PGYaliR.Amount,  createMissing: true);
       ad.date           = cellDate?.GetXmlDateTime() ?? default(System.DateTime);
       ad.dateSpecified  = ad.date != default(System.DateTime);
       if (isAdult)
@@ -787,7 +787,7 @@ namespace IxmeFen.eZH
     public static alimonyPersonType Create(ref List<string> errResult, string errPrefix, ITblLine tblLine)
       {
       var ap = new alimonyPersonType();
-      string adrParent    = tblLine.GetColCell(ECol_CHN_PGY.ParentInfo, bMayBeNull: false)?.StringVal;
+      string adrParent    = tblLine.GetColCell(ECol_CHN_PGY.ParentInfo, createMissing: true)?.StringVal;
       if (adrParent.IsBlank())
         {
         errResult.Add(errPrefix + " > Adresse 2. Elternteil fehlt");

@@ -1,5 +1,6 @@
 namespace IxmeFen.eZH {
     using System.Xml.Serialization;
+    using IxmeFen.ICT;
     
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
@@ -24,7 +25,7 @@ namespace IxmeFen.eZH {
         [System.Xml.Serialization.XmlElementAttribute(DataType="token")]
         public string municipalityName;
         
-        public cantonFlAbbreviationType1 cantonFlAbbreviation;
+        public cantonFlAbbreviationType cantonFlAbbreviation;
         
         public int historyMunicipalityId;
         

@@ -1,4 +1,5 @@
 namespace IxmeFen.eZH {
+    using IxmeFen.ICT;
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
     [System.SerializableAttribute()]
@@ -26,7 +27,7 @@ namespace IxmeFen.eZH {
         [System.Xml.Serialization.XmlElementAttribute(DataType="token")]
         public string municipalityName;
         
-        public cantonFlAbbreviationType2 cantonFlAbbreviation;
+        public cantonFlAbbreviationType cantonFlAbbreviation;
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool cantonFlAbbreviationSpecified;
@@ -51,7 +52,7 @@ namespace IxmeFen.eZH {
         [System.Xml.Serialization.XmlElementAttribute(DataType="token")]
         public string municipalityName;
         
-        public cantonAbbreviationType1 cantonAbbreviation;
+        public cantonAbbreviationType cantonAbbreviation;
         
         [System.Xml.Serialization.XmlIgnoreAttribute()]
         public bool cantonAbbreviationSpecified;

@@ -1,7 +1,6 @@
 namespace IxmeFen.eZH {
     using IxmeFen.TaxDefines;
     using IxmeFen.WpfTax;
-    using IxvaLin.Win;
     using System;
     using System.CodeDom.Compiler;
     using System.Xml.Serialization;

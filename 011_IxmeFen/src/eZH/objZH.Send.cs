@@ -6,7 +6,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using static IxmeFen.ProcApi.ZHApi;
 
 namespace IxmeFen.eZH {
     [GeneratedCodeAttribute("xsd", "4.8.3928.0")]

@@ -3,7 +3,7 @@ namespace IxmeFen.Defines
   public enum EAppFolder : int { None = 0, App, Cfg, Log, Sys, Upd, Dat, Doc, Img }
   public enum EUpdPackage : byte { None = 0, AppAll, DatAll, DatUpd, PrdCfg, MsgNum }
 
-  public enum ECfgLocation : int { None = 0, ProgFile, ProgData, UserData, UserRoam }
+  public enum ECfgLocation : int { None = 0, ProgFile, ProgData, UserData, UserRoam, Cache = UserData, DatFile = ProgData }
   public enum ESysInstall : int { Desktop = 68, Client = 67, Server = 83, TrmSrv = 84 }
   public enum ESysState : int { Startup = 0, Available = 1, Working = 2 }
   public enum ESvcState : byte { None = 0, Running = 1, Backup = 2, Install = 3, Stopped = 4, Disabled = 5 }
