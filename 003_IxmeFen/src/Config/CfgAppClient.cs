@@ -35,6 +35,7 @@ namespace IxmeFen.Config
     const string cDIAGNOSTICS =   "Diagnostics";
     const string cINFORMATION =   "Information";
     const string cIDENTITIES =    "Identities";
+    const string cSERVER =        "Server";
     const string cITEM =          "item";
 
     bool m_hasWssDiag;
@@ -42,6 +43,8 @@ namespace IxmeFen.Config
     bool m_enableLogFile;
     string m_updInfo;
     string m_msgInfo;
+    string m_srvAddress = "127.0.0.1:9100";
+    Guid m_storeGuid;
 
     #endregion // Private variables
 
@@ -71,6 +74,18 @@ namespace IxmeFen.Config
     {
       get { return m_msgInfo; }
       set { SetPropChanged(ref m_msgInfo, value); }
+    }
+
+    /// <summary>The app server the client logs in to ("host:port") and the store it opens there.</summary>
+    public string SrvAddress
+    {
+      get { return m_srvAddress; }
+      set { SetPropChanged(ref m_srvAddress, value); }
+    }
+    public Guid StoreGuid
+    {
+      get { return m_storeGuid; }
+      set { SetPropChanged(ref m_storeGuid, value); }
     }
 
     #endregion // public Properties
@@ -111,6 +126,12 @@ namespace IxmeFen.Config
         UpdInfo = iniSection.GetValue(nameof(UpdInfo));
         MsgInfo = iniSection.GetValue(nameof(MsgInfo));
       }
+
+      if ((iniSection = iniData.IniSections.GetValue(cSERVER)) is not null)
+      {
+        SrvAddress = iniSection.GetValue(nameof(SrvAddress));
+        StoreGuid = iniSection.GetValue(nameof(StoreGuid)).ToGuid();
+      }
       return iniData;
     }
     protected override IDxIniData WriteFieldValues()
@@ -141,6 +162,10 @@ namespace IxmeFen.Config
       iniSection = iniData.AddSection(cINFORMATION);
       iniSection.AddValue(nameof(UpdInfo), UpdInfo);
       iniSection.AddValue(nameof(MsgInfo), MsgInfo);
+
+      iniSection = iniData.AddSection(cSERVER);
+      iniSection.AddValue(nameof(SrvAddress), SrvAddress);
+      iniSection.AddValue(nameof(StoreGuid), StoreGuid.ToString("N"));
 
       return iniData;
     }

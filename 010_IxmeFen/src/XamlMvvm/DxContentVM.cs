@@ -66,7 +66,16 @@ namespace IxmeFen.XamlMvvm
     /// </summary>
     public abstract class DxPageHostVM : DxContentVM
     {
+        protected DxPageHostVM()
+        {
+            OpenPageCmd = new VMCommand(p => DxShellVM.Root.LaunchHostPage((DxHostPageVM)p).FireForget(true, x => XamlControls.DxDialog.ShowError(x.GetDescription())),
+                p => p is DxHostPageVM { PageUrl: not null });
+        }
+
         public NotifyUICollection<DxPageVM> PageList { get; private set; }
+
+        /// <summary>Opens the chosen page of PageList (a DxHostPageVM with a url) through the shell.</summary>
+        public VMCommand OpenPageCmd { get; }
 
         protected abstract NotifyUICollection<DxPageVM> GetPageList(DxPageVM rootPage);
 
