@@ -16,6 +16,11 @@ namespace IxmeFen.Defines
         Contract = 0x08,
 
         Admin = 0x10,
+        // view flags of the person editor: items kept apart, organisation items of this contact only,
+        // employee items of the company only
+        SeparateItems = 0x100,
+        OrgItemsOfMeOnly = 0x200,
+        EmpItemsOfCompanyOnly = 0x400,
 
         Tax = 0x4000,
         Salary = 0x8000,

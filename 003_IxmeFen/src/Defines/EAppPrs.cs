@@ -7,6 +7,8 @@ namespace IxmeFen.Defines
     public enum EAppPrs
     {
         None = 0,
+        // the contact module's name of the ordinary (registered) contacts
+        Registrated = None,
 
         UniqueSalaryCompany = 81,
         UniqueSalaryDeputy = 82,

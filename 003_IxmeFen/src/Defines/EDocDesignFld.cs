@@ -12,6 +12,7 @@ namespace IxmeFen.Defines
         Body = 2,
 
         DocTitle = 5,
+        PageNo = 6,
 
         AdrFull = 11,
         AdrLine = 12,

@@ -20,6 +20,8 @@ namespace IxmeFen.Defines
         /// Including keeps both bounds; Excluding drops them.
         /// </summary>
         BetweenIncluding = 11,
-        BetweenExcluding = 12
+        BetweenExcluding = 12,
+        // the names the contact module uses
+        Equal = Equals, IsEqual = Equals
     }
 }

@@ -108,7 +108,7 @@ namespace IxmeFen.Messaging
 
     // write
     //
-    public IEntityRequest AddEntityWrite(IObjData objData, bool noSelfNotify)
+    public IEntityRequest AddEntityWrite(IObjData objData, bool noSelfNotify = false)
     {
       return AddEntityWrite(objData, true, null, Guid.Empty, noSelfNotify, false);
     }

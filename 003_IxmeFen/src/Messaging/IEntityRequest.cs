@@ -15,7 +15,7 @@ public interface IEntityRequest
 
     IEntityRequest AddCatalogRead(EObjView objView);
 
-    IEntityRequest AddEntityWrite(IObjData objData, bool noSelfNotify);
+    IEntityRequest AddEntityWrite(IObjData objData, bool noSelfNotify = false);
     /// <summary>
     /// The overloads differ only in the extra queryId or preferRecKey argument.
     /// </summary>

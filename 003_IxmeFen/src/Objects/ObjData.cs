@@ -196,6 +196,13 @@ public abstract class ObjData<TSource> : ObjErrorNotify, IObjData where TSource 
             AddError(propName, fldValidator.ErrorMsg);
     }
 
+    /// <summary>Runs the validators of every field that has one (a new record shows what it still lacks).</summary>
+    public void CheckObjPropErrors()
+    {
+        foreach (var fldValidator in GetFldValidators((int)StaticInfo.ObjEnum, false)?.ValueList ?? [])
+            SetObjPropError(fldValidator.FieldEnum);
+    }
+
     /// <summary>Adds the rule for one field of a record type (from the record's static constructor).</summary>
     protected static void AddValidator(EObjEnum objEnum, object fieldEnum, bool isMandatory, Func<IObjData, object[], bool> validator, string errorMsg, params object[] validatorArgs)
     {

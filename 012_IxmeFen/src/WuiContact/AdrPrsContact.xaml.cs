@@ -4,7 +4,6 @@ using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
-using IxmeFen.Utility;
 using IxmeFen.XamlControls;
 using IxmeFen.WpfControls;
 using IxmeFen.WuiRemoval;
@@ -96,9 +95,9 @@ namespace IxmeFen.WuiContact
         {
             var browserVM = new ContactBrowserVM(false, EContactView.None, true, EContactView.MainData, "Kunden");
             var retVal  = new ContactBrowser().ShowModal(new object[] { browserVM });
-            if (retVal.OK == true)
+            if (retVal.Item1 == true)
             {
-                switch (retVal.Data)
+                switch (retVal.Item2)
                 {
                     case Guid guid:
                         AdrPrsCreationGuid = guid;

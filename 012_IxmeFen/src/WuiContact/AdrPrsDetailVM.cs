@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.ComponentModel;
 
 using IxmeFen.Messaging;
-using IxmeFen.Resources.Rec;
 using IxmeFen.Objects;
 using IxmeFen.XamlControls;
 using IxmeFen.Mvvm;

@@ -5,7 +5,6 @@ using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
 using IxmeFen.Query;
-using IxmeFen.Res;
 using IxmeFen.XamlControls;
 using System;
 using System.Collections.Generic;
@@ -26,11 +25,11 @@ public class AdrPrsEditVM : ViewModelPage
 		this.BrowseFilterEmployer = new IObjFilter[3];
 		this.BrowseFilterEmployer[0] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, ERecordFld.fldDELETED, EFilterCriteria.Equal, false);
 		this.BrowseFilterEmployer[1] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, ERecordFld.fldACTIVE, EFilterCriteria.Equal, true);
-		this.BrowseFilterEmployer[2] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, AdrPrsData.EField.fldISEMPLOYER, EFilterCriteria.Equal, true);
+		this.BrowseFilterEmployer[2] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, AdrPrsData.EField.vrtISLEGAL, EFilterCriteria.Equal, true);
 		this.BrowseFilterSpouse = new IObjFilter[3];
 		this.BrowseFilterSpouse[0] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, ERecordFld.fldDELETED, EFilterCriteria.Equal, false);
 		this.BrowseFilterSpouse[1] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, ERecordFld.fldACTIVE, EFilterCriteria.Equal, true);
-		this.BrowseFilterSpouse[2] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, AdrPrsData.EField.fldISSPOUSE, EFilterCriteria.Equal, true);
+		this.BrowseFilterSpouse[2] = QueryHelper.CreateQueryFilter(typeof(AdrPrsData)	, false, AdrPrsData.EField.vrtISHUMAN, EFilterCriteria.Equal, true);
 
 		FormSaveCmd = new VMCommand(ExeFormSaveCmd, CanFormSaveCmd);
 		FormCancelCmd = new VMCommand(ExeFormCancelCmd, CanFormCancelCmd);
@@ -391,11 +390,11 @@ public class AdrPrsEditVM : ViewModelPage
 	public bool vrtEDIT_EMPLOYER
 		{
 		// Employer and spouse links can be edited only when the link kind is PartnerOfThis.
-		get { return AdrPerson?.vrtLNKEMPLOY == AdrPrsData.EPrsLink.PartnerOfThis; }
+		get { return AdrPerson?.prpEMPLOY_CANEDIT == true; }
 		}
 	public bool vrtEDIT_SPOUSE
 		{
-		get { return AdrPerson?.vrtLNKSPOUSE == AdrPrsData.EPrsLink.PartnerOfThis; }
+		get { return AdrPerson?.prpSPOUSE_CANEDIT == true; }
 		}
 	public bool vrtEDITABLE_SCOPE
 		{
@@ -445,15 +444,15 @@ public class AdrPrsEditVM : ViewModelPage
 		{
 		get
 			{
-			// This is the highest entity value offered for each view, with CP as the default.
+			// This is the highest entity value offered for each view, with Admin as the default.
 			switch(ContactEditView)
 				{
 				case EContactView.Partner:
-					return EAdrSex.CX;
+					return EAdrSex.Group;
 				case EContactView.Organisat:
-					return EAdrSex.CO;
+					return EAdrSex.Legal;
 				default:
-					return EAdrSex.CP;
+					return EAdrSex.Admin;
 				}
 			}
 		}
@@ -464,7 +463,7 @@ public class AdrPrsEditVM : ViewModelPage
 			{
 			AdrPrsData adr = AdrPerson;
 			return adr == null
-				|| adr.fldENTITY != EAdrSex.CP;
+				|| adr.fldENTITY != EAdrSex.Admin;
 			}
 		}
 	public bool vrtSHOW_LOC
@@ -475,7 +474,7 @@ public class AdrPrsEditVM : ViewModelPage
 			// entity.
 			return !vrtHIDE_DETAILS
 				&& (AdrPerson == null
-				 || AdrPerson.fldENTITY != EAdrSex.CP);
+				 || AdrPerson.fldENTITY != EAdrSex.Admin);
 			}
 		}
 	public bool vrtSHOW_CDS
@@ -484,7 +483,7 @@ public class AdrPrsEditVM : ViewModelPage
 			{
 			return !vrtHIDE_DETAILS
 				&& (AdrPerson == null
-				 || AdrPerson.fldENTITY != EAdrSex.CP);
+				 || AdrPerson.fldENTITY != EAdrSex.Admin);
 			}
 		}
 	public bool vrtHIDE_DETAILS { get; set; }
@@ -529,7 +528,7 @@ public class AdrPrsEditVM : ViewModelPage
 	//--------------------------------------------------------------------------
 	protected virtual void ExeItemMSGNewCmd(object param)
 		{
-		AdrMsgAssign rdNew = AdrPerson.AddMsgItem();
+		AdrMsgAssign rdNew = AdrPerson.AddMsgItem(null);
 		AdrMsgAssign_VM vcNew = new AdrMsgAssign_VM(rdNew, SyncAssignsMsg, true);
 		MSGAssign_List.Add(vcNew);
 		// The new blank item is synced while open for editing, so it is kept in the person's array
@@ -617,7 +616,7 @@ public class AdrPrsEditVM : ViewModelPage
 	//--------------------------------------------------------------------------
 	protected virtual void ExeItemTELNewCmd(object param)
 		{
-		AdrTelAssign rdNew = AdrPerson.AddTelItem();
+		AdrTelAssign rdNew = AdrPerson.AddTelItem(null);
 		AdrTelAssign_VM vcNew = new AdrTelAssign_VM(rdNew, SyncAssignsTel, true);
 		TELAssign_List.Add(vcNew);
 		// Syncing while the new item is open keeps it in the person's array.
@@ -700,7 +699,7 @@ public class AdrPrsEditVM : ViewModelPage
 	//--------------------------------------------------------------------------
 	protected virtual void ExeItemLOCNewCmd(object param)
 		{
-		AdrLocAssign rdNew = AdrPerson.AddLocItem();
+		AdrLocAssign rdNew = AdrPerson.AddLocItem(null);
 		AdrLocAssign_VM vcNew = new AdrLocAssign_VM(rdNew, SyncAssignsLoc, true);
 		LOCAssign_List.Add(vcNew);
 		// Syncing while the new location is open keeps it in the person's array.

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using IxmeFen.AppSession;
 using IxmeFen.Defines;
 using IxmeFen.Logging;
 using IxmeFen.XamlControls;

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Threading.Tasks;
 
 using IxmeFen.Async;
-using IxmeFen.AppSession;
 using IxmeFen.Client;
 using IxmeFen.Defines;
 using IxmeFen.GeoData;
@@ -152,7 +151,7 @@ namespace IxmeFen.WuiContact {
                 GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.Registrated);
                 break;
                 case EContactView.Officer:
-                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAUTHORITY, false, EFilterCriteria.Equal, false);
+                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.vrtISLEGAL, false, EFilterCriteria.Equal, false);
                 GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.Registrated);
                 break;
                 case EContactView.Taxpayer:
@@ -162,7 +161,7 @@ namespace IxmeFen.WuiContact {
                 GridQuery.SetResultFilterFunc<AdrPrsData>(TaxContactFilter);
                 break;
                 case EContactView.Administrator:
-                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldACLROLES, false, EFilterCriteria.Equal, true);
+                GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.vrtISADMIN, false, EFilterCriteria.Equal, true);
                 GridQuery.AddSourceFilter<AdrPrsData>(AdrPrsData.EField.fldAPPPRS, false, EFilterCriteria.Equal, EAppPrs.Registrated);
                 break;
             }
@@ -277,54 +276,18 @@ namespace IxmeFen.WuiContact {
                 CurrentTaxPerson = taxPrs;
                 // Juristic entities get the juristic form; all others, including a missing person,
                 // get the individual form.
-                CurrentTaxType = (adrPrs?.fldENTITY == EAdrSex.Juristic) ? ETaxFormType.Juristic : ETaxFormType.Individual;
+                CurrentTaxType = (adrPrs?.fldENTITY == EAdrSex.Legal) ? ETaxFormType.Juristic : ETaxFormType.Individual;
             }
         }
 
         private void SetBFSList() {
             // Town and rate lookups are fixed to 2020, whatever tax year is picked.
-            int year = 2020;
-            IEnumItem[] bfsTowns = null;
-            TaxTownLine currentTown = null;
-            TaxTownLine candidate = null;
-
+            TaxTownLine[] bfsTowns = TaxTownChoice.GetTaxTowns(2020, CurrentLocAssign, out TaxTownLine currentTown);
             // empty and update UI list
             vrtBFSList.BeginUpdate(false);
             vrtBFSList.Clear();
-            if (CurrentLocAssign != null && CurrentLocAssign.fldZIP.IsUsed()) {
-                int taxZip = CurrentLocAssign.fldZIP.ToInteger();
-                // Zip codes under 1000 get no town lookup and leave the list empty.
-                if (taxZip >= 1000) {
-                    bfsTowns = TaxTownStorage.Current.GetBFSTowns(year, taxZip);
-
-                    // If the zip finds nothing, the town is matched by city name within the
-                    // canton, ignoring case.
-                    if (!bfsTowns.IsUsed() && CurrentLocAssign.fldCITY.IsUsed() && CurrentLocAssign.fldREGION.IsUsed()) {
-                        string city = CurrentLocAssign.fldCITY;
-                        EAdm1CH canton = CurrentLocAssign.fldREGION.ToEnum<EAdm1CH>();
-                        IEnumItem[] towns = TaxRateStorage.Current.GetBFSList(canton, year);
-                        for (int i = 0; i < towns?.Length; i++) {
-                            if (towns[i].ItemName.Equals(city, StringComparison.OrdinalIgnoreCase)) {
-                                // The built line carries a share of 100, so this single match
-                                // ranks as the main town.
-                                bfsTowns = new TaxTownLine[1] { new TaxTownLine($"{taxZip};{100};{canton};{towns[i].ItemKey};{city};;") };
-                                break;
-                            }
-                        }
-                    }
-                    if (bfsTowns.IsUsed()) {
-                        // handle multiple taxtowns
-                        for (int i = 0; i < bfsTowns.Length; i++) {
-                            candidate = bfsTowns[i] as TaxTownLine;
-                            // With several towns for one zip, the one with the highest share is
-                            // preselected; on a tie the first one stays.
-                            if (currentTown == null || candidate.PrcTown > currentTown.PrcTown) {
-                                currentTown = candidate;
-                            }
-                            vrtBFSList.Add(candidate);
-                        }
-                    }
-                }
+            foreach (var candidate in bfsTowns) {
+                vrtBFSList.Add(candidate);
             }
             // finish UI empty and update
             vrtBFSList.EndUpdate();
@@ -397,10 +360,10 @@ namespace IxmeFen.WuiContact {
             switch (EditView) {
                 case EContactView.Officer:
                 // Flags are OR-ed in, so scopes the person already has are kept.
-                adrPrsData.fldSCOPE |= EAdrScope.AdrAdmin;
+                adrPrsData.fldSCOPE |= EAdrScope.Admin;
                 break;
                 case EContactView.Taxpayer:
-                adrPrsData.fldSCOPE |= EAdrScope.AdrTax;
+                adrPrsData.fldSCOPE |= EAdrScope.Tax;
                 break;
             }
         }
@@ -428,7 +391,7 @@ namespace IxmeFen.WuiContact {
                         taxPerson.InvalidateBags();
                         EntityRequest.AddEntityWrite(taxPerson, false);
                         // - relate it to the saved person
-                        EntityRequest.AddQueryAction(EEntityCmdType.RelateSaveChild, adrPerson, taxPerson, (int)TaxPrsData.EField.keyADRPRS);
+                        EntityRequest.AddQueryAction(EEntityCmdType.AttachEntity, adrPerson, taxPerson, (int)TaxPrsData.EField.keyADRPRS);
                     }
                 }
                 // now finalize
@@ -495,5 +458,56 @@ namespace IxmeFen.WuiContact {
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// The tax towns of a location's postcode (the contact browser's choice list) and the one it
+    /// preselects.
+    /// </summary>
+    public static class TaxTownChoice {
+
+        public static TaxTownLine[] GetTaxTowns(int year, AdrLocAssign locAssign, out TaxTownLine currentTown) {
+            IEnumItem[] bfsTowns = null;
+            TaxTownLine candidate = null;
+            var result = new List<TaxTownLine>();
+            currentTown = null;
+
+            if (locAssign != null && locAssign.fldZIP.IsUsed()) {
+                int taxZip = locAssign.fldZIP.ToInteger();
+                // Zip codes under 1000 get no town lookup and leave the list empty.
+                if (taxZip >= 1000) {
+                    bfsTowns = TaxTownStorage.Current.GetBFSTowns(year, taxZip);
+
+                    // If the zip finds nothing, the town is matched by city name within the
+                    // canton, ignoring case.
+                    if (!bfsTowns.IsUsed() && locAssign.fldCITY.IsUsed() && locAssign.fldREGION.IsUsed()) {
+                        string city = locAssign.fldCITY;
+                        EAdm1CH canton = locAssign.fldREGION.ToEnum<EAdm1CH>();
+                        IEnumItem[] towns = TaxRateStorage.Current.GetBFSList(canton, year);
+                        for (int i = 0; i < towns?.Length; i++) {
+                            if (towns[i].ItemName.Equals(city, StringComparison.OrdinalIgnoreCase)) {
+                                // The built line carries a share of 100, so this single match
+                                // ranks as the main town.
+                                bfsTowns = new TaxTownLine[1] { new TaxTownLine($"{taxZip};{100};{canton};{towns[i].ItemKey};{city};;") };
+                                break;
+                            }
+                        }
+                    }
+                    if (bfsTowns.IsUsed()) {
+                        // handle multiple taxtowns
+                        for (int i = 0; i < bfsTowns.Length; i++) {
+                            candidate = bfsTowns[i] as TaxTownLine;
+                            // With several towns for one zip, the one with the highest share is
+                            // preselected; on a tie the first one stays.
+                            if (currentTown == null || candidate.PrcTown > currentTown.PrcTown) {
+                                currentTown = candidate;
+                            }
+                            result.Add(candidate);
+                        }
+                    }
+                }
+            }
+            return result.ToArray();
+        }
     }
 }

@@ -47,6 +47,34 @@ namespace IxmeFen.WuiContact
         #region Functions
 
         /// <summary>
+        /// The tabs' view models are set up and shut down with the editor; nothing else starts
+        /// them, and a tab that is not set up only stores the person it is given.
+        /// </summary>
+        public override bool InitVMDataSync()
+        {
+            bool bInit = base.InitVMDataSync();
+            if (bInit == true)
+            {
+                foreach (var tabVM in TabViewModels)
+                    tabVM.InitVMData(false);
+            }
+            return bInit;
+        }
+
+        public override bool ShutVMDataSync()
+        {
+            bool bShut = base.ShutVMDataSync();
+            if (bShut == true)
+            {
+                foreach (var tabVM in TabViewModels)
+                    tabVM.ShutVMData(false);
+            }
+            return bShut;
+        }
+
+        private ViewModelPage[] TabViewModels => [PrsContactVM, PrsDetailVM, PrsRelationVM, PrjDebitVM, PrjCreditVM];
+
+        /// <summary>
         /// With no person loaded there is nothing to lose, so navigation is allowed. Otherwise
         /// every child must agree, and the &amp;&amp; chain stops asking at the first one that
         /// refuses.

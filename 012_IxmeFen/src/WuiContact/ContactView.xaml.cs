@@ -60,7 +60,7 @@ namespace IxmeFen.WuiContact
             bool bNeed = await base.InitVMDataAsync();
             if (bNeed == true)
             {
-                EditViewModel.InitVMData();
+                EditViewModel.InitVMData(true);
                 EditViewModel.SetPageVM(PageVM);
 
                 var adrPrsList  = AppClient.Current.GetCachedObjList(EObjEnum.AdrPerson);
@@ -99,7 +99,7 @@ namespace IxmeFen.WuiContact
             bool bRes = base.ShutVMDataSync();
             if (bRes == true)
             {
-                EditViewModel?.ShutVMData();
+                EditViewModel?.ShutVMData(true);
                 m_adrPrsList?.ObjChanged.DelHandler(OnAdrPrsList_ObjChanged);
             }
             return bRes;
@@ -139,7 +139,7 @@ namespace IxmeFen.WuiContact
                         break;
                     }
                 }
-                else if (objTrack.ObjChange == EObjChange.Delete)
+                else if (objTrack.ObjChange == EObjChange.Remove)
                 {
                     SelectCreatedRow(null);
                 }

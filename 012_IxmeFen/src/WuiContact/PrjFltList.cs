@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 
-using IxmeFen.AppSession;
 using IxmeFen.Client;
 using IxmeFen.Defines;
 using IxmeFen.List;

@@ -1,13 +1,11 @@
 using System;
 using IxmeFen.Client;
 using IxmeFen.Defines;
-using IxmeFen.Factory;
 using IxmeFen.ImgBitmap;
 using IxmeFen.Messaging;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.Query;
-using IxmeFen.Service;
 using System.Threading.Tasks;
 using System.IO;
 
@@ -60,7 +58,7 @@ namespace IxmeFen.WuiSystem
             // A record is created only when a file name is known; otherwise EditObj stays null.
             if (FileName.IsUsed())
             {
-                EditObj = AppClient.Current.CreateObjItem<SysImgData>();
+                EditObj = AppClient.Current.CreateObjItem<SysImgData>(0);
                 EditObj.FinalizeObjInit();
 
                 EditObj.fldOWNER = m_ownerId;

@@ -1,9 +1,9 @@
 using IxmeFen.Defines;
-using IxmeFen.Factory;
 using IxmeFen.List;
 using IxmeFen.Localizer;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
+using IxmeFen.Objects;
 using IxmeFen.Query;
 using IxmeFen.WpfFunc;
 using IxmeFen.XamlControls;

@@ -169,7 +169,7 @@ namespace IxmeFen.WuiSystem
 
 					switch (m_orgPaper)
 						{
-						case EOrgPaper.Unknown: CurPageDesignerVM = null; break;
+						case EOrgPaper.None: CurPageDesignerVM = null; break;
 						case EOrgPaper.Page1: CurPageDesignerVM = Page1Designer_VM; break;
 						case EOrgPaper.Page2: CurPageDesignerVM = Page2Designer_VM; break;
 						case EOrgPaper.Page3: CurPageDesignerVM = Page3Designer_VM; break;

@@ -1,6 +1,5 @@
 using System;
 using IxmeFen.Defines;
-using IxmeFen.Factory;
 using IxmeFen.Messaging;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
@@ -42,32 +41,21 @@ namespace IxmeFen.WuiSystem
             {
                 EditObj = usrData;
 
-                string? smtpConfig = EditObj?.fldSMTPCFG;
-                if (smtpConfig.IsUsed())
+                // The entry count tells the format: 3 entries mean Microsoft 365 (tenant;app id;mail),
+                // 5 mean SMTP (host;port;ssl;starttls;mail), and any other count is ignored.
+                // Secrets are stored in separate fields, so the dialog never loads them back and
+                // they must be entered again.
+                SmtpSettings cfg = SmtpSettings.Parse(EditObj?.fldSMTPCFG);
+                if (cfg != null)
                 {
-                    string[] cfg = smtpConfig!.Split(';');
-                    // The entry count tells the format: 3 entries mean Microsoft 365 (tenant;app
-                    // id;mail), 5 mean SMTP (host;port;ssl;starttls;mail), and any other count is
-                    // ignored.
-                    if (cfg.Length == 3)
-                    {
-                        // MS365Config
-                        IsMS365 = true;
-                        MsTenant = cfg[0].Trim();
-                        MsAppId = cfg[1].Trim();
-                        SmtpMail = cfg[2].Trim();
-                    }
-                    else if (cfg.Length == 5)
-                    {
-                        // SMTPConfig
-                        SmtpHost = cfg[0].Trim();
-                        // Secrets are stored in separate fields, so the dialog never loads them
-                        // back and they must be entered again.
-                        SmtpPort = cfg[1].ToInteger();
-                        UseSSL = cfg[2].ToBool();
-                        StartTLS = cfg[3].ToBool();
-                        SmtpMail = cfg[4].Trim();
-                    }
+                    IsMS365 = cfg.IsMS365;
+                    MsTenant = cfg.MsTenant;
+                    MsAppId = cfg.MsAppId;
+                    SmtpHost = cfg.SmtpHost;
+                    SmtpPort = cfg.SmtpPort;
+                    UseSSL = cfg.UseSSL;
+                    StartTLS = cfg.StartTLS;
+                    SmtpMail = cfg.SmtpMail;
                 }
             }
 
@@ -180,7 +168,7 @@ namespace IxmeFen.WuiSystem
             {
                 // No field may contain ';', because that would change how many entries the string
                 // splits into.
-                EditObj!.fldSMTPCFG = $"{MsTenant};{MsAppId};{SmtpMail}";
+                EditObj!.fldSMTPCFG = new SmtpSettings { IsMS365 = true, MsTenant = MsTenant, MsAppId = MsAppId, SmtpMail = SmtpMail }.ToString();
                 EditObj!.fldSMTPPWD = null;
                 // Only one secret is kept at a time; the secret for the other mode is cleared.
                 EditObj!.fldMSAPPSECRET = TEAEncryption.Encrypt(MsAppSecret!.ToUTF8());
@@ -188,7 +176,7 @@ namespace IxmeFen.WuiSystem
             else
             {
                 // The order here must match the five-entry parse in InjectVMData.
-                EditObj!.fldSMTPCFG = $"{SmtpHost};{SmtpPort};{UseSSL};{StartTLS};{SmtpMail}";
+                EditObj!.fldSMTPCFG = new SmtpSettings { SmtpHost = SmtpHost, SmtpPort = SmtpPort, UseSSL = UseSSL, StartTLS = StartTLS, SmtpMail = SmtpMail }.ToString();
                 EditObj!.fldSMTPPWD = TEAEncryption.Encrypt(SmtpPwd!.ToUTF8());
                 EditObj!.fldMSAPPSECRET = null;
             }

@@ -1,6 +1,5 @@
 using System;
 using IxmeFen.Defines;
-using IxmeFen.Factory;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfControls;

@@ -1,5 +1,4 @@
 using IxmeFen.Defines;
-using IxmeFen.Factory;
 using IxmeFen.XamlControls;
 using IxmeFen.WpfControls;
 using IxmeFen.WpfFunc;

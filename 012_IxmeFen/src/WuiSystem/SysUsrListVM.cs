@@ -1,5 +1,4 @@
 using IxmeFen.Defines;
-using IxmeFen.Factory;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfControls;

@@ -9,6 +9,7 @@ using IxmeFen;
 using IxmeFen.List;
 using IxmeFen.Mvvm;
 using IxmeFen.Model;
+using IxmeFen.Objects;
 using IxmeFen.Query;
 using IxmeFen.Defines;
 using IxmeFen.Messaging;
@@ -28,7 +29,7 @@ namespace IxmeFen.WuiSystem
 			Init(editObj);
 
 			// A new or blank entry gets CHF as its currency by default.
-			if (EditObj.fldFCISO == ECurrency.Unknown)
+			if (EditObj.fldFCISO == ECurrency.None)
 				EditObj.fldFCISO = ECurrency.CHF;
 
 			m_updateAction = updateAction;
@@ -99,7 +100,7 @@ namespace IxmeFen.WuiSystem
 			{
 				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, ERecordFld.RecDEL, EFilterCriteria.IsEqual, false),
 				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, ERecordFld.RecINF, EFilterCriteria.IsEqual, true),
-				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, AdrPrsData.EField.fldAPPPRS, EFilterCriteria.IsEqual, EAppPrs.Admin)
+				QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, AdrPrsData.EField.vrtISADMIN, EFilterCriteria.IsEqual, true)
 			};
 		}
 

@@ -1,0 +1,52 @@
+using IxmeFen.GeoData;
+using IxmeFen.Model;
+using IxmeFen.WuiContact;
+using IxmeFen.WuiSystem;
+
+namespace IxmeFen.WuiContact.Tests;
+
+public class ContactTests
+{
+    static TaxTownLine[] Towns(string zip, string city, out TaxTownLine chosen) =>
+        TaxTownChoice.GetTaxTowns(2020, new AdrLocAssign { fldZIP = zip, fldCITY = city, fldREGION = "ZH" }, out chosen);
+
+    [Fact]
+    public void TaxTownOfTheHighestShareIsChosen()
+    {
+        var towns = Towns("8165", null, out var chosen);
+        Assert.Equal([98, 93, 99], towns.Select(t => t.ItemKey));
+        Assert.Equal(93, chosen.ItemKey);
+        Assert.Equal(45, chosen.PrcTown);
+
+        // a postcode the table lacks: the town of the canton by its name, as the one choice
+        towns = Towns("8611", "uster", out chosen);
+        Assert.Equal(198, Assert.Single(towns).ItemKey);
+        Assert.Same(towns[0], chosen);
+    }
+
+    [Fact]
+    public void PostcodeUnder1000FindsNoTown()
+    {
+        // 261 is Zürich's BFS number, and the city would match by name: no lookup under 1000
+        Assert.Empty(Towns("261", "Zürich", out var chosen));
+        Assert.Null(chosen);
+    }
+
+    [Fact]
+    public void MailSettingsReadBackInBothFormats()
+    {
+        var smtp = new SmtpSettings { SmtpHost = "mail.example.ch", SmtpPort = 587, UseSSL = false, StartTLS = true, SmtpMail = "lohn@example.ch" }.ToString();
+        Assert.Equal("mail.example.ch;587;False;True;lohn@example.ch", smtp);
+        var back = SmtpSettings.Parse(smtp);
+        Assert.False(back.IsMS365);
+        Assert.Equal(("mail.example.ch", 587, false, true, "lohn@example.ch"), (back.SmtpHost, back.SmtpPort, back.UseSSL, back.StartTLS, back.SmtpMail));
+
+        var ms365 = SmtpSettings.Parse(" tenant-1 ; app-2 ; lohn@example.ch ");
+        Assert.True(ms365.IsMS365);
+        Assert.Equal(("tenant-1", "app-2", "lohn@example.ch"), (ms365.MsTenant, ms365.MsAppId, ms365.SmtpMail));
+        Assert.Equal("tenant-1;app-2;lohn@example.ch", ms365.ToString());
+
+        Assert.Null(SmtpSettings.Parse("mail.example.ch;587;True;lohn@example.ch"));
+        Assert.Null(SmtpSettings.Parse(null));
+    }
+}
