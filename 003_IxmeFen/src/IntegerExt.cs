@@ -47,6 +47,6 @@ public static partial class IntegerExt {
     /// <summary>The first free record key among the keys in use; keys start at 1.</summary>
     public static int GetFirstValidKey(this int[] usedKeys) => usedKeys.GetFirstUnusedIndex();
 
-    /// <summary>Whether the value lies from min to max, both included.</summary>
-    public static bool IsBetween(this int value, int min, int max) => value >= min && value <= max;
+    /// <summary>The tax engine's name of IsWithin: min and max both included.</summary>
+    public static bool IsBetween(this int value, int min, int max) => value.IsWithin(min, max);
 }

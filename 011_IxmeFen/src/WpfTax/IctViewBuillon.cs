@@ -1,5 +1,3 @@
-using IxmeFen.Events;
-using IxmeFen.Mvvm;
 using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WpfTax;
@@ -8,26 +6,9 @@ namespace IxmeFen.WpfTax;
 /// ICT line view of precious metal (coins and bullion): the count and the tax value, in a foreign
 /// currency converted as the line's currency fields do it.
 /// </summary>
-public class IctViewBuillon : PropNotify, ITblEditView
+public class IctViewBuillon : IctViewAccount
 {
-  TLine_CHN_ICT m_ictLine;
-  public ITblLine Line { get { return m_ictLine; } }
-
-  public void Init(ITblLine tblLine)
-  {
-    m_ictLine = (TLine_CHN_ICT)tblLine;
-    m_ictLine.LoadCurrencyFields();
-    m_ictLine.GetColCell(ECol_CHN_ICT.ValCount);
-    ((INotifyValueChanged)m_ictLine.CellCurrency).ValueChanged.AddHandler(m_ictLine.OnCurrency_ValueChanged);
-    if (m_ictLine.IsForeign)
-      m_ictLine.InstallCurrencyHandler();
-  }
-
-  public void Shut()
-  {
-    ((INotifyValueChanged)m_ictLine.CellCurrency).ValueChanged.DelHandler(m_ictLine.OnCurrency_ValueChanged);
-    m_ictLine.RemoveCurrencyHandler();
-  }
+  public IctViewBuillon() : base(ECol_CHN_ICT.ValCount) { }
 
   /// <summary>The values taken over from the previous year count as entered again.</summary>
   internal void ClearIsForwarded()

@@ -330,9 +330,6 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
     }
 
     /// <summary>
-    /// Aktualisiert die Eigenschaft regelgemäß
-    /// </summary>
-    /// <summary>
     /// Sets the cell's value: checked against its range, told as "EditValue" (the cells that
     /// reference it and the table line follow), the data marked changed; with doSynchronize the
     /// edit text follows the value (the text path calls with false, having set the text itself).
@@ -351,6 +348,9 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
         }
     }
 
+    /// <summary>
+    /// Aktualisiert die Eigenschaft regelgemäß
+    /// </summary>
     private void ApplyEditText(string oldValue, string newValue, bool doSynchronize)
     {
         IxmeFen.Value.IVal iVal = null;

@@ -175,7 +175,7 @@ namespace IxmeFen.WuiSystem
             }
             else
             {
-                // The order here must match the five-entry parse in InjectVMData.
+                // SmtpSettings writes the five entries in the order its Parse reads them.
                 EditObj!.fldSMTPCFG = new SmtpSettings { SmtpHost = SmtpHost, SmtpPort = SmtpPort, UseSSL = UseSSL, StartTLS = StartTLS, SmtpMail = SmtpMail }.ToString();
                 EditObj!.fldSMTPPWD = TEAEncryption.Encrypt(SmtpPwd!.ToUTF8());
                 EditObj!.fldMSAPPSECRET = null;
