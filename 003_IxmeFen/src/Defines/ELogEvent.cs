@@ -12,6 +12,6 @@ namespace IxmeFen.Defines
         Debug = 4,
         Trace = 5,
         // the name the app server uses
-        Verbose = Trace,
+        Verbose = Trace, Message = Info,
     }
 }

@@ -21,6 +21,7 @@ public partial interface IObjQuery
 public interface IObjResult
 {
     EObjView ObjView { get; }
+    IObjInfo ObjInfo { get; }
     bool IsCatalog { get; }
     IObjQuery GetObjCatalog();
     IObjList GetCatalogList();
@@ -71,6 +72,7 @@ public class ObjResult : IObjResult
     public static IObjQuery CreateObjQuery(Type objType) => new ObjQuery(Guid.NewGuid(), false);
 
     public EObjView ObjView { get; private set; }
+    public IObjInfo ObjInfo => m_objInfo;
     public bool IsCatalog => m_objInfo?.IsCatalog ?? false;
 
     public IObjQuery GetObjCatalog()

@@ -9,8 +9,8 @@ using IxmeFen.Service;
 namespace IxmeFen.Data
 {
     /// <summary>
-    /// The data stores' work on behalf of the server commands. Here: the user check of a login,
-    /// against the user records (SysUsrData) that the server holds for the store.
+    /// The data stores' work on behalf of the server commands: the user check of a login, against
+    /// the user records (SysUsrData) of the store, which is loaded first.
     /// </summary>
     public partial class DataStoreMgr
     {
@@ -22,6 +22,7 @@ namespace IxmeFen.Data
         /// <summary>The user whose key is the name and whose password (hash) is the one given, else null.</summary>
         public SysUsrData AuthenticateUser(Guid storeId, string username, byte[] password)
         {
+            EnsureDataStore(Guid.Empty, storeId);
             IObjList usrList = m_appService.ObjStorage.GetStore(storeId).GetObjList(new EObjView(EObjEnum.SysUsrData, 0));
             SysUsrData usrData = usrList.GetObjDataByIndex(SysUsrData.EField.fldKEY, nameof(SysUsrData.fldKEY), username) as SysUsrData;
             if (usrData?.fldPASS?.Length > 0 && password != null && usrData.fldPASS.SequenceEqual(password))

@@ -19,6 +19,7 @@ namespace IxmeFen.Service
         SmsMsgServer SmsMsgServer { get; }
         ObjStorage ObjStorage { get; }
         StoreList StoreList { get; }
+        RawStorage RawStorage { get; }
         LoginList LoginList { get; }
         DataStoreMgr DataStoreMgr { get; }
 

@@ -1,8 +1,7 @@
 namespace IxmeFen.Store
 {
     /// <summary>
-    /// The data stores' files (the server is a data store where isDataStore is set). Only what the
-    /// start needs is here: the files themselves are the data store's own issue.
+    /// The data stores' files (the server is a data store where isDataStore is set).
     /// </summary>
     public partial class RawStorage
     {

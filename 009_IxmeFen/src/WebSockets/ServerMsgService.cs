@@ -60,11 +60,9 @@ namespace IxmeFen.WebSockets
                     serverCmd = new ServerCmdStore();
                     break;
 
-#if SERVER_CMD_ENTITY // ServerCmdEntity builds with the data store (its own issue)
                 case EMsgScope.Entity:
                     serverCmd = new ServerCmdEntity();
                     break;
-#endif
             }
             try
             {

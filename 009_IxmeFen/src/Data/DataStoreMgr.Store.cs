@@ -1,0 +1,165 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+
+using IxmeFen.Defines;
+using IxmeFen.Logging;
+using IxmeFen.Model;
+using IxmeFen.Objects;
+using IxmeFen.Store;
+
+namespace IxmeFen.Data
+{
+    /// <summary>
+    /// The store's records, images and documents on disk (RawStorage): the catalogs are loaded
+    /// into the server's ObjStore once; records of the other types are read when asked for.
+    /// </summary>
+    public partial class DataStoreMgr
+    {
+        private ObjStorage ObjStorage => m_appService.ObjStorage;
+        private RawStorage RawStorage => m_appService.RawStorage;
+
+        /// <summary>
+        /// Loads the store's catalogs (each catalog type's first view, empty where it has no
+        /// file yet); false when the store is not in the store list.
+        /// </summary>
+        public bool EnsureDataStore(Guid msgGuid, Guid storeId)
+        {
+            ObjStore objStore = ObjStorage.GetStore(storeId);
+            if (!objStore.BeginStoreLoad())
+            {
+                objStore.WaitForStoreReady().Wait();
+                return objStore.IsLoaded;
+            }
+            bool isLoaded = false;
+            try
+            {
+                var catalogs = RawStorage.OpenStorage(storeId);
+                if (catalogs != null)
+                {
+                    foreach (EObjEnum objEnum in Enum.GetValues<EObjEnum>().Distinct())
+                        if (ObjInfoMgr.Current.GetObjInfo(objEnum) is IObjInfo objInfo && objInfo.IsCatalog && objInfo.ObjEnum == objEnum)
+                            catalogs.TryAdd(new EObjView(objEnum), []);
+                    foreach (var catalog in catalogs)
+                        objStore.GetObjList(catalog.Key).InitDataList(catalog.Value);
+                    isLoaded = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                IxmeFenEventLog.Current.WriteLine(ELogEvent.Error, $"DataStoreMgr.EnsureDataStore {storeId:N} {ex.GetDescription()}");
+            }
+            finally
+            {
+                objStore.EndStoreLoad(isLoaded);
+            }
+            if (!isLoaded)
+                IxmeFenEventLog.Current.WriteLine(ELogEvent.Error, $"DataStoreMgr.EnsureDataStore {storeId:N} not in the store list");
+            return isLoaded;
+        }
+
+        public IObjData LoadRecord(Guid storeId, EObjView objView, int recKey, Guid recGuid) => RawStorage.ReadRecord(storeId, objView, recKey, recGuid);
+
+        /// <summary>The records of the view with the ids given, else those of the owner's key.</summary>
+        public IObjData[] LoadRecords(Guid storeId, EObjView objView, int recOwner, string[] recGuids = null) =>
+            RawStorage.ReadRecords(storeId, objView).Where(x => recGuids != null ? recGuids.Contains(x.RecGUID.ToString("N")) : x.RecKEY == recOwner).ToArray();
+
+        /// <summary>Writes the record; a catalog view met for the first time is loaded with it.</summary>
+        public bool PersistRecord(Guid storeId, IObjData objData)
+        {
+            if (!RawStorage.WriteRecord(storeId, objData))
+                return false;
+            IObjList catalog = objData.ObjInfo.IsCatalog ? ObjStorage.GetStore(storeId).GetObjList(objData.ObjView) : null;
+            if (catalog?.IsLoaded == false)
+                catalog.InitDataList(RawStorage.ReadRecords(storeId, objData.ObjView));
+            return true;
+        }
+
+        public bool RemoveRecord(Guid storeId, IObjData objData) => RawStorage.DeleteRecord(storeId, objData);
+
+        /// <summary>Images are kept TEA-encrypted with the image store key.</summary>
+        public bool PersistImage(Guid storeId, ObjImage objImage) =>
+            RawStorage.WriteBlob(storeId, "IMG", objImage.RecGUID.ToString("N"), ObjImage.EncryptImage(objImage.RecVALUE));
+
+        public bool RemoveImage(Guid storeId, ObjImage objImage) => RawStorage.WriteBlob(storeId, "IMG", objImage.RecGUID.ToString("N"), null);
+
+        public ObjImage LoadImage(Guid storeId, Guid imgGuid)
+        {
+            byte[] rawBytes = RawStorage.ReadBlob(storeId, "IMG", imgGuid.ToString("N"));
+            return rawBytes == null ? null : new ObjImage(imgGuid, ObjImage.DecryptImage(rawBytes));
+        }
+
+        public bool PersistDocument(Guid storeId, Guid ownGuid, Guid docGuid, byte[] rawBytes) =>
+            rawBytes != null && RawStorage.WriteBlob(storeId, "DOC/" + ownGuid.ToString("N"), docGuid.ToString("N"), rawBytes);
+
+        public byte[] LoadDocument(Guid storeId, Guid ownGuid, Guid docGuid) => RawStorage.ReadBlob(storeId, "DOC/" + ownGuid.ToString("N"), docGuid.ToString("N"));
+
+        public bool RemoveDocument(Guid storeId, Guid ownGuid, Guid docGuid) => RawStorage.WriteBlob(storeId, "DOC/" + ownGuid.ToString("N"), docGuid.ToString("N"), null);
+
+        /// <summary>
+        /// The defaults of a new store: its administrator ("adm", the password hash given).
+        /// 0, else 1 when the store can't be loaded, 2 when the user can't be written.
+        /// </summary>
+        public int CreateDefaultsSystem(Guid msgGuid, Guid storeId, byte[] adminPwd)
+        {
+            if (!EnsureDataStore(msgGuid, storeId))
+                return 1;
+            var usrInfo = ObjInfoMgr.Current.GetObjInfo(EObjEnum.SysUsrData);
+            if (ObjStorage.GetStore(storeId).GetObjList(new EObjView(EObjEnum.SysUsrData)).GetObjDataByIndex(SysUsrData.EField.fldKEY, nameof(SysUsrData.fldKEY), "adm") != null)
+                return 0;
+            var usrData = (SysUsrData)usrInfo.CreateNewObjData(storeId, 0);
+            usrData.fldKEY = "adm";
+            usrData.fldPASS = adminPwd;
+            return PersistChange(msgGuid, storeId, usrData) ? 0 : 2;
+        }
+
+        /// <summary>The contact module has no default records in the parts: the store is only loaded.</summary>
+        public void CreateDefaultsContact(Guid msgGuid, Guid storeId) => EnsureDataStore(msgGuid, storeId);
+
+        /// <summary>
+        /// The salary system record (SalSysData) of the year, where the store holds a salary licence
+        /// of the year (SysLicData); without one the defaults are refused.
+        /// </summary>
+        public bool CreateDefaultsSalary(Guid msgGuid, Guid storeId, int salYear)
+        {
+            IObjList sysList = ObjStorage.GetStore(storeId).GetObjList(new EObjView(EObjEnum.SalSysData));
+            if (!HasValidLicense(storeId, ELicModule.Salary, salYear))
+            {
+                IxmeFenEventLog.Current.WriteLine(ELogEvent.Warn, $"DataStoreMgr.CreateDefaultsSalary {salYear}: no salary licence");
+                return false;
+            }
+            if (sysList.GetObjDataItems<SalSysData>(true).Any(x => x.fldYEAR == salYear))
+                return true;
+            var sysData = (SalSysData)ObjInfoMgr.Current.GetObjInfo(EObjEnum.SalSysData).CreateNewObjData(storeId, 0);
+            sysData.fldYEAR = salYear;
+            return PersistChange(msgGuid, storeId, sysData);
+        }
+
+        /// <summary>
+        /// The licence records of the store are read; the licence server that updates them is not
+        /// in the parts (no setting names it), so nothing is updated and the valid modules are logged.
+        /// </summary>
+        public Task CheckLicenseUpdate(Guid msgGuid, Guid storeId)
+        {
+            int curYear = DateTime.Now.Year;
+            var validModules = new[] { ELicModule.Taxation, ELicModule.Salary }.Where(x => HasValidLicense(storeId, x, curYear)).ToArray();
+            IxmeFenEventLog.Current.WriteLine(ELogEvent.Info, $"DataStoreMgr.CheckLicenseUpdate {storeId:N}: {(validModules.Length == 0 ? "no licence" : string.Join(",", validModules))}");
+            return Task.CompletedTask;
+        }
+
+        /// <summary>A licence record of the module and year whose valid days (from the year's start) have not passed.</summary>
+        private bool HasValidLicense(Guid storeId, ELicModule licModule, int licYear) =>
+            ObjStorage.GetStore(storeId).GetObjList(new EObjView(EObjEnum.SysLicData)).GetObjDataItems<SysLicData>(true)
+                .Any(x => x.fldMODULE == licModule && x.fldYEAR == licYear && new DateOnly(licYear, 1, 1).AddDays(x.fldVALIDDAYS) > DateOnly.FromDateTime(DateTime.Now));
+
+        /// <summary>Writes the record and hands it to the view's queries (the catalog's change goes out with the message).</summary>
+        private bool PersistChange(Guid msgGuid, Guid storeId, IObjData objData)
+        {
+            if (!PersistRecord(storeId, objData))
+                return false;
+            foreach (IObjQuery objQuery in ObjStorage.GetStore(storeId).EnsureObjResult(objData.ObjView).GetAllQueries())
+                objQuery.PersistItem(msgGuid, objData, Guid.Empty, false);
+            return true;
+        }
+    }
+}
