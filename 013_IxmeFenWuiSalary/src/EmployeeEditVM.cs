@@ -203,9 +203,9 @@ namespace IxmeFen.WuiSalary
             SetFamPerson();
             await SetSalPerson();
 
-            // The employer record is the one entry flagged EAppPrs.Employer; it is null when none
+            // The employer record is the one entry flagged EAppPrs.UniqueSalaryCompany; it is null when none
             // exists, and only the LSE statement section receives it.
-            AdrEmployer = m_adrPrsList.GetObjDataByIndex(AdrPrsData.EField.fldAPPPRS, null, EAppPrs.Employer) as AdrPrsData;
+            AdrEmployer = m_adrPrsList.GetObjDataByIndex(AdrPrsData.EField.fldAPPPRS, null, EAppPrs.UniqueSalaryCompany) as AdrPrsData;
 
             // Picks the system salary row for the current salary year; null when no row for that
             // year exists.

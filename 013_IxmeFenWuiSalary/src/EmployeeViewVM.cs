@@ -15,7 +15,6 @@ using IxmeFen.Query;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
-using IxmeFen.Resources;
 using IxmeFen.WpfGridCtrl;
 using IxmeFen.XamlControls;
 using IxmeFen.XamlMvvm;
@@ -61,7 +60,7 @@ namespace IxmeFen.WuiSalary
 
         public EmployeeViewVM()
         {
-            GridQuery           = new GridQuery<Data.AdrPrsData>(amNoPaging: false);
+            GridQuery           = new GridQuery<Data.AdrPrsData>(flatResultOnly: false);
             EditViewModel       = new EmployeeEditVM();
 
             m_gridIsEnabled     = true;
@@ -102,10 +101,10 @@ namespace IxmeFen.WuiSalary
                 Globals.Salary.ValueChanged.AddHandler(OnGlobalsChanged);
 
                 // Initialize filter, identical with (adr) EmployeeList
-                GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISVOIDED,        false, EFilterCriteria.Is, false );
-                GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISSYSOBJ,        false, EFilterCriteria.Is, true );
-                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldSCOPE,    false, EFilterCriteria.Is, EAdrScope.Individual );
-                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldAPPPRS,    false, EFilterCriteria.Is, EAppPrs.None );
+                GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISVOIDED,        false, EFilterCriteria.Equals, false );
+                GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISSYSOBJ,        false, EFilterCriteria.Equals, true );
+                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldSCOPE,    false, EFilterCriteria.Equals, EAdrScope.Salary );
+                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldAPPPRS,    false, EFilterCriteria.Equals, EAppPrs.None );
 
                 ApplyUserFilters();
                 GridQuery.AttachData(adrPrsList);

@@ -130,10 +130,10 @@ public class SalRowDefBrowser_VM : VMChildWnd
                 // as the highest column used here.
                 if (vmData[1] is PerValEditVM<SalRowData>[] valEditVMs)
                 {
-                    RowValEditCount = valEditVMs[(int)ESalRowColumn.col_Count];
-                    RowValEditUnit = valEditVMs[(int)ESalRowColumn.col_Unit];
-                    RowValEditRate = valEditVMs[(int)ESalRowColumn.col_Rate];
-                    RowValEditValue = valEditVMs[(int)ESalRowColumn.col_Value];
+                    RowValEditCount = valEditVMs[(int)ESalRowColumn.Count];
+                    RowValEditUnit = valEditVMs[(int)ESalRowColumn.Unit];
+                    RowValEditRate = valEditVMs[(int)ESalRowColumn.Rate];
+                    RowValEditValue = valEditVMs[(int)ESalRowColumn.Value];
 
                     // Only runs once the editors are set, because EditObj may already have been
                     // injected from vmData[0] and CheckValEditLists needs both.

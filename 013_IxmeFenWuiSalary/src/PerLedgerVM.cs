@@ -2,7 +2,6 @@ using IxmeFen.Defines;
 using IxmeFen.Mvvm;
 using IxmeFen.XamlMvvm;
 using IxmeFen.Messaging;
-using IxmeFen.WpfReport;
 
 namespace IxmeFen.WuiSalary
 {

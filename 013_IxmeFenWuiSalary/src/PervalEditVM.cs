@@ -3,18 +3,12 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using IxmeFen.List;
 using IxmeFen.Model;
-using IxmeFen.Object;
 using IxmeFen.Objects;
-using IxmeFen.ElmList;
 using IxmeFen.XamlMvvm;
-using IxmeFen.Source.Elm;
-using IxmeFen.Source;
 using IxmeFen.Mvvm;
 using IxmeFen.Defines;
 using IxmeFen.Messaging;
-using IxmeFen.Object.Data;
 using IxmeFen.XamlControls;
-using IxmeFen.WuiElm;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -106,7 +100,7 @@ namespace IxmeFen.WuiSalary
 				entityRequest.AddEntityWrite(editObj, false);
 			}
 			if (setDirty)
-				entityRequest.AddQueryAction(EEntityCmdType.ADD_BATCH, editObj, salObjData, new int[] { (int)m_foreignKeyFld });
+				entityRequest.AddQueryAction(EEntityCmdType.AttChild, editObj, salObjData, new int[] { (int)m_foreignKeyFld });
 		}
 		#region Per Assignment Values
 

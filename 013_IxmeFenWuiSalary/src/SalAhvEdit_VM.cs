@@ -4,7 +4,6 @@ using System.Windows.Data;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using IxmeFen.Data;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
@@ -52,11 +51,11 @@ namespace IxmeFen.WuiSalary
                 // reports that setup is still needed.
                 object[] newFields =
                 {
-                    AdrPrsData.EField.PVAW, AdrPrsData.EField.SVNAME,
+                    AdrPrsData.EField.vrtDISPLAYNAME, AdrPrsData.EField.vrtADRLOC_CITY,
                 };
                 object[] addFields =
                 {
-                    SalAhvData.EField.FCPA, SalAhvData.EField.PCPA
+                    SalAhvData.EField.vrtADRPRS_NAME, SalAhvData.EField.vrtADRPRS_LOC1
                 };
                 await AdrPrsBinder.InitFields(0, newFields, addFields);
             }

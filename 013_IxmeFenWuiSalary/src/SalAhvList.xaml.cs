@@ -1,10 +1,7 @@
 using System.Windows;
-using IxmeFen.WpfWinds;
-using IxmeFen.WpfCustoms;
 using IxmeFen.WpfControls;
 using IxmeFen.XamlControls;
 
-using lcMnu = IxmeFen.XamlMenus.DxMenuData;
 using IxmeFen.Model;
 
 namespace IxmeFen.WuiSalary

@@ -7,11 +7,9 @@ using IxmeFen.Objects;
 using IxmeFen.XamlControls;
 using IxmeFen.WpfControls;
 
-using IxmeFen.Licensing;
 using IxmeFen.Messaging;
 using IxmeFen.Defines;
 using IxmeFen.Model;
-using IxmeFen.Mvvm.Interfaces;
 
 namespace IxmeFen.WuiSalary
 {

@@ -4,7 +4,6 @@ namespace IxmeFen.WuiSalary
 
     using IxmeFen.Mvvm;
     using IxmeFen.List;
-    using IxmeFen.Wui.Objects;
     using IxmeFen.Model;
     using IxmeFen.Defines;
 
@@ -75,15 +74,14 @@ namespace IxmeFen.WuiSalary
             bool _needInit = await base.InitVMDataAsync();
             if (_needInit)
             {
-                // Record fields passed to the address binder, next to the address fields ZIP code
-                // and place that it displays.
+                // Record fields that show the linked contact's name and place.
                 object[] showFields =
-                    [   SalBvgData.EField.fldSUBNUMBERS,
-                        SalBvgData.EField.fldCATEGORIES];
+                    [   SalBvgData.EField.vrtADRPRS_NAME,
+                        SalBvgData.EField.vrtADRPRS_LOC1];
 
                 object[] displayFields =
-                    [   AdrPrsData.EField.fldZIPCODE,
-                        AdrPrsData.EField.fldPLACE];
+                    [   AdrPrsData.EField.vrtDISPLAYNAME,
+                        AdrPrsData.EField.vrtADRLOC_CITY];
 
                 await AdrPrsBinder.InitFields(0, displayFields, showFields);
             }

@@ -1,6 +1,5 @@
 using IxmeFen.Defines;
 using IxmeFen.Model;
-using IxmeFen.Mvvm.Interfaces;
 using System.Windows.Controls;
 
 namespace IxmeFen.WuiSalary

@@ -79,7 +79,7 @@ namespace IxmeFen.WuiSalary
 		{
 			// The self-cost is indexed by equipment type and read from the Metiere column.
 			if (EditObj != null && m_sysSysData != null)
-				EditObj.vrtEQP_SELFCOST = m_sysSysData.fldEQP_SELFCOST.GetIndexValue((int)EditObj.fldSALEQPTYPE, ESalEqpSelfCost.Metiere);
+				EditObj.vrtEQP_SELFCOST = m_sysSysData.fldEQP_SELFCOST.GetIndexValue((int)EditObj.fldSALEQPTYPE, ESalEqpSelfCost.VehicleNormal);
 			else if (EditObj != null)
 				EditObj.vrtEQP_SELFCOST = 0;
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 
 using IxmeFen.Defines;
+using IxmeFen.Objects;
 
 using autMdl = IxmeFen.Model;
 

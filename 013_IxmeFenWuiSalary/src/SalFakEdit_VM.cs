@@ -4,7 +4,6 @@ namespace IxmeFen.WuiSalary
 
     using IxmeFen.Mvvm;
     using IxmeFen.List;
-    using IxmeFen.Wui.Objects;
     using IxmeFen.Model;
     using IxmeFen.Defines;
 
@@ -56,12 +55,12 @@ namespace IxmeFen.WuiSalary
             if (_needInit)
             {
                 object[] showFields =
-                    [   SalFakData.EField.fldSUBNUMBERS,
-                        SalFakData.EField.fldAGETABLES];
+                    [   SalFakData.EField.vrtADRPRS_NAME,
+                        SalFakData.EField.vrtADRPRS_LOC1];
 
                 object[] displayFields =
-                    [   AdrPrsData.EField.fldZIPCODE,
-                        AdrPrsData.EField.fldPLACE];
+                    [   AdrPrsData.EField.vrtDISPLAYNAME,
+                        AdrPrsData.EField.vrtADRLOC_CITY];
 
                 await AdrPrsBinder.InitFields(0, displayFields, showFields);
             }

@@ -105,25 +105,25 @@ namespace	IxmeFen.WuiSalary
 			{
 				switch(m_salFinMode)
 				{
-					case ESalFinMode.Departments :
+					case ESalFinMode.Department :
 					{
                         int? ret = curSalDptData?.RecKEY;
 						return ret ?? 0;
 					}
 						
-					case ESalFinMode.Groups	:
+					case ESalFinMode.Group	:
 					{
                         int? ret = curSalGrpData?.RecKEY;
 						return ret ?? 0;
 					}
 
-					case ESalFinMode.Units :
+					case ESalFinMode.Unit :
 					{
                         int? ret = curSalUntData?.RecKEY;
 						return ret ?? 0;
 					}
 
-					case ESalFinMode.Contact :
+					case ESalFinMode.Employee :
 					{
                         int? ret = curAdrPrsData?.RecKEY;
 						return ret ?? 0;
@@ -146,16 +146,16 @@ namespace	IxmeFen.WuiSalary
 				// refresh only when a target setter fires.
 				switch(m_salFinMode)
 				{
-					case ESalFinMode.Departments :
+					case ESalFinMode.Department :
 					   return curSalDptData?.vrtNAME;
 						
-					case ESalFinMode.Groups	:
+					case ESalFinMode.Group	:
 					    return curSalGrpData?.vrtNAME;
 
-					case ESalFinMode.Units :
+					case ESalFinMode.Unit :
 					    return curSalUntData?.vrtNAME;
 
-					case ESalFinMode.Contact :
+					case ESalFinMode.Employee :
 					    return curAdrPrsData?.vrtDISPLAYNAME;
 				}
 

@@ -4,7 +4,6 @@ namespace IxmeFen.WuiSalary
 
     using IxmeFen.Mvvm;
     using IxmeFen.List;
-    using IxmeFen.Wui.Objects;
     using IxmeFen.Model;
 
     /// <summary>
@@ -49,12 +48,12 @@ namespace IxmeFen.WuiSalary
                                                 canExec: (param) => CanCategoryDelCmd(param));
 
                 object[] showFields =
-                    [   SalKvgData.EField.fldRATE,
-                        SalKvgData.EField.fldCATEGORIES];
+                    [   SalKvgData.EField.vrtADRPRS_NAME,
+                        SalKvgData.EField.vrtADRPRS_LOC1];
 
                 object[] displayFields =
-                    [   AdrPrsData.EField.fldZIPCODE,
-                        AdrPrsData.EField.fldPLACE];
+                    [   AdrPrsData.EField.vrtDISPLAYNAME,
+                        AdrPrsData.EField.vrtADRLOC_CITY];
 
                 await AdrPrsBinder.InitFields(0, displayFields, showFields);
             }

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 
 using IxmeFen.Defines;
 using IxmeFen.Model;
-using IxmeFen.Mvvm.Interfaces;
 
 namespace IxmeFen.WuiSalary
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
-using IxmeFen.Mvvm.Interfaces;
 
 namespace IxmeFen.WuiSalary
 {

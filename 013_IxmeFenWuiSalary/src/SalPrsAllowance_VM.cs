@@ -43,7 +43,7 @@ public class FAKAssign_VM : ChoiceModel_VM<SalFakAssign>, ISalDateRange
       }
 
       //find FAK model
-      if ((m_salFakList != null) && (EditObj.keyFAK_MODEL != EAdm1CH.Unknown))
+      if ((m_salFakList != null) && (EditObj.keyFAK_MODEL != EAdm1CH.None))
       {
         // The FAK model is the first entry whose canton matches the assignment.
         m_salFakData = m_salFakList.Where<SalFakData>(itm => itm.fldCANTON == EditObj.keyFAK_MODEL)
@@ -142,7 +142,7 @@ public class FAKAssign_VM : ChoiceModel_VM<SalFakAssign>, ISalDateRange
     // periods empty.
     EFlgPeriod[] periods = new EFlgPeriod[(int)ESalFAK.ARRAYSIZE];
 
-    if ((vrtFAK_MODEL != EAdm1CH.Unknown) && (vrtSIB_ASSIGN != Guid.Empty) && (m_salFakData != null))
+    if ((vrtFAK_MODEL != EAdm1CH.None) && (vrtSIB_ASSIGN != Guid.Empty) && (m_salFakData != null))
     {
       // Clamps the assignment dates to the payroll year, e.g. 15 Mar prior year to 10 Jun becomes
       // 1 Jan to 10 Jun.

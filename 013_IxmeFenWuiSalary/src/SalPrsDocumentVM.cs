@@ -2,7 +2,6 @@ using IxmeFen.Objects;
 using IxmeFen.Defines;
 using IxmeFen.WpfControls;
 using IxmeFen.Model;
-using IxmeFen.Controls;
 using IxmeFen.Mvvm;
 using System.Windows;
 

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 
 namespace IxmeFen.WuiSalary
 {
-    public partial class SalPrsEmployment : UserControl, WpfControls.IDxMenuBoxCtrl
+    public partial class SalPrsEmployment : UserControl, IDxMenuBoxCtrl
     {
         /// <summary>
         /// Code-behind for the employment periods editor; the menu box contract comes from the

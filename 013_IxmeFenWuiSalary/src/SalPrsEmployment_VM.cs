@@ -155,7 +155,7 @@ namespace IxmeFen.WuiSalary
           EditObj.fldQST_TOWNID = m_vrtQST_AdrLocData.vrtTOWNID;
           // When the tax owner is not the residence town, the withholding tax model follows the
           // canton of the chosen town.
-          if (EditObj.fldQST_TAXOWNER != ESalQSTTaxCity.TownRes)
+          if (EditObj.fldQST_TAXOWNER != ESalQSTTaxCity.HomeResidence)
             EditObj.keyQST_MODEL = m_vrtQST_AdrLocData.fldREGION.ToEnum<EAdm1CH>();
         }
       }
@@ -186,7 +186,7 @@ namespace IxmeFen.WuiSalary
       }
       if (!isLocFound)
       {
-        vrtQST_AdrLocData.fldCOUNTRY = ECountry.Switzerland;
+        vrtQST_AdrLocData.fldCOUNTRY = ECountry.CH;
         vrtQST_AdrLocData.fldREGION = string.Empty;
         vrtQST_AdrLocData.fldZIP = string.Empty;
         vrtQST_AdrLocData.fldCITY = string.Empty;
@@ -341,7 +341,7 @@ namespace IxmeFen.WuiSalary
       UVZModel_VM? uvzData = null;
       KVGModel_VM? kvgData = null;
       BVGModel_VM? bvgData = null;
-      if (objModel.fldAHV_CODE == ESalAHVAssign.AHVWithoutSal)
+      if (objModel.fldAHV_CODE == ESalAHVAssign.None)
       {
         // A new period starts the day after the last one ends, e.g. last end 31.03 gives start
         // 01.04; the last period is expected to have an end date, which CanItemOBJNewCmd enforces.

@@ -203,7 +203,7 @@ namespace IxmeFen.WuiSalary
 
         // Rows are added in period order, so list position matches period index and the one-based
         // selection.
-        for( EPeriod period = EPeriod._Period01; period <= EPeriod._Period12; period++ )
+        for( EPeriod period = EPeriod.Jan; period <= EPeriod.Dec; period++ )
         { // items created in order added to list
           PERPeriodVal assignVM = new PERPeriodVal(SalPrsData, period);
           // Period n maps to flag bit n, for example period 3 gives 1 << 3 = 8; months whose bit
@@ -219,7 +219,7 @@ namespace IxmeFen.WuiSalary
       // twice.
       if( PERAssign_Multi == null )
       {
-        PERAssign_Multi = new PERPeriodVal(null, EPeriod._Undefined);
+        PERAssign_Multi = new PERPeriodVal(null, EPeriod.None);
         PERAssign_Multi.PropChanged.AddHandler( OnAssign_Multi_PropertyChanged );
       }
 

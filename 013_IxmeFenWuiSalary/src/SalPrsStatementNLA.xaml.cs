@@ -1,6 +1,6 @@
 namespace IxmeFen.WuiSalary;
 
-public partial class SalPrsStatementNLA : System.Windows.Controls.UserControl, WpfControls.IDxMenuBoxCtrl
+public partial class SalPrsStatementNLA : System.Windows.Controls.UserControl, IDxMenuBoxCtrl
 {
 	/// <summary>
 	/// Empty layout root filled through the menu box control contract.

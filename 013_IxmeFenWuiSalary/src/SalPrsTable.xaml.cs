@@ -8,7 +8,6 @@ using IxmeFen.Defines;
 using IxmeFen.Objects;
 using IxmeFen.Client;
 using IxmeFen.Mvvm;
-using IxmeFen.Vollib;
 
 namespace IxmeFen.WuiSalary;
 

@@ -36,8 +36,8 @@ namespace IxmeFen.WuiSalary
       if (_needInit) {
         // The two key arrays pair up by position: PC maps to ADDR_PC and CITY to ADDR_CITY, so
         // order must match.
-        object[] _keyADRPRS = new object[] { AdrPrsData.EField.PC, AdrPrsData.EField.CITY };
-        object[] _thisKEYADRPRS = new object[] { SalQstData.EField.ADDR_PC, SalQstData.EField.ADDR_CITY };
+        object[] _keyADRPRS = new object[] { AdrPrsData.EField.vrtDISPLAYNAME, AdrPrsData.EField.vrtADRLOC_CITY };
+        object[] _thisKEYADRPRS = new object[] { SalQstData.EField.vrtADRPRS_NAME, SalQstData.EField.vrtADRPRS_LOC1 };
         await AdrPrsBinder.InitFields(idxKeyAdr: 0, newKeyAdr: _keyADRPRS, newThisKeyAdr: _thisKEYADRPRS);
         }
       return _needInit;

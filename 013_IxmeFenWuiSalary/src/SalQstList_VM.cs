@@ -18,7 +18,7 @@ namespace IxmeFen.WuiSalary {
 
       // The code table is built once per view model, in this fixed order.
       ListQSTCode.BeginUpdate(false);
-      foreach (ESalQSTCode _entry in new ESalQSTCode[] { ESalQSTCode.BFCAR, ESalQSTCode.BFHOU, ESalQSTCode.BFTRK, ESalQSTCode.FTCAR, ESalQSTCode.FTHOU, ESalQSTCode.FTTRK, ESalQSTCode.S2CAR, ESalQSTCode.SCCAR, ESalQSTCode.SCHOU, ESalQSTCode.SCTRK, ESalQSTCode.SCVAP, ESalQSTCode.SCVAR })
+      foreach (ESalQSTCode _entry in new ESalQSTCode[] { ESalQSTCode.A, ESalQSTCode.B, ESalQSTCode.C, ESalQSTCode.D, ESalQSTCode.E, ESalQSTCode.F, ESalQSTCode.H, ESalQSTCode.L, ESalQSTCode.M, ESalQSTCode.N, ESalQSTCode.O, ESalQSTCode.P })
         ListQSTCode.Add(new QSTCodeTable(_entry));
       ListQSTCode.EndUpdate();
       }

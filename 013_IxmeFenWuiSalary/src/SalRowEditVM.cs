@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.ComponentModel;
 
 using IxmeFen.Mvvm;
-using IxmeFen.Collect;
 using IxmeFen.Events;
 
 using IxmeFen.Messaging;
@@ -19,8 +18,6 @@ using IxmeFen.Client;
 using IxmeFen.XamlControls;
 using IxmeFen.Async;
 
-using ErrorMsg = IxmeFen.Errors.Msg;
-using ErrorMsgBox = IxmeFen.XamlControls.MsgBox;
 
 namespace IxmeFen.WuiSalary
 {
@@ -199,7 +196,7 @@ namespace IxmeFen.WuiSalary
                     EditObj.fldCOUNT_VALTYPE,
                     EditObj.fldCOUNT_TBLTYPE,
                     EditObj.fldCOUNT_TBLFILTER,
-                    ESalTblSearchCount.NONE,
+                    ESalTblSearchCount.None,
                     EditObj.fldCOUNT_TBLSEARCH,
                     EditObj.fldCOUNT_SUMTOTAL,
                     EditObj.fldCOUNT_USRTOTAL,
@@ -227,7 +224,7 @@ namespace IxmeFen.WuiSalary
                     EditObj.fldUNIT_TBLTYPE,
                     EditObj.fldUNIT_TBLFILTER,
                     EditObj.fldUNIT_TBLSEARCH,
-                    ESalTblSearchUnit.NONE,
+                    ESalTblSearchUnit.None,
                     EditObj.fldUNIT_SUMTOTAL,
                     EditObj.fldUNIT_USRTOTAL,
                     EditObj.fldUNIT_VARIABLE,
@@ -253,8 +250,8 @@ namespace IxmeFen.WuiSalary
                     EditObj.fldRATE_VALTYPE,
                     EditObj.fldRATE_TBLTYPE,
                     EditObj.fldRATE_TBLFILTER,
-                    ESalTblSearchCount.NONE,
-                    ESalTblSearchUnit.NONE,
+                    ESalTblSearchCount.None,
+                    ESalTblSearchUnit.None,
                     EditObj.fldRATE_SUMTOTAL,
                     EditObj.fldRATE_USRTOTAL,
                     EditObj.fldRATE_VARIABLE,
@@ -276,12 +273,12 @@ namespace IxmeFen.WuiSalary
 
                 return getDefDisplay(
                     EditObj.fldVALUE_MODE,
-                    ESalEntryScale.NONE,
+                    ESalEntryScale.One,
                     EditObj.fldVALUE_VALTYPE,
                     EditObj.fldVALUE_TBLTYPE,
                     EditObj.fldVALUE_TBLFILTER,
-                    ESalTblSearchCount.NONE,
-                    ESalTblSearchUnit.NONE,
+                    ESalTblSearchCount.None,
+                    ESalTblSearchUnit.None,
                     EditObj.fldVALUE_SUMTOTAL,
                     EditObj.fldVALUE_USRTOTAL,
                     EditObj.fldVALUE_VARIABLE,
@@ -311,20 +308,20 @@ namespace IxmeFen.WuiSalary
             String sMode = ResText.Current.GetTxtEnum(fldEntryMode);
             string sScale = fldEntryScale switch
             {
-                ESalEntryScale.PROZENT => "(%)",
-                ESalEntryScale.PROMILLE => "(‰)",
+                ESalEntryScale.Hundred => "(%)",
+                ESalEntryScale.Thousand => "(‰)",
                 _ => ""
             };
             string sField = String.Empty;
             switch (fldEntryMode)
             {
-                case ESalEntryMode.WERT:
+                case ESalEntryMode.ValueFix:
                     sField = rowValEdit.vrtDISPLAY;
                     break;
-                case ESalEntryMode.SPEZIFIKATION:
+                case ESalEntryMode.ValuePrs:
                     sField = ResText.Current.GetTxtEnum(fldValType);
                     break;
-                case ESalEntryMode.TABELLE:
+                case ESalEntryMode.ValueTbl:
                     var sType = ResText.Current.GetTxtEnum(fldTblType);
                     // Shown when the table lookup is filtered by the salary row.
                     var sFilter = fldTblFilter ? "=Lohnart" : "";
@@ -332,19 +329,19 @@ namespace IxmeFen.WuiSalary
                     string? sPart2 = null;
                     // Search parts are added only above NONE; each caller passes NONE for the
                     // search that does not apply to its column.
-                    if (fldTblSearchCount > ESalTblSearchCount.NONE)
+                    if (fldTblSearchCount > ESalTblSearchCount.None)
                         sPart1 = ResText.Current.GetTxtEnum(fldTblSearchCount);
-                    if (fldTblSearchUnit > ESalTblSearchUnit.NONE)
+                    if (fldTblSearchUnit > ESalTblSearchUnit.None)
                         sPart2 = ResText.Current.GetTxtEnum(fldTblSearchUnit);
                     sField = $"{sType} {sFilter} {sPart1}{sPart2}";
                     break;
-                case ESalEntryMode.SUMTOTALS:
+                case ESalEntryMode.SalTotal:
                     sField = ResText.Current.GetTxtEnum(fldSumTotal);
                     break;
-                case ESalEntryMode.USRTOTALS:
+                case ESalEntryMode.UsrTotal:
                     sField = ResText.Current.GetTxtEnum(fldUsrTotal);
                     break;
-                case ESalEntryMode.VARIABLE:
+                case ESalEntryMode.Variable:
                     sField = ResText.Current.GetTxtEnum(fldVariable);
                     break;
             }
@@ -447,13 +444,13 @@ namespace IxmeFen.WuiSalary
             switch (foreignKeyField as SalRowData.EField?)
             {
                 case SalRowData.EField.keyCOUNT_SALVAL:
-                    return EditObj?.fldCOUNT_MODE == ESalEntryMode.WERT;
+                    return EditObj?.fldCOUNT_MODE == ESalEntryMode.ValueFix;
                 case SalRowData.EField.keyUNIT_SALVAL:
-                    return EditObj?.fldUNIT_MODE == ESalEntryMode.WERT;
+                    return EditObj?.fldUNIT_MODE == ESalEntryMode.ValueFix;
                 case SalRowData.EField.keyRATE_SALVAL:
-                    return EditObj?.fldRATE_MODE == ESalEntryMode.WERT;
+                    return EditObj?.fldRATE_MODE == ESalEntryMode.ValueFix;
                 case SalRowData.EField.keyVALUE_SALVAL:
-                    return EditObj?.fldVALUE_MODE == ESalEntryMode.WERT;
+                    return EditObj?.fldVALUE_MODE == ESalEntryMode.ValueFix;
                 default:
                     return false;
             }

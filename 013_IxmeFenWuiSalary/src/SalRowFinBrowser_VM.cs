@@ -218,7 +218,7 @@ namespace IxmeFen.WuiSalary
             this.GRPModel_List.FillObjList(m_salGrpList.ObjView.ObjEnum, false, m_salGrpList, x => x.vrtNAME, null);
             this.UNTModel_List.FillObjList(m_salUntList.ObjView.ObjEnum, false, m_salUntList, x => x.vrtNAME, null);
             // Only persons with the Employee scope flag can be chosen as funding targets.
-            this.PRSModel_List.FillObjList(m_adrPrsList.ObjView.ObjEnum, false, m_adrPrsList, x => x.vrtDISPLAYNAME, x => x.fldSCOPE.IsAnyFlagOf(EAdrScope.Employee));
+            this.PRSModel_List.FillObjList(m_adrPrsList.ObjView.ObjEnum, false, m_adrPrsList, x => x.vrtDISPLAYNAME, x => x.fldSCOPE.IsAnyFlagOf(EAdrScope.Salary));
 
             // The three row arrays must be non-empty and of equal length to be read as a split.
             // Otherwise a single new Organization entry is shown.
@@ -238,7 +238,7 @@ namespace IxmeFen.WuiSalary
                             case ESalFinMode.Department: vm.curSalDptData = m_salDptList.GetObjDataByKey<SalDptData>(key); break;
                             case ESalFinMode.Group: vm.curSalGrpData = m_salGrpList.GetObjDataByKey<SalGrpData>(key); break;
                             case ESalFinMode.Unit: vm.curSalUntData = m_salUntList.GetObjDataByKey<SalUntData>(key); break;
-                            case ESalFinMode.Person: vm.curAdrPrsData = m_adrPrsList.GetObjDataByKey<AdrPrsData>(key); break;
+                            case ESalFinMode.Employee: vm.curAdrPrsData = m_adrPrsList.GetObjDataByKey<AdrPrsData>(key); break;
                         }
                         this.FINModel_List.Add(vm);
                     }
@@ -248,7 +248,7 @@ namespace IxmeFen.WuiSalary
             else
             {
                 var _salFinData = AppClient.Current.CreateObjItem<SalFinData>(Globals.Salary.SalaryYear); _salFinData.FinalizeObjInit();
-                var vm = new SalFinEditVM(); vm.Init(ESalFinMode.Organization, _salFinData, 0);
+                var vm = new SalFinEditVM(); vm.Init(ESalFinMode.Company, _salFinData, 0);
                 this.FINModel_List.Add(vm);
             }
 
@@ -349,7 +349,7 @@ namespace IxmeFen.WuiSalary
                 entityRequest.AddIntegerArray(eoSALROW, _recguid, (int)SalRowData.EField.arrFINMODE, vk2.ToArray());
                 entityRequest.AddIntegerArray(eoSALROW, _recguid, (int)SalRowData.EField.arrFINKEYS, vk1.ToArray());
 
-                entityRequest.AddSingletonArray(eoSALFIN, vk3.ToArray(), eoSALROW, _recguid, (int)SalFinData.EField.arrROWSUMS, (int)SalRowData.EField.arrSALFINS);
+                entityRequest.AddSingletonArray(eoSALFIN, vk3.ToArray(), eoSALROW, _recguid, (int)SalFinData.EField.arrOWNERS, (int)SalRowData.EField.arrSALFINS);
             }
         }
 
@@ -376,7 +376,7 @@ namespace IxmeFen.WuiSalary
 
             // Organization mode is not reused for a new entry; Department is used instead, also
             // when nothing is selected.
-            var vmMode = FINModel_Selected?.SalFinMode ?? ESalFinMode.Department; vmMode = vmMode == ESalFinMode.Organization ? ESalFinMode.Department : vmMode;
+            var vmMode = FINModel_Selected?.SalFinMode ?? ESalFinMode.Department; vmMode = vmMode == ESalFinMode.Company ? ESalFinMode.Department : vmMode;
             // OrderNo equal to the current count appends the entry at the end of the order.
             var vm = new SalFinEditVM(); vm.Init(vmMode, _salFinData, this.FINModel_List.Count);
 

@@ -1,15 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using IxmeFen.Collect;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
 using IxmeFen.XamlControls;
 using IxmeFen.WpfControls;
 
 using IxmeFen.Localizer;
-using ErrorMsg = IxmeFen.Errors.Msg;
-using ErrorMsgBox = IxmeFen.XamlControls.MsgBox;
 using IxmeFen.Defines;
 
 namespace IxmeFen.WuiSalary

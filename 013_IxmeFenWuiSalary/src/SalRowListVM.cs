@@ -4,7 +4,6 @@ using System.Linq;
 
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
-using IxmeFen.Collect;
 using IxmeFen.Messaging;
 
 using IxmeFen.Localizer;
@@ -13,8 +12,6 @@ using IxmeFen.Client;
 
 using IxmeFen.Model;
 
-using ErrorMsg = IxmeFen.Errors.Msg;
-using ErrorMsgBox = IxmeFen.XamlControls.MsgBox;
 
 namespace IxmeFen.WuiSalary
 {

@@ -1,5 +1,4 @@
 using	IxmeFen.Defines;
-using	IxmeFen.Host;
 using	IxmeFen.Mvvm;
 using	IxmeFen.XamlControls;
 using	IxmeFen.XamlMvvm;

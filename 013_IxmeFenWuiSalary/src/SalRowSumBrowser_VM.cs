@@ -9,7 +9,6 @@ using IxmeFen.List;
 
 using IxmeFen.Localizer;
 using IxmeFen.Defines;
-using IxmeFen.Collect;
 using IxmeFen.Events;
 
 using IxmeFen.Model;
@@ -17,8 +16,6 @@ using IxmeFen.Objects;
 using IxmeFen.Client;
 using IxmeFen.Messaging;
 
-using ErrorMsg = IxmeFen.Errors.Msg;
-using ErrorMsgBox = IxmeFen.XamlControls.MsgBox;
 
 namespace IxmeFen.WuiSalary
 {

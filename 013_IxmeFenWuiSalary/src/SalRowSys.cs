@@ -1,4 +1,3 @@
-using IxmeFen.Collect;
 using IxmeFen.Events;
 
 using IxmeFen.Mvvm;
@@ -32,7 +31,7 @@ namespace IxmeFen.WuiSalary
                 {
                     return m_salSysData.fldEQP_SELFCOST.GetIndexValue(index);
                 }
-                return ESalEqpSelfCost.KEINESELBT;
+                return ESalEqpSelfCost.None;
             }
             set
             {
@@ -71,7 +70,7 @@ namespace IxmeFen.WuiSalary
                 {
                     return m_salSysData.fldVAL_ENTRYSCALE.GetIndexValue(index);
                 }
-                return ESalEntryScale.NONE;
+                return ESalEntryScale.One;
             }
             set
             {

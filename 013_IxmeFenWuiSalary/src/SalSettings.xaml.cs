@@ -3,10 +3,8 @@ using System.Windows;
 using System.Linq;
 
 using IxmeFen.Localizer;
-using IxmeFen.Licensing;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
-using IxmeFen.Mvvm.Interfaces;
 using IxmeFen.Objects;
 using IxmeFen.Messaging;
 using IxmeFen.XamlControls;
@@ -16,7 +14,6 @@ using IxmeFen.Events;
 using System.Threading.Tasks;
 using System;
 using IxmeFen.Client;
-using IxmeFen.Model.Extensions;
 
 namespace IxmeFen.WuiSalary
 {

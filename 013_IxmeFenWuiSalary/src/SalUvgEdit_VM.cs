@@ -27,8 +27,8 @@ namespace IxmeFen.WuiSalary {
         // The list may be changed off the UI thread, so WPF binding is told to synchronize on this
         // lock.
         BindingOperations.EnableCollectionSynchronization(ListWorkUnits, m_lockListWorkUnits);
-        object[] _keyADRPRS = new object[] { AdrPrsData.EField.PC, AdrPrsData.EField.CITY };
-        object[] _thisKEYADRPRS = new object[] { SalUvgData.EField.ADDR_PC, SalUvgData.EField.ADDR_CITY };
+        object[] _keyADRPRS = new object[] { AdrPrsData.EField.vrtDISPLAYNAME, AdrPrsData.EField.vrtADRLOC_CITY };
+        object[] _thisKEYADRPRS = new object[] { SalUvgData.EField.vrtADRPRS_NAME, SalUvgData.EField.vrtADRPRS_LOC1 };
         await AdrPrsBinder.InitFields(idxKeyAdr: 0, newKeyAdr: _keyADRPRS, newThisKeyAdr: _thisKEYADRPRS);
         }
       return _needInit;
@@ -49,10 +49,10 @@ namespace IxmeFen.WuiSalary {
           }
         else {
           // Initialize with some.
-          ListWorkUnits.Add(new UVGWorkUnit(chrCode: 'A') { IsUsed = true });
+          ListWorkUnits.Add(new UVGWorkUnit(part: 'A') { IsUsed = true });
           for (int i = 1; i < 26; ++i) {
             // The code is i + 65, so i = 1 gives 'B' and i = 25 gives 'Z'.
-            ListWorkUnits.Add(new UVGWorkUnit(chrCode: (char)(i + 65)));
+            ListWorkUnits.Add(new UVGWorkUnit(part: (char)(i + 65)));
             }
           }
         }

@@ -35,8 +35,8 @@ namespace IxmeFen.WuiSalary
       if (_needInit) {
         // Binding synchronizes on this lock so the list may be changed off the UI thread.
         BindingOperations.EnableCollectionSynchronization(ListCategories, m_lockListCategories);
-        object[] _keyADRPRS = new object[] { AdrPrsData.EField.PC, AdrPrsData.EField.CITY };
-        object[] _thisKEYADRPRS = new object[] { SalUvzData.EField.ADDR_PC, SalUvzData.EField.ADDR_CITY };
+        object[] _keyADRPRS = new object[] { AdrPrsData.EField.vrtDISPLAYNAME, AdrPrsData.EField.vrtADRLOC_CITY };
+        object[] _thisKEYADRPRS = new object[] { SalUvzData.EField.vrtADRPRS_NAME, SalUvzData.EField.vrtADRPRS_LOC1 };
         await AdrPrsBinder.InitFields(idxKeyAdr: 0, newKeyAdr: _keyADRPRS, newThisKeyAdr: _thisKEYADRPRS);
         }
       return _needInit;

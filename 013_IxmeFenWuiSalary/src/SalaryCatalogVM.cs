@@ -3,9 +3,7 @@ using IxmeFen.XamlLinks;
 using IxmeFen.List;
 using System.Runtime.CompilerServices;
 using IxmeFen.Defines;
-using IxmeFen.Properties;
 using Microsoft.VisualBasic;
-using static IxmeFen.XamlLinks.BrowserLinks;
 using System.Text.Json;
 using System.Xaml;
 using System.Text.Json.Serialization;
@@ -81,14 +79,14 @@ namespace IxmeFen.WuiSalary
             pageGrp = this.NewPageGrp("txt_RowDef");
                 // All row definition items open the same part; only the row type argument tells
                 // them apart, so a new row type needs its own enum value here.
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Einkünfte",            LinksSalary.PartSalaryRow,ESalRowType.Salary));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Einkünfte",            LinksSalary.PartSalaryRow,ESalRowType.Income));
                 pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Abzüge",               LinksSalary.PartSalaryRow,ESalRowType.Deduct));
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Spesen",               LinksSalary.PartSalaryRow,ESalRowType.Spesen));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Spesen",               LinksSalary.PartSalaryRow,ESalRowType.Expense));
                 pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Firma",                LinksSalary.PartSalaryRow,ESalRowType.Company));
                 pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Konto",                LinksSalary.PartSalaryRow,ESalRowType.Account));
                 pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Zeit",                 LinksSalary.PartSalaryRow,ESalRowType.Time));
                 pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Total",	            LinksSalary.PartSalaryRow,ESalRowType.Total));
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Summen",	            LinksSalary.PartSalaryRow,ESalRowType.TotalSum));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,"Summen",	            LinksSalary.PartSalaryRow,ESalRowType.Summary));
             ret.Add(pageGrp);
 
 
@@ -96,9 +94,9 @@ namespace IxmeFen.WuiSalary
             pageGrp = this.NewPageGrp("txt_Tables");
                 // Table items pass the enum value both as caption and as the parameter of the
                 // shared table part.
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalTblType.AHV_Rate,   LinksSalary.PartSalaryTbl,ESalTblType.AHV_Rate));
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalTblType.UVG_Rate,   LinksSalary.PartSalaryTbl,ESalTblType.UVG_Rate));
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalTblType.KVG_Rate,   LinksSalary.PartSalaryTbl,ESalTblType.KVG_Rate));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalTblType.Simple,   LinksSalary.PartSalaryTbl,ESalTblType.Simple));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalTblType.Normal,   LinksSalary.PartSalaryTbl,ESalTblType.Normal));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalTblType.Extended,   LinksSalary.PartSalaryTbl,ESalTblType.Extended));
             ret.Add(pageGrp);
                 
 
@@ -106,9 +104,9 @@ namespace IxmeFen.WuiSalary
             pageGrp = this.NewPageGrp("txt_Equipment");
                 // Equipment items follow the same pattern as tables: one shared part, selected by
                 // the equipment type.
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalEqpType.DefSal,     LinksSalary.PartSalaryEqp,ESalEqpType.DefSal));
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalEqpType.Prepaid,    LinksSalary.PartSalaryEqp,ESalEqpType.Prepaid));
-                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalEqpType.Balance,    LinksSalary.PartSalaryEqp,ESalEqpType.Balance));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalEqpType.Vehicle,     LinksSalary.PartSalaryEqp,ESalEqpType.Vehicle));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalEqpType.Key,    LinksSalary.PartSalaryEqp,ESalEqpType.Key));
+                pageGrp.PageItems.Add(new DxCatPageVM(this,rootPage,ESalEqpType.Tool1,    LinksSalary.PartSalaryEqp,ESalEqpType.Tool1));
             ret.Add(pageGrp);
 
 

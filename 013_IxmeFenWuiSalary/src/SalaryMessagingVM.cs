@@ -1,12 +1,11 @@
-using Dandelion;
 using IxmeFen;
 using IxmeFen.Defines;
 using IxmeFen.Model;
-using IxmeFen.Model.Api;
 using IxmeFen.Mvvm;
 using IxmeFen.NetElm.Service;
+using Wcf.SalaryDeclarationService;
+using www.swissdec.ch.schema.common._20200220.Common1;
 using IxmeFen.WpfFunc;
-using IxmeFen.WuiElm;
 using IxmeFen.XamlControls;
 using System.Windows;
 using System.ComponentModel;
@@ -18,17 +17,10 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using IxmeFen.XamlMvvm;
 using IxmeFen.Messaging;
-using IxmeFen.WpfReport.Extend;
 using IxmeFen.List;
-using IxmeFen.Object;
-using IxmeFen.ElmList;
-using IxmeFen.Object.Data;
-using IxmeFen.Source.Elm;
-using Dandelion;
 using IxmeFen;
 using IxmeFen.Defines;
 using IxmeFen.Model;
-using IxmeFen.Model.Api;
 using IxmeFen.Mvvm;
 using IxmeFen.XamlControls;
 using System.Windows;
@@ -286,14 +278,13 @@ namespace IxmeFen.WuiSalary
 
 				if (jobState != null)
 				{
-					// Each scheme list is iterated without a null check, so a null list here
-					// throws.
-					foreach (WorkingStateMultiType item in jobState.AHVAVS)      GetWorkingState("AHV", item, msgList);
-					foreach (WorkingStateMultiType item in jobState.BVGLPP)      GetWorkingState("BVG", item, msgList);
-					foreach (WorkingStateMultiType item in jobState.FAKCAF)      GetWorkingState("FAK", item, msgList);
-					foreach (WorkingStateMultiType item in jobState.KTGAMC)      GetWorkingState("KTG", item, msgList);
-					foreach (WorkingStateMultiType item in jobState.UVGLAA)      GetWorkingState("UVG", item, msgList);
-					foreach (WorkingStateMultiType item in jobState.UVGZLAAC)    GetWorkingState("UVZ", item, msgList);
+					// A scheme the job does not address has no list.
+					foreach (WorkingStateMultiType item in jobState.AHVAVS ?? [])      GetWorkingState("AHV", item, msgList);
+					foreach (WorkingStateMultiType item in jobState.BVGLPP ?? [])      GetWorkingState("BVG", item, msgList);
+					foreach (WorkingStateMultiType item in jobState.FAKCAF ?? [])      GetWorkingState("FAK", item, msgList);
+					foreach (WorkingStateMultiType item in jobState.KTGAMC ?? [])      GetWorkingState("KTG", item, msgList);
+					foreach (WorkingStateMultiType item in jobState.UVGLAA ?? [])      GetWorkingState("UVG", item, msgList);
+					foreach (WorkingStateMultiType item in jobState.UVGZLAAC ?? [])    GetWorkingState("UVZ", item, msgList);
 				}
 			}
 		}

@@ -9,7 +9,6 @@ using IxmeFen.Objects;
 using IxmeFen.Client;
 using IxmeFen.Mvvm;
 using IxmeFen.List;
-using IxmeFen.Vollib;
 
 namespace IxmeFen.WuiSalary
 {
@@ -26,7 +25,7 @@ namespace IxmeFen.WuiSalary
         m_finCsbList = finCsbList;
 
         PERAssign_List.BeginUpdate(false);
-        for (EPeriod period = EPeriod.PERIOD1; period <= EPeriod.PERIOD12; period++)
+        for (EPeriod period = EPeriod.Jan; period <= EPeriod.Dec; period++)
         {
           CSTPeriodVal itm = new(editObj, period);
           // Period n maps to bit n of the flag mask, so PERIOD3 tests bit 3 (value 8) of
@@ -142,8 +141,8 @@ namespace IxmeFen.WuiSalary
       EFlgPeriod[] arrFlag = new EFlgPeriod[2];
       if (EditObj != null)
       {
-        EFlgPeriod prdMask = EFlgPeriod.NONE;
-        for (int i = EnumExt.ToInt32(EPeriod.PERIOD1); i <= EnumExt.ToInt32(EPeriod.PERIOD12); ++i)
+        EFlgPeriod prdMask = EFlgPeriod.None;
+        for (int i = EnumExt.ToInt32(EPeriod.Jan); i <= EnumExt.ToInt32(EPeriod.Dec); ++i)
         {
           // A month counts as covered when its amount is non-zero; negative amounts count too.
           prdMask = (EFlgPeriod)(1 << i);

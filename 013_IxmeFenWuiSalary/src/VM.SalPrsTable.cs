@@ -11,7 +11,6 @@ using IxmeFen.Objects;
 using IxmeFen.Client;
 using IxmeFen.Mvvm;
 using IxmeFen.List;
-using IxmeFen.Vollib;
 
 namespace IxmeFen.WuiSalary
 {
@@ -148,8 +147,8 @@ namespace IxmeFen.WuiSalary
         // fldDATE1.
         EPeriod start_prd = EnumExt.ToEnum<EPeriod>(EditObj.fldDATE1?.Month ?? 1);
         bool isValid, isAssigned = false;
-        EFlgPeriod prdMask = EFlgPeriod.NONE;
-        for (int i = start_prd.ToInt32(); i <= EnumExt.ToInt32(EPeriod.PERIOD12); ++i)
+        EFlgPeriod prdMask = EFlgPeriod.None;
+        for (int i = start_prd.ToInt32(); i <= EnumExt.ToInt32(EPeriod.Dec); ++i)
         {
           prdMask = (EFlgPeriod)(1 << i);
           // A month is covered only if the equipment allows it and the assignment selects it; for
@@ -320,9 +319,9 @@ namespace IxmeFen.WuiSalary
         if (m_salSysList.Where<SalSysData>(itm => ((itm.fldYEAR == Globals.Salary.SalaryYear)))
           .FirstOrDefault() != null)
         {
-          ESalEqpType esetEnum = ESalEqpType.NONE;
+          ESalEqpType esetEnum = ESalEqpType.None;
           // Types from NUMERPERSON up to value 3 are offered.
-          for (int i = ESalEqpType.NUMERPERSON.ToInt32(); i < 4; ++i)
+          for (int i = ESalEqpType.Vehicle.ToInt32(); i < 4; ++i)
           {
             esetEnum = i.ToEnum<ESalEqpType>();
             EQPAssign_Enum.Add(esetEnum);

@@ -104,5 +104,9 @@ namespace IxmeFen.WuiSalary
 		public override void ExeFormSaveCmd(object param) { base.ExeFormSaveCmd(Globals.Salary.SalaryYear); }
 		public override void ExeFormCancelCmd(object param) { base.ExeFormCancelCmd(param); }
 		public override void ExeFormClearCmd(object param) { base.ExeFormClearCmd(Globals.Salary.SalaryYear); }
+
+		/// <summary>The number of records that must remain: clear is offered only above it.</summary>
+		public int MinRecordCount { get; set; }
+		public override bool CanFormClearCmd(object param) { return base.CanFormClearCmd(param) && ListModel.Count > MinRecordCount; }
 	}
 }

@@ -47,6 +47,12 @@ namespace IxmeFen.WuiSalary
 			private set { SetPropChanged(ref m_adrFamData, value); }
 		}
 
+		/// <summary>A changed choice list (the year's models) refills the choices taken from it.</summary>
+		protected void OnChoiceList_ObjChanged(object sender, ObjChangedArgs e)
+		{
+			Dispatcher.Invoke(() => ApplyChoices(sender as IObjList));
+		}
+
 		private autMdl.SalPrsData m_salPrsData;
 		public autMdl.SalPrsData SalPrsData
 		{
@@ -196,13 +202,13 @@ namespace IxmeFen.WuiSalary
 		{
 			// Links the family record to the person only when it has no owner key yet.
 			if (AdrFamData.keyADRPRS == 0 && AdrPerson != null)
-				entityRequest.AddQueryAction(EEntityCmdType.Write, AdrPerson, AdrFamData, new int[] { autMdl.AdrFamData.EField.keyADRPRS.ToInt32() });
+				entityRequest.AddQueryAction(EEntityCmdType.AttChild, AdrPerson, AdrFamData, new int[] { autMdl.AdrFamData.EField.keyADRPRS.ToInt32() });
 		}
 
 		protected virtual void AttachSalPrsOwner(IEntityRequest entityRequest)
 		{
 			if (SalPrsData.keyADRPRS == 0 && AdrPerson != null)
-				entityRequest.AddQueryAction(EEntityCmdType.Write, AdrPerson, SalPrsData, new int[] { autMdl.SalPrsData.EField.keyADRPRS.ToInt32() });
+				entityRequest.AddQueryAction(EEntityCmdType.AttChild, AdrPerson, SalPrsData, new int[] { autMdl.SalPrsData.EField.keyADRPRS.ToInt32() });
 		}
 
 		#region Command Section 

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using IxmeFen.Mvvm;
 using IxmeFen.Model;
 using IxmeFen.List;
-using IxmeFen.Object;
-using IxmeFen.ElmList;
 using IxmeFen.WpfFunc;
 using IxmeFen.XamlControls;
 using IxmeFen.Defines;

@@ -11,7 +11,6 @@ using IxmeFen.Messaging;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
-using IxmeFen.Sys;
 using IxmeFen.WpfFunc;
 using IxmeFen.XamlControls;
 
@@ -112,8 +111,8 @@ namespace IxmeFen.WuiSalary
             EditObjMain?.PropChanged.DelHandler(OnSalObjMain_PropertyChanged);
             EditObjDpty?.PropChanged.DelHandler(OnSalObjMain_PropertyChanged);
 
-            EditObjMain = m_adrPrsList!.Where(itm => 81 == (int)(itm as AdrPrsData)!.fldAPPPRS, clone: true).FirstOrDefault();
-            EditObjDpty = m_adrPrsList!.Where(itm => 82 == (int)(itm as AdrPrsData)!.fldAPPPRS, clone: true).FirstOrDefault();
+            EditObjMain = m_adrPrsList!.Where(itm => 81 == (int)(itm as AdrPrsData)!.fldAPPPRS).FirstOrDefault() as AdrPrsData;
+            EditObjDpty = m_adrPrsList!.Where(itm => 82 == (int)(itm as AdrPrsData)!.fldAPPPRS).FirstOrDefault() as AdrPrsData;
 
             if (null != EditObjMain) {
                 ApplyAssigns(false);
@@ -157,7 +156,7 @@ namespace IxmeFen.WuiSalary
                 if (0 < EditObjMain.fldLOCASSIGNS?.Length) {
                     vrtADRLOC_MAIN = EditObjMain.fldLOCASSIGNS[0];
                 } else {
-                    vrtADRLOC_MAIN = new AdrLocAssign { fldCOUNTRY = ECountry.DEU };
+                    vrtADRLOC_MAIN = new AdrLocAssign { fldCOUNTRY = ECountry.DE };
                     vrtADRLOC_MAIN.FinalizeObjInit();
                 }
 
@@ -166,7 +165,7 @@ namespace IxmeFen.WuiSalary
                 if (0 < EditObjDpty?.fldLOCASSIGNS?.Length) {
                     vrtADRLOC_DPTY = EditObjDpty.fldLOCASSIGNS[0];
                 } else if (null != EditObjDpty) {
-                    vrtADRLOC_DPTY = new AdrLocAssign { fldCOUNTRY = ECountry.DEU };
+                    vrtADRLOC_DPTY = new AdrLocAssign { fldCOUNTRY = ECountry.DE };
                     vrtADRLOC_DPTY.FinalizeObjInit();
                 }
                 SalLocEdit_VM editOffice = new(vrtADRLOC_MAIN, "txt_Headquarter");
@@ -270,7 +269,7 @@ namespace IxmeFen.WuiSalary
 
             // The write is fire-and-forget, so the baseline count is updated without waiting for
             // the server.
-            _ = EntityRequest.Compose().AddEntityWrite(EditObjMain).AddEntityWrite(EditObjDpty).InvokeForget();
+            EntityRequest.Compose().AddEntityWrite(EditObjMain).AddEntityWrite(EditObjDpty).InvokeForget();
 
             m_adrLocCount = EditViewModels.Count;
         }
@@ -364,7 +363,7 @@ namespace IxmeFen.WuiSalary
         void ExeBranchNewCmd(object? param) {
 
             // New branches default to Germany, like the headquarters and deputy placeholders.
-            AdrLocAssign branch = new AdrLocAssign { fldCOUNTRY = ECountry.DEU };
+            AdrLocAssign branch = new AdrLocAssign { fldCOUNTRY = ECountry.DE };
             branch.FinalizeObjInit();
 
             SalLocEdit_VM editBranch = new(branch, "txt_Branch");

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
-using IxmeFen.Sys;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.WuiSalary

@@ -1,7 +1,6 @@
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
-using IxmeFen.Sys;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.WuiSalary

@@ -1,4 +1,3 @@
-using IxmeFen.Controls;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Objects;

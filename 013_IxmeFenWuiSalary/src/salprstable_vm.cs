@@ -1,7 +1,4 @@
 using IxmeFen.Client;
-using IxmeFen.Common;
-using IxmeFen.Controls;
-using IxmeFen.Controls.Wpf;
 using IxmeFen.Defines;
 using IxmeFen.List;
 using IxmeFen.Model;

@@ -1,4 +1,3 @@
-using IxmeFen.Common;
 using IxmeFen.Defines;
 using IxmeFen.List;
 using IxmeFen.Mvvm;

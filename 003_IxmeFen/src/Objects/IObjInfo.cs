@@ -22,6 +22,8 @@ public interface IObjInfo
     void InitRelations();
     /// <summary>All records of the type are held in one catalog list per view (RawStore's IsCatalog).</summary>
     bool IsCatalog { get; }
+    /// <summary>The records are kept per view (RawStore IsStoreView, e.g. the salary year as RecVIEW).</summary>
+    bool IsRecView => MetaRawStore?.IsStoreView == true;
     /// <summary>The relations of the type by their index, built by InitRelations.</summary>
     IxmeFen.List.DictIntOf<RelInfo> EnumRelationInfo { get; }
     /// <summary>A new record of the type, filled from its Bton form when rawBytes is given.</summary>

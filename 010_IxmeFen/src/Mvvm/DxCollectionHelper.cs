@@ -12,7 +12,7 @@ namespace IxmeFen.Mvvm
     /// </summary>
     public static class DxCollectionHelper
     {
-        public static void FillObjList<TModel, TSort>(NotifyCollection<TModel> modelList, EObjEnum objEnum, bool isUpdate, IObjList objList,
+        public static void FillObjList<TModel, TSort>(this NotifyCollection<TModel> modelList, EObjEnum objEnum, bool isUpdate, IObjList objList,
             Func<TModel, TSort> orderBy = null, Func<TModel, bool> filter = null)
             where TModel : IObjData
         {
@@ -22,7 +22,7 @@ namespace IxmeFen.Mvvm
         public static void FillObjVMList<TModel, TModelVM, TSort>(NotifyCollection<TModelVM> modelVMList, EObjEnum objEnum, bool isUpdate, IObjList objList,
             Func<TModel, TSort> orderBy = null, Func<TModel, bool> filter = null)
             where TModel : IObjData
-            where TModelVM : ChoiceModel_VM<TModel>, new()
+            where TModelVM : IChoiceModel<TModel>, new()
         {
             FillObjVMList<TModel, TModelVM, TModelVM, TSort>(modelVMList, objEnum, isUpdate, objList, orderBy, filter);
         }
@@ -31,7 +31,7 @@ namespace IxmeFen.Mvvm
         public static void FillObjVMList<TModel, TModelVM, TItem, TSort>(NotifyCollection<TItem> itemList, EObjEnum objEnum, bool isUpdate, IObjList objList,
             Func<TModel, TSort> orderBy = null, Func<TModel, bool> filter = null)
             where TModel : IObjData
-            where TModelVM : ChoiceModel_VM<TModel>, TItem, new()
+            where TModelVM : IChoiceModel<TModel>, TItem, new()
         {
             var kept = isUpdate ? itemList.OfType<TModelVM>().Where(vm => vm.EditObj != null).ToDictionary(vm => (object)vm.EditObj, ReferenceEqualityComparer.Instance) : null;
             FillList(itemList, objEnum, isUpdate, objList, orderBy, filter, model =>

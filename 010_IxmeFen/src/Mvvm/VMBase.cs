@@ -166,7 +166,7 @@ namespace IxmeFen.Mvvm
     public bool IsVMDataReady { get; protected set; } = false;
 
     //--------------------------------------------------
-    public void InitVMData(bool awaitAsync)
+    public void InitVMData(bool awaitAsync = false)
     {
       // The flag, not the override, picks the path: an overridden async method runs only when
       // IsVMAsyncInit is set.
@@ -234,7 +234,7 @@ namespace IxmeFen.Mvvm
     }
 
     //--------------------------------------------------
-    public void ShutVMData(bool awaitAsync)
+    public void ShutVMData(bool awaitAsync = false)
     {
       if (IsVMAsyncShut) {
         ShutVMDataAsync().Fire(awaitAsync);

@@ -36,17 +36,17 @@ namespace IxmeFen.Mvvm
     private readonly Predicate<object> m_canExecute;
     private readonly object m_defaultParam;
 
-    public VMCommand(Action<object> execute, Predicate<object> canExecute = null, object defaultParam = null)
+    public VMCommand(Action<object> execute, Predicate<object> canExec = null, object defaultParam = null)
     {
       m_execute = execute ?? throw new ArgumentNullException(nameof(execute));
-      m_canExecute = canExecute;
+      m_canExecute = canExec;
       m_defaultParam = defaultParam;
     }
 
-    public VMCommand(Func<object, Task> executeAsync, Predicate<object> canExecute = null, object defaultParam = null)
+    public VMCommand(Func<object, Task> executeAsync, Predicate<object> canExec = null, object defaultParam = null)
     {
       m_executeAsync = executeAsync ?? throw new ArgumentNullException(nameof(executeAsync));
-      m_canExecute = canExecute;
+      m_canExecute = canExec;
       m_defaultParam = defaultParam;
     }
 

@@ -26,6 +26,34 @@ namespace IxmeFen.XamlLinks
         public const string PageAdrSettings = Component + "/src/WuiContact/AdrSettings.xaml";
     }
 
+    /// <summary>Pages of the salary module (assembly IxmeFen.WuiSalary): its catalog's and reports' pages.</summary>
+    public static class LinksSalary
+    {
+        public const string Component = "/IxmeFen.WuiSalary;component/src/";
+        public const string PageSalAdrEdit = Component + "saladredit.xaml";
+        public const string PageSalDptList = Component + "saldptlist.xaml";
+        public const string PageSalGrpList = Component + "salgrplist.xaml";
+        public const string PageSalUntList = Component + "SalUntList.xaml";
+        public const string PageSalPayList = Component + "SalPayList.xaml";
+        public const string PageSalLngList = Component + "sallnglist.xaml";
+        public const string PageSalSettings = Component + "SalSettings.xaml";
+        public const string PageInstitutionAHV = Component + "SalAhvList.xaml";
+        public const string PageInstitutionFAK = Component + "SalFakList.xaml";
+        public const string PageInstitutionUVG = Component + "SalUvgList.xaml";
+        public const string PageInstitutionUVZ = Component + "SalUvzList.xaml";
+        public const string PageInstitutionKVG = Component + "SalKvgList.xaml";
+        public const string PageInstitutionBVG = Component + "SalBvgList.xaml";
+        public const string PageInstitutionQST = Component + "SalQstList.xaml";
+        public const string PageStatementNLA = Component + "SalNlaList.xaml";
+        public const string PageStatementLSE = Component + "SalLseList.xaml";
+        public const string PageStatementBST = Component + "SalBstList.xaml";
+        public const string PageStatementELM = Component + "SalElmList.xaml";
+        public const string PartSalaryRow = Component + "SalRowList.xaml";
+        public const string PartSalaryTbl = Component + "SalTblList.xaml";
+        public const string PartSalaryEqp = Component + "SalEqpList.xaml";
+        public const string PageRptPayslipMonth = Component + "PayslipMonthRpt.xaml";
+    }
+
     /// <summary>Pages of the taxation module (014, compiled into IxvaLin.wpf.tax under 014/).</summary>
     public static class TaxationLinks
     {

@@ -1,0 +1,92 @@
+using IxmeFen.Defines;
+using IxmeFen.Model;
+using IxmeFen.Objects;
+
+namespace IxmeFen.WuiSalary.Tests;
+
+public class SalaryTests
+{
+    static SalaryTests() => Globals.Salary.SalaryYear = 2024;
+
+    static EFlgPeriod Months(params int[] months) => months.Aggregate(EFlgPeriod.None, (m, i) => m | (EFlgPeriod)(1 << i));
+
+    static EFlgPeriod[] FakPeriods(DateOnly from, DateOnly? until, EAdm1CH model = EAdm1CH.ZH)
+    {
+        var fakList = new ObjList<SalFakData>();
+        fakList.InitDataList([new SalFakData { fldCANTON = EAdm1CH.ZH }]);
+        var assign = new SalFakAssign { keyFAK_MODEL = model, keySIB_ASSIGN = Guid.NewGuid(), fldDATE1 = from, fldDATE2 = until };
+        var vm = new FAKAssign_VM();
+        vm.Init(assign, new AdrFamData(), fakList);
+        return vm.vrtFAKPeriods;
+    }
+
+    [Fact]
+    public void AllowanceMonthsAreFullOnlyWhenWhollyCovered()
+    {
+        // 15 Mar .. 30 Jun: March reduced, April to June full
+        var periods = FakPeriods(new DateOnly(2024, 3, 15), new DateOnly(2024, 6, 30));
+        Assert.Equal(Months(4, 5, 6), periods[(int)ESalFAK.Full]);
+        Assert.Equal(Months(3), periods[(int)ESalFAK.Reduced]);
+
+        // 1 Feb .. 20 Apr: February and March full, April reduced
+        periods = FakPeriods(new DateOnly(2024, 2, 1), new DateOnly(2024, 4, 20));
+        Assert.Equal(Months(2, 3), periods[(int)ESalFAK.Full]);
+        Assert.Equal(Months(4), periods[(int)ESalFAK.Reduced]);
+
+        // a whole leap February is full, a part of one month reduced
+        Assert.Equal(Months(2), FakPeriods(new DateOnly(2024, 2, 1), new DateOnly(2024, 2, 29))[(int)ESalFAK.Full]);
+        Assert.Equal(Months(7), FakPeriods(new DateOnly(2024, 7, 2), new DateOnly(2024, 7, 31))[(int)ESalFAK.Reduced]);
+
+        // from the year before without an end: the whole payroll year, full
+        periods = FakPeriods(new DateOnly(2023, 5, 10), null);
+        Assert.Equal(EFlgPeriod.All, periods[(int)ESalFAK.Full]);
+        Assert.Equal(EFlgPeriod.None, periods[(int)ESalFAK.Reduced]);
+
+        // no allowance model of that canton: no months
+        Assert.All(FakPeriods(new DateOnly(2024, 1, 1), null, EAdm1CH.BE), p => Assert.Equal(EFlgPeriod.None, p));
+    }
+
+    [Fact]
+    public void EmploymentPeriodTaxTownSetsTheWithholdingCanton()
+    {
+        // the period's stored town (BFS 261) fills its location
+        var vm = new PRSAssign_VM();
+        vm.Init(new SalPrsAssign { fldQST_TOWNID = "261", fldQST_TAXOWNER = ESalQSTTaxCity.WorkLocation });
+        vm.UpdateQSTLocData();
+        Assert.Equal(("ZH", "261"), (vm.vrtQST_AdrLocData.fldREGION, vm.vrtQST_AdrLocData.vrtTOWNID));
+
+        // another town chosen: the period takes it, and the withholding model its canton
+        vm.vrtQST_AdrLocData.fldREGION = "BE";
+        vm.vrtQST_AdrLocData.vrtTOWNID = "351";
+        Assert.Equal("351", vm.EditObj.fldQST_TOWNID);
+        Assert.Equal(EAdm1CH.BE, vm.EditObj.keyQST_MODEL);
+
+        // taxed at the home residence: the model stays with the residence
+        vm.EditObj.fldQST_TAXOWNER = ESalQSTTaxCity.HomeResidence;
+        vm.vrtQST_AdrLocData.fldREGION = "LU";
+        vm.vrtQST_AdrLocData.vrtTOWNID = "1061";
+        Assert.Equal("1061", vm.EditObj.fldQST_TOWNID);
+        Assert.Equal(EAdm1CH.BE, vm.EditObj.keyQST_MODEL);
+
+        // an unknown town number leaves an empty Swiss location
+        vm.EditObj.fldQST_TOWNID = "99999";
+        vm.UpdateQSTLocData();
+        Assert.Equal((ECountry.CH, "", ""), (vm.vrtQST_AdrLocData.fldCOUNTRY, vm.vrtQST_AdrLocData.fldCITY, vm.vrtQST_AdrLocData.vrtTOWNID));
+    }
+
+    [Fact]
+    public void CostSplitTargetIsTheOneOfItsMode()
+    {
+        var vm = new SalFinEditVM();
+        vm.Init(ESalFinMode.Group, new SalFinData(), 1);
+        vm.curSalDptData = new SalDptData { RecKEY = 3 };
+        vm.curSalGrpData = new SalGrpData { RecKEY = 7 };
+        vm.curAdrPrsData = new AdrPrsData { RecKEY = 9 };
+        Assert.Equal(7, vm.vrtRECKEY);
+        vm.SalFinMode = ESalFinMode.Employee;
+        Assert.Equal(9, vm.vrtRECKEY);
+        // the company has no target of its own
+        vm.SalFinMode = ESalFinMode.Company;
+        Assert.Equal((0, ""), (vm.vrtRECKEY, vm.vrtKEYNAME));
+    }
+}
