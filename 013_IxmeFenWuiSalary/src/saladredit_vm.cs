@@ -111,8 +111,8 @@ namespace IxmeFen.WuiSalary
             EditObjMain?.PropChanged.DelHandler(OnSalObjMain_PropertyChanged);
             EditObjDpty?.PropChanged.DelHandler(OnSalObjMain_PropertyChanged);
 
-            EditObjMain = m_adrPrsList!.Where(itm => 81 == (int)(itm as AdrPrsData)!.fldAPPPRS).FirstOrDefault() as AdrPrsData;
-            EditObjDpty = m_adrPrsList!.Where(itm => 82 == (int)(itm as AdrPrsData)!.fldAPPPRS).FirstOrDefault() as AdrPrsData;
+            EditObjMain = (m_adrPrsList!.Where(itm => 81 == (int)(itm as AdrPrsData)!.fldAPPPRS).FirstOrDefault() as AdrPrsData).NullOrClone();
+            EditObjDpty = (m_adrPrsList!.Where(itm => 82 == (int)(itm as AdrPrsData)!.fldAPPPRS).FirstOrDefault() as AdrPrsData).NullOrClone();
 
             if (null != EditObjMain) {
                 ApplyAssigns(false);

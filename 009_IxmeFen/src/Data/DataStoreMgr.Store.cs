@@ -104,10 +104,10 @@ namespace IxmeFen.Data
         {
             if (!EnsureDataStore(msgGuid, storeId))
                 return 1;
-            var usrInfo = ObjInfoMgr.Current.GetObjInfo(EObjEnum.SysUsrData);
-            if (ObjStorage.GetStore(storeId).GetObjList(new EObjView(EObjEnum.SysUsrData)).GetObjDataByIndex(SysUsrData.EField.fldKEY, nameof(SysUsrData.fldKEY), "adm") != null)
+            ObjStore objStore = ObjStorage.GetStore(storeId);
+            if (objStore.GetObjList(new EObjView(EObjEnum.SysUsrData)).GetObjDataByIndex(SysUsrData.EField.fldKEY, nameof(SysUsrData.fldKEY), "adm") != null)
                 return 0;
-            var usrData = (SysUsrData)usrInfo.CreateNewObjData(storeId, 0);
+            var usrData = objStore.CreateObjItem<SysUsrData>(0);
             usrData.fldKEY = "adm";
             usrData.fldPASS = adminPwd;
             return PersistChange(msgGuid, storeId, usrData) ? 0 : 2;
@@ -130,7 +130,7 @@ namespace IxmeFen.Data
             }
             if (sysList.GetObjDataItems<SalSysData>(true).Any(x => x.fldYEAR == salYear))
                 return true;
-            var sysData = (SalSysData)ObjInfoMgr.Current.GetObjInfo(EObjEnum.SalSysData).CreateNewObjData(storeId, 0);
+            var sysData = ObjStorage.GetStore(storeId).CreateObjItem<SalSysData>(0);
             sysData.fldYEAR = salYear;
             return PersistChange(msgGuid, storeId, sysData);
         }

@@ -34,7 +34,7 @@ namespace IxmeFen.Store
             Guid storeGuid = Guid.NewGuid();
             try
             {
-                string[] storePaths = new[] { storeFolder, mirrorFolder }.Where(x => x.IsUsed()).Select(x => Path.Combine(x, storeGuid.ToString("N"))).ToArray();
+                string[] storePaths = GetStorePaths(storeGuid, storeFolder, mirrorFolder);
                 foreach (string storePath in storePaths)
                 {
                     Directory.CreateDirectory(storePath);
@@ -129,10 +129,12 @@ namespace IxmeFen.Store
         private string[] GetStorePaths(Guid storeId)
         {
             StoreInfo storeInfo = IsDataStore ? StoreList.GetStoreInfo(storeId) : null;
-            if (storeInfo == null)
-                return null;
-            return new[] { storeInfo.StoreFolder, storeInfo.MirrorFolder }.Where(x => x.IsUsed()).Select(x => Path.Combine(x, storeId.ToString("N"))).ToArray();
+            return storeInfo == null ? null : GetStorePaths(storeId, storeInfo.StoreFolder, storeInfo.MirrorFolder);
         }
+
+        /// <summary>The store's folder below each of the folders that is set.</summary>
+        private static string[] GetStorePaths(Guid storeId, params string[] folders) =>
+            folders.Where(x => x.IsUsed()).Select(x => Path.Combine(x, storeId.ToString("N"))).ToArray();
 
         private RawFile GetRawFile(Guid storeId, EObjView objView)
         {
@@ -203,7 +205,6 @@ namespace IxmeFen.Store
                     m_fileEnd += (long)blocks * m_blockSize;
                 }
                 WriteSlot(slot.Pos, slot.Blocks, rawBytes);
-                RemoveSlot(objData);
                 AddSlot(objData, slot.Pos, slot.Blocks);
                 return true;
             }

@@ -9,7 +9,7 @@ namespace IxmeFen.WuiContact
     /// <summary>
     /// One identifying key of a person as a labelled field; KeySysType names the key. The person
     /// record holds one key, fldKEY, so that is the key shown; it can be edited only where
-    /// PersonEditEnabled is set and IsLocked is not.
+    /// PersonEditEnabled is set.
     /// </summary>
     public class AdrPrsKey : DockPanel
     {
@@ -26,9 +26,6 @@ namespace IxmeFen.WuiContact
         public static readonly DependencyProperty PersonEditEnabledProperty =
             DependencyProperty.Register(nameof(PersonEditEnabled), typeof(bool), typeof(AdrPrsKey),
                 new PropertyMetadata(true, OnEditStateChanged));
-        public static readonly DependencyProperty IsLockedProperty =
-            DependencyProperty.Register(nameof(IsLocked), typeof(bool), typeof(AdrPrsKey),
-                new PropertyMetadata(false, OnEditStateChanged));
 
         private readonly TextBox m_keyBox = new TextBox();
 
@@ -38,7 +35,6 @@ namespace IxmeFen.WuiContact
             var caption = new TextBlock { Width = 80 };
             caption.SetBinding(TextBlock.TextProperty, new Binding(nameof(KeySysType)) { Source = this });
             m_keyBox.SetBinding(TextBox.TextProperty, new Binding("Person.fldKEY") { Source = this, UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-            m_keyBox.IsReadOnly = !PersonEditEnabled;
             Children.Add(caption);
             Children.Add(m_keyBox);
         }
@@ -46,7 +42,7 @@ namespace IxmeFen.WuiContact
         private static void OnEditStateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var key = (AdrPrsKey)d;
-            key.m_keyBox.IsReadOnly = !key.PersonEditEnabled || key.IsLocked;
+            key.m_keyBox.IsReadOnly = !key.PersonEditEnabled;
         }
 
         public EObjView ObjView
@@ -83,12 +79,6 @@ namespace IxmeFen.WuiContact
         {
             get => (bool)GetValue(PersonEditEnabledProperty);
             set => SetValue(PersonEditEnabledProperty, value);
-        }
-
-        public bool IsLocked
-        {
-            get => (bool)GetValue(IsLockedProperty);
-            set => SetValue(IsLockedProperty, value);
         }
     }
 }
