@@ -7,14 +7,11 @@ using IxmeFen.Defines;
 using IxmeFen.List;
 using IxmeFen.Model;
 using IxmeFen.Objects;
-using IxmeFen.Kernel;
 using IxmeFen.Messaging;
 using System.IO;
-using IxmeFen.Text;
 using IxmeFen.Logging;
 using IxmeFen.GeoData;
 using IxmeFen.WpfControls;
-using IxmeFen.Data;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -473,7 +470,7 @@ namespace IxmeFen.WuiTaxation
               logVM.ShowTraceInfo($"add TaxEntity #{adrData.fldKEY} {taxData.fldTAXCANTON}");
 
               taxReqBuilder.AddEntityWrite(taxData)
-                        .AddQueryAction(EEntityCmdType.Insert, adrData, taxData, (int)EAppAction.ExtraThree);
+                        .AddQueryAction(EEntityCmdType.Insert, adrData, taxData, (int)TaxPrsData.EField.keyADRPRS);
 
               // Each new tax case's GUID is mapped to its source record so it can be traced back
               // after the request.

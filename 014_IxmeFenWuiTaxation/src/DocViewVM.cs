@@ -10,7 +10,6 @@ using IxmeFen.Model;
 using IxmeFen.WpfTax;
 using IxmeFen.Objects;
 using IxmeFen.XamlControls;
-using IxmeFen.WpfOutput;
 using IxmeFen.Messaging;
 using System.IO.Packaging;
 using System;
@@ -34,7 +33,6 @@ using IxmeFen.Designer;
 using System.Windows.Input;
 using IxmeFen.List;
 using System.Collections.Generic;
-using IxmeFen.Database;
 
 public class DocViewVM : ViewModelPage, IDxMergeAccessor
 {

@@ -1,8 +1,5 @@
-using IxmeFen.Base;
 using IxmeFen.Defines;
 using IxmeFen.List;
-using IxmeFen.Math;
-using IxmeFen.Route;
 using IxmeFen.TaxDefines;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;

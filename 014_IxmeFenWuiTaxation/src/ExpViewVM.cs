@@ -536,7 +536,7 @@ namespace IxmeFen.WuiTaxation
             cfgExportView.SetInputDoc(printName);
 
             OutputUIDisplay = "Aufbereitung " + printName;
-            var result  = await TaxFormPdfHelper.ExportFile(m_taxEditVM, isArchive, isAnnexUsr, noProtect, cfgExportView, showDialog, showResult, frmPrintCfg);
+            (byte[] pdfFile, string[] pdfName, int[] resultCodes, string[] resultSizes) result = await TaxFormPdfHelper.ExportFile(m_taxEditVM, isArchive, isAnnexUsr, noProtect, cfgExportView, showDialog, showResult, frmPrintCfg);
             
             bool hasResult = false;
             

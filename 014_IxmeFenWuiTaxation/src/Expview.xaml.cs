@@ -6,13 +6,7 @@ using System.Windows;
 using System.Windows.Annotations;
 using System.Windows.Controls;
 using System.Windows.Xps;
-using Api = IxmeFen.WpfLibrary.Api;
-using Res = IxmeFen.Resources.Text;
-using Log = IxmeFen.Diagnostic.Debugger;
-using Env = IxmeFen.App.Environment;
 
-using IxmeFen.Taxation;
-using IxmeFen.Modules.Tax;
 
 namespace IxmeFen.WuiTaxation
 {

@@ -83,8 +83,8 @@ namespace IxmeFen.WuiTaxation
         treeList.AddItem(new VM_ZHL_STFD(), group, parent, "− STAF Formular D");
         treeList.AddItem(new VM_ZHL_STFE(), group, parent, "− STAF Formular E");
         // Both STAF boxes share one caption and differ only by form key and index.
-        treeList.AddItem(new VM_ZHL_STFN(EFrmZHL.STF_N1, 1), group, parent, "@ STAF Box");
-        treeList.AddItem(new VM_ZHL_STFN(EFrmZHL.STF_N2, 2), group, parent, "@ STAF Box");
+        treeList.AddItem(new VM_ZHL_STFN(EFrmZHL.SteSTFN1, 1), group, parent, "@ STAF Box");
+        treeList.AddItem(new VM_ZHL_STFN(EFrmZHL.SteSTFN2, 2), group, parent, "@ STAF Box");
       }
 
       // Beteiligungen

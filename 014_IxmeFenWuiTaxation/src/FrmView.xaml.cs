@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using IxmeFen.XamlPages;
-using IxmeFen.XamlPanes;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.WuiTaxation

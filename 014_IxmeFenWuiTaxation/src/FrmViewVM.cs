@@ -30,7 +30,6 @@ using IxmeFen.TaxDefines;
 using IxmeFen.Objects;
 using IxmeFen.List;
 using IxmeFen.Mvvm;
-using IxmeFen.FileIO;
 using IxmeFen.Serializer;
 using IxmeFen.WpfTax;
 using IxmeFen.WpfFunc;
@@ -403,6 +402,24 @@ namespace IxmeFen.WuiTaxation
         public TaxFrmItem TaxFrmCurInput
         {
             get => m_taxFrmCurInput;
+            set
+            {
+                var prvInput = m_taxFrmCurInput;
+                if (SetPropChanged(ref m_taxFrmCurInput, value))
+                {
+                    // The form left is kept for the back command and keeps its scroll position;
+                    // the return's current form and the dependent properties follow.
+                    m_taxFrmPrvInput = prvInput;
+                    if (prvInput != null)
+                        TrackScrollPos(prvInput.TaxForm, TaxFrmVOffset);
+                    TaxFrmVOffset = value != null ? RecallScrollPos(value.TaxForm) : 0;
+                    TaxData.CurrentTaxForm = value?.TaxForm;
+                    RaisePropChanged(nameof(IsPageSelector));
+                    RaisePropChanged(nameof(TaxFrmIsPortrait));
+                    RaisePropChanged(nameof(TaxFrmDisplay));
+                    RaisePropChanged(nameof(IsValidTaxCell));
+                }
+            }
         }
         public double TaxFrmVOffset
         {
@@ -521,7 +538,7 @@ namespace IxmeFen.WuiTaxation
         {
             if (TaxData.IsFrmNat)
             {
-                (TaxData.DictTaxFrm.GetValue((int)EFrmZHN.ICT) as VM_ZHN_ICT).ExeRecalcLinesCmd(null);
+                (TaxData.DictTaxFrm.GetValue((int)EFrmZHN.DatICT) as VM_ZHN_ICT).ExeRecalcLinesCmd(null);
             }
         }
 
@@ -899,7 +916,7 @@ namespace IxmeFen.WuiTaxation
                 var taxLocale = adrPerson.GetAdrLocAssign(taxPerson.keyLOCASSIGN);
                 if (taxLocale != null)
                 {
-                    taxDetail.fldTAXBFS = TaxTownStorage.GetTaxBfs(purYear, taxLocale.fldZIP.ToInteger(), taxLocale.fldCITY, taxPerson.fldTAXCANTON.ToString());
+                    taxDetail.fldTAXBFS = CsvImpCatalog.GetTaxBfs(purYear, taxLocale.fldZIP.ToInteger(), taxLocale.fldCITY, taxPerson.fldTAXCANTON.ToString());
                     if (taxDetail.fldTAXBFS > 0)
                     {
                         // The assignment is marked clean while the person as a whole is flagged
@@ -1291,26 +1308,26 @@ namespace IxmeFen.WuiTaxation
             // Natural
             {
                 ProgressXml0119 = "content 1a";
-                GetTaxFrmItem<VM_ZHN_PRS>(EFrmZHN.PRS).GetXml0119(ref notesXml0119, ref xmlMainF);
+                GetTaxFrmItem<VM_ZHN_PRS>(EFrmZHN.DatPRS).GetXml0119(ref notesXml0119, ref xmlMainF);
 
                 ProgressXml0119 = "content 1b";
-                GetTaxFrmItem<VM_ZHN_PGY>(EFrmZHN.PGY).GetXml0119(ref notesXml0119, ref xmlMainF);
+                GetTaxFrmItem<VM_ZHN_PGY>(EFrmZHN.DatPGY).GetXml0119(ref notesXml0119, ref xmlMainF);
 
                 ProgressXml0119 = "content 2";
-                GetTaxFrmItem<VM_ZHN_HFE>(EFrmZHN.HFE).GetXml0119(ref notesXml0119, ref xmlMainF);
-                GetTaxFrmItem<VM_ZHN_HFA>(EFrmZHN.HFA).GetXml0119(ref notesXml0119, ref xmlMainF);
-                GetTaxFrmItem<VM_ZHN_HFV>(EFrmZHN.HFV).GetXml0119(ref notesXml0119, ref xmlMainF, ref xmlContEx);
-                GetTaxFrmItem<VM_ZHN_EST>(EFrmZHN.EST).GetXml0119(ref notesXml0119, ref xmlMainF, ref xmlContEx);
+                GetTaxFrmItem<VM_ZHN_HFE>(EFrmZHN.SteHFE).GetXml0119(ref notesXml0119, ref xmlMainF);
+                GetTaxFrmItem<VM_ZHN_HFA>(EFrmZHN.SteHFA).GetXml0119(ref notesXml0119, ref xmlMainF);
+                GetTaxFrmItem<VM_ZHN_HFV>(EFrmZHN.SteHFV).GetXml0119(ref notesXml0119, ref xmlMainF, ref xmlContEx);
+                GetTaxFrmItem<VM_ZHN_EST>(EFrmZHN.DatEST).GetXml0119(ref notesXml0119, ref xmlMainF, ref xmlContEx);
 
                 ProgressXml0119 = "content 3";
-                xmlMessage.content.listOfSecurities = GetTaxFrmItem<VM_ZHN_ICT>(EFrmZHN.ICT).GetXml0119(ref notesXml0119, ref xmlMainF, ref xmlContEx);
-                xmlMessage.content.listOfLiabilities = GetTaxFrmItem<VM_ZHN_DBT>(EFrmZHN.DBT).GetXml0119(ref notesXml0119);
+                xmlMessage.content.listOfSecurities = GetTaxFrmItem<VM_ZHN_ICT>(EFrmZHN.DatICT).GetXml0119(ref notesXml0119, ref xmlMainF, ref xmlContEx);
+                xmlMessage.content.listOfLiabilities = GetTaxFrmItem<VM_ZHN_DBT>(EFrmZHN.DatDBT).GetXml0119(ref notesXml0119);
 
-                xmlMessage.content.qualifiedInvestmentsPrivate = GetTaxFrmItem<VM_ZHN_QBP>(EFrmZHN.QBP).GetXml0119(ref notesXml0119);
+                xmlMessage.content.qualifiedInvestmentsPrivate = GetTaxFrmItem<VM_ZHN_QBP>(EFrmZHN.SteQBP).GetXml0119(ref notesXml0119);
 
                 ProgressXml0119 = "content 4";
-                var qbbP1 = GetTaxFrmItem<VM_ZHN_QBB>(EFrmZHN.QBB1).GetXml0119(ref notesXml0119);
-                var qbbP2 = GetTaxFrmItem<VM_ZHN_QBB>(EFrmZHN.QBB2).GetXml0119(ref notesXml0119);
+                var qbbP1 = GetTaxFrmItem<VM_ZHN_QBB>(EFrmZHN.SteQBB1).GetXml0119(ref notesXml0119);
+                var qbbP2 = GetTaxFrmItem<VM_ZHN_QBB>(EFrmZHN.SteQBB2).GetXml0119(ref notesXml0119);
                 // Qualified business investments may come from only one partner. Both present
                 // throws and no XML is produced.
                 if (qbbP1 != null && qbbP2 != null)
@@ -1327,8 +1344,8 @@ namespace IxmeFen.WuiTaxation
                 }
 
                 ProgressXml0119 = "content 5";
-                var jobExpenseP1 = GetTaxFrmItem<VM_ZHN_HBA1>(EFrmZHN.HBA1).GetXml0119(ref notesXml0119);
-                var jobExpenseP2 = GetTaxFrmItem<VM_ZHN_HBA2>(EFrmZHN.HBA2).GetXml0119(ref notesXml0119);
+                var jobExpenseP1 = GetTaxFrmItem<VM_ZHN_HBA1>(EFrmZHN.SteHBA1).GetXml0119(ref notesXml0119);
+                var jobExpenseP2 = GetTaxFrmItem<VM_ZHN_HBA2>(EFrmZHN.SteHBA2).GetXml0119(ref notesXml0119);
                 if (jobExpenseP1 != null || jobExpenseP2 != null)
                 {
                     xmlContent.jobExpenses = new jobExpensesFormType();
@@ -1340,11 +1357,11 @@ namespace IxmeFen.WuiTaxation
                 // childData is read after the main-form sections above have filled mainForm.
                 // Moving this line earlier would always give false.
                 var childData = xmlContent.mainForm.childData != null;
-                xmlMessage.content.jobOrientedFurtherEducationCost = GetTaxFrmItem<VM_ZHN_WBK>(EFrmZHN.WBK).GetXml0119(ref notesXml0119);
-                xmlMessage.content.insurancePremiums = GetTaxFrmItem<VM_ZHN_HVP>(EFrmZHN.HVP).GetXml0119(ref notesXml0119, childData);
+                xmlMessage.content.jobOrientedFurtherEducationCost = GetTaxFrmItem<VM_ZHN_WBK>(EFrmZHN.SteWBK).GetXml0119(ref notesXml0119);
+                xmlMessage.content.insurancePremiums = GetTaxFrmItem<VM_ZHN_HVP>(EFrmZHN.SteHVP).GetXml0119(ref notesXml0119, childData);
 
-                xmlMessage.content.diseaseAndAccidentExpenses = GetTaxFrmItem<VM_ZHN_HKK>(EFrmZHN.HKK).GetXml0119(ref notesXml0119);
-                xmlMessage.content.handicapExpenses = GetTaxFrmItem<VM_ZHN_HKB>(EFrmZHN.HKB).GetXml0119(ref notesXml0119);
+                xmlMessage.content.diseaseAndAccidentExpenses = GetTaxFrmItem<VM_ZHN_HKK>(EFrmZHN.SteHKK).GetXml0119(ref notesXml0119);
+                xmlMessage.content.handicapExpenses = GetTaxFrmItem<VM_ZHN_HKB>(EFrmZHN.SteHKB).GetXml0119(ref notesXml0119);
 
                 ProgressXml0119 = "content 7";
                 xmlContent.cantonExtension = XmlHelper.GetZHExtension(xmlContEx);
@@ -1472,7 +1489,7 @@ namespace IxmeFen.WuiTaxation
                 }
                 else if (jump.FrmData != null && jump.FrmItm != null)
                 {
-                    targetCell = TaxData.Frm[jump.FrmData].View[jump.FrmView].Itm[jump.FrmItm][jump.FrmCol];
+                    targetCell = TaxData.Frm[jump.FrmData].View[jump.FrmView].Itm[Convert.ToInt32(jump.FrmItm)][jump.FrmCol];
                 }
                 if (targetFormCode != null)
                 {

@@ -13,13 +13,13 @@ namespace IxmeFen.WuiTaxation;
 		private FrmView m_frmView;
 		private TblView m_tblView;
 		public VM_ZHL_FBT():
-			base(ETaxFrmDisplay.Tax, EFrmZHL.FBT_Calc)
+			base(ETaxFrmDisplay.Tax, EFrmZHL.SteFBT)
 		{
 		}
 		public override void Setup()
 		{
 			TaxData oTaxData = TaxData;
-			short iYear = TaxData.TaxFormYear;
+			short iYear = (short)TaxData.TaxFormYear;
 			object oTaxForm = TaxForm;
 			//BetrG
 			m_frmView = oTaxData.Frm.InitData(EDatZHL.FBet_BetrG, 1, new Type[]{typeof(EFrm_CHL_FBT)}).Default;
@@ -40,14 +40,14 @@ namespace IxmeFen.WuiTaxation;
 			// Six views are created to match the six rows given to InitData; view i binds to form
 			// id TblAdd_01_a minus i, so the form ids must run downward in consecutive enum order.
 			for(int i=0; i<6; i++)
-			{ oTaxData.Tbl[ETblZHL.FBT_Addition].View[i].InitView<TCalc_ZHL_FBK>(EFrmZHL.TblAdd_01_a - i, 4, null, 0, eAddCols); }
+			{ oTaxData.Tbl[ETblZHL.FBT_Addition].View[i].InitView<TCalc_ZHL_FBK>(EFrmZHL.SteBK1 - i, 4, null, 0, eAddCols); }
 			m_tblView = oTaxData.Tbl.InitData(ETblZHL.FBT_Calc, 1, typeof(ECol_CHL_FBT), ETblDepth.Default).Default;
 			m_tblView.InitView<TCalc_ZHL_FBT>(oTaxForm, 6, null, 1, new object[]{ECol_CHL_FBT.FBT_12,ECol_CHL_FBT.FBT_24,ECol_CHL_FBT.FBT_25});
 		}
 		public override void Init()
 		{
 			TaxData oTaxData = TaxData;
-			short iYear = TaxData.TaxFormYear;
+			short iYear = (short)TaxData.TaxFormYear;
 			object oTaxForm = TaxForm;
             FrmView oFrmBET = m_frmView;
             FrmView oFrmHSE = oTaxData.Frm[EDatZHL.LPR_HSE].Default;
@@ -99,7 +99,7 @@ namespace IxmeFen.WuiTaxation;
 		private TblView m_tblView;
 		public VMCommand AmortForwardCmd { get; private set; }
 		public VM_ZHL_DAA():
-			base(ETaxFrmDisplay.Rights, EFrmZHL.TblDepAAB)
+			base(ETaxFrmDisplay.Rights, EFrmZHL.DatDAA)
 		{
 			IsFormOutput = false;
 			this.AmortForwardCmd = new VMCommand(this.ExeAmortForwardCmd, this.CanAmortForwardCmd);
@@ -107,7 +107,7 @@ namespace IxmeFen.WuiTaxation;
 		public override void Setup()
 		{
 			TaxData oTaxData = TaxData;
-			short iYear = TaxData.TaxYear;
+			short iYear = (short)TaxData.TaxYear;
 			object oTaxForm = TaxForm;
 			m_frmView = oTaxData.Frm.InitData(EDatZHL.AAB, 1, new Type[]{typeof(EFrm_CHL_AAB)}).Default;
 			m_tblView = oTaxData.Tbl.InitData(ETblZHL.DepAAB, 1, typeof(ECol_CHL_AAB), ETblDepth.Default).Default;
@@ -157,14 +157,14 @@ namespace IxmeFen.WuiTaxation;
 		private FrmView m_frmView;
 		private TblView[] m_tblView;
 		public VM_ZHL_DAR():
-			base(ETaxFrmDisplay.Depsits, EFrmZHL.TblDepARB)
+			base(ETaxFrmDisplay.Depsits, EFrmZHL.DatDAR)
 		{
 			IsFormOutput = false;
 		}
 		public override void Setup()
 		{
 			TaxData oTaxData = TaxData;
-			short iYear = TaxData.TaxFormYear;
+			short iYear = (short)TaxData.TaxFormYear;
 			object oTaxForm = TaxForm;
 			m_frmView = oTaxData.Frm.InitData(EDatZHL.ARB, 1, new Type[]{typeof(EFrm_CHL_ARB)}).Default;
 			m_tblView = new TblView[2];
@@ -195,14 +195,14 @@ namespace IxmeFen.WuiTaxation;
 		private TblView m_tblView;
 		private ITaxCell m_numPrs;
 		public VM_ZHL_DVR():
-			base(ETaxFrmDisplay.Credits, EFrmZHL.TblDst)
+			base(ETaxFrmDisplay.Credits, EFrmZHL.DatDZR)
 		{
 			IsFormOutput = false;
 		}
 		public override void Setup()
 		{
 			TaxData oTaxData = TaxData;
-			short iYear = TaxData.TaxFormYear;
+			short iYear = (short)TaxData.TaxFormYear;
 			object oTaxForm = TaxForm;
 			m_frmView = oTaxData.Frm.InitData(EDatZHL.DIR, 1, new Type[]{typeof(EFrm_CHL_AVR)}).Default;
 			// The CCol cell is kept so that EvalData can write the person count into it.

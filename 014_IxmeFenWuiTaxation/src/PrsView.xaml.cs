@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using IxmeFen.XamlPages;
-using IxmeFen.XamlPanes;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.WuiTaxation
@@ -12,7 +10,7 @@ namespace IxmeFen.WuiTaxation
     public partial class PrsView : UserControl
     {
         /// <summary>
-        /// Only loads the markup; the grid gets its content elsewhere.
+        /// Only loads the markup: the return's open tasks and the commands of PrsViewVM.
         /// </summary>
         public PrsView()
         {

@@ -192,7 +192,7 @@ namespace IxmeFen.WuiTaxation
         ITaxTaskItem OnTaskItemCreate(ITaxCell taxCell, DependencyObject hostControl)
         {
             TaxTaskItem taxTaskItem = new TaxTaskItem(taxCell);
-            if (new TaxTaskItemBrowser().ShowModal(taxTaskItem).result)
+            if (new TaxTaskItemBrowser().ShowModal(taxTaskItem).Item1)
             {
                 taxTaskItem.IsCreated = true;
                 // Only the first created item turns the info toggle on; focus is restored after

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using IxmeFen.Defines;
 using IxmeFen.Mvvm;
-using IxmeFen.Settings;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.WuiTaxation;

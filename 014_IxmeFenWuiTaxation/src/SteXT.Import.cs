@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using IxmeFen.app;
 using IxmeFen.List;
 
 using IxmeFen.Defines;

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using IxmeFen.KernAPI;
-using IxmeFen.KernApp;
-using IxmeFen.KernRes;
-using IxmeFen.SiegAPI;
 using IxmeFen.TaxDefines;
-using static IxmeFen.WuiResources.ZHNDefines;
 
 namespace IxmeFen.WuiTaxation;
 

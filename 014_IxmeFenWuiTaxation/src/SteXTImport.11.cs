@@ -1,7 +1,5 @@
-using IxmeFen.GlbDefines;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
-using IxmeFen.TaxFunctions;
 using System.Collections.Generic;
 
 namespace IxmeFen.WuiTaxation

@@ -1,6 +1,5 @@
 using IxmeFen.Defines;
 using IxmeFen.List;
-using IxmeFen.Tax;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 using System.Collections.Generic;
@@ -600,7 +599,7 @@ namespace IxmeFen.WuiTaxation
 						// is shared by all records, and a car wins over a bike.
 						XTIncData incData = prsIncData.GetValue( xtMotData.IncPos, () => new XTIncData( ETaxJobsEmployment.EMP_EMPLOYEE, 0, false ) );
 						incData.MotoOwnership = xtMotData.GetOwner( isOwner );
-						incData.MotoVehicle = isCar ? ETaxMotoVehicle.CAR : ( isBike ? ETaxMotoVehicle.BIKE : ETaxMotoVehicle.NONE );
+						incData.MotoVehicle = isCar ? ETaxMotoVehicle.Auto : ( isBike ? ETaxMotoVehicle.Bike : ETaxMotoVehicle.None );
 						incData.MotoDaysWork = xtMotData.WorkDays;
 						incData.MotoDistance = xtMotData.Distance;
 						incData.MotoJourneys = xtMotData.Journeys;
@@ -648,7 +647,7 @@ namespace IxmeFen.WuiTaxation
 				// so RepWert keeps whatever it had.
 				if ( estRow == 0 && estCol == 6 && str.ToRndInt() == 100 )
 					continue;
-				lschData = dictEstData.GetValue( estIdx, () => new XTLschData( EOwnType_ZHN_EST.NONE ) );
+				lschData = dictEstData.GetValue( estIdx, () => new XTLschData( EOwnType_ZHN_EST.None ) );
 				switch ( estRow )
 				{
 					case 0:
@@ -743,7 +742,7 @@ namespace IxmeFen.WuiTaxation
 				}
 				if ( estIdx > 0 )
 				{
-					lschData = dictEstData.GetValue( estIdx, () => new XTLschData( EOwnType_ZHN_EST.NONE ) );
+					lschData = dictEstData.GetValue( estIdx, () => new XTLschData( EOwnType_ZHN_EST.None ) );
 					switch ( estRow )
 					{
 						case 0:

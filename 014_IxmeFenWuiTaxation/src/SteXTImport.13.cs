@@ -3,16 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows;
 using IxmeFen;
-using IxmeFen.Base;
-using IxmeFen.CLib;
-using IxmeFen.Info;
-using IxmeFen.IO;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
-using IxmeFen.WpfTax.DPen;
-using IxmeFen.WpfConv;
 using IxmeFen.WpfTax;
-using MSX;
 
 namespace IxmeFen.WuiTaxation
 {

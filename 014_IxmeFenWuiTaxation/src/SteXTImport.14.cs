@@ -1,15 +1,6 @@
-using IxmeFen.API;
-using IxmeFen.App;
-using IxmeFen.JSON;
 using IxmeFen.List;
-using IxmeFen.Tax;
 using IxmeFen.TaxDefines;
-using IxmeFen.WpfAdd;
-using IxmeFen.WpfApp;
-using IxmeFen.WpfMem;
 using IxmeFen.WpfTax;
-using IxmeFen.XML;
-using IxmeFen.XTCheck;
 using System;
 using System.Collections.Generic;
 using System.IO.Packaging;

@@ -1,5 +1,4 @@
 using IxmeFen;
-using IxmeFen.Tax;
 using IxmeFen.TaxDefines;
 using System.Collections.Generic;
 using System.Windows;

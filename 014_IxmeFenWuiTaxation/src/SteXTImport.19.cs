@@ -4,7 +4,6 @@ using System.Windows;
 
 using IxmeFen;
 using IxmeFen.TaxDefines;
-using IxmeFen.WuiInternals;
 
 namespace IxmeFen.WuiTaxation {
   public partial class SteXTImport {

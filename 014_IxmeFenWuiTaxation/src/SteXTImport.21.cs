@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using IxmeFen;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
-using IxmeFen.WuiMembers;
 
 namespace IxmeFen.WuiTaxation;
 

@@ -403,7 +403,7 @@ public partial class SteXTImport
 			// and Name2, and the Text1st/Text2nd functions split it.
 			Ali_HFEPerson.Name1 ??= "Ex Partner";
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.PGY_Person, 0, PgyCurRow,
-				IxmeFen.TaxDefines.ECol_CHN_PGY.Type, IxmeFen.TaxDefines.ETaxPgyType.P14aliR));
+				IxmeFen.TaxDefines.ECol_CHN_PGY.Type, IxmeFen.TaxDefines.ETaxPgyType.ExPartner));
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.PGY_Person, 0, PgyCurRow,
 				IxmeFen.TaxDefines.ECol_CHN_PGY.Name1, Ali_HFEPerson.Name1, XTValType.Func, XTFuncType.Text1st));
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.PGY_Person, 0, PgyCurRow,
@@ -419,7 +419,7 @@ public partial class SteXTImport
 		{
 			++PgyCurRow;
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.PGY_Person, 0, PgyCurRow,
-				IxmeFen.TaxDefines.ECol_CHN_PGY.Type, IxmeFen.TaxDefines.ETaxPgyType.P14aliR));
+				IxmeFen.TaxDefines.ECol_CHN_PGY.Type, IxmeFen.TaxDefines.ETaxPgyType.ExPartner));
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.PGY_Person, 0, PgyCurRow,
 				IxmeFen.TaxDefines.ECol_CHN_PGY.Name1, "Ex"));
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.PGY_Person, 0, PgyCurRow,

@@ -8,7 +8,6 @@ namespace IxmeFen.WuiTaxation {
   using IxmeFen.Model;
   using IxmeFen.List;
   //
-  using IxmeFen.WpfAppl;
   using IxmeFen.WpfTax;
 
   public partial class SteXTImport {
@@ -32,7 +31,7 @@ namespace IxmeFen.WuiTaxation {
       readonly DateOnly c20181231 = new DateOnly(2018, 12, 31);
       readonly DateOnly c20190101 = new DateOnly(2019,  1,  1);
       readonly DateOnly c20191231 = new DateOnly(2019, 12, 31);
-      public bool WeekIsStay => (WeekTravelCost > 0 || WeekFoodMode > ETaxWeekFoodMode.Undefined || WeekRentCost > 0
+      public bool WeekIsStay => (WeekTravelCost > 0 || WeekFoodMode > ETaxWeekFoodMode.None || WeekRentCost > 0
                                 || WeekTravel1.IsUsed() || WeekTravel2.IsUsed() || WeekLocation.IsUsed() || WeekRentDetail.IsUsed());
       public bool CheckCustomDate() {
         bool custom = false,
@@ -104,7 +103,7 @@ namespace IxmeFen.WuiTaxation {
           // it takes over the working days if none are set.
           if (MotoDistance > 0 && MotoJourneys != ETaxMotoJourneys.None && MotoOwnership == ETaxMotoOwner.None) {
             MotoDaysWork = (MotoDaysWork == 0) ? WorkDays : MotoDaysWork;
-            MotoOwnership = ETaxMotoOwner.Self;
+            MotoOwnership = ETaxMotoOwner.Private;
           }
           // Food days always follow the working days when catering is set, replacing any earlier
           // value.
@@ -119,7 +118,7 @@ namespace IxmeFen.WuiTaxation {
       /// fields counts on its own.
       /// </summary>
       public bool IsCostUsed() => (MotoOwnership != ETaxMotoOwner.None && MotoJourneys != ETaxMotoJourneys.None && MotoDistance > 0
-                                    || FoodCatering != ETaxFoodCatering.None || WeekTravelCost != 0 || WeekRentCost != 0 || WeekFoodMode != ETaxWeekFoodMode.Undefined);
+                                    || FoodCatering != ETaxFoodCatering.None || WeekTravelCost != 0 || WeekRentCost != 0 || WeekFoodMode != ETaxWeekFoodMode.None);
       public bool IsMotoUsed() => MotoOwnership != ETaxMotoOwner.None && MotoVehicle != ETaxMotoVehicle.None && MotoDaysWork > 0 && MotoDistance > 0 && MotoJourneys != ETaxMotoJourneys.None;
     }
     class XTMotData {
@@ -132,7 +131,7 @@ namespace IxmeFen.WuiTaxation {
       /// <summary>
       /// IsFabi overrides the lease flag.
       /// </summary>
-      public ETaxMotoOwner GetOwner(bool isLease) => IsFabi ? ETaxMotoOwner.Rental : isLease ? ETaxMotoOwner.Lease : ETaxMotoOwner.Self;
+      public ETaxMotoOwner GetOwner(bool isLease) => IsFabi ? ETaxMotoOwner.Business : isLease ? ETaxMotoOwner.Leasing : ETaxMotoOwner.Private;
       public int IncPos { get; set; } = -1;
       public bool IsUsed() => WorkDays > 0 && Distance > 0 && Journeys != ETaxMotoJourneys.None;
     }
@@ -397,7 +396,7 @@ namespace IxmeFen.WuiTaxation {
       public void Classify(TaxValorAccess taxValorAccess) {
         ReadXTValor(taxValorAccess);
         switch (KeyInput) {
-          case ETaxValorInput.Titels:
+          case ETaxValorInput.Valor:
             ReadXTWrg();
             ReadXTStk();
             ReadXTBez();
@@ -405,14 +404,14 @@ namespace IxmeFen.WuiTaxation {
             ReadXTWerte();
             ReadXTDA1();
             break;
-          case ETaxValorInput.Precious:
+          case ETaxValorInput.Bullion:
             ReadXTStk();
             ReadXTBez();
             ReadXTRange();
             ReadXTProzent();
             ReadXTWerte();
             break;
-          case ETaxValorInput.KaObl:
+          case ETaxValorInput.MTBond:
             ReadXTStk();
             ReadXTBez();
             ReadXTRange();
@@ -428,7 +427,7 @@ namespace IxmeFen.WuiTaxation {
             ReadXTWerte();
             ReadXTDA1();
             break;
-          case ETaxValorInput.Custom:
+          case ETaxValorInput.Account:
             ReadXTStk();
             ReadXTBez();
             ReadXTRange();
@@ -437,10 +436,10 @@ namespace IxmeFen.WuiTaxation {
         }
         // A Fonds entry without a tax value, or with neither income, is handled as an ordinary
         // title, so the valor lookup alone does not keep it as a fund.
-        if (KeyInput == ETaxValorInput.Fonds && (TaxValue == 0 || TaxIncA == 0 && TaxIncB == 0)) KeyInput = ETaxValorInput.Titels;
+        if (KeyInput == ETaxValorInput.Fonds && (TaxValue == 0 || TaxIncA == 0 && TaxIncB == 0)) KeyInput = ETaxValorInput.Valor;
         // For titles and funds that still carry a tax value, an end date in or before cCNVYear is
         // dropped, so the position is not closed off in the imported year.
-        if (KeyInput.IsAnyOf(ETaxValorInput.Titels, ETaxValorInput.Fonds) && TaxValue != 0 && TitDateEnd?.Year <= cCNVYear) TitDateEnd = null;
+        if (KeyInput.IsAnyOf(ETaxValorInput.Valor, ETaxValorInput.Fonds) && TaxValue != 0 && TitDateEnd?.Year <= cCNVYear) TitDateEnd = null;
       }
       void ReadXTValor(TaxValorAccess taxValorAccess) {
         // prio1: Quellensteuern (%-Satz)
@@ -451,9 +450,9 @@ namespace IxmeFen.WuiTaxation {
         if (XTValor.IsUsed()) {
           string cxd = XTValor.Replace(" ", "").Trim();
           if (cxd == "281712") cxd = "281720"; // seltsame Valoren-Zahl, die bei einer Fremdsoftware vorkam: Alte CS-Namibia-Pfandbriefanleihe
-          if (cxd == "KaObl") KeyInput = ETaxValorInput.KaObl;
+          if (cxd == "KaObl") KeyInput = ETaxValorInput.MTBond;
           else if (cxd.Length == 6 && cVALBUILLON.IndexOf(cxd) > -1) {
-            KeyInput = ETaxValorInput.Precious;
+            KeyInput = ETaxValorInput.Bullion;
             KeyTitle = cxd;
           } else if (cxd.ToInteger() > 0) {
             int code = StringExt.TrimToNumberString(cxd).ToInteger();
@@ -461,24 +460,24 @@ namespace IxmeFen.WuiTaxation {
               KeyInput = ETaxValorInput.Fonds;
               KeyTitle = cxd;
             } else {
-              KeyInput = ETaxValorInput.Titels;
+              KeyInput = ETaxValorInput.Valor;
               KeyTitle = "? " + cxd;
             }
           }
         } else if (QBPercent > 0) {
-          KeyCode = EValType_ZHN_ICT.QB;
-          KeyInput = ETaxValorInput.Custom;
+          KeyCode = EValType_ZHN_ICT.QBHold;
+          KeyInput = ETaxValorInput.Account;
         }
         // The code letter only applies when the valor step has not already set KeyCode, for
         // example to QB.
-        if (XTCode.IsUsed() && KeyCode == EValType_ZHN_ICT.Undefined) {
+        if (XTCode.IsUsed() && KeyCode == EValType_ZHN_ICT.None) {
           KeyCode = XTCode.Left(1) switch {
-            "G" => EValType_ZHN_ICT.GE,
-            "N" => EValType_ZHN_ICT.NU,
-            "E" => EValType_ZHN_ICT.EL,
+            "G" => EValType_ZHN_ICT.Gift,
+            "N" => EValType_ZHN_ICT.Usufruct,
+            "E" => EValType_ZHN_ICT.Heritage,
             "S" => EValType_ZHN_ICT.SM,
-            "Q" => EValType_ZHN_ICT.QB,
-            _ => EValType_ZHN_ICT.Undefined
+            "Q" => EValType_ZHN_ICT.QBHold,
+            _ => EValType_ZHN_ICT.None
           };
         }
       }
@@ -488,7 +487,7 @@ namespace IxmeFen.WuiTaxation {
           // kinds only when a rate is present; symbols are a fallback when the code is unknown.
           string[] ssa = XTWrg.Split('\n');
           if (ssa.Length > 1) FCRate = DoubleExt.ToDouble(ssa[1]);
-          if (KeyInput == ETaxValorInput.Titels || !FCRate.IsNullVal()) {
+          if (KeyInput == ETaxValorInput.Valor || !FCRate.IsNullVal()) {
             ssa[0] = ssa[0].Trim();
             if (ssa[0].IsUsed()) {
               KeyCurrency = EnumExt.ToEnum<ECurrency>(ssa[0]);
@@ -504,7 +503,7 @@ namespace IxmeFen.WuiTaxation {
       }
       void ReadXTStk() {
         if (XTStk.IsUsed()) {
-          if (KeyInput == ETaxValorInput.Precious) {
+          if (KeyInput == ETaxValorInput.Bullion) {
             ValCount = DoubleExt.ToDouble(XTStk.Replace("Stk", "").Trim());
           } else {
             // Two parts mean count and nominal, except for KaObl, where their product is the
@@ -513,7 +512,7 @@ namespace IxmeFen.WuiTaxation {
             if (ssa.Length == 2) {
               double val1 = DoubleExt.ToDouble(ssa[1]);
               double val0 = DoubleExt.ToDouble(ssa[0].Replace("Stk", "").Trim());
-              if (KeyInput == ETaxValorInput.KaObl) {
+              if (KeyInput == ETaxValorInput.MTBond) {
                 ValNominal = val0 * val1;
               } else {
                 ValCount = val0;
@@ -532,7 +531,7 @@ namespace IxmeFen.WuiTaxation {
       void ReadXTBez() {
         if (XTBez.IsUsed()) {
           switch (KeyInput) {
-            case ETaxValorInput.Titels:
+            case ETaxValorInput.Valor:
               TxtTitle = XTBez;
               // Titles long enough to hold an IBAN are tried against each country prefix in order,
               // stopping at the first split that succeeds.
@@ -542,10 +541,10 @@ namespace IxmeFen.WuiTaxation {
                 }
               }
               break;
-            case ETaxValorInput.KaObl:
+            case ETaxValorInput.MTBond:
               TitDescription = XTBez;
               break;
-            case ETaxValorInput.Custom:
+            case ETaxValorInput.Account:
               SbeCompanyName = XTBez;
               break;
             default:

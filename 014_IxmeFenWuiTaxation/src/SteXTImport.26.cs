@@ -3,12 +3,10 @@ using System;
 using IxmeFen;
 using IxmeFen.Defines;
 using IxmeFen.TaxDefines;
-using IxmeFen.Wui.Defines;
 using IxmeFen.Config;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfTax;
-using IxmeFen.WpfFile;
 
 namespace IxmeFen.WuiTaxation
 {

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using IxmeFen.CodeDefines;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
-using IxmeFen.TaxEdit;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -404,15 +402,15 @@ namespace IxmeFen.WuiTaxation
                                 switch ( curCheck[0] )
                                 {
                                     case '1': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypBau, 
-                                                                          ETaxLandType.Type_01, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandType.Farming, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                     case '2': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypBau,
-                                                                          ETaxLandType.Type_02, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandType.Single, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                     case '3': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypBau,
-                                                                          ETaxLandType.Type_03, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandType.Multiple, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                     case '4': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypBau,
-                                                                          ETaxLandType.Type_04, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandType.Industrial, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                     case '5': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypBau,
-                                                                          ETaxLandType.Type_05, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandType.Others, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                 }
                                 if ( chk )
                                 {
@@ -445,7 +443,7 @@ namespace IxmeFen.WuiTaxation
                                     if ( curCheck.IndexOf( "Bg", 0, StringComparison.InvariantCulture ) > -1 )
                                     {
                                         tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypLaw,
-                                                                    ETaxLandInLaw.NoLaw, XTValType.Direct, XTFuncType.None ) );
+                                                                    ETaxLandInLaw.None, XTValType.Direct, XTFuncType.None ) );
                                     }
                                     if ( curCheck.Equals( "Bg", StringComparison.InvariantCultureIgnoreCase ) )
                                     {
@@ -486,13 +484,13 @@ namespace IxmeFen.WuiTaxation
                                 switch ( curCheck[0] )
                                 {
                                     case 'A': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypRent, 
-                                                                          ETaxLandRent.Rent_A, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandRent.ARent, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                     case 'B': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypRent,
-                                                                          ETaxLandRent.Rent_B, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandRent.BSelf, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                     case 'C': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypRent,
-                                                                          ETaxLandRent.Rent_C, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandRent.CBusiness, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                     case 'D': tblData.Add( new XTTblData( retTblTyp, 0, curRow, ECol_CHL_HVL.Col_TypRent,
-                                                                          ETaxLandRent.Rent_D, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
+                                                                          ETaxLandRent.DInLaw, XTValType.Direct, XTFuncType.None ) ); chk = true; break;
                                 }
                                 if ( chk )
                                 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using IxmeFen.TaxDefines;
-using IxmeFen.Utilities;
 
 namespace IxmeFen.WuiTaxation
 {

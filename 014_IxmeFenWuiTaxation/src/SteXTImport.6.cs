@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Data;
 
 using IxmeFen.List;
-using IxmeFen.Wpf.Element;
-using IxmeFen.Wpf.Native;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 

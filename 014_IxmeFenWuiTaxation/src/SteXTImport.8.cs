@@ -139,7 +139,7 @@ namespace IxmeFen.WuiTaxation
 				// cell of its row, and later cells of that row fill it in.
 				if (item.Row.IsWithin(36, 38))
 				{
-					inhDg = DictChildInh!.GetValue(idx = item.Row - 36, () => new XTPgyData(ETaxPgyType.Inheritor, ETaxPgyLocation.Pri));
+					inhDg = DictChildInh!.GetValue(idx = item.Row - 36, () => new XTPgyData(ETaxPgyType.Child, ETaxPgyLocation.Inhouse));
 					// Empty cells are skipped, so a blank column leaves the field unchanged.
 					if ((txt = CleanText(item.Value)).IsUsed())
 						switch (item.Col)
@@ -164,7 +164,7 @@ namespace IxmeFen.WuiTaxation
 				// 33.
 				if (item.Row.IsWithin(41, 42))
 				{
-					inhDg = DictChildOut!.GetValue(idx = item.Row - 41, () => new XTPgyData(ETaxPgyType.Inheritor, ETaxPgyLocation.Oth));
+					inhDg = DictChildOut!.GetValue(idx = item.Row - 41, () => new XTPgyData(ETaxPgyType.Child, ETaxPgyLocation.Outwards));
 					if ((txt = CleanText(item.Value)).IsUsed())
 						switch (item.Col)
 						{
@@ -179,7 +179,7 @@ namespace IxmeFen.WuiTaxation
 				// 47 and 48 use the same layout for supported persons living elsewhere.
 				if (item.Row.IsWithin(44, 45))
 				{
-					inhDg = DictSuppInh!.GetValue(idx = item.Row - 44, () => new XTPgyData(ETaxPgyType.Supporter, ETaxPgyLocation.Pri));
+					inhDg = DictSuppInh!.GetValue(idx = item.Row - 44, () => new XTPgyData(ETaxPgyType.Support, ETaxPgyLocation.Inhouse));
 					if ((txt = CleanText(item.Value)).IsUsed())
 						switch (item.Col)
 						{
@@ -192,7 +192,7 @@ namespace IxmeFen.WuiTaxation
 				}
 				if (item.Row.IsWithin(47, 48))
 				{
-					inhDg = DictSuppOut!.GetValue(idx = item.Row - 47, () => new XTPgyData(ETaxPgyType.Supporter, ETaxPgyLocation.Oth));
+					inhDg = DictSuppOut!.GetValue(idx = item.Row - 47, () => new XTPgyData(ETaxPgyType.Support, ETaxPgyLocation.Outwards));
 					if ((txt = CleanText(item.Value)).IsUsed())
 						switch (item.Col)
 						{

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
-using IxmeFen.CalcDefines;
 using System.Windows.Threading;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;

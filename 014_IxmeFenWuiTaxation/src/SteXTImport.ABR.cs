@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using IxmeFen.Extension;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
 

@@ -1,15 +1,8 @@
 using System.Collections.Generic;
 
 using IxmeFen;
-using IxmeFen.EdtDefines;
-using IxmeFen.Fra;
-using IxmeFen.FraDefines;
-using IxmeFen.Frm;
-using IxmeFen.FrmDefines;
 using IxmeFen.List;
-using IxmeFen.Low;
 using IxmeFen.TaxDefines;
-using IxmeFen.Wui;
 
 namespace IxmeFen.WuiTaxation
 {

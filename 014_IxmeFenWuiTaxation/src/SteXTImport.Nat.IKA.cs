@@ -1,5 +1,4 @@
 using IxmeFen.Defines;
-using IxmeFen.Expr;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
 using System.Collections.Generic;
@@ -525,7 +524,7 @@ namespace IxmeFen.WuiTaxation
                     }
                     if (dmData.RcvIsHalf)
                     {
-                        lstResult.Add(new XTTblData(ETblZHN.Child, 0, PgyCurRow, ECol_CHN_PGY.RcvCustody, ETaxPgyCustody.Rcv_alone, XTValType.Direct, XTFuncType.None, false));
+                        lstResult.Add(new XTTblData(ETblZHN.Child, 0, PgyCurRow, ECol_CHN_PGY.RcvCustody, ETaxPgyCustody.FullSelf, XTValType.Direct, XTFuncType.None, false));
                     }
                     // The child is only placed as an adult when no support or half custody was
                     // set.

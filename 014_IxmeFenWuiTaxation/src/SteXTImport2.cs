@@ -3,20 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Xml.XPath;
-using IxmeFen.Controls;
-using IxmeFen.Legacy;
-using IxmeFen.Library;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
-using IxmeFen.Tools;
-using IxmeFen.WpfApp;
 using IxmeFen.WpfTax;
-using IxmeFen.WpfTax.CurrApp;
-using IxmeFen.WpfTax.Edition;
-using IxmeFen.WpfTax.Library;
-using IxmeFen.WpfTax.MainWin;
-using IxmeFen.WpfZhn;
-using IxmeFen.WpfZhn.Calc;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -136,7 +125,7 @@ namespace IxmeFen.WuiTaxation
 
                     if (pgy.PayIsHalf)
                     {
-                        list.Add(new XTTblData(ETblZHN.Child, 0, PgyCurRow, ECol_CHN_PGY.ParentsLiveApart, ETaxPgyCustody.Other, XTValType.Direct, XTFuncType.None, false));
+                        list.Add(new XTTblData(ETblZHN.Child, 0, PgyCurRow, ECol_CHN_PGY.ParentsLiveApart, ETaxPgyCustody.FullOther, XTValType.Direct, XTFuncType.None, false));
                     }
 
                     // Receiving alimony is marked only for an adult child with full, not half,
@@ -415,7 +404,7 @@ namespace IxmeFen.WuiTaxation
                             // vehicle, so the ownership column below gets a value.
                             if (inc.MotoJourneys != ETaxMotoJourneys.None && inc.MotoOwnership == ETaxMotoOwner.None)
                             {
-                                inc.MotoOwnership = ETaxMotoOwner.Yourself;
+                                inc.MotoOwnership = ETaxMotoOwner.Private;
                             }
 
                             if (inc.MotoVehicle > 0)

@@ -1,18 +1,11 @@
 using IxmeFen;
 using IxmeFen.List;
-using IxmeFen.System.Funcs;
-using IxmeFen.Table;
 using IxmeFen.TaxDefines;
-using IxmeFen.TaxWorkflow;
-using IxmeFen.WpfApi;
 using IxmeFen.WpfTax;
-using IxmeFen.WuiApi;
-using IxmeFen.WuiWin;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Windows;
-using static IxmeFenWuiTax.TaxStringUtils;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -51,7 +44,7 @@ namespace IxmeFen.WuiTaxation
                             // Columns 4 and 6 are checkboxes; if both are set, column 6 wins only
                             // when it is read later, so the outcome follows record order.
                             case 4: if (IsBoolTrue(strVal)) tData.PgyLocation = ETaxPgyLocation.Inhouse; break;
-                            case 6: if (IsBoolTrue(strVal)) tData.PgyLocation = ETaxPgyLocation.Outhouse; break;
+                            case 6: if (IsBoolTrue(strVal)) tData.PgyLocation = ETaxPgyLocation.Outwards; break;
                             case 8: tData.Address = strVal; break;
                             case 9: tData.ValSupport = strVal.ToRndInt(); break;
                         };
@@ -112,7 +105,7 @@ namespace IxmeFen.WuiTaxation
                 // children outhouse
                 if (xtR.Row.IsWithin(24, 35))
                 {
-                    tData = DictChildOut.GetValue(xtR.Row - 24, () => new XTPgyData(ETaxPgyType.Child, ETaxPgyLocation.Outhouse));
+                    tData = DictChildOut.GetValue(xtR.Row - 24, () => new XTPgyData(ETaxPgyType.Child, ETaxPgyLocation.Outwards));
                     strVal = CleanText(xtR.Value);
                     if (strVal.IsUsed())
                     {

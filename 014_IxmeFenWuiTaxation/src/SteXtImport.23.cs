@@ -1,10 +1,8 @@
 using IxmeFen.Defines;
 using IxmeFen.List;
 using IxmeFen.TaxDefines;
-using ElviRo.wpf.tax;
 using Microsoft.Win32;
 using System.Windows;
-using static IxmeFen.TaxDefines.ECol_ZHN_GST;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -371,7 +369,7 @@ namespace IxmeFen.WuiTaxation
                     count++;
                     // Each used business holding gets a fixed label, Switzerland as country and a
                     // placeholder place name; its values are written even when zero.
-                    listTblData.Add(new XTTblData(tableLsch, 0, count, ECol_CHN_EST.BEZEICHNUNG, EOwnType_ZHN_EST.BUSINESS));
+                    listTblData.Add(new XTTblData(tableLsch, 0, count, ECol_CHN_EST.BEZEICHNUNG, EOwnType_ZHN_EST.Business));
                     listTblData.Add(new XTTblData(tableLsch, 0, count, ECol_CHN_EST.LAND, ECountry.Schweiz));
                     listTblData.Add(new XTTblData(tableLsch, 0, count, ECol_CHN_EST.ORT, "(Geschäft)"));
                     listTblData.Add(new XTTblData(tableLsch, 0, count, ECol_CHN_EST.RECHTSFORML, bizEst.BizForm));

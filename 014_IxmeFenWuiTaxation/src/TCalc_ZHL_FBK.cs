@@ -3,11 +3,7 @@ using IxmeFen.Value;
 
 using IxmeFen.WpfTax;
 
-using static IxmeFen.ZS;
-using static IxmeFen.ZS0;
-using static IxmeFen.EU0;
-using static IxmeFen.WpfTax.TELU0;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 
 namespace IxmeFen.WuiTaxation
@@ -26,35 +22,33 @@ namespace IxmeFen.WuiTaxation
 
 
 		/// <summary>
-		/// Runs once before first use; the chain relies on MapValue returning the dictionary so the
-		/// calls can follow one another.
+		/// Runs once before first use; each MapValue call adds one column.
 		/// </summary>
 		static TCalc_ZHL_FBK()
 		{
 			s_DictColMeta = new DictIntOf<TblMeta>();
 			// The first entry is a date column; every other FBK column holds a whole number, and
 			// all use the desktop header format.
-			s_DictColMeta
-				.MapValue((int)ECol_CHL_FBK.FBK_002, new TblMeta(typeof(ValDateOnly),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_003, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_004, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_006, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_007, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_008, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_009, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0010, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0011, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0012, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0013, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0014, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0017, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0018, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0019, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0020, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0023, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0024, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0025, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FBK.FBK_0027, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_002, new TblMeta(typeof(ValDateOnly),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_003, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_004, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_006, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_007, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_008, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_009, new TblMeta(typeof(ValInt32),     ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0010, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0011, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0012, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0013, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0014, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0017, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0018, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0019, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0020, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0023, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0024, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0025, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FBK.FBK_0027, new TblMeta(typeof(ValInt32),    ECellFmts.EHeader_Desktop));
 			;
 		}
 

@@ -3,11 +3,7 @@ using IxmeFen.Value;
 
 using IxmeFen.WpfTax;
 
-using static IxmeFen.ZS;
-using static IxmeFen.ZS0;
-using static IxmeFen.EU0;
-using static IxmeFen.WpfTax.TELU0;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 
 namespace IxmeFen.WuiTaxation
@@ -25,11 +21,10 @@ namespace IxmeFen.WuiTaxation
 			s_DictColMeta = new DictIntOf<TblMeta>();
 			// FEK_00 is mapped with the default format but is not the starting column; FEK_004 is
 			// the only text column.
-			s_DictColMeta
-				.MapValue((int)ECol_CHL_FEK.FEK_00, new TblMeta(typeof(ValInt32),   ECellFmts.EDefault))
-				.MapValue((int)ECol_CHL_FEK.FEK_002, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FEK.FEK_003, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FEK.FEK_004, new TblMeta(typeof(string),    ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_FEK.FEK_00, new TblMeta(typeof(ValInt32),   ECellFmts.EDefault));
+			s_DictColMeta.MapValue((int)ECol_CHL_FEK.FEK_002, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FEK.FEK_003, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FEK.FEK_004, new TblMeta(typeof(string),    ECellFmts.EHeader_Desktop));
 			;
 		}
 

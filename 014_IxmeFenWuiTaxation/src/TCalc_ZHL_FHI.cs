@@ -3,11 +3,7 @@ using IxmeFen.Value;
 
 using IxmeFen.WpfTax;
 
-using static IxmeFen.ZS;
-using static IxmeFen.ZS0;
-using static IxmeFen.EU0;
-using static IxmeFen.WpfTax.TELU0;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 
 namespace IxmeFen.WuiTaxation
@@ -26,29 +22,28 @@ namespace IxmeFen.WuiTaxation
 			s_DictColMeta = new DictIntOf<TblMeta>();
 			// The blank lines separate runs of columns. FHI_005, FHI_008 to FHI_0010, FHI_0015,
 			// FHI_0019 and FHI_0020 are not mapped, so they have no type or format entry here.
-			s_DictColMeta
-				.MapValue((int)ECol_CHL_FHI.FHI_002, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_003, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_004, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_002, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_003, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_004, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
 
-				.MapValue((int)ECol_CHL_FHI.FHI_006, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_007, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_006, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_007, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
 
-				.MapValue((int)ECol_CHL_FHI.FHI_0011, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0012, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0013, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0014, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0011, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0012, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0013, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0014, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
 
-				.MapValue((int)ECol_CHL_FHI.FHI_0016, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0017, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0018, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0016, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0017, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0018, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
 
-				.MapValue((int)ECol_CHL_FHI.FHI_0021, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0022, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0023, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0024, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0025, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_FHI.FHI_0026, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0021, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0022, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0023, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0024, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0025, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_FHI.FHI_0026, new TblMeta(typeof(ValInt32),  ECellFmts.EHeader_Desktop));
 			;
 		}
 

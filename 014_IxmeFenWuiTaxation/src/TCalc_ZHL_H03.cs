@@ -3,11 +3,7 @@ using IxmeFen.Value;
 
 using IxmeFen.WpfTax;
 
-using static IxmeFen.ZS;
-using static IxmeFen.ZS0;
-using static IxmeFen.EU0;
-using static IxmeFen.WpfTax.TELU0;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 
 namespace IxmeFen.WuiTaxation
@@ -26,12 +22,11 @@ namespace IxmeFen.WuiTaxation
 			s_DictColMeta = new DictIntOf<TblMeta>();
 			// The type column holds an EVatH03Type choice and combines two flags, so it is shown
 			// as an enum with the technical header format.
-			s_DictColMeta
-				.MapValue((int)ECol_CHL_H03.EVD__Type, new TblMeta(typeof(EVatH03Type),   ECellFmts.EHeader_Technical_Float | ECellFmts.EEnum))
-				.MapValue((int)ECol_CHL_H03.H03_002, new TblMeta(typeof(ValDblC01),       ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_H03.H03_003, new TblMeta(typeof(ValInt32),        ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_H03.H03_004, new TblMeta(typeof(ValDblK1),        ECellFmts.EHeader_Desktop))
-				.MapValue((int)ECol_CHL_H03.H03_005, new TblMeta(typeof(ValInt32),        ECellFmts.EHeader_Desktop))
+			s_DictColMeta.MapValue((int)ECol_CHL_H03.EVD__Type, new TblMeta(typeof(EVatH03Type),   ECellFmts.EHeader_Technical_Float | ECellFmts.EEnum));
+			s_DictColMeta.MapValue((int)ECol_CHL_H03.H03_002, new TblMeta(typeof(ValDblC01),       ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_H03.H03_003, new TblMeta(typeof(ValInt32),        ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_H03.H03_004, new TblMeta(typeof(ValDblK1),        ECellFmts.EHeader_Desktop));
+			s_DictColMeta.MapValue((int)ECol_CHL_H03.H03_005, new TblMeta(typeof(ValInt32),        ECellFmts.EHeader_Desktop));
 			;
 		}
 

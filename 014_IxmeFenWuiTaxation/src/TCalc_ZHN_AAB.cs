@@ -4,7 +4,7 @@ namespace IxmeFen.WuiTaxation
     using IxmeFen.List;
     using IxmeFen.Value;
     using IxmeFen.WpfTax;
-    using static IxmeFen.TaxDefines;
+    using IxmeFen.TaxDefines;
 
     /// <summary>
     /// Berufsausbildungsaufwendungen von 1.000 EUR je Kind für die erste Berufsausbildung, die nach Abschluss der allgemeinen Schulausbildung 

@@ -4,7 +4,7 @@ namespace IxmeFen.WuiTaxation
     using IxmeFen.List;
     using IxmeFen.Value;
     using IxmeFen.WpfTax;
-    using static IxmeFen.TaxDefines;
+    using IxmeFen.TaxDefines;
 
     /// <summary>
     /// Kinderbetreuungskosten (nur für ledige Kinder unter 14). Anzahl der Wochen, in denen keine Kinderbetreuung genutzt wurde:(Ein Nachkommawert kann mit Komma eingegeben werden: Bsp z. B. 2,5).

@@ -4,7 +4,7 @@ namespace IxmeFen.WuiTaxation
     using IxmeFen.List;
     using IxmeFen.Value;
     using IxmeFen.WpfTax;
-    using static IxmeFen.TaxDefines;
+    using IxmeFen.TaxDefines;
 
     /// <summary>
     /// Erhaltungsaufwand

@@ -16,7 +16,7 @@ namespace IxmeFen.WuiTaxation
 		/// Definteion der Translationsmaps
 		/// </summary>
 		internal static readonly DictIntOf<TblMeta> s_DictColMeta = new DictIntOf<TblMeta>() {
-			{ 11, new TblMeta(typeof(ETaxGiftType), ECellFmts.BKG_Ed_Enum, ETaxGiftType.None) },
+			{ 11, new TblMeta(typeof(ETaxGiftType), ECellFmts.BKG_Ed_Enum, (int)ETaxGiftType.None) },
 			{ 14, new TblMeta(typeof(ValDateOnly), ECellFmts.Cel_RJst) },
 			{ 15, new TblMeta(typeof(string), ECellFmts.Cel_LJst) },
 			{ 16, new TblMeta(typeof(string), ECellFmts.Cel_LJst) },

@@ -10,13 +10,13 @@ namespace IxmeFen.WuiTaxation
 	/// Berechnung der Tabelle
 	///   Überträge
 	/// </summary>
-	public class TCalc_ZHN_VEE : TblCalc<TLine_ZHN_VEE>
+	public class TCalc_ZHN_VEE : TblCalc<TLine_ZHN_VEA>
 	{
 		/// <summary>
 		/// Definteion der Translationsmaps
 		/// </summary>
 		internal static readonly DictIntOf<TblMeta> s_DictColMeta = new DictIntOf<TblMeta>() {
-			{ 11, new TblMeta(typeof(ETaxGiftType), ECellFmts.BKG_Ed_Enum, ETaxGiftType.None) },
+			{ 11, new TblMeta(typeof(ETaxGiftType), ECellFmts.BKG_Ed_Enum, (int)ETaxGiftType.None) },
 			{ 14, new TblMeta(typeof(ValDateOnly), ECellFmts.BKG_RO_Edt | ECellFmts.Cel_RJst) },
 			{ 15, new TblMeta(typeof(string), ECellFmts.Cel_LJst) },
 			{ 16, new TblMeta(typeof(string), ECellFmts.Cel_LJst) },

@@ -16,7 +16,7 @@ namespace IxmeFen.WuiTaxation
 		/// Definteion der Translationsmaps
 		/// </summary>
 		internal static readonly DictIntOf<TblMeta> s_DictColMeta = new DictIntOf<TblMeta>() {
-			{ 11, new TblMeta(typeof(ETaxCapitalType), ECellFmts.BKG_Ed_Enum, ETaxCapitalType.None) },
+			{ 11, new TblMeta(typeof(ETaxCapitalType), ECellFmts.BKG_Ed_Enum, (int)ETaxCapitalType.None) },
 			{ 13, new TblMeta(typeof(ValDateOnly), ECellFmts.BKG_RO_Edt | ECellFmts.Cel_RJst) },
 			{ 15, new TblMeta(typeof(string), ECellFmts.Cel_LJst) },
 			{ 18, new TblMeta(typeof(ValInt32), ECellFmts.BKG_RO_Edt | ECellFmts.Cel_RJst) },

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using IxmeFen.NetApp;
 using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WuiTaxation

@@ -3,14 +3,11 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 
 using IxmeFen.Config;
-using IxmeFen.Contracts;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
 using IxmeFen.Query;
-using IxmeFen.Shared.Extentions;
-using IxmeFen.Storage;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 
@@ -120,7 +117,7 @@ namespace IxmeFen.WuiTaxation {
 			// Unless the whole program is shutting down, the year is closed only once its tax
 			// state has reached Workday or later; otherwise nothing is released and false tells
 			// the caller the case stays open.
-			bool isShut = shutDown || PrsTaxAssign!.fldTAXSTATE >= ETaxState.Workday;
+			bool isShut = shutDown || PrsTaxAssign!.fldTAXSTATE >= ETaxFormState.Workday;
 			if (isShut) {
 				m_qryFrmData.Close();
 				m_qryDocTemplate.Close();

@@ -78,7 +78,7 @@ namespace IxmeFen.WuiTaxation
             {
               // Lookup uses the fixed year 2020 and the record's canton; a zero result means no
               // match and the record is not written.
-              taxPrsObj.fldTAXBFS = TaxTownStorage.GetTaxBfs(2020, locObj.fldZIP.ToInteger(), locObj.fldCITY, taxPrsObj.fldTAXCANTON.ToString());
+              taxPrsObj.fldTAXBFS = CsvImpCatalog.GetTaxBfs(2020, locObj.fldZIP.ToInteger(), locObj.fldCITY, taxPrsObj.fldTAXCANTON.ToString());
               if (taxPrsObj.fldTAXBFS !=0)
               {
                 //===== also write taxBFS to persons bags

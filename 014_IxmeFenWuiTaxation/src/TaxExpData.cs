@@ -134,7 +134,7 @@ internal class TaxExpData
         result = result && TaxPerson.fldTAXCANTON == canton;
         result = result && TaxAssign!.fldTAXYEAR == TaxYear;
         // Returns at or beyond TaxationDone are never eligible.
-        result = result && TaxAssign!.fldTAXSTATE < ETaxFormStatus.TaxationDone;
+        result = result && TaxAssign!.fldTAXSTATE < ETaxFormState.TaxationDone;
         if (result && !takeAll)
         {
             if (TaxAssign!.fldDUE_DATE != null)
@@ -150,7 +150,7 @@ internal class TaxExpData
     {
         return TaxAssign is not null && 
             TaxAssign!.fldTAXYEAR == TaxYear &&
-            TaxAssign!.fldTAXSTATE < ETaxFormStatus.TaxationDone;
+            TaxAssign!.fldTAXSTATE < ETaxFormState.TaxationDone;
     }
 
     void SetAssignData()
@@ -173,7 +173,7 @@ internal class TaxExpData
             AdrLocAssign? locAssign = AdrPerson.GetAdrLocAssign(TaxPerson.keyLOCASSIGN);
             if (locAssign != null)
             {
-                bfs = TaxTownStorage.GetTaxBfs((int)TaxYear, locAssign.fldZIP.ToInteger(), locAssign.fldCITY, TaxPerson.fldTAXCANTON.ToString()!);
+                bfs = CsvImpCatalog.GetTaxBfs((int)TaxYear, locAssign.fldZIP.ToInteger(), locAssign.fldCITY, TaxPerson.fldTAXCANTON.ToString()!);
             }
         }
         if (bfs > 0)

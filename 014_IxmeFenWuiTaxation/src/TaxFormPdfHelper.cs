@@ -5,8 +5,6 @@ using IxmeFen;
 using IxmeFen.Config;
 using IxmeFen.Compression;
 
-using IxmeFen.WpfOutput;
-using IxmeFen.Wui.Define;
 using IxmeFen.WpfTax;
 using IxmeFen.XamlControls;
 using PdfSharp.Pdf;
@@ -21,7 +19,6 @@ using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using Microsoft.Win32;
-using IxmeFen.WpfUtils;
 
 namespace IxmeFen.WuiTaxation
 {

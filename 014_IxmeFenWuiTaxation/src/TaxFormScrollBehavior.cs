@@ -36,7 +36,7 @@ namespace IxmeFen.WuiTaxation
                     {
                         if (listBox.ItemContainerGenerator.ContainerFromItem(listBox.SelectedItem) is UIElement element)
                         {
-                            ScrollViewer scrollViewer = element.FindLogicalParent<ScrollViewer>("");
+                            ScrollViewer scrollViewer = UIHelper.FindLogicalParent<ScrollViewer>(element, "");
 
                             //1. take selectedIndex & TotalPages => find itemheight
                             //2. take ItemHeight * selectedIndex => get offset

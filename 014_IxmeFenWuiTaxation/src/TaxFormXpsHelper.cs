@@ -13,15 +13,8 @@ using System.Printing;
 using System.Windows.Xps;
 using System.Windows.Xps.Packaging;
 using IxmeFen.Defines;
-using IxmeFen.Forms;
-using IxmeFen.Library;
 using IxmeFen.Mvvm;
-using IxmeFen.MvvmApp;
-using IxmeFen.MvvmBase;
 using IxmeFen.TaxDefines;
-using IxmeFen.WpfContext;
-using IxmeFen.WpfMvvm;
-using IxmeFen.WpfOutput;
 using IxmeFen.WpfTax;
 using IxmeFen.XamlControls;
 using IxmeFen.WpfFunc;
@@ -161,7 +154,7 @@ namespace IxmeFen.WuiTaxation
 							EFrmZHL item_ZHL = (EFrmZHL)taxFrmItem.TaxForm;
 							// Form value 0 is only dropped when it is printed as A3, so the same
 							// form printed on A4 is still output.
-							if ((skipSTE && (item_ZHL == 0) && taxFrmItem.PrintA3) || (skipRGx && item_ZHL.IsAnyOf(EFrmZHL.Anl201, EFrmZHL.Anl202, EFrmZHL.Anl200, EFrmZHL.Anl204)))
+							if ((skipSTE && (item_ZHL == 0) && taxFrmItem.PrintA3) || (skipRGx && item_ZHL.IsAnyOf(EFrmZHL.SteRGP, EFrmZHL.SteRGD, EFrmZHL.SteRGR, EFrmZHL.SteRGS)))
 							{
 								continue;
 							}
@@ -173,7 +166,7 @@ namespace IxmeFen.WuiTaxation
 						else
 						{
 							EFrmZHN item_ZHN = (EFrmZHN)taxFrmItem.TaxForm;
-							if ((skipSTE && (item_ZHN == 0) && taxFrmItem.PrintA3) || (skipRGx && item_ZHN.IsAnyOf(EFrmZHN.Anl201, EFrmZHN.Anl202, EFrmZHN.Anl204)) || (skipCPY && (item_ZHN == EFrmZHN.Cpy112)) || (skipIKA && (item_ZHN == EFrmZHN.Anl106)) || (skipINF && ((int)item_ZHN == 3600)))
+							if ((skipSTE && (item_ZHN == 0) && taxFrmItem.PrintA3) || (skipRGx && item_ZHN.IsAnyOf(EFrmZHN.SteRGP, EFrmZHN.SteRGD, EFrmZHN.SteRGS)) || (skipCPY && (item_ZHN == EFrmZHN.SteCPY)) || (skipIKA && (item_ZHN == EFrmZHN.SteIKA1)) || (skipINF && ((int)item_ZHN == 3600)))
 							{
 								continue;
 							}

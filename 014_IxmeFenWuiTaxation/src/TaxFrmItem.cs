@@ -84,7 +84,7 @@ public abstract class TaxFrmItem : TaxTreeItem, ITxFrmItem {
         return ETaxFormCode.NULL;
     }
 
-    internal void SetInitCell(ITaxCell taxCell) {
+    internal void SetInitCell(ITaxCell taxCell = null) {
         if (taxCell != null) {
             TaxData.InitCellFocus(TaxForm, taxCell);
         }
@@ -365,6 +365,11 @@ public abstract class TaxFrmItem : TaxTreeItem, ITxFrmItem {
     public string TxtPersonP1 => TaxData.TxtPersonP1;
     public string TxtPersonP2 => TaxData.TxtPersonP2;
 
+    /// <summary>
+    /// The person a per-person form belongs to, as the return names P1 and P2.
+    /// </summary>
+    public string PersonDisplay => IsFormPartner ? TxtPersonP2 : TxtPersonP1;
+
     public string TaxYearPrv1 => $"{FormYear - 1}";
     public string TaxYearPrv2 => $"{FormYear - 2}";
     public string TaxYearPrv3 => $"{FormYear - 3}";
@@ -535,14 +540,14 @@ public class TaxFrmPage : PropNotify {
     /// on every read.
     /// </summary>
     public System.Windows.FrameworkElement InputTaxForm => m_inputTaxForm ?? 
-        (m_inputTaxForm = TaxFrmItem?.FrmViewVM?.GetTaxForm(isPrint: false, this));
+        (m_inputTaxForm = TaxFrmItem?.FrmViewVM?.GetTaxForm(false, this));
 
     public System.Windows.FrameworkElement InputTaxEdit => m_inputTaxEdit ?? 
-        (m_inputTaxEdit = TaxFrmItem?.FrmViewVM?.GetTaxEdit(isPrint: false, this, isEdit:true));
+        (m_inputTaxEdit = TaxFrmItem?.FrmViewVM?.GetTaxEdit(false, this, true));
 
-    public System.Windows.FrameworkElement PrintTaxForm => TaxFrmItem?.FrmViewVM?.GetTaxForm(isPrint: false, this);
+    public System.Windows.FrameworkElement PrintTaxForm => TaxFrmItem?.FrmViewVM?.GetTaxForm(false, this);
 
-    public System.Windows.FrameworkElement PrintTaxEdit => TaxFrmItem?.FrmViewVM?.GetTaxEdit(isPrint: false, this, isEdit: false);
+    public System.Windows.FrameworkElement PrintTaxEdit => TaxFrmItem?.FrmViewVM?.GetTaxEdit(false, this, false);
     #endregion
 }
 

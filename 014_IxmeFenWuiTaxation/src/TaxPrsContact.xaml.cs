@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using IxmeFen.Defines;
 using IxmeFen.WpfControls;
 using IxmeFen.XamlControls;
-using IxmeFen.XamlPages;
-using IxmeFen.XamlPanes;
 
 namespace IxmeFen.WuiTaxation
 {

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using IxmeFen.Mvvm;
 using IxmeFen.Model;
 using IxmeFen.WpfFunc;
-using IxmeFen.XamlPages;
 using IxmeFen.WuiContact;
 using IxmeFen.Removal;
 using IxmeFen.WuiRemoval;

@@ -406,9 +406,9 @@ namespace IxmeFen.WuiTaxation
 
 				byte[] enteredPassword = null;
 
-				if (result.isAffirmed && result.inputPass != null)
+				if (result.Item1 && result.Item3 != null)
 				{
-					enteredPassword = result.inputPass;
+					enteredPassword = result.Item3;
 
 					hasAccess = TaxPerson.fldPASS.SequenceEqual(enteredPassword);
 					
@@ -549,8 +549,8 @@ namespace IxmeFen.WuiTaxation
 
 			if (taxYearVal > lastYearVal-2 && taxYearVal < lastYearVal)
 			{
-				var dataList   = Client.AppClient.Current.GetCachedObjList(EObjEnum.PrsAdrGroup);
-				var licStatus  = Client.AppClient.Current.GetCachedObjList(EObjEnum.PrsTaxStatus);
+				var dataList   = Client.AppClient.Current.GetCachedObjList(EObjEnum.SysLic);
+				var licStatus  = Client.AppClient.Current.GetCachedObjList(EObjEnum.TaxPrs);
 
 				var checkError = LicenseMgr.Current.CheckValidTaxLicense(taxYearVal, dataList, licStatus);
 				
@@ -623,7 +623,7 @@ namespace IxmeFen.WuiTaxation
 				TabCaption   = $"[{taxYearVal}] {TaxPerson.vrtADRPRS_KEY}".Trim(),
 				TabToolTip   = $"Ste{taxYearVal} {TaxPerson.vrtADRPRS_NAME}",
 				CanClose     = true,
-				PageUrl      = "/ElviRo.wpf.tax;component/Pages.TaxForm/TaxationForm.xaml",
+				PageUrl      = "/IxvaLin.wpf.tax;component/014/TaxationForm.xaml",
 				ItemTintMode = ETabStyle.Success
 			};
 
@@ -797,7 +797,7 @@ namespace IxmeFen.WuiTaxation
 
 								await EntityRequest
 									.Compose()
-									.AddEntityWrite(taxForm, persist: true)
+									.AddEntityWrite(taxForm)
 									.InvokeResult(10000, 1000);
 								
 								DxDialog.ShowInformation("Daten (Formular) wurden importiert.");
@@ -1110,10 +1110,10 @@ namespace IxmeFen.WuiTaxation
 			
 				var result = new MsgBoxInput().ShowModal(inpArgs);
 
-				if (result.isAffirmed && result.inputPass != null)
+				if (result.Item1 && result.Item3 != null)
 				{
 					TaxPerson.fldISPRIVATE = true;
-					TaxPerson.fldPASS      = result.inputPass;
+					TaxPerson.fldPASS      = result.Item3;
 				}
 				else
 				{

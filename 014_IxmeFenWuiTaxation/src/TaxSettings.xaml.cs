@@ -1,4 +1,3 @@
-using IxmeFen.WpfAppType;
 using IxmeFen.WpfControls;
 using IxmeFen.XamlControls;
 using System.Windows;

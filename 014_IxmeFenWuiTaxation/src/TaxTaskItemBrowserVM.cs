@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using IxmeFen.Mvvm;
 using IxmeFen.Model;
-using IxmeFen.Reporting;
 using IxmeFen.WpfTax;
 using IxmeFen.XamlMvvm;
 using System.Windows;

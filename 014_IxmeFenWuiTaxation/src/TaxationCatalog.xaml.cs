@@ -9,7 +9,7 @@ namespace IxmeFen.WuiTaxation
     public partial class TaxationCatalog : UserControl
     {
         /// <summary>
-        /// Catalog view with no content of its own; pages come from TaxationCatalogVM.
+        /// Catalog view: the tree of the pages that TaxationCatalogVM lists.
         /// </summary>
         public TaxationCatalog()
         {

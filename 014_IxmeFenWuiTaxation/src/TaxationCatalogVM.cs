@@ -1,5 +1,4 @@
 using IxmeFen.List;
-using IxmeFen.WpfAppType;
 using IxmeFen.WpfControls;
 using IxmeFen.XamlLinks;
 using IxmeFen.XamlMvvm;

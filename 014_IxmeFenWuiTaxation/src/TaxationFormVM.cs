@@ -3,7 +3,6 @@ using System.Windows.Input;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
-using IxmeFen.NetApp;
 using IxmeFen.TaxDefines;
 using IxmeFen.XamlMvvm;
 

@@ -9,7 +9,7 @@ namespace IxmeFen.WuiTaxation
     public partial class TaxationReport : UserControl
     {
         /// <summary>
-        /// Report view with no content of its own; pages come from TaxationReportVM.
+        /// Report view: the tree of the pages that TaxationReportVM lists.
         /// </summary>
         public TaxationReport()
         {

@@ -334,7 +334,7 @@ namespace IxmeFen.WuiTaxation
                                   Boolean              match = false;
                                   EFilterCriteria      filterCrit = SA[2].ToInteger().ToEnum<EFilterCriteria>();
                                   Object               filterVal = null;
-                                  if (TE.IsAnyOf (TaxPrsData.EField.TAX_YEAR, TaxPrsData.EField.TAX_REG, TaxPrsData.EField.TAX_TAXTY, TaxPrsData.EField.TAX_ASSIGN))
+                                  if (TE.IsAnyOf (TaxPrsData.EField.fldTAXYEAR, TaxPrsData.EField.fldMINYEAR, TaxPrsData.EField.fldMAXYEAR, TaxPrsData.EField.fldTAXASSIGNS))
                                   { 
                                        filterVal = SA[3].ToEnum<ETaxFormYear>();
                                   }
@@ -625,9 +625,9 @@ namespace IxmeFen.WuiTaxation
        {
             MsgBoxInput_VM.Params  p = new() {WindowTitle= "Import", ShowPassword=true, HashPassword=false};
             var                    i = (new MsgBoxInput()).ShowModal (p);        
-            if ( ! i.Res )  return;
+            if ( ! i.Item1 )  return;
 
-            String                 e = ((Byte[])i.Par2).FromUTF8();
+            String                 e = ((Byte[])i.Item3).FromUTF8();
             if (e == "112020")
             {
                 await ImportSteXT();
@@ -746,15 +746,15 @@ namespace IxmeFen.WuiTaxation
 			    Byte[]                adminHash = Encoding.UTF8.GetBytes("ADMIN_HASH_PLACEHOLDER");
                 MsgBoxInput_VM.Params  p = new() {WindowTitle="Lizenz Steuern", InputCaption="Admin Access", ShowPassword=true, HashPassword=true};
                 var                    i = (new MsgBoxInput()).ShowModal (p);        
-                if ( i.Res==false  ||  ! adminHash.SequenceEqual ((Byte[])i.Par2))  return;
+                if ( i.Item1==false  ||  ! adminHash.SequenceEqual ((Byte[])i.Item3))  return;
                
                 Int32                  year = Date.CurDateOnly.Year;
                 Guid                   store = AppClient.Current.StoreId;
 
                 MsgBoxInput_VM.Params  p2 = new() {WindowTitle="Lizenz Steuern", InputCaption=$"LIC {year} : {store}", ShowInput=true};
                 var                    i2 = (new MsgBoxInput()).ShowModal (p2);        
-                if ( i2.Res==false )  return;
-                Int32                  count = i2.Par1?.ToString().ToInteger() ?? 0;
+                if ( i2.Item1==false )  return;
+                Int32                  count = i2.Item2?.ToString().ToInteger() ?? 0;
 			    if ( count>0 )
 				{
 					SysLicData          sld = AppClient.Current.CreateObjItem<SysLicData>();
@@ -764,7 +764,7 @@ namespace IxmeFen.WuiTaxation
 					sld.fldQUANTITY     = Math.Min (count, 9999);
 					sld.fldOPTIONS      = "ZH";
                     sld.InvalidateBags();
-					EntityRequest   req = EntityRequest.Compose()
+					IEntityRequest  req = EntityRequest.Compose()
                                               .AddEntityWrite (sld, false);
 					req.InvokeForget();
 			    }

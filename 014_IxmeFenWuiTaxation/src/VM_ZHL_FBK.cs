@@ -12,8 +12,8 @@ namespace IxmeFen.WuiTaxation
         
         public VM_ZHL_FBK(int formIndex) : base (
             ETaxFrmDisplay.Form,
-            (EFrmZHL)(((int)EFrmZHL.FBK + formIndex) * -1),
-            EFrmZHL.FBK
+            (EFrmZHL)(((int)EFrmZHL.SteBKX + formIndex) * -1),
+            EFrmZHL.SteBKX
         )
         {
             // The form index is 1-based, the table row index is 0-based.

@@ -17,7 +17,7 @@ namespace IxmeFen.WuiTaxation
     /// <summary>
     /// Worksheet for hidden equity: a form section plus a 17-row asset table.
     /// </summary>
-    public VM_ZHL_FEK() : base(ETaxFrmDisplay.FormTable, EFrmZHL.AKP_FEK)
+    public VM_ZHL_FEK() : base(ETaxFrmDisplay.FormTable, EFrmZHL.SteFEK)
     {
     }
     public override void InitLabels()
@@ -182,8 +182,8 @@ namespace IxmeFen.WuiTaxation
       int dstAmt = calcCells[2].Int32Val;
       // Result is the excess over the total, e.g. 120 against 100 gives 20; a zero total passes
       // the amount through, else 0.
-      if (totAmt > 0 && dstAmt > 0 && dstAmt > totAmt) calcValue = dstAmt - totAmt;
-      else if (totAmt == 0) calcValue = dstAmt;
+      if (totAmt > 0 && dstAmt > 0 && dstAmt > totAmt) calcValue = (ValInt32)(dstAmt - totAmt);
+      else if (totAmt == 0) calcValue = (ValInt32)dstAmt;
       return calcValue;
     }
 
@@ -198,7 +198,7 @@ namespace IxmeFen.WuiTaxation
       int frnAmt = calcCells[3].Int32Val;
       if (totAmt > 0 && domAmt > 0)
       {
-        calcValue = System.Math.Min(totAmt, domAmt); ;
+        calcValue = (ValInt32)(System.Math.Min(totAmt, domAmt)); ;
       }
       return calcValue;
     }
@@ -214,7 +214,7 @@ namespace IxmeFen.WuiTaxation
       int pAllow = calcCells[3].Int32Val;
       if (hidCap > 0)
       {
-        calcValue = hidCap - pAllow;
+        calcValue = (ValInt32)(hidCap - pAllow);
       }
       return calcValue;
     }

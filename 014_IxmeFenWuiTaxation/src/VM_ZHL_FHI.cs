@@ -14,7 +14,7 @@ public class VM_ZHL_FHI : TaxFrmItem {
  private FrmView  m_frmView;   // # Formulardefinition
  private TblView  m_tblView;   // # Tabelle
 
- public VM_ZHL_FHI(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.UPD_Frm_FHI) { }
+ public VM_ZHL_FHI(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteFHI) { }
 
  public override void Setup() { var pTaxData = TaxData; var pTaxYear = TaxData.TaxYear; object pThisForm = TaxForm; 
   m_frmView = pTaxData.Frm.InitData (EDatZHL.gZHL_Frm_FHI, 1, typeof(EFrm_CHL_FHI)).Default;

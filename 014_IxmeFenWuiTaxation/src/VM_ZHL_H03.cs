@@ -2,8 +2,6 @@ using System.Windows.Controls;
 using IxmeFen;
 using IxmeFen.Value;
 using IxmeFen.TaxDefines;
-using IxmeFen.Wui;
-using IxmeFen.WuiTax;
 using IxmeFen.WpfTax;
 
 namespace IxmeFen.WuiTaxation
@@ -17,7 +15,7 @@ namespace IxmeFen.WuiTaxation
 		private FrmView m_frmView;
 		private TblView m_tblView;
 		// ---------------
-		public VM_ZHL_H03 () : base ( ETaxFrmDisplay.FormPane, EFrmZHL.I_100_ZH_H03, EFrmZHL.I_101_ZH_H01, 3, 1)  {  }
+		public VM_ZHL_H03 () : base ( ETaxFrmDisplay.FormPane, EFrmZHL.SteH03, EFrmZHL.SteH031, 3, 1)  {  }
 		// ---------------
 		public override void Setup ()
 		{

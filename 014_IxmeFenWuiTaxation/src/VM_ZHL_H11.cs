@@ -2,8 +2,6 @@ using System.Windows.Controls;
 using IxmeFen;
 using IxmeFen.Value;
 using IxmeFen.TaxDefines;
-using IxmeFen.Wui;
-using IxmeFen.WuiTax;
 using IxmeFen.WpfTax;
 
 namespace IxmeFen.WuiTaxation
@@ -17,7 +15,7 @@ namespace IxmeFen.WuiTaxation
 		private FrmView m_frmView;
 		private TblView m_tblView;
 		// ---------------
-		public VM_ZHL_H11 () : base ( ETaxFrmDisplay.FormPane, EFrmZHL.I_105_ZH_H11, EFrmZHL.I_102_ZH_H01_1, 3, 1)  {  }
+		public VM_ZHL_H11 () : base ( ETaxFrmDisplay.FormPane, EFrmZHL.SteH11, EFrmZHL.SteH111, 3, 1)  {  }
 		// ---------------
 		public override void Setup ()
 		{

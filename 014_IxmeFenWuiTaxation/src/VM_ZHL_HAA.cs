@@ -17,7 +17,7 @@ public class VM_ZHL_HAA : TaxFrmItem {
 
  public VMCommand AmortForwardCmd { get; private set; }
 
- public VM_ZHL_HAA(int pageIndex): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.ZLB_Frm_HAA_Fst-pageIndex, EFrmZHL.UPD_Tbl_HAA) {
+ public VM_ZHL_HAA(int pageIndex): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteAA-pageIndex, EFrmZHL.SteHAA) {
   // Pages after the first are virtual and reuse the one table through PageIndex.
   IsFormVirtual = pageIndex > 1;
   PageIndex = pageIndex;

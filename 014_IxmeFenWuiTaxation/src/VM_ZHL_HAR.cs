@@ -20,7 +20,7 @@ public class VM_ZHL_HAR : TaxFrmItem {
  /// <summary>
  /// As with the HAA pages, the form id is ZLB_Frm_HAR_Fst minus the page index.
  /// </summary>
- public VM_ZHL_HAR(int pageIndex): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.ZLB_Frm_HAR_Fst-pageIndex, EFrmZHL.UPD_Tbl_HAR) {
+ public VM_ZHL_HAR(int pageIndex): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteAR-pageIndex, EFrmZHL.SteHAR) {
   IsFormVirtual = pageIndex > 1;
   PageIndex = pageIndex;
  }

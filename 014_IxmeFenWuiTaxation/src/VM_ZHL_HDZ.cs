@@ -14,7 +14,7 @@ public class VM_ZHL_HDZ : TaxFrmItem {
  private FrmView m_frmView;    // # Formulardefinitionen ?[formPages]?
  private TblView m_tblView;    // # Haubpttabelle des Computations
 
- public VM_ZHL_HDZ(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.ZLB_Frm_HDZ, EFrmZHL.UPD_Tbl_HDZ, 2, 3) {
+ public VM_ZHL_HDZ(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteHDZ, EFrmZHL.SteFD3, 2, 3) {
  }
 
  public override void Setup() { var pTaxData = TaxData; var pTaxYear = TaxData.TaxYear; object pThisForm = TaxForm; 

@@ -15,7 +15,7 @@ public class VM_ZHL_HPB : TaxFrmItem {
  /// <summary>
  /// Same constructor shape as HDZ, with 1 as the last argument here.
  /// </summary>
- public VM_ZHL_HPB(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.ZLB_Frm_HPB, EFrmZHL.UPD_Frm_HPB, 2, 1) {
+ public VM_ZHL_HPB(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteHPB, EFrmZHL.StePB1, 2, 1) {
  }
 
  /// <summary>

@@ -15,7 +15,7 @@ namespace IxmeFen.WuiTaxation {
         /// <summary>
         /// Class constructor
         /// </summary>
-        public VM_ZHL_HSE(): base(ETaxFrmDisplay.FormAndTable, EFrmZHL.FrmZHL_HSE) {
+        public VM_ZHL_HSE(): base(ETaxFrmDisplay.FormAndTable, EFrmZHL.SteHSE) {
             // This view is not used as form output.
             IsFormOutput = false;
         }
@@ -24,7 +24,7 @@ namespace IxmeFen.WuiTaxation {
         /// <inheritdoc/>
         public override void Setup() {
             IxmeFen.WpfTax.TaxData taxData = this.TaxData;
-            int year = taxData.TaxFormYear;
+            int year = (int)taxData.TaxFormYear;
             object taxFrmGrp = this.TaxForm;
 
             // Setup must run before Init, because Init reads its items from m_frmView.
@@ -293,9 +293,9 @@ namespace IxmeFen.WuiTaxation {
         public override ETaxFormCode GetYearCode(string formName) {
             // Form years before 2020 use the Year2000 code, and every later year uses Year2020.
             if (FormYear < 2020) {
-                return ETaxFormCode.Year2000;
+                return ETaxFormCode.AA;
             }
-            return ETaxFormCode.Year2020;
+            return ETaxFormCode.AK;
         }
 
         //--------------------------------------------------------------------------------
@@ -334,13 +334,13 @@ namespace IxmeFen.WuiTaxation {
             // slot 3, then the pre-2020 override. Only when none applies is the value derived:
             // 50000 in slot 1 and 8000 in slot 2 give 42000.
             if (Item_Ref_19) {
-                result = Item_Ref_20;
+                result = (ValInt32)Item_Ref_20;
             } else if (btoto) {
-                result = Item_Ref_18;
+                result = (ValInt32)Item_Ref_18;
             } else if (Item_Ref_15 != 0) {
-                result = Item_Ref_15;
+                result = (ValInt32)Item_Ref_15;
             } else {
-                result = Item_31 - Item_32;
+                result = (ValInt32)(Item_31 - Item_32);
             }
             return result;
         }
@@ -373,20 +373,20 @@ namespace IxmeFen.WuiTaxation {
                 // Order: nonzero sum first, then the flag in slot 5 choosing slot 6, then a
                 // nonzero slot 4. Only then is slot 1 passed through unchanged.
                 if (btoto != 0) {
-                    result = btoto;
+                    result = (ValInt32)btoto;
                 } else if (Item_Ref_18) {
-                    result = Item_Ref_20;
+                    result = (ValInt32)Item_Ref_20;
                 } else if (bfrs_season) {
-                    result = Item_Ref_16;
+                    result = (ValInt32)Item_Ref_16;
                 } else {
-                    result = Item_34;
+                    result = (ValInt32)Item_34;
                 }
             } else { 
                 int btoto = Item_Ref_10 + Item_Ref_13;
                 if (btoto != 0) {
-                    result = btoto;
+                    result = (ValInt32)btoto;
                 } else {
-                    result = Item_34;
+                    result = (ValInt32)Item_34;
                 }
             }
             return result;
@@ -416,11 +416,11 @@ namespace IxmeFen.WuiTaxation {
             // Every branch is clamped at zero, so a negative source such as -3.5 shows as 0. The
             // flag in slot 3 takes precedence over the slot 2 override.
             if (Item_Ref_17) {
-                result = Math.Max(Item_Ref_18, 0);
+                result = (ValDblK1)(Math.Max(Item_Ref_18, 0));
             } else if (btoto) {
-                result = Math.Max(Item_Ref_14, 0);
+                result = (ValDblK1)(Math.Max(Item_Ref_14, 0));
             } else {
-                result = Math.Max(Item_14, 0);
+                result = (ValDblK1)(Math.Max(Item_14, 0));
             }
             return result;
         }

@@ -1,6 +1,5 @@
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
-using IxmeFen.WuiTax;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -9,7 +8,7 @@ namespace IxmeFen.WuiTaxation
         private FrmView m_frmView;
 
 
-        public VM_ZHL_HSF() : base(ETaxFrmDisplay.Form, EFrmZHL.HSF)
+        public VM_ZHL_HSF() : base(ETaxFrmDisplay.Form, EFrmZHL.SteHSF)
         {
             // This page is kept out of form output; it only collects entries.
             this.IsFormOutput = false;

@@ -1,9 +1,6 @@
 using IxmeFen.TaxDefines;
-using IxmeFen.Library;
-using ElviRo;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
-using IxmeFen.WuiTax;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -12,7 +9,7 @@ namespace IxmeFen.WuiTaxation
         private FrmView m_frmView;
 
 
-        public VM_ZHL_HSK() : base(ETaxFrmDisplay.Form, EFrmZHL.HSK)
+        public VM_ZHL_HSK() : base(ETaxFrmDisplay.Form, EFrmZHL.SteHSK)
         {
             this.IsFormOutput = false;
         }
@@ -269,9 +266,9 @@ namespace IxmeFen.WuiTaxation
             // Forms for years before 2020 use the older layout code; 2020 and later use the newer
             // one, which lines up with the year split in Init.
             if (base.FormYear < 2020)
-                return ETaxFormCode.Form2000;
+                return ETaxFormCode.AA;
             else
-                return ETaxFormCode.Form2020;
+                return ETaxFormCode.AK;
         }
 
         public override void EvalData()

@@ -14,7 +14,7 @@ namespace IxmeFen.WuiTaxation
 
         // Konstruktoren  ---------------------------------------------------------
         public VM_ZHL_HSR()
-            : base(ETaxFrmDisplay.OneOfMany, EFrmZHL.HS_Report1)
+            : base(ETaxFrmDisplay.OneOfMany, EFrmZHL.SteHSR)
         {
             // Leaving this flag false keeps the form out of the eFormular coding, so its fields
             // are captured and shown on screen but not carried into that output.
@@ -29,7 +29,7 @@ namespace IxmeFen.WuiTaxation
         public override void Setup()
         {
             TaxData dat = TaxData;
-            int yer = dat.TaxFormYear;
+            int yer = (int)dat.TaxFormYear;
             object frm = TaxForm;
 
             /// Definition der Datenfelder.
@@ -66,7 +66,7 @@ namespace IxmeFen.WuiTaxation
         public override void Init()
         {
             TaxData dat = TaxData; 
-            int yer = dat.TaxFormYear;
+            int yer = (int)dat.TaxFormYear;
             object frm = TaxForm;
 
             // ---  ---------------------------------------------

@@ -16,7 +16,7 @@ public class VM_ZHL_HVJ : TaxFrmItem {
  private FrmView m_frmView;    // # Formulardefinition
  private ITaxCell m_bizDteEnd; // # gecachte Referenz auf GJ-Ende
 
- public VM_ZHL_HVJ(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.UPD_Frm_HVJ) { }
+ public VM_ZHL_HVJ(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteHVJ) { }
 
  /// <summary>
  /// Ten placeholder labels: the current year, seven prior years and two carry-back years.
@@ -35,7 +35,7 @@ public class VM_ZHL_HVJ : TaxFrmItem {
   tmpLabels.Add("ret1");
   tmpLabels.Add("ret2");
   // The single jump goes to the fiscal-year-end item on the INC form.
-  tmpCommands.Add(EFrmZHL.ZLB_Itm_INC_DTE_GJE);
+  tmpCommands.Add(EFrmZHL.DatINC);
   FormLabels = tmpLabels.ToArray();
   FormJumps = tmpCommands.ToArray();
  }

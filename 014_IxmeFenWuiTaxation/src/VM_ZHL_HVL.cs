@@ -14,7 +14,7 @@ public class VM_ZHL_HVL : TaxFrmItem {
  private FrmView m_frmView;    // # Formulardefinitionen ?[formPages]?
  private TblView m_tblView;    // # Tabelle
 
- public VM_ZHL_HVL(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.UPD_Frm_HVL) {
+ public VM_ZHL_HVL(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteHVL) {
  }
 
  public override void Setup() { var pTaxData = TaxData; var pTaxYear = TaxData.TaxYear; object pThisForm = TaxForm; 

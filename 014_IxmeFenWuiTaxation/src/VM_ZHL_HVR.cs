@@ -9,7 +9,7 @@ namespace IxmeFen.WuiTaxation {
 /// </summary>
 public class VM_ZHL_HVR : TaxFrmItem {
 
- public VM_ZHL_HVR(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.UPD_Frm_HVR) { }
+ public VM_ZHL_HVR(): base(ETaxFrmDisplay.EFO_DisplayTbl, EFrmZHL.SteHVR) { }
 
  public override void Setup() {
  }

@@ -21,7 +21,7 @@ namespace IxmeFen.WuiTaxation
 
         // Konstruktoren  ---------------------------------------------------------
         public VM_ZHL_HVS()
-            : base(ETaxFrmDisplay.OneOfMany, EFrmZHL.HS_Verlustverrechnung, EFrmZHL.HS_Verlustverrechnung_A4, 4, 1)
+            : base(ETaxFrmDisplay.OneOfMany, EFrmZHL.SteHVS, EFrmZHL.SteHVS1, 4, 1)
         {
             // The form prints on A3 in duplex; the base call also passes an A4 form id for a
             // second layout.

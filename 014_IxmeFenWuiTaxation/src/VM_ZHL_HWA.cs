@@ -12,7 +12,7 @@ namespace IxmeFen.WuiTaxation
 
         // Constructors ****
 
-        public VM_ZHL_HWA() : base(ETaxFrmDisplay.Vbox, EFrmZHL.HWA)
+        public VM_ZHL_HWA() : base(ETaxFrmDisplay.Vbox, EFrmZHL.SteHWA)
         {
             // NOP
         }
@@ -25,9 +25,9 @@ namespace IxmeFen.WuiTaxation
             int aYear = TaxData.TaxYear;
             object aForm = TaxForm;
 
-            // The view is registered here under EDatZHL.ZHL with index 1. Init, InitFocus and
+            // The view is registered here under EDatZHL.HWA with index 1. Init, InitFocus and
             // RunClear all depend on Setup having run first.
-            m_frmView = lTaxData.Frm.InitData(EDatZHL.ZHL, 1, typeof(EFrm_ZHL_HWA)).Default;
+            m_frmView = lTaxData.Frm.InitData(EDatZHL.HWA, 1, typeof(EFrm_ZHL_HWA)).Default;
 
             m_frmView.InitItm<ValInt32>(aForm, EFrm_ZHL_HWA.X01);
             m_frmView.InitItm<ValInt32>(aForm, EFrm_ZHL_HWA.X02);
@@ -63,7 +63,7 @@ namespace IxmeFen.WuiTaxation
 
             // Init reads the view back by key instead of from m_frmView, so it expects the data
             // set up in Setup to exist already.
-            FrmView lFrmView = lTapData.Frm[EDatZHL.ZHL].Default;
+            FrmView lFrmView = lTapData.Frm[EDatZHL.HWA].Default;
 
             FrmItm lX01 = lFrmView.Itm[EFrm_ZHL_HWA.X01];
             FrmItm lX02 = lFrmView.Itm[EFrm_ZHL_HWA.X02];
@@ -146,7 +146,7 @@ namespace IxmeFen.WuiTaxation
         public override void EvalData()
         {
             // The clear command is enabled only while the ZHL data holds values.
-            bool lHasData = TaxData.Frm[EDatZHL.ZHL].HasData;
+            bool lHasData = TaxData.Frm[EDatZHL.HWA].HasData;
 
             HasData = lHasData;
         }

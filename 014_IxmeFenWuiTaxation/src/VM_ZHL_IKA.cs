@@ -1,7 +1,5 @@
 using System;
 using IxmeFen;
-using IxmeFen.Consts;
-using IxmeFen.Segments;
 using IxmeFen.Value;
 
 using IxmeFen.WpfTax;
@@ -22,7 +20,7 @@ namespace IxmeFen.WuiTaxation {
 		private FrmItm    m_ikaMode = null;
 
 		public VM_ZHL_IKA()
-			: base(ETaxFrmDisplay.TaxForm1of1, EFrmZHL.HSEr2, EFrmZHL.ZhlEnd, 4, 1) {
+			: base(ETaxFrmDisplay.TaxForm1of1, EFrmZHL.SteIKA, EFrmZHL.SteIKA1, 4, 1) {
 			PrintDuplex = true;
 		}
 
@@ -308,12 +306,12 @@ namespace IxmeFen.WuiTaxation {
 		/// or 3. For example, "...3" in 2021 maps to TaxYear2020, and "...1" maps to TaxYear2000.
 		/// </summary>
 		public override ETaxFormCode GetYearCode(string formName) {
-			ETaxFormCode taxCode = ETaxFormCode.None;
+			ETaxFormCode taxCode = ETaxFormCode.NULL;
 
 			if (TaxData.TaxYear > 2019 && IntegerExt.IsWithin(IntegerExt.ToInteger(formName.Right(1)), 2, 3))
-				taxCode = ETaxFormCode.TaxYear2020;
+				taxCode = ETaxFormCode.AK;
 			else
-				taxCode = ETaxFormCode.TaxYear2000;
+				taxCode = ETaxFormCode.AA;
 			return taxCode;
 		}
 

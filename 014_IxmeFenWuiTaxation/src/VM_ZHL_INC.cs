@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using IxmeFen.DateTimeExt;
 using IxmeFen.Events;
 using IxmeFen.TaxDefines;
-using IxmeFen.TaxMas;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
 
@@ -15,7 +13,7 @@ namespace IxmeFen.WuiTaxation
 		private FrmView m_frmView;
 		private ITaxCell m_bizDteEnd;
 
-		public VM_ZHL_INC():base(ETaxFrmDisplay.frm_ZHL_INC, EFrmZHL.FRM_ZHL_INC)
+		public VM_ZHL_INC():base(ETaxFrmDisplay.frm_ZHL_INC, EFrmZHL.DatINC)
 		{
 			this.IsFormOutput=false;
 		}
@@ -42,7 +40,7 @@ namespace IxmeFen.WuiTaxation
 		}
 		public override void Setup()
 		{
-			TaxFrmID zhl=this.TaxForm;
+			object zhl=this.TaxForm;
 
 			// This throws if DisplayName has fewer than two characters.
 			string strLabel=this.DisplayName.Substring(2);

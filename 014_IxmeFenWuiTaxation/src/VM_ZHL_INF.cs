@@ -11,7 +11,7 @@ namespace IxmeFen.WuiTaxation
   {
     FrmView m_frmView;
 
-    public VM_ZHL_INF() : base(ETaxFrmDisplay.Document, EFrmZHL.GENINF)
+    public VM_ZHL_INF() : base(ETaxFrmDisplay.Document, EFrmZHL.DetINF)
     {}
 
     public override void Setup()

@@ -22,7 +22,7 @@ public class VM_ZHL_PRS : TaxFrmItem
 
 
     public VM_ZHL_PRS()
-        : base (ETaxFrmDisplay.ZHL, EFrmZHL.PRS)
+        : base (ETaxFrmDisplay.ZHL, EFrmZHL.DatPRS)
     {
         // The page feeds address blocks and the preview but is not printed as a separate form
         // page.

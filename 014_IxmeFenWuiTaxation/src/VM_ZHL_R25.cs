@@ -2,8 +2,6 @@ using System.Windows.Controls;
 using IxmeFen;
 using IxmeFen.Value;
 using IxmeFen.TaxDefines;
-using IxmeFen.Wui;
-using IxmeFen.WuiTax;
 using IxmeFen.WpfTax;
 
 namespace IxmeFen.WuiTaxation
@@ -17,7 +15,7 @@ namespace IxmeFen.WuiTaxation
 		private FrmView m_frmView;
 		private TblView m_tblView;
 		// ---------------
-		public VM_ZHL_R25 () : base ( ETaxFrmDisplay.FormPane, EFrmZHL.I_110_ZH_R25) { }
+		public VM_ZHL_R25 () : base ( ETaxFrmDisplay.FormPane, EFrmZHL.SteR25) { }
 		// ---------------
 		public override void Setup ()
 		{

@@ -48,7 +48,7 @@ namespace IxmeFen.WuiTaxation
     FrmItm m_taxCity;
     FrmItm m_taxChurch;
 
-    public VM_ZHL_RGD() : base(ETaxFrmDisplay.Document, EFrmZHL.SSTZHL)
+    public VM_ZHL_RGD() : base(ETaxFrmDisplay.Document, EFrmZHL.SteRGD)
     {
       // The page stays loaded and is drawn as a document background.
       this.IsFormPermanent = true;
@@ -73,7 +73,7 @@ namespace IxmeFen.WuiTaxation
     public override void Setup()
     {
       TaxData TaxData = this.TaxData;
-      int TaxFrmYear = TaxData.TaxFormYear;
+      int TaxFrmYear = (int)TaxData.TaxFormYear;
       object objForm = this.TaxForm;
 
       m_frmView = TaxData.Frm.InitData(EDatZHL.STE, 1, typeof(EFrm_ZHL_RGD)).Default;

@@ -66,7 +66,7 @@ namespace IxmeFen.WuiTaxation
     }
 
     public VM_ZHL_RGP(
-      ) : base(ETaxFrmDisplay.DocWnd, EFrmZHL.RGP)
+      ) : base(ETaxFrmDisplay.DocWnd, EFrmZHL.SteRGP)
     {
       IsFormPermanent   = true;
       IsDocBackground   = true;
@@ -93,8 +93,8 @@ namespace IxmeFen.WuiTaxation
     public override void  Setup()
     {
       TaxData     taxData   = TaxData;
-      int         taxYearFrm= taxData.TaxFormYear;
-      FormSection taxFrm    = TaxForm;
+      int         taxYearFrm= (int)taxData.TaxFormYear;
+      object      taxFrm    = TaxForm;
       FrmView     VCol;
 
       // The form has one view, and the items registered below belong to it.
@@ -146,7 +146,7 @@ namespace IxmeFen.WuiTaxation
       TaxData     taxData   = TaxData;
       EAdm1CH     taxCanton = TaxData.TaxCanton;
       int         taxYear   = taxData.TaxYear;
-      FormSection taxFrm    = TaxForm;
+      object      taxFrm    = TaxForm;
       int         taxCalc   = taxYear + 1;
       FrmView     VCol      = m_frmView;
       FrmView     VHSE      = taxData.Frm[EDat.AdmHSE].Default;

@@ -56,7 +56,7 @@ namespace IxmeFen.WuiTaxation
         
         public VM_ZHL_RGS() : base (
             ETaxFrmDisplay.Form,
-            EFrmZHL.RGS
+            EFrmZHL.SteRGS
         )
         {
             IsDocBackground = true;

@@ -12,7 +12,7 @@ namespace IxmeFen.WuiTaxation
 
         // Konstruktoren  ---------------------------------------------------------
         public VM_ZHL_STE()
-            : base(ETaxFrmDisplay.OneOfMany, EFrmZHL.none)
+            : base(ETaxFrmDisplay.OneOfMany, EFrmZHL.None)
         {
             // This is the fixed main return form. It cannot be edited, cannot be removed and is
             // always printed.

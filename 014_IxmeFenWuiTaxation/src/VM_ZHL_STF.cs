@@ -19,7 +19,7 @@ namespace IxmeFen.WuiTaxation
         /// The page is registered with its display mode, its empty-page switch, its appendix entry
         /// and the two numbers passed to the base class.
         /// </summary>
-        public VM_ZHL_STF() : base(ETaxFrmDisplay.AnlPrcAmnt, EFrmZHL.SteueraufteilungPrcAmnt_ShowEmpty, EFrmZHL.AnlgSteueraufteilung, 2, 1)
+        public VM_ZHL_STF() : base(ETaxFrmDisplay.AnlPrcAmnt, EFrmZHL.SteSTF, EFrmZHL.SteSTF1, 2, 1)
         {
         }
         public override void Setup()

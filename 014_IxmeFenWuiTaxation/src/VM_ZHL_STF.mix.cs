@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using IxmeFen;
-using IxmeFen.Display;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
 using IxmeFen.WuiTaxation;
@@ -18,7 +17,7 @@ namespace IxmeFen.WuiTaxation
         private ITaxCell m_prc100;
 
         public VM_ZHL_STFC() : base(ETaxFrmDisplay.Right,
-            EFrmZHL.STFC, EFrmZHL.STFC_X, 3, 1) { }
+            EFrmZHL.SteSTFC, EFrmZHL.SteSTFC1, 3, 1) { }
 
         public override void Setup()
         {

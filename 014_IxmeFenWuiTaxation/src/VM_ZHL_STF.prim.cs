@@ -1,5 +1,4 @@
 using IxmeFen;
-using IxmeFen.Display;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
 using IxmeFen.WuiTaxation;
@@ -21,7 +20,7 @@ namespace IxmeFen.WuiTaxation
         private FrmView m_frmView;
 
         public VM_ZHL_STFD() : base(ETaxFrmDisplay.Right,
-            EFrmZHL.STFD) { }
+            EFrmZHL.SteSTFD) { }
 
         public override void Setup()
         {

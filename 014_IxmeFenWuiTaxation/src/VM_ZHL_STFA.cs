@@ -13,14 +13,14 @@ namespace IxmeFen.WuiTaxation
         private const int cVAL = 2;
         private FrmView m_frmView;
 
-        public VM_ZHL_STFA() : base(ETaxFrmDisplay.Sequential, EFrmZHL.ZHL_STFA)
+        public VM_ZHL_STFA() : base(ETaxFrmDisplay.Sequential, EFrmZHL.SteSTFA)
         {
         }
 
         public override void Setup()
         {
-            ValDblC01 val25;
-            ValDblC01 val26;
+            FrmItm val25;
+            FrmItm val26;
             TaxData taxRepoData0 = base.TaxData;
             int num0 = base.TaxData.TaxYear;
             object taxForm0 = this.TaxForm;

@@ -1,6 +1,6 @@
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 //  «FrmView» 的处理逻辑。
 
@@ -27,8 +27,8 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
     public VM_ZHL_STFB()
         : base(
             ETaxFrmDisplay.Sheet,
-            EFrmZHL.组合利得税计算表_所得税_默认,
-            EFrmZHL.组合利得税计算表_所得税_开关,
+            EFrmZHL.SteSTFB,
+            EFrmZHL.SteSTFB1,
             2,
             1
         ) {
@@ -39,7 +39,7 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         int ty = td.TaxYear;
         var fr = this.TaxForm;
         //----
-        td.Frm.InitData(EDatZHL.组合利得税计算表_所得税, 1, BType.One<EFrm_ZHL_STFB>());
+        td.Frm.InitData(EDatZHL.组合利得税计算表_所得税, 1, typeof(EFrm_ZHL_STFB));
         var fv = m_frmView = td.Frm[EDatZHL.组合利得税计算表_所得税].Default;
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.第行, ECellFmts.Int32);
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.份_数, ECellFmts.Int32);
@@ -80,7 +80,7 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         // Sets up two detail views. The switch value for view i is the 查账征收 switch minus i, so
         // view 0 uses that switch and view 1 uses the switch one step below it in EFrmZHL.
         for (int i = 0; i < 2; i++) td.Tbl[ETblZHL.组合利得税计算表_损益归集明细].View[i].InitView<TCalc_ZHL_STFN>(
-            (en = (EFrmZHL)(EFrmZHL.组合利得税计算表_损益归集明细_开关_查账征收 - i)),
+            (en = (EFrmZHL)(EFrmZHL.SteSTFB2 - i)),
             11, null, 0, ECol_ZHL_STFN.名_称
         );
         //----

@@ -1,7 +1,6 @@
 using IxmeFen.Value;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
-using IxmeFen.WpfCore;
 
 namespace IxmeFen.WuiTaxation {
   public class VM_ZHL_STFE : TaxFrmItem {
@@ -20,7 +19,7 @@ namespace IxmeFen.WuiTaxation {
 
     #region *** Methods - Class Initialization ***
 
-    public VM_ZHL_STFE() : base(ETaxFrmDisplay.PeriodView, EFrmZHL.STFE) { }
+    public VM_ZHL_STFE() : base(ETaxFrmDisplay.PeriodView, EFrmZHL.SteSTFE) { }
 
     public override void Setup() {
       TaxData TData = TaxData; int TYear = TaxData.TaxYear; object TForm = TaxForm;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using IxmeFen.Value;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
-using IxmeFen.WpfCore;
 
 namespace IxmeFen.WuiTaxation {
   public class VM_ZHL_STFN : TaxFrmItem {
@@ -26,7 +25,7 @@ namespace IxmeFen.WuiTaxation {
 
     #region *** Methods ***
 
-    public VM_ZHL_STFN(EFrmZHL taxForm, int formIndex) : base(ETaxFrmDisplay.PeriodView, taxForm, EFrmZHL.STFN) {
+    public VM_ZHL_STFN(EFrmZHL taxForm, int formIndex) : base(ETaxFrmDisplay.PeriodView, taxForm, EFrmZHL.SteSTFN) {
       // Form indexes are one-based while table rows are zero-based.
       TableRow = formIndex - 1;
       IsFormVirtual = true;

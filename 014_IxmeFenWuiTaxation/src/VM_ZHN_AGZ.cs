@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 
-using IxmeFen.Api;
 using IxmeFen.Defines;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
@@ -32,7 +31,7 @@ namespace IxmeFen.WuiTaxation
 
         #endregion
 
-        public VM_ZHN_AGZ() : base(ETaxFrmDisplay.LabelData, EFrmZHN.AGZ)
+        public VM_ZHN_AGZ() : base(ETaxFrmDisplay.LabelData, EFrmZHN.DetAGZ)
         {
             IsAskDataForward = true;
         }
@@ -46,7 +45,7 @@ namespace IxmeFen.WuiTaxation
             labels.Add("Kosten");
             labels.Add($"Übertrag in Ste Ziffer 22.2 [EDV 324] ZH (falls über CHF {m_minVal}, max. {(int)(m_maxPrc * 100)}% Nettoeinkommen)");
             labels.Add($"Übertrag in Ste Ziffer 22.2 [EDV 324] CH (falls über CHF {m_minVal}, max. {(int)(m_maxPrc * 100)}% Nettoeinkommen)");
-            jumps.Add(EFrmZHN.HFA);
+            jumps.Add(EFrmZHN.SteHFA);
             FormLabels = labels.ToArray();
             FormJumps = jumps.ToArray();
         }
@@ -63,7 +62,7 @@ namespace IxmeFen.WuiTaxation
             var __ = displayName.Substring(2);
             m_frmView = taxData.Frm.InitData(EDatZHN.AGZ, 1, typeof(EFrm_ZHN_AGZ)).Default;
             m_hasTable = m_frmView.InitItm<ValBool>(taxFrm, EFrm_ZHN_AGZ.HasTable, ECellFmts.Input);
-            m_frmView.InitItm<ValInt32>(taxFrm, EFrm_ZHN_AGZ.Value, ECellFmts.InputNum, s: __);
+            m_frmView.InitItm<ValInt32>(taxFrm, EFrm_ZHN_AGZ.Value, ECellFmts.InputNum, __);
 
             // Table
             taxData.Tbl.InitData(ETblZHN.AGZ, 1, typeof(ECol_ZHN_AGZ), ETblDepth.Unspecified);

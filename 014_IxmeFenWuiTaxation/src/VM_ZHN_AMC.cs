@@ -2,9 +2,7 @@
 
 using System.Collections.Generic;
 
-using IxmeFen.Api;
 using IxmeFen.Defines;
-using IxmeFen.TaxApi;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
 
@@ -24,7 +22,7 @@ namespace IxmeFen.WuiTaxation
 
         #endregion
 
-        public VM_ZHN_AMC() : base(ETaxFrmDisplay.LabelData, EFrmZHN.AMC)
+        public VM_ZHN_AMC() : base(ETaxFrmDisplay.LabelData, EFrmZHN.DetAMC)
         {
         }
 
@@ -54,8 +52,8 @@ namespace IxmeFen.WuiTaxation
             labels.Add("Feuerwehrsold (frei)");
             labels.Add("NBU-Prämien");
             labels.Add("Ste Pos 16.5 [EDV 284]");
-            jumps.Add(EFrmZHN.HFA);
-            jumps.Add(EFrmZHN.RBP);
+            jumps.Add(EFrmZHN.SteHFA);
+            jumps.Add(EFrmZHN.DetAPP);
             FormLabels = labels.ToArray();
             FormJumps = jumps.ToArray();
         }

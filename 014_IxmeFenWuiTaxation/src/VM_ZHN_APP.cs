@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 
-using IxmeFen.Api;
 using IxmeFen.Defines;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
@@ -28,7 +27,7 @@ namespace IxmeFen.WuiTaxation
 
         #endregion
 
-        public VM_ZHN_APP() : base(ETaxFrmDisplay.LabelData, EFrmZHN.RBP)
+        public VM_ZHN_APP() : base(ETaxFrmDisplay.LabelData, EFrmZHN.DetAPP)
         {
         }
 
@@ -41,7 +40,7 @@ namespace IxmeFen.WuiTaxation
             labels.Add("Kosten");
             labels.Add("Übertrag Steuererklärung Ziffer 16.5 [EDV 284] ZH");
             labels.Add("Übertrag Steuererklärung Ziffer 16.5 [EDV 284] CH");
-            jumps.Add(EFrmZHN.HFA);
+            jumps.Add(EFrmZHN.SteHFA);
             FormLabels = labels.ToArray();
             FormJumps = jumps.ToArray();
         }
@@ -57,7 +56,7 @@ namespace IxmeFen.WuiTaxation
             var __ = displayName.Substring(2);
             m_frmView = taxData.Frm.InitData(EDatZHN.RBP, 1, typeof(EFrm_ZHN_APP)).Default;
             m_hasTable = m_frmView.InitItm<ValBool>(taxFrm, EFrm_ZHN_APP.HasTable, ECellFmts.Input);
-            m_frmView.InitItm<ValInt32>(taxFrm, EFrm_ZHN_APP.Value, ECellFmts.InputNum, s: __);
+            m_frmView.InitItm<ValInt32>(taxFrm, EFrm_ZHN_APP.Value, ECellFmts.InputNum, __);
 
             // Table
             taxData.Tbl.InitData(ETblZHN.RBP, 1, typeof(ECol_ZHN_APP), ETblDepth.Unspecified);

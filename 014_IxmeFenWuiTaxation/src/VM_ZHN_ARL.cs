@@ -2,7 +2,6 @@
 
 using System.Collections.Generic;
 
-using IxmeFen.Api;
 using IxmeFen.Defines;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
@@ -26,7 +25,7 @@ namespace IxmeFen.WuiTaxation
 
         #endregion
 
-        public VM_ZHN_ARL() : base(ETaxFrmDisplay.LabelData, EFrmZHN.ARL)
+        public VM_ZHN_ARL() : base(ETaxFrmDisplay.LabelData, EFrmZHN.DetARL)
         {
         }
 
@@ -38,7 +37,7 @@ namespace IxmeFen.WuiTaxation
             List<object> jumps = new();
             labels.Add("Leistungen");
             labels.Add("Übertrag Steuererklärung Ziffer 13.3 [EDV 256]");
-            jumps.Add(EFrmZHN.HFA);
+            jumps.Add(EFrmZHN.SteHFA);
             FormLabels = labels.ToArray();
             FormJumps = jumps.ToArray();
         }
@@ -55,7 +54,7 @@ namespace IxmeFen.WuiTaxation
             // Only the computed-column cell is kept because EvalData writes the table flag there
             // directly.
             m_cellHasTable = m_frmView.InitItm<ValBool>(taxFrm, EFrm_ZHN_ARL.CheckBoxHasLines, ECellFmts.Input).CCol;
-            m_frmView.InitItm<ValInt32>(taxFrm, EFrm_ZHN_ARL.Value, ECellFmts.Input, s: __);
+            m_frmView.InitItm<ValInt32>(taxFrm, EFrm_ZHN_ARL.Value, ECellFmts.Input, __);
 
             // Table
             taxData.Tbl.InitData(ETblZHN.ARL, 1, typeof(ECol_ZHN_ARL), ETblDepth.Unspecified);

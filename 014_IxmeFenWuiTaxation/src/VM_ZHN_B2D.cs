@@ -9,7 +9,7 @@ namespace IxmeFen.WuiTaxation
   /// </summary>
   public class VM_ZHN_B2D : TaxFrmItem
   {
-    public VM_ZHN_B2D() : base( ETaxFrmDisplay.Main, EFrmZHN.VM_ZHN_B2D )
+    public VM_ZHN_B2D() : base( ETaxFrmDisplay.Main, EFrmZHN.SteB2D )
     {
       // Not editable, kept permanently and virtual, so it has nothing to set up, focus or clear.
       IsFormNoEdit     =  true;
@@ -23,7 +23,7 @@ namespace IxmeFen.WuiTaxation
     Setup()
     {
       TaxData   taxDat  =  TaxData;
-      int       year    =  taxDat.TaxFormYear;
+      int       year    =  (int)taxDat.TaxFormYear;
       object    tf      =  TaxForm;
      }
 

@@ -46,7 +46,7 @@ namespace IxmeFen.WuiTaxation
     /// Konstruktor für das Formular vom Typ VM_ZHN_CPY. 
     /// </summary>
     public VM_ZHN_CPY()
-      : base(ETaxFrmDisplay.Multi, EFrmZHN.CPY)
+      : base(ETaxFrmDisplay.Multi, EFrmZHN.SteCPY)
     {
     }
 
@@ -691,7 +691,7 @@ namespace IxmeFen.WuiTaxation
         }
         else
         {
-          strResult = new ValDecP10(decPrc).ToString();
+          strResult = new ValDecP10(decPrc, null).ToString();
         }
       }
 

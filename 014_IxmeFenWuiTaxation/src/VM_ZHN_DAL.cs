@@ -24,7 +24,7 @@ namespace IxmeFen.WuiTaxation
 		/// PageIndex 1 selects the page of the shared table whose total decides whether this
 		/// statement holds data.
 		/// </summary>
-		public VM_ZHN_DAL() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.ZHN_DAL) { PageIndex = 1; }
+		public VM_ZHN_DAL() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.SteDAL) { PageIndex = 1; }
 		public override void Setup() { }
 		/// <summary>
 		/// Reads the same table as the withholding file and its preset-format pages, so all of them
@@ -39,8 +39,8 @@ namespace IxmeFen.WuiTaxation
 		/// </summary>
 		public override ETaxFormCode GetYearCode(string formName)
 		{
-			if (FormYear < 2020) return ETaxFormCode.Code2000;
-			return ETaxFormCode.Code2020;
+			if (FormYear < 2020) return ETaxFormCode.AA;
+			return ETaxFormCode.AK;
 		}
 		public override void EvalData()
 		{

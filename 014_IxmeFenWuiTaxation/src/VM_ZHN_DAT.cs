@@ -28,11 +28,11 @@ namespace IxmeFen.WuiTaxation
 		/// The withholding file itself; its preset-format pages are the separate VM_ZHN_DAX
 		/// instances.
 		/// </summary>
-		public VM_ZHN_DAT() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN._DAT, EFrmZHN.ZHN_DAT, 2, 1) { }
+		public VM_ZHN_DAT() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.SteDAT, EFrmZHN.SteDAT1, 2, 1) { }
 		public override void Setup()
 		{
 			TaxData taxData = TaxData;
-			int year = TaxData.TaxFormYear;
+			int year = (int)TaxData.TaxFormYear;
 			object form = TaxForm;
 			string rptName = DisplayName.Substring(2);
 			FrmView frmView = null;
@@ -76,7 +76,7 @@ namespace IxmeFen.WuiTaxation
 		}
 		public override void Init()
 		{
-			int year = TaxData.TaxFormYear;
+			int year = (int)TaxData.TaxFormYear;
 			object form = TaxForm;
 			FrmView frmView_26 = TaxData.Frm[EDatZHN.Frm0026].Default;
 			FrmView frmView_01 = TaxData.Frm[EDatZHN.Frm0001].Default;
@@ -126,17 +126,17 @@ namespace IxmeFen.WuiTaxation
 
 			// Contact, name and number fields copy their text from the header entries rather than
 			// being typed on this form.
-			C000018.CCol.SetTxtGetFrom(taxContent:true, cc03);
-			C000019.CCol.SetTxtGetFrom(taxContent:true, cc04);
-			C000001.CCol.SetTxtGetFrom(taxContent:true, cc01);
-			C000002.CCol.SetTxtGetFrom(taxContent:true, cc02);
+			C000018.CCol.SetTxtGetFrom(true, cc03);
+			C000019.CCol.SetTxtGetFrom(true, cc04);
+			C000001.CCol.SetTxtGetFrom(true, cc01);
+			C000002.CCol.SetTxtGetFrom(true, cc02);
 
-			C010005.CCol.AddRefSum(refIsValOnly: false,
+			C010005.CCol.AddRefSum(false,
 									txtPaymentSum.CCol);
 
 			// The total count adds the supplementary amount column of the income form to both
 			// views of each of three forms; leaving out any view undercounts the total.
-			C010006.CCol.AddRefSum(refIsValOnly: false,
+			C010006.CCol.AddRefSum(false,
 									weSumAm_8.SCol,
 									wePayAll_24.CCol,
 									wePayAll_24x.CCol,
@@ -145,25 +145,25 @@ namespace IxmeFen.WuiTaxation
 									weNeedAm_34.CCol,
 									weNeedAm_34x.CCol);
 
-			C010007.CCol.AddRefSum(refIsValOnly: false,
+			C010007.CCol.AddRefSum(false,
 									weSumPl_8.SCol);
 
 			// State and federal columns are summed separately, so each column of this item mirrors
 			// the same column of its source.
-			C010008.SCol.AddRefSum(refIsValOnly: false,
+			C010008.SCol.AddRefSum(false,
 									weSumAm_17.SCol);
-			C010008.FCol.AddRefSum(refIsValOnly: false,
+			C010008.FCol.AddRefSum(false,
 									weSumAm_17.FCol);
 
-			C010009.SCol.AddRefSum(refIsValOnly: false,
+			C010009.SCol.AddRefSum(false,
 									weSumPl_17.SCol);
-			C010009.FCol.AddRefSum(refIsValOnly: false,
+			C010009.FCol.AddRefSum(false,
 									weSumPl_17.FCol);
 
-			C010012.CCol.AddRefSum(refIsValOnly: false,
+			C010012.CCol.AddRefSum(false,
 									weFinal_28.SCol);
 
-			C010010.CCol.AddRefSum(refIsValOnly: false,
+			C010010.CCol.AddRefSum(false,
 									weMark_7D.CCol);
 			// Fetched in Init because the table only exists once all forms are set up; EvalData
 			// reads it on every pass.
@@ -178,8 +178,8 @@ namespace IxmeFen.WuiTaxation
 		/// </summary>
 		public override ETaxFormCode GetYearCode(string formName)
 		{
-			if (formName == EFrmZHN.ZHN_DAT.ToString() && FormYear >= 2020) return ETaxFormCode.Code2020;
-			return ETaxFormCode.Code2000;
+			if (formName == EFrmZHN.SteDAT1.ToString() && FormYear >= 2020) return ETaxFormCode.AK;
+			return ETaxFormCode.AA;
 		}
 		public override void EvalData()
 		{
@@ -220,7 +220,7 @@ namespace IxmeFen.WuiTaxation
 		/// Each page gets its own form id, counting down from _DAX by its page index. PageIndex is
 		/// shifted by one because table page 1 is the summary page.
 		/// </summary>
-		public VM_ZHN_DAX(int pageIndex) : base(ETaxFrmDisplay.NormalTabPage, (EFrmZHN)((int)EFrmZHN._DAX - pageIndex), EFrmZHN.ZHN_DAX)
+		public VM_ZHN_DAX(int pageIndex) : base(ETaxFrmDisplay.NormalTabPage, (EFrmZHN)((int)EFrmZHN._DAX - pageIndex), EFrmZHN.SteDAX)
 		{ PageIndex = pageIndex + 1; FormNumber = pageIndex; IsFormVirtual = true; }
 
 		public override void Setup() { }
@@ -236,8 +236,8 @@ namespace IxmeFen.WuiTaxation
 		public override bool CanClear { get { return false; } }
 		public override ETaxFormCode GetYearCode(string formName)
 		{
-			if (FormYear < 2020) return ETaxFormCode.Code2000;
-			return ETaxFormCode.Code2020;
+			if (FormYear < 2020) return ETaxFormCode.AA;
+			return ETaxFormCode.AK;
 		}
 		public override void EvalData()
 		{

@@ -6,14 +6,10 @@ using System.Threading.Tasks;
 using System.Xml.Serialization;
 // Framework ext
 using IxmeFen;
-using IxmeFen.Tax;
-using IxmeFen.Wpf.Mvvm;
-using IxmeFen.CoEx;
 using IxmeFen.XamlControls;
-using IxmeFen.CoEnum;
 using IxmeFen.WpfControls;
 // IxmeFen project
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 using IxmeFen.Value;
 using IxmeFen.eZH;
@@ -27,7 +23,7 @@ namespace IxmeFen.WuiTaxation
 		private IxmeFen.WpfTax.TblView m_lstView;
 		private IxmeFen.WpfTax.TblView m_lstMorg;
 		public IxmeFen.Mvvm.VMCommand CmdMoveMorgage { get; private set; }
-		public VM_ZHN_DBT() : base(IxmeFen.TaxDefines.ETaxFrmDisplay.TblFrmSum, IxmeFen.TaxDefines.EFrmZHN.Schulden)
+		public VM_ZHN_DBT() : base(IxmeFen.TaxDefines.ETaxFrmDisplay.TblFrmSum, IxmeFen.TaxDefines.EFrmZHN.DatDBT)
         {
 			IsFormOutput = false;
 			CmdMoveMorgage = new IxmeFen.Mvvm.VMCommand(ExeCmdMoveMorgage, CanCmdMoveMorgage);
@@ -35,7 +31,7 @@ namespace IxmeFen.WuiTaxation
 		public override void Setup()
 		{
 			IxmeFen.WpfTax.TaxData taxData = TaxData;
-			short taxYear = taxData.TaxYear;
+			short taxYear = (short)taxData.TaxYear;
 			dynamic taxForm = TaxForm;
 			m_frmView = 
 				taxData.Frm.InitData(IxmeFen.TaxDefines.EDatZHN.DatZeAbzug,             1,
@@ -43,10 +39,10 @@ namespace IxmeFen.WuiTaxation
 			string pageRef = DisplayName.Substring(2);
             m_frmView.
 				InitItm<ValInt32>(taxForm, IxmeFen.TaxDefines.EFrm_CHN_DBT.Schuld_F3, IxmeFen.WpfTax.ECellFmts.Int32Val,
-				sheetRef: null, pageRef);
+				null, pageRef);
             m_frmView.
 				InitItm<ValInt32>(taxForm, IxmeFen.TaxDefines.EFrm_CHN_DBT.ZinsB_F5, IxmeFen.WpfTax.ECellFmts.Int32Val,
-				sheetRef: null, pageRef);
+				null, pageRef);
             m_tblViewP =
 				taxData.Tbl.InitData(IxmeFen.TaxDefines.ETblZHN.Schulden_T02,            1,
 					typeof(IxmeFen.TaxDefines.ECol_CHN_DBT), IxmeFen.WpfTax.ETblDepth.Total).Default;
@@ -54,7 +50,7 @@ namespace IxmeFen.WuiTaxation
 				taxData.Tbl.InitData(IxmeFen.TaxDefines.ETblZHN.SchuldLst,                1,
 					typeof(IxmeFen.TaxDefines.ECol_CHN_DBT), IxmeFen.WpfTax.ETblDepth.DataRow).Default;		
 			m_tblViewP.
-				InitView<TCalc_ZHN_DBT>(taxForm, 29, dataOut: null, 1,
+				InitView<TCalc_ZHN_DBT>(taxForm, 29, null, 1,
                     IxmeFen.TaxDefines.ECol_CHN_DBT.Kontonr,
                       IxmeFen.TaxDefines.ECol_CHN_DBT.Darlehen,
                       IxmeFen.TaxDefines.ECol_CHN_DBT.ZinsBetrag);
@@ -82,7 +78,7 @@ namespace IxmeFen.WuiTaxation
 			IxmeFen.WpfTax.ITaxCell cellGZinsBetrag =
 				m_tblViewP.GTot[IxmeFen.TaxDefines.ECol_CHN_DBT.ZinsBetrag];
             // Trigger registriern
-			m_lstView.Calc.AddTrigger(IxmeFen.WpfTax.ETrigger.User3, ViewDbtCalcTrigger);
+			m_lstView.Calc.AddTrigger((int)IxmeFen.WpfTax.ETrigger.User3, ViewDbtCalcTrigger);
 			m_lstMorg = taxData.Tbl[IxmeFen.TaxDefines.ETblZHN.SchuldLst_Morg].Default;
 			m_lstView.Calc.AddTriggerRef(m_lstMorg.Calc);
 			m_lstView.Calc.AddTriggerRef(m_tblViewP.Calc);
@@ -266,7 +262,7 @@ namespace IxmeFen.WuiTaxation
 		{
 			eZH.listOfLiabilitiesType result = null;
 			var taxData = TaxData;
-			short taxYear = taxData.TaxYear;
+			short taxYear = (short)taxData.TaxYear;
 			IxmeFen.WpfTax.ITaxCell cellGDarlehen =
 				m_lstView.GTot[IxmeFen.TaxDefines.ECol_CHN_DBT.Darlehen];
 			IxmeFen.WpfTax.ITaxCell cellGZinsBetrag =

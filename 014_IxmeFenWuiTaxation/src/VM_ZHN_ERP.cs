@@ -1,12 +1,10 @@
 using IxmeFen;
-using IxmeFen.Provider;
 using IxmeFen.TaxDefines;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
 
 namespace IxmeFen.WuiTaxation
   {
-  using static TaxResWpfTax;
   public class VM_ZHN_ERP : TaxFrmItem
     {
     private const int cEAI = 0;       // AHV- / IV-Renten (100%)
@@ -25,7 +23,7 @@ namespace IxmeFen.WuiTaxation
     /// distinct id; personIndex is one-based, giving TableIndex 0 for the first person, who is
     /// treated as the main person and all others as partner.
     /// </summary>
-    public VM_ZHN_ERP(int personIndex) : base(ETaxFrmDisplay.Table, (EFrmZHN)(((int)EFrmZHNBase.ZHN_ERP1 + personIndex) * -1), (EFrmZHN)EFrmZHNBase.ZHN_ERP1)
+    public VM_ZHN_ERP(int personIndex) : base(ETaxFrmDisplay.Table, (EFrmZHN)(((int)EFrmZHN.DetERP + personIndex) * -1), (EFrmZHN)EFrmZHN.DetERP)
       {
       TableIndex    = personIndex - 1;
       IsFormPerson  = personIndex == 1;
@@ -61,7 +59,7 @@ namespace IxmeFen.WuiTaxation
         }
 
       var jumps = new System.Collections.Generic.List<object>()
-        {EFrmZHN.ZHN_EIC,
+        {EFrmZHN.SteHFE,
         };
 
       FormLabels    = labels.ToArray();

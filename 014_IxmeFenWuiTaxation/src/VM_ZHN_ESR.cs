@@ -15,7 +15,7 @@ namespace IxmeFen.WuiTaxation
         /// Form id is the negative of 1230 + pageIndex, e.g. page 2 gives -1232; pages above 1 are
         /// virtual.
         /// </summary>
-        public VM_ZHN_ESR(int pageIndex) : base(ETaxFrmDisplay.Data, (EFrmZHN)((1230 + pageIndex) * -1), EFrmZHN.ESR)
+        public VM_ZHN_ESR(int pageIndex) : base(ETaxFrmDisplay.Data, (EFrmZHN)((1230 + pageIndex) * -1), EFrmZHN.SteESR)
         {
             PageIndex = pageIndex; // fix -  dat_chn_prx_dtl table index
             IsFormVirtual = pageIndex > 1;

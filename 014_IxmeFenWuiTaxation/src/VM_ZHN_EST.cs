@@ -28,7 +28,7 @@ namespace IxmeFen.WuiTaxation
 		private const int cEstMax = 31;
 
 		public VM_ZHN_EST() :
-			base(ETaxFrmDisplay.GrundstückswertDaten, EFrmZHN.EST)
+			base(ETaxFrmDisplay.GrundstückswertDaten, EFrmZHN.DatEST)
 		{
 		   IsFormOutput = false;
 		}
@@ -43,7 +43,7 @@ namespace IxmeFen.WuiTaxation
 		public override void Setup()
 		{
 			var cTaxData = this.TaxData;
-			int cYear = cTaxData.TaxFormYear;
+			int cYear = (int)cTaxData.TaxFormYear;
 			object cTaxForm = this.TaxForm;
 
 			// The first two characters of DisplayName are dropped to make the field label. This
@@ -202,7 +202,7 @@ namespace IxmeFen.WuiTaxation
 		public override void Init()
 		{
 			var cTaxData = this.TaxData;
-			int cYear = cTaxData.TaxFormYear;
+			int cYear = (int)cTaxData.TaxFormYear;
 			object cTaxForm = this.TaxForm;
 
 			var cFrmView3 = this.m_frmView;

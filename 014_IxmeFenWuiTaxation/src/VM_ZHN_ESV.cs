@@ -15,7 +15,7 @@ namespace IxmeFen.WuiTaxation
         /// Form id is the negative of 1220 + pageIndex, e.g. page 1 gives -1221; pages above 1 are
         /// virtual.
         /// </summary>
-        public VM_ZHN_ESV(int pageIndex) : base(ETaxFrmDisplay.Data, (EFrmZHN)((1220 + pageIndex) * -1), EFrmZHN.ESV)
+        public VM_ZHN_ESV(int pageIndex) : base(ETaxFrmDisplay.Data, (EFrmZHN)((1220 + pageIndex) * -1), EFrmZHN.SteESV)
         {
             PageIndex = pageIndex; // fix - dat_chn_prx_dtl table index
             IsFormVirtual = pageIndex > 1;

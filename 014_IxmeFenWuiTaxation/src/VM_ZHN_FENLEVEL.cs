@@ -24,7 +24,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		//--------------------------------------------------------------------------
 		public VM_ZHN_FENLEVEL()
-			: base(ETaxFrmDisplay.FormWithTable, (EFrmZHN)EFrmZHN.FENLEVEL)
+			: base(ETaxFrmDisplay.FormWithTable, (EFrmZHN)EFrmZHN.DetFENLEVEL)
 		{
 
 		}
@@ -53,9 +53,9 @@ namespace IxmeFen.WuiTaxation
 
 			// Jump targets are positional, one per section label above, so adding a section means
 			// adding its jump at the same index.
-			jumps.Add(EFrmZHN.EK);
-			jumps.Add(EFrmZHN.KO);
-			jumps.Add(EFrmZHN.VM);
+			jumps.Add(EFrmZHN.SteHFE);
+			jumps.Add(EFrmZHN.SteHFA);
+			jumps.Add(EFrmZHN.SteHFV);
 
 			FormLabels = labels.ToArray();
 			FormJumps = jumps.ToArray();
@@ -164,7 +164,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		public override void EvalData()
 		{
-			CalcView calc = m_tblView.Calc;
+			ITblCalc calc = m_tblView.Calc;
 			bool hasData, hasTable;
 
 			// More than one data row, or a leading empty row, counts as data; a single filled row

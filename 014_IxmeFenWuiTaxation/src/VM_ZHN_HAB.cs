@@ -11,7 +11,6 @@ using IxmeFen.Mvvm;
 using IxmeFen.List;
 using IxmeFen.XamlControls;
 
-using IxmeFen.WpfWidget.Tools;
 using IxmeFen.WpfTax;
 using IxmeFen.eZH;
 
@@ -44,8 +43,8 @@ namespace IxmeFen.WuiTaxation
         public VM_ZHN_HAB(int personIndex)
             : base(
                      TaxDefs.ETaxFrmDisplay.Default,
-                     TaxDefs.EFrmZHN.SheetAPartner1Title - (personIndex - 1),
-                     TaxDefs.EFrmZHN.SheetAHAB,
+                     TaxDefs.EFrmZHN.SteAB1 - (personIndex - 1),
+                     TaxDefs.EFrmZHN.SteHAB1,
                      2, 1)
         {
             TableIndex      = personIndex - 1;

@@ -1,4 +1,5 @@
 using System;
+using IxmeFen.Value;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 
@@ -88,13 +89,13 @@ public class VM_ZHN_HAR : TaxFrmItem
 		// 31.12.2023 to 31.12.2024.
 		if (frmItm2.CCol.IsUsed && frmItm2.CCol.DateOnlyVal.Year == num)
 		{
-			frmItm2.CCol.SetTaxVal(frmItm2.CCol.DateOnlyVal.AddYears(1));
+			frmItm2.CCol.SetTaxVal((ValDateOnly)frmItm2.CCol.DateOnlyVal.AddYears(1));
 			frmItm2.CCol.IsForwarded = false;
 			// The start date moves only together with the end date and may lie a year or more
 			// back, so it shifts by one year each time.
 			if (frmItm.CCol.IsUsed && frmItm.CCol.DateOnlyVal.Year <= num)
 			{
-				frmItm.CCol.SetTaxVal(frmItm.CCol.DateOnlyVal.AddYears(1));
+				frmItm.CCol.SetTaxVal((ValDateOnly)frmItm.CCol.DateOnlyVal.AddYears(1));
 				frmItm.CCol.IsForwarded = false;
 			}
 		}
@@ -117,11 +118,11 @@ public class VM_ZHN_HAR : TaxFrmItem
 		// Defaults fill only empty cells, giving 1 January to 31 December of the tax year.
 		if (frmItm.CCol.IsEmpty)
 		{
-			frmItm.CCol.SetTaxVal(new DateOnly(taxYear, 1, 1));
+			frmItm.CCol.SetTaxVal((ValDateOnly)new DateOnly(taxYear, 1, 1));
 		}
 		if (frmItm2.CCol.IsEmpty)
 		{
-			frmItm2.CCol.SetTaxVal(new DateOnly(taxYear, 12, 31));
+			frmItm2.CCol.SetTaxVal((ValDateOnly)new DateOnly(taxYear, 12, 31));
 		}
 	}
 }

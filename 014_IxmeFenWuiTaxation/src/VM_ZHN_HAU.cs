@@ -34,7 +34,7 @@ public class VM_ZHN_HAU : TaxFrmItem
 		List<object> list2 = new List<object>();
 		list.Add(PersonDisplay + ": Kosten");
 		list.Add("Übertrag Hilfsblatt A (vereinfacht) Ziffer 9.8");
-		list2.Add(IsFormPerson ? EFrmZHN.RDASS : EFrmZHN.RTASS);
+		list2.Add(IsFormPerson ? EFrmZHN.SteAV1 : EFrmZHN.SteAV2);
 		FormLabels = list.ToArray();
 		FormJumps = list2.ToArray();
 	}
@@ -75,7 +75,7 @@ public class VM_ZHN_HAU : TaxFrmItem
 	public override void Init()
 	{
 		TaxData taxData = TaxData;
-		int num = TaxData.TaxFormYear;
+		int num = (int)TaxData.TaxFormYear;
 		object wuiForm = TaxForm;
 		FrmView frmView = taxData.Frm[EDatZHN.RSST22h0].View[TableIndex];
 		FrmView frmView2 = taxData.Frm[EDatZHN.RSST21h0].View[TableIndex];

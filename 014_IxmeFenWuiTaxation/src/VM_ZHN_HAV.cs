@@ -50,7 +50,7 @@ namespace IxmeFen.WuiTaxation
     /// HAV, so each person maps to a distinct form entry.
     /// </summary>
     public VM_ZHN_HAV(int personIndex)
-      : base(ETaxFrmDisplay.Form, EFrmZHN.HAV - personIndex, EFrmZHN.HAY, cHAA_Offset, cHAD)
+      : base(ETaxFrmDisplay.Form, EFrmZHN.SteAV - personIndex, EFrmZHN.SteHAV1, cHAA_Offset, cHAD)
     {
       // Zero-based index into the shared views: 0 for person 1, 1 for person 2.
       TableIndex = personIndex - 1;

@@ -3,17 +3,11 @@ using IxmeFen.List;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Serialization;
-using ValExt = IxmeFen.Value.ValExt;
 using ValInt32 = IxmeFen.Value.ValInt32;
 
 using IxmeFen;
-using IxmeFen.Banking;
-using IxmeFen.Calc;
-using IxmeFen.Lang;
 using IxmeFen.Mvvm;
 using IxmeFen.Value;
-using IxmeFen.WpfCtrl;
-using IxmeFen.WpfLib;
 using IxmeFen.WpfTax;
 using System.Runtime.CompilerServices;
 using IxmeFen.TaxDefines;
@@ -37,7 +31,7 @@ public class VM_ZHN_HBA : PropNotify {
       }
       // Returns the value of the second cell, not the bicycle value, and the incoming curValue is
       // ignored.
-      return result;
+      return (ValInt32)result;
    }
 
    // Berufliche Auslagen
@@ -103,12 +97,12 @@ public class VM_ZHN_HBA : PropNotify {
                ETaxMotoVehicle vehicleType = carLine.GetColCell(ECol_CHN_INC._31_Motorvehicle_Typ)?.GetEnumVal<ETaxMotoVehicle>() ?? 0;
                ETaxMotoOwner vehicleOwner = carLine.GetColCell(ECol_CHN_INC._33_Motorvehicle_Owner)?.GetEnumVal<ETaxMotoOwner>() ?? 0;
                if (vehicleType != 0 && vehicleOwner == ETaxMotoOwner.Business) {
-                  bool isCar = vehicleType == ETaxMotoVehicle.Car;
+                  bool isCar = vehicleType == ETaxMotoVehicle.Auto;
                   addCarBusiness |= isCar;
-                  addMotorBikeBusiness |= (vehicleType == ETaxMotoVehicle.Motorbike);
+                  addMotorBikeBusiness |= (vehicleType == ETaxMotoVehicle.Bike);
                   // Only cars and motorbikes get a rate string. For any other vehicle type
                   // cylinder stays null, and IsUsed should then skip the line.
-                  string? cylinder = (isCar ? privateCar : ((vehicleType == ETaxMotoVehicle.Motorbike) ? privateMotorBike : null));
+                  string? cylinder = (isCar ? privateCar : ((vehicleType == ETaxMotoVehicle.Bike) ? privateMotorBike : null));
                   if (cylinder.IsUsed() && carLine.IsActive) {
                      carOrMotorbikeType? makeObj = carOrMotorbikeType.Create(ref errResult, prfx, carLine, false, false, cylinder);
                      if (makeObj != null) {
@@ -143,11 +137,11 @@ public class VM_ZHN_HBA : PropNotify {
             ETaxMotoOwner vehicleOwner = carLine.GetColCell(ECol_CHN_INC._33_Motorvehicle_Owner)?.GetEnumVal<ETaxMotoOwner>() ?? 0;
             // Business-owned vehicles in this table are included as well. For those, Create is
             // told that the owner is Business.
-            if (vehicleType != 0 && vehicleOwner.IsAnyOf(ETaxMotoOwner.Employee, ETaxMotoOwner.Self, ETaxMotoOwner.Business)) {
-               bool isCar = vehicleType == ETaxMotoVehicle.Car;
+            if (vehicleType != 0 && vehicleOwner.IsAnyOf(ETaxMotoOwner.Business, ETaxMotoOwner.Private, ETaxMotoOwner.Business)) {
+               bool isCar = vehicleType == ETaxMotoVehicle.Auto;
                addCarJobs |= isCar;
-               addMotorBikeJobs |= (vehicleType == ETaxMotoVehicle.Motorbike);
-               string? cylinder = (isCar ? privateCar : ((vehicleType == ETaxMotoVehicle.Motorbike) ? privateMotorBike : null));
+               addMotorBikeJobs |= (vehicleType == ETaxMotoVehicle.Bike);
+               string? cylinder = (isCar ? privateCar : ((vehicleType == ETaxMotoVehicle.Bike) ? privateMotorBike : null));
                if (cylinder.IsUsed() && carLine.IsActive) {
                   carOrMotorbikeType? makeObj = carOrMotorbikeType.Create(ref errResult, prfx, carLine, isPrivateMotoBusiness, vehicleOwner == ETaxMotoOwner.Business, cylinder);
                   if (makeObj != null) {

@@ -13,7 +13,7 @@ namespace IxmeFen.WuiTaxation
         FrmView m_frmView;
 
         public VM_ZHN_HBA1()
-          : base(ETaxFrmDisplay.Table, EFrmZHN.HBA1)
+          : base(ETaxFrmDisplay.Table, EFrmZHN.SteHBA1)
         {
             TableIndex = 0;
             IsFormPartner = false;

@@ -14,7 +14,7 @@ namespace IxmeFen.WuiTaxation
         private ITaxCell m_cellChkP2;
 
         public VM_ZHN_HBB()
-            : base(ETaxFrmDisplay.TFD_A5P, EFrmZHN.ZHN_HBB, EFrmZHN.NUM, 4, 1)
+            : base(ETaxFrmDisplay.TFD_A5P, EFrmZHN.SteBB, EFrmZHN.SteBB1, 4, 1)
         {
             this.PrintDuplex = true;
 
@@ -26,7 +26,7 @@ namespace IxmeFen.WuiTaxation
             TaxData taxData = this.TaxData;
             int taxYear = this.TaxData.TaxYear;
 
-            EFrmZHN frmCode = this.TaxForm;
+            EFrmZHN frmCode = (EFrmZHN)this.TaxForm;
             // The view is stored in m_frmView because Init and ApplyDataForwarded reuse it instead
             // of looking it up again.
             FrmView frmView = m_frmView = taxData.Frm.InitData(EDatZHN.ZHN_HBB, 1, typeof(EFrm_ZHN_HBB)).Default;
@@ -353,7 +353,7 @@ namespace IxmeFen.WuiTaxation
             TaxData taxData = this.TaxData;
             int taxYear = this.TaxData.TaxYear;
 
-            EFrmZHN frmCode = this.TaxForm;
+            EFrmZHN frmCode = (EFrmZHN)this.TaxForm;
             FrmView frmView = m_frmView;
 
             // Init reads items from two other forms, ZHN_HFE and ZHN_DAB, so both must already be

@@ -11,7 +11,7 @@ public class VM_ZHN_HBG : TaxFrmItem {
    /// <summary>
    /// The page prints on both sides of the sheet.
    /// </summary>
-   public VM_ZHN_HBG() : base( ETaxFrmDisplay.NamePrint, EFrmZHN._E_JanChoMun_End, EFrmZHN._E_JanChoMun_Beg ) {
+   public VM_ZHN_HBG() : base( ETaxFrmDisplay.NamePrint, EFrmZHN.SteBG, EFrmZHN.SteBG1 ) {
       PrintDuplex = true; }
 
    public override void Setup() {

@@ -5,7 +5,6 @@ using IxmeFen.Defines;
 using IxmeFen.eZH;
 using IxmeFen.TaxDefines;
 using IxmeFen.Value;
-using IxmeFen.WpfApi;
 using IxmeFen.WpfControls;
 using IxmeFen.WpfTax;
 
@@ -37,7 +36,7 @@ public class VM_ZHN_HFE : TaxFrmItem
   /// <summary>
   /// The page is shown as a view and is not a form output of its own.
   /// </summary>
-  public VM_ZHN_HFE(): base(ETaxFrmDisplay.View, EFrmZHN._100_HFE)
+  public VM_ZHN_HFE(): base(ETaxFrmDisplay.View, EFrmZHN.SteHFE)
   { IsFormOutput= false;
   }
 
@@ -51,7 +50,7 @@ public class VM_ZHN_HFE : TaxFrmItem
   /// </summary>
   public override void Setup()
   { TaxData    tax= TaxData;
-    int        year=TaxData.TaxFormYear;
+    int        year=(int)TaxData.TaxFormYear;
     object     HN= TaxForm;
     FrmView    vw;
     tax.Frm.InitData(EDatZHN._100_HFE, 1, typeof(EFrm_ZHN_HFE));
@@ -1038,13 +1037,13 @@ public class VM_ZHN_HFE : TaxFrmItem
     if (vw_021.HasData)
     { b_hasData= true;
       if (f_021_HAV_3_5_1LN1.CCol.IsUsed)
-      { xExt.mainRevenueSupportSheetAWithoutP1=    FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.AZF4__021_HAV).GetXml0119(ref errResult);
+      { xExt.mainRevenueSupportSheetAWithoutP1=    FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.SteAV1).GetXml0119(ref errResult);
         if (xExt.mainRevenueSupportSheetAWithoutP1 == null)
         { errResult.Add("[120]  P1: HE - HbA vereinfacht: Details fehlen");
         }
       }
       if (f_021_HAV_3_5_1LN2.CCol.IsUsed)
-      { xExt.sidelineRevenueSupportSheetAWithoutP1=FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.AZF4__021_HAV).GetXml0119(ref errResult);
+      { xExt.sidelineRevenueSupportSheetAWithoutP1=FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.SteAV1).GetXml0119(ref errResult);
         if (xExt.sidelineRevenueSupportSheetAWithoutP1 == null)
         { errResult.Add("[122]  P1: NE - HbA vereinfacht: Details fehlen");
         }
@@ -1053,13 +1052,13 @@ public class VM_ZHN_HFE : TaxFrmItem
     if (vw_221.HasData)
     { b_hasData= true;
       if (f_221_HAV_3_5_1LN1.CCol.IsUsed)
-      { xExt.mainRevenueSupportSheetAWithoutP2=    FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.AZF4__221_HAV).GetXml0119(ref errResult);
+      { xExt.mainRevenueSupportSheetAWithoutP2=    FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.SteAV2).GetXml0119(ref errResult);
         if (xExt.mainRevenueSupportSheetAWithoutP2 == null)
         { errResult.Add("[121]  P2: HE - HbA vereinfacht: Details fehlen");
         }
       }
       if (f_221_HAV_3_5_1LN2.CCol.IsUsed)
-      { xExt.sidelineRevenueSupportSheetAWithoutP2=FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.AZF4__221_HAV).GetXml0119(ref errResult);
+      { xExt.sidelineRevenueSupportSheetAWithoutP2=FrmViewVM.GetTaxFrmItem<VM_ZHN_HAV>(EFrmZHN.SteAV2).GetXml0119(ref errResult);
         if (xExt.sidelineRevenueSupportSheetAWithoutP2 == null)
         { errResult.Add("[123]  P2: NE - HbA vereinfacht: Details fehlen");
         }
@@ -1068,13 +1067,13 @@ public class VM_ZHN_HFE : TaxFrmItem
     if (vw_018.HasData)
     { b_hasData= true;
       if (f_018_HAB_3_1LN1.CCol.IsUsed)
-      { xExt.mainRevenueSupportSheetAWithP1=       FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.AZF4__018_HAB).GetXml0119(ref errResult);
+      { xExt.mainRevenueSupportSheetAWithP1=       FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.SteAB1).GetXml0119(ref errResult);
         if (xExt.mainRevenueSupportSheetAWithP1 == null)
         { errResult.Add("[120]  P1: HE - HbA Buchhaltung: Details fehlen");
         }
       }
       if (f_018_HAB_3_1LN2.CCol.IsUsed)
-      { xExt.sidelineRevenueSupportSheetAWithP1=   FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.AZF4__018_HAB).GetXml0119(ref errResult);
+      { xExt.sidelineRevenueSupportSheetAWithP1=   FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.SteAB1).GetXml0119(ref errResult);
         if (xExt.sidelineRevenueSupportSheetAWithP1 == null)
         { errResult.Add("[122]  P1: HE - HbA Buchhaltung: Details fehlen");
         }
@@ -1083,13 +1082,13 @@ public class VM_ZHN_HFE : TaxFrmItem
     if (vw_218.HasData)
     { b_hasData= true;
       if (f_218_HAB_3_1LN1.CCol.IsUsed)
-      { xExt.mainRevenueSupportSheetAWithP2=       FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.AZF4__218_HAB).GetXml0119(ref errResult);
+      { xExt.mainRevenueSupportSheetAWithP2=       FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.SteAB2).GetXml0119(ref errResult);
         if (xExt.mainRevenueSupportSheetAWithP2 == null)
         { errResult.Add("[121]  P2: HE - HbA Buchhaltung: Details fehlen");
         }
       }
       if (f_218_HAB_3_1LN2.CCol.IsUsed)
-      { xExt.sidelineRevenueSupportSheetAWithP2=   FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.AZF4__218_HAB).GetXml0119(ref errResult);
+      { xExt.sidelineRevenueSupportSheetAWithP2=   FrmViewVM.GetTaxFrmItem<VM_ZHN_HAB>(EFrmZHN.SteAB2).GetXml0119(ref errResult);
         if (xExt.sidelineRevenueSupportSheetAWithP2 == null)
         { errResult.Add("[123]  P2: NE - HbA Buchhaltung: Details fehlen");
         }

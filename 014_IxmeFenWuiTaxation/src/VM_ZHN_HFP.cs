@@ -5,14 +5,13 @@ using System.Collections.Generic;
 using System.Linq;
 
 using IxmeFen.Defines;
-using IxmeFen.WpfApi;
 using IxmeFen.WpfTax;
 using IxmeFen.TaxDefines;
 using IxmeFen.Value;
 
 public class VM_ZHN_HFP : TaxFrmItem
 {
-   public VM_ZHN_HFP() : base(ETaxFrmDisplay.Input, EFrmZHN.HFP)
+   public VM_ZHN_HFP() : base(ETaxFrmDisplay.Input, EFrmZHN.SteHFP)
    {
       IsFormOutput = false;
    }

@@ -5,7 +5,6 @@ using IxmeFen.TaxDefines;
 using IxmeFen.List;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
-using ElviRo.wpf.mem;
 
 namespace IxmeFen.WuiTaxation {
 public class VM_ZHN_HFV : TaxFrmItem {
@@ -16,7 +15,7 @@ IxmeFen.WpfTax.FrmView m_frmView;
 /// <summary>
 /// The page is not written as printable form output.
 /// </summary>
-public VM_ZHN_HFV():base(ETaxFrmDisplay.Full,EFrmZHN.HFV) {
+public VM_ZHN_HFV():base(ETaxFrmDisplay.Full,EFrmZHN.SteHFV) {
 
 IsFormOutput = false;
 

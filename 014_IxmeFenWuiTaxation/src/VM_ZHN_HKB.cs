@@ -6,7 +6,6 @@ using IxmeFen.WuiTaxation;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using IxmeFen.EZHbase;
 using IxmeFen.eZH;
 using System;
 
@@ -17,7 +16,7 @@ namespace IxmeFen.WuiTaxation
         private FrmView m_frmView;
         private TblView m_tblView;
 
-        public VM_ZHN_HKB() : base(ETaxFrmDisplay.StpView, EFrmZHN.ZHHctHKB)
+        public VM_ZHN_HKB() : base(ETaxFrmDisplay.StpView, EFrmZHN.SteHKB)
         {
         }
         /// <summary>
@@ -298,23 +297,23 @@ namespace IxmeFen.WuiTaxation
                 }
                 //------------------------------------------------------------
                 // Kosten
-                retXml.expenseIVAllowances = itmSumInsu.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.expenseReliefStay = itmSumInsu1.CCol.GetXmlIntString(bPosOnly: false);
+                retXml.expenseIVAllowances = itmSumInsu.CCol.GetXmlIntString();
+                retXml.expenseReliefStay = itmSumInsu1.CCol.GetXmlIntString();
                 retXml.expenseFreeText = itmStrExpense.CCol.StringVal;
-                retXml.expenseFreeTextAmount = itmSumInsu2.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.expenseTotalAmount1 = itmSumTable.CCol.GetXmlIntString(bPosOnly: false);
+                retXml.expenseFreeTextAmount = itmSumInsu2.CCol.GetXmlIntString();
+                retXml.expenseTotalAmount1 = itmSumTable.CCol.GetXmlIntString();
                 // Leistungen
-                retXml.allowanceInsurance = itmInsuranVal.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.allowanceHelplessCompensation = itmHaftpflichtVal.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.allowanceCostOfLiving = itmHomeCareAnfrageVal.CCol.GetXmlIntString(bPosOnly: false);
+                retXml.allowanceInsurance = itmInsuranVal.CCol.GetXmlIntString();
+                retXml.allowanceHelplessCompensation = itmHaftpflichtVal.CCol.GetXmlIntString();
+                retXml.allowanceCostOfLiving = itmHomeCareAnfrageVal.CCol.GetXmlIntString();
                 retXml.allowanceFreeText = itmStrAllowance.CCol.StringVal;
-                retXml.allowanceFreeTextAmount = itmSonstigeDec1.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.allowanceTotalAmount1 = itmSumSonstigeDec.CCol.GetXmlIntString(bPosOnly: false);
+                retXml.allowanceFreeTextAmount = itmSonstigeDec1.CCol.GetXmlIntString();
+                retXml.allowanceTotalAmount1 = itmSumSonstigeDec.CCol.GetXmlIntString();
                 // Abzug
-                retXml.expenseTotalAmount2 = itmSumTable2.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.allowanceTotalAmount2 = itmMaxFreistellung4.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.totalAmountDeduction = itmSumAbzugA.CCol.GetXmlIntString(bPosOnly: false);
-                retXml.totalAmountDeductionFlatrate = itmSumAbzugB.CCol.GetXmlIntString(bPosOnly: false);
+                retXml.expenseTotalAmount2 = itmSumTable2.CCol.GetXmlIntString();
+                retXml.allowanceTotalAmount2 = itmMaxFreistellung4.CCol.GetXmlIntString();
+                retXml.totalAmountDeduction = itmSumAbzugA.CCol.GetXmlIntString();
+                retXml.totalAmountDeductionFlatrate = itmSumAbzugB.CCol.GetXmlIntString();
                 retXml.totalAmountDeductionFlatrateDescription = itmStrFlatrate.CCol.StringVal;
                 //------------------------------------------------------------
                 if ((retXml.totalAmountDeduction != null) || (retXml.totalAmountDeductionFlatrate != null))

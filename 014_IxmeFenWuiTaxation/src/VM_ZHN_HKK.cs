@@ -20,7 +20,7 @@ namespace IxmeFen.WuiTaxation
 
         // CONSTRUCTOR ---------------------------
         public VM_ZHN_HKK()
-            : base(ETaxFrmDisplay.Table, EFrmZHN.FrmZHN_HKK)
+            : base(ETaxFrmDisplay.Table, EFrmZHN.SteHKK)
         {
         }
 
@@ -97,7 +97,7 @@ namespace IxmeFen.WuiTaxation
         public override void Init()
         {
             TaxData taxData = this.TaxData;
-            int taxFmy = taxData.TaxFormYear;
+            int taxFmy = (int)taxData.TaxFormYear;
             var taxForm = this.TaxForm;
 
             PrsDict taxPrs = taxData.Prs;
@@ -144,8 +144,8 @@ namespace IxmeFen.WuiTaxation
             ITaxCell frkt_Flat = m_tblView.Tot[ECol_ZHN_HKK.Flatrate];
 
             // These two person indexes are read here but not used further in this method.
-            int rtyTAReintegration = taxPrs[EPrsZHN.ZHN_2_TaxAmountReintegration].P0Col;
-            int rtyTASavings = taxPrs[EPrsZHN.ZHN_1_TaxAmountSavings].P0Col;
+            int rtyTAReintegration = taxPrs[EPrsZHN.ZHN_2_TaxAmountReintegration].P0Col.Int32Val;
+            int rtyTASavings = taxPrs[EPrsZHN.ZHN_1_TaxAmountSavings].P0Col.Int32Val;
 
             // Each expense field takes its value from the total of the matching table column. The
             // fields depend on each other in a chain, so the order of the wiring steps follows

@@ -58,7 +58,7 @@ namespace IxmeFen.WuiTaxation
         /// </summary>
         /// <param name="personIndex">1 = person, otherwise partner</param>
         public VM_ZHN_HLG(int personIndex) : base(ETaxFrmDisplay.Main, (EFrmZHN)(-(int)EFrmZHN._00175 - personIndex),
-            EFrmZHN._00171, 2, 1)
+            EFrmZHN.SteHLG1, 2, 1)
         {
             // Person maps to table 0 and partner to table 1. Setup relies on this to decide which
             // page creates the shared data.

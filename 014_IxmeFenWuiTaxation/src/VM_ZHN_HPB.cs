@@ -1,6 +1,4 @@
-using IxmeFen.Language;
 using IxmeFen.TaxDefines;
-using IxmeFen.UserControls;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
 
@@ -12,7 +10,7 @@ namespace IxmeFen.WuiTaxation
 		FrmView m_frmView;
 
 		public VM_ZHN_HPB()
-			: base(ETaxFrmDisplay.SubTable, EFrmZHN._Grp_0199, EFrmZHN._001_0195, 3, 1)
+			: base(ETaxFrmDisplay.SubTable, EFrmZHN.SteHPB, EFrmZHN.StePB1, 3, 1)
 		{
 			// This screen is not carried into the next year's data.
 			FormIsDataForward = false;

@@ -5,7 +5,6 @@ using IxmeFen.WpfTax;
 using IxmeFen.TaxDefines;
 using System.Collections.Generic;
 using System.Linq;
-using IxmeFen.WpfMe;
 using System;
 
 namespace IxmeFen.WuiTaxation
@@ -21,7 +20,7 @@ namespace IxmeFen.WuiTaxation
         // form Data Init 
         FrmView m_frmView;
 
-        public VM_ZHN_HVP() : base(ETaxFrmDisplay.Data, EFrmZHN.HVP)
+        public VM_ZHN_HVP() : base(ETaxFrmDisplay.Data, EFrmZHN.SteHVP)
         {
         }
 
@@ -238,11 +237,11 @@ namespace IxmeFen.WuiTaxation
             {
                 Int32 ch = calcCells[2].Int32Val;
                 Int32 cs = calcCells[3].Int32Val;
-                result = ch - cs;
+                result = (ValInt32)(ch - cs);
             }
             else
             {
-                result = calcCells[4].Int32Val;
+                result = (ValInt32)calcCells[4].Int32Val;
             }
             return result;
         }
@@ -268,7 +267,7 @@ namespace IxmeFen.WuiTaxation
                 {
                     ratio = ratio * bmt / 360;
                 }
-                result = Math.Round(count / ratio, 1);
+                result = (ValDblC01)(Math.Round(count / ratio, 1));
             }
             return result;
         }
@@ -289,11 +288,11 @@ namespace IxmeFen.WuiTaxation
 
             if (marital == EPrsMarital.Verheiratet)
             {
-                result = hvp + vers + zins;
+                result = (ValInt32)(hvp + vers + zins);
             }
             else
             {
-                result = anz + vers + zins;
+                result = (ValInt32)(anz + vers + zins);
             }
             return result;
         }
@@ -310,7 +309,7 @@ namespace IxmeFen.WuiTaxation
             Int32 anz = calcCells[2].Int32Val;
             Int32 ref18 = calcCells[3].Int32Val;
 
-            return bky ? ref18 : Math.Min(anz, ref18);
+            return (ValInt32)(bky ? ref18 : Math.Min(anz, ref18));
         }
 
         /// <summary>

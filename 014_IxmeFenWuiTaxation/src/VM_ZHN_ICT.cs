@@ -8,16 +8,10 @@ using IxmeFen.Config;
 using IxmeFen.Defines;
 using IxmeFen.eZH;
 using IxmeFen.Mvvm;
-using IxmeFen.Res.zhs;
-using IxmeFen.Resources;
 using IxmeFen.TaxDefines;
-using IxmeFen.TaxReport;
 using IxmeFen.Value;
 using IxmeFen.WpfFunc;
 using IxmeFen.WpfTax;
-using IxmeFen.WuiTaxation.TaxReport;
-using IxmeFen.WuiTaxation.zhs;
-using IxmeFen.XamlConfig;
 using IxmeFen.XamlControls;
 
 
@@ -81,7 +75,7 @@ namespace IxmeFen.WuiTaxation
         // Init All //
         //
         public VM_ZHN_ICT()
-            : base(ETaxFrmDisplay.DocumentLstZHN, EFrmZHN.FFR)
+            : base(ETaxFrmDisplay.DocumentLstZHN, EFrmZHN.DatICT)
         {
             IsFormOutput = false;
 
@@ -251,7 +245,7 @@ namespace IxmeFen.WuiTaxation
             // Interne Berechnungen initialisieren
 
             TaxData taxData = TaxData;
-            int taxCanton = TaxData.TaxCanton;
+            int taxCanton = (int)TaxData.TaxCanton;
             int taxYear = TaxData.TaxYear;
             object taxForm = TaxForm;
             var prsDict = taxData.Prs;
@@ -586,8 +580,8 @@ namespace IxmeFen.WuiTaxation
 
                 bool acctLeadIban = taxData.IsAccountLeadIban;
 
-                EValType_ZHN_ICT codeKey = EValType_ZHN_ICT.Invalid;
-                ETaxValorInput ictInput = ETaxValorInput.Invalid;
+                EValType_ZHN_ICT codeKey = EValType_ZHN_ICT.None;
+                ETaxValorInput ictInput = ETaxValorInput.None;
                 EBizForm_ZHN_ICT bizForm = EBizForm_ZHN_ICT.Type_0;
 
                 int sumQBP = 0, sumQBB1 = 0, sumQBB2 = 0,
@@ -889,7 +883,7 @@ namespace IxmeFen.WuiTaxation
                             sumValWithholding += cellTaxValue.Int32Val;
                             sumValInput += cellTaxValue.Int32Val;
                         }
-                        else if (ictInput == ETaxValorInput.Invalid || ictInput == ETaxValorInput.Manual_Input_V1 || ictInput == ETaxValorInput.Brutto_Calculator_V2 || ictInput == ETaxValorInput.Netto_Calculator_V2)
+                        else if (ictInput == ETaxValorInput.None || ictInput == ETaxValorInput.Manual_Input_V1 || ictInput == ETaxValorInput.Brutto_Calculator_V2 || ictInput == ETaxValorInput.Netto_Calculator_V2)
                         {
                             sumValInput += cellTaxValue.Int32Val;
                         }
@@ -1229,7 +1223,7 @@ namespace IxmeFen.WuiTaxation
             get { return m_fltKeyInput; }
             set { SetPropChanged(ref m_fltKeyInput, value, () => UpdateFilter()); }
         }
-        private ETaxValorInput m_fltKeyInput = ETaxValorInput.Invalid;
+        private ETaxValorInput m_fltKeyInput = ETaxValorInput.None;
 
         public string FltKeyTitle
         {
@@ -1295,7 +1289,7 @@ namespace IxmeFen.WuiTaxation
         {
             // Fields are set directly so that UpdateFilter runs only once instead of once per
             // property; the change events are then raised by hand.
-            m_fltKeyInput = ETaxValorInput.Invalid;
+            m_fltKeyInput = ETaxValorInput.None;
             m_fltKeyTitle = null;
             m_fltKeyETax = null;
             m_fltKeyMemo = null;

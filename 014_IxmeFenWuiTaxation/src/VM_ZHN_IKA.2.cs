@@ -1,7 +1,5 @@
-using IxmeFen.Language;
 using IxmeFen.TaxDefines;
 using IxmeFen.Value;
-using IxmeFen.WpfRes;
 using IxmeFen.WpfTax;
 using IxmeFen.Events;
 using static IxmeFen.TaxDefines.EDatZHN;
@@ -26,15 +24,15 @@ public partial class VM_ZHN_IKA: TaxFrmItem {
         WasActive = true;
         var Asm = TaxData;
         //
-        var Frm1 = Asm.Frm[FrmHFE].Default;
-        var Frm2 = Asm.Frm[FrmHFA].Default;
-        var Frm3 = Asm.Frm[FrmHFV].Default;
-        var Frm4 = Asm.Frm[FrmHAB].View[0];
-        var Frm5 = Asm.Frm[FrmHAB].View[1];
-        var Frm6 = Asm.Frm[FrmHAV].View[0];
-        var Frm7 = Asm.Frm[FrmHAV].View[1];
-        var Frm33 = Asm.Frm[FrmMSE].View[0];
-        var Frm34 = Asm.Frm[FrmMSE].View[1];
+        var Frm1 = Asm.Frm[SteHFE].Default;
+        var Frm2 = Asm.Frm[SteHFA].Default;
+        var Frm3 = Asm.Frm[SteHFV].Default;
+        var Frm4 = Asm.Frm[SteHAB].View[0];
+        var Frm5 = Asm.Frm[SteHAB].View[1];
+        var Frm6 = Asm.Frm[SteHAV].View[0];
+        var Frm7 = Asm.Frm[SteHAV].View[1];
+        var Frm33 = Asm.Frm[DetMSE].View[0];
+        var Frm34 = Asm.Frm[DetMSE].View[1];
         // Input Area
         var Itm1_SalT = Frm1.Itm[EFrm_ZHN_HFE.Itm01_SalT];
         var Itm2_IctT = Frm1.Itm[EFrm_ZHN_HFE.Itm02_IctT];

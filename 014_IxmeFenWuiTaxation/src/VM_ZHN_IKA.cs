@@ -1,15 +1,10 @@
 using System.Windows;
 using IxmeFen.Mvvm;
-using IxmeFen.Exceptions;
 
-using IxmeFen.PdfDocument;
-using IxmeFen.PdfDefines;
 using IxmeFen.Defines;
 using IxmeFen.Value;
-using IxmeFen.Tax;
 using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
-using IxmeFen.Wizard;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -69,6 +64,10 @@ namespace IxmeFen.WuiTaxation
       const int cRepValSubP = 9;
       const int cRepValSubG = 10;
       const int cValCount = 11;
+      /// <summary>
+      /// The form's data key (its own EDatZHN slot).
+      /// </summary>
+      const int cVMID = (int)EDatZHN.SteIKA;
       //
       TblView m_estView;
       /// <summary>
@@ -250,7 +249,7 @@ namespace IxmeFen.WuiTaxation
       /// <summary>
       /// constructor
       /// </summary>
-      public VM_ZHN_IKA() : base(ETaxFrmDisplay.ViewWithPrintPreview, EFrmZHN.IKA_1V, EFrmZHN.IKA_1V, 4, 1)
+      public VM_ZHN_IKA() : base(ETaxFrmDisplay.ViewWithPrintPreview, EFrmZHN.SteIKA1, EFrmZHN.SteIKA1, 4, 1)
       {
          // The form spans four pages, so duplex printing puts them on two sheets.
          this.PrintDuplex = true;
@@ -261,6 +260,52 @@ namespace IxmeFen.WuiTaxation
          this.FormTitles[2] = "Steuerausscheidung - Einkommen";
          this.FormTitles[3] = "Steuerausscheidung - Reineinkommen";
          CmdAutoSetCol = new VMCommand(ExeCmdAutoSetCol, CanCmdAutoSetCol, null);
+      }
+      //
+      //---
+      /// <summary>
+      /// The allocation follows the property lines of the EST table: a change there summarizes it
+      /// again, and the form's recalc cell does so when a column's canton or country changes.
+      /// </summary>
+      public override void Init()
+      {
+         m_estView = TaxData.Tbl[ETblZHN.EST0].Default;
+         m_estView.Calc.AddTrigger(1500, EstCalcTrigger);
+         var locCells = new List<ITaxCell>();
+         for (int i = cCanton1; i <= cCanton5; i++)
+         {
+            locCells.Add(m_cellColCanton[i]);
+            locCells.Add(m_cellColCountry[i]);
+         }
+         m_cellFrmRecalc.SetCalcFunc(false, RecalcFrmData).UseCells(locCells.ToArray());
+         CheckData();
+         EstSummarize(m_estView.Calc);
+      }
+
+      public override void InitFocus() => SetInitCell(null);
+
+      public override void RunClear() => FrmClear(TaxData.Frm[(EDatZHN)cVMID].View.ToArray());
+
+      public override bool CanClear => HasData;
+
+      /// <summary>
+      /// After a summary: a column takes part while the allocation is active and, for the five
+      /// other locations, while it has a canton or a foreign country; the view's column flags follow.
+      /// </summary>
+      void MaintainUIStates()
+      {
+         for (int i = cColSte; i < cColCount; i++)
+         {
+            bool hasLoc = i < cCanton1 || i > cCanton5 || m_colCantons[i] != 0 ||
+               m_colCountries[i].NotAnyOf(ECountry.Unknown, ECountry.Schweiz);
+            m_colActive[i] = m_isIKAActive && hasLoc;
+         }
+         RaisePropChanged(nameof(IsHideCol1));
+         RaisePropChanged(nameof(IsHideCol2));
+         RaisePropChanged(nameof(IsHideCol3));
+         RaisePropChanged(nameof(IsHideCol4));
+         RaisePropChanged(nameof(IsHideCol5));
+         RaisePropChanged(nameof(ColsIncomplete));
       }
    }
 }

@@ -4,7 +4,6 @@ namespace IxmeFen.WuiTaxation
     using IxmeFen.Defines;
     using IxmeFen.TaxDefines;
     using IxmeFen.Value;
-    using IxmeFen.Wpf;
     using IxmeFen.WpfTax;
     using IxmeFen.WuiTaxation;
     using System;
@@ -20,7 +19,7 @@ namespace IxmeFen.WuiTaxation
         /// </summary>
         public override void Setup()
         {
-            TaxDataContext iData = TaxData;
+            TaxData iData = TaxData;
             // The property is read and its value discarded, so only the effect of the read matters
             // here. Keep this read ahead of the cell registration below.
             _ = iData.TaxFormYear;

@@ -4,7 +4,6 @@ using IxmeFen.List;
 using IxmeFen.Mvvm;
 using IxmeFen.TaxDefines;
 using IxmeFen.Value;
-using IxmeFen.Value.XBase;
 using IxmeFen.WpfControls;
 using IxmeFen.WpfFunc;
 using IxmeFen.WpfTax;
@@ -54,7 +53,7 @@ namespace IxmeFen.WuiTaxation
         /// The form number is subtracted from the base enum, so form 1 and form 2 map to
         /// neighbouring form ids. TableIndex is zero-based: 0 is the person and 1 is the partner.
         /// </summary>
-        public VM_ZHN_INC(int formIndex) : base(ETaxFrmDisplay.Dialog, EFrmZHN.ZHN_INC - formIndex)
+        public VM_ZHN_INC(int formIndex) : base(ETaxFrmDisplay.Dialog, EFrmZHN.DatINC - formIndex)
         {
             this.TableIndex = formIndex - 1;
             this.IsFormPerson = (formIndex == 1);
@@ -102,7 +101,7 @@ namespace IxmeFen.WuiTaxation
             frmLines.Add($"Aus- und Weiterbildungskosten P={educCost}");
             frmLines.Add($"Auslagen Nebenerwerb P={hourPrc}% (≥ {otherMin} ≤ {otherMax})");
 
-            frmValues.Add((this.IsFormPerson) ? EFrmZHN.ZHN_INC1 : EFrmZHN.ZHN_INC2);
+            frmValues.Add((this.IsFormPerson) ? EFrmZHN.DatINC1 : EFrmZHN.DatINC2);
             this.FormLabels = frmLines.ToArray(); 
             this.FormJumps = frmValues.ToArray(); 
         }
@@ -675,7 +674,7 @@ namespace IxmeFen.WuiTaxation
                 calcCost = (calcCost * prorateDays) / 360;
             }
 
-            return Math.Min(calcCost, calcLine1 + calcLine2 + calcLine3);
+            return (ValInt32)(Math.Min(calcCost, calcLine1 + calcLine2 + calcLine3));
         }
 
         public ValInt32 CalcFoodTotal(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
@@ -695,7 +694,7 @@ namespace IxmeFen.WuiTaxation
                     calcCost = (calcCost * prorateDays) / 360;
                 }
 
-                calcResult = Math.Min(calcLine3, calcCost);
+                calcResult = (ValInt32)(Math.Min(calcLine3, calcCost));
             }
 
             return calcResult;
@@ -744,11 +743,11 @@ namespace IxmeFen.WuiTaxation
             // below the minimum is deducted in full. Zero or negative income gives zero.
             if (calcSumIncome > costMin)
             {
-                calcResult = Math.Max(costMin, Math.Min(costMax, (int)Math.Round(calcSumIncome * costPrc, calcRounding)));
+                calcResult = (ValInt32)(Math.Max(costMin, Math.Min(costMax, (int)Math.Round(calcSumIncome * costPrc, calcRounding))));
             }
             else if (calcSumIncome > 0)
             {
-                calcResult = (int)calcSumIncome;
+                calcResult = (ValInt32)((int)calcSumIncome);
             }
 
             return calcResult;
@@ -776,7 +775,7 @@ namespace IxmeFen.WuiTaxation
                         cCostEducation = (cCostEducation * prorateDays) / 360;
                     }
 
-                    calcResult = cCostEducation;
+                    calcResult = (ValInt32)cCostEducation;
                 }
             }
 
@@ -1021,7 +1020,7 @@ namespace IxmeFen.WuiTaxation
 
                         if (lineEmployment != ETaxJobsEmployment.None)
                         {
-                            if (lineEmployment == ETaxJobsEmployment.MainActivity)
+                            if (lineEmployment == ETaxJobsEmployment.Main)
                             {
                                 this.m_lstViewIncMain.Calc.AttachViewLine(ref recEmpHBA, baseLine);
 
@@ -1043,7 +1042,7 @@ namespace IxmeFen.WuiTaxation
 
                                         travelMoto = travelMoto || (v2Veh == ETaxMotoVehicle.CarBike);
                                         travelCVhby = travelCVhby || (v2Veh == ETaxMotoVehicle.Bike);
-                                        travelSBlpc = travelSBlpc || (v2Own == ETaxMotoOwner.HybridLease);
+                                        travelSBlpc = travelSBlpc || (v2Own == ETaxMotoOwner.Leasing);
                                         // The "many" flags hold true only when more than two lines
                                         // were attached to that list.
                                         travelMoto2 = (recEmpMoto > 2);
@@ -1062,7 +1061,7 @@ namespace IxmeFen.WuiTaxation
                                 }
                             }
 
-                            if (lineEmployment == ETaxJobsEmployment.SideEarning)
+                            if (lineEmployment == ETaxJobsEmployment.Side)
                             {
                                 this.m_lstViewIncSide.Calc.AttachViewLine(ref recSide, baseLine);
                             }

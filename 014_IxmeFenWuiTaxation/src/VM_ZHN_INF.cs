@@ -1,6 +1,4 @@
-using IxmeFen.Language;
 using IxmeFen.TaxDefines;
-using IxmeFen.UserControls;
 using IxmeFen.WpfTax;
 
 namespace IxmeFen.WuiTaxation
@@ -10,7 +8,7 @@ namespace IxmeFen.WuiTaxation
 		FrmView m_frmView;
 
 		public VM_ZHN_INF()
-			: base(ETaxFrmDisplay.SubTable, EFrmZHN._055_3600)
+			: base(ETaxFrmDisplay.SubTable, EFrmZHN.DetINF)
 		{
 		}
 

@@ -44,9 +44,9 @@ namespace IxmeFen.WuiTaxation {
 			// branch shifts every later pairing.
 			if ( IsFormPerson ) {
 				// Person
-				jumpList.Add( EFrmZHN.CtrlKey_Back ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc115 ); // Jump Key
-				jumpList.Add( EFrmZHN.Edc102 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC1 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA1 ); // Jump Key
+				jumpList.Add( EFrmZHN.SteHFE ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 1.1 [EDV 201]" );
 				labelList.Add( "Übertrag Steuererklärung Ziffer 1.1 [EDV 100]" );
 
@@ -59,9 +59,9 @@ namespace IxmeFen.WuiTaxation {
 
 			} else {
 				// Partner
-				jumpList.Add( EFrmZHN.CtrlKey_BackPartner ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc116 ); // Jump Key
-				jumpList.Add( EFrmZHN.Edc102 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC2 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA2 ); // Jump Key
+				jumpList.Add( EFrmZHN.SteHFE ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 1.1 [EDV 221]" );
 				labelList.Add( "Übertrag Steuererklärung Ziffer 1.1 [EDV 101]" );
 
@@ -90,7 +90,7 @@ namespace IxmeFen.WuiTaxation {
 		/// </summary>
 		public override void Init () {
 			TaxData taxData = TaxData;
-			int varyear = taxData.TaxFormYear;
+			int varyear = (int)taxData.TaxFormYear;
 			object iForm = TaxForm;
 
 			// Initialize container

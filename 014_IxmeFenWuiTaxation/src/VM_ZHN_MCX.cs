@@ -53,13 +53,13 @@ namespace IxmeFen.WuiTaxation {
 			List<object> jumpList = new List<object>();
 
 			if ( IsFormPerson ) {
-				jumpList.Add( EFrmZHN.CtrlKey_Back ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc115 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC1 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA1 ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 3 [EDV 213]" );
 
 			} else {
-				jumpList.Add( EFrmZHN.CtrlKey_BackPartner ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc116 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC2 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA2 ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 3 [EDV 213]" );
 			}
 
@@ -90,7 +90,7 @@ namespace IxmeFen.WuiTaxation {
 		/// </summary>
 		public override void Init () {
 			TaxData taxData = TaxData;
-			int varyear = taxData.TaxFormYear;
+			int varyear = (int)taxData.TaxFormYear;
 			object iForm = TaxForm;
 
 			// Initialize container

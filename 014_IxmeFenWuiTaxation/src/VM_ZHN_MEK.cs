@@ -1,6 +1,4 @@
-using IxmeFen.Language;
 using IxmeFen.TaxDefines;
-using IxmeFen.UserControls;
 using IxmeFen.Value;
 using IxmeFen.WpfTax;
 
@@ -19,7 +17,7 @@ namespace IxmeFen.WuiTaxation
 		FrmItm m_hfvVal414;
 
 		public VM_ZHN_MEK()
-			: base(ETaxFrmDisplay.SubTable, EFrmZHN._047_3520)
+			: base(ETaxFrmDisplay.SubTable, EFrmZHN.DetMEK)
 		{
 		}
 
@@ -35,8 +33,8 @@ namespace IxmeFen.WuiTaxation
 			"Übertrag Steuererklärung Ziffer 30.5 [EDV 414]" };
 
 			var n_FormJumps = new object[] {
-			EFrmZHN._102_4553,
-			EFrmZHN._104_4554
+			EFrmZHN.SteHFE,
+			EFrmZHN.SteHFV
 			};
 
 			FormLabels = n_FormLabels;

@@ -20,7 +20,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		public VM_ZHN_MSE(int personIndex)
 			: base(ETaxFrmDisplay.FormWithTable,
-			  (EFrmZHN)(((int)EFrmZHN.SEH + personIndex) * -1), EFrmZHN.SEH)
+			  (EFrmZHN)(((int)EFrmZHN.DetMSE + personIndex) * -1), EFrmZHN.DetMSE)
 		{
 			// TableIndex is zero-based and selects this person's view in the shared two-view data
 			// and table.
@@ -70,12 +70,12 @@ namespace IxmeFen.WuiTaxation
 			labels.Add("Diff. Fibu/Wert Rep");
 			labels.Add("Hypothekarzinsen");
 
-			jumps.Add(EFrmZHN.EK);
-			jumps.Add(EFrmZHN.KO);
-			jumps.Add(EFrmZHN.IC);
-			jumps.Add(EFrmZHN.VM);
-			jumps.Add(EFrmZHN.LGS);
-			jumps.Add(EFrmZHN.LGP);
+			jumps.Add(EFrmZHN.SteHFE);
+			jumps.Add(EFrmZHN.SteHFA);
+			jumps.Add(EFrmZHN.DatICT);
+			jumps.Add(EFrmZHN.SteHFV);
+			jumps.Add(EFrmZHN.DatEST);
+			jumps.Add(EFrmZHN.DatEST);
 
 			FormLabels = labels.ToArray();
 			FormJumps = jumps.ToArray();
@@ -87,7 +87,7 @@ namespace IxmeFen.WuiTaxation
 		public override void Setup()
 		{
 			TaxData tax = TaxData;
-			int taxYear = TaxData.TaxFormYear;
+			int taxYear = (int)TaxData.TaxFormYear;
 			object typForm = TaxForm;
 
 			FrmView fvw;
@@ -247,7 +247,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		public override void EvalData()
 		{
-			CalcView calc = m_tblView.Calc;
+			ITblCalc calc = m_tblView.Calc;
 			bool hasData;
 
 			// Unlike the other forms, one filled row is enough to count as data.

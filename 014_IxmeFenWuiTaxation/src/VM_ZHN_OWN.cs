@@ -16,7 +16,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		//--------------------------------------------------------------------------
 		public VM_ZHN_OWN()
-			: base(ETaxFrmDisplay.FormWithTable, (EFrmZHN)EFrmZHN.OWN)
+			: base(ETaxFrmDisplay.FormWithTable, (EFrmZHN)EFrmZHN.DetOWN)
 		{
 		}
 
@@ -72,7 +72,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		public override void EvalData()
 		{
-			IxmeFen.WpfTax.CalcView calc = m_tblView.Calc;
+			IxmeFen.WpfTax.ITblCalc calc = m_tblView.Calc;
 			bool hasData;
 
 			// A remark alone counts as data even with an empty table.

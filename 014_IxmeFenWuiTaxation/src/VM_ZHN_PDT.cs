@@ -13,11 +13,11 @@ namespace IxmeFen.WuiTaxation
         TblView m_tblView;
 
         public VM_ZHN_PDT()
-            : base(ETaxFrmDisplay.Virtual, EFrmZHN.PDT_000, EFrmZHN.PDT_000)
+            : base(ETaxFrmDisplay.Virtual, EFrmZHN.DetPDT, EFrmZHN.DetPDT)
         {
             IsFormVirtual = true;
             FormLabels = new List<string>().ToArray();
-            FormJumps = new List<object>() { EFrmZHN.BACK }.ToArray();
+            FormJumps = new List<object>() { EFrmZHN.DatPGY }.ToArray();
         }
 
         public override void Setup() { }

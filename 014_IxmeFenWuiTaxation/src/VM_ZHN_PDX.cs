@@ -15,14 +15,14 @@ namespace IxmeFen.WuiTaxation
         public bool IsChildAdult { get { return PgyLine?.IsChildAdult is true; } }
 
         public VM_ZHN_PDX(int rowIndex)
-            : base(ETaxFrmDisplay.Virtual, (EFrmZHN)(((int)EFrmZHN.PDX_010 + rowIndex) * -1), EFrmZHN.PDX_010)
+            : base(ETaxFrmDisplay.Virtual, (EFrmZHN)(((int)EFrmZHN.DetPDX + rowIndex) * -1), EFrmZHN.DetPDX)
         {
             // rowIndex is one-based and the table row is zero-based, so rowIndex 1 shows row 0.
             TableIndex = rowIndex - 1;
             TableRow = rowIndex - 1;
             IsFormVirtual = true;
             FormLabels = new List<string>().ToArray();
-            FormJumps = new List<object>() { EFrmZHN.BACK }.ToArray();
+            FormJumps = new List<object>() { EFrmZHN.DatPGY }.ToArray();
         }
 
         public override void TreeLabel()
@@ -66,10 +66,10 @@ namespace IxmeFen.WuiTaxation
             {
                 int taxYear = TaxData.TaxYear;
                 TLine_CHN_PGY pgyLine = PgyLine;
-                ETaxPgyLocation eLocation = pgyLine.CellLocation?.GetValue() ?? ETaxPgyLocation.Empty;
+                ETaxPgyLocation eLocation = pgyLine.CellLocation?.GetValue() ?? ETaxPgyLocation.None;
                 // A line with data still reports no data unless it has a location or is of type
                 // child or support.
-                hasData = false || eLocation != ETaxPgyLocation.Empty || pgyLine.IsTypeChild || pgyLine.IsTypeSupport;
+                hasData = false || eLocation != ETaxPgyLocation.None || pgyLine.IsTypeChild || pgyLine.IsTypeSupport;
                 if (hasData)
                 {
                     int nAdults = (pgyLine.GetColCell(ECol_CHN_PGY.ChAdult, false) as ITaxCell<ValInt32>)?.GetValue() ?? 0;

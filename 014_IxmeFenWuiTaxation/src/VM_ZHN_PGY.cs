@@ -74,7 +74,7 @@ namespace IxmeFen.WuiTaxation
 
         /// <summary> Taxation Desktop Client - Personen </summary>
         public VM_ZHN_PGY()
-            : base(ETaxFrmDisplay.Tbl2, EFrmZHN.HFZhn)
+            : base(ETaxFrmDisplay.Tbl2, EFrmZHN.DatPGY)
         {
             // This page produces no form output of its own.
             IsFormOutput = false;
@@ -932,7 +932,7 @@ namespace IxmeFen.WuiTaxation
 
                                 switch (target)
                                 {
-                                    case ETaxPgyLocation.Inhabitant:
+                                    case ETaxPgyLocation.Inhouse:
                                         if (isTable2)
                                         {
                                             viewSupInh.AttachViewLine(ref pfIncSupNbrInh, taxLine2);
@@ -950,7 +950,7 @@ namespace IxmeFen.WuiTaxation
 
                                         break;
 
-                                    case ETaxPgyLocation.Outcommune:
+                                    case ETaxPgyLocation.Outwards:
 
                                         if (isTable2)
                                         {
@@ -1024,14 +1024,14 @@ namespace IxmeFen.WuiTaxation
                 // tariff depends on whether the status is single or some other status. The
                 // cantonal tariff uses the ZH child count in the same way.
                 ETaxTariffCH tr01 = (tr01married || NbrChiCH > 0) ?
-                                        ETaxTariffCH.YesJointly :
-                                        (tr02single ? ETaxTariffCH.NoSingle :
-                                                        ETaxTariffCH.YesSingle);
+                                        ETaxTariffCH.V :
+                                        (tr02single ? ETaxTariffCH.A :
+                                                        ETaxTariffCH.A);
 
                 ETaxTariffZH tr02 = (tr01married || NbrChiZH > 0) ?
-                                        ETaxTariffZH.CorAdult :
-                                        (tr02single ? ETaxTariffZH.CorFory :
-                                                        ETaxTariffZH.CorAsChd);
+                                        ETaxTariffZH.VT :
+                                        (tr02single ? ETaxTariffZH.GT :
+                                                        ETaxTariffZH.GT);
 
                 pfMax1pre.SetObjVal(NbrChiCH.ToDouble());
                 pfMax2pre.SetCalcVal(tr01);
@@ -1133,11 +1133,11 @@ namespace IxmeFen.WuiTaxation
                     // Children living in the commune carry alimony received. A line that is not
                     // accepted as a child is tried as a supported person instead.
                     childDataType childSupport = childDataType.Create(ref errResult,
-                        isOutside: false,
-                        sourceLine: row2,
-                        sourceCareTbl: tbCare,
-                        sourceAlimTbl: tbAliR,
-                        sourceSuppTbl: null);
+                        false,
+                        row2,
+                        tbCare,
+                        tbAliR,
+                        null);
 
                     if (childSupport is not null)
                     {
@@ -1147,9 +1147,9 @@ namespace IxmeFen.WuiTaxation
                     {
                         disabledPersonSupportType disabledPersonSupport = disabledPersonSupportType.Create(ref errResult,
                             diesbezüglichLine,
-                            isSupport: false,
-                            sourceLine: row2,
-                            sourceSuppTbl: tbSupp);
+                            false,
+                            row2,
+                            tbSupp);
 
                         if (disabledPersonSupport is not null)
                         {
@@ -1173,11 +1173,11 @@ namespace IxmeFen.WuiTaxation
 
                     // Children living elsewhere pass the alimony-paid table in the support slot.
                     childDataType childSupport = childDataType.Create(ref errResult,
-                        isOutside: true,
-                        sourceLine: row2,
-                        sourceCareTbl: tbCare,
-                        sourceAlimTbl: null,
-                        sourceSuppTbl: tbAliP);
+                        true,
+                        row2,
+                        tbCare,
+                        null,
+                        tbAliP);
 
                     if (childSupport is not null)
                     {
@@ -1187,9 +1187,9 @@ namespace IxmeFen.WuiTaxation
                     {
                         disabledPersonSupportType disabledPersonSupport = disabledPersonSupportType.Create(ref errResult,
                             diesbezüglichLine,
-                            isSupport: false,
-                            sourceLine: row2,
-                            sourceSuppTbl: tbSupp);
+                            false,
+                            row2,
+                            tbSupp);
 
                         if (disabledPersonSupport is not null)
                         {
@@ -1219,9 +1219,9 @@ namespace IxmeFen.WuiTaxation
 
                     disabledPersonSupportType disabledPersonSupport = disabledPersonSupportType.Create(ref errResult,
                         diesbezüglichLine,
-                        isSupport: false,
-                        sourceLine: row2,
-                        sourceSuppTbl: tbSupp);
+                        false,
+                        row2,
+                        tbSupp);
 
                     if (disabledPersonSupport is not null)
                     {
@@ -1245,9 +1245,9 @@ namespace IxmeFen.WuiTaxation
                     // set.
                     disabledPersonSupportType disabledPersonSupport = disabledPersonSupportType.Create(ref errResult,
                         diesbezüglichLine,
-                        isSupport: true,
-                        sourceLine: row2,
-                        sourceSuppTbl: tbSupp);
+                        true,
+                        row2,
+                        tbSupp);
 
                     if (disabledPersonSupport is not null)
                     {

@@ -31,7 +31,7 @@ namespace IxmeFen.WuiTaxation
 		/// <summary>
 		/// Konstruktor
 		/// </summary>
-		public VM_ZHN_PRS() : base( ALLEIN_P1_P2, EFrmZHN.PRS) { IsFormOutput = false; }
+		public VM_ZHN_PRS() : base( ETaxFrmDisplay.ALLEIN_P1_P2, EFrmZHN.DatPRS) { IsFormOutput = false; }
 
 		/// <summary>
 		/// Initialisierung der Klasse TaxData
@@ -355,7 +355,7 @@ namespace IxmeFen.WuiTaxation
 			// marks siblings, inbound or outbound.
 			if (TaxData.IsAccessible)
 			{
-				var formC = FrmViewVM.GetTaxFrmItem<VM_ZHN_PGY>(EFrmZHN.PGY);
+				var formC = FrmViewVM.GetTaxFrmItem<VM_ZHN_PGY>(EFrmZHN.DatPGY);
 				if (formC.m_pgyCHasSibInh.BooleanVal || formC.m_pgyCHasSibOut.BooleanVal)
 				{
 					DxDialog.ShowInformation("Der Wechsel des Zivilstands hat bei Kindern Auswirkungen auf die Grundeinstellungen\nUnbedingt die Einstellungen Kinder überprüfen.");

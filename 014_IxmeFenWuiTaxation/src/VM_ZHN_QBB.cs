@@ -5,10 +5,8 @@ using System.Linq;
 using IxmeFen.WpfTax;
 using IxmeFen.TaxDefines;
 using IxmeFen.eZH;
-using IxmeFen.WpfEdit;
 using IxmeFen.Value;
 using IxmeFen.List;
-using IxmeFen.Rsc;
 
 namespace IxmeFen.WuiTaxation
 {
@@ -42,8 +40,8 @@ namespace IxmeFen.WuiTaxation
         public VM_ZHN_QBB(
             int personIndex) : base(
             ETaxFrmDisplay.Standard,
-            EFrmZHN.Part_01195 - personIndex,
-            EFrmZHN.Form_01191_2020,
+            EFrmZHN.SteQB - personIndex,
+            EFrmZHN.SteQBB1,
             2, 1)
         {
             this.TableIndex = personIndex - 1;
@@ -72,7 +70,7 @@ namespace IxmeFen.WuiTaxation
         public override void Setup()
         {
             TaxData taxData = this.TaxData;
-            int rptYear = taxData.TaxFormYear;
+            int rptYear = (int)taxData.TaxFormYear;
             object code = this.TaxForm;
             // The display name loses its first two characters and gets a P1 or P2 suffix, which
             // labels the calculated cells. A display name shorter than two characters would make
@@ -149,7 +147,7 @@ namespace IxmeFen.WuiTaxation
         public override void Init()
         {
             TaxData taxData = this.TaxData;
-            int calcYear = taxData.TaxFormYear;
+            int calcYear = (int)taxData.TaxFormYear;
             object code = this.TaxForm;
             FrmView frmCstP = null;
             TblView tblView = null;
@@ -303,7 +301,7 @@ namespace IxmeFen.WuiTaxation
         {
             if (this.FormYear > 2019)
             {
-                if (formName == EFrmZHN.Form_01191_2020.ToString())
+                if (formName == EFrmZHN.SteQBB1.ToString())
                 {
                     return ETaxFormCode.Form24_ZHN_X0184_XV_DUD_2020;
                 }
@@ -345,7 +343,7 @@ namespace IxmeFen.WuiTaxation
 
             if (totalCst > 0 && acqCapCst > 0)
             {
-                result = (int)(totalCst * (acqCapCst / totCapCst));
+                result = (ValInt32)((int)(totalCst * (acqCapCst / totCapCst)));
             }
 
             return result;

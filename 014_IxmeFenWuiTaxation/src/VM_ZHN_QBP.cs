@@ -21,11 +21,11 @@ namespace IxmeFen.WuiTaxation
 	/// </summary>
 	public class VM_ZHN_QBP : TaxFrmItem
 	{
-		public VM_ZHN_QBP() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.ZHN_QBP) { }
+		public VM_ZHN_QBP() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.SteQBP) { }
 		public override void Setup()
 		{
 			TaxData taxData = TaxData;
-			int year = taxData.TaxFormYear;
+			int year = (int)taxData.TaxFormYear;
 			object form = TaxForm;
 			string rptName = DisplayName.Substring(2);
 			FrmView frmView = null;
@@ -51,7 +51,7 @@ namespace IxmeFen.WuiTaxation
 
 			// Counts only the value of the referenced cell, unlike the other sums here, which also
 			// take non-value references.
-			C010001.CCol.AddRefSum(refIsValOnly: true, C020012.CCol);
+			C010001.CCol.AddRefSum(true, C020012.CCol);
 
 			// Both rates come from the same constant, looked up for the tax year, with the canton
 			// rate also depending on the canton.
@@ -60,9 +60,9 @@ namespace IxmeFen.WuiTaxation
 			// The amount is the quantity times the canton rate in the state column and times the
 			// federal rate in the federal column; the income form's matching column is linked for
 			// reference only.
-			C010003.SCol.SetMltVal(taxContent: true, C010001.CCol, CantonRate);
+			C010003.SCol.SetMltVal(true, C010001.CCol, CantonRate);
 			C010003.SCol.SetRefInfo(C010026.SCol);
-			C010003.FCol.SetMltVal(taxContent: true, C010001.CCol, FederalRate);
+			C010003.FCol.SetMltVal(true, C010001.CCol, FederalRate);
 			C010003.FCol.SetRefInfo(C010026.FCol);
 		}
 		public override void InitFocus() { SetInitCell(); }
@@ -70,8 +70,8 @@ namespace IxmeFen.WuiTaxation
 		public override bool CanClear { get { return false; } }
 		public override ETaxFormCode GetYearCode(string formName)
 		{
-			if (FormYear < 2020) return ETaxFormCode.Code2000;
-			return ETaxFormCode.Code2020;
+			if (FormYear < 2020) return ETaxFormCode.AA;
+			return ETaxFormCode.AK;
 		}
 		public override void EvalData()
 		{
@@ -106,7 +106,7 @@ namespace IxmeFen.WuiTaxation
 					tLine = rows[i] as TblLine;
 					if (!tLine.IsActive) continue;
 
-					qualifiedInvestmentsType zz = qualifiedInvestmentsType.Create(ref errResult, HdrData.IdnCode, HdrData.eZhPkg, year, "(P)", 1 + i, tLine);
+					qualifiedInvestmentsType zz = qualifiedInvestmentsType.Create(ref errResult, "(P)", 1 + i, tLine);
 					if (zz != null) ls.Add(zz);
 				}
 				if (ls.Count > 0)
@@ -115,7 +115,7 @@ namespace IxmeFen.WuiTaxation
 					// exists.
 					ret = new qualifiedInvestmentsPrivateType();
 					ret.investmentsPrivate = ls.ToArray();
-					ret.cantonExtension = qualifiedInvestmentsPrivateExtensionType.CreateExt(HdrData.eZhPkg, year, C010003);
+					ret.cantonExtension = qualifiedInvestmentsPrivateExtensionType.CreateExt(C010003);
 				}
 			}
 			return ret;

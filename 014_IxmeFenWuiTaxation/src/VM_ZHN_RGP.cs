@@ -52,7 +52,7 @@ namespace IxmeFen.WuiTaxation
     public NotifyUICollection<KeyValuePropItem> ChartTaxValues { get; private set; }
 
     public VM_ZHN_RGP()
-      : base(ETaxFrmDisplay.Content, EFrmZHN.EStart)
+      : base(ETaxFrmDisplay.Content, EFrmZHN.SteRGP)
     {
       IsFormPermanent = true;
       IsDocBackground = true;
@@ -437,11 +437,11 @@ namespace IxmeFen.WuiTaxation
       // Years before 2021 use the older form code, and 2021 on use the newer one.
       if (FormYear < 2021)
       {
-        return ETaxFormCode.E2000;
+        return ETaxFormCode.AA;
       }
       else
       {
-        return ETaxFormCode.E2021;
+        return ETaxFormCode.AL;
       }
     }
 

@@ -52,13 +52,13 @@ namespace IxmeFen.WuiTaxation {
 			List<object> jumpList = new List<object>();
 
 			if ( IsFormPerson ) {
-				jumpList.Add( EFrmZHN.CtrlKey_Back ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc115 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC1 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA1 ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 6 [EDV 217]" );
 
 			} else {
-				jumpList.Add( EFrmZHN.CtrlKey_BackPartner ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc116 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC2 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA2 ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 6 [EDV 217]" );
 			}
 

@@ -37,15 +37,15 @@ namespace IxmeFen.WuiTaxation {
 
 			if ( IsFormPerson ) {
 				// Person
-				jumpList.Add( EFrmZHN.CtrlKey_Back ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc102 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC1 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHFE ); // Jump Key
 				labelList.Add( "Übertrag Steuererklärung Ziffer 1.1 [EDV 100]" );
 
 			} else {
 				// Partner
-				jumpList.Add( EFrmZHN.CtrlKey_BackPartner ); // Jump Back
+				jumpList.Add( EFrmZHN.DatINC2 ); // Jump Back
 				// Both person and partner jump to the same key, unlike the other pages.
-				jumpList.Add( EFrmZHN.Edc102 ); // Jump Key
+				jumpList.Add( EFrmZHN.SteHFE ); // Jump Key
 				labelList.Add( "Übertrag Steuererklärung Ziffer 1.1 [EDV 101]" );
 			}
 

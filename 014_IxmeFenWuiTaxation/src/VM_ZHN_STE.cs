@@ -23,7 +23,7 @@ namespace IxmeFen.WuiTaxation
 		/// Always reports data and cannot be edited or cleared, so this bundling sheet is printed
 		/// in every package regardless of what the other forms hold.
 		/// </summary>
-		public VM_ZHN_STE() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.ZHN_STE) { IsFormNoEdit = true; IsFormPermanent = true; IsFormVirtual = false; PrintMainForm = true; PrintA3 = true; PrintDuplex = true; HasData = true; }
+		public VM_ZHN_STE() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.None) { IsFormNoEdit = true; IsFormPermanent = true; IsFormVirtual = false; PrintMainForm = true; PrintA3 = true; PrintDuplex = true; HasData = true; }
 		public override void Setup() { }
 		public override void Init() { }
 		public override void InitFocus() { SetInitCell(); }

@@ -12,7 +12,7 @@ namespace IxmeFen.WuiTaxation
         /// Ids start at -311 for person 1 and -312 for person 2; only index 1 is the person, and
         /// every other index is the partner.
         /// </summary>
-        public VM_ZHN_STF(int personIndex) : base(ETaxFrmDisplay.Virtual, (EFrmZHN)(-310 - personIndex), EFrmZHN.STF)
+        public VM_ZHN_STF(int personIndex) : base(ETaxFrmDisplay.Virtual, (EFrmZHN)(-310 - personIndex), EFrmZHN.SteSTF)
         {
             TableIndex = personIndex - 1;
             IsFormPerson = personIndex == 1;
@@ -23,7 +23,7 @@ namespace IxmeFen.WuiTaxation
         {
             TaxData taxData = TaxData;
             int taxYear = TaxData.TaxYear;
-            ITaxForm taxForm = TaxForm;
+            object taxForm = TaxForm;
             FrmView frmView = null;
             string addInfo = $"{DisplayName.Substring(2)} P{(IsFormPerson ? 1 : 2)}";
 
@@ -49,7 +49,7 @@ namespace IxmeFen.WuiTaxation
         public override void Init()
         {
             TaxData taxData = TaxData;
-            ITaxForm taxForm = TaxForm;
+            object taxForm = TaxForm;
             FrmView frmView = m_frmView;
             FrmView frmArcview = taxData.Frm[EDatZHN.HFA_164].Default;
             FrmItm itmJIN_INC = frmView.Itm[EFrm_ZHN_STF.JIN_INC];

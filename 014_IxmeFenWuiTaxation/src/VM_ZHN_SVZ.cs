@@ -24,7 +24,7 @@ namespace IxmeFen.WuiTaxation
 		/// Page 1 is the real form and later pages are virtual; PageIndex is used as given, with no
 		/// shift.
 		/// </summary>
-		public VM_ZHN_SVZ(int pageIndex) : base(ETaxFrmDisplay.NormalTabPage, (EFrmZHN)((int)EFrmZHN._SVZ - pageIndex), EFrmZHN.ZHN_SVZ)
+		public VM_ZHN_SVZ(int pageIndex) : base(ETaxFrmDisplay.NormalTabPage, (EFrmZHN)((int)EFrmZHN._SVZ - pageIndex), EFrmZHN.SteSVZ)
 		{ IsFormVirtual = pageIndex > 1; PageIndex = pageIndex; }
 
 		public override void Setup() { }

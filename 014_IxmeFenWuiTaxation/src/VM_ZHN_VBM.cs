@@ -21,7 +21,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		//--------------------------------------------------------------------------
 		public VM_ZHN_VBM()
-			: base(ETaxFrmDisplay.FormWithTable, (EFrmZHN)EFrmZHN.VBM)
+			: base(ETaxFrmDisplay.FormWithTable, (EFrmZHN)EFrmZHN.DetVBM)
 		{
 
 		}
@@ -40,7 +40,7 @@ namespace IxmeFen.WuiTaxation
 			labels.Add("Werte");
 			labels.Add("Übertrag Steuererklärung Ziffer 30.2 [EDV 404] ZH");
 
-			jumps.Add(EFrmZHN.VM);
+			jumps.Add(EFrmZHN.SteHFV);
 
 			FormLabels = labels.ToArray();
 			FormJumps = jumps.ToArray();
@@ -114,7 +114,7 @@ namespace IxmeFen.WuiTaxation
 		//--------------------------------------------------------------------------
 		public override void EvalData()
 		{
-			CalcView calc = m_tblView.Calc;
+			ITblCalc calc = m_tblView.Calc;
 			bool hasData, hasTable;
 
 			// Same rule as the other income form: more than one data row or a leading empty row.

@@ -19,7 +19,7 @@ namespace IxmeFen.WuiTaxation
     /// </summary>
     private FrmItm   m_hfvVal412;  // HFV item 412 as saved in FrmVM_ZHN_HFV
 
-    public VM_ZHN_VFZ() : base( ETaxFrmDisplay.Main, EFrmZHN.VM_ZHN_VFZ ) {}
+    public VM_ZHN_VFZ() : base( ETaxFrmDisplay.Main, EFrmZHN.DetVFZ ) {}
 
 
     #region init
@@ -33,7 +33,7 @@ namespace IxmeFen.WuiTaxation
       lblList_g.Add ( "Fahrzeuge" );  // [0]
       lblList_g.Add ( "Übertrag Steuererklärung Ziffer 30.4 [EDV 414] ZH" );  // [1]
 
-      jumpTags_g.Add ( EFrmZHN.VM_ZHN_HFV );  // [0]
+      jumpTags_g.Add ( EFrmZHN.SteHFV );  // [0]
 
       FormLabels  =  lblList_g.ToArray();
       FormJumps   =  jumpTags_g.ToArray();
@@ -67,7 +67,7 @@ namespace IxmeFen.WuiTaxation
 
       // Twelve rows; row 0 is where InitFocus puts the cursor, so the table must keep at least one
       // row.
-      tblView.InitView<TCalc_ZHN_VFZ> ( tf, 12, colSel:null, 1, ECol_ZHN_VFZ.b_Val_411, ECol_ZHN_VFZ.valT );
+      tblView.InitView<TCalc_ZHN_VFZ> ( tf, 12, null, 1, ECol_ZHN_VFZ.b_Val_411, ECol_ZHN_VFZ.valT );
       tblView.Calc.AddChk ( ECol_ZHN_VFZ.valT );  // row validation column
     }
 
@@ -78,7 +78,7 @@ namespace IxmeFen.WuiTaxation
     Init()
     {
       TaxData   taxDat  = TaxData;
-      int       year    = TaxData.TaxFormYear;
+      int       year    = (int)TaxData.TaxFormYear;
       object    tf      =  TaxForm;
 
       FrmView  frvView  =  m_frmView;                                 // VM_ZHN_VFZ

@@ -36,7 +36,7 @@ namespace IxmeFen.WuiTaxation
 
 
 
-    public VM_ZHN_VKL() : base( ETaxFrmDisplay.Main, EFrmZHN.VM_ZHN_VKL ) {}
+    public VM_ZHN_VKL() : base( ETaxFrmDisplay.Main, EFrmZHN.DetVKL ) {}
 
 
     #region init
@@ -54,7 +54,7 @@ namespace IxmeFen.WuiTaxation
       lblList_g.Add ( "Übertrag Steuererklärung Ziffer 50.1 [EDV 516]" );   // [4]
       lblList_g.Add ( "Übertrag Steuererklärung Ziffer 50.2 [EDV 519]" );   // [5]
 
-      jumpTags_g.Add ( EFrmZHN.VM_ZHN_HFV );  // [0]
+      jumpTags_g.Add ( EFrmZHN.SteHFV );  // [0]
 
       FormLabels = lblList_g.ToArray();
       FormJumps  = jumpTags_g.ToArray();
@@ -120,7 +120,7 @@ namespace IxmeFen.WuiTaxation
       tblView  =  tax_Tbl.Default;
 
       // Row 0 of this first table receives the initial focus, so it must have at least one row.
-      tblView.InitView<TCalc_ZHN_VKL> ( tf, 6, colSel:null, 1, ECol_ZHN_VKL.valT );
+      tblView.InitView<TCalc_ZHN_VKL> ( tf, 6, null, 1, ECol_ZHN_VKL.valT );
       tblView.Calc.AddChk ( ECol_ZHN_VKL.valT );
 
       TaxData.Tbl.InitData  ( ETblZHN.VM_ZHN_VEE, 1, typeof(ECol_ZHN_VEE) );
@@ -129,7 +129,7 @@ namespace IxmeFen.WuiTaxation
            m_tblView[1] =
       tblView  =  tax_Tbl.Default;
 
-      tblView.InitView<TCalc_ZHN_VEE> ( tf, 6, colSel:null, 1, ECol_ZHN_VEE.valT );
+      tblView.InitView<TCalc_ZHN_VEE> ( tf, 6, null, 1, ECol_ZHN_VEE.valT );
       tblView.Calc.AddChk ( ECol_ZHN_VEE.valT );
 
       TaxData.Tbl.InitData  ( ETblZHN.VM_ZHN_VEA, 1, typeof(ECol_ZHN_VEA) );
@@ -138,7 +138,7 @@ namespace IxmeFen.WuiTaxation
            m_tblView[2] =
       tblView  =  tax_Tbl.Default;
 
-      tblView.InitView<TCalc_ZHN_VEA> ( tf, 6, colSel:null, 1, ECol_ZHN_VEA.valT );
+      tblView.InitView<TCalc_ZHN_VEA> ( tf, 6, null, 1, ECol_ZHN_VEA.valT );
       tblView.Calc.AddChk ( ECol_ZHN_VEA.valT );
     }
 
@@ -152,7 +152,7 @@ namespace IxmeFen.WuiTaxation
       // Form items each sum their own table values only.
 
       TaxData   taxDat   =  TaxData;
-      int       year     =  taxDat.TaxFormYear;
+      int       year     =  (int)taxDat.TaxFormYear;
       object    tf       =  TaxForm;
 
       FrmView[]  frvView = { taxDat.Frm[EDatZHN.VM_ZHN_VKL].Default,

@@ -19,7 +19,7 @@ namespace IxmeFen.WuiTaxation
     /// </summary>
     private FrmItm   m_hfvVal406;  // HFV item 406 as saved in FrmVM_ZHN_HFV
 
-    public VM_ZHN_VLV() : base( ETaxFrmDisplay.Main, EFrmZHN.VM_ZHN_VLV ) {}
+    public VM_ZHN_VLV() : base( ETaxFrmDisplay.Main, EFrmZHN.DetVLV ) {}
 
     #region init
 
@@ -33,7 +33,7 @@ namespace IxmeFen.WuiTaxation
       lblList_g.Add ( "Versicherungen" );  // [0]
       lblList_g.Add ( "Übertrag Steuererklärung Ziffer 30.3 [EDV 406] ZH" );  // [1]
 
-      jumpTags_g.Add ( EFrmZHN.VM_ZHN_HFV );  // [0]
+      jumpTags_g.Add ( EFrmZHN.SteHFV );  // [0]
 
       FormLabels  =  lblList_g.ToArray();
       FormJumps   =  jumpTags_g.ToArray();
@@ -69,7 +69,7 @@ namespace IxmeFen.WuiTaxation
 
 
       // Twelve rows with valT as both the total and the row check column.
-      tblView.InitView<TCalc_ZHN_VLV> ( tf, 12, colSel:null, 1, ECol_ZHN_VLV.valT );
+      tblView.InitView<TCalc_ZHN_VLV> ( tf, 12, null, 1, ECol_ZHN_VLV.valT );
       tblView.Calc.AddChk ( ECol_ZHN_VLV.valT );  // row validation column
     }
 

@@ -41,8 +41,8 @@ namespace IxmeFen.WuiTaxation {
 
 			if ( IsFormPerson ) {
 				// Person
-				jumpList.Add( EFrmZHN.CtrlKey_Back ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc115 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC1 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA1 ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 4 [EDV 2860]" );
 
 				// Footer
@@ -52,8 +52,8 @@ namespace IxmeFen.WuiTaxation {
 			} else {
 				// Partner
 
-				jumpList.Add( EFrmZHN.CtrlKey_BackPartner ); // Jump Back
-				jumpList.Add( EFrmZHN.Edc116 ); // Jump Key
+				jumpList.Add( EFrmZHN.DatINC2 ); // Jump Back
+				jumpList.Add( EFrmZHN.SteHBA2 ); // Jump Key
 				labelList.Add( "Übertrag Berufsauslagen Ziffer 4 [EDV 2861]" );
 
 				// Footer

@@ -24,7 +24,7 @@ namespace IxmeFen.WuiTaxation
 		/// A single page over the adjustment table; only page 1's total decides whether it holds
 		/// data.
 		/// </summary>
-		public VM_ZHN_WVL() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.ZHN_WVL) { PageIndex = 1; }
+		public VM_ZHN_WVL() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.SteWVL) { PageIndex = 1; }
 		public override void Setup() { }
 		/// <summary>
 		/// The same table drives the adjustment file and its preset-format pages.

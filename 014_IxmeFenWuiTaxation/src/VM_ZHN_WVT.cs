@@ -25,7 +25,7 @@ namespace IxmeFen.WuiTaxation
 		private ITaxCell m_cellNumWVX = null;
 		private ITaxCell m_cellNumWDA = null;
 
-		public VM_ZHN_WVT() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.ZHN_WVT) { }
+		public VM_ZHN_WVT() : base(ETaxFrmDisplay.NormalTabPage, EFrmZHN.SteWVT) { }
 		public override void Setup()
 		{
 			TaxData taxData = TaxData;
@@ -61,8 +61,8 @@ namespace IxmeFen.WuiTaxation
 			ITaxCell cc01 = taxData.Prs[EPrsZHN.P0055].P0Col;                                           // RecivingAgencyCode		受理機關代號
 			ITaxCell cc02 = taxData.Prs[EPrsZHN.P0056].P0Col;                                           // RecivingAgencyName		受理機關名稱
 
-			C000001.CCol.SetTxtGetFrom(taxContent: true, cc01);
-			C000002.CCol.SetTxtGetFrom(taxContent: true, cc02);
+			C000001.CCol.SetTxtGetFrom(true, cc01);
+			C000002.CCol.SetTxtGetFrom(true, cc02);
 
 			m_tblViewWVX = TaxData.Tbl[ETblZHN.Tbl0026].Default;
 			m_tblViewWDA = TaxData.Tbl[ETblZHN.Tbl0027].Default;
@@ -72,8 +72,8 @@ namespace IxmeFen.WuiTaxation
 		public override bool CanClear { get { return false; } }
 		public override ETaxFormCode GetYearCode(string formName)
 		{
-			if (FormYear < 2020) return ETaxFormCode.Code2000;
-			return ETaxFormCode.Code2020;
+			if (FormYear < 2020) return ETaxFormCode.AA;
+			return ETaxFormCode.AK;
 		}
 		public override void EvalData()
 		{
@@ -122,7 +122,7 @@ namespace IxmeFen.WuiTaxation
 		/// <summary>
 		/// Unlike DAX, the first row is used without subtracting the summary page's rows.
 		/// </summary>
-		public VM_ZHN_WVX(int pageIndex) : base(ETaxFrmDisplay.NormalTabPage, (EFrmZHN)((int)EFrmZHN._WVX - pageIndex), EFrmZHN.ZHN_WVX)
+		public VM_ZHN_WVX(int pageIndex) : base(ETaxFrmDisplay.NormalTabPage, (EFrmZHN)((int)EFrmZHN._WVX - pageIndex), EFrmZHN.SteWVX)
 		{ PageIndex = pageIndex + 1; FormNumber = pageIndex; IsFormVirtual = true; }
 
 		public override void Setup() { }

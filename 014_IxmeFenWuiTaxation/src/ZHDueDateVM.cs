@@ -15,7 +15,6 @@ using IxmeFen.Model;
 using IxmeFen.Defines;
 using IxmeFen.Messaging;
 
-using IxmeFen.WuiApp;
 using IxmeFen.XamlControls;
 
 

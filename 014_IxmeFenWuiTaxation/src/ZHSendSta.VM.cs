@@ -1,14 +1,12 @@
 using IxmeFen.Client;
 using IxmeFen.Defines;
 using IxmeFen.Document;
-using IxmeFen.Error;
 using IxmeFen.Localizer;
 using IxmeFen.Messaging;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.NetZhs30;
 using IxmeFen.TaxDefines;
-using IxmeFen.Wui;
 using IxmeFen.WpfTax;
 using IxmeFen.XamlControls;
 using System;

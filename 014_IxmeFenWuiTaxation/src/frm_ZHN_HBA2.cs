@@ -3,7 +3,7 @@ using IxmeFen.Value;
 using IxmeFen.WpfTax;
 using System;
 using System.Collections.Generic;
-using static IxmeFen.TaxDefines;
+using IxmeFen.TaxDefines;
 
 namespace IxmeFen.WuiTaxation
 	{
@@ -13,7 +13,7 @@ namespace IxmeFen.WuiTaxation
 		private FrmView m_frmView;
 
 		public VM_ZHN_HBA2()
-			: base(ETaxFrmDisplay.Forms, EFrmZHN.HBA2)
+			: base(ETaxFrmDisplay.Forms, EFrmZHN.SteHBA2)
 			{
 			// The form uses table index 1, and the partner flag makes it show per-partner columns.
 			TableIndex = 1;
@@ -186,7 +186,7 @@ namespace IxmeFen.WuiTaxation
 		private TblView m_tblView;
 
 		public VM_ZHN_WBK()
-			: base(ETaxFrmDisplay.Forms, EFrmZHN.WBK)
+			: base(ETaxFrmDisplay.Forms, EFrmZHN.SteWBK)
 			{
 			}
 

@@ -44,7 +44,7 @@ namespace IxmeFen.WuiTaxation
 		#region Constructor/destructor
 
 		public VM_ZHN_HFA()
-			: base(ETaxFrmDisplay.OutputText, EFrmZHN.zhn_HFA)
+			: base(ETaxFrmDisplay.OutputText, EFrmZHN.SteHFA)
 		{
 			// This form produces no printed output page.
 			IsFormOutput = false;
@@ -915,11 +915,11 @@ namespace IxmeFen.WuiTaxation
 					// give 5900, while base 4000 gives 4000.
 					if (maxIncReduc >= limitMaxDblIn)
 					{
-						resultIncome = Math.Min(maxIncReduc, limitMaxDblIn);
+						resultIncome = (ValInt32)(Math.Min(maxIncReduc, limitMaxDblIn));
 					}
 					else
 					{
-						resultIncome = maxIncReduc;
+						resultIncome = (ValInt32)maxIncReduc;
 					}
 				}
 			}
@@ -990,11 +990,11 @@ namespace IxmeFen.WuiTaxation
 					if (maxIncReduc >= limitMaxDblIn)
 					{
 						decimal maxIncRed2 = Math.Round((maxIncReduc * 0.5m), useRounding);
-						resultIncome = (int)Math.Min(limitMaxDblSe, Math.Max(limitMaxDblIn, maxIncRed2));
+						resultIncome = (ValInt32)((int)Math.Min(limitMaxDblSe, Math.Max(limitMaxDblIn, maxIncRed2)));
 					}
 					else
 					{
-						resultIncome = maxIncReduc;
+						resultIncome = (ValInt32)maxIncReduc;
 					}
 				}
 			}

@@ -23,7 +23,7 @@ namespace IxmeFen.WuiTaxation {
         /// instances never share an id. personIndex 1 is the person and any other value is the
         /// partner.
         /// </summary>
-        public VM_ZHN_AVS (int personIndex) : base (ETaxFrmDisplay.Head, (EFrmZHN)(((int)EFrmZHN.AVS + personIndex) * -1), EFrmZHN.AVS) {
+        public VM_ZHN_AVS (int personIndex) : base (ETaxFrmDisplay.Head, (EFrmZHN)(((int)EFrmZHN.DetAVS + personIndex) * -1), EFrmZHN.DetAVS) {
             // TableIndex is zero-based and selects this instance's view inside the two-fold form
             // and table data.
             TableIndex = personIndex - 1;
@@ -46,7 +46,7 @@ namespace IxmeFen.WuiTaxation {
                 chkLabels.Add ("Übertrag Steuererklärung Ziffer 14.2 [EDV 261]");
             }
             // The only jump target leads back to the main return form.
-            chkJumps.Add (EFrmZHN.ZHN);
+            chkJumps.Add (EFrmZHN.SteHFA);
             FormLabels = chkLabels.ToArray();
             FormJumps = chkJumps.ToArray();
         }
@@ -81,7 +81,7 @@ namespace IxmeFen.WuiTaxation {
             m_tblView = tblView = taxData.Tbl[ETblZHN.AVS].View[TableIndex];
             // 12 is passed as the table's initial row count. The Aggregate column is the one that
             // may show zero as info.
-            tblView.InitView<TCalc_ZHN_AVS> (taxForm, 12, isInfoZero: ECol_ZHN_AVS.Aggregate);
+            tblView.InitView<TCalc_ZHN_AVS> (taxForm, 12, null, 0, ECol_ZHN_AVS.Aggregate);
             tblView.Calc.AddChk (ECol_ZHN_AVS.Aggregate);
         }
 

@@ -20,7 +20,7 @@ namespace IxmeFen.WuiTaxation {
 
         #region Construction
         public VM_ZHN_AVW()
-            : base (ETaxFrmDisplay.Head, EFrmZHN.AVW) {
+            : base (ETaxFrmDisplay.Head, EFrmZHN.DetAVW) {
         }
         #endregion
 
@@ -33,7 +33,7 @@ namespace IxmeFen.WuiTaxation {
             chkLabels.Add ("Kosten");
             chkLabels.Add ("Total");
             chkLabels.Add ("Übertrag Steuererklärung Ziffer 16.3 [EDV 283]");
-            chkJumps.Add (EFrmZHN.ZHN);
+            chkJumps.Add (EFrmZHN.SteHFA);
             FormLabels = chkLabels.ToArray();
             FormJumps = chkJumps.ToArray();
         }
@@ -59,7 +59,7 @@ namespace IxmeFen.WuiTaxation {
              */
             m_tblView = tblView = taxData.Tbl[ETblZHN.AVW].Default;
             // 12 rows are created at start, and the total column may display zero.
-            tblView.InitView<TCalc_ZHN_AVW> (taxForm, 12, isInfoZero: ECol_ZHN_AVW.AvwTotVal);
+            tblView.InitView<TCalc_ZHN_AVW> (taxForm, 12, null, 0, ECol_ZHN_AVW.AvwTotVal);
             tblView.Calc.AddChk (ECol_ZHN_AVW.AvwTotVal);
         }
 
@@ -180,18 +180,18 @@ namespace IxmeFen.WuiTaxation {
             }
             // An enum value not listed here leaves the amount at 0.
             switch (cellVal283) {
-                case ETaxAssFlatCost.BelowLimit:
+                case ETaxAssFlatCost.None:
                     calcAmount = cellTotal;
                     break;
-                case ETaxAssFlatCost.AvgStock:
+                case ETaxAssFlatCost.Marked:
                     // Because of the ×1000 scaling this equals field × constant. For example,
                     // 500000 × 3000 / 1000 = 1500000.
                     calcAmount = (cellField284 * maximumVermoegen) / 1000m;
                     break;
-                case ETaxAssFlatCost.AvgRent:
+                case ETaxAssFlatCost.Auto:
                     calcAmount = (cellField285 * maximumVermoegen) / 1000m;
                     break;
-                case ETaxAssFlatCost.AvgIncome:
+                case ETaxAssFlatCost.Full:
                     calcAmount = (cellParkingPct * maximumVermoegen) / 1000m;
                     break;
             }
@@ -200,7 +200,7 @@ namespace IxmeFen.WuiTaxation {
                 // becomes 1240, while 1240 stays 1240.
                 calcAmount = decimal.Ceiling (calcAmount * 0.1m) * 10;
             }
-            if (cellVal283 == ETaxAssFlatCost.BelowLimit) {
+            if (cellVal283 == ETaxAssFlatCost.None) {
                 // The actual table total is taken uncapped and unrounded. The cast to int
                 // truncates any fraction.
                 result = (ValInt32)(int)calcAmount;

@@ -19,7 +19,7 @@ namespace IxmeFen.WuiTaxation {
 
         #region Construction
         public VM_ZHN_EKA()
-            : base (ETaxFrmDisplay.Head, EFrmZHN.EKA) {
+            : base (ETaxFrmDisplay.Head, EFrmZHN.DetEKA) {
         }
         #endregion
 
@@ -31,7 +31,7 @@ namespace IxmeFen.WuiTaxation {
             chkLabels.Add ("Kapitalleistungen");
             chkLabels.Add ("Übertrag Steuererklärung Ziffer 5.5 [EDV 164]");
             // The only jump target leads to the EZU form.
-            chkJumps.Add (EFrmZHN.EZU);
+            chkJumps.Add (EFrmZHN.SteHFE);
             FormLabels = chkLabels.ToArray();
             FormJumps = chkJumps.ToArray();
         }
@@ -59,7 +59,7 @@ namespace IxmeFen.WuiTaxation {
              */
             m_tblView = tblView = taxData.Tbl[ETblZHN.EKA].Default;
             // 12 rows are created at start, and the ValTot column may show zero.
-            tblView.InitView<TCalc_ZHN_EKA> (taxForm, 12, isInfoZero: ECol_ZHN_EKA.ValTot);
+            tblView.InitView<TCalc_ZHN_EKA> (taxForm, 12, null, 0, ECol_ZHN_EKA.ValTot);
             tblView.Calc.AddChk (ECol_ZHN_EKA.ValTot);
         }
 

@@ -53,7 +53,7 @@ namespace IxmeFen.WuiTaxation
         public NotifyUICollection<KeyValuePropItem> ChartTaxValues { get; private set; }
 
         // Konstruktor.
-        public VM_ZHN_RGD() : base(ETaxFrmDisplay.Summary, EFrmZHN.DAT_RGD)
+        public VM_ZHN_RGD() : base(ETaxFrmDisplay.Summary, EFrmZHN.SteRGD)
         {
             IsFormPermanent = true;
             IsDocBackground = true;
@@ -464,9 +464,9 @@ namespace IxmeFen.WuiTaxation
             // The layout changes with form year 2021, while the calculation changes already apply
             // from tax year 2020.
             if (this.FormYear < 2021)
-                return ETaxFormCode.Year2000;
+                return ETaxFormCode.AA;
             else
-                return ETaxFormCode.Year2021;
+                return ETaxFormCode.AL;
         }
 
         /// <summary>

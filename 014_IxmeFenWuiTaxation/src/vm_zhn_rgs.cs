@@ -40,7 +40,7 @@ public class VM_ZHN_RGS: TaxFrmItem
     public NotifyUICollection<KeyValuePropItem> ChartTaxRates { get; private set; }
 	public NotifyUICollection<KeyValuePropItem> ChartTaxValues { get; private set; }
 
-    public VM_ZHN_RGS() : base(ETaxFrmDisplay.UsrGrd, EFrmZHN.Rgs)
+    public VM_ZHN_RGS() : base(ETaxFrmDisplay.UsrGrd, EFrmZHN.SteRGS)
     {	IsDocBackground = true;
 		ChartTaxRates = new NotifyUICollection<KeyValuePropItem>(false);
 		ChartTaxValues = new NotifyUICollection<KeyValuePropItem>(false);
@@ -358,8 +358,8 @@ public class VM_ZHN_RGS: TaxFrmItem
     /// Forms before 2021 use the earlier layout code.
     /// </summary>
     public override ETaxFormCode GetYearCode(string formName)
-    {   if( FormYear<2021 ) return ETaxFormCode.Des2000;
-        return ETaxFormCode.Des2021;
+    {   if( FormYear<2021 ) return ETaxFormCode.AA;
+        return ETaxFormCode.AL;
     }
 
     /// <summary>

@@ -3,7 +3,9 @@ using System.Xml.Serialization;
 using IxmeFen.eZH;
 using IxmeFen.ICT;
 using IxmeFen.LA_CH;
+using IxmeFen.Defines;
 using IxmeFen.TaxDefines;
+using IxmeFen.WpfTax;
 using IxvaLin.net.elm;
 
 public class SchemaXmlTests
@@ -136,5 +138,28 @@ public class SchemaXmlTests
         Assert.Equal(ItemChoiceType.year, person.personIdentification.dateOfBirth.ItemElementName);
         Assert.Equal(("111", "Lehrer", true), (person.religion, person.job, person.paymentPension));
         Assert.Equal(261, back.content.mainForm.lastTaxDeclaration.municipalityId);
+    }
+
+    [Fact]
+    public void TaxpayerDataTakesThePersonTheAddressAndTheConfession()
+    {
+        // the cells in the order VM_ZHN_PRS hands them to the taxpayer's eCH-0119 data
+        static ITaxCell Text(string value) { var cell = new TaxCell<string>(); cell.InitValue(value); return cell; }
+        var confession = new TaxCell<EConfession>();                      // a person cell of a return (not loaded)
+        confession.InitCell((TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData)),
+            ETaxDict.Prs, null, null, 0, 0, EFrmCol.None, EPrsCol.P1, ECellFmts.None);
+        ITaxCell[] person = [Text("Meier"), Text("Hans"), null, null, Text("hans@example.ch"), null];
+        ITaxCell[] address = [Text("Bahnhofstrasse"), Text("12"), null, null, null, null, null, Text("Zürich")];
+        ITaxCell[] further = [null, null, confession, null, null, null, null, null, null, null, null];
+        var errors = new List<string>();
+
+        Assert.Null(personDataPartner1Type.Create(ref errors, "P1", person, address, further));
+        Assert.Equal("P1 > Konfession fehlt", Assert.Single(errors));        // no confession: not sent
+
+        confession.InitValue(EConfession.reformiert);
+        var taxpayer = personDataPartner1Type.Create(ref errors, "P1", person, address, further);
+        Assert.Equal(("Meier", "Hans", "111"), (taxpayer.personIdentification.officialName, taxpayer.personIdentification.firstName, taxpayer.religion));
+        Assert.Equal(("Bahnhofstrasse", "12", "Zürich"), (taxpayer.addressInformation.postalAddress.addressInformation.street,
+            taxpayer.addressInformation.postalAddress.addressInformation.houseNumber, taxpayer.addressInformation.postalAddress.addressInformation.town));
     }
 }

@@ -71,7 +71,7 @@ namespace IxmeFen.Client
             StoreInfo = null;
             RaisePropChanged(nameof(StoreName));
         }
-        public TSource CreateObjItem<TSource>(int recView) where TSource : IObjData, new()
+        public TSource CreateObjItem<TSource>(int recView = 0) where TSource : IObjData, new()
         {
             return ObjStore.CreateObjItem<TSource>(recView);
         }

@@ -32,6 +32,8 @@ namespace IxmeFen.Defines
         VD,
         VS,
         ZG,
-        ZH
+        ZH,
+        Unknown = None, Undefined = None, NIL = None, Zurich = ZH, EAdmFiscalZH = ZH, _26 = ZH,
+        Ausland = 27
     }
 }

@@ -24,5 +24,6 @@ namespace IxmeFen.Defines
 
         Tax = 0x4000,
         Salary = 0x8000,
+        Customer = Client, TAX = Tax
     }
 }

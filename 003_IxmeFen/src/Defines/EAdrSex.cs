@@ -11,6 +11,7 @@ namespace IxmeFen.Defines
         Male,
         Legal,
         Admin,
-        Group
+        Group,
+        COMPANY = Legal, Neutral = Legal
     }
 }

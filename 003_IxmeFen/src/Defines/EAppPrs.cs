@@ -44,5 +44,6 @@ namespace IxmeFen.Defines
         UniqueAdminQSt_VS = 124,
         UniqueAdminQSt_ZG = 125,
         UniqueAdminQSt_ZH = 126,
+        NOTUSED = None
     }
 }

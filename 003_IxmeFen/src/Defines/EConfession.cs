@@ -14,6 +14,7 @@ namespace IxmeFen.Defines
         // the tax rates' names (reformed, catholic, christ-catholic church)
         CRO = Evangelic, CRC = RomanCatholic, CRR = ChristCatholic,
         // the tax declaration's (German) names
-        reformiert = Evangelic, katholisch = RomanCatholic, israelitisch = Judaism, christkatholisch = ChristCatholic, andere = Other
+        reformiert = Evangelic, katholisch = RomanCatholic, israelitisch = Judaism, christkatholisch = ChristCatholic, andere = Other,
+        REFKIRCH = Evangelic, ROEMKATH = RomanCatholic, CHRKATH = ChristCatholic, OTHER = Other
     }
 }

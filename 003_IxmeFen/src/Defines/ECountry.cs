@@ -161,5 +161,6 @@ namespace IxmeFen.Defines
         /// </summary>
         ZX = 32765, // Misc. & Duty Free
         ZY = 32766, // Overseas Territorie
+        NOTUSED = None, Undefined = None, Unknown = None, _0_ErrValue = None, _223_Switzerland = CH
     }
 }

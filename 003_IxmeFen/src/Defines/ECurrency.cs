@@ -61,5 +61,6 @@ namespace IxmeFen.Defines
         XEM = 1008,
         XLM = 1009,
         XRP = 1010,
+        Undefined = None
     }
 }

@@ -43,5 +43,7 @@ namespace IxmeFen.Defines
         InvValDue = 117,
 
         MissingList = 121,
+        eNoFld = None, VirtXXX01 = Subject, VirtXXX02 = Body, Titel = DocTitle, Anrede = PrsSalut, PraxName = OrgName, PraxRef = RefKey, PraxRefName = RefName, PraxBear = JobKey, PraxBearName = JobName,
+        DateNum = DateShort, DateText = DateLong, SteYrPrev = TaxYearPrv, SteYrCurr = TaxYearCur, SteYrNext = TaxYearNxt, HonorNum = InvNumber, HonorDate = InvDate, HonorNet = InvValNet, HonorVat = InvValVat, HonorBrt = InvValBrt, HonorRnd = InvValDue, UnterList = MissingList,
     }
 }

@@ -12,5 +12,6 @@ namespace IxmeFen.Defines
 
         SalState = 0x01,
         TaxValor = 0x02,
+        SalaryCertificate = SalState, TaxSrcLstZH3CH4 = TaxValor
     }
 }

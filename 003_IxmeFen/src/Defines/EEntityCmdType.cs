@@ -58,5 +58,6 @@ namespace IxmeFen.Defines
         TaxForward = TaxFrmForward,
         TaxArchive = TaxFrmArchive,
         ForceObjView = ForceCatResultOrder,
+        SET = AttachEntity, Insert = AttachEntity
     }
 }

@@ -22,6 +22,7 @@ namespace IxmeFen.Defines
         BetweenIncluding = 11,
         BetweenExcluding = 12,
         // the names the contact module uses
-        Equal = Equals, IsEqual = Equals
+        Equal = Equals, IsEqual = Equals,
+        EQUALS = Equals
     }
 }

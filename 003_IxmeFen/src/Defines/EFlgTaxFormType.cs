@@ -12,6 +12,7 @@ namespace IxmeFen.Defines
         Natural = 0x02,
         Legal = 0x04,
 
-        All = Natural | Legal
+        All = Natural | Legal,
+        ANY = All, LST = Legal
     }
 }

@@ -7,6 +7,7 @@ namespace IxmeFen.Defines
     {
         None = 0,
         Data = 1,
-        All = 2
+        All = 2,
+        List = Data, Tree = All, FrmExportView = All, eForm = All
     }
 }

@@ -7,6 +7,7 @@ namespace IxmeFen.Defines
     {
         None = 0,
         Taxation = 1,
-        Salary = 2
+        Salary = 2,
+        TAX_ZH = Taxation
     }
 }

@@ -16,5 +16,6 @@ namespace IxmeFen.Defines
         Undefined3 = 6,
         Undefined4 = 7,
         Undefined5 = 8,
+        GobSt = Work
     }
 }

@@ -129,5 +129,6 @@ namespace IxmeFen.Defines
         SysOrgData = 490,
         SysOrg = SysOrgData, eSysOrgList = SysOrgData,
         SysUsrData = 491,
+        TaxPrsTy = TaxPrsData, PrsAdrGroup = AdrPrsData, PrsTaxStatus = PrsTaxAssign, ZhbArQueryGrp = PrsTaxAssign
     }
 }

@@ -20,5 +20,7 @@ namespace IxmeFen.Defines
 
         // the tax address' name
         Couple = Married,
+        Verheiratet = Married, ForeignMarried = Married,
+        RegpartActive = 9, CivilPart = RegpartActive, Partnership = RegpartActive, Cohabiting = 10
     }
 }

@@ -9,4 +9,5 @@ public enum ESysDocFile : uint
 {
     None = 0,
     Taxation = 0x0008_0000, // tax archiv data
+    Document = Taxation, DocBytes = Taxation
 }

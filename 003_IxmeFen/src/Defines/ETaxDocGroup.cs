@@ -7,5 +7,6 @@ public enum ETaxDocGroup : byte
     None,
     Missing,
     Mail,
-    Invoice
+    Invoice,
+    NoDocGroup = None, eUndefined = None, eEstateActual = Mail, eAmendingClaim = Invoice, eOtherInformation = Missing
 }

@@ -35,4 +35,7 @@ public enum ETaxDocLeg : byte
     Reminder1 = 26,     // 26 german
     Reminder2,          // 27 italian
     Reminder3,          // 28 french
+    NoDocLeg = None, DocCoverLB80 = DocsMissing1, DocCoverLB82 = DocsMissing3,
+    eED20 = MailLetter1, eED20A = MailLetter2, eED30 = MailLetter3, eED36 = MailLetter4, eED37 = MailLetter5, eED37A = MailLetter6, eED41 = MailLetter7, eED41A = MailLetter8, eED200 = MailLetter9,
+    DocLetterS17_AA = MailLetter1, DocLetterS17_AB = MailLetter2, DocLetterS17_AC = MailLetter3, DocLetterS17_AD = MailLetter4, DocLetterS37_AA = MailLetter5, DocLetterS37_AB = MailLetter6, DocLetterS37_AC = MailLetter7, DocLetterS37_AD = MailLetter8, DocLetterS37_AE = MailLetter9
 }

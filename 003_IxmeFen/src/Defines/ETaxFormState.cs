@@ -14,4 +14,5 @@ public enum ETaxFormState : byte
 
     // the tax engine's names
     NEEDSOPEN = Todo, TAXPDFEDIT = Archive,
+    Workday = Work, Complete = Done, ERLEDIGT = Done, ClosedWaiting = Done, IstMapped = Done, TaxationDone = Done, Converted = Archive
 }

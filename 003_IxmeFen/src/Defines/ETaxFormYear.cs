@@ -38,5 +38,6 @@ public enum ETaxFormYear
     Tax2019,
     Tax2020,
     Tax2021,
-    Tax2022
+    Tax2022,
+    Invalid = None, NOTUSED = None, NoFormYear = None, TY2019 = Tax2019, Year2019 = Tax2019, _2020 = Tax2020
 }

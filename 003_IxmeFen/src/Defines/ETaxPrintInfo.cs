@@ -11,5 +11,7 @@ public enum ETaxPrintInfo
     PrintInt,
     PrintDoc,
     PrintUsr,
-    PrintDms
+    PrintDms,
+    Base = None, MainForm = PrintSte, TAXMOD_1 = PrintSte, Output = PrintSte, Original = PrintOrg, Origin = PrintOrg, External = PrintExt, Copy = PrintExt, Filing = PrintInt, Document = PrintDoc, eReports = PrintDoc, UsrCover = PrintUsr, Dms = PrintDms, Input = PrintDms,
+    _Count = 8
 }

@@ -789,6 +789,7 @@ public enum ETaxZHAnnex
     StuTaxZHAnPess9a2, StuTaxZHAnPess9a3, StuTaxZHAnPess9a4, StuTaxZHAnPess9a5, StuTaxZHAnPess9a6, StuTaxZHAnPess9a7,
     StuTaxZHAnPess9a8, StuTaxZHAnPess9a9, StuTaxZHAnPess9a10, StuTaxZHAnPess9a11, StuTaxZHAnPess9a12, StuTaxZHAnPess9a13,
     StuTaxZHAnPess9a14,
+    Undefined = None
 }
 /// <summary>
 /// Clear = -1 sits below None, so it can be told apart from an unset filter.

@@ -8,4 +8,5 @@ public enum EWizTaxContact
     Person,
     Address,
     Assignment,
+    First = Person, Second = Address, Final = Assignment
 }

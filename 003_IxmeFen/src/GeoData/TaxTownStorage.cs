@@ -26,5 +26,16 @@ namespace IxmeFen.GeoData
         {
             return m_towns.TryGetValue((year, zipCode), out var lines) ? lines : [];
         }
+
+        /// <summary>
+        /// The municipalities of a year whose postcode starts with the same zipDigits digits (with 2,
+        /// 8457 finds every 84xx postcode): the wider search when a postcode itself yields nothing.
+        /// </summary>
+        public IEnumItem[] GetBFSTowns(int year, int zipCode, int zipDigits)
+        {
+            string zipHead = zipCode.ToString().Left(zipDigits);
+            return m_towns.Where(t => t.Key.Item1 == year && t.Key.Item2.ToString().StartsWith(zipHead))
+                .SelectMany(t => t.Value).ToArray();
+        }
     }
 }

@@ -13,7 +13,7 @@ public class Dict<TKey, TValue> : Dictionary<TKey, TValue> {
 
     public Dict(bool disposeResources) { m_disposeResources = disposeResources; }
 
-    protected Dict(int capacity = 0) : base(capacity) { }
+    public Dict(int capacity = 0) : base(capacity) { }
 
     /// <summary>A copy of the keys, so the dictionary may change while it is walked.</summary>
     public List<TKey> KeyList => Keys.ToList();

@@ -199,7 +199,7 @@ namespace IxmeFen.Messaging
 
     // Fires a request-message and waits for the response
     //
-    public Task<int> InvokeResult(int timeOut, int msgDelay)
+    public Task<int> InvokeResult(int timeOut = 0, int msgDelay = 0)
     {
       return m_appClient.WsClient.SyncRequest(this, timeOut, msgDelay);
     }

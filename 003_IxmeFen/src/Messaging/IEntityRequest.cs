@@ -61,9 +61,9 @@ public interface IEntityRequest
     IEntityRequest AddTaxFrmArchive(IObjData objData, int taxYear, byte[] rawData);
 
     /// <summary>
-    /// InvokeForget sends without waiting. InvokeResult waits up to timeOut and returns an int
+    /// InvokeForget sends without waiting. InvokeResult waits up to timeOut (0: until answered) and returns an int
     /// result.
     /// </summary>
     void InvokeForget();
-    Task<int> InvokeResult(int timeOut, int msgDelay);
+    Task<int> InvokeResult(int timeOut = 0, int msgDelay = 0);
 }

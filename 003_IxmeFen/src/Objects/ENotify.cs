@@ -22,6 +22,7 @@ public enum EObjChange
     Clear,
     // the grid query's names: a whole new list (Reset) is a change it rebuilds from
     Change = Reset, InsertRow = Add, DeleteRow = Remove, ReplaceRow = Replace,
+    Delete = Remove
 }
 
 public enum EObjCmdInfo

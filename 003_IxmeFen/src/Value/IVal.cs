@@ -51,6 +51,7 @@ namespace IxmeFen.Value {
         FormatStr,
         DebugVal,
         // the tax cells' names: fixed decimals, variable decimals, the plain value
-        F2 = FixSuffix, K100 = FixSuffix, Date = FixSuffix, P = Variable, U = DebugVal, TaxValText = DebugVal
+        F2 = FixSuffix, K100 = FixSuffix, Date = FixSuffix, P = Variable, U = DebugVal, TaxValText = DebugVal,
+        Q_Int = FixSuffix
     }
 }

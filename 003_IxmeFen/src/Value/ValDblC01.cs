@@ -474,7 +474,7 @@ namespace IxmeFen.Value
         /// <summary>コンストラクタ</summary>
         /// <param name="newValue">数値</param>
         /// <param name="txtValue">文字列</param>
-        public ValDblK1(double newValue, string? txtValue)
+        public ValDblK1(double newValue, string? txtValue = null)
         {
             // A nonzero number always takes precedence; the text, which may be null here, is read
             // only when the number is exactly 0.0.

@@ -32,7 +32,7 @@ namespace IxmeFen.Value
         /// </summary>
         /// <param name="newValue">Value to assign directly</param>
         /// <param name="txtValue">Text string to convert (only used if newValue is zero)</param>
-        public ValInt32(int newValue, string txtValue)
+        public ValInt32(int newValue, string txtValue = null)
         {
             // A non-zero value takes priority; text is used only when the direct value is zero.
             if (newValue != 0)

@@ -16,8 +16,7 @@ namespace IxmeFen.Defines
     /// <summary>
     /// Place only
     /// </summary>
-    Place = 2
-
-
+    Place = 2,
+    Multiline = Full, SingleLine = Full
   } // ETxAdrFormat enum
 } // IxmeFen.Defines namespace

@@ -16,7 +16,33 @@ namespace IxmeFen.TaxDefines
         Val214, Val216, Val217, Val220,  DaysShift,
         Txt201, Txt202, Txt206, Txt210, Txt213, Txt217,
         MotoReason1, MotoReason2, MotoReason3, MotoReason4,
-        MotoAuto, MotoBike, MotoLease, MotoMany, FabiAuto, FabiBike, FabiMany
+        MotoAuto, MotoBike, MotoLease, MotoMany, FabiAuto, FabiBike, FabiMany,
+        // 014 names: F0212NNN and _NN_* are the member of value NNN; VM_ZHN_HBA2's cells follow the same 32 slots in order
+        _01_Des_Zeitungen = Val201, _02_Des_Zweitwohnung = Val202, _03_Des_Verpflegung = Val204,
+        _04_Ent_Verpflegung = Val205, _05_Ent_Schichtarbeit = Val206, _06_Ent_Schichtarbeit_Tage = Val208,
+        _15_Tag_Schichtarbeit = DaysShift, _07_Net_JobCosts = Val210, _08_Sum_JobCostsFlat = Val212,
+        _09_Sum_JobCostsReal = Val213, _10_Tag_Aufenthalt = Val2860, _12_Net_IncomeR = Val216,
+        _13_Sum_Schichtarbeit = Val217, _14_Sum_Total = Val220, _22_Job2Sideline = MotoReason1,
+        _23_Sideline2Job = MotoReason2, _24_Job2StayInCanton = MotoReason3, _25_Zuzug = MotoReason4,
+        _28_Vehicle2jobExpanses = MotoLease, F0212001 = Val201, F0212002 = Val202, F0212003 = Val204,
+        F0212004 = Val205, F0212005 = Val206, F0212006 = Val208, F0212007 = Val210, F0212008 = Val212,
+        F0212009 = Val213, F0212010 = Val2860, F0212011 = Val214, F0212012 = Val216, F0212013 = Val217,
+        F0212014 = Val220, F0212015 = DaysShift, F0212016 = Txt201, F0212017 = Txt202, F0212018 = Txt206,
+        F0212019 = Txt210, F0212020 = Txt213, F0212021 = Txt217, F0212022 = MotoReason1, F0212023 = MotoReason2,
+        F0212024 = MotoReason3, F0212025 = MotoReason4, F0212026 = MotoAuto, F0212027 = MotoBike, F0212028 = MotoLease,
+        F0212029 = MotoMany, F0212030 = FabiAuto, F0212031 = FabiBike, F0212032 = FabiMany, AmountSalary = Val201,
+        AmountRPdAl = Val202, AmountEdRPd = Val204, AmountLoans = Val205, AmountEduLoans = Val206,
+        AmountRApiPro = Val208, AmountEduBounty = Val210, AmountEduSupport = Val212, AmountEduRefund = Val213,
+        AmountRPdEdAll = Val2860, AmountJobOther = Val214, AmountJobRefund = Val216, AmountInflation = Val217,
+        AmountDeduction = Val220, AmountDeductAdd = DaysShift, OwnerName = Txt201, OwnerItCode = Txt202,
+        RemarkText1 = Txt206, RemarkText2 = Txt210, RemarkText3 = Txt213, RemarkText4 = Txt217,
+        ConfirmPublish = MotoReason1, ConfirmSelf = MotoReason2, ConfirmYoung = MotoReason3, OwnerSelf = MotoReason4,
+        OwnerBicycle = MotoAuto, OwnerTransport = MotoBike, OwnerReasons = MotoLease, OwnerOther1 = MotoMany,
+        OwnerOther2 = FabiAuto, OwnerOther3 = FabiBike, OwnerOther4 = FabiMany, MAX2av_HBA = DaysShift,
+        MAX19c3_HBA = MotoAuto, MAX19c4_HBA = MotoBike, MAX19c5_HBA = MotoLease, MAX19c6_HBA = MotoMany,
+        MAX19c7_HBA = FabiAuto, MAX19c8_HBA = FabiBike, MAX19c9_HBA = FabiMany, JobExpTotal = Val220,
+        HBA1_Auto = 33, HBA2_Auto = 34, FLA1_Auto = 35, EWE1A_HFP = 36,
+
     };
     /// <summary>
     /// The suffixes a to e mark parallel columns of one form line, such as Pos030105a to
@@ -71,7 +97,85 @@ namespace IxmeFen.TaxDefines
         Chk0505a, Chk0505b,
         Txt050501, Val050501, Txt050502, Val050502,
         Txt050601, Chk050601, Txt050602, Chk050602,
-        TxtMemoa, TxtMemob, TxtMemoc
+        TxtMemoa, TxtMemob, TxtMemoc,
+        // 014 names: HBB_ItmNNN, _NNN and FHNNN are the member of value NNN
+        FH003 = ChkP1, FH027 = Pos010403, FH210 = Pos030619, HBB_Itm012 = Pos0101, HBB_Itm013 = Pos010201,
+        HBB_Itm014 = Pos010202, HBB_Itm015 = Pos010203, HBB_Itm016 = Pos010204, HBB_Itm017 = Pos010205,
+        HBB_Itm018 = Pos010206, HBB_Itm019 = Pos010207, HBB_Itm020 = Pos010208, HBB_Itm021 = Pos010209,
+        HBB_Itm022 = Pos010210, HBB_Itm023 = Pos010211, HBB_Itm024 = Sum0103, HBB_Itm025 = Pos010401,
+        HBB_Itm026 = Pos010402, HBB_Itm027 = Pos010403, HBB_Itm028 = Txt010404, HBB_Itm029 = Pos010404,
+        HBB_Itm030 = Sum0105, HBB_Itm031 = Tot0106, HBB_Itm032 = Txt020La, HBB_Itm033 = Txt020Lb,
+        HBB_Itm034 = Txt020Lc, HBB_Itm035 = Pos0201a, HBB_Itm036 = Pos0201b, HBB_Itm037 = Pos0201c,
+        HBB_Itm038 = Pos0202a, HBB_Itm039 = Pos0202b, HBB_Itm040 = Pos0202c, HBB_Itm041 = Sum0203a,
+        HBB_Itm042 = Sum0203b, HBB_Itm043 = Sum0203c, HBB_Itm044 = Pos0204, HBB_Itm045 = Pos030101a,
+        HBB_Itm046 = Pos030101e, HBB_Itm047 = Pos030102a, HBB_Itm048 = Pos030102e, HBB_Itm049 = Pos030103a,
+        HBB_Itm050 = Pos030103e, HBB_Itm051 = Pos030104a, HBB_Itm052 = Pos030104e, HBB_Itm053 = Pos030105a,
+        HBB_Itm054 = Pos030105b, HBB_Itm055 = Pos030105c, HBB_Itm056 = Pos030105d, HBB_Itm057 = Pos030105e,
+        HBB_Itm058 = Pos030106a, HBB_Itm059 = Pos030106b, HBB_Itm060 = Pos030106c, HBB_Itm061 = Pos030106d,
+        HBB_Itm062 = Pos030106e, HBB_Itm063 = Txt030107, HBB_Itm064 = Pos030107a, HBB_Itm065 = Pos030107b,
+        HBB_Itm066 = Pos030107c, HBB_Itm067 = Pos030107d, HBB_Itm068 = Pos030107e, HBB_Itm069 = Pos030108a,
+        HBB_Itm070 = Pos030108b, HBB_Itm071 = Pos030108c, HBB_Itm072 = Pos030108d, HBB_Itm073 = Pos030108e,
+        HBB_Itm074 = Pos030109a, HBB_Itm075 = Pos030109b, HBB_Itm076 = Pos030109c, HBB_Itm077 = Pos030109d,
+        HBB_Itm078 = Pos030109e, HBB_Itm079 = Pos030110a, HBB_Itm080 = Pos030110b, HBB_Itm081 = Pos030110c,
+        HBB_Itm082 = Pos030110d, HBB_Itm083 = Pos030110e, HBB_Itm084 = Pos030111a, HBB_Itm085 = Pos030111b,
+        HBB_Itm086 = Pos030111c, HBB_Itm087 = Pos030111d, HBB_Itm088 = Pos030111e, HBB_Itm089 = Sum030112a,
+        HBB_Itm090 = Sum030112b, HBB_Itm091 = Sum030112c, HBB_Itm092 = Sum030112d, HBB_Itm093 = Sum030112e,
+        HBB_Itm094 = Pos030201a, HBB_Itm095 = Pos030201b, HBB_Itm096 = Pos030201c, HBB_Itm097 = Pos030201e,
+        HBB_Itm098 = Pos030202a, HBB_Itm099 = Pos030202b, HBB_Itm100 = Pos030202c, HBB_Itm101 = Pos030202e,
+        HBB_Itm102 = Pos030203a, HBB_Itm103 = Pos030203b, HBB_Itm104 = Pos030203c, HBB_Itm105 = Pos030203e,
+        HBB_Itm106 = Txt030204, HBB_Itm107 = Pos030204a, HBB_Itm108 = Pos030204b, HBB_Itm109 = Pos030204c,
+        HBB_Itm110 = Pos030204d, HBB_Itm111 = Pos030204e, HBB_Itm112 = Sum030205a, HBB_Itm113 = Sum030205b,
+        HBB_Itm114 = Sum030205c, HBB_Itm115 = Sum030205d, HBB_Itm116 = Sum030205e, HBB_Itm117 = Tot0303a,
+        HBB_Itm118 = Tot0303e, HBB_Itm119 = Pos030401a, HBB_Itm120 = Pos030401b, HBB_Itm121 = Pos030401c,
+        HBB_Itm122 = Pos030401d, HBB_Itm123 = Pos030401e, HBB_Itm124 = Pos030402a, HBB_Itm125 = Pos030402b,
+        HBB_Itm126 = Pos030402c, HBB_Itm127 = Pos030402d, HBB_Itm128 = Pos030402e, HBB_Itm129 = Pos030403a,
+        HBB_Itm130 = Pos030403b, HBB_Itm131 = Pos030403c, HBB_Itm132 = Pos030403d, HBB_Itm133 = Pos030403e,
+        HBB_Itm134 = Pos030404a, HBB_Itm135 = Pos030404b, HBB_Itm136 = Pos030404c, HBB_Itm137 = Pos030404d,
+        HBB_Itm138 = Pos030404e, HBB_Itm139 = Sum030405a, HBB_Itm140 = Sum030405b, HBB_Itm141 = Sum030405c,
+        HBB_Itm142 = Sum030405d, HBB_Itm143 = Sum030405e, HBB_Itm144 = Pos030501, HBB_Itm145 = Pos030502,
+        HBB_Itm146 = Sum030502, HBB_Itm147 = Pos030503, HBB_Itm148 = Pos030504, HBB_Itm149 = Pos030505,
+        HBB_Itm150 = Pos030506, HBB_Itm151 = Sum030506, HBB_Itm152 = Sum030507, HBB_Itm153 = Num030508,
+        HBB_Itm154 = Val030508, HBB_Itm155 = Pos030508, HBB_Itm156 = Num030509, HBB_Itm157 = Val030509,
+        HBB_Itm158 = Pos030509, HBB_Itm159 = Num030510, HBB_Itm160 = Val030510, HBB_Itm161 = Pos030510,
+        HBB_Itm162 = Num030511, HBB_Itm163 = Val030511, HBB_Itm164 = Pos030511, HBB_Itm165 = Pos030512,
+        HBB_Itm166 = Sum030512, HBB_Itm167 = Sum030513, HBB_Itm168 = Pos030514, HBB_Itm169 = Pos030515,
+        HBB_Itm170 = Pos030516, HBB_Itm171 = Pos030517, HBB_Itm172 = Pos030518, HBB_Itm173 = Pos030519,
+        HBB_Itm174 = Pos030520, HBB_Itm175 = Sum030520, HBB_Itm176 = Sum030521, HBB_Itm177 = Pos030522,
+        HBB_Itm178 = Pos030523, HBB_Itm179 = Sum030523, HBB_Itm180 = Sum030524, HBB_Itm181 = Pos030525,
+        HBB_Itm182 = Pos030526, HBB_Itm183 = Sum030526, HBB_Itm184 = Sum030527, HBB_Itm185 = Pos030601,
+        HBB_Itm186 = Pos030602, HBB_Itm187 = Sum030602, HBB_Itm188 = Pos030603, HBB_Itm189 = Pos030604,
+        HBB_Itm190 = Pos030605, HBB_Itm191 = Pos030606, HBB_Itm192 = Pos030607, HBB_Itm193 = Pos030608,
+        HBB_Itm194 = Pos030609, HBB_Itm195 = Pos030610, HBB_Itm196 = Sum030610, HBB_Itm197 = Sum030611,
+        HBB_Itm198 = Num030612, HBB_Itm199 = Pos030612, HBB_Itm200 = Prc030613, HBB_Itm201 = Val030613,
+        HBB_Itm202 = Pos030613, HBB_Itm203 = Sum030613, HBB_Itm204 = Pos030614, HBB_Itm205 = Pos030615,
+        HBB_Itm206 = Pos030616, HBB_Itm207 = Pos030617, HBB_Itm208 = Pos030618, HBB_Itm209 = Sum030618,
+        HBB_Itm210 = Pos030619, HBB_Itm211 = Pos030620, HBB_Itm212 = Sum030621, HBB_Itm213 = Pos030701,
+        HBB_Itm214 = Pos030702, HBB_Itm215 = Tot030703, HBB_Itm216 = Pos030704, HBB_Itm217 = Pos0401,
+        HBB_Itm218 = Pos0402a, HBB_Itm219 = Pos0402b, HBB_Itm220 = Pos040201, HBB_Itm221 = Pos040202,
+        HBB_Itm222 = Pos040203, HBB_Itm223 = Pos040204, HBB_Itm224 = Pos040205, HBB_Itm225 = Txt050101,
+        HBB_Itm226 = Pos050101a, HBB_Itm227 = Pos050101b, HBB_Itm228 = Pos050101c, HBB_Itm229 = Txt050102,
+        HBB_Itm230 = Pos050102a, HBB_Itm231 = Pos050102b, HBB_Itm232 = Pos050102c, HBB_Itm233 = Txt050103,
+        HBB_Itm234 = Pos050103a, HBB_Itm235 = Pos050103b, HBB_Itm236 = Pos050103c, HBB_Itm237 = Txt050104,
+        HBB_Itm238 = Pos050104a, HBB_Itm239 = Pos050104b, HBB_Itm240 = Pos050104c, HBB_Itm241 = Txt050105,
+        HBB_Itm242 = Pos050105a, HBB_Itm243 = Pos050105b, HBB_Itm244 = Pos050105c, HBB_Itm245 = Txt050106,
+        HBB_Itm246 = Pos050106a, HBB_Itm247 = Pos050106b, HBB_Itm248 = Pos050106c, HBB_Itm249 = Sum050107a,
+        HBB_Itm250 = Sum050107b, HBB_Itm251 = Sum050107c, HBB_Itm252 = Num050201, HBB_Itm253 = Num050202,
+        HBB_Itm254 = Num050203, HBB_Itm255 = Num050204, HBB_Itm256 = Num050205, HBB_Itm257 = Num050206,
+        HBB_Itm258 = Num050207, HBB_Itm259 = Num050208, HBB_Itm260 = Txt050209a, HBB_Itm261 = Num050209a,
+        HBB_Itm262 = Txt050209b, HBB_Itm263 = Num050209b, HBB_Itm264 = Num050210, HBB_Itm265 = Num050211,
+        HBB_Itm266 = Num050212, HBB_Itm267 = Num050213, HBB_Itm268 = Num050214, HBB_Itm269 = Num050215,
+        HBB_Itm270 = Num050216, HBB_Itm271 = Txt050217, HBB_Itm272 = Num050217, HBB_Itm273 = Sum050218,
+        HBB_Itm274 = Num050219, HBB_Itm275 = Num050220, HBB_Itm276 = Num050221, HBB_Itm277 = Chk0503a,
+        HBB_Itm278 = Chk0503b, HBB_Itm279 = Chk0503c, HBB_Itm280 = Chk0503d, HBB_Itm281 = Chk0503e,
+        HBB_Itm282 = Chk0503f, HBB_Itm283 = Txt0503f, HBB_Itm284 = Chk0504a, HBB_Itm285 = Chk0504b,
+        HBB_Itm286 = Chk0504c, HBB_Itm287 = Chk0504d, HBB_Itm288 = Chk0504e, HBB_Itm289 = Chk0504f,
+        HBB_Itm290 = Chk0505a, HBB_Itm291 = Chk0505b, HBB_Itm292 = Txt050501, HBB_Itm293 = Val050501,
+        HBB_Itm294 = Txt050502, HBB_Itm295 = Val050502, HBB_Itm296 = Txt050601, HBB_Itm297 = Chk050601,
+        HBB_Itm298 = Txt050602, HBB_Itm299 = Chk050602, HBB_Itm300 = TxtMemoa, HBB_Itm301 = TxtMemob,
+        HBB_Itm302 = TxtMemoc, _5 = TotMainP1, _6 = TotMainP2, _7 = TotSideP1, _8 = TotSideP2, _9 = FakAmountP1,
+        _10 = FakAmountP2, _31 = Tot0106, _215 = Tot030703, HBB_ChkMain = ChkMain, HBB_ChkSide = ChkSide,
+        HBB_ChkP1 = ChkP1, HBB_ChkP2 = ChkP2, HBB_Five01 = TotMainP1, HBB_Five02 = TotMainP2, HBB_Five03 = TotSideP1,
+        HBB_Five04 = TotSideP2, HBB_Five05 = FakAmountP1, HBB_Five06 = FakAmountP2, HBB_Forward_Date = DteYearEnd
     };
     /// <summary>
     /// Follows the same numbering rules as EFrm_ZHN_HBB: each member's value is its position after
@@ -121,6 +225,94 @@ namespace IxmeFen.TaxDefines
         Txt030701, Val030701, Txt030702, Val030702,
         Txt030801, Chk030801, Txt030802, Chk030802,
         TxtMemoa, TxtMemob, TxtMemoc,
+        // 014 names: 소득금액0세_6세공제대상NNN and _NNN are the member of value NNN; the named cells from Num030210 on follow in order
+        소득금액0세_6세공제대상9 = Pos010101a, 소득금액0세_6세공제대상10 = Pos010101b, 소득금액0세_6세공제대상11 = Pos010102a,
+        소득금액0세_6세공제대상12 = Pos010102b, 소득금액0세_6세공제대상13 = Pos010103a, 소득금액0세_6세공제대상14 = Pos010103b,
+        소득금액0세_6세공제대상15 = Sum010104a, 소득금액0세_6세공제대상16 = Sum010104b, 소득금액0세_6세공제대상17 = Pos010105a,
+        소득금액0세_6세공제대상18 = Pos010105b, 소득금액0세_6세공제대상19 = Sum010106a, 소득금액0세_6세공제대상20 = Sum010106b,
+        소득금액0세_6세공제대상21 = Pos010201a, 소득금액0세_6세공제대상22 = Pos010201b, 소득금액0세_6세공제대상23 = Pos010201c,
+        소득금액0세_6세공제대상24 = Pos010201d, 소득금액0세_6세공제대상25 = Pos010202a, 소득금액0세_6세공제대상26 = Pos010202b,
+        소득금액0세_6세공제대상27 = Pos010202c, 소득금액0세_6세공제대상28 = Pos010202d, 소득금액0세_6세공제대상29 = Pos010203a,
+        소득금액0세_6세공제대상30 = Pos010203b, 소득금액0세_6세공제대상31 = Pos010203c, 소득금액0세_6세공제대상32 = Pos010203d,
+        소득금액0세_6세공제대상33 = Sum010204a, 소득금액0세_6세공제대상34 = Sum010204b, 소득금액0세_6세공제대상35 = Sum010204c,
+        소득금액0세_6세공제대상36 = Sum010204d, 소득금액0세_6세공제대상37 = Pos010205a, 소득금액0세_6세공제대상38 = Pos010205b,
+        소득금액0세_6세공제대상39 = Pos010205c, 소득금액0세_6세공제대상40 = Pos010205d, 소득금액0세_6세공제대상41 = Pos010206a,
+        소득금액0세_6세공제대상42 = Pos010206b, 소득금액0세_6세공제대상43 = Pos010206c, 소득금액0세_6세공제대상44 = Pos010206d,
+        소득금액0세_6세공제대상45 = Sum010207a, 소득금액0세_6세공제대상46 = Sum010207b, 소득금액0세_6세공제대상47 = Sum010207c,
+        소득금액0세_6세공제대상48 = Sum010207d, 소득금액0세_6세공제대상49 = Pos0201a01, 소득금액0세_6세공제대상50 = Pos0201a02,
+        소득금액0세_6세공제대상51 = Pos0201a03, 소득금액0세_6세공제대상52 = Pos0201a04, 소득금액0세_6세공제대상53 = Sum0201a,
+        소득금액0세_6세공제대상54 = Pos0201b01, 소득금액0세_6세공제대상55 = Pos0201b02, 소득금액0세_6세공제대상56 = Pos0201b03,
+        소득금액0세_6세공제대상57 = Sum0201b03, 소득금액0세_6세공제대상58 = Pos0201b04, 소득금액0세_6세공제대상59 = Pos0201b05,
+        소득금액0세_6세공제대상60 = Sum0201b05, 소득금액0세_6세공제대상61 = Pos0201b06, 소득금액0세_6세공제대상62 = Pos0201b07,
+        소득금액0세_6세공제대상63 = Sum0201b07, 소득금액0세_6세공제대상64 = Pos0201c, 소득금액0세_6세공제대상65 = Pos0201d,
+        소득금액0세_6세공제대상66 = Sum0201d, 소득금액0세_6세공제대상67 = Num0201e01, 소득금액0세_6세공제대상68 = Val0201e01,
+        소득금액0세_6세공제대상69 = Pos0201e01, 소득금액0세_6세공제대상70 = Num0201e02, 소득금액0세_6세공제대상71 = Val0201e02,
+        소득금액0세_6세공제대상72 = Pos0201e02, 소득금액0세_6세공제대상73 = Num0201e03, 소득금액0세_6세공제대상74 = Val0201e03,
+        소득금액0세_6세공제대상75 = Pos0201e03, 소득금액0세_6세공제대상76 = Num0201e04, 소득금액0세_6세공제대상77 = Val0201e04,
+        소득금액0세_6세공제대상78 = Pos0201e04, 소득금액0세_6세공제대상79 = Pos0201e05, 소득금액0세_6세공제대상80 = Sum0201e,
+        소득금액0세_6세공제대상81 = Pos0201f01, 소득금액0세_6세공제대상82 = Pos0201f02, 소득금액0세_6세공제대상83 = Sum0201f,
+        소득금액0세_6세공제대상84 = Pos0201g01, 소득금액0세_6세공제대상85 = Pos0201g02, 소득금액0세_6세공제대상86 = Pos0201g03,
+        소득금액0세_6세공제대상87 = Txt0201g04, 소득금액0세_6세공제대상88 = Pos0201g04, 소득금액0세_6세공제대상89 = Sum0201g,
+        소득금액0세_6세공제대상90 = Pos0201h, 소득금액0세_6세공제대상91 = Sum0201h, 소득금액0세_6세공제대상92 = Pos0201i01,
+        소득금액0세_6세공제대상93 = Pos0201i02, 소득금액0세_6세공제대상94 = Pos0201i03, 소득금액0세_6세공제대상95 = Pos0201i04,
+        소득금액0세_6세공제대상96 = Sum0201i, 소득금액0세_6세공제대상97 = Sum0201j, 소득금액0세_6세공제대상98 = Pos0201k01,
+        소득금액0세_6세공제대상99 = Pos0201k02, 소득금액0세_6세공제대상100 = Pos0201k03, 소득금액0세_6세공제대상101 = Pos0201k04,
+        소득금액0세_6세공제대상102 = Sum0201k04, 소득금액0세_6세공제대상103 = Sum0201k, 소득금액0세_6세공제대상104 = Tot0201,
+        소득금액0세_6세공제대상105 = Pos0202b01, 소득금액0세_6세공제대상106 = Pos0202b02, 소득금액0세_6세공제대상107 = Pos0202b03,
+        소득금액0세_6세공제대상108 = Sum0202b03, 소득금액0세_6세공제대상109 = Pos0202b04, 소득금액0세_6세공제대상110 = Pos0202b05,
+        소득금액0세_6세공제대상111 = Pos0202b06, 소득금액0세_6세공제대상112 = Sum0202b07, 소득금액0세_6세공제대상113 = Pos0202c01,
+        소득금액0세_6세공제대상114 = Pos0202c02, 소득금액0세_6세공제대상115 = Pos0202c03, 소득금액0세_6세공제대상116 = Pos0202c04,
+        소득금액0세_6세공제대상117 = Pos0202c05, 소득금액0세_6세공제대상118 = Sum0202c05, 소득금액0세_6세공제대상119 = Pos0202d,
+        소득금액0세_6세공제대상120 = Pos0202e01, 소득금액0세_6세공제대상121 = Pos0202e02, 소득금액0세_6세공제대상122 = Pos0202e03,
+        소득금액0세_6세공제대상123 = Pos0202e04, 소득금액0세_6세공제대상124 = Sum0202e04, 소득금액0세_6세공제대상125 = Sum0202e,
+        소득금액0세_6세공제대상126 = Pos0202f01, 소득금액0세_6세공제대상127 = Pos0202f02, 소득금액0세_6세공제대상128 = Num0202f03,
+        소득금액0세_6세공제대상129 = Pos0202f03, 소득금액0세_6세공제대상130 = Prc0202f04, 소득금액0세_6세공제대상131 = Pos0202f04,
+        소득금액0세_6세공제대상132 = Sum0202f04, 소득금액0세_6세공제대상133 = Pos0202g01, 소득금액0세_6세공제대상134 = Pos0202g02,
+        소득금액0세_6세공제대상135 = Sum0202g02, 소득금액0세_6세공제대상136 = Pos0202h, 소득금액0세_6세공제대상137 = Txt0202i01,
+        소득금액0세_6세공제대상138 = Pos0202i01, 소득금액0세_6세공제대상139 = Txt0202i02, 소득금액0세_6세공제대상140 = Pos0202i02,
+        소득금액0세_6세공제대상141 = Txt0202i03, 소득금액0세_6세공제대상142 = Pos0202i03, 소득금액0세_6세공제대상143 = Sum0202i03,
+        소득금액0세_6세공제대상144 = Tot0202, 소득금액0세_6세공제대상145 = Pos020301, 소득금액0세_6세공제대상146 = Pos020302,
+        소득금액0세_6세공제대상147 = Tot0203, 소득금액0세_6세공제대상148 = Txt030101, 소득금액0세_6세공제대상149 = Pos030101a,
+        소득금액0세_6세공제대상150 = Pos030101b, 소득금액0세_6세공제대상151 = Pos030101c, 소득금액0세_6세공제대상152 = Txt030102,
+        소득금액0세_6세공제대상153 = Pos030102a, 소득금액0세_6세공제대상154 = Pos030102b, 소득금액0세_6세공제대상155 = Pos030102c,
+        소득금액0세_6세공제대상156 = Txt030103, 소득금액0세_6세공제대상157 = Pos030103a, 소득금액0세_6세공제대상158 = Pos030103b,
+        소득금액0세_6세공제대상159 = Pos030103c, 소득금액0세_6세공제대상160 = Txt030104, 소득금액0세_6세공제대상161 = Pos030104a,
+        소득금액0세_6세공제대상162 = Pos030104b, 소득금액0세_6세공제대상163 = Pos030104c, 소득금액0세_6세공제대상164 = Txt030105,
+        소득금액0세_6세공제대상165 = Pos030105a, 소득금액0세_6세공제대상166 = Pos030105b, 소득금액0세_6세공제대상167 = Pos030105c,
+        소득금액0세_6세공제대상168 = Txt030106, 소득금액0세_6세공제대상169 = Pos030106a, 소득금액0세_6세공제대상170 = Pos030106b,
+        소득금액0세_6세공제대상171 = Pos030106c, 소득금액0세_6세공제대상172 = Sum030107a, 소득금액0세_6세공제대상173 = Sum030107b,
+        소득금액0세_6세공제대상174 = Sum030107c, 소득금액0세_6세공제대상175 = Num030201, 소득금액0세_6세공제대상176 = Num030202,
+        소득금액0세_6세공제대상177 = Num030203, 소득금액0세_6세공제대상178 = Num030204, 소득금액0세_6세공제대상179 = Num030205,
+        소득금액0세_6세공제대상180 = Num030206, 소득금액0세_6세공제대상181 = Txt030207, 소득금액0세_6세공제대상182 = Num030207,
+        소득금액0세_6세공제대상183 = Sum030208, 소득금액0세_6세공제대상184 = Num030209, 건강보험료특별소득공제_적용 = Num030210,
+        연금보험료공제_사립학교교직원 = Num030301, 연금보험료공제_공무원 = Num030302, 연금보험료공제_군인 = Num030303, 보험료공제_적용 = Num030304,
+        개인연금저축_적용 = Num030305, 주택저축_적용 = Num030306, 주택마련저축_적용 = Num030307, 문화_학교_대상 = Num030308,
+        문화_학교_대상2 = Txt030309a, 기부금_사회_대상 = Num030309a, 기부금_사회_대상2 = Txt030309b, 신용카드_적용 = Num030309b,
+        세액감면 = Num030310, 세액공제 = Pos030401, 국가유공자_장애인 = Pos030402, 우리시도 = Pos030403, 과세_종합_금속광업 = Pos030404,
+        과세_종합_석유가스 = Pos030405, 과세_종합_입지선정 = Pos030406, 과세_종합_고용창출 = Pos030407, 지침_신고대상자 = Chk030501,
+        지침_전산여부 = Chk030502, 지침_고지서발송대상자 = Chk030503, 지침_비송달자 = Chk030504, 지침_체납자 = Chk030505, 지침_비고 = Txt030506,
+        확인_신고대상자 = Chk030601, 확인_전산여부 = Chk030602, 확인_고지서발송대상자 = Chk030603, 확인_비송달자 = Chk030604, 확인_체납자 = Chk030605,
+        확인_비고 = Txt030701, 종교단체_대상 = Val030701, 종교단체_대상2 = Txt030702, 신고일 = Val030702, 신고시 = Txt030801,
+        납부여부 = Chk030801, 납부일 = Txt030802, 추납여부 = Chk030802, 추납일 = TxtMemoa, 소득세_지정_직원 = TxtMemob, 주체_표시공무원 = TxtMemoc,
+        본인2 = ChkMain, 배우자2 = ChkSide, 세대주신고3 = ChkP1, 세대원신고4 = ChkP2, 소득금액본인1 = TotMainP1, 소득금액본인2 = TotMainP2,
+        소득금액배우자1 = TotSideP1, 소득금액배우자2 = TotSideP2, _5 = TotMainP1, _6 = TotMainP2, _7 = TotSideP1, _8 = TotSideP2,
+        _147 = Tot0203,
+        // import names: _NNN and the labelled ...BNN are the member of value NNN (text/number/check kinds agree)
+        C产权人B22 = Pos010201b, C产权人B26 = Pos010202b, C产权人B30 = Pos010203b, C产权人B38 = Pos010205b, C产权人B42 = Pos010206b,
+        C承租人B23 = Pos010201c, C承租人B27 = Pos010202c, C承租人B31 = Pos010203c, C承租人B39 = Pos010205c, C承租人B43 = Pos010206c,
+        H户主B09 = Pos010101a, H户主B10 = Pos010101b, H户主B21 = Pos010201a, H户主B25 = Pos010202a, H户主B29 = Pos010203a,
+        H户主B37 = Pos010205a, H户主B41 = Pos010206a, J家庭人口B17 = Pos010105a, J家庭人口B18 = Pos010105b, O其他B24 = Pos010201d,
+        O其他B28 = Pos010202d, O其他B32 = Pos010203d, O其他B40 = Pos010205d, O其他B44 = Pos010206d, Q其中B11 = Pos010102a,
+        Q其中B12 = Pos010102b, T填表B01 = ChkMain, W未婚B13 = Pos010103a, W未婚B14 = Pos010103b, Z造价额B03 = ChkP1,
+        _148 = Txt030101, _151 = Pos030101c, _152 = Txt030102, _155 = Pos030102c, _156 = Txt030103, _159 = Pos030103c,
+        _160 = Txt030104, _163 = Pos030104c, _164 = Txt030105, _167 = Pos030105c, _168 = Txt030106, _171 = Pos030106c,
+        _185 = Num030210, _186 = Num030301, _187 = Num030302, _188 = Num030303, _189 = Num030304, _190 = Num030305,
+        _191 = Num030306, _192 = Num030307, _193 = Num030308, _194 = Txt030309a, _195 = Num030309a, _196 = Txt030309b,
+        _197 = Num030309b, _198 = Num030310, _199 = Pos030401, _200 = Pos030402, _201 = Pos030403, _202 = Pos030404,
+        _203 = Pos030405, _204 = Pos030406, _205 = Pos030407, _206 = Chk030501, _207 = Chk030502, _208 = Chk030503,
+        _209 = Chk030504, _210 = Chk030505, _212 = Chk030601, _213 = Chk030602, _214 = Chk030603, _215 = Chk030604,
+        _216 = Chk030605, _217 = Txt030701, _218 = Val030701, _219 = Txt030702, _220 = Val030702, _221 = Txt030801,
+        _223 = Txt030802, _224 = Chk030802, _225 = TxtMemoa, _226 = TxtMemob
     };
     /// <summary>
     /// Members from None to Val280d1 take the implicit values 0 to 17.
@@ -233,6 +425,64 @@ namespace IxmeFen.TaxDefines
         Val284j2,
         Val284k1,
         Val284k2,
+        // 014 names: vm_ZHN_HFA's cells in the order above (EDV code beside each); _NNN, HFA_NNN, FANNN are the member of value NNN
+        DeductJobExPers1 = Val220, DeductJobExPers2 = Val240, DeductAmountInt = Val250, DeductAmountMntd = Val254,
+        DeductAmountMntc = Val255, DeductAmount4Art = Val256, DeductAmount4Rnt = Val2561, DeductPens3aP1 = Val260,
+        DeductPens3aP2 = Val261, Deduct3aP1Amount = Val262, Deduct3aP2Amount = Val263, DeductInsurance = Val270,
+        DeductInsuKv = Val280, InsuAvsRegP1S = Val280a1, InsuAvsRegP2S = Val280a2, InsuBuyRegP1S = Val280b1,
+        InsuBuyRegP2S = Val280b2, InsuAvsRegP1F = Val280c1, InsuAvsRegP2F = Val280c2, InsuBuyRegP1F = Val280d1,
+        InsuBuyRegP2F = Val280d2, InsuBuyBuyP1F = Val280e1, InsuBuyBuyP2F = Val280e2, DeductEduMgmt = Val292,
+        DeductAssMgmt = Val283, AssMgmtFlt = Chk283, DeductHandCap = Val3160, DeductOtherAmnt = Val284,
+        OtherP1Party = Val284a, OtherP1Realized = Val284b1, OtherP2Realized = Val284b2, OtherPatents = Val284c,
+        OtherP1StafAmt = Val284d1, OtherP2StafAmt = Val284d2, OtherFreeSam = Val284e, OtherP1RealHid = Val284f1,
+        OtherP2RealHid = Val284f2, OtherLotteryInput = Val284g, OtherOtherAmount = Val284h,
+        OtherP1Gemeinnutz = Val284i1, OtherP2Gemeinnutz = Val284i2, OtherP1FireSoldEx = Val284j1,
+        OtherP2FireSoldEx = Val284j2, OtherP1NbuInsure = Val284k1, OtherP2NbuInsure = Val284k2, Deduct376 = Val376,
+        Deduct290 = Val290, DeductDoubleEarner = Chk290, RsltTaxableIncome = Tot199, RsltSocAllow = Tot299a,
+        RsltTaxableRes = Tot299b, RsltTaxableStat = Tot310, RsltCharityLimit = Val310KK, DeductSocBurden = Val320,
+        DeductSocPublic = Val324, RsltSocial = Tot350, SocialChildInsd = Val370, SocialChildOutsd = Val372,
+        SocialPersonAux = Val374, DeductSocAmnt = Val365, SocialIncomeOverall = Tot390, SocialIncomeOthCt = Val394,
+        SocialIncomeAbroad = Val396, Result396000 = Val398, IncomeTotalP1 = RefIncP1, IncomeTotalP2 = RefIncP2,
+        IncomeNetP1 = NetIncP1, IncomeNetP2 = NetIncP2, DoubleEarnerCalc = DblWork, TaxJobExPers1 = Tax220,
+        TaxJobExPers2 = Tax240, TaxAmountInt = Tax250, TaxAmountMntd = Tax254, TaxAmountMntc = Tax255,
+        TaxAmount4Art = Tax256, TaxPens3aP1 = Tax260, TaxPens3aP2 = Tax261, TaxInsurance = Tax270, TaxInsuKv = Tax280,
+        TaxEduMgmt = Tax292, TaxAssMgmt = Tax283, TaxHandCap = Tax3160, TaxOtherAmnt = Tax284, TaxDeductTotal = Tax299,
+        TaxIncomeTotal = Tax199, TaxNetIncome = Tax310, TaxSocBurden = Tax320, TaxSocPublic = Tax324,
+        TaxRsltSocial = Tax350, TaxChildInsd = Tax370, TaxChildOutsd = Tax372, TaxPersonAux = Tax374,
+        TaxSocAmnt = Tax365, TaxTaxable = Tax390, Val_260 = Val260, Val_261 = Val261, Val_262 = Val262,
+        Val_263 = Val263, Val_020 = Val283, Val_283 = Chk283, HFA_14 = Val280a1, HFA_83 = Val280a2, HFA_15 = Val280b1,
+        HFA_84 = Val280b2, AhvContributionP1 = Val280a1, AhvContributionP2 = Val280a2, PensionBuyInP1 = Val280b1,
+        PensionBuyInP2 = Val280b2, SelfAhv = Val280a1, PartSelfAhv = Val280a2, SelfBvg = Val280b1,
+        PartSelfBvg = Val280b2, FA028 = Val284e, _34 = Chk290, Value13 = Val280, Value23 = Val284,
+        CalTax = Val284h,
+        // VM_ZHN_IKA.2's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
+        Itm01_JobT = Val220, Itm02_AocT = Val240, Itm03_BizT = Val250, Itm04_PsiF = Val254, Itm05_PsiN = Val255,
+        Itm06_SslN = Val256, Itm08_PasC = Val260, Itm09_AL4 = Val261, Itm12_CtlC = Val270, Itm13_ClpL = Val280,
+        Itm19_AvgS = Val292, Itm20_AvwR = Val283, Itm22_HkkC = Val3160, Itm23_FenlevelR = Val284, Itm24_AppR = Val284a,
+        Itm32_EmmN = Val376, Itm33_A177 = Val290, Itm36_QcaB = Tot299a, Itm40_RvrEFin = Val320, Itm41_AprB = Val324,
+        Itm43_AicSt = Val370, Itm44_AicMd = Val372, Itm45_AicWa = Val374,
+        // VM_ZHN_CPY's names: its vInputHFAnn reads the member of value nn (the rows it feeds agree)
+        ESt_A3 = Val220, ESt_A4 = Val240, ESt_3 = Val250, Sa_1 = Val254, Sa_1_Prv = Val255, Sa_2 = Val256,
+        Sa_4 = Val260, Sa_4_Prv = Val261, ESt_51 = Val270, ESt_52 = Val280, Kap_52 = Val292, Kap_54 = Val283,
+        Kap_53 = Val3160, Kap_8 = Val284, Vm_1 = Val284c, Vm_3 = Val376, Vm_3_Prv = Val290, Vm_16 = Tot310,
+        Vm_18 = Val320, Vm_18_Prv = Val324, Vm_19 = Tot350, Vm_19_Prv = Val370, Vm_31 = Val372, Vm_31_Prv = Val374,
+        Vm_4 = Tot390,
+        // 014 names by the EDV line they carry
+        NetIncome = Tot310, Value324 = Val324, F0121001 = Val220, AlimonyPaidSum = Val254, ChildrenInhSum = Val370,
+        ChildrenOutSum = Val372, SupportPersonSum = Val374,
+        // VM_ZHN_QBP: C010NNN is the member of value NNN (qualified holdings, private)
+        C010026 = Val284c,
+        // new: cells 014 reads that no member stood for (no view sets them up yet)
+        WA_EigenP1 = 98, WA_EigenP2 = 99, GenossNeben = 100, WeSumAm_8 = 101, WeSumPl_8 = 102, WeSumAm_17 = 103,
+        WeSumPl_17 = 104, AnteilNenner_F3 = 105, kRentTotal_n = 106, HFP_PayS = 107, HFP_PayP = 108, HFP_BgdS = 109,
+        HFP_BgdP = 110, HFP_OthS = 111, HFP_OthP = 112, CCalcPercentageShare = 113, CCalcPercentageRate = 114,
+        R25 = 115, TuFLK3 = 116, CH_Tuvs24 = 117, AlimonyRecSum = 118, ExPartnerCounted = 119, ExPartnerReduced = 120,
+        DisabledPersonSum = 121, PartnerFixSum = 122, PartialTaxation = 123, EVal991 = 124, EValSteuernStaat = 125,
+        EValKirchensteuern = 126, TOT_164_129 = 127, EigentumNr = 128, PersonalToTar = 129, TarGrPaTa = 130,
+        idContributionExemption = 131, idMaxNetFortune = 132, TaxVal159 = 133, PosVal006 = 134, PosVal009 = 135,
+        SumAbzugHkbA_26 = Val3160, Value24 = Val256,
+        // import names (SteXTImport.24 fills them with its HFA 260, 261 and 280 values)
+        HFA_SchuldZ = Val260, HFA_Versich = Val261, HFA_Abzug = Val280
     }
     /// <summary>
     /// Explicit values below leave gaps, so a member's number is not its position in the list.
@@ -261,7 +511,53 @@ namespace IxmeFen.TaxDefines
         /// </summary>
         ValBrtP1,ValBrtP2,DateBizLiq,Name1AlimonyR,Name2AlimonyR,
         Tax100,Tax101,Tax102,Tax103,Tax120,Tax121,Tax122,Tax123,Tax130,Tax131,Tax134,Tax136,
-        Tax140,Tax141,Tax142,Tax143,Tax150,Tax160,Tax161,Tax162,Tax163,Tax164,Tax186,Tax188,Tax199
+        Tax140,Tax141,Tax142,Tax143,Tax150,Tax160,Tax161,Tax162,Tax163,Tax164,Tax186,Tax188,Tax199,
+        // 014 names: _NNN, HFE_NNN, FENNN are the member of value NNN (EDV codes in VM_ZHN_HFE agree); the rest by the EDV line they carry
+        FE041 = Val150, HFE_5 = Val120, HFE_6 = Val121, HFE_7 = Val122, HFE_8 = Val123, _1 = Val100, _2 = Val101,
+        _3 = Val102, _4 = Val103, _5 = Val120, _6 = Val121, _7 = Val122, _8 = Val123, _13 = Val130, _14 = Val131,
+        _33 = Val134, _34 = Val135, _35 = Val136, _36 = Val137, _37 = Val140, _38 = Val141, _39 = Val142, _40 = Val143,
+        _41 = Val150, _42 = Val151, _43 = Val160, _44 = Val161, _45 = Val162, _045 = Val162, _46 = Val163,
+        _47 = Txt163, _50 = Lst163, _51 = Val104, _52 = Val105, _53 = ChkFabi, _55 = Val164, _56 = Val180,
+        _57 = Val181, _58 = Val183, _59 = Val184, _60 = Val185, _61 = Val186, _62 = Val188, _63 = Val199,
+        _64 = ValBrtP1, _65 = ValBrtP2, _66 = DateBizLiq, _67 = Name1AlimonyR, _68 = Name2AlimonyR, _69 = Tax100,
+        _70 = Tax101, _71 = Tax102, _72 = Tax103, _73 = Tax120, _74 = Tax121, _75 = Tax122, _76 = Tax123, _77 = Tax130,
+        _78 = Tax131, _79 = Tax134, _80 = Tax136, _81 = Tax140, _82 = Tax141, _83 = Tax142, _84 = Tax143, _85 = Tax150,
+        _86 = Tax160, _87 = Tax161, _88 = Tax162, _89 = Tax163, _90 = Tax164, _91 = Tax186, _92 = Tax188, _93 = Tax199,
+        HFE_Six181 = Val120, HFE_Six182 = Val121, HFE_Six183 = Val122, HFE_Six184 = Val123, HFE_Five01 = Val142,
+        HFE_Five02 = Val143, 가족수1 = Val120, 가족수2 = Val121, 가족수3 = Val122, 가족수4 = Val123, HAB = Val120, HAB2 = Val121,
+        HABSide = Val122, HABSide2 = Val123, P1InkSelbstP1 = Val120, P1WfhSelbstP1 = Val122, P2InkSelbstP1 = Val121,
+        P2WfhSelbstP1 = Val123, CalTax = Val163,
+        // VM_ZHN_IKA.2's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
+        Itm01_SalT = Val100, Itm02_IctT = Val101, Itm03_HbsT = Val102, Itm04_AvwT = Val103, Itm05_DbtH = Val120,
+        Itm06_DbtC = Val121, Itm07_DbtEI = Val122, Itm08_DbtES = Val123, Itm13_IncBpe = Val130, Itm14_RedBpe = Val131,
+        Itm33_RedAZA = Val134, Itm34_RedZPP = Val135, Itm35_RedPeA = Val136, Itm36_RedChH = Val137,
+        Itm37_RedChC = Val140, Itm38_RedST1 = Val141, Itm39_RedST2 = Val142, Itm40_RedHKK = Val143,
+        Itm41_RedHVP = Val150, Itm43_RedNAV = Val160, Itm44_RedChl = Val161, Itm45_RedSup = Val162,
+        Itm46_RedNAF = Val163, Itm55_RedAuX = Val164, Itm61_Fenlevel1T = Val186, Itm62_Fenlevel2T = Val188,
+        Itm63_Fenlevel3T = Val199,
+        // VM_ZHN_CPY's names, by the comparison rows they feed (salary, business, pensions, ALV, securities, alimony, other, property, total)
+        ZVE = Val100, ZVE_Prv = Val101, ZVE_A = Val102, ZVE_A_Prv = Val103, ZVE_E = Val120, ZVE_E_Prv = Val121,
+        ZVE_F = Val122, ZVE_F_Prv = Val123, ZVE_G = Val130, ZVE_G_Prv = Val131, ZVE_H = Val134, ZVE_H_Prv = Val135,
+        ZVE_B_1 = Val136, ZVE_B_2 = Val137, ZVE_B_a = Val140, ZVE_B_a_Prv = Val141, ZVE_B_b = Val142,
+        ZVE_B_b_Prv = Val143, ZVE_B_c = Val150, ZVE_B_c_Prv = Val160, ZVE_C1 = Val161, ZVE_C1_Prv = Val162,
+        ZVE_C2 = Val163, ZVE_C2_Prv = Val164, ZVE_D = Val186, ZVE_D_Prv = Val188, ZVE_AF = Val199,
+        // 014 names by the EDV line they carry (ERP: P1/P2 lines 130/131, 134/136, 140/141, 142/143)
+        TAX_I__NAC_1_EIC_AHV_I_I_I_HP = Val130, TAX_I__NAC_2_EIC_AHV_I_I_I_EP = Val131,
+        TAX_R__NEC_1_ESO_ERP_I_I_V_HP = Val134, TAX_R__NEC_2_ESO_ERP_I_I_V_EP = Val136,
+        TAX_U__NEU_1_ENK_EEO_I_I_H_IV_HP = Val140, TAX_U__NEU_2_ENK_EEO_I_I_H_IV_EP = Val141,
+        TAX_V__NEV_1_EFK_KKZ_I_I_V_HP = Val142, TAX_V__NEV_2_EFK_KKZ_I_I_V_EP = Val143, SelfMain = Val120,
+        PartSelfMain = Val121, SelfSide = Val122, PartSelfSide = Val123, IncomeTotal = Val199, IncomeTaxTotal = Tax199,
+        IncomeP1 = ValBrtP1, IncomeP2 = ValBrtP2, EmplIncomeP1 = Val100, EmplIncomeP2 = Val101, SelfIncomeP1 = Val120,
+        SelfIncomeP2 = Val121, Val_164 = Val164, TaxVal199 = Tax199, Grs43Jamount = Val160, Grs44Jamount = Val161,
+        ChildrenInhNames = Name1AlimonyR, ChildrenOutNames = Name2AlimonyR,
+        // new: cells 014 reads that no member stood for (no view sets them up yet)
+        WeMark_7D = 94, k0240_n = 95, k0241_n = 96, tuFLKP = 97, TuFLKD = 98, MAX19b1_HBA1 = 99, MAX19b2_HBA2 = 100,
+        MAX19d1_Moto1 = 101, MAX19d2_Moto2 = 102, MAX19d3_MotoB = 103, MAX19d4_MotoC = 104, MAX19Eb1_Fabi1 = 105,
+        EValYrRedKirche = 106, EValYrSteuer = 107, Val_263 = 108, Val_264 = 109, rgxLowestInvest = 110,
+        idHomeFlexEquNormal = 111, FincNet = 112,
+        // import name (EDV 150)
+        HFE150C = Val150
+
     }
     /// <summary>
     /// Professsion is spelled this way, and references use that spelling; renaming the member means
@@ -275,6 +571,13 @@ namespace IxmeFen.TaxDefines
         Employer,
         WorkPlace,
         ChkPkFonds,
+        // 014 names: VM_ZHN_HFP's cells by kind (two flags, three texts); _N is the member of value N
+        MinPFR = HasPkFonds, MaxPFR = ChkPkFonds, Txt_Yr = Professsion, Txt_Cn = Employer, Txt_Fe = WorkPlace,
+        _3 = Employer, _04_Res_Person = WorkPlace,
+        MailAdr = 6, WColGender = 7, WColCongregation = 8, WColEthnProfession = 9, WColLegalName = 10, Prs_ZHN = 11,
+        // import name: PNN is the member of value NN
+        P02 = Professsion
+
     }
     public enum EFrm_ZHN_HFV
     {
@@ -282,7 +585,36 @@ namespace IxmeFen.TaxDefines
         Val400,Txt404,Val404,Val406,Val412,Val414,Txt416,Val416,Val9020,
         Val420,Val421,Val422,Val430,Tot460,Val470,Tot490,Val494,Val496,Val498,Val510,Val516,Val519,
         TxtMemo,TxtA05,TxtA07,TxtA08,TxtA09,TxtA10,TxtA11,TxtA12,
-        ChkA01,ChkA02,ChkA03,ChkA04,ChkA05,ChkA06,ChkA07,ChkA08,ChkA09,ChkA10,ChkA11,ChkA12,ChkAList
+        ChkA01,ChkA02,ChkA03,ChkA04,ChkA05,ChkA06,ChkA07,ChkA08,ChkA09,ChkA10,ChkA11,ChkA12,ChkAList,
+        // 014 names: ItmNN_*, FVNNN, HFV_NN, _NNN are the member of value NN (EDV codes in VM_ZHN_HFV agree)
+        HFV_13 = Val430, Itm01_Val = Val400, Itm02_Txt = Txt404, Itm03_Val = Val404, Itm04_Val = Val406,
+        Itm05_Val = Val412, Itm06_Val = Val414, Itm07_Txt = Txt416, Itm08_Val = Val416, Itm09_Val = Val9020,
+        Itm10_Val = Val420, Itm11_Val = Val421, Itm12_Val = Val422, Itm13_Val = Val430, Itm14_Val = Tot460,
+        Itm15_Val = Val470, Itm16_Val = Tot490, Itm17_Val = Val494, Itm18_Val = Val496, Itm19_Val = Val498,
+        Itm20_Val = Val510, Itm21_Val = Val516, Itm22_Val = Val519, Itm23_Txt = TxtMemo, Itm24_Txt = TxtA05,
+        Itm25_Txt = TxtA07, Itm26_Txt = TxtA08, Itm27_Txt = TxtA09, Itm28_Txt = TxtA10, Itm29_Txt = TxtA11,
+        Itm30_Txt = TxtA12, Itm31_Txt = ChkA01, Itm32_Txt = ChkA02, Itm33_Txt = ChkA03, Itm34_Txt = ChkA04,
+        Itm35_Txt = ChkA05, Itm36_Txt = ChkA06, Itm37_Txt = ChkA07, Itm38_Txt = ChkA08, Itm39_Txt = ChkA09,
+        Itm40_Txt = ChkA10, Itm41_Txt = ChkA11, Itm42_Txt = ChkA12, Itm43_Chk = ChkAList, FV001 = Val400,
+        _006 = Val414, CalTax = Val416, VBMCalTax = Val404, Value412 = Val412, Value406 = Val406, Value20 = Val510,
+        Value21 = Val516, Value22 = Val519, SelfEquity = Val430, DebtsBusiness = Val470,
+        // VM_ZHN_IKA.2's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
+        Itm01_MvsT = Val400, Itm03_OfcT = Val404, Itm06_PasB = Val414, Itm13_SslNX = Val430, Itm14_MskH = Tot460,
+        Itm15_MskC = Val470,
+        // VM_ZHN_CPY's names: its vInputHFVnn reads the member of value nn (the rows it feeds agree)
+        Vm_6_a1 = Val400, Vm_13_a = Val404, Vm_13_c = Val406, Vm_13_c_Prv = Val412, Kap_52_b2 = Val414,
+        Beg_19_i = Val416, Beg_19_i_Prv = Val9020, Beg_19_iii = Val420, Beg_19_iii_Prv = Val421, Beg_28 = Val422,
+        Beg_28_Prv = Val430, Fre_entered = Tot460, Fre_entered_Prv = Val470, Oth_1 = Tot490, Bus_162 = Val510,
+        Bus_163 = Val516, Pfa_140 = Val519,
+        // new: cells 014 reads that no member stood for (no view sets them up yet)
+        WeFinal_28 = 44, HausftmVermZw_F15 = 45, kGrundsteuerEinheiten_n = 46, kmv_n = 47,
+        Berechneter_Wert_fuer_Immobilientyp = 48, Grundsteuer_Einheiten_nach_Mieteinnahmen = 49,
+        Betrag_Immobilientyp_Wohnung_Haus = 50, EVermoegensteuer_EKSTeuer = 51, E_EDF_Berechnungsgrundlage = 52,
+        EigentumNr = 53, ParkRateSum = 54, rgxMaxPropertyShare = 55, idWealthContributionExemption = 56,
+        TaxVal115 = 57, TaxVal118 = 58,
+        // import name (EDV 400)
+        HFV400 = Val400
+
     }
     /// <summary>
     /// Txt and Pos pairs share a line number, with the text label placed just before its amount.
@@ -292,14 +624,31 @@ namespace IxmeFen.TaxDefines
         None,
         Txt3100,Pos3100,Txt3101,Pos3101,Txt3102,Pos3102,Pos3120a,Pos3120b,
         Txt3130,Pos3130,Txt3131,Pos3131,Txt3132,Pos3132,Txt3133,Pos3133,
-        Txt3150,Pos3150a,Pos3150b,Tot3155,Txt3103,Tot3103
+        Txt3150,Pos3150a,Pos3150b,Tot3155,Txt3103,Tot3103,
+        // 014 names: VM_ZHN_HKB's cells in order
+        StrPerson1 = Txt3100, BetInsuAb1_1 = Pos3100, StrPerson2 = Txt3101, BetInsuAb1_2 = Pos3101,
+        StrPerson3 = Txt3102, BetInsuAb1_3 = Pos3102, SumAltAbHap_1 = Pos3120a, SumAltAbHap_2 = Pos3120b,
+        StrInsu1_4 = Txt3130, BetInsu1_4 = Pos3130, StrHaft1_5 = Txt3131, BetHaft1_5 = Pos3131,
+        StrAufenthKost1_6 = Txt3132, BetAufenthKost1_6 = Pos3132, StrAnderPosi1_9 = Txt3133, BetAnderPosi1_9 = Pos3133,
+        StrAnderPosi3_12 = Txt3150, ZHSum_3 = Pos3150a, ZHSum_4 = Pos3150b, IstAbzugHkba_5 = Tot3155,
+        SumNetto_5 = Txt3103, IstAbzugHkbb_6 = Tot3103,
+        DeductCost = Tot3155, DeductFlat = Tot3103
     }
     public enum EFrm_ZHN_HKK
     {
         None,
         Pos300,Txt301,Pos301,Txt302,Pos302,Txt303,Pos303,Txt304,Pos304,Txt305,Pos305,Txt307,Pos307,
         Txt308,Pos308,Txt311,Pos311,Txt312,Pos312,Pos314,Txt315,Pos315,Pos317a,Pos317b,Pos318a,
-        Pos318b,Tot313, Tot320
+        Pos318b,Tot313, Tot320,
+        // 014 names: VM_ZHN_HKK's cells in order
+        CInFranchise = Pos300, TInFranchise = Txt301, CInDoctor = Pos301, TInDoctor = Txt302, CInDentist = Pos302,
+        TInDentist = Txt303, CInNursingStaff = Pos303, TInNursingStaff = Txt304, CInHospital = Pos304,
+        TInHospital = Txt305, CInTherapy = Pos305, TInFreeText = Txt307, CInFreeTextAmount = Pos307,
+        TInFreeTextAmount = Txt308, CEAInsurance = Pos308, TEAInsurance = Txt311, CEACostOfLiving = Pos311,
+        TEAFreeText = Txt312, CEAFreeTextAmount = Pos312, CTotalAmountExpenses = Pos314, TTotalAmountExpenses = Txt315,
+        CTotalAmountExpensesFlatrate = Pos315, CInTotalAmount = Pos317a, CInTotalAmountFlatrate = Pos317b,
+        CEATotalAmount = Pos318a, CEATotalAmountFlatrate = Pos318b, CCalcTotalAmountExpenses = Tot313,
+        CCalcDeduction = Tot320, DeductTotal = Tot320
     }
     public enum EFrm_ZHN_HLG
     {
@@ -308,6 +657,19 @@ namespace IxmeFen.TaxDefines
         ValUID, DteBYear1, DteBYear2, ChkMethod,Txt01Lsch, Dte01Sale, Txt0207,
         Val0401, Val0402, Val0403, Val0404,Val0405, Val0406, Val0407, Val0408,Val0409, Val0410, Val0411, Val0412,Val0413, Val0414, Val0415, Val0416,Val0417,
         Val0501,Val0502,Val0503,Val0504,Val0505,Val0506,Val0507,Val0508,Val0509,
+        // 014 names: RNN and _NN are the member of value NN
+        R01 = TxtName, R02 = TxtSubL1, R03 = TxtSubL2, R04 = TxtBranch, R05 = TxtPrsL1, R06 = TxtPrsL2, R07 = TxtPrsL3,
+        R08 = ValUID, R09 = DteBYear1, R10 = DteBYear2, R11 = ChkMethod, R12 = Txt01Lsch, R13 = Dte01Sale,
+        R14 = Txt0207, R15 = Val0401, R16 = Val0402, R17 = Val0403, R18 = Val0404, R19 = Val0405, R20 = Val0406,
+        R21 = Val0407, R22 = Val0408, R23 = Val0409, R24 = Val0410, R25 = Val0411, R26 = Val0412, R27 = Val0413,
+        R28 = Val0414, R29 = Val0415, R30 = Val0416, R31 = Val0417, R32 = Val0501, R33 = Val0502, R34 = Val0503,
+        R35 = Val0504, R36 = Val0505, R37 = Val0506, R38 = Val0507, R39 = Val0508, R40 = Val0509, _10 = DteBYear2,
+        // import names: FldNN is the member of value NN (its text/date/number kinds agree)
+        Fld01 = TxtName, Fld02 = TxtSubL1, Fld03 = TxtSubL2, Fld04 = TxtBranch, Fld05 = TxtPrsL1, Fld06 = TxtPrsL2,
+        Fld07 = TxtPrsL3, Fld09 = DteBYear1, Fld10 = DteBYear2, Fld11 = ChkMethod, Fld12 = Txt01Lsch,
+        Fld13 = Dte01Sale, Fld14 = Txt0207, Fld15 = Val0401, Fld16 = Val0402, Fld17 = Val0403, Fld18 = Val0404,
+        Fld19 = Val0405, Fld20 = Val0406, Fld21 = Val0407, Fld22 = Val0408, Fld23 = Val0409, Fld24 = Val0410,
+        Fld25 = Val0411, Fld26 = Val0412, Fld27 = Val0413, Fld36 = Val0505, Fld38 = Val0507
     }
     /// <summary>
     /// The P1 and P2 members come in pairs for two persons. The Val, SubTot and ValTot groups
@@ -329,20 +691,41 @@ namespace IxmeFen.TaxDefines
         ValPropMove, ValPropEst, ValPropFenlevel, SubTotProp, ValTotProp,
         ValDbtEst, ValDbtFenlevel, SubTotDbt, ValTotDbt,
         TotPropNet,
+        // 014 names: _NNN is the member of value NNN
+        _001 = TxtFrom, _002 = DteMove, _003 = IsInterim, _004 = TxtLastTax, _005 = TxtMemo1, _006 = TxtMemo2,
+        _007 = HasPkFondsP1, _008 = HasPkFondsP2, _009 = ProfesssionP1, _010 = ProfesssionP2, _011 = EmployerP1,
+        _012 = EmployerP2, _013 = WorkPlaceP1, _014 = WorkPlaceP2, _015 = ValIncP1, _016 = ValIncP2, _017 = ValIncRent,
+        _018 = ValIncIct, _019 = ValIncFenlevel, _020 = ValIncEst, _021 = ValCstEst, _022 = SubTotEst,
+        _023 = ValTotEst, _024 = TotIncBrt, _025 = ValJobTravel, _026 = ValJobFood, _027 = ValJobExp, _028 = SubTotJob,
+        _029 = ValTotJob, _030 = ValRedHVP, _031 = ValRedDBT, _032 = ValRedAlmny, _033 = ValRedFenlevel, _034 = TotRed,
+        _035 = ValTotInc, _036 = ValTotRed, _037 = TotIncNet, _038 = LblIncNet, _039 = NumDayCount, _040 = TotIncBase,
+        _041 = ValPropMove, _042 = ValPropEst, _043 = ValPropFenlevel, _044 = SubTotProp, _045 = ValTotProp,
+        _046 = ValDbtEst, _047 = ValDbtFenlevel, _048 = SubTotDbt, _049 = ValTotDbt, _050 = TotPropNet
     }
     public enum EFrm_ZHN_HVP
     {
         None,
         Pos601, Pos602, Pos603, Pos604, Pos605, Pos606, Pos607, 
         Txt601, Txt602, Txt603, Txt605, Max604, Max611, Max612, Max613, Max614, Max615, Max616,
-        Count613, Count614, Count615, Tot270, MaxAuto
+        Count613, Count614, Count615, Tot270, MaxAuto,
+        // 014 names: VM_ZHN_HVP's cells in order (its comments number them HVP_001..023)
+        TuLPRI = Pos601, tuLUNF = Pos602, tuLZUS = Pos603, Tuvs04 = Pos604, tuFZWS = Pos605, Tuvs06 = Pos606,
+        Tuvs07 = Pos607, tuFLKP = Txt601, tuFLK3 = Txt602, TuFLKD = Txt603, TuFLKO = Txt605, TuBMND = Max604,
+        TuP02P = Max611, Tuvs14 = Max612, TuRZ47 = Max613, Tuvs16 = Max614, Tuvs17 = Max615, Tuvs18 = Max616,
+        TARZ77 = Count613, TARZ75 = Count614, TARZ74 = Count615, CH_Tuvs22 = Tot270, Tuvs23 = MaxAuto,
+        DeductTotal = Tot270
     }
     public enum EFrm_ZHN_IKA
     {
         None,
         Recalc, IsActive, AssTxt1, AssTxt2, DbtTxt1, DbtTxt2, DbtTxt3, DbtTxt4, DbtTxt5, DbtTxt6,
         EqtNoRate, EqtRate, IncTxt1, IncTxt2, IncTxt3, IncTxt4, IncTxt5, RedTxt1, RedTxt2, RedTxt3, RedTxt4, RedTxt5, RedTxt6,
-        Tot394, Tot396, Tot494, Tot496
+        Tot394, Tot396, Tot494, Tot496,
+        LrColCountry0, LrColCountry1, LrColCountry2, LrColCountry3, LrColCountry4, LrColCountry5, LrColCountry6, LrRevInterest, LrRepValSubP, LrRepValSubG, LrColCanton0, LrColCanton1, LrColCanton2, LrColCanton3, LrColCanton4, LrColCanton5, LrColCanton6, LrColCanton7, LrColTotal,
+        // 014 names; ItmNN_Val is the member of value NN
+        LrFrmRecalc = Recalc, cIsActive = IsActive, LrEqtNoRate = EqtNoRate, sEqtRate = EqtRate, cCTot394 = Tot394,
+        cCTot396 = Tot396, cCTot494 = Tot494, cCTot496 = Tot496, IncomeOthCanton = Tot394, IncomeAbroad = Tot396,
+        Itm26_Val = Tot494, Itm27_Val = Tot496
     }
     /// <summary>
     /// HasTable comes first so that the totals keep their values 2 and up.
@@ -351,7 +734,10 @@ namespace IxmeFen.TaxDefines
     {
         None,
         HasTable,
-        Tot162, Tot414
+        Tot162, Tot414,
+        // 014 names; _NNN, ItmNN_Val are the member of value NNN
+        _001 = HasTable, _002 = Tot162, _003 = Tot414, _2 = Tot162, Itm03_Val = Tot414, _พՄ_tsShareGrant = Tot162,
+        _ฅ_tsTaxPayable = Tot414
     }
     /// <summary>
     /// Shares its layout with EFrm_ZHN_MEK: HasTable is 1 and the totals follow it.
@@ -360,12 +746,22 @@ namespace IxmeFen.TaxDefines
     {
         None,
         HasTable,
-        Tot163, Tot284, Tot416
+        Tot163, Tot284, Tot416,
+        // 014 names (the totals carried to HFE 163, HFA 284, HFV 416); _N, ItmNN_Val are the member of value N
+        Total163 = Tot163, Total284 = Tot284, Total416 = Tot416, HFE_C = Tot163, HFA_C = Tot284, HFV_C = Tot416,
+        _1 = HasTable, _2 = Tot163, Itm04_Val = Tot416, Deduction = Tot284, Effective = HasTable
     }
     public enum EFrm_ZHN_MSE
     {
         None,
-        TotMain, TotSide, TotAHV, TotBVG, TotInterest, TotLiab, TotEqty, IctInc, IctVal, EstDiffTax, EstDiffRep, EstInterest
+        TotMain, TotSide, TotAHV, TotBVG, TotInterest, TotLiab, TotEqty, IctInc, IctVal, EstDiffTax, EstDiffRep, EstInterest,
+        // 014 names: VM_ZHN_MSE's cells in the order of its labels; _N and SENNN are the member of value N
+        HFE_C = TotMain, HFA_C = TotSide, HFV_C = TotAHV, ITC_C = TotBVG, ITP_C = TotInterest, ESC_C = TotLiab,
+        ESD_C = TotEqty, ESE_C = IctInc, ESF_C = IctVal, ESG2_C = EstDiffTax, ESH2_C = EstDiffRep,
+        ESI2_C = EstInterest, SE008 = IctInc, SE009 = IctVal, _1 = TotMain, _2 = TotSide,
+        AvsContrib = TotAHV, BvgBuyIn = TotBVG, Itm07_Txt = TotEqty, Itm05_HkkT = TotInterest, Itm06_HkkT = TotLiab,
+        WeNeedAm_34 = 13,
+
     }
     public enum EFrm_ZHN_QBB
     {
@@ -373,12 +769,19 @@ namespace IxmeFen.TaxDefines
         ValP01, ValP02, ValP03, ValP04, TotP4799,
         ValL01, TotL4798,
         Tot4799,
-        ValPart, ValEqty, TotAsset, TotLiabs
+        ValPart, ValEqty, TotAsset, TotLiabs,
+        // 014 names: VM_ZHN_QBB's cells in order
+        SegmentEarnings = ValP01, FinancingCosts = ValP02, AdministrationCosts = ValP03, ClearAmount = ValP04,
+        DeductionPartialTax = TotP4799, SegmentDeficits = ValL01, ChargingPartialTax = TotL4798,
+        PartialTaxBalance = Tot4799, OperationalAssets = ValPart, OutsideCapital = ValEqty, TotalAssets = TotAsset,
+        TotalPassive = TotLiabs, Deduction = TotP4799
     }
     public enum EFrm_ZHN_QBP
     {
         None,
         TotQBP, Rate4599, Tot4599,
+        // 014 names: QBNNN, C010NNN are the member of value NNN
+        QB001 = TotQBP, C010001 = TotQBP, C010003 = Tot4599, Deduction = Tot4599
     }
     /// <summary>
     /// The values of the tax calculation entries follow the order in which they are listed here.
@@ -408,6 +811,21 @@ namespace IxmeFen.TaxDefines
         NumPGY, PgyReduce,
         ValBrtPrc, ValNetPrc, ValTotPrc, ValNewPrc,
         VatMemo, TaxMemo,
-        ShowChart, TxtComment
+        ShowChart, TxtComment,
+        // 46 stays free: vm_zhn_rgd sets up EFrm_ZHN_RGP.qtyTaxBaseAdjST (46) on this view too
+        idYear = 47, rgxTaxCredit, inpTaxAdjust, ptgFedFactor, rgxTaxPersonFed, rgxTaxBalance,
+        // 014 names (vm_zhn_rgd's cells by block: tariff, keys, income 390/398, dividends 151, wealth 490/498, canton/city/church tax and rates); _NN is the member of value NN
+        idTarFed = TariffCH, idTarZH = TariffZH, popMunicipality = KeyBFS, popCityCode = KeySection,
+        inpKonfessionP1 = KeyRel1, inpKonfessionP2 = KeyRel2, qtyIncomeRate = Val390Ste, qtyPersonRate = ValPerson,
+        qtyIncomeStep = Val390Rate, qtyIncomeTax = Val398Ste, rgxTaxIncome = Val398Tax, qtyIncomeDiv = Val151Ste,
+        qtyRateDiv = Val151Rate, rgxTaxDiv = Val151Tax, rgxTaxState = TaxSimple, qtyWealthRate = Val490Ste,
+        qtyWealthStep = Val490Rate, qtyWealthTax = Val498Ste, rgxTaxWealth = Val498Tax, rgxTaxCanton = TaxCanton,
+        rgxTaxCity = TaxCity, rgxTaxRelP1 = TaxRelP1, rgxTaxRelP2 = TaxRelP2, ptgTaxMulCanton = PrcCanton,
+        ptgTaxMulCity = PrcCity, ptgTaxMulRelP1 = PrcRelP1, ptgTaxMulRelP2 = PrcRelP2, rgxTaxPerson = TaxPerson,
+        rgxTaxTotal = TaxTotal, ptgRateIncome = ValBrtPrc, ptgRateTaxable = ValNetPrc, ptgRateShare = ValTotPrc,
+        ptgRateMarginal = ValNewPrc, qtyTarifCodeP1 = VatMemo, qtyTarifCodeP2 = TaxMemo, valTarifPersonP1 = ShowChart,
+        valTarifPersonP2 = TxtComment, _13 = Val151Ste,
+        TaxIncOX = 53, Inc_QB = 54, TaxInc_QB = 55, TaxInc_QBAsset = 56, LowInc_QBAsset = 57,
+
     }
 }

@@ -28,7 +28,8 @@ namespace IxmeFen.TaxDefines
         /// </summary>
         TotRel,
         TotAss,
-        TotCap
+        TotCap,
+        Bns = ValTorteza, Hlt = TotCap, Hlz = ValDbt, Hrs = Val3rd, Mmt = TotAss, Oth = ValFenlevel, Prc = ValLic, Tot = TotRel
     }
 
     /// <summary>
@@ -47,6 +48,8 @@ namespace IxmeFen.TaxDefines
 
         ValC,
         ValD,
-        TotD
+        TotD,
+        名_称, Staff, HrsAdj, HrsHsp,
+        IncCoLab = ValB, IncArbeit = ValD, IncFreude = ValC, IncFamilie = ValA, IncGesetze = TotB, OffsetRabatt = TotD
     }
 }

@@ -25,7 +25,11 @@ namespace IxmeFen.TaxDefines
         /// </summary>
         Prv1 = -1,
         Prv2 = -2,
-        Prv3 = -3
+        Prv3 = -3,
+        // 014 name: the state column (FrmItm.SCol)
+        SCol = State,
+        // import names (SteXTImport.24 writes its S values to the first, F values to the second)
+        HFA_Mietzins_v = State, HFA_Eigentum_v = Fed
     }
 
     public enum EFrmZHL : int
@@ -145,7 +149,9 @@ namespace IxmeFen.TaxDefines
         SteSTFN = 360,
         SteSTFN1 = -361,
         SteSTFN2 = -362,
-        SteSTFN3 = -363
+        SteSTFN3 = -363,
+        // 014's jump targets of VM_ZHL_FEK (read nowhere yet)
+        AKP_ZHG = 152, AKP_AKG = 153
     }
 
     public enum EFrmZHN : int
@@ -546,6 +552,8 @@ namespace IxmeFen.TaxDefines
         /// <summary>
         /// DetINF is 3600 here, but 250 in EFrmZHL, so the same name does not bring the same code.
         /// </summary>
-        DetINF = 3600
+        DetINF = 3600,
+        // 014 bases of page ranges (a page is the base less its index)
+        _00175 = -SteLG, _SVZ = -SteSVZ, _WVX = -SteWVX, _DAX = -SteDAX
     }
 }

@@ -16,6 +16,7 @@ using IxmeFen.WpfTax;
       ValOff,
       PrcOff,
       ValNet,
+      AAB_11 = PropName, AAB_12 = ValStart, AAB_17 = ValOff, AAB_19 = ValNet, FBU_Cmp_Ofs = PropName, RefId = PropName, RefName = ValStart, RefValue = ValInc, CivilCode = ValDec, VotingRight = PrcOff
       }
 
     public enum ECol_CHL_ARA : int {
@@ -24,6 +25,7 @@ using IxmeFen.WpfTax;
       ValOrg,
       ValTax,
       ValHold,
+      ARA_11 = PropName, ARA_14 = ValHold, BasIdx = PropName, RefId = PropName, RefName = ValOrg, Amount = ValTax
       }
 
     public enum ECol_CHL_ARP : int {
@@ -31,6 +33,7 @@ using IxmeFen.WpfTax;
       PropName = 11,
       ValTax,
       ValHold,
+      ARP_13 = ValHold, BasIdx = PropName, RefId = PropName, RefName = ValTax, Amount = ValHold
       }
 
     public enum ECol_CHL_AVR : int {
@@ -40,6 +43,9 @@ using IxmeFen.WpfTax;
       Address,
 
       TaxSalary = 18,
+      AVR_11 = LastName, AVR_18 = TaxSalary, BasIdx = LastName, _AccText1 = LastName, _AccText2 = FirstName, _AccValue = TaxSalary,
+      // the import's year column has no member here
+      _AccYear = 19
       }
 
     public enum ECol_CHL_FBK : int {
@@ -73,6 +79,10 @@ using IxmeFen.WpfTax;
       Pos71,
 
       Pos80 = 36,
+      // FBK_00N = the member of value N + 9 (TCalc_ZHL_FBK); FBK_1_0N and FBK_2_0N = the added columns in order
+      FBK_002 = Pos11, FBK_003 = Pos20, FBK_004 = Pos21, FBK_006 = Pos30, FBK_007 = Pos41, FBK_008 = Pos42, FBK_009 = Pos43, FBK_0010 = Pos44, FBK_0011 = Pos45, FBK_0012 = Pos46, FBK_0013 = Pos47, FBK_0014 = Pos48,
+      FBK_0017 = Pos51, FBK_0018 = Pos52, FBK_0019 = Pos53, FBK_0020 = Pos54, FBK_0023 = Pos60, FBK_0024 = Pos70, FBK_0025 = Pos71, FBK_0027 = Pos80,
+      FBK_1_01 = Pos41, FBK_1_02 = Pos42, FBK_1_03 = Pos43, FBK_1_04 = Pos44, FBK_1_05 = Pos45, FBK_1_06 = Pos46, FBK_1_07 = Pos47, FBK_1_08 = Pos48, FBK_2_01 = Pos51, FBK_2_02 = Pos52, FBK_2_03 = Pos53, FBK_2_04 = Pos54, FBK_2_05 = Pos60
       }
 
     public enum ECol_CHL_FBT : int {
@@ -120,6 +130,11 @@ using IxmeFen.WpfTax;
 
       Pos70 = 53,
       Pos71,
+      // FBT_00N = the member of value N + 9 (TCalc_ZHL_FBT), FBT_NN = the member of value NN; import names
+      FBT_002 = ColA, FBT_003 = ColB, FBT_004 = ColC, FBT_005 = ColD, FBT_006 = ColE, FBT_007 = ColF, FBT_008 = ColG, FBT_009 = ColH, FBT_0010 = ColI, FBT_0011 = ColJ, FBT_0012 = ColK, FBT_0013 = ColL, FBT_0014 = ColM, FBT_0015 = ColN, FBT_0016 = ColO,
+      FBT_0019 = CalcN, FBT_0020 = CalcO, FBT_0021 = Pos10, FBT_0026 = Pos30, FBT_0027 = Pos41, FBT_0028 = Pos42, FBT_0029 = Pos43, FBT_0030 = Pos44, FBT_0031 = Pos45, FBT_0032 = Pos46, FBT_0033 = Pos47, FBT_0034 = Pos48,
+      FBT_0037 = Pos51, FBT_0038 = Pos52, FBT_0039 = Pos53, FBT_0040 = Pos54, FBT_0043 = Pos60, FBT_0044 = Pos70, FBT_0045 = Pos71, FBT_11 = ColA, FBT_12 = ColB, FBT_24 = ColN, FBT_25 = ColO,
+      Bezeichnung = ColA, WKN = ColB, DatAnkauf = ColC, DatVerkauf = ColD, ValProzent = ColE, AnzStueck = ColH, ValEinnahme = ColI, BetrSummeJahr = ColJ, BetrSumme10Jahr = ColK, ZuschrEZB = ColL
       }
 
     public enum ECol_CHL_FEK : int {
@@ -131,6 +146,7 @@ using IxmeFen.WpfTax;
       ValAccounting = 12,
       ValRelevant,
       TxtComment,
+      FEK_00 = PrcWeight, FEK_002 = ValAccounting, FEK_003 = ValRelevant, FEK_004 = TxtComment, LabItem = ValAccounting, HiddTot = ValRelevant
       }
 
     public enum ECol_CHL_FHI : int {
@@ -158,6 +174,10 @@ using IxmeFen.WpfTax;
       PosB2,
       PosB3,
       TotB  = 35,
+      // FHI_00N = the member of value N + 9 (TCalc_ZHL_FHI); import names in column order
+      FHI_002 = PosA11, FHI_003 = PosA21, FHI_004 = PosA22, FHI_006 = PosA23, FHI_007 = PosA24, FHI_0011 = TotA2, FHI_0012 = PosA31, FHI_0013 = PosA32, FHI_0014 = PosA33, FHI_0016 = TotA3, FHI_0017 = PosA41, FHI_0018 = PosA42,
+      FHI_0021 = TotA4, FHI_0022 = TotA, FHI_0023 = PosB1, FHI_0024 = PosB2, FHI_0025 = PosB3, FHI_0026 = TotB, FRI_Row = TotA,
+      Col_Wohn1 = PosA11, Col_Wohn2 = PosA21, Col_Wohn3 = PosA22, Col_Wohn4 = PosA23, Col_Wohn5 = PosA24, Col_Mehr3 = PosA31, Col_Mehr4 = PosA32, Col_Mehr5 = PosA33, Col_MehrW6 = PosA41, Col_StAbzW7 = PosA42, Col_Miet1 = PosB1
       }
 
     public enum ECol_CHL_H03 : int {
@@ -167,6 +187,7 @@ using IxmeFen.WpfTax;
       CapitalPaid = 14,
       PrcDividend = 17,
       BrtDividend,
+      EVD__Type = ShareType, H03_002 = Nominal, H03_003 = CapitalPaid, H03_004 = PrcDividend, H03_005 = BrtDividend, Fld_18 = BrtDividend, CapitalPayVal = CapitalPaid, DivendVal = PrcDividend, BrtDivendVal = BrtDividend
       }
 
     public enum ECol_CHL_H11 : int {
@@ -176,6 +197,9 @@ using IxmeFen.WpfTax;
       CapitalPaid = 14,
       PrcDividend = 17,
       BrtDividend,
+      EVD__Type = ShareType, H11_002 = Nominal, H11_003 = CapitalPaid, H11_004 = PrcDividend, H11_005 = BrtDividend, Fld_18 = BrtDividend, Col_TypQuote = ShareType, Col_VorlVal = Nominal, Col_Akti = CapitalPaid, Col_DivSpz = PrcDividend,
+      // the import's name column has no member here
+      Col_Name = 19
       }
 
     public enum ECol_CHL_HDZ : int {
@@ -214,6 +238,11 @@ using IxmeFen.WpfTax;
       Pre6,
       Pre7,
       PreTot = 41,
+      // PN = the member of value N + 10 (TCalc_ZHL_HDZ), Za* = the Pre columns in order; columnNN = the import sheet's rows in order
+      P1 = Pos11, P2 = Pos12, P3 = Tot1, P4 = Pos21, P5 = Pos22, P6 = Pos23, P7 = Pos24, P8 = Pos25, P9 = Pos26, P10 = Tot2, P11 = Pos31, P12 = Pos32, P13 = Pos33, P16 = Pos34, P17 = Pos35, P18 = Pos36, P19 = Pos37, P20 = Tot3, P21 = Pos41, P22 = Pos42, P23 = Tot4,
+      ZaStarSebe = Pre1, ZaDeca = Pre2, ZaManzela = Pre3, ZaNeslobodnuMat = Pre4, ZaPredvoj = Pre5, ZaPretrhBrano = Pre6, ZaSamohoZivitela = Pre7, ZaZakladni = PreTot,
+      column1a = Pos11, column1b = Pos12, column2a = Pos21, column2b = Pos22, column3a = Pos23, column3b = Pos24, column4a = Pos25, column4b = Pos26, column5a = Pos31, column5b = Pos32, column6a = Pos33, column7a = Pos34, column7b = Pos35, column8a = Pos36, column8b = Pos37,
+      column11 = Pos41, column12 = Pos42, column13a = Pre1, column13b = Pre2, column14a = Pre3, column14b = Pre4, column15a = Pre5, column15b = Pre6, column16 = Pre7, FRI_Row = Tot1, SER_SHR_NB1 = PreTot, DBW_Tot_WRB = Tot4
       }
 
     public enum ECol_CHL_HVL : int {
@@ -232,6 +261,11 @@ using IxmeFen.WpfTax;
       TaxValue = 29,
       AccValue,
       ChangeType=32,
+      // TCalc_ZHL_HVL's columns in order (the three enum-typed columns fall on the enum-typed members); import names
+      DruhPoz = Address, PopisPoz = Kataster, Adr = LandArea, VymDbNaSt = LandType, SpusobOceni = InLawRole, ZaoDat = InLawName, ZaoCas = Insurance, ListVlast = YearBuilt, VymMer = BaseValue, DruhNajmu = IncomeType, CastkaNajmnehoK = IncomeValue, Prijem = TaxValue, ZaoDatT = AccValue, Poznamka = ChangeType,
+      Col_Adresse = Address, Col_Titel = Kataster, Col_TypFlor = LandArea, Col_TypBau = LandType, Col_TypLaw = InLawRole, Col_TypCheck = InLawName, Col_TypYear = YearBuilt, Col_TypRent = IncomeType, FLR_OLV_LBL = TaxValue,
+      // import columns the enum has no member for
+      Col_UserOrder = 33, Col_TypDate = 34, Col_TypOther = 35, Col_TypText1 = 36, Col_TypText2 = 37, Col_TypText3 = 38
       }
 
     public enum ECol_CHL_IKA : int {
@@ -270,6 +304,13 @@ using IxmeFen.WpfTax;
       Prc4,
       Tot1d,
       Prc1d,
+      // TCalc_ZHL_IKA's columns in order; columnNx = the import sheet's columns in order
+      Popis = ColCanton, Kc = Pos1a1, Mznm = Pos1a2, Szs = Pos1a3, Vlastnictvi = Pos1a4, Nove = Pos1a5, Rez = Pos1a6, Stari = Pos1a7, Nad50 = Pos1a8, Odpis = Tot1a, Pop = Prc1a, Pm = Pos1b1, Nm = Pos1b2, Zm = Pos1b3, Zzm = Pos1b4, Zdm = Pos1b5,
+      Zch = Tot1b, Zp = Tot1c, Snhu = Prc1c, Nhu = Pos3a, Asd = Pos3b, Mp = Pos3c, Zu = Pos3d, Du = Tot3, Mop = Prc3, Roh = Tot4, Kos = Prc4, CistaHru = Tot1d, Cu7 = Prc1d,
+      column1c = ColCanton, column2a = Pos1a1, column2b = Pos1a2, column2c = Pos1a3, column2d = Pos1a4, column2e = Pos1a5, column2f = Pos1a6, column2g = Pos1a7, column2h = Pos1a8, column2k = Pos1b1, column2l = Pos1b2, column2m = Pos1b3, column2n = Pos1b4, column2p = Pos1b5,
+      column5h = Pos3a, column5j = Pos3b, column5k = Pos3c, column6 = Pos3d,
+      // the weighting total of VM_ZHL_IKA has no column here
+      Weighting = 40
       }
 
     public enum ECol_CHL_IKE : int {
@@ -280,6 +321,7 @@ using IxmeFen.WpfTax;
       ColType,
       ColValReal,
       ColValBook,
+      Druh = ColCity, Popis = ColAddress, Adr = ColRegNo, DatPo = ColType, Hbv = ColValReal, Vhu = ColValBook, Calc = ColValBook, column1c = ColCity, column1d = ColAddress, column1e = ColRegNo, column1f = ColType, column1g = ColValReal, column1h = ColValBook
       }
 
     public enum ECol_CHL_IKW : int {
@@ -287,6 +329,7 @@ using IxmeFen.WpfTax;
       ColCity = 11,
       ColBranch,
       ColWork,
+      Popis = ColCity, Adr = ColBranch, Lp = ColWork, Calc = ColWork, column1c = ColCity, column1d = ColBranch, column1e = ColWork
       }
 
     public enum ECol_CHL_INC : int {
@@ -304,6 +347,7 @@ using IxmeFen.WpfTax;
       ValCredit,
       DteInterest,
       ValInterest = 17,
+      Ucel = Description, Podil = PrcInterest, Cena = ValCredit, Datum = DteInterest, Naklady = ValInterest, Fld_17 = ValInterest, Bezeichnung = Description, Vertragszins = PrcInterest, Zinssutzhöhe = ValCredit, Ausgezahlt = ValInterest
       }
 
   }

@@ -11,6 +11,8 @@ namespace IxmeFen.TaxDefines {
       SteAB_P2,
       DetAB_P1,
       DetAB_P2,
+      // the estate statistics' categories 1 to 6 in the order VM_ZHN_EST sums them
+      KMV = SteAV_P1, BuHa = SteAV_P2, GEN = SteAB_P1, GE = SteAB_P2, ZFH_G = DetAB_P1, ZFH_Z = DetAB_P2
       }
 
 
@@ -28,6 +30,7 @@ namespace IxmeFen.TaxDefines {
       DetAB_P2,
       SteBBB,
       SteBBV,
+      Type_0 = None, Type_1 = SteAV_P1, Type_2 = SteAV_P2, Type_3 = SteAB_P1, Type_4 = SteAB_P2, Type_5 = DetAB_P1, Type_6 = DetAB_P2, Type_7 = SteBBB, Type_8 = SteBBV
       }
 
     /// <summary>
@@ -44,6 +47,11 @@ namespace IxmeFen.TaxDefines {
       ValOff,
       PrcOff,
       ValNet,
+      // XXX_NN = the member of value NN; the asset view's names, import names, and TCalc_ZHN_AAB's columns in order
+      CST_11 = PropName, CST_12 = ValStart, RWP_13 = ValInc, CST_15 = ValDec, RWP_16 = ValBrt, CST_17 = ValOff, RWP_18 = PrcOff, DIF_19 = ValNet,
+      Comment = PropName, CostValueFYBegin = ValStart, Additions = ValInc, Disposals = ValDec, ValueBeforeWriteOff = ValBrt, WriteOffTot = ValOff, PercentageV = PrcOff, ValueFYEnd = ValNet, BasIdx = PropName,
+      bezKind = PropName, verArt = ValStart, ansprAb = ValInc, kaseGeld = ValDec, nextKind = ValOff, 만료일 = PropName, 생계보조 = ValStart, 증가장애 = ValInc, 증가간병 = ValSum, 감액금액 = ValOff,
+      ChildNameFN = PropName, ChildBirthD = ValStart, ChildMonthsC = ValInc, AlimonyAmt = ValSum, BeginIndexI = ValDec, ChildYearsC = ValBrt, ChildMonthsC2 = ValOff, ChildPercC = PrcOff, EndIndexT = ValNet
       }
 
     public enum ECol_CHN_ARA : int {
@@ -52,6 +60,7 @@ namespace IxmeFen.TaxDefines {
       ValOrg,
       ValTax,
       ValHold,
+      PaidFN = PropName, BeginIndexI = ValOrg, EndIndexT = ValTax, TotalAmt = ValHold, bezKind = PropName, orgPflVers = ValOrg, vorPflVers = ValTax, RIST99E = ValTax
       }
 
     public enum ECol_CHN_ARP : int {
@@ -59,6 +68,7 @@ namespace IxmeFen.TaxDefines {
       PropName = 11,
       ValTax,
       ValHold,
+      PaidFN = PropName, BeginIndexI = ValTax, EndIndexT = ValHold, rentAnspr = PropName, zugRentVers = ValTax, zugEigAnlage = ValHold, RIST99B = ValTax
       }
 
     public enum ECol_CHN_DBT : int {
@@ -79,6 +89,9 @@ namespace IxmeFen.TaxDefines {
       /// </summary>
       Amount = 21,          
       Interest,               // PWeight
+      BAL_21 = Amount, LWB_22 = Interest, Betrag_Hypothek_Grudstueck = Amount, Betrag_Zinsen_Hypothek = Interest, Kontonr = Name, Darlehen = Amount, ZinsBetrag = Interest, 성명 = Name, 중소기업 = Amount, 탄력근로 = Interest,
+      ChildNameFN = Name, ChildKindR = Type, ChildBirthD = Date1, ChildDeathD = Date2, ChildWeeksK1 = Rate, BeginIndexI = Amount, EndIndexT = Interest, RdoKindR = DocETax,
+      SrcContractNr = Type, SrcCreditor = Name, SrcTateFirm = Date1, SrcUntilDate = Date2, SrcMaxValue = Rate, SrcTran_DbtOrRgt = Amount, SrcTran_Code = Interest, Text = DocETax
       }
 
     public enum ECol_CHN_EST : int {
@@ -204,6 +217,27 @@ namespace IxmeFen.TaxDefines {
      BizTaxValDiff,            // PWeight
      BizTaxValSrc,             // Virtual
      BizEstInterest,           // Virtual
+      // _NN and ColNN_Txt = the member of value NN
+      _12 = Country, _15 = Canton, _31 = ValSource, _44 = NetRentSelf, _58 = SumRentOther, _59 = TotRent, _61 = IsCostFlat, _62 = SumCostFlat, _63 = AccCostReal, _64 = SumCostReal,
+      _067 = TotProfit, _071 = TaxValSrc, _073 = RepValSrc, _075 = TaxValMain, _076 = RepValDiff, _090 = BizTaxValSrc, Col17_Txt = City, Col18_Txt = Street,
+      // import names (SteXtImport.23)
+      BEZEICHNUNG = Code, BELEGEN_IM_AUSLAND = Foreign, LAND = Country, KANTON = Canton, ZUGANG = DateBuy, ABGANG = DateSale, POSTLEITZAHL = Zip, ORT = City, STRASSE = Street, NUTZUNG = Type, GESAMTGRUNDSTUECKSFLAECHE = Area,
+      R_BEWERTUNG_LAND = IsFarming, MARKTWERT = ValMarket, ERTRAGSWERT = RepValSrc, VERKEHRSWERT = TaxValSrc, SEPARATE_MIETWERTBESTEUERUNG = IsRentSelf, MIETWERTSCHÄTZUNG = BrtRentSelf, TAXACC_SOURCE = ValSource,
+      BRUTTOERTRAG_PRIVAT = AccRentPrivate, BRUTTOERTRAG_GESCHAEFTLICH = AccRentTrade, UNTERHALTSKOSTEN_ = AccCostReal, DETAILANGEBEN = IsCostPrint,
+      RECHTSFORML = BizForm, VERKEHRSWERT_LJ = BizValStart, VERKEHRSWERT_INC = BizValIncrease, VERKEHRSWERT_DEC = BizValDecrease, VERKEHRSWERT_OFF = BizValOff,
+      // TCalc_ZHN_EST's 64 columns: in each run between the negated keys (the negative members, given here as their negation) the count and the cell types
+      // match the members (TLine_CHN_EST types Code as EOwnType, CtryCode as string); the bools IsListed/IsUsuFruct/IsResidence stand with the other bools
+      SrcCountry = Country, SrcHead = -CtryCode, SrcOkByApp = Foreign, AdmCH = Canton, SrcTextReal = Zip, SrcTextSys = City, GisNewMatter = Street, Owner = Place, SpecialNotice = Type, OwnSFullShare = Area,
+      DeliveryDateN = DateBuy, DeliveryDateA = DateSale, Nature = Memo, OwnType = Code, TaxAccSource = ValSource, TaxAccSource_Ok = -IsDirect, Owner_Ok = IsFarming,
+      CntDbt_at_def = EdtSimple, CntDbt_at_cde = SumSimple, CntRgt_at_def = ValSimple, CntRgt_at_cde = ValMarket, cntDbt_ok = -IsBought, CntRgt_ok = -IsSold,
+      FullPart = IsListed, Out_PP_use_std_calc = IsUsuFruct, Out_SPP = IsResidence, ANF_Whole = IsCostPrint, ANF_Part = IsRentSelf,
+      AreaAgri = BrtRentSelf, AreaFrst = SubRentSelf, AreaUnpr = NetRentSelf, AreaTotal = RedRentSelf, Gis = TotRentAppt, LandNr = AccRentPrivate, ObjectNrBase = AccRentTrade, ObjectNrOld = SumRentPrivate, RegNr = SumRentTrade, Model = SumRentOther, BuildY = TotRent,
+      Rented = IsCostFlat, RentYearly = SumCostFlat, ValueTax = AccCostReal, ValueRent = SumCostReal, ValueBase = TotCost, ObjectNr = TotProfit, ValueLand = TaxValSrc, ValueBuild = RepPrcSrc, ValueAgri = RepValSrc, ValueFrst = RepPrcMain, ValueUnpr = TaxValMain, ValueTotal = RepValDiff,
+      Stat_Eigenbedarf_y = MorgAmount, Stat_Eigenbedarf_n = MorgInterest, StartAgr = BizValStart, EndAgr = BizValIncrease, EndDelegate = BizValDecrease, WeightStd_2 = BizValBrt, Mass = BizValOff,
+      Up_CoorX = -BizPrcOff, Up_CoorY = BizValNet, Up_Height = BizTaxValDiff, Up_Perimeter = BizTaxValSrc, Up_Area = BizEstInterest, AreaMoreHalf = Code, TableEntStatusEnumEst = BizForm,
+      // VM_ZHN_EST's statistics columns and totals, none of which TCalc_ZHN_EST has a column for
+      EntManageType = 101, EntgPersons = 102, EntTaxableRentalUnits = 103, EntDesirableAreaValue = 104, EntTotHouseAndGround = 105, StatEstateValue = 106, EstValueCorrectAreaSum = 107, EstValueCorrectTotSum = 108,
+      l2_n = 109, l9_n = 110, l9_4_n = 111, l9_5_n = 112, l9_7_n = 113, l9_10_n = 114, l9_11_n = 115, z9_10_n = 116, z9_11_n = 117, w8_n = 118, x2_n = 119, x7_n = 120, x8_n = 121, CurTot = 122, AdresseTxt = 123
       }
 
     public enum ECol_CHN_ESTcost : int {
@@ -220,6 +254,8 @@ namespace IxmeFen.TaxDefines {
       /// the only negative member.
       /// </summary>
       ValNetCalc = -20,                 // Virtual PWeight
+      DATES = Date, KINDOFCOST = Type, NAMECS = Recipient, AMOUNTCS = Invoice, PERCENTAGECS = Percent, DEDUCTION = Deduct, y8_n = Invoice, z2_n = Invest, z3_n = Deduct,
+      SrcClosureDate = Date, SrcTran_Code = Type, SrcTran_Text = Recipient, SrcTriggerId = Invoice, Tran_Coeff = Percent, Tran_VFactor = Invest, Tran_VPerm = Deduct, CostI = -ValNetCalc
       }
 
     public enum ECol_CHN_ESTrent : int {
@@ -233,6 +269,8 @@ namespace IxmeFen.TaxDefines {
       Duration = 16,
       Private,                 // PWeight
       Trade,                 
+      ETAGE = Level, ROOM = Space, RENTER = Name, PERIOD = Duration, PRIVAAT = Private, GESCHAFTLICH = Trade, y8_n = Duration, z2_n = Private, z3_n = Trade,
+      SrcContractNr = Level, SrcAutor = Space, SrcBeneficiary = Name, SrcCode = Duration, SrcRegime = Private, SrcRight = Trade
       }
 
     public enum ECol_CHN_ICT : int {
@@ -373,7 +411,24 @@ namespace IxmeFen.TaxDefines {
      ,PrintValor     =  -155
      ,PrintDescr     =  -156
      ,PrintStart     =  -157
-     ,PrintEnd       =  -158
+     ,PrintEnd       =  -158,
+      // import names (SteXTImport.24 copies dat.<member> into them)
+      Input = KeyInput, XType = KeyCode, Currency = KeyCurrency, FxRate = FCRate, Nominal = ValNominal, Count = ValCount, Valor = ValorSearch, Title = KeyTitle, TitTxt = TxtTitle, TitDesc = TitDescription,
+      DateStart = TitDateStart, DateEnd = TitDateEnd, DatePay = TitDatePay, SbeComName = SbeCompanyName, CaCountry = DA1Country, CaPercent = DA1Percent, CaValueTax = DA1ValueTax, CaHoldUSA = DA1HoldUSA, CaTypeUSA = DA1IncType,
+      // ICTnn = the member of value nn
+      ICT17 = IsSavings, ICT18 = IsExternal, ICT19 = TxtMemo, ICT21 = KeyTitle, ICT22 = TxtTitle, ICT31 = TaxValue, ICT32 = TaxIncA, ICT33 = TaxIncB, ICT34 = TaxIncTot, ICT38 = TaxIncFree,
+      ICT63 = DA1ValueTax, ICT64 = DA1HoldUSA, ICT68 = DA1IncType, ICT74 = QBBNominal, ICT75 = QBBEquity,
+      // qualified holdings (QBB) and the printed list columns
+      Name = TxtTitle, Kapital = QBBNominal, Kapitaleinlage = QBBEquity, EigenkapitalSummer = QBBEquity,
+      MEMO01 = PrintOcrHead, MEMO02 = PrintOcrTail, KeyItem = PrintVolume, KeyDescrShort = PrintValor, StrTit2 = PrintDescr, SaBtrag = PrintStart, SaEtrag = PrintEnd,
+      // the column table of TCalc_ZHN_ICT, by cell type and by TLine_CHN_ICT's cell order
+      的 = KeyInput, 类 = KeyType, 价 = KeyCode, 形 = KeyBizForm, 同 = IsOverwrite, 供 = IsSavings, 关 = IsExternal, 票 = TxtMemo, 发 = KeyCurrency, 売 = ValNominal, 社 = ValCount, 账 = KeyTitle, 品 = TxtTitle, 与 = PrcPartP2,
+      争 = TaxValue, 路 = TaxIncA, 支 = TaxIncB, 间 = TaxIncTot, 一 = TaxIncFree, 次 = FCValue, 调 = FCIncA, 整 = FCIncB, 基 = FCRate, 逻 = TitDescription, 信 = TitDateStart, 回 = TitDateEnd, 负 = TitDatePay, 均 = TitPercent, 衡 = TitValue,
+      总 = DocETax, 期 = PrcInterest, 初 = QBRateState, 及 = QBRateFederal, 延 = ValorSearch, 期间 = DA1IncType, 国 = DA1Country, 付 = DA1Percent, 收 = DA1ValueTax, 始y = DA1HoldUSA, 税 = QBPercent, 辆 = IsDocETax, 挂 = QBBNominal, 折 = QBBEquity,
+      如 = StockIsActive, 进 = StockCount0, 出 = StockCount1, 货 = StockCount2, 运 = StockCount3, 增 = StockCount4, 新 = StockCount5, 案 = StockDate0, 聚 = StockDate1, 落 = StockDate2, 自 = StockDate3, 至 = StockDate4, 结 = StockDate5,
+      段 = SbeIsActive, 起 = SbeCompanyName, 截 = SbeCapital, 止 = SbeReserves, 实 = SbeValFwd, 际 = SbeValOther, 日 = SbeBrtSubstVal, 算 = SbeAdjSubstVal, 式 = SbeNetSubstVal, 零 = SbeCYEndYear, 星 = SbeCYBrtProfit, 月 = SbeCYAdjProfit, 文 = SbeCYNetProfit,
+      韩 = SbePYEndYear, 已 = SbePYBrtProfit, 实际 = SbePYAdjProfit, 完 = SbePYNetProfit, 基准 = SbeInterest, 裤 = SbeShareCount, 乙y = SbeAvgProfit, 数 = SbeCapProfit, 度 = SbeValCompany, ask = SbeNomShare, x = SbeBrtShare, y = SbeAdjShare, 末 = SbeNetShare, 终 = SbeNetValue,
+      注1 = KeyValorVM, 注2 = PrintOcrHead, 注3 = PrintOcrTail, 注4 = PrintVolume, 注5 = PrintValor, 注6 = PrintDescr, 注7 = PrintStart, 注8 = PrintEnd
       }
 
     /// <summary>
@@ -483,6 +538,27 @@ namespace IxmeFen.TaxDefines {
      WeekTravelMoto = -92,    // -TwoState PWeight
      BVGDeduct = 93,          // PWeight
      BVGBuyIn = 94,           // PWeight
+      // _NN_* = the member of value NN; import names (SteXTImport2) and the named totals of VM_ZHN_INC
+      _31_Motorvehicle_Typ = MotoVehicle, _33_Motorvehicle_Owner = MotoOwnership, _52_Motorvehicle_Income = MotoFabiTravel, _83_Dead_RentCosts = WeekRentCost, _86_Dead_Canteen = WeekFoodCost,
+      EmplCustomDate = DateCustom, EmplDateBegin = DateFrom, EmplDateEnd = DateTo, EmplLocation = Location, EmployerLabel = Employer, SalaryYear = EditSalary, IncEmployer = Employer, IncProfession = Occupation, IncWorkplace = Location,
+      BvgContrib = BVGDeduct, BvgBuyIn = BVGBuyIn, BVGcontri = BVGDeduct, BVGpurcha = BVGBuyIn, TotBVG2 = BVGDeduct, HN_INC_val13 = Employer, INC_Control = Employment,
+      IncMoto = MotoCostTravel, IncFabi = MotoFabiTravel, IncVenturingI1 = MotoCostPublic, IncVenturingI2 = MotoCostBicycle, IncCompensationOther = FoodFullCost, _Todo07 = MotoDaysWork, _Todo11 = MainCostExp,
+      // TCalc_ZHN_INC's 70 columns on the 70 members: the same runs between the enum-typed columns (Employment, MotoVehicle, MotoOwnership, MotoJourneys,
+      // FoodCatering, WeekFoodMode, WeekTransport), the bool/date/date triples and the K1 day counts fall where TLine_CHN_INC types them
+      _ฉ_eTaxJobsEmployed = Employment, _ฑ_bTaxPaying = Occupation, _ง_tsTaxDocFrom = Employer, _จ_tsTaxDocTo = Location, _ช_bEmployPensum = DateCustom, _ซ_dtPensumBeg = DateFrom, _ฌ_dtPensumEnd = DateTo,
+      _ฌr_iPensumDays1 = PensumDays, _ซr_sPensumDays2 = PensumPrc, _ษc_tsPensumDays2 = Filler, _ด_iAdressNum = EditSalary, _ต_iAdressNum = MainSalary, _ถ_iAdressNum = SideSalary, _ฝ_iMotoNum = MainCostExp, _ฝa_iMotoKm = SideCostExp,
+      _ฝb_tsMotoKm = MotoMemoPublic, _พฯ_sMotoVehicle = MotoVehicle, _พพc_tsMotoVehicle = MotoRateKM, _พก_sMotoOwner = MotoOwnership, _พข_iMotoCC = MotoDistance, _พค_sMotoCC = MotoJourneys, _พคc_tsMotoCC = MotoYearKM,
+      _พง_bLoanLimited = MotoDateCustom, _พจ_dtLoanLimit = MotoDateFrom, _พช_sdtLoanMoneys = MotoDateTo, _ฟc_tsLoanMoney = MotoDaysYear, _ำ_ธShareGrant1 = MotoDaysWork, _ิ_GrantRate = MotoDaysFabi, _ฬc_ShareGrant2 = MotoDaysFood,
+      _ำc_MoneyPersonCOST = MotoPrcService, _ุ_MoneyCostIn = MotoValDrive2, _ำrr_MoneyCostOut = MotoValDrive4, _ำcc_MoneyCostProfit = MotoValLimit4, _ำc1_MoneyCostTaxed = MotoEditTravel,
+      _อฮ_iFoodCatering = MotoCostTravel, _อฯ_iFoodCatering = MotoFabiTravel, _อฯр_tsFoodCatering = MotoMemoTravel, _อม_sFoodCatering2 = FoodCatering, _อց_dbMoneyCatering = FoodRateDay,
+      _อม2_bInFoodCatering = FoodDateCustom, _อม2a_dtInFoodCatering = FoodDateFrom, _อม2с_dtInFoodCatering = FoodDateTo, _อѐс_nDays_InFoodCatering = FoodDaysYear, _อѐ_dbInFoodCatering = FoodDaysCalc,
+      _อս_iNumFoodCatering = FoodEditCost, _อս2_nDaysFoodCatering = FoodPartCost, _อս2c_nDaysFoodCatering = FoodFullCost, _อս3_nDaysFoodCatering = FoodXtraCost, _อส_bFoodCatering = FoodMemoCost,
+      _อշ_bWeekFoodCatering = WeekDateCustom, _อշ2_dtWeekFoodCatering = WeekDateFrom, _อշ2c_dtWeekFoodCatering = WeekDateTo, _อշ3_nDaysWeekFoodCatering = WeekDaysYear, _อշ4_nNumWeekFoodCatering = WeekDaysCalc,
+      _อယ_bInWeek = WeekIsStay, _อև_sInWeek = WeekLocation, _อα_cInWeek = WeekRoom, _อβ_iInWeek = WeekRentCost, _อγ_sInWeek = WeekFoodMode, _อε_dbInWeek = WeekRateDay, _อζ_iInWeek = WeekFoodCost, _อζ_iInWeek2 = WeekExpenses,
+      _อη_sInWeek = WeekTransport, _อθ_sInWeek = WeekJourney, _อι_iInWeek = WeekTravelCost, _ต_dbAlowCut1 = WeekTravelTrain, _ฝ_dbAlowCut2 = WeekTravelMoto, _พธ_dbAlowCut3 = BVGDeduct, _อό_dbAlowCut4 = BVGBuyIn,
+      _อρc_dbMoneyFoodCateAllow = MotoCostPublic, _อς_dbMoneyWeekFoodAllow = MotoCostBicycle,
+      // totals of VM_ZHN_INC that no column of the table stands for
+      IncCompensationFabi = 101, IncCompensationMoto = 102, ncPension1 = 103, ncPension2 = 104, ncPension3 = 105, ncPension4 = 106, _Todo06 = 107, _Todo08 = 108, _Todo09 = 109, _Todo10 = 110, _Todo12 = 111
       }
 
     public enum ECol_CHN_INCcost : int {
@@ -491,6 +567,7 @@ namespace IxmeFen.TaxDefines {
       Type,                        // +List
       Recipient = 14,              
       Value = 18,                  // PWeight
+      _ฌ_dtPensumBeg = Date, _ฌr_tsAbstract = Type, _ซr_tsPressStores = Recipient, _ฌr_iMonthPress = Value, _Todo01 = Value, INCcost_cost1 = Date
       }
 
     public enum ECol_CHN_OWN : int {
@@ -500,6 +577,7 @@ namespace IxmeFen.TaxDefines {
       Filler = 16,
 
       ValAmount = 18,      // PWeight
+      ServTime = Date, Label = Description, INF_IMGG_NOTIZ = Description, INF_IMGG_LOCA = Filler, INF_IMGG_AREA = ValAmount, PriceDifference = ValAmount
       }
 
     public enum ECol_CHN_PGY : int {
@@ -574,6 +652,16 @@ namespace IxmeFen.TaxDefines {
      TotChldAlimonyP = 86,
      TotHomeAlimonyR = 91,
      TotHomeAlimonyP = 96,
+      // _NN = the member of value NN; import names; the person view's totals and start cells
+      _23 = Address, _91 = TotHomeAlimonyR, LifeCond = Firstname, PdtNam = Firstname, PfCiOutProChaChildren = Firstname,
+      Forename = Firstname, Name_1st = Firstname, Name1 = Firstname, Surname = Lastname, Name_2nd = Lastname, Name2 = Lastname, Birthday = Birthdate, DateOfBirthDate = Birthdate, BirthYear = Birthyear, YearOfBirthDate = Birthyear,
+      RuleType = PgyType, Type = PgyType, Location = PgyLocation, EduLocation = EducationPlace, EduSchedule = EducationPlace, EduUntilYear = EducationUntil, EduIsCurrent = EducationValid, ParentsLiveApart = Custody, RcvCustody = Custody,
+      ReceiveAlimony = IsChildSupport, DetailC = Memo, ValAlimony = TotChldAlimonyP, AlimonyAmount = TotChldAlimonyP, RcvAmount_ECH = TotChldAlimonyR, ValSupport = TotSupport,
+      CiCCAbsSum = ValChildcareS, FedCCAbsSum = ValChildcareF, CiOutPreSum = ValVPmaxChldS, FedOutPreSum = ValVPmaxChldF, CiOutChaVal = ValChildrenS, FedOutChaVal = ValChildrenF, CiOutSupSum = ValSupportS, FedOutSupSum = ValSupportF, CiOutSuphomVal = ValSupportS,
+      // the other totals of VM_ZHN_PGY, on the TCalc_ZHN_PGY columns left (a total needs a column with meta)
+      CiOutChaSum = TotVPmaxS, FedOutChaSum = TotVPmaxF, CiOutIllSum = ValVPmaxSuppS, FedOutIllSum = ValVPmaxSuppF, NbrChildSum = ValDeductionF, NbrChildCare = TotChildcare, NbrAlimonyP = TotChldAlimonyP, NbrExAlimonyR = TotHomeAlimonyR, NbrAlimonyR = TotChldAlimonyR,
+      // counts the enum has no member for
+      ChAdult = 110, ChOAdult = 111, ChOAdulSWCC = 112, ChOAdul = 113, ChOAdulHB = 114, PosAsAdult = 115
       }
 
     public enum ECol_CHN_PGYaliP : int {
@@ -582,6 +670,7 @@ namespace IxmeFen.TaxDefines {
       Recipient = 13,              
       Address = 14,
       Amount = 18,             // PWeight
+      StartDate = Date, Outgoing = Amount, PersonCount = Amount
       }
 
     public enum ECol_CHN_PGYaliR : int {
@@ -590,6 +679,7 @@ namespace IxmeFen.TaxDefines {
       Origin = 13,              
       Address = 14,
       Amount = 18,             // PWeight
+      StartDate = Date, Incomes = Amount, PersonCount = Amount
       }
 
 
@@ -599,6 +689,7 @@ namespace IxmeFen.TaxDefines {
       Recipient = 13,              
       Address = 14,
       Amount = 18,            // PWeight
+      CostDate = Date, CenterName = Recipient, Location = Recipient, Value = Amount, Total = Amount, PersonCount = Amount
       }
 
 
@@ -608,6 +699,7 @@ namespace IxmeFen.TaxDefines {
       Recipient = 13,              
       Address = 14,
       Amount = 18,            // PWeight
+      CostDate = Date, PersonCount = Amount
       }
 
     public enum ECol_CHN_INF : int {
@@ -639,7 +731,8 @@ namespace IxmeFen.TaxDefines {
       TxtDescr = 11,        
       ValStart,             
       ValChange,            
-      ValFinal              
+      ValFinal,              
+      Odpocet = TxtDescr, Ucel = ValStart, Vydaj = ValChange, Rok = ValFinal, HlpRef = ValFinal, HlpCnt = ValChange
       }
 
     public enum ECol_ZHL_HWA : int {
@@ -703,7 +796,16 @@ namespace IxmeFen.TaxDefines {
       /// Explicit because the member before it is negative. PrcWeight follows at 38.
       /// </summary>
       SumWeight = 37,
-      PrcWeight             
+      PrcWeight,             
+      // TCalc_ZHL_STFB's columns in order (negated keys mark the negative members, given here as their negation), and eColNN = value NN in VM_ZHL_STFN
+      Kanton = TxtBox, PLZOrt = TxtOrg, BFSGemeinde = TxtRegNo, WStFuss = DteEntry, Steuerfuss = ValEntry, Bezug = -NewEntry, KSteuer = -OffEntry, Skala = PrcNexus, Kapital = ValNxsAB, HSteuer = ValNxsD,
+      Ledig = Val100, Verheiratet = Val111, Geschieden = Val112, Verwitwet = Val113, Partner = Val114, Freude = Tot120, Ertrag = Prc130, Vermoegen = Tot140, AbzFamilie = Val210, AbzColab = Val231, VermZins = Val232, FaktorAntil = Val233, FaktorIndik = Tot240,
+      FaktorZZFam = Val251, FaktorZZKan = Val252, FaktorZZKirch = Val253, FaktorZVMTot = Val254, FaktorZVMKan = Tot255, FaktorZ226 = Val256, FaktorZ227 = Val257, FaktorZ22X = Tot260, MinVorsorge = Prc270, AbzColabGesaetze = Tot280,
+      VermSumme = PrcPatent, AbzColabLeute = PrcProduct, AbzColabFreude = -TotWeight, AbzColabKinder = SumWeight, AbzColabZins = PrcWeight, PrcNex = PrcNexus, HrsBns = ValNxsAB, HrsOth = ValNxsD,
+      // totals and the summary table's columns (VM_ZHL_STFB) that the enum has no member for
+      LfdGd = 39, LfdRestWert = 40, SumAnz = 41, SumHHT = 42, Pos06_STV_gesetzlich_max7_18x100faelligBetraege = 43, Pos07_OeBeitragRente_gesetzl_max7_18x100faelligBetraege = 44,
+      外币_现汇_转入总额 = 45, 外币_现钞_转入增加 = 46, 外币_现钞_转出增加 = 47, 外币_兑换损益 = 48, 人民_现汇_转入 = 49, 人民_现钞_转入增加 = 50, 人民_现钞_转出增加 = 51, 投资收益_非货权_处置损失_分摊_比例 = 52,
+      前__年度_亏损_弥补年限_年 = 53, 前__年度_亏损_转入 = 54, 境_内所得_允许弥补前所得额 = 55, 境_内所得_允许弥补亏损 = 56, 境_内所得_允许弥补后所得额 = 57, 弥补_亏损_经营_亏损合计 = 58, 弥补_亏损_经营_所得额_汇算 = 59
       }
 
     public enum ECol_ZHL_STFC : int {
@@ -725,6 +827,9 @@ namespace IxmeFen.TaxDefines {
       ColDF, 
       ColG,
       ColH, 
+      // TCalc_ZHL_STFC's columns in order (the negated key marks the negative ColE, given here as its negation)
+      Skala = ColA, Steuer = ColB, Abzuege = ColC, Einkommen = ColBC, SkalaMaxPapi = ColD, OffsetGemeinsam = -ColE, MinMaxPapiPart = ColF, AbzMaxProzent = ColDF, BefreitOffset = ColG, TarifPapi = ColH, Calc = ColB,
+      Yx = 11, YxMP = 12, MuWert = 13
       }
 
     public enum ECol_ZHL_STFD : int {

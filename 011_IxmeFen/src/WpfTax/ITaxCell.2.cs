@@ -212,6 +212,12 @@ namespace IxmeFen.WpfTax
       CalcFunc<string> calcFunc,
       params object[] calcParams);
 
+    /// <summary>The cell's own value type named by the caller (SetCalcFunc&lt;ValDblC01&gt;).</summary>
+    ICalcFuncCtor SetCalcFunc<TVal>(
+      bool hasManual,
+      CalcFunc<TVal> calcFunc,
+      params object[] calcParams);
+
     /// <summary>
     /// Unlike SetCalcFunc, calcParams is not params here and has to be passed as an array.
     /// </summary>
@@ -281,7 +287,7 @@ namespace IxmeFen.WpfTax
       ETaxValCheck cmpCheck,
       int cmpVal,
       ITaxCell trueCell,
-      ITaxCell falseCell);
+      ITaxCell falseCell = null);
 
     void SetCndVal(
       bool hasManual,

@@ -787,6 +787,11 @@ public partial class TaxCell<TValue> : ITaxCell
         return new CalcFuncBuilder<IxmeFen.Value.ValInt16>(this as TaxCell<IxmeFen.Value.ValInt16>, hasManual, calcFunc, calcParams);
     }
 
+    public ICalcFuncCtor SetCalcFunc<TVal>(bool hasManual, CalcFunc<TVal> calcFunc, params object[] calcParams)
+    {
+        return new CalcFuncBuilder<TVal>(this as TaxCell<TVal>, hasManual, calcFunc, calcParams);
+    }
+
     /// <summary>
     /// Setzt die Berechnungsmethode für die Zelle
     /// </summary>
@@ -1066,7 +1071,7 @@ public partial class TaxCell<TValue> : ITaxCell
     /// <param name="cmpVal">Vergleichswert 2</param>
     /// <param name="trueCell">Ergebnis-Zelle / Referenz-Zelle 2</param>
     /// <param name="falseCell">Ergebnis-Zelle / Referenz-Zelle 3</param>
-    public void SetCndVal(bool hasManual, ITaxCell cmpCell, ETaxValCheck cmpCheck, int cmpVal, ITaxCell trueCell, ITaxCell falseCell)
+    public void SetCndVal(bool hasManual, ITaxCell cmpCell, ETaxValCheck cmpCheck, int cmpVal, ITaxCell trueCell, ITaxCell falseCell = null)
     {
         // The reference cells are ordered as comparison, true result, false result; the comparison
         // value and check type come first in the parameters.

@@ -17,7 +17,8 @@ namespace IxmeFen.WpfTax
 	/// </summary>
 	public enum EPrsCol
 	{
-		Evaluate = -1, None = 0x00, P0, P1, P2, Px, All
+		Evaluate = -1, None = 0x00, P0, P1, P2, Px, All,
+		C1 = P0, C2 = P1, C3 = P2, Norm = P1, Person1 = P1, COL_B_PRSB = P1, Spouse = P2, cGPe = P1, M = P1, F = P2, Inhalt = P0, Value01 = P0, cVal = P0, P1P2 = All
 	}
 	/// <summary>
 	/// Members count up from None = 0 with no explicit values, so adding a constant anywhere but
@@ -48,7 +49,19 @@ namespace IxmeFen.WpfTax
 		AgrarNaturalOwnInfant, AgrarNaturalOwnChild, AgrarNaturalOwnTeen, AgrarNaturalOwnAdult, AgrarNatural3rd,
 		LegIncomeRate, LegAssetRate,
 		CantonFixRate,
-		RedPolMaxValSingle, RedPolMaxValMarried, RedPolMaxVal
+		RedPolMaxValSingle, RedPolMaxValMarried, RedPolMaxVal,
+		// the form view models' names where a constant stands under another name (each in the getter that holds it)
+		EffortInCentCar = CentRateAuto, EffortInCentMotorbike = CentRateBike, EquityRate = IkaEqtInterestRate, Beteiligung = RedQBPRate, Cst0004 = RedQBPRate, EZH_KFUSS = CantonFixRate, SteCanton = CantonFixRate, RateCanton = CantonFixRate, TaxTarifCantonMultiply = CantonFixRate,
+		RateCantonInc = LegIncomeRate, FedCCGrossMax = RedMaxChildCare, RbpMaxPolitics = RedPolMaxValSingle, RbpMaxPoliticsP = RedPolMaxValMarried, RbpMaxPoliticsFD = RedPolMaxVal, limitMaxDblIn = RedDoubleWorkMax, limitMinDblIn = RedDoubleWorkMin,
+		// constants TaxConstants holds no value for (its getters throw NotImplementedException for them)
+		AgzMaxPrc = 101, AgzMinWage = 102, CA2H_NaturalIncome = 103, CA2H_InheritPositive = 104, CA2H_InheritAdverse = 105, CA2H_InheritParent = 106, CA2H_InheritPartner = 107, Ct00051_ZH_Avg_Days_In_Month = 108, EDFX_SBASE = 109, EZH_SRATE = 110,
+		EZH_SRATE_WE = 111, EZH_SRATE_WK = 112, FurMax = 113, HFP_Minimum = 114, IdFactorCfg = 115, IdFactorSp = 116, IdMinBase = 117, IwBaseDiv = 118, IwPercMin = 119, MehCanton = 120,
+		PfCapChiMin = 121, PfExCouMax = 122, PfOutExtIllMax = 123, PfOutMonMaxPartner = 124, PfOutMonMaxSingle = 125, PfOutMonMinPartner = 126, PfOutMonMinSingle = 127, PfOutProChaMax = 128, PfOutProHomMax = 129, PfOutSupHomMax = 130,
+		RateCantonFed = 131, Rqp_ZH112 = 132, Rqp_ZH115 = 133, SchCanton = 134, TaxCom = 135, TaxCorpRateExcessFactor = 136, TaxE = 137, TaxExemptYmaxRelZH = 138, TaxExemptYmaxStateZH = 139, TaxInvestMiscRateZH = 140,
+		TaxRel = 141, WariantFactor1 = 142, ZHN_HartFactor = 143, ZHN_HartPercent = 144, ZHN_HartTot = 145, ZHN_VwPflege = 146, ZHN_VwVermoegen = 147, _C_1_연금연말정산세액공제변수_1일반 = 148, _C_2_연금연말정산세액공제변수_1개인 = 149, _C_3_연금연말정산세액공제변수_1주택 = 150,
+		_C_4_연금연말정산세액공제변수_1사학 = 151, limitDblInColumn = 152,
+		// asked for by VM_ZHN_INC (H17F adds their values to TaxConstants.GetCommon)
+		TaxYearDays = 153, EweMainActivity = 154
 	}
 	public enum ETaxDict
 	{ 
@@ -93,7 +106,35 @@ namespace IxmeFen.WpfTax
 		LstILS = LstChoice | LstNoZero | LstLocales | LstSorted, LstIL_ = LstChoice | LstNoZero | LstLocales,
 		LstI__ = LstChoice | LstNoZero, LstI_S = LstChoice | LstNoZero | LstSorted,
 		LstZLS = LstChoice | LstLocales | LstSorted, LstZL_ = LstChoice | LstLocales,
-		LstZ_S = LstChoice | LstSorted, LstZ__ = LstChoice
+		LstZ_S = LstChoice | LstSorted, LstZ__ = LstChoice,
+		// 014's cell formats: the column, list, box, zero and void flags they name; every other name is a plain common-column cell, as FrmView.InitItm sets by default
+		BKG_Ed_Enum = ColC_ | LstZ__, BOX5 = ColC_ | BoxFont, BOX6 = ColC_ | BoxFont, BOX6R = ColC_ | BoxFont, BOX7 = ColC_ | BoxFont, Checks = ColC_ | LstZ__, ChoList = ColC_ | LstZ__,
+		ChoiceList = LstZ__, ChoicePeFlt = ColC_ | LstZ__, ColC = ColC_, ColF = ColF_, ColS = ColS_, Combo = ColC_ | LstZ__, EEnum = ColC_ | LstZ__, EdiEnumR = ColC_ | LstZ__, Enum = ColC_ | LstZ__,
+		EnumAll = ColC_ | LstZ__, EnumNationEU = ColC_ | LstZ__ | LstCountry, Info_XRef = ColC_ | VoidData, Info_XSql = ColC_ | VoidData, Input_OptBox = ColC_ | LstZ__, InvisTxtN = ColC_ | VoidData,
+		LABEL = ColC_ | VoidData, LABEL_CENTER = ColC_ | VoidData, LBL = ColC_ | VoidData, LBOXDBL = ColC_ | BoxFont, LBOXN = ColC_ | BoxFont, LOCC = ColC_ | LstZ__ | LstCountry, NONE = None,
+		Pn9_InfBox = ColC_ | BoxFont, RA_DataZeroInit = ColC_ | ShowZero, ROpt = ColC_ | LstZ__, RadioBtn = ColC_ | LstZ__, SelLst = ColC_ | LstZ__, StringOptDrop = ColC_ | LstZ__,
+		Sum = None, TextNone = ColC_ | VoidData, Undef = ColC_, sLabl130 = ColC_ | VoidData,
+		A1yCHF_0rr = ColC_, Act1W = ColC_, AlignLeft = ColC_, Alphabet = ColC_, AnFin = ColC_, AnGrn = ColC_, AnSum = ColC_, AutoCalcValue = ColC_, BGLightGrey = ColC_, BGLightRed = ColC_,
+		BKG_RO_Edt = ColC_, Bln = ColC_, Blocked = ColC_, Bmk = ColC_, BoolNoZero = ColC_, CBLBool = ColC_, CE = ColC_, CENTERED = ColC_, Calc = ColC_, CalcReadOnly = ColC_, Calculated = ColC_,
+		Cel_LJst = ColC_, Cel_RJst = ColC_, CenterText = ColC_, CheckBox = ColC_, CheckBoxXEnd = ColC_, Chk_ = ColC_, Cin = ColC_, CodeBlock = ColC_, CodeNarr = ColC_, CodeRes = ColC_,
+		CodeWide = ColC_, CodeWideDbl = ColC_, ConstMultiLine = ColC_, ConstValue = ColC_, Content = ColC_, D = ColC_, DATA = ColC_, DCE_Dbl = ColC_, DCE_Formula = ColC_,
+		DCE_Int = ColC_, DLHdr = ColC_, DLPct = ColC_, DataCell = ColC_, DataInput = ColC_, DataOutput = ColC_, DataOutputBold = ColC_, DateOnly = ColC_, DefP3 = ColC_, Default = ColC_,
+		Din2 = ColC_, ECF_InpTupd = ColC_, ECode = ColC_, EDefault = ColC_, EHeader_Desktop = ColC_, EHeader_Technical_Float = ColC_, EdiDtnR = ColC_, EditIWord = ColC_, EditLgt_Chs = ColC_,
+		EditMon_OsS = ColC_, EditMon_Std = ColC_, Editable = ColC_, FIX_0_D = ColC_, FW = ColC_, Fill_XSql = ColC_, Fin = ColC_, FinKey = ColC_, FinNor = ColC_, FinRte = ColC_, FinTrm = ColC_,
+		Fin__MWST1_0 = ColC_, Form = ColC_, Ganzzahl = ColC_, General = ColC_, Highlight = ColC_, I = ColC_, IP = ColC_, IPct0 = ColC_, IndexVal = ColC_, Industr = ColC_, Input = ColC_,
+		InputNum = ColC_, Input_CountBaL = ColC_, Input_TextHA = ColC_, Int = ColC_, Int32 = ColC_, Int32A = ColC_, Int32Bold = ColC_, Int32Neg = ColC_, Int32R0 = ColC_, Int32Val = ColC_,
+		Int32_Val = ColC_, IntCol = ColC_, IntColRO = ColC_, IntNormal = ColC_, Integer = ColC_, L = ColC_, LOCKED = ColC_, Lft20 = ColC_, LightYellow = ColC_, LocalNo = ColC_, MandMand = ColC_,
+		MoneyBlank = ColC_, N = ColC_, NormalHSum = ColC_, Notify = ColC_, NotifyFind = ColC_, Num = ColC_, NumIntP1 = ColC_, NumIntP2 = ColC_, NumIntP3 = ColC_, NumSmallN = ColC_,
+		NumSumA = ColC_, NumThousands = ColC_, NumVal = ColC_, Num_ = ColC_, Number = ColC_, Numeric_Int = ColC_, OptFormula = ColC_, Perc = ColC_, Percent = ColC_, ProtProt = ColC_,
+		PrsPlace = ColC_, RA_IC2InclPad = ColC_, RData = ColC_, RIGHTED = ColC_, Rade_HG_Val = ColC_, Rade_Res_Val = ColC_, Rade_Sum_Lbl = ColC_, Rade_Sum_Val = ColC_, Rade_Tre_Lbl = ColC_,
+		Rade_Zll_Lbl = ColC_, ReadLgt_Num = ColC_, ReadLgt_Txt = ColC_, RedWidth3Dot5 = ColC_, Ref = ColC_, Reference = ColC_, Result_Count = ColC_, Result_Money = ColC_, Result_Pct = ColC_,
+		Result_Sum = ColC_, Result_TextLC = ColC_, RowSum = ColC_, STR = ColC_, SelChk = ColC_, Sin = ColC_, Std = ColC_, Str = ColC_, StrCol = ColC_, StrFrmInp = ColC_, StrRow2Col = ColC_,
+		String = ColC_, StyleLeft = ColC_, StyleRight2Osu = ColC_, SumExt = ColC_, SumP1S = ColC_, SumP3 = ColC_, SumP3Ed = ColC_, SumP3Rd = ColC_, SumP3Wst = ColC_, SumP3ul = ColC_,
+		TCL_AMOUNT = ColC_, TCL_LIN24 = ColC_, TCL_LIST = ColC_, TariffVal = ColC_, Tax = ColC_, Text62 = ColC_, TextL3 = ColC_, TextSmallD = ColC_, Tot = ColC_, TxCor = ColC_, TxFin = ColC_,
+		Txt = ColC_, TxtLine = ColC_, VALUE = ColC_, VALUE_TOT = ColC_, ValDFA = ColC_, ValFrmTot = ColC_, ValIncome = ColC_, ValIncomeWide = ColC_, ValPercent = ColC_, ValTotal = ColC_,
+		WCells = ColC_, Wide = ColC_, WstP1Cap = ColC_, WstP3 = ColC_, WstPeFlt23 = ColC_, YearVal = ColC_, ZHN_Int16A = ColC_, ZHN_Int1A4 = ColC_, loss = ColC_, sInput = ColC_, std = ColC_,
+		// VM_ZHN_HFE's _NN = the flags of value NN
+		_66 = ColCommon | BoxFont, _98 = ColCommon | HasRecent | BoxFont, _114 = ColCommon | ShowZero | HasRecent | BoxFont, _130 = ColCommon | VoidData
 	}
 	[Flags]
 	public enum ECellState : uint
@@ -120,12 +161,15 @@ namespace IxmeFen.WpfTax
 	}
 	public enum ETaxValCheck : byte
 	{ 
-		EqualTo = 0x00, NotEqualTo = 0x01, GreaterThan = 0x02, LessThen = 0x03, gt = GreaterThan, Equal = EqualTo
+		EqualTo = 0x00, NotEqualTo = 0x01, GreaterThan = 0x02, LessThen = 0x03, gt = GreaterThan, Equal = EqualTo,
+		None = EqualTo, EQ = EqualTo, CHECK = EqualTo, BothValues = EqualTo, EqZero = EqualTo, ExcludeFalse = EqualTo, Int32Equ = EqualTo, ValueInList = EqualTo, ZERO = EqualTo, Greater = GreaterThan, GreaterZero = GreaterThan, 大于 = GreaterThan, LessZero = LessThen, Sm02r = LessThen
 	}
 	public enum ETaxValString
 	{
 		Dec0_0_Prc = 0x00, Dec0_00_Prc = 0x01, Dec0_000_Prc = 0x02, Dec0_0000_Prc = 0x03,
-        Dec0_00_Pml = 0x04, Dec0_00 = 0x05, Prc0_000_ = 0x06, Integer = 0x07
+        Dec0_00_Pml = 0x04, Dec0_00 = 0x05, Prc0_000_ = 0x06, Integer = 0x07,
+		Anzahl = Integer, BfsCode1 = Integer, Noplus0 = Integer, Signed0 = Integer, Dec005 = Dec0_00, GA7_ = Dec0_00, IA02 = Dec0_00, Money = Dec0_00, NumFmt2 = Dec0_00, Number = Dec0_00, OneDecimal = Dec0_00, SEP = Dec0_00, ValEURvicd = Dec0_00, ValEURvidp = Dec0_00,
+		N01 = Dec0_0_Prc, Pct01 = Dec0_0_Prc, PctFmt1 = Dec0_0_Prc, EValPercR = Dec0_00_Prc, IxmeFen = Dec0_00_Prc, Pct00 = Dec0_00_Prc, PctFmt2 = Dec0_00_Prc, Percent = Dec0_00_Prc, Per2 = Dec0_00_Prc, SteCanton = Dec0_00_Prc, N03 = Dec0_000_Prc, PctFmt3 = Dec0_000_Prc, Per3 = Dec0_000_Prc, TPctNano = Dec0_0000_Prc
 	}
 	public enum ETaxToggle : byte
 	{
@@ -133,7 +177,10 @@ namespace IxmeFen.WpfTax
 	}
 	public enum ETblDepth
 	{
-		Root = 0x00, Sub = 0x01, Virt = 0x02
+		Root = 0x00, Sub = 0x01, Virt = 0x02,
+		// TblDict recalculates Sub, then Root, then Virt: sub-tables of a row are Sub, lists of attached lines Virt, the rest Root
+		None = Root, Default = Root, Undefined = Root, Unspecified = Root, Single = Root, OneRow = Root, Flat = Root, Full = Root, Lvl0 = Root, Sub0 = Root, Person = Root, Deep = Root, Bottom = Root, ASrc = Root, LINES_FIX = Root, NO_1To2 = Root, Top100Row = Root, Top5Row = Root, Total = Root,
+		Lvl1 = Sub, Sub1 = Sub, View = Sub, Upper = Sub, Lvl2 = Virt, Sub2 = Virt, TopLine = Virt, DataRow = Virt
 	}
 	#endregion
 

@@ -33,7 +33,7 @@ namespace IxmeFen.WpfTax
 
 
         //-------------------
-        public PrsItm InitItm<TValue>(object taxForm, object keyItm, EPrsCol prsCol, ECellFmts cellFmts = ECellFmts.None,
+        public PrsItm InitItm<TValue>(object taxForm, object keyItm, EPrsCol prsCol = EPrsCol.P0, ECellFmts cellFmts = ECellFmts.None,
             bool isAdrUpdate = false)
         {
             //--------------------------------

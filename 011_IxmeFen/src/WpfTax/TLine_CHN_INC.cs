@@ -1,4 +1,5 @@
 using IxmeFen.TaxDefines;
+using IxmeFen.Value;
 
 namespace IxmeFen.WpfTax
 {
@@ -11,9 +12,9 @@ namespace IxmeFen.WpfTax
     private ITaxCell<ETaxJobsEmployment> m_jobsEmployment;
     public ITaxCell<ETaxJobsEmployment> JobsEmployment => GetColValCell(ref m_jobsEmployment, ECol_CHN_INC.Employment);
     public ITaxCell JobsEmployer   => GetColValCell(ECol_CHN_INC.Employer);
-    public ITaxCell JobsDateCustom => GetColValCell(ECol_CHN_INC.DateCustom);
-    public ITaxCell JobsDateFrom   => GetColValCell(ECol_CHN_INC.DateFrom);
-    public ITaxCell JobsDateTo     => GetColValCell(ECol_CHN_INC.DateTo);
+    public ITaxCell<ValBool> JobsDateCustom => GetColValCell(ECol_CHN_INC.DateCustom) as ITaxCell<ValBool>;
+    public ITaxCell<ValDateOnly> JobsDateFrom   => GetColValCell(ECol_CHN_INC.DateFrom) as ITaxCell<ValDateOnly>;
+    public ITaxCell<ValDateOnly> JobsDateTo     => GetColValCell(ECol_CHN_INC.DateTo) as ITaxCell<ValDateOnly>;
     public ITaxCell PensumDays     => GetColValCell(ECol_CHN_INC.PensumDays);
     public ITaxCell PensumPrc      => GetColValCell(ECol_CHN_INC.PensumPrc);
     public ITaxCell EditSalary     => GetColValCell(ECol_CHN_INC.EditSalary);
@@ -25,22 +26,22 @@ namespace IxmeFen.WpfTax
     private ITaxCell<ETaxMotoOwner> m_motoOwnership;
     public ITaxCell<ETaxMotoOwner> MotoOwnership => GetColValCell(ref m_motoOwnership, ECol_CHN_INC.MotoOwnership);
     public ITaxCell MotoJourneys   => GetColValCell(ECol_CHN_INC.MotoJourneys);
-    public ITaxCell MotoDateCustom => GetColValCell(ECol_CHN_INC.MotoDateCustom);
-    public ITaxCell MotoDateFrom   => GetColValCell(ECol_CHN_INC.MotoDateFrom);
-    public ITaxCell MotoDateTo     => GetColValCell(ECol_CHN_INC.MotoDateTo);
-    public ITaxCell MotoDaysWork   => GetColValCell(ECol_CHN_INC.MotoDaysWork);
+    public ITaxCell<ValBool> MotoDateCustom => GetColValCell(ECol_CHN_INC.MotoDateCustom) as ITaxCell<ValBool>;
+    public ITaxCell<ValDateOnly> MotoDateFrom   => GetColValCell(ECol_CHN_INC.MotoDateFrom) as ITaxCell<ValDateOnly>;
+    public ITaxCell<ValDateOnly> MotoDateTo     => GetColValCell(ECol_CHN_INC.MotoDateTo) as ITaxCell<ValDateOnly>;
+    public ITaxCell<ValInt32> MotoDaysWork   => GetColValCell(ECol_CHN_INC.MotoDaysWork) as ITaxCell<ValInt32>;
 
     private ITaxCell<ETaxFoodCatering> m_foodCatering;
     public ITaxCell<ETaxFoodCatering> FoodCatering => GetColValCell(ref m_foodCatering, ECol_CHN_INC.FoodCatering);
-    public ITaxCell FoodDateCustom => GetColValCell(ECol_CHN_INC.FoodDateCustom);
-    public ITaxCell FoodDateFrom   => GetColValCell(ECol_CHN_INC.FoodDateFrom);
-    public ITaxCell FoodDateTo     => GetColValCell(ECol_CHN_INC.FoodDateTo);
-    public ITaxCell FoodDaysCalc   => GetColValCell(ECol_CHN_INC.FoodDaysCalc);
+    public ITaxCell<ValBool> FoodDateCustom => GetColValCell(ECol_CHN_INC.FoodDateCustom) as ITaxCell<ValBool>;
+    public ITaxCell<ValDateOnly> FoodDateFrom   => GetColValCell(ECol_CHN_INC.FoodDateFrom) as ITaxCell<ValDateOnly>;
+    public ITaxCell<ValDateOnly> FoodDateTo     => GetColValCell(ECol_CHN_INC.FoodDateTo) as ITaxCell<ValDateOnly>;
+    public ITaxCell<ValDblK1> FoodDaysCalc   => GetColValCell(ECol_CHN_INC.FoodDaysCalc) as ITaxCell<ValDblK1>;
 
-    public ITaxCell WeekDateCustom => GetColValCell(ECol_CHN_INC.WeekDateCustom);
-    public ITaxCell WeekDateFrom   => GetColValCell(ECol_CHN_INC.WeekDateFrom);
-    public ITaxCell WeekDateTo     => GetColValCell(ECol_CHN_INC.WeekDateTo);
-    public ITaxCell WeekDaysCalc   => GetColValCell(ECol_CHN_INC.WeekDaysCalc);
+    public ITaxCell<ValBool> WeekDateCustom => GetColValCell(ECol_CHN_INC.WeekDateCustom) as ITaxCell<ValBool>;
+    public ITaxCell<ValDateOnly> WeekDateFrom   => GetColValCell(ECol_CHN_INC.WeekDateFrom) as ITaxCell<ValDateOnly>;
+    public ITaxCell<ValDateOnly> WeekDateTo     => GetColValCell(ECol_CHN_INC.WeekDateTo) as ITaxCell<ValDateOnly>;
+    public ITaxCell<ValDblK1> WeekDaysCalc   => GetColValCell(ECol_CHN_INC.WeekDaysCalc) as ITaxCell<ValDblK1>;
 
     public bool IsMainSalary => JobsEmployment?.GetValue() == ETaxJobsEmployment.Main;
     public bool IsSideSalary => JobsEmployment?.GetValue() == ETaxJobsEmployment.Side;

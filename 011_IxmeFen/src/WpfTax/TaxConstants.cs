@@ -24,6 +24,14 @@ namespace IxmeFen.WpfTax
         case ETaxConst.MotoDays:
           return 240.0;
 
+        case ETaxConst.TaxYearDays:
+          // The tax year counts 360 days (12 months of 30), as TaxHelper.CalculateTaxDays does.
+          return 360.0;
+
+        case ETaxConst.EweMainActivity:
+          // The main job takes the meal caps in full.
+          return 1.0;
+
         case ETaxConst.CalcDays:
           // Not a whole number of days. 213.3333334 is 240 × 8/9 rounded up in the last digit, so
           // the ratio to MotoDays is 8/9.

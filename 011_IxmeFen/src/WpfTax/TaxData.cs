@@ -651,7 +651,7 @@ namespace IxmeFen.WpfTax
         /// <summary>
         /// save tax form data to magnetic.
         /// </summary>
-        public void SaveFormValues(byte[] pdfData)
+        public void SaveFormValues(byte[] pdfData = null)
         {
             Boolean dataWarning = false;
             String strWarning = null;
@@ -757,7 +757,7 @@ namespace IxmeFen.WpfTax
         /// <summary>
         /// save tax person data to magnetic.
         /// </summary>
-        public void SavePersonValues(Boolean setArchived)
+        public void SavePersonValues(Boolean setArchived = false)
         {
             if(!IsSimulation)
             {

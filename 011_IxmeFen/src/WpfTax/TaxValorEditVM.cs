@@ -481,7 +481,7 @@ namespace IxmeFen.WpfTax
                         }
                 }
 
-                public bool InvokeLineValorSearch(TLine_CHN_ICT ictLine,  string valorSearch, bool isRecalc)
+                public bool InvokeLineValorSearch(TLine_CHN_ICT ictLine,  string valorSearch = null, bool isRecalc = false)
                 {
                         bool retSuccess = false;
 

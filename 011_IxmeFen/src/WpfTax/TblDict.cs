@@ -37,7 +37,7 @@ namespace IxmeFen.WpfTax {
         /// Creating the same key again replaces the earlier table. Depth Virt alone marks the table
         /// virtual.
         /// </summary>
-        public TblData  InitData(object keyData, int viewCount, Type colType, ETblDepth tblDepth) {
+        public TblData  InitData(object keyData, int viewCount, Type colType, ETblDepth tblDepth = ETblDepth.Root) {
             int keyInd = (int)keyData;
             bool isVirtual = (tblDepth == ETblDepth.Virt);
             return m_arrTblData[keyInd] = new TblData(m_taxData, keyData, viewCount, colType, tblDepth, isVirtual);

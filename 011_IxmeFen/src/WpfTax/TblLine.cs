@@ -15,13 +15,13 @@ namespace IxmeFen.WpfTax
   /// (ITblCalc.CreateCol) on first use per column; an active line saves its cells and its
   /// data row, a shut line has none. The lines' own formulas go into InitLineFunc.
   /// </summary>
-  public abstract class TblLine : PropNotify, ITblLine
+  public class TblLine : PropNotify, ITblLine
   {
     private readonly DictIntOf<ITaxCell> m_cells = new();
     private bool m_isActive;
     private bool m_isCurrent;
 
-    protected TblLine()
+    public TblLine()
     {
       Col = new TblCols(this);
       DatRow = -1;
@@ -37,7 +37,7 @@ namespace IxmeFen.WpfTax
     public string LineNumber => GetLineDisplay();
     public bool HasData => IsActive && GetHasData();
     public virtual bool NeedSerialize => IsActive;
-    public virtual bool SkipSum => false;
+    public bool SkipSum { get; set; }
 
     public bool IsActive
     {

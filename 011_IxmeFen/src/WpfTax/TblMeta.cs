@@ -14,7 +14,7 @@ namespace IxmeFen.WpfTax {
         public ECellFmts    CellFmts;
         public int          YearUntil;
 
-        public TblMeta(Type valType, ECellFmts cellFmts, int yearUntil = 0) {
+        public TblMeta(Type valType, ECellFmts cellFmts = default, int yearUntil = 0) {
             ValType = valType;
             IsTextCell = (valType == typeof(string));
             CellFmts = cellFmts;

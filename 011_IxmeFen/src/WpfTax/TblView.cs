@@ -36,7 +36,7 @@ namespace IxmeFen.WpfTax {
         /// <summary>
         /// Each call creates a new calculator and drops the earlier one, together with its values.
         /// </summary>
-        public ITblCalc InitView< TCalc >(object taxForm, int rowCount, int[] rowPagination, int initCount, params object[] totColumns) where TCalc : ITblCalc, new()
+        public ITblCalc InitView< TCalc >(object taxForm, int rowCount, int[] rowPagination = null, int initCount = 0, params object[] totColumns) where TCalc : ITblCalc, new()
 		{
             m_tblCalc = new TCalc();
             m_tblCalc.InitData(m_keyData, m_keyView, m_taxData, taxForm, m_colType, rowCount, rowPagination, initCount, totColumns);

@@ -529,7 +529,7 @@ public class bankAccountType
     [System.Xml.Serialization.XmlIgnoreAttribute()]
     public bool IsUsed => StringExt.IsUsed(ibanNumber);
 
-    public static bankAccountType Create(ref List<string> errResult, ITaxCell? cellIban, ITaxCell? cellOwner, string title, bool isMandatory)
+    public static bankAccountType Create(ref List<string> errResult, ITaxCell? cellIban, ITaxCell? cellOwner, string title, bool isMandatory = false)
     {
         bankAccountType login = new();
 

@@ -1,10 +1,8 @@
-using IxmeFen.config;
 using IxmeFen.Defines;
 using IxmeFen.List;
 using IxmeFen.Localizer;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfControls;
-using IxmeFen.WpfPrint;
 using System;
 using System.Windows;
 

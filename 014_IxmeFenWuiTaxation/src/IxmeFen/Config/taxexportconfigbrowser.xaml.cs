@@ -1,20 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
-using OfficeOpenXml;
 using Microsoft.Win32;
-using IxmeFen.Import;
 using IxmeFen.IniData;
-using IxmeFen.IniSettings;
-using IxmeFen.EnuTax1;
 using IxmeFen.Model;
 using IxmeFen.Mvvm;
 using IxmeFen.Objects;
-using IxmeFen.ReportView;
-using IxmeFen.TaxEvent;
 using IxmeFen.WpfGridCtrl;
 using IxmeFen.WuiTaxation;
-using IxmeFen.XamlApp;
-using IxmeFen.XamlApp.TaxSettings;
 using IxmeFen.XamlControls;
 using IxmeFen.XamlMvvm;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using IxmeFen.TaxDefines;
 
-namespace IxmeFen.LorvotoTaxation
+namespace IxmeFen.WuiTaxation
 {
     public partial class SteXTImport
     {
