@@ -1,3 +1,4 @@
+using IxmeFen.Defines;
 using IxmeFen.Query;
 using IxmeFen.WpfControls;
 
@@ -31,5 +32,16 @@ public class QueryAndEnumTests
         Assert.Equal(new[] { 1, 5 }, EnumItem.ExtractItems(typeof(ESample), true, false, false).Select(itm => itm.ItemKey));
         Assert.Equal(new[] { "", "1", "5", "-1" }, EnumItem.ExtractItems(typeof(ESample), false, false, true).Select(itm => itm.ItemName));
         Assert.Empty(EnumItem.ExtractItems(typeof(string), false, false, false));
+    }
+
+    [Fact]
+    public void EnumItemsListAnAliasedValueOnceWithItsCaptionAndDeclaredName()
+    {
+        // the canton text "-¦AG¦...¦ZH¦Abroad" is read by position among the distinct values; aliases (Unknown = None, Zurich = ZH) take none
+        EnumItem[] cantons = EnumItem.ExtractItems(typeof(EAdm1CH), false, true, false);
+        Assert.Equal(Enumerable.Range(0, 28), cantons.Select(itm => itm.ItemKey));
+        Assert.Equal(new[] { "-", "AG", "ZH", "Abroad" }, new[] { cantons[0], cantons[1], cantons[26], cantons[27] }.Select(itm => itm.ItemName));
+        // without a text each value shows its first declared name, not an alias that the sort put first
+        Assert.Equal(new[] { "None", "PrintSte", "PrintOrg" }, EnumItem.ExtractItems(typeof(ETaxPrintInfo), false, false, false).Take(3).Select(itm => itm.ItemName));
     }
 }

@@ -97,7 +97,10 @@ namespace IxmeFen.WpfControls
 				Defines.ImageFolderAttribute imgAttrib = enumType.GetCustomAttribute<Defines.ImageFolderAttribute>(true);
 				string imgFolder = imgAttrib?.Folder;
 				Array enumVals = Enum.GetValues(enumType);
-				Array enumNames = Enum.GetNames(enumType);
+				// GetNames orders the names of one value freely: each value takes its first
+				// declared name (an alias is declared after the member it names).
+				var firstNames = enumType.GetFields(BindingFlags.Public | BindingFlags.Static).GroupBy(fld => fld.GetValue(null)).ToDictionary(grp => grp.Key, grp => grp.First().Name);
+				Array enumNames = enumVals.Cast<object>().Select(val => firstNames[val]).ToArray();
 				List<IEnumListItem> itemList = new List<IEnumListItem>();
 
 				if (enumVals != null && enumVals.Length > 0)
@@ -130,6 +133,13 @@ namespace IxmeFen.WpfControls
 					{
 						enumValue = enumVals.GetValue(itmIdx);
 						enumName = (string)enumNames.GetValue(itmIdx);
+
+						// An alias (a second name for a value) stands next to its value in
+						// GetValues: each value is listed once.
+						if (itmIdx > 0 && enumValue.Equals(enumVals.GetValue(itmIdx - 1)))
+						{
+							continue;
+						}
 
 						try
 						{

@@ -61,7 +61,10 @@ namespace IxmeFen.WpfControls
 				{
 					if (!ignoreName)
 					{
-						enumNames = Enum.GetNames(enumType);
+						// GetNames orders the names of one value freely: each value takes its first
+						// declared name (an alias is declared after the member it names).
+						var firstNames = enumType.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).GroupBy(fld => fld.GetValue(null)).ToDictionary(grp => grp.Key, grp => grp.First().Name);
+						enumNames = enumVals.Cast<object>().Select(val => firstNames[val]).ToArray();
 
 						if (useLocalization)
 						{
@@ -97,16 +100,23 @@ namespace IxmeFen.WpfControls
 								else
 								{
 									// A plain text is split on '¦' and read by position, so it
-									// needs one entry per enum member in GetValues order.
+									// needs one entry per distinct value in GetValues order.
 									enumNames = localTxt.Split('¦');
 								}
 							} // END --- if (isUsingResource)
 						} // END --- if (useLocalization)
 					} // END --- if (!ignoreName)
 
-					for (int itmIdx = 0; itmIdx < enumVals.Length; ++itmIdx)
+					for (int itmIdx = 0, valIdx = -1; itmIdx < enumVals.Length; ++itmIdx)
 					{
 						enumValue = enumVals.GetValue(itmIdx);
+						// An alias (a second name for a value) stands next to its value in
+						// GetValues: each value is listed once, valIdx counts the distinct values.
+						if (itmIdx > 0 && enumValue.Equals(enumVals.GetValue(itmIdx - 1)))
+						{
+							continue;
+						}
+						++valIdx;
 						// ToInt32 throws for members outside the Int32 range.
 						enumInt = System.Convert.ToInt32(enumValue);
 
@@ -139,7 +149,7 @@ namespace IxmeFen.WpfControls
 						}
 						else if (isUsingResource)
 						{
-							enumName = enumNames.GetValue(itmIdx).ToString();
+							enumName = enumNames.GetValue(valIdx).ToString();
 						}
 						else if (useLocalization)
 						{
