@@ -29,8 +29,6 @@ namespace IxmeFen.WuiTaxation
             EditObj = editObj;
             if (editObj == null)
                 return false;
-            DocGroup = editObj.fldDOCGROUP;
-            DisplayName = editObj.fldDOCNAME;
             EvalData();
             EvalAnnex();
             return true;
@@ -59,7 +57,7 @@ namespace IxmeFen.WuiTaxation
         /// <summary>
         /// Completes once the document's file stands in the cache (see EnsureDocSource).
         /// </summary>
-        public Task CacheReady => (m_cacheReady ?? EnsureDocSource()).Task;
+        public Task CacheReady => EnsureDocSource().Task;
 
         /// <summary>
         /// Asks the server for the document when its file is not in the cache yet; the answer

@@ -97,10 +97,7 @@ namespace IxmeFen.WpfControls
 				Defines.ImageFolderAttribute imgAttrib = enumType.GetCustomAttribute<Defines.ImageFolderAttribute>(true);
 				string imgFolder = imgAttrib?.Folder;
 				Array enumVals = Enum.GetValues(enumType);
-				// GetNames orders the names of one value freely: each value takes its first
-				// declared name (an alias is declared after the member it names).
-				var firstNames = enumType.GetFields(BindingFlags.Public | BindingFlags.Static).GroupBy(fld => fld.GetValue(null)).ToDictionary(grp => grp.Key, grp => grp.First().Name);
-				Array enumNames = enumVals.Cast<object>().Select(val => firstNames[val]).ToArray();
+				Array enumNames = EnumItem.GetFirstNames(enumType, enumVals);
 				List<IEnumListItem> itemList = new List<IEnumListItem>();
 
 				if (enumVals != null && enumVals.Length > 0)

@@ -28,6 +28,16 @@ namespace IxmeFen.WpfControls
 			ItemName = enumName;
 		}		
 
+		/// <summary>
+		/// The name of each value in enumVals (GetValues order). GetNames orders the names of one value
+		/// freely: each value takes its first declared name (an alias is declared after the member it names).
+		/// </summary>
+		public static string[] GetFirstNames(Type enumType, Array enumVals)
+		{
+			var firstNames = enumType.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).GroupBy(fld => fld.GetValue(null)).ToDictionary(grp => grp.Key, grp => grp.First().Name);
+			return enumVals.Cast<object>().Select(val => firstNames[val]).ToArray();
+		}
+
 		#region [METHODS][PUBLIC][1/1]
 		/// <summary>
 		/// Generates an array with enum items. ItemValue represents the enum value, 
@@ -61,10 +71,7 @@ namespace IxmeFen.WpfControls
 				{
 					if (!ignoreName)
 					{
-						// GetNames orders the names of one value freely: each value takes its first
-						// declared name (an alias is declared after the member it names).
-						var firstNames = enumType.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).GroupBy(fld => fld.GetValue(null)).ToDictionary(grp => grp.Key, grp => grp.First().Name);
-						enumNames = enumVals.Cast<object>().Select(val => firstNames[val]).ToArray();
+						enumNames = GetFirstNames(enumType, enumVals);
 
 						if (useLocalization)
 						{

@@ -56,10 +56,4 @@ public class MsgBoxSelect_VM : VMChildWnd
         }
         return IsDialogResult;
     }
-
-    public override bool CloseCancel()
-    {
-        CloseAction();
-        return true;
-    }
 }

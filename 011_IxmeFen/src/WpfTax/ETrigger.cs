@@ -2,10 +2,10 @@ namespace IxmeFen.WpfTax
 {
     /// <summary>
     /// The delays (ms) a table's recalculation trigger waits after a change (TblCalc.AddTrigger):
-    /// the steps the forms use, shortest first.
+    /// the step VM_ZHN_DBT names (the other forms give theirs as numbers).
     /// </summary>
     public enum ETrigger
     {
-        User1 = 250, User2 = 750, User3 = 1500
+        User3 = 1500
     }
 }

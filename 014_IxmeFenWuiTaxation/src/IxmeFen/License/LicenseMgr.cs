@@ -52,15 +52,16 @@ namespace IxmeFen.License
 		/// <summary>The licences of the taxation module by year, with the clients of each year's tax year.</summary>
 		public string GetTaxLicenseInfo(IObjList sysLicList, IObjList taxPrsList)
 		{
-			var licYears = GetLicenses(sysLicList, 0).Select(lic => lic.fldYEAR).Distinct().OrderBy(year => year).ToArray();
-			if (licYears.Length == 0)
+			var licGroups = GetLicenses(sysLicList, 0).GroupBy(lic => lic.fldYEAR).OrderBy(grp => grp.Key).ToArray();
+			if (licGroups.Length == 0)
 			{
 				return "Keine Lizenz Steuern.";
 			}
 			var info = new StringBuilder();
-			foreach (int licYear in licYears)
+			foreach (var licGroup in licGroups)
 			{
-				var licenses = GetLicenses(sysLicList, licYear);
+				int licYear = licGroup.Key;
+				var licenses = licGroup.ToArray();
 				info.AppendLine($"Lizenz {licYear} (Steuerjahr {licYear - 1}):");
 				info.AppendLine($"  {CountClients(taxPrsList, licYear - 1)} von {licenses.Sum(lic => lic.fldQUANTITY)} Steuerkunden");
 				info.AppendLine($"  gültig bis {GetValidUntil(licenses):dd.MM.yyyy}");
