@@ -8,7 +8,7 @@ namespace IxmeFen.WinConfig;
 public partial class HostTransports : UserControl
 {
     /// <summary>
-    /// Holds transport settings; the layout has no content yet.
+    /// Holds transport settings (the options of the server role, the WebSocket ports).
     /// </summary>
     public HostTransports()
     {

@@ -8,7 +8,7 @@ namespace IxmeFen.WinConfig;
 public partial class HostConfig : UserControl
 {
     /// <summary>
-    /// Holds host settings; the layout has no content yet.
+    /// Holds host settings (server role, ports, the services and their checks).
     /// </summary>
     public HostConfig()
     {

@@ -9,5 +9,6 @@ public enum EServerRole
     RootServer,
     Router,
     AppServer,
-    WorkServer
+    WorkServer,
+    Primary = DataServer, Drarafen = RootServer, Secondary = 6, SecondaryA, Sources
 }

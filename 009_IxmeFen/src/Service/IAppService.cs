@@ -29,5 +29,6 @@ namespace IxmeFen.Service
 
         Task Startup(bool isService, bool isIIS, bool isAppSvc, CancellationTokenSource ctSource);
         Task Shutdown();
+        void SetConfigMode();
     }
 }
