@@ -10,6 +10,7 @@ using IxmeFen.Model;
 using IxmeFen.WpfTax;
 using IxmeFen.Objects;
 using IxmeFen.XamlControls;
+using IxmeFen.WpfOutput;
 using IxmeFen.Messaging;
 using System.IO.Packaging;
 using System;
@@ -921,7 +922,7 @@ public class DocViewVM : ViewModelPage, IDxMergeAccessor
     {
       // The move is done by GetMoveItem. When it returns nothing that is a TaxDocItem, the current
       // document is kept.
-      var nextMoveItem = TaxData.TaxDocList.GetMoveItem(TaxDocCurrent, isKeyDn, new[] { nameof(ITaxTreeItem.DocGroup) });
+      var nextMoveItem = TaxData.TaxDocList.GetMoveItem(TaxDocCurrent, isKeyDn, new[] { nameof(ITaxTreeItem.DocGroup) }, null);
 
       if (nextMoveItem is TaxDocItem taxDocItem)
         TaxDocCurrent = taxDocItem;

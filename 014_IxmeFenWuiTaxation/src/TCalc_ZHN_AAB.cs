@@ -18,6 +18,11 @@ namespace IxmeFen.WuiTaxation
         /// </summary>
         internal static DictIntOf<TblMeta> s_DictColMeta;
 
+        /// <summary>
+        /// The columns the asset view (VM_ZHN_HAA) totals: value brought forward, write-off, value now.
+        /// </summary>
+        public const ECol_CHN_AAB amort_fwd = ECol_CHN_AAB.ValStart, amort_wdo = ECol_CHN_AAB.ValOff, amort_now = ECol_CHN_AAB.ValNet;
+
         static TCalc_ZHN_AAB()
         {
             s_DictColMeta = new();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml.Serialization;
 using IxmeFen;
 using IxmeFen.Defines;
@@ -321,6 +322,24 @@ namespace IxmeFen.WuiTaxation
             this.DocTitle = this.DisplayName;
 
             this.EvalutateHasData();
+        }
+
+
+        /// <summary>
+        /// Group and document name in the language lngKey, from the language records keyed by the
+        /// enum type names (text index = the member's value); the member name where none is kept.
+        /// </summary>
+        public void SetCaptions(ref IObjList lngList, ELngKey lngKey)
+        {
+            lngList ??= Client.AppClient.Current.GetCachedObjList(EObjEnum.SysLngData);
+            var grpRec = lngList?.Where<SysLngData>(itm => itm.fldKEY == this.GrpTypeName, true).FirstOrDefault();
+            var docRec = lngList?.Where<SysLngData>(itm => itm.fldKEY == this.DocTypeName, true).FirstOrDefault();
+            int docIdx = this.IsFrmNat ? (int)this.TaxDocNat : (int)this.TaxDocLeg;
+
+            string grpText = grpRec?.GetLngString((int)this.TaxDocGroup, lngKey);
+            string docText = docRec?.GetLngString(docIdx, lngKey);
+            this.DocGroup = grpText.IsUsed() ? grpText : this.TaxDocGroup.ToString();
+            this.DisplayName = docText.IsUsed() ? docText : this.ToString();
         }
 
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using IxmeFen;
 using IxmeFen.Config;
 using IxmeFen.Compression;
+using IxmeFen.WpfOutput;
 
 using IxmeFen.WpfTax;
 using IxmeFen.XamlControls;

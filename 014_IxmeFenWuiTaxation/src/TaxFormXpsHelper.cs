@@ -15,6 +15,7 @@ using System.Windows.Xps.Packaging;
 using IxmeFen.Defines;
 using IxmeFen.Mvvm;
 using IxmeFen.TaxDefines;
+using IxmeFen.WpfOutput;
 using IxmeFen.WpfTax;
 using IxmeFen.XamlControls;
 using IxmeFen.WpfFunc;

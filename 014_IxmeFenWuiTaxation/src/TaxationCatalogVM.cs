@@ -11,6 +11,9 @@ namespace IxmeFen.WuiTaxation
     /// </summary>
     public class TaxationCatalogVM : DxCatHostVM
     {
+        /// <summary>The taxation module's color.</summary>
+        public System.Windows.Media.Brush ModuleColor { get; private set; }
+
         /// <summary>
         /// The module color is set only when the base initialisation reports success, and the base
         /// result is passed through unchanged.

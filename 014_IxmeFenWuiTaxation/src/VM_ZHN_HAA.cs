@@ -60,7 +60,7 @@ namespace IxmeFen.WuiTaxation {
 			m_tblView = tblView = taxData.Tbl[ETblZHN.HN_54_AAB].View[ TableIndex ];
 
 			// Defs: pretty table should have 8 data lines, accum on line 9, struck accums on 10, end state on 11
-			tblView.InitView<TCalc_ZHN_AAB>( iForm, 8, null, lastAccum: 1, TCalc_ZHN_AAB.amort_fwd, TCalc_ZHN_AAB.amort_wdo, TCalc_ZHN_AAB.amort_now );
+			tblView.InitView<TCalc_ZHN_AAB>( iForm, 8, null, initCount: 1, TCalc_ZHN_AAB.amort_fwd, TCalc_ZHN_AAB.amort_wdo, TCalc_ZHN_AAB.amort_now );
 		}
 
 		public override void Init () {

@@ -555,7 +555,7 @@ namespace IxmeFen.WuiTaxation {
                                 sysDoc = AppClient.Current.CreateObjItem<SysDocData>();
                                 sysDoc.FinalizeObjInit();
                                 sysDoc.fldDOCFILE = ESysDocFile.DocBytes;
-                                sysDoc.fldCHECKSUM = SysDocData.CalcCheckSum(taxReceipt, itemByteLen);
+                                sysDoc.fldCHECKSUM = SysDocData.CalcCheckSum(itemDocData, itemByteLen);
                                 sysDoc.keyADRPRS = taxPrsData.keyADRPRS;
                                 sysDoc.fldOWNER = taxPrsData.RecGUID;
                                 sysDoc.fldDOCGROUP = $"Quittung eZH {dteNow.ToShortDateString()}";
@@ -578,7 +578,7 @@ namespace IxmeFen.WuiTaxation {
                                 sysDoc = AppClient.Current.CreateObjItem<SysDocData>();
                                 sysDoc.FinalizeObjInit();
                                 sysDoc.fldDOCFILE = ESysDocFile.DocBytes;
-                                sysDoc.fldCHECKSUM = SysDocData.CalcCheckSum(taxReceipt, itemByteLen);
+                                sysDoc.fldCHECKSUM = SysDocData.CalcCheckSum(itemDocData, itemByteLen);
                                 sysDoc.keyADRPRS = taxPrsData.keyADRPRS;
                                 sysDoc.fldOWNER = taxPrsData.RecGUID;
                                 sysDoc.fldDOCGROUP = $"Quittung eZH {dteNow.ToShortDateString()}";
@@ -601,7 +601,7 @@ namespace IxmeFen.WuiTaxation {
                                 sysDoc = AppClient.Current.CreateObjItem<SysDocData>();
                                 sysDoc.FinalizeObjInit();
                                 sysDoc.fldDOCFILE = ESysDocFile.DocBytes;
-                                sysDoc.fldCHECKSUM = SysDocData.CalcCheckSum(taxReceipt, itemByteLen);
+                                sysDoc.fldCHECKSUM = SysDocData.CalcCheckSum(itemDocData, itemByteLen);
                                 sysDoc.keyADRPRS = taxPrsData.keyADRPRS;
                                 sysDoc.fldOWNER = taxPrsData.RecGUID;
                                 sysDoc.fldDOCGROUP = $"Quittung eZH {dteNow.ToShortDateString()}";

@@ -5,7 +5,8 @@ namespace IxmeFen.Config
 {
   /// <summary>
   /// The user's settings of the tax module: whether outputs carry the signature lines and the
-  /// export settings the forms start from (IxmeFenUsr.TaxCustom.ini, read by the program at start).
+  /// export settings the forms start from, and the print settings of each output (IxmeFenUsr.TaxCustom.ini,
+  /// read by the program at start).
   /// </summary>
   public class CfgTaxCustom : BaseConfig
   {
@@ -56,6 +57,11 @@ namespace IxmeFen.Config
 
     public CfgTaxExportInfo ExportInfo { get; } = new CfgTaxExportInfo();
 
+    /// <summary>The print settings of each output (indexed by ETaxPrintInfo), in the sections "Print{n}".</summary>
+    public CfgTaxPrintInfo[] PrintInfo { get; } = Enumerable.Range(0, (int)Defines.ETaxPrintInfo._Count)
+      .Select(i => new CfgTaxPrintInfo((Defines.ETaxPrintInfo)i)).ToArray();
+    const string cPRINT = "Print";
+
     protected override IDxIniData ReadFieldValues(string iniValue)
     {
       var iniData = CfgIniStore.GetIniData(iniValue);
@@ -66,6 +72,9 @@ namespace IxmeFen.Config
           SetFlag(iniSection.GetValue(name)?.ToBool() ?? GetFlag(name), name);
         ExportInfo.ExpPath = iniSection.GetValue(nameof(ExportInfo.ExpPath));
       }
+      for (int i = 0; i < PrintInfo.Length; i++)
+        if (iniData.IniSections.GetValue(cPRINT + i) is IDxIniSection printSection)
+          PrintInfo[i].ReadValues(printSection);
       return iniData;
     }
 
@@ -76,6 +85,8 @@ namespace IxmeFen.Config
       foreach (var name in cFLAGS)
         iniSection.AddValue(name, GetFlag(name).ToNumString());
       iniSection.AddValue(nameof(ExportInfo.ExpPath), ExportInfo.ExpPath ?? string.Empty);
+      for (int i = 0; i < PrintInfo.Length; i++)
+        PrintInfo[i].WriteValues(iniData.AddSection(cPRINT + i));
       return iniData;
     }
 
@@ -118,6 +129,21 @@ namespace IxmeFen.Config
 
     /// <summary>The folder the exports go to.</summary>
     public string ExpPathResult => ExportInfo.ExpPath;
+
+    /// <summary>The export file names of the forms, documents and annexes: year, the client's export line, the part and
+    /// the output (InputDoc, e.g. "Kopie").</summary>
+    public string FrmNameResult => GetFileName("Steuererklärung");
+    public string DocNameResult => GetFileName("Dokumente");
+    public string UsrNameResult => GetFileName("Beilagen");
+
+    /// <summary>The three export paths when no dialog asks: the names above in the export folder.</summary>
+    public string[] ExpPaths => new[] { FrmNameResult, DocNameResult, UsrNameResult }.Select(name => System.IO.Path.Combine(ExpPathResult ?? "", name)).ToArray();
+
+    string GetFileName(string part)
+    {
+      var name = string.Join(" ", new[] { InputYear > 0 ? InputYear.ToString() : null, InputAdr?[0], part, InputDoc }.Where(s => !string.IsNullOrWhiteSpace(s)));
+      return string.Join("-", name.Split(System.IO.Path.GetInvalidFileNameChars())) + ".pdf";
+    }
 
     public void SetInputVals(Model.TaxPrsData taxPrsData, int taxYear, string mailPre, string mailFrm, string mailCnl)
     {

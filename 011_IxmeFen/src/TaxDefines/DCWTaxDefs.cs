@@ -455,6 +455,14 @@ namespace IxmeFen.TaxDefines
         PensionBuyInP2 = Val280b2, SelfAhv = Val280a1, PartSelfAhv = Val280a2, SelfBvg = Val280b1,
         PartSelfBvg = Val280b2, FA028 = Val284e, _34 = Chk290, Value13 = Val280, Value23 = Val284,
         CalTax = Val284h,
+        // VM_ZHN_AMC's names (ValAHV23 also VM_ZHN_APP's: the [284] party cell its total feeds), else by the labels of vm_ZHN_HFA's
+        // cells: block 13 the [280] cells without (G) and the [284] cells of the same name; block 23's other AHV/BVG names the (G)
+        // cells (BVG-Einkauf: the one without); no own cell for BGE23 (taken as P1 Teil Grundstückgew.); ValSum23 the [284] sum
+        ValAHV13 = Val280c1, ValAHV13b = Val280c2, ValBVG13 = Val280d1, ValBVG13b = Val280d2, ValBVGE13 = Val280e1, ValBVGE13b = Val280e2,
+        ValPart13 = Val284a, ValBeteil13 = Val284e, ValLotter13 = Val284g, ValOther13 = Val284h, ValAHV23 = Val284a, ValAHV23b = Val280a2,
+        ValBVG23 = Val280b1, ValBVG23b = Val280b2, ValBVGE23 = Val280e1, ValBVGE23b = Val280e2, ValBeteil23 = Val284e, ValLotter23 = Val284g,
+        ValOther23 = Val284h, Institution23 = Val284i1, Liquidation23 = Val284b1, Qualified23 = Val284c, Liquidation23b = Val284b2,
+        BGE23 = Val284f1, Feuerwehr23 = Val284j1, NBU23 = Val284k1, ValSum23 = Val284,
         // VM_ZHN_IKA.2's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
         Itm01_JobT = Val220, Itm02_AocT = Val240, Itm03_BizT = Val250, Itm04_PsiF = Val254, Itm05_PsiN = Val255,
         Itm06_SslN = Val256, Itm08_PasC = Val260, Itm09_AL4 = Val261, Itm12_CtlC = Val270, Itm13_ClpL = Val280,

@@ -62,7 +62,8 @@ namespace IxmeFen.TaxDefines
         RGS = SteRGS, STE = SteRGD, QRG1 = SteRGD, SGT = SteRGP, AufteilungStfAnteile = SteSTF, ZHL_STF = SteSTF,
         STF = SteSTF, Addr_Worker = SteSTFA, SteueraufteilungA = SteSTFA, 组合利得税计算表_所得税 = SteSTFB,
         FIN_BND_WERTE = SteSTFB, SteueraufteilungB = SteSTFB, Sum_Worker = SteSTFB, STFC_Prm = SteSTFC,
-        SteueraufteilungC = SteSTFC, STFD_Prm = SteSTFD, SteueraufteilungD = SteSTFD, STAF = SteSTFE, STFEr1 = SteSTFE
+        SteueraufteilungC = SteSTFC, STFD_Prm = SteSTFD, SteueraufteilungD = SteSTFD, STAF = SteSTFE, STFEr1 = SteSTFE,
+        AdmRGP = SteRGP, AdmHSE = SteHSE, AdmHSK = SteHSK
     }
 
     /// <summary>

@@ -3,6 +3,7 @@ using IxmeFen.List;
 using IxmeFen.Localizer;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfControls;
+using IxmeFen.WpfPrint;
 using System;
 using System.Windows;
 
@@ -80,7 +81,7 @@ namespace IxmeFen.Config
             // Rebuilds m_listConfig in place by ref, so a UI bound to ListConfig keeps the same
             // collection instance.
             DxEnumHelper.GetEnumDataCollection<EnumListItem>(enumType, Enum.ToObject(enumType, 0), null, null,
-                                                                    ref m_listConfig, false, false, true);
+                                                                    ref m_listConfig, false, false, true, false);
             ResTextExt.ApplyEnumCaptions(ResText.Current, enumType.Name, m_listConfig);
         }
 
@@ -89,7 +90,7 @@ namespace IxmeFen.Config
             get { return m_currentConfig; }
             set
             {
-                this.SetPropChanged(ref m_currentConfig, value, "CurrentConfig");
+                this.SetPropChanged(ref m_currentConfig, value, null, "CurrentConfig");
                 // Base has no print settings of its own, so TaxPrintInfo becomes null rather than
                 // indexing PrintInfo with it.
                 if (m_currentConfig == ETaxPrintInfo.Base)
@@ -108,7 +109,7 @@ namespace IxmeFen.Config
             get { return m_taxPrintConfigVM; }
             set
             {
-                this.SetPropChanged(ref m_taxPrintConfigVM, value, "TaxPrintInfo");
+                this.SetPropChanged(ref m_taxPrintConfigVM, value, null, "TaxPrintInfo");
             }
         }
 
