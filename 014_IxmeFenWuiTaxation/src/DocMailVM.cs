@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Mail;
 using System.Windows.Documents;
-using System.Windows.Markup;
 using IxmeFen.Config;
 using IxmeFen.Mvvm;
 using IxmeFen.WpfOutput;
@@ -57,18 +56,8 @@ namespace IxmeFen.WuiTaxation
         {
             if (!docXaml.IsUsed())
                 return string.Empty;
-            try
-            {
-                if (XamlReader.Parse(DxRichText.PrepareDocOutput(docXaml)) is not FlowDocument flowDoc)
-                    return string.Empty;
-                foreach (var mergeField in RtfOutput.GetMergeFields(flowDoc.Blocks))
-                    mergeField.UpdateContent(mergeAccessor?.GetDxMergeProvider);
-                return new TextRange(flowDoc.ContentStart, flowDoc.ContentEnd).Text.Trim();
-            }
-            catch (XamlParseException)
-            {
-                return string.Empty;
-            }
+            FlowDocument flowDoc = RtfOutput.GetFlowDoc(mergeAccessor, DxRichText.PrepareDocOutput(docXaml), true);
+            return flowDoc is null ? string.Empty : new TextRange(flowDoc.ContentStart, flowDoc.ContentEnd).Text.Trim();
         }
 
         /// <summary>The mail as an unsent message file in the folder (the .eml the mail program opens).</summary>

@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using IxmeFen.Mvvm;
 using IxmeFen.Defines;
 using IxmeFen.WpfTax;
@@ -15,11 +13,9 @@ namespace IxmeFen.WuiTaxation
         /// </summary>
         void BuildTaxAnnexList()
         {
-            var annexVals = Enum.GetValues(typeof(ETaxZHAnnex)).Cast<ETaxZHAnnex>().Distinct().Where(annex => annex != ETaxZHAnnex.None).ToArray();
-            var annexNames = EnumItem.GetFirstNames(typeof(ETaxZHAnnex), annexVals);
-            for (int idx = 0; idx < annexVals.Length; idx++)
+            foreach (var annexItem in EnumItem.ExtractItems(typeof(ETaxZHAnnex), ignoreZero: true, useLocalization: false, ignoreName: false))
             {
-                TaxData.TaxAnnexList.Add(new TaxAnnexItem(TaxData, annexVals[idx], annexNames[idx]));
+                TaxData.TaxAnnexList.Add(new TaxAnnexItem(TaxData, (ETaxZHAnnex)annexItem.ItemVal, annexItem.ItemName));
             }
         }
     }

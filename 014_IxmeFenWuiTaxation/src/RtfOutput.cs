@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
@@ -7,6 +5,7 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using IxmeFen.Designer;
 using IxmeFen.Mvvm;
+using IxmeFen.WpfFunc;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.WpfOutput
@@ -18,33 +17,19 @@ namespace IxmeFen.WpfOutput
     /// </summary>
     public static class RtfOutput
     {
-        private static readonly Size cPageA4 = new Size(210.0 * 96.0 / 25.4, 297.0 * 96.0 / 25.4);
+        private static readonly Size cPageA4 = new Size(DxPaper.A4width, DxPaper.A4height);
 
         /// <summary>
-        /// The document's pages, or null when its XAML can't be read. useStatic fills the merge
-        /// fields with the provider's values as they are now; else the fields keep their text.
+        /// The document's pages (its XAML as DxRichText.PrepareDocOutput gives it), or null when
+        /// the XAML can't be read. useStatic fills the merge fields with the provider's values as
+        /// they are now; else the fields keep their text.
         /// </summary>
         public static FixedDocument GetPrintDocPage(IDxMergeAccessor mergeAccessor, Thickness docMargin, string docXaml,
             DesignItem_VM[] drawings1, DesignItem_VM[] drawings2, double scale, bool useStatic, WatermarkInfo waterMark = null)
         {
-            FlowDocument flowDoc;
-            try
-            {
-                flowDoc = XamlReader.Parse(DxRichText.PrepareDocOutput(docXaml)) as FlowDocument;
-            }
-            catch (XamlParseException)
-            {
-                return null;
-            }
+            FlowDocument flowDoc = GetFlowDoc(mergeAccessor, docXaml, useStatic);
             if (flowDoc is null)
                 return null;
-
-            if (useStatic)
-            {
-                var mergeProvider = mergeAccessor?.GetDxMergeProvider;
-                foreach (var mergeField in GetMergeFields(flowDoc.Blocks))
-                    mergeField.UpdateContent(mergeProvider);
-            }
 
             flowDoc.PageWidth = cPageA4.Width;
             flowDoc.PageHeight = cPageA4.Height;
@@ -82,36 +67,29 @@ namespace IxmeFen.WpfOutput
             return fixedDoc;
         }
 
-        /// <summary>Every merge field in the blocks, lists, tables and spans, in document order.</summary>
-        internal static IEnumerable<DxMergeDataField> GetMergeFields(IEnumerable<Block> blocks)
+        /// <summary>
+        /// The document of the XAML (as DxRichText.PrepareDocOutput gives it), or null when it
+        /// can't be read; useStatic fills its merge fields with the provider's values as they are now.
+        /// </summary>
+        internal static FlowDocument GetFlowDoc(IDxMergeAccessor mergeAccessor, string docXaml, bool useStatic)
         {
-            foreach (var block in blocks)
+            FlowDocument flowDoc;
+            try
             {
-                IEnumerable<DxMergeDataField> fields = block switch
-                {
-                    Paragraph para => GetMergeFields(para.Inlines),
-                    Section section => GetMergeFields(section.Blocks),
-                    System.Windows.Documents.List list => list.ListItems.SelectMany(item => GetMergeFields(item.Blocks)),
-                    Table table => table.RowGroups.SelectMany(grp => grp.Rows).SelectMany(row => row.Cells).SelectMany(cell => GetMergeFields(cell.Blocks)),
-                    _ => Enumerable.Empty<DxMergeDataField>(),
-                };
-                foreach (var field in fields)
-                    yield return field;
+                flowDoc = XamlReader.Parse(docXaml) as FlowDocument;
             }
-        }
-
-        private static IEnumerable<DxMergeDataField> GetMergeFields(InlineCollection inlines)
-        {
-            foreach (var inline in inlines)
+            catch (XamlParseException)
             {
-                if (inline is DxMergeDataField field)
-                    yield return field;
-                else if (inline is Span span)
-                {
-                    foreach (var inner in GetMergeFields(span.Inlines))
-                        yield return inner;
-                }
+                return null;
             }
+            if (flowDoc != null && useStatic)
+            {
+                // The fields are listed before any is filled: a changed text ends the document's enumerators.
+                var mergeProvider = mergeAccessor?.GetDxMergeProvider;
+                foreach (var mergeField in UIHelper.FindLogicalChildren<DxMergeDataField>(flowDoc, field => true).ToArray())
+                    mergeField.UpdateContent(mergeProvider);
+            }
+            return flowDoc;
         }
 
         /// <summary>Holds a laid-out page of the letter on a fixed page.</summary>

@@ -27,7 +27,7 @@ namespace IxmeFen.WuiTaxation
         public TaxDocumentWizardVM()
         {
             WindowTitle = "Dokument neu";
-            AddFilesCmd = new VMCommand(ExeAddFilesCmd, p => true);
+            AddFilesCmd = new VMCommand(ExeAddFilesCmd);
             RemoveFileCmd = new VMCommand(ExeRemoveFileCmd, p => p is TaxDocumentFile);
         }
 
@@ -38,7 +38,6 @@ namespace IxmeFen.WuiTaxation
         /// <summary>Files to start with (dropped ones); setting adds them to DocFiles.</summary>
         public string[] NewFileList
         {
-            get => DocFiles.Select(f => f.FilePath).ToArray();
             set => AddFiles(value);
         }
         public ObservableCollection<TaxDocumentFile> DocFiles { get; } = new();
@@ -115,7 +114,7 @@ namespace IxmeFen.WuiTaxation
                 sysDoc.FinalizeObjInit();
                 sysDoc.fldDOCFILE = ESysDocFile.Document;
                 sysDoc.fldISPDF = docFile.IsPdf;
-                sysDoc.fldCHECKSUM = docFile.IsPdf ? SysDocData.CalcCheckSum(rawBytes, SysDocHelper.SplittPdfPages(rawBytes)?.Count ?? 0) : null;
+                sysDoc.fldCHECKSUM = docFile.IsPdf ? SysDocData.CalcCheckSum(rawBytes, SysDocHelper.GetPageCount(rawBytes)) : null;
                 sysDoc.keyADRPRS = taxPrsData.keyADRPRS;
                 sysDoc.fldOWNER = taxPrsData.RecGUID;
                 sysDoc.fldDOCGROUP = docFile.DocGroup;

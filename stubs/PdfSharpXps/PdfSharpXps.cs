@@ -75,8 +75,8 @@ namespace PdfSharp.Xps.XpsModel
       Height = Num((string)root.Attribute("Height"));
     }
 
-    public double Width { get; }
-    public double Height { get; }
+    internal double Width { get; }
+    internal double Height { get; }
     internal XpsDocument Document { get; }
     internal string Uri { get; }
     internal XElement Root { get; }

@@ -3,19 +3,14 @@ using System.Net;
 using System.Net.Sockets;
 using IxmeFen.Config;
 using IxmeFen.Defines;
-using IxmeFen.Encryption;
-using IxmeFen.Model;
-using IxmeFen.Objects;
-using IxmeFen.Protected;
-using IxmeFen.Service;
-using IxmeFen.Store;
 
 namespace IxmeFen.WinConfig.Tests;
 
 /// <summary>
-/// What the config tools do beyond their windows: 017's StoreCreateCmd over the folder entry its
-/// storage page writes, and the checks both tools ask of the system service (on localhost), here
-/// against the started service with the app server running; over a registry and folder of their own.
+/// What the config tools do beyond their windows: the checks both tools ask of the system service
+/// (on localhost), here against the started service with the app server running, over the folder
+/// entry 017's storage page writes; over a registry and folder of their own. (017's StoreCreateCmd
+/// runs in tests/IxmeFen.AppServer.Tests, whose store is created as the tool creates it.)
 /// </summary>
 public class WinConfigTests : IDisposable
 {
@@ -30,8 +25,6 @@ public class WinConfigTests : IDisposable
         CfgAppServer.Current.InitConfig(false);
         // the first entry as HostStorageVM.OnFolderChanged writes it (no backup folder, no key)
         CfgAppServer.Current.DataStoreFolders = [$"{m_folderGuid};{m_dir}/data;{m_dir}/mirror;0;;"];
-        CfgAppServer.Current.IsDataStore = true;
-        ObjInfo.RegisterDataTypes(true);
     }
 
     public void Dispose() => Directory.Delete(m_dir, true);
@@ -43,35 +36,6 @@ public class WinConfigTests : IDisposable
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         return port;
-    }
-
-    [Fact]
-    public async Task StoreCreatedAsTheConfigToolCreatesItIsListedWithItsAdmin()
-    {
-        var storeList = new StoreList(Guid.Empty, CfgAppServer.Current.DataStoreFolders, false);
-        var rawStorage = new RawStorage(true, storeList, false);
-        string[] folders = storeList.ListStoreFolder.First();
-        Directory.CreateDirectory(folders[1]);
-        Directory.CreateDirectory(folders[2]);
-        // the password as the tool's input box hashes it; the hash key is the test's own, handed in
-        // where the code takes keys it is given (the product's keys come from the native helper)
-        ProtectedKeys.UpdateKeyInfo([.. Enumerable.Range(1, 4).Select(_ => Guid.NewGuid().ToString("N").ToUTF8())]);
-        byte[] adminPwd = HashUtil.HashPassword("secret");
-
-        Guid storeGuid = rawStorage.CreateStorage(folders[1], folders[2], "Muster");
-        IAppService appService = new AppService();
-        appService.SetConfigMode();
-        Assert.Equal(0, appService.DataStoreMgr.CreateDefaultsSystem(Guid.Empty, storeGuid, adminPwd));
-        appService.DataStoreMgr.CreateDefaultsContact(Guid.Empty, storeGuid);
-        storeList.RefreshListCustomer(true);
-
-        var storeInfo = Assert.Single(storeList.StoreInfos);
-        Assert.Equal((storeGuid, "Muster", m_folderGuid), (storeInfo.StoreGuid, storeInfo.StoreName, storeInfo.FolderGuid));
-        Assert.True(File.Exists(Path.Combine(folders[2], storeGuid.ToString("N"), "StoreName")));
-        Assert.NotNull(appService.DataStoreMgr.AuthenticateUser(storeGuid, "adm", adminPwd));
-        Assert.Null(appService.DataStoreMgr.AuthenticateUser(storeGuid, "adm", HashUtil.HashPassword("wrong")));
-        storeList.Shut();
-        await ObjStorage.Current.ShutDown(null);
     }
 
     [Fact]

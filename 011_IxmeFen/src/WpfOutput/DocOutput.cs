@@ -13,8 +13,6 @@ namespace IxmeFen.WpfOutput
   /// <summary>The pages of a user document (a SysDocData file in the document cache: a PDF or an image file) for output.</summary>
   public static class DocOutput
   {
-    const double cA4W = 210 * 96 / 25.4, cA4H = 297 * 96 / 25.4;
-
     /// <summary>
     /// One fixed page per page of the document, its image at the scale (percent) and centred. For print each image
     /// is fitted onto an A4 sheet turned as the image is, else the page takes the image's own size. The outline
@@ -25,10 +23,10 @@ namespace IxmeFen.WpfOutput
       IReadOnlyList<BitmapSource> images;
       try
       {
-        byte[] rawData = File.Exists(docData?.CachePath) ? File.ReadAllBytes(docData.CachePath) : null;
+        byte[] rawData = ImgBitmap.ImageHelper.BytesFromFile(docData?.CachePath);
         if (rawData == null || rawData.Length == 0)
           return null;
-        if (rawData.Length > 4 && rawData[0] == '%' && rawData[1] == 'P' && rawData[2] == 'D' && rawData[3] == 'F')
+        if (Document.SysDocHelper.GetFilePrefix(rawData) == "%PDF")
           images = new PdfImageDisplay(rawData).Pages;
         else
           images = BitmapDecoder.Create(new MemoryStream(rawData), BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad).Frames;
@@ -42,7 +40,7 @@ namespace IxmeFen.WpfOutput
       {
         bool isPortrait = image.Height >= image.Width;
         outlineInfo?.ImgPortrait.Add(isPortrait);
-        var pageSize = !isPrint ? new Size(image.Width, image.Height) : isPortrait ? new Size(cA4W, cA4H) : new Size(cA4H, cA4W);
+        var pageSize = !isPrint ? new Size(image.Width, image.Height) : isPortrait ? new Size(XamlControls.DxPaper.A4width, XamlControls.DxPaper.A4height) : new Size(XamlControls.DxPaper.A4height, XamlControls.DxPaper.A4width);
         double factor = scale / 100.0;
         var picture = new Image
         {

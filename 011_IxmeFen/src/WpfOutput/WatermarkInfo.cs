@@ -16,8 +16,8 @@ namespace IxmeFen.WpfOutput
 
     /// <summary>The watermark an output's print settings hold (active where switched on and given a text).</summary>
     public WatermarkInfo(CfgTaxPrintInfo printInfo)
-      : this(printInfo?.IsWatermark == true && printInfo.WatermarkText.IsUsed(), printInfo?.WatermarkText, printInfo?.WatermarkAngle ?? 0,
-             printInfo?.WatermarkPosX ?? 0, printInfo?.WatermarkPosY ?? 0, printInfo?.WatermarkSize ?? 0, s_watermarkBrush, true)
+      : this(printInfo.IsWatermark && printInfo.WatermarkText.IsUsed(), printInfo.WatermarkText, printInfo.WatermarkAngle,
+             printInfo.WatermarkPosX, printInfo.WatermarkPosY, printInfo.WatermarkSize, s_watermarkBrush, true)
     {
     }
 

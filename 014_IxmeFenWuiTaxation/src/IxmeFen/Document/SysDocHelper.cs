@@ -20,6 +20,9 @@ namespace IxmeFen.Document
             return rawBytes?.Length >= 4 ? Encoding.ASCII.GetString(rawBytes, 0, 4) : null;
         }
 
+        /// <summary>The page count of a PDF; 0 when there is no PDF.</summary>
+        public static int GetPageCount(byte[] docBytes) => OpenPdf(docBytes)?.PageCount ?? 0;
+
         /// <summary>One PDF per page of the document; null when there is no PDF.</summary>
         public static List<byte[]> SplittPdfPages(byte[] docBytes)
         {
