@@ -76,6 +76,9 @@ namespace IxmeFen.Model
 
         #endregion
 
+        /// <summary>The last day the licence is valid: its valid days counted from the start of its year.</summary>
+        public DateOnly ValidUntil => new DateOnly(fldYEAR, 1, 1).AddDays(fldVALIDDAYS - 1);
+
         //---
 
         public SysLicData() { }

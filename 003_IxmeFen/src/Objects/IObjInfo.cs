@@ -14,6 +14,7 @@ public interface IObjInfo
     Type ObjType { get; }
     EObjEnum ObjEnum { get; }
     RawStoreAttribute MetaRawStore { get; }
+    ObjRecSingletonAttribute MetaRecSingleton { get; }
     IReadOnlyList<IFldInfo> FieldInfos { get; }
     IFldInfo GetFieldInfo(object fieldEnum);
     IFldInfo GetFieldInfo(string propName);

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using IxmeFen.List;
 using IxmeFen.Serializer;
@@ -173,7 +172,7 @@ public static class ObjServerExt
     /// </summary>
     public static IObjData FindSingletonByValue(this IObjList objList, IObjData objData, int keyOwner, IObjData[] tmpList)
     {
-        var fldInfo = objList.ObjInfo.GetFieldInfo(objList.ObjInfo.ObjType.GetCustomAttribute<ObjRecSingletonAttribute>()?.ComparisonFieldEnum);
+        var fldInfo = objList.ObjInfo.GetFieldInfo(objList.ObjInfo.MetaRecSingleton?.ComparisonFieldEnum);
         if (fldInfo == null)
             return objData;
         var value = fldInfo.GetMemberCall(objData);

@@ -150,7 +150,7 @@ namespace IxmeFen.Data
         /// <summary>A licence record of the module and year whose valid days (from the year's start) have not passed.</summary>
         private bool HasValidLicense(Guid storeId, ELicModule licModule, int licYear) =>
             ObjStorage.GetStore(storeId).GetObjList(new EObjView(EObjEnum.SysLicData)).GetObjDataItems<SysLicData>(true)
-                .Any(x => x.fldMODULE == licModule && x.fldYEAR == licYear && new DateOnly(licYear, 1, 1).AddDays(x.fldVALIDDAYS) > DateOnly.FromDateTime(DateTime.Now));
+                .Any(x => x.fldMODULE == licModule && x.fldYEAR == licYear && x.ValidUntil >= DateOnly.FromDateTime(DateTime.Now));
 
         /// <summary>Writes the record and hands it to the view's queries (the catalog's change goes out with the message).</summary>
         private bool PersistChange(Guid msgGuid, Guid storeId, IObjData objData)

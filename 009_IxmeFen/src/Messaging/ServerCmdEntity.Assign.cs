@@ -35,9 +35,7 @@ public partial class ServerCmdEntity
                 items.Add(srcData);
             else
                 items[index] = srcData;
-            var newArray = Array.CreateInstance(srcData.GetType(), items.Count);
-            Array.Copy(items.ToArray(), newArray, items.Count);
-            fldInfo.SetMemberCall!(dstData, newArray);
+            dstData.SetFldValue(Convert.ToInt32(fldInfo.FieldEnum), items);
             dstData.InvalidateBags();
             PersistRecord(msgGuid, dstView, dstData, cmdInfo.NoSelfNotify, false);
         }

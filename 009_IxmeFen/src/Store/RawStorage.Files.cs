@@ -162,24 +162,41 @@ namespace IxmeFen.Store
             private readonly Dictionary<int, Guid> m_keys = new Dictionary<int, Guid>();
             private long m_fileEnd;
             private int m_maxKey;
+            private bool m_isScanned;
 
             public RawFile(IObjInfo objInfo, string[] filePaths)
             {
                 m_objInfo = objInfo;
                 m_filePaths = filePaths;
                 m_blockSize = Math.Max(objInfo.MetaRawStore?.RawBlockSize ?? 64, 16);
+            }
+
+            /// <summary>The file's records; the walk also finds their slots (a first Read, Write or Delete walks the file for them).</summary>
+            public IObjData[] ReadAll()
+            {
+                var records = new List<IObjData>();
                 foreach (var (pos, blocks, objData) in Scan())
                 {
                     if (objData != null)
+                    {
                         AddSlot(objData, pos, blocks);
+                        records.Add(objData);
+                    }
                     m_fileEnd = pos + (long)blocks * m_blockSize;
                 }
+                m_isScanned = true;
+                return records.ToArray();
             }
 
-            public IObjData[] ReadAll() => Scan().Where(x => x.ObjData != null).Select(x => x.ObjData).ToArray();
+            private void EnsureScanned()
+            {
+                if (!m_isScanned)
+                    ReadAll();
+            }
 
             public IObjData Read(int recKey, Guid recGuid)
             {
+                EnsureScanned();
                 if (recGuid == Guid.Empty && !m_keys.TryGetValue(recKey, out recGuid))
                     return null;
                 if (!m_slots.TryGetValue(recGuid, out var slot))
@@ -191,6 +208,7 @@ namespace IxmeFen.Store
 
             public bool Write(IObjData objData)
             {
+                EnsureScanned();
                 if (objData.RecKEY == 0)
                     objData.RecKEY = m_maxKey + 1;
                 byte[] rawBytes = objData.WriteBtonTag(EBtonSegment.Value);
@@ -211,6 +229,7 @@ namespace IxmeFen.Store
 
             public bool Delete(IObjData objData)
             {
+                EnsureScanned();
                 if (!m_slots.TryGetValue(objData.RecGUID, out var slot))
                     return false;
                 WriteSlot(slot.Pos, slot.Blocks, null);

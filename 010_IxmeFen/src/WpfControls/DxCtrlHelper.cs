@@ -97,6 +97,7 @@ namespace IxmeFen.WpfControls
 				Defines.ImageFolderAttribute imgAttrib = enumType.GetCustomAttribute<Defines.ImageFolderAttribute>(true);
 				string imgFolder = imgAttrib?.Folder;
 				Array enumVals = Enum.GetValues(enumType);
+				enumVals = EnumItem.GetDistinctValues(enumVals);
 				Array enumNames = EnumItem.GetFirstNames(enumType, enumVals);
 				List<IEnumListItem> itemList = new List<IEnumListItem>();
 
@@ -130,13 +131,6 @@ namespace IxmeFen.WpfControls
 					{
 						enumValue = enumVals.GetValue(itmIdx);
 						enumName = (string)enumNames.GetValue(itmIdx);
-
-						// An alias (a second name for a value) stands next to its value in
-						// GetValues: each value is listed once.
-						if (itmIdx > 0 && enumValue.Equals(enumVals.GetValue(itmIdx - 1)))
-						{
-							continue;
-						}
 
 						try
 						{

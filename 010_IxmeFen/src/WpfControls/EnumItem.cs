@@ -38,6 +38,12 @@ namespace IxmeFen.WpfControls
 			return enumVals.Cast<object>().Select(val => firstNames[val]).ToArray();
 		}
 
+		/// <summary>
+		/// The values of GetValues, each once: an alias (a second name for a value) stands next to
+		/// its value there and is left out, so the lists show each value once.
+		/// </summary>
+		public static Array GetDistinctValues(Array enumVals) => enumVals.Cast<object>().Distinct().ToArray();
+
 		#region [METHODS][PUBLIC][1/1]
 		/// <summary>
 		/// Generates an array with enum items. ItemValue represents the enum value, 
@@ -60,6 +66,7 @@ namespace IxmeFen.WpfControls
 				int enumInt = 0;
 				string enumName = null;
 				Array enumVals = Enum.GetValues(enumType);
+				enumVals = GetDistinctValues(enumVals);
 				Array enumNames = null;
 				DictIntOf<string> enumDict = null;
 				bool isUsingResource = false;
@@ -114,16 +121,9 @@ namespace IxmeFen.WpfControls
 						} // END --- if (useLocalization)
 					} // END --- if (!ignoreName)
 
-					for (int itmIdx = 0, valIdx = -1; itmIdx < enumVals.Length; ++itmIdx)
+					for (int itmIdx = 0; itmIdx < enumVals.Length; ++itmIdx)
 					{
 						enumValue = enumVals.GetValue(itmIdx);
-						// An alias (a second name for a value) stands next to its value in
-						// GetValues: each value is listed once, valIdx counts the distinct values.
-						if (itmIdx > 0 && enumValue.Equals(enumVals.GetValue(itmIdx - 1)))
-						{
-							continue;
-						}
-						++valIdx;
 						// ToInt32 throws for members outside the Int32 range.
 						enumInt = System.Convert.ToInt32(enumValue);
 
@@ -156,7 +156,7 @@ namespace IxmeFen.WpfControls
 						}
 						else if (isUsingResource)
 						{
-							enumName = enumNames.GetValue(valIdx).ToString();
+							enumName = enumNames.GetValue(itmIdx).ToString();
 						}
 						else if (useLocalization)
 						{

@@ -121,7 +121,6 @@ namespace IxmeFen.Config
 
     public CfgTaxExportInfo ExportInfo { get; }
 
-    public Model.TaxPrsData InputPerson { get; private set; }
     public int InputYear { get; private set; }
     public string[] InputMails { get; private set; }
     public string[] InputAdr { get; private set; }
@@ -147,7 +146,6 @@ namespace IxmeFen.Config
 
     public void SetInputVals(Model.TaxPrsData taxPrsData, int taxYear, string mailPre, string mailFrm, string mailCnl)
     {
-      InputPerson = taxPrsData;
       InputYear = taxYear;
       InputMails = new[] { mailPre, mailFrm, mailCnl };
     }

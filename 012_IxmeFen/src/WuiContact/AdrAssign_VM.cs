@@ -22,8 +22,6 @@ namespace IxmeFen.WuiContact
             m_fldEDITING = editable;
         }
 
-        public bool IsDirty => EditObj?.IsDirty == true;
-
         public bool fldEDITING
         {
             get { return m_fldEDITING; }

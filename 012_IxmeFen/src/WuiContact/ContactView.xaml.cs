@@ -60,7 +60,7 @@ namespace IxmeFen.WuiContact
             bool bNeed = await base.InitVMDataAsync();
             if (bNeed == true)
             {
-                EditViewModel.InitVMData(true);
+                EditViewModel.InitVMData();
                 EditViewModel.SetPageVM(PageVM);
 
                 var adrPrsList  = AppClient.Current.GetCachedObjList(EObjEnum.AdrPerson);
@@ -99,7 +99,7 @@ namespace IxmeFen.WuiContact
             bool bRes = base.ShutVMDataSync();
             if (bRes == true)
             {
-                EditViewModel?.ShutVMData(true);
+                EditViewModel?.ShutVMData();
                 m_adrPrsList?.ObjChanged.DelHandler(OnAdrPrsList_ObjChanged);
             }
             return bRes;

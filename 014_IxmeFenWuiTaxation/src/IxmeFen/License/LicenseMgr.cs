@@ -79,7 +79,7 @@ namespace IxmeFen.License
 
 		private static DateOnly GetValidUntil(SysLicData[] licenses)
 		{
-			return licenses.Max(lic => new DateOnly(lic.fldYEAR, 1, 1).AddDays(lic.fldVALIDDAYS - 1));
+			return licenses.Max(lic => lic.ValidUntil);
 		}
 
 		/// <summary>Clients that have a return of the tax year.</summary>
