@@ -15,6 +15,9 @@ public static class DoubleExt {
     /// <summary>Zero, judged by IsSame.</summary>
     public static bool IsNullVal(this double value) => value.IsSame(0.0);
 
+    /// <summary>Not zero, judged by IsSame: the value is there.</summary>
+    public static bool NotNullVal(this double value) => !value.IsNullVal();
+
     /// <summary>
     /// Text is read culture-invariant, with "," taken as the decimal point; numbers and bools are
     /// converted; null and anything unreadable give 0.

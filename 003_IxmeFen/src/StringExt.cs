@@ -62,6 +62,15 @@ public static partial class StringExt {
         return DateOnly.TryParseExact(srcText?.Trim(), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateOnly value) ? value : default;
     }
 
+    /// <summary>As ToDateTime and ToDateOnly, but unparsable text gives null.</summary>
+    public static DateTime? ToDateTimeOrNull(this string srcText, string format) {
+        return DateTime.TryParseExact(srcText?.Trim(), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime value) ? value : null;
+    }
+
+    public static DateOnly? ToDateOnlyOrNull(this string srcText, string format) {
+        return DateOnly.TryParseExact(srcText?.Trim(), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateOnly value) ? value : null;
+    }
+
     /// <summary>A single address that parses as given, without display name.</summary>
     public static bool IsValidEmail(this string srcText) {
         return srcText.IsUsed() && MailAddress.TryCreate(srcText, out MailAddress address) && address.Address == srcText;

@@ -492,7 +492,7 @@ namespace IxmeFen.WuiTaxation
                     // Only columns 22 to 24 reach this switch, so the fallback arm can only be hit
                     // if the column range check is widened. Its value 0 is compared against
                     // EFrmCol.None below.
-                    var type = xmlItem.Col switch
+                    EFrmCol type = xmlItem.Col switch
                     {
                         22 => EFrmCol.ValP1,
                         23 => EFrmCol.ValP2,

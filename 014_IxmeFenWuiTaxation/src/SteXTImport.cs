@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.IO;
 using System.Text;
 
 using IxmeFen;
@@ -18,7 +19,7 @@ public partial class SteXTImport
 
     private const int cCNVYear = 2019;
     private const string cDBFYear = "O";
-    private const string cDTEFmt = "d.m.yyyy";
+    private const string cDTEFmt = "d.M.yyyy";
     private const string cBOOLTRUE = "x";
     private const string cVALBUILLON = "x281383x281826x282051x281720x281719x282299x281781x281626x281627x281628x281624x274701x281179x287634x287642x287657x287639x274706x287628x";
 
@@ -101,6 +102,27 @@ public partial class SteXTImport
     private bool IsNatural => TaxFormType == ETaxFormType.Natural;
     private string FormTypeCode => IsNatural ? "nat" : "jur";
 
+    /// <summary>
+    /// One client's import: its XT file stands in pathXTKdn\Dat; the Kursliste classifies its securities.
+    /// The business entries are the four estates in the order of EBizForm_ZHN_EST (AF2 of each person, then AV1).
+    /// </summary>
+    public SteXTImport(string pathXTKdn, ETaxFormType taxFormType, TaxValorAccess taxValorAccess)
+    {
+        PathXTKdn = pathXTKdn;
+        TaxFormType = taxFormType;
+        TaxValorAccess = taxValorAccess;
+        DictCurData = new(); ListPrsData = new(); DictFrmData = new(); DictTblData = new(); DictHints = new();
+        DictChildInh = new(); DictChildOut = new(); DictSuppInh = new(); DictSuppOut = new(); DictVlvData = new();
+        DictHEIncP1 = new(); DictHEIncP2 = new(); DictNEIncP1 = new(); DictNEIncP2 = new(); DictNEAccP1 = new(); DictNEAccP2 = new();
+        DictEstData = new(); DictValData = new(); DictVstData = new();
+        ListBizEst = Enumerable.Range(1, 4).Select(i => new XTLschBiz((EBizForm_ZHN_EST)i)).ToArray();
+        Ali_HFEPerson = new(); Ali_HFEChild = new(); Ali_HFAPerson = new(); Ali_HFAChild = new();
+        Val_IsFabi = new bool[2];
+        // the row counters hold the last row written and are raised before use: none written yet
+        IncCurRow = [-1, -1]; PgyCurRow = -1;
+        Txt_HFE134 = new string[3]; Txt_HFE135 = new string[3]; Txt_HFE136 = new string[3]; Txt_HFE137 = new string[3];
+    }
+
     public bool ReadFileXT(string steCode)
     {
         string pathFile = PathXTKdn + "\\Dat\\nat_" + steCode + ".dbf";
@@ -155,7 +177,7 @@ public partial class SteXTImport
         }
         foreach (var prsKeyPair in DictTblData) {
             foreach (var rowTbl in prsKeyPair.Value) {
-                var tblItm = taxData.Tbl[rowTbl.Tbl].View[rowTbl.View].Page[0].Row[rowTbl.Row];
+                var tblItm = taxData.Tbl[rowTbl.Tbl]?.View[rowTbl.View].Page[0].Row[rowTbl.Row];
                 if (tblItm != null) {
                     if (tblItm.IsActive == false) {
                         tblItm.InitLine();
@@ -168,7 +190,7 @@ public partial class SteXTImport
         }
         foreach (var prsKeyPair in DictFrmData) {
             foreach (var rowFrm in prsKeyPair.Value) {
-                var frmItm = taxData.Frm[rowFrm.Frm].View[rowFrm.View].Itm[rowFrm.Itm];
+                var frmItm = taxData.Frm[rowFrm.Frm].View[rowFrm.View].Itm[Convert.ToInt32(rowFrm.Itm)];
                 if (frmItm != null) {
                     SetValue(frmItm[rowFrm.Col], rowFrm.ValType, rowFrm.FuncType, rowFrm.CellVal);
                     itmCount[0]++;
@@ -269,6 +291,9 @@ public partial class SteXTImport
     {
         if (taxCell != null && cellValue != null) {
             object? cellObj = valType == XTValType.Direct ? cellValue : CreateValue(valType, funcType, cellValue);
+            if (cellObj is DateTime cellDte) {
+                cellObj = DateOnly.FromDateTime(cellDte);   // the return's date cells hold DateOnly (ValDateOnly)
+            }
             if (cellObj != null) {
                 taxCell.SetObjVal(cellObj);
                 if (isManualEntry) {
@@ -295,7 +320,7 @@ public partial class SteXTImport
         if (valType == XTValType.Enum && cellObj is not Enum) {
             return null;
         }
-        if (cellObj is DateOnly cellDte && cellDte == DateOnly.MinValue) {
+        if (cellObj is DateTime cellDte && cellDte == DateTime.MinValue) {
             return null;
         }
         return cellObj;
@@ -475,7 +500,7 @@ public partial class SteXTImport
         return bfsItem?.ItemKey ?? 0;
     }
 
-    private static string GetYearDate(string cellText, bool isBirth)
+    private static string GetYearDate(string cellText, bool isBirth = false)
     {
         if (cellText.IsBlank()) {
             return cellText;

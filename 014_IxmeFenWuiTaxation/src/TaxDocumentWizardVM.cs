@@ -18,7 +18,8 @@ namespace IxmeFen.WuiTaxation
     /// New documents of a return (its annexes, SysDocData) from files: the files (Start, dropped
     /// or chosen), each with its group and name (Document), the data read from them (Assignment). With a schema (DocSchema) the wizard also reads the data an
     /// XML file of the documents holds: a salary certificate (SalaryPdfDoc) is matched to a person
-    /// and taken into the income table as the user assigns it; cancelling restores the table.
+    /// and taken into the income table as the user assigns it; cancelling restores the table. A tax
+    /// statement (ValorPdfDoc) is taken into the securities list, debts and asset management costs at the finish.
     /// </summary>
     public class TaxDocumentWizardVM : VMWizard<EWizTaxDocument>
     {
@@ -66,7 +67,7 @@ namespace IxmeFen.WuiTaxation
             }
         }
 
-        /// <summary>Adds the files that exist; an XML one read under a salary certificate schema gets its data read.</summary>
+        /// <summary>Adds the files that exist; an XML one read under a salary certificate or tax statement schema gets its data read.</summary>
         public void AddFiles(string[] filePaths)
         {
             foreach (string filePath in filePaths ?? Array.Empty<string>())
@@ -74,10 +75,11 @@ namespace IxmeFen.WuiTaxation
                 if (!File.Exists(filePath) || DocFiles.Any(f => f.FilePath == filePath))
                     continue;
                 var docFile = new TaxDocumentFile(filePath, DocGroup);
-                if (docFile.XmlContent.IsUsed() && DocSchema.HasFlag(EDocXmlSchema.SalState) && TaxData != null)
+                if (docFile.XmlContent.IsUsed() && TaxData != null)
                 {
-                    docFile.XmlDataVM = new SalaryPdfDoc(TaxData, docFile);
-                    docFile.XmlDataVM.EnsureData();
+                    docFile.XmlDataVM = DocSchema.HasFlag(EDocXmlSchema.SalState) ? new SalaryPdfDoc(TaxData, docFile)
+                        : DocSchema.HasFlag(EDocXmlSchema.TaxValor) ? new ValorPdfDoc(TaxData, docFile) : null;
+                    docFile.XmlDataVM?.EnsureData();
                 }
                 DocFiles.Add(docFile);
                 DocFileCurrent ??= docFile;

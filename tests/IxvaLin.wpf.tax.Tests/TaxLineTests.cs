@@ -5,13 +5,14 @@ using IxmeFen.WpfTax;
 
 public class TaxLineTests
 {
-    // The table as a line asks it (TblCalc itself needs WPF): each column a whole-number cell of the return.
-    class Table(TaxData taxData) : ITblCalc
+    // The table as a line asks it (TblCalc itself needs WPF): each column a cell of the type the column list gives, else a whole-number cell.
+    internal class Table(TaxData taxData, IxmeFen.List.DictIntOf<TblMeta> colMeta = null) : ITblCalc
     {
         public TaxData TaxData => taxData;
         public ITaxCell CreateCol(ITblLine line, object column)
         {
-            ITaxCell cell = Equals(column, ECol_CHL_FEK.TxtComment) ? new TaxCell<string>() : new TaxCell<ValInt32>();
+            ITaxCell cell = colMeta != null ? (ITaxCell)Activator.CreateInstance(typeof(TaxCell<>).MakeGenericType(colMeta.GetValue((int)column).ValType))
+                : Equals(column, ECol_CHL_FEK.TxtComment) ? new TaxCell<string>() : new TaxCell<ValInt32>();
             cell.InitCell(taxData, ETaxDict.Tbl, null, null, -1, null, EFrmCol.None, EPrsCol.None, ECellFmts.None);
             cell.AttachTable(line, column);
             return cell;

@@ -42,6 +42,16 @@ namespace IxmeFen.TaxDefines
         MAX19c3_HBA = MotoAuto, MAX19c4_HBA = MotoBike, MAX19c5_HBA = MotoLease, MAX19c6_HBA = MotoMany,
         MAX19c7_HBA = FabiAuto, MAX19c8_HBA = FabiBike, MAX19c9_HBA = FabiMany, JobExpTotal = Val220,
         HBA1_Auto = 33, HBA2_Auto = 34, FLA1_Auto = 35, EWE1A_HFP = 36,
+        // import names (SteXTImport.12 GroupXTNat_HBX): the sheet's amount rows 15..50 in form order less the sums 205
+        // and 220 (rows 39 and 50 flag the two effective amounts as VM_ZHN_HBA reads them), the texts beside 201, 202,
+        // 206, 210, row 35's one-column day count and the four reason boxes of rows 58..61
+        EDIT_DESC_2 = Txt201, EDIT_WORK_DAYS_1 = Val201, EDIT_DESC_3 = Txt202, EDIT_WORK_DAYS_2 = Val202,
+        EDIT_EXTRA_KM_MAIN_DAYS = Val204, EDIT_DESC_4 = Txt206, EDIT_EXTRA_KM_HB_BASE = Val206, EDIT_YEAR_COUNT = Val208,
+        EDIT_DESC_1 = Txt210, EDIT_FACT_WEEKS = DaysShift, EDIT_EXTRA_KM_HB_COUNT = Val210, EDIT_EXTRA_FOOD_BASE = Val212,
+        EDIT_EXTRA_FOOD_COUNT = Val213, EDIT_EXTRA_ACCOM_BASE = Val2860, EDIT_EXTRA_ACCOM_COUNT = Val214,
+        EDIT_OTHER_BASE = Val216, EDIT_OTHER_COUNT = Val217, EDIT_OUTSIDE_HB_AFTER_2017_1 = MotoReason1,
+        EDIT_OUTSIDE_HB_AFTER_2017_2 = MotoReason2, EDIT_OUTSIDE_HB_AFTER_2017_3 = MotoReason3,
+        EDIT_OUTSIDE_HB_AFTER_2017_4 = MotoReason4,
 
     };
     /// <summary>
@@ -175,7 +185,81 @@ namespace IxmeFen.TaxDefines
         HBB_Itm302 = TxtMemoc, _5 = TotMainP1, _6 = TotMainP2, _7 = TotSideP1, _8 = TotSideP2, _9 = FakAmountP1,
         _10 = FakAmountP2, _31 = Tot0106, _215 = Tot030703, HBB_ChkMain = ChkMain, HBB_ChkSide = ChkSide,
         HBB_ChkP1 = ChkP1, HBB_ChkP2 = ChkP2, HBB_Five01 = TotMainP1, HBB_Five02 = TotMainP2, HBB_Five03 = TotSideP1,
-        HBB_Five04 = TotSideP2, HBB_Five05 = FakAmountP1, HBB_Five06 = FakAmountP2, HBB_Forward_Date = DteYearEnd
+        HBB_Five04 = TotSideP2, HBB_Five05 = FakAmountP1, HBB_Five06 = FakAmountP2, HBB_Forward_Date = DteYearEnd,
+        // SteXT import names (Hilfsblatt B pages 1 to 4, SteXTImport.15/16/17/B): the cell that each XT row and column
+        // stands for; the XT columns VJ, 67%, Bew and Total are the columns a, b, c and e
+        BB1_PE1future = DteYearEnd, BB1_PE1question1 = Pos0101, BB1_P1R1P1_1gruendung = Pos010201,
+        BB1_P1R1P1_2fusion = Pos010202, BB1_P1R1P1_3liquidation = Pos010203, BB1_P1R1P1_4verschmelzung = Pos010204,
+        BB1_P1R1P1_5spaltung = Pos010205, BB1_P1R1P1_6umwandlung = Pos010206, BB1_P1R1P1_7transferSitz = Pos010207,
+        BB1_P1R1P1_8anderes = Pos010208, BB1_P1R1P1_9nation = Pos010209, BB1_P1R1P1_10ZHsitz = Pos010210,
+        BB1_P1R1P1_11kapital = Pos010211, BB1_P1R2reingewinn = Pos010401, BB1_P1R3reinverlust = Pos010402,
+        BB1_P2Abschreibungen = Pos010403, BB1_P2FirmenWohnungText = Txt010404, BB1_P2FirmenWohnung = Pos010404,
+        BB1_bt1_schuldenName = Txt020La, BB1_bt2_schuldenSchulden = Txt020Lb, BB1_bt3_schuldenZins = Txt020Lc,
+        BB1_bt4_schuldenName = Pos0201a, BB1_bt5_schuldenSchulden = Pos0201b, BB1_bt6_schuldenZins = Pos0201c,
+        BB1_bt7_schuldenName = Pos0202a, BB1_bt8_schuldenSchulden = Pos0202b, BB1_bt9_schuldenZins = Pos0202c,
+        BB1_P4stillegung = Pos0204, BB1_page2chk = ChkMain, BB1_page5chk = ChkP1, txPos__1_1_1_ALP_VJ__1 = Pos030101a,
+        txPos__1_1_1_ALP_Total_ = Pos030101e, txPos__1_1_2_ALP_VJ__1 = Pos030102a,
+        txPos__1_1_2_ALP_Total_ = Pos030102e, txPos__1_1_3_ALP_VJ__1 = Pos030103a,
+        txPos__1_1_3_ALP_Total_ = Pos030103e, txPos__1_1_4_ALP_VJ__1 = Pos030104a,
+        txPos__1_1_4_ALP_Total_ = Pos030104e, txPos_1_1_11_ALP_VJ__1 = Pos030105a, txPos_1_1_11_ALP_67P_2 = Pos030105b,
+        txPos_1_1_11_ALP_Bew__3 = Pos030105c, txPos_1_1_11_ALP_Total_ = Pos030105e,
+        txPos__1_1_12_ALP_VJ__1 = Pos030106a, txPos__1_1_12_ALP_67P_2 = Pos030106b,
+        txPos__1_1_12_ALP_Bew__3 = Pos030106c, txPos__1_1_12_ALP_Total_ = Pos030106e, poLiPos10_Name = Txt030107,
+        poLiPos10_ALP_VJ__1 = Pos030107a, poLiPos10_ALP_67P_2 = Pos030107b, poLiPos10_ALP_Bew__3 = Pos030107c,
+        poLiPos10_ALP_Total_ = Pos030107e, txPos_1_2_1__ALP_VJ__1 = Pos030108a, txPos_1_2_1__ALP_67P_2 = Pos030108b,
+        txPos_1_2_1__ALP_Bew__3 = Pos030108c, txPos_1_2_1__ALP_Total_ = Pos030108e,
+        txPos_1_2_2__ALP_VJ__1 = Pos030109a, txPos_1_2_2__ALP_67P_2 = Pos030109b, txPos_1_2_2__ALP_Bew__3 = Pos030109c,
+        txPos_1_2_2__ALP_Total_ = Pos030109e, txPos_1_2_4____ALP_VJ__1 = Pos030110a,
+        txPos_1_2_4____ALP_67P_2 = Pos030110b, txPos_1_2_4____ALP_Bew__3 = Pos030110c,
+        txPos_1_2_4____ALP_Total_ = Pos030110e, txPos_1_3_in_ALP_VJ__1 = Pos030111a,
+        txPos_1_3_in_ALP_67P_2 = Pos030111b, txPos_1_3_in_ALP_Bew__3 = Pos030111c,
+        txPos_1_3_in_ALP_Total_ = Pos030111e, txPos_1_4_1_2_ALP_VJ__1 = Pos030201a,
+        txPos_1_4_1_2_AP_67P_2 = Pos030201b, txPos_1_4_1_2_AP_Bew__3 = Pos030201c, txPos_1_4_2__ALP_VJ__1 = Pos030202a,
+        txPos_1_4_2__ALP_67P_2 = Pos030202b, txPos_1_4_2__ALP_Bew__3 = Pos030202c,
+        txPos__1_4_3__ALP_VJ__1 = Pos030203a, txPos__1_4_3__ALP_67P_2 = Pos030203b,
+        txPos__1_4_3__ALP_Bew__3 = Pos030203c, poLiPos21_Name = Txt030204, poLiPos21_ALP_VJ__1 = Pos030204a,
+        poLiPos21_ALP_67P_2 = Pos030204b, poLiPos21_ALP_Bew__3 = Pos030204c, poLiPos21_ALP_Total_ = Pos030204e,
+        txPos_1_5_7__ALP_VJ__1 = Pos030401a, txPos_1_5_7__ALP_AP_67P_2 = Pos030401b,
+        txPos_1_5_7__ALP_Total_ = Pos030401e, txPos_1_5_8__ALP_VJ__1 = Pos030402a,
+        txPos_1_5_8__ALP_AP_67P_2 = Pos030402b, txPos_1_5_8__ALP_Total_ = Pos030402e,
+        txPos_1_5_9__ALP_VJ__1 = Pos030403a, txPos_1_5_9__ALP_AP_67P_2 = Pos030403b,
+        txPos_1_5_9__ALP_Total_ = Pos030403e, txPos_1_5_10_ALP_VJ__1 = Pos030404a, txPos_1_5_10_AP_67P_2 = Pos030404b,
+        txPos_1_5_10_ALP_Total_ = Pos030404e, txPos_1_5_12__ALP_VJ__1 = Sum030405a,
+        txPos_1_5_12__ALP_AP_67P_2 = Sum030405b, txPos_1_5_12__ALP_Total_ = Sum030405e,
+        txPos_1_5_1___ALP_Total_ = Pos030501, txPos_1_5_2__ALP_Total_ = Pos030502, txPos_1_5_3__ALP_Total_ = Pos030503,
+        txPos_1_5_4__ALP_Total_ = Pos030504, txPos_1_5_5__ALP_Total_ = Pos030505, txPos_1_5_6__ALP_Total_ = Pos030506,
+        poLiPos44_ALP_Anz_ = Num030508, poLiPos44_ALP_Ertrag_ = Val030508, poLiPos44_ALP_Total_ = Pos030508,
+        poLiPos45_ALP_Anz_ = Num030509, poLiPos45_ALP_Ertrag_ = Val030509, poLiPos45_ALP_Total_ = Pos030509,
+        poLiPos46_ALP_Anz_ = Num030510, poLiPos46_ALP_Ertrag_ = Val030510, poLiPos46_ALP_Total_ = Pos030510,
+        poLiPos47_ALP_Anz_ = Num030511, poLiPos47_ALP_Ertrag_ = Val030511, poLiPos47_ALP_Total_ = Pos030511,
+        Total10_ALP_Total_ = Pos030512, B3_UwBerAuswintB6 = Pos030514, B3_UwBerAuswintB9B10B12 = Pos030516,
+        B3_ZeichKompli1B = Pos030517, B3_ZeichKompli2B = Pos030518, B3_ZeichKompli3B = Pos030519,
+        B3_ZeichKompli4B = Pos030520, B3_PachtRohbeda1B = Pos030522, B3_PachtRohbeda2B = Pos030523,
+        B3_PachtAkonto1B = Pos030525, B3_PachtAkonto2B = Pos030526, B3_AnimalZugB = Pos030601,
+        B3_AnimalTragB = Pos030602, B3_AnimalLegebB = Pos030603, B3_AnimalLegaB = Pos030604,
+        B3_AnimalMastB = Pos030605, B3_AnimalZuchtB = Pos030606, B3_AnimalMaterB = Pos030607, B3_WoodMatB = Pos030608,
+        B3_WoodSaleB = Pos030609, B3_WoodSaleMatB = Pos030610, B3_FeinstB = Num030612, B3_FeinstMwPromDB = Pos030612,
+        B3_FeinstPromB = Prc030613, B3_FeinstMwPGefB = Pos030613, B3_FeinstMwGPromB = Pos030614,
+        B3_SelbstversHofArbB = Pos030615, B3_SelbstversHofKostB = Pos030616, B3_HofladArbB = Pos030617,
+        B3_HofladKostB = Pos030618, B3_AufenthaltsoekonomBetrag = Pos030619, B3_UnterrichtsoekonomBetrag = Pos030620,
+        B3_VerlustPrivatePachtl = Pos030704, HBB_B004_1 = Pos0401, HBB_B005_1 = Pos0402a, HBB_B006_1 = Pos0402b,
+        HBB_B007_1 = Pos040201, HBB_B008_1 = Pos040202, HBB_B009_1 = Pos040203, HBB_B010_1 = Pos040204,
+        HBB_B011_1 = Pos040205, HBB_B012_1 = Txt050101, HBB_036 = Pos050101a, HBB_037 = Pos050101b,
+        HBB_B015_1 = Pos050101c, HBB_B016_1 = Txt050102, HBB_038 = Pos050102a, HBB_039 = Pos050102b,
+        HBB_B019_1 = Pos050102c, HBB_B020_1 = Txt050103, HBB_040 = Pos050103a, HBB_041 = Pos050103b,
+        HBB_B023_1 = Pos050103c, HBB_B024_1 = Txt050104, HBB_042 = Pos050104a, HBB_043 = Pos050104b,
+        HBB_B028_1 = Pos050104c, HBB_B029_1 = Txt050105, HBB_044 = Pos050105a, HBB_045 = Pos050105b,
+        HBB_B033_1 = Pos050105c, HBB_B034_1 = Txt050106, HBB_046 = Pos050106a, HBB_047 = Pos050106b,
+        HBB_B037_1 = Pos050106c, HBB_A050 = Num050201, HBB_A051 = Num050202, HBB_A052 = Num050203,
+        HBB_A053 = Num050204, HBB_A054 = Num050205, HBB_A055 = Num050206, HBB_A056 = Num050207, HBB_A057 = Num050208,
+        HBB_A058 = Num050209a, HBB_A059 = Num050209b, HBB_A060 = Num050210, HBB_049 = Num050211, HBB_050 = Num050212,
+        HBB_051 = Num050213, HBB_052 = Num050214, HBB_053 = Num050215, HBB_054 = Num050216, HBB_055 = Num050217,
+        HBB_056 = Num050219, HBB_057 = Num050220, HBB_A061 = Num050221, HBB_A062 = Chk0503a, HBB_A063 = Chk0503b,
+        HBB_A064 = Chk0503c, HBB_A065 = Chk0503d, HBB_A067 = Chk0503e, HBB_A068 = Chk0503f, HBB_A069 = Chk0504a,
+        HBB_A070 = Chk0504b, HBB_A071 = Chk0504c, HBB_A072 = Chk0504d, HBB_A073 = Chk0504e, HBB_A074 = Chk0504f,
+        HBB_A075 = Chk0505a, HBB_A076 = Chk0505b, HBB_A077 = Txt050501, HBB_A078 = Val050501, HBB_A079 = Txt050502,
+        HBB_A080 = Val050502, HBB_A081 = Txt050601, HBB_A082 = Chk050601, HBB_A083 = Txt050602, HBB_A084 = Chk050602,
+        HBB_A085 = TxtMemoa, HBB_A086 = TxtMemob
     };
     /// <summary>
     /// Follows the same numbering rules as EFrm_ZHN_HBB: each member's value is its position after
@@ -312,7 +396,39 @@ namespace IxmeFen.TaxDefines
         _203 = Pos030405, _204 = Pos030406, _205 = Pos030407, _206 = Chk030501, _207 = Chk030502, _208 = Chk030503,
         _209 = Chk030504, _210 = Chk030505, _212 = Chk030601, _213 = Chk030602, _214 = Chk030603, _215 = Chk030604,
         _216 = Chk030605, _217 = Txt030701, _218 = Val030701, _219 = Txt030702, _220 = Val030702, _221 = Txt030801,
-        _223 = Txt030802, _224 = Chk030802, _225 = TxtMemoa, _226 = TxtMemob
+        _223 = Txt030802, _224 = Chk030802, _225 = TxtMemoa, _226 = TxtMemob,
+        // import names of Hilfsblatt G pages 2 and 3 (SteXTImport.19/.20) at the positions their notes name, in sheet
+        // order: page 2's 2.1.j end stock and 2.1.k opening stock are the lines i (added) and k (subtracted:
+        // Sum0201k = Sum0201j - Sum0201k04); rows 24..27, columns 2/5/9, are the count/rate/amount lines e01..e04
+        BG2_2_1_a_0_9_Kul_Ack_txt1 = Pos0201a01, BG2_2_1_a_0_9_Kul_Reb_txt1 = Pos0201a02,
+        BG2_2_1_a_0_9_Kul_Wal_txt1 = Pos0201a03, BG2_2_1_a_0_9_Kul_Gru_txt1 = Pos0201a04,
+        BG2_2_1_b_0_9_Tis_Rin_txt1 = Pos0201b01, BG2_2_1_b_0_9_Tis_Rin_txt2 = Pos0201b02,
+        BG2_2_1_b_0_9_Tis_Rin_txt3 = Pos0201b03, BG2_2_1_b_0_9_Tis_Sch_txt1 = Pos0201b04,
+        BG2_2_1_b_0_9_Tis_Sch_txt2 = Pos0201b05, BG2_2_1_b_0_9_Tis_Hue_txt1 = Pos0201b06,
+        BG2_2_1_b_0_9_Tis_Hue_txt2 = Pos0201b07, BG2_4_0_a_0_9_Lkw_Lstw_txt1 = Pos0201c, BG2_4_0_a_0_9_Lkw_Lstw_txt2 = Pos0201d,
+        BG2_5_1_a_u_b_Wol_Miet_txt1 = Num0201e01, BG2_5_1_a_u_b_Wol_Kap_txt1 = Val0201e01, BG2_5_1_a_u_b_Wol_Ver_txt1 = Pos0201e01,
+        BG2_5_1_c_0_9_Whg_Nut_Miet_txt = Num0201e02, BG2_5_1_c_0_9_Whg_Nut_Kap_txt = Val0201e02,
+        BG2_5_1_c_0_9_Whg_Nut_Ver_txt = Pos0201e02, BG2_5_2_a_u_b_Lwh_Miet_txt1 = Num0201e03,
+        BG2_5_2_a_u_b_Lwh_Kap_txt1 = Val0201e03, BG2_5_2_a_u_b_Lwh_Ver_txt1 = Pos0201e03,
+        BG2_5_2_c_0_9_Lwh_Nut_Miet_txt = Num0201e04, BG2_5_2_c_0_9_Lwh_Nut_Kap_txt = Val0201e04,
+        BG2_5_2_c_0_9_Lwh_Nut_Ver_txt = Pos0201e04, BG2_8_0_0_9_Sum_Ein_txt1 = Pos0201e05,
+        BG2_8_2_a_0_9_Sal_Beh_txt1 = Pos0201f01, BG2_8_2_b_0_9_Sal_Ueb_txt1 = Pos0201f02,
+        BG2_8_3_0_9_Geg_Bei_txt1 = Pos0201g01, BG2_9_0_0_9_Ihg_Fin_txt1 = Pos0201g02, BG2_10_0_0_9_Rel_Fua_txt1 = Pos0201g03,
+        BG2_11_0_0_0_9_Wbk = Txt0201g04, BG2_11_1_0_9_Ava_Kas_txt1 = Pos0201g04, BG2_11_2_0_0_9_Rep_Zah_txt1 = Pos0201h,
+        BG2_12_1_a_0_9_Vib_Rin_txt1 = Pos0201i01, BG2_12_1_b_0_9_Vib_Sch_txt1 = Pos0201i02,
+        BG2_12_1_c_0_9_Vib_Hue_txt1 = Pos0201i03, BG2_12_1_e_0_9_Vib_Vor_txt1 = Pos0201i04,
+        BG2_12_2_a_0_9_Vab_Rin_txt1 = Pos0201k01, BG2_12_2_b_0_9_Vab_Sch_txt1 = Pos0201k02,
+        BG2_12_2_c_0_9_Vab_Hue_txt1 = Pos0201k03, BG2_12_2_e_0_9_Vab_Vor_txt1 = Pos0201k04,
+        BG3_Pflanzenbau_Saatgut = Pos0202b01, BG3_Pflanzenbau_Hagelvers = Pos0202b02, BG3_Pflanzenbau_uebrK = Pos0202b03,
+        BG3_Pflanzenbau_Tbschm = Pos0202b04, BG3_Pflanzenbau_Rep = Pos0202b05, BG3_Pflanzenbau_ArbDritter = Pos0202b06,
+        BG3_Kosten_Rind = Pos0202c01, BG3_Kosten_Schwein = Pos0202c02, BG3_Kosten_Huhn = Pos0202c03,
+        BG3_Tierhaltung_Tierarzt = Pos0202c04, BG3_Tierhaltung_uebrK = Pos0202c05, BG3_Betriebsunterhalt_Kost = Pos0202d,
+        BG3_Abschr_Maschinen = Pos0202e01, BG3_Abschr_Obst = Pos0202e02, BG3_Abschr_Gebaeude = Pos0202e03,
+        BG3_Abschr_Pflanzen = Pos0202e04, BG3_ArbVerbr_Barl = Pos0202f01, BG3_ArbVerbr_Sozial = Pos0202f02,
+        BG3_ArbVerbr_Verpfleg_Anz = Num0202f03, BG3_ArbVerbr_Verpfleg = Pos0202f03, BG3_ArbVerbr_Eigenmiet_Anz = Prc0202f04,
+        BG3_ArbVerbr_Eigenmiet = Pos0202f04, BG3_FinAusw_Zins = Pos0202g01, BG3_FinAusw_Pacht = Pos0202g02,
+        BG3_Soziales_AHV = Pos0202h, BG3_g9_Text1 = Txt0202i01, BG3_g9_Total1 = Pos0202i01, BG3_g9_Text2 = Txt0202i02,
+        BG3_g9_Total2 = Pos0202i02, BG3_g9_Text3 = Txt0202i03, BG3_g9_Total3 = Pos0202i03
     };
     /// <summary>
     /// Members from None to Val280d1 take the implicit values 0 to 17.
@@ -490,7 +606,15 @@ namespace IxmeFen.TaxDefines
         idContributionExemption = 131, idMaxNetFortune = 132, TaxVal159 = 133, PosVal006 = 134, PosVal009 = 135,
         SumAbzugHkbA_26 = Val3160, Value24 = Val256,
         // import names (SteXTImport.24 fills them with its HFA 260, 261 and 280 values)
-        HFA_SchuldZ = Val260, HFA_Versich = Val261, HFA_Abzug = Val280
+        HFA_SchuldZ = Val260, HFA_Versich = Val261, HFA_Abzug = Val280,
+        // import names (SteXTImport.10): fNN_* is the member of value NN (rows 15/17/23/31/47 agree with its HFA 260/261/280/284/324 values, f21 CostAssets with Chk283)
+        f01_TxJaU = Val220, f02_ChdJa = Val240, f03_GagJa = Val250, f04_IndJa = Val254, f05_IndCh = Val255, f06_Jobxx = Val256,
+        f08_Batex = Val260, f09_Natxx = Val261, f12_EduK1 = Val270, f13_Du_Pr = Val280, f19_Cap_X = Val292, f20_JobE1 = Val283,
+        f21_Asset = Chk283, f22_SocEx = Val3160, f23_Dept2 = Val284, f32_TaxP1 = Val376, f33_AliP1 = Val290, f40_TxS10 = Val320,
+        f41_TxS20 = Val324, f43_Souce = Val370, f44_Tip1xJa = Val372, f45_Tip2xJa = Val374, f46_Over_F = Val365, f48_Under_U = Val394,
+        f49_EffxxxU = Val396,
+        // new: a text (Co23 Beruf Bez) while member 16 is a number cell
+        f16_Bez_A = 136
     }
     /// <summary>
     /// Explicit values below leave gaps, so a member's number is not its position in the list.
@@ -564,7 +688,16 @@ namespace IxmeFen.TaxDefines
         EValYrRedKirche = 106, EValYrSteuer = 107, Val_263 = 108, Val_264 = 109, rgxLowestInvest = 110,
         idHomeFlexEquNormal = 111, FincNet = 112,
         // import name (EDV 150)
-        HFE150C = Val150
+        HFE150C = Val150,
+        // import names (SteXTImport.9) by the export rows: 3/5 salary, 7/9 business, 19/21 the AHV/IV pension rows (EAI table P1/P2),
+        // 23-25/27-29 the pension rows of P1/P2 (134/136), 31-37 the EEO/EFK rows, 40-52 lines 150-164 in order (50: text and value of 163),
+        // 56-64 the property rows (186), 68 line 188
+        PEM_SalP1 = Val100, PEM_SalP2 = Val101, PEM_BusP1 = Val120, PEM_BusP2 = Val121, PEM_Rent = Val130, PEM_SecRent = Val131,
+        PEC_Inc = Val134, VPC_Dec = Val136, PEC_InsSigP1 = Val140, PEC_InsSigP2 = Val141, PEC_InsSigP3 = Val142, PEC_InsSigP4 = Val143,
+        PEM_Voch = Val150, PEM_VIncP2 = Val151, PEM_VIncP3 = Val160, PEM_VIncP4 = Val161, PEM_VIncP5 = Val162, VPM_Nogcap = Txt163,
+        PEC_Comments = Val163, PEM_Chld = Val164, PEC_Total = Val186, PEM_TotalGa = Val188,
+        // new: export rows 11-17 (AHV, IV, ALV, pension plan and its text), for which the form has no line
+        PEM_AHV = 113, PEM_IV = 114, PEM_ALV = 115, PEM_PensPlan = 116, PEM_PensPlanTxt = 117
 
     }
     /// <summary>
@@ -583,8 +716,8 @@ namespace IxmeFen.TaxDefines
         MinPFR = HasPkFonds, MaxPFR = ChkPkFonds, Txt_Yr = Professsion, Txt_Cn = Employer, Txt_Fe = WorkPlace,
         _3 = Employer, _04_Res_Person = WorkPlace,
         MailAdr = 6, WColGender = 7, WColCongregation = 8, WColEthnProfession = 9, WColLegalName = 10, Prs_ZHN = 11,
-        // import name: PNN is the member of value NN
-        P02 = Professsion
+        // import names: PNN is the member of value NN (the flag, the two texts)
+        P02 = Professsion, P01 = HasPkFonds, P03 = Employer, P04 = WorkPlace
 
     }
     public enum EFrm_ZHN_HFV
@@ -621,7 +754,16 @@ namespace IxmeFen.TaxDefines
         EigentumNr = 53, ParkRateSum = 54, rgxMaxPropertyShare = 55, idWealthContributionExemption = 56,
         TaxVal115 = 57, TaxVal118 = 58,
         // import name (EDV 400)
-        HFV400 = Val400
+        HFV400 = Val400,
+        // import names (SteXT.Import) by the export rows the table pieces fill: 3 securities (400), 5 VBM (404), VLV sums (406),
+        // 13 VFZ (412), 15 MEK (414), 17 MSV (416), 19-47 the property, total, debt and net lines in order, 55/60/62 the VKL/VEE/VEA totals
+        ValKanton = Val400, ValDauer = Val404, TxtDauer = Txt404, VSLV = Val406, ValBeschaeft = Val412, ValMobiliar = Val414,
+        ValPensions = Val416, TxtPensions = Txt416, SteSchGLand1 = Val420, SteSchGLand2 = Val421, SteSchGLand2Ist = Val422,
+        SteSchGLand2IstS = Val430, SteSchGLand2Soll = Tot460, SteSchGLand3 = Val470, SteSchGLand3STW = Tot490,
+        SteSchGLand3STW2 = Val494, SteVzlLand = Val510, SteVzlLandE2 = Val516, SteVzlLandEAT = Val519, SteSchgLandBem = TxtMemo,
+        // new: the texts of export rows 74-77, which no text cell stands for
+        SteSchgLand4 = 59, SteSchgLand4B = 60, SteSchgLand5 = 61, SteSchgLand6 = 62, SteSchgLand6B = 63, SteSchgLand7 = 64,
+        SteSchgLand8 = 65, SteSchgLand8B = 66, SteSchgLand8S = 67, SteSchgLand9S = 68
 
     }
     /// <summary>
@@ -656,7 +798,10 @@ namespace IxmeFen.TaxDefines
         TEAFreeText = Txt312, CEAFreeTextAmount = Pos312, CTotalAmountExpenses = Pos314, TTotalAmountExpenses = Txt315,
         CTotalAmountExpensesFlatrate = Pos315, CInTotalAmount = Pos317a, CInTotalAmountFlatrate = Pos317b,
         CEATotalAmount = Pos318a, CEATotalAmountFlatrate = Pos318b, CCalcTotalAmountExpenses = Tot313,
-        CCalcDeduction = Tot320, DeductTotal = Tot320
+        CCalcDeduction = Tot320, DeductTotal = Tot320,
+        // new: the import's texts of reimbursed and not reimbursed costs (SteXTImport.11), which no cell stands for
+        UebrigeVergKK_Bez = 29, UebrigeVergKK_Verg = 30, UebrigeVergKK_VergKasse = 31, Ausgang_VergKrankenkasse = 32,
+        UebrigeAusgabenKK = 33, NichtVergKK_Bez = 34, Ausgang_NichtVergKrankenkasse = 35, Ausgang_Urlaubskasse = 36
     }
     public enum EFrm_ZHN_HLG
     {
@@ -721,7 +866,14 @@ namespace IxmeFen.TaxDefines
         Tuvs07 = Pos607, tuFLKP = Txt601, tuFLK3 = Txt602, TuFLKD = Txt603, TuFLKO = Txt605, TuBMND = Max604,
         TuP02P = Max611, Tuvs14 = Max612, TuRZ47 = Max613, Tuvs16 = Max614, Tuvs17 = Max615, Tuvs18 = Max616,
         TARZ77 = Count613, TARZ75 = Count614, TARZ74 = Count615, CH_Tuvs22 = Tot270, Tuvs23 = MaxAuto,
-        DeductTotal = Tot270
+        DeductTotal = Tot270,
+        // import names (SteXTImport.11): premiums 1-5 with the texts of 601-603/605 (604 has none), the flag of the bool cell,
+        // then the next premium cells and the deduction total
+        Prämie_1 = Pos601, Prämie_1Bezeichnung = Txt601, Prämie_2 = Pos602, Prämie_2Bezeichnung = Txt602, Prämie_3 = Pos603,
+        Prämie_3Bezeichnung = Txt603, Prämie_4 = Pos604, Prämie_5 = Pos605, Prämie_5Bezeichnung = Txt605, Prämie1und2Total = Max604,
+        VorsorgueberTodEO = Pos606, Versicherungspraemien = Pos607, PraemienZinsenKapitalAbzug = Tot270,
+        // new: no cell for them
+        PraemienZinsen = 24, PraemienZinsenKapital = 25
     }
     public enum EFrm_ZHN_IKA
     {
@@ -733,7 +885,10 @@ namespace IxmeFen.TaxDefines
         // 014 names; ItmNN_Val is the member of value NN
         LrFrmRecalc = Recalc, cIsActive = IsActive, LrEqtNoRate = EqtNoRate, sEqtRate = EqtRate, cCTot394 = Tot394,
         cCTot396 = Tot396, cCTot494 = Tot494, cCTot496 = Tot496, IncomeOthCanton = Tot394, IncomeAbroad = Tot396,
-        Itm26_Val = Tot494, Itm27_Val = Tot496
+        Itm26_Val = Tot494, Itm27_Val = Tot496,
+        // new: the import's name texts and review flag (SteXTImport.Nat.IKA), which no cell stands for
+        Name01_1 = 47, Name01_2, Name02_1, Name02_2, Name03_1, Name03_2, Name04_1, Name05_1, Name05_2, Name06_1, Name06_2,
+        Name09_1, Name09_2, Name10_2, ToCheck
     }
     /// <summary>
     /// HasTable comes first so that the totals keep their values 2 and up.
@@ -834,6 +989,8 @@ namespace IxmeFen.TaxDefines
         ptgRateMarginal = ValNewPrc, qtyTarifCodeP1 = VatMemo, qtyTarifCodeP2 = TaxMemo, valTarifPersonP1 = ShowChart,
         valTarifPersonP2 = TxtComment, _13 = Val151Ste,
         TaxIncOX = 53, Inc_QB = 54, TaxInc_QB = 55, TaxInc_QBAsset = 56, LowInc_QBAsset = 57,
+        // new: the import's CDS value (no cell for it)
+        ChildMove = 58
 
     }
 }

@@ -64,7 +64,9 @@ namespace IxmeFen.TaxDefines
         ValDeduct = 18,
         // 014 names: TCalc_ZHN_ARL's columns by kind and order
         DateBeginD = Date, CodeT1 = Description, MoneyMW = ValAmount, BeginIndexI = ValDeduct, balDays = ValAmount,
-        totalBalDays = ValDeduct, authority = Date, Amount = ValDeduct
+        totalBalDays = ValDeduct, authority = Date, Amount = ValDeduct,
+        // import names: fNN_* is the column of value NN
+        f16_Lohn = ValAmount, f18_NatU = ValDeduct
     }
 
     public enum ECol_ZHN_AVS : int
@@ -177,7 +179,9 @@ namespace IxmeFen.TaxDefines
         ValIncome = 18,
         // 014 names: TCalc_ZHN_EAI's columns by kind and order; _NN is the column of value NN
         DateBeginD = Description, CodeT1 = Filler, MoneyR = RentType, MoneyMW = ValIncome, ED130 = ValIncome,
-        Total = ValIncome, _17 = RentType
+        Total = ValIncome, _17 = RentType,
+        // import names: the AHV/IV rent type and the amount of the pension row
+        V151M_InsInc = RentType, V151P_OtherCst = ValIncome
     }
 
     public enum ECol_ZHN_EEO : int
@@ -229,7 +233,10 @@ namespace IxmeFen.TaxDefines
         DsTypeR = Description, BeginIndexI = ValAmount, FitRateK4 = RentRate, EndIndexT = ValIncome, ED134 = ValIncome,
         Total = ValIncome, _16 = ValAmount, _17 = RentRate, _18 = ValIncome,
         // import names
-        Amount = ValAmount, RentType = RentRate
+        Amount = ValAmount, RentType = RentRate,
+        // new: the import's pension start year and the commuting entries ShapeXTNat_STE puts here (number, vehicle or
+        // journeys enum, number), which no pension column stands for
+        Year = 19, ErW_Origin = 20, ErW_Destin = 21, ErW_Count = 22
     }
 
     /// <summary>
@@ -250,7 +257,9 @@ namespace IxmeFen.TaxDefines
         ValCost = 18,
         // 014 names: TCalc_ZHN_HAU's columns by kind and order
         DateOfDeath = Date, Heir = Description, Succession = ValSelf, PercHeritage = ValCost, RGST99F = ValSelf,
-        RGST99D = ValCost, RGST99B = Date
+        RGST99D = ValCost, RGST99B = Date,
+        // new: the import's child, birth date and disability (GroupXTNat_AXK), which the heirs' columns do not hold
+        bezKind = 19, Geburtsdatum = 20, Behinderung = 21
     }
 
     public enum ECol_ZHN_HAV : int
@@ -369,7 +378,10 @@ namespace IxmeFen.TaxDefines
         KM02_I01_02_000213 = Pos315, KM02_I01_02_000214 = Pos317a, KM02_I01_02_000215 = Pos317b,
         KM02_I01_02_000216 = Pos318a, KM02_I01_02_000217 = Pos318b, ExpFranchise = Pos300, ExpDoctor = Pos301,
         ExpDentist = Pos302, ExpNursingStaff = Pos303, ExpHospital = Pos304, ExpTherapy = Pos305, ExpFreeText = Pos307,
-        AlwInsurance = Pos308, AlwCostOfLiving = Pos311, AlwFreeText = Pos312, Flatrate = Pos315
+        AlwInsurance = Pos308, AlwCostOfLiving = Pos311, AlwFreeText = Pos312, Flatrate = Pos315,
+        // new: the import's columns of its NatKKTabelle, which no column stands for
+        Zeike = 38, LAName = 39, Strasse = 40, Prämie = 41, Jan = 42, Feb = 43, Mae = 44, Apr = 45, Mai = 46, Jun = 47, Jul = 48,
+        Aug = 49, Sep = 50, Total = 51
     }
 
     public enum ECol_ZHN_HLG : int
@@ -563,7 +575,9 @@ namespace IxmeFen.TaxDefines
         Val58 = IncPos5, Val59 = IncRent, Val60 = IncFenlevel, Val61 = RedJobP1, Val62 = RedJobP2, Val63 = Red3rd,
         Val65 = RedPos1, Val66 = RedPos2, Val69 = IncLoss4, Val80 = RedPos3, Val81 = RedPos4, Val84 = IncLoss5,
         Val87 = RedChld, Val88 = RedSupp, Val89 = RedCare, Val90 = RedPos5, Value14 = AssIct, Value15 = AssBiz,
-        Value17 = AssPos1
+        Value17 = AssPos1,
+        // import name: the two-letter canton code
+        CType = Canton
     }
 
     public enum ECol_ZHN_MEK : int
@@ -579,7 +593,9 @@ namespace IxmeFen.TaxDefines
         // 014 names: TCalc_ZHN_MEK's columns by kind and order
         _ฉ_dtShareDate = Date, _บ_eShareType = ShareType, _ดด_tsName = Address, _ษม_sOtherScheme = Progeny,
         _๗_ShareRateTot = ValIncome, _ภ_ShareRate = ValProperty, Val1460 = ValIncome, Val1480 = ValProperty,
-        Num1208 = Date
+        Num1208 = Date,
+        // import name (as FENLEVEL, VEA, VEE)
+        Steuerwert = ValProperty
     }
 
     public enum ECol_ZHN_FENLEVEL : int
@@ -614,7 +630,9 @@ namespace IxmeFen.TaxDefines
         // 014 names: VM_ZHN_MSE's total columns in order
         Descript = Description, Retinc = ValIncMain, EinkNei = ValIncSide, EinkBes = ValSubAHV,
         AufwandNorm = ValSubBVG, BKVKosten = ValInterest, SteurwertNetto = ValLiab, SteurwertRR = ValEqty,
-        Label = Description
+        Label = Description,
+        // import name: an account's label (ShapeXTNat_AccNE); new: its income, which no column stands for
+        Title = Description, Value = 19
     }
 
     /// <summary>
@@ -670,7 +688,9 @@ namespace IxmeFen.TaxDefines
         Location = 14,
         ValProperty = 18,
         // 014 names
-        Descript = Description, DedAmount = ValProperty, RefNum = ValProperty, Label = Description
+        Descript = Description, DedAmount = ValProperty, RefNum = ValProperty, Label = Description,
+        // import name: the amount
+        ScLfs = ValProperty
     }
 
     public enum ECol_ZHN_VEA : int
@@ -684,7 +704,9 @@ namespace IxmeFen.TaxDefines
         Progeny = 17,
         ValProperty = 18,
         // 014 names
-        AufBrhoId = Type, AufBrhVam = ValProperty, valT = ValProperty, Steuerwert = ValProperty, Value = Date
+        AufBrhoId = Type, AufBrhVam = ValProperty, valT = ValProperty, Steuerwert = ValProperty, Value = Date,
+        // import name: the text beside the date and value
+        ValueText = Receiver
     }
 
     public enum ECol_ZHN_VEE : int
@@ -698,7 +720,11 @@ namespace IxmeFen.TaxDefines
         Progeny = 17,
         ValProperty = 18,
         // 014 names
-        UebTypeId = Type, UebTyp510 = ValProperty, valT = ValProperty, Steuerwert = ValProperty, Value = Date
+        UebTypeId = Type, UebTyp510 = ValProperty, valT = ValProperty, Steuerwert = ValProperty, Value = Date,
+        // import names: the toggle picks the type; the text beside the date and value
+        ToggleVal = Type, ValueText = Origin,
+        // new: no second text column for it
+        Desc = 19
     }
 
     public enum ECol_ZHN_VFZ : int
@@ -719,7 +745,9 @@ namespace IxmeFen.TaxDefines
         NameFaZeId = Description, Col11_Txt = Description, Col12_Txt = IssueYear, Col14_Val = BuyValue,
         b_Val_411 = ValCalc, valT = ValProperty, mmddT = Description,
         // import names
-        Desc = Description, SSteuerwert = ValProperty
+        Desc = Description, SSteuerwert = ValProperty,
+        // new: the import's income values of an account, which no column stands for
+        BGIst = 19, BGSoll = 20
     }
 
     public enum ECol_ZHN_VKL : int
@@ -731,7 +759,9 @@ namespace IxmeFen.TaxDefines
         Description = 15,
         ValProperty = 18,
         // 014 names; _NN is the column of value NN
-        KapAntl = Type, KapTot510 = ValProperty, _15 = Description, valT = ValProperty, typeT = Type
+        KapAntl = Type, KapTot510 = ValProperty, _15 = Description, valT = ValProperty, typeT = Type,
+        // import names (as VEA, VEE); PNN_* is the column of value NN; the toggle picks the type
+        Steuerwert = ValProperty, P15_Institute = Description, ToggleVal = Type
     }
 
     public enum ECol_ZHN_VLV : int
@@ -757,7 +787,9 @@ namespace IxmeFen.TaxDefines
         ValAmountP2 = 18,
         // 014 names
         WebKrzl = Description, Remark = Description, PayForOwn = ValAmountP1, PayForChild = ValAmountP2,
-        BezeichnungFonds = Description
+        BezeichnungFonds = Description,
+        // new: the import's gross yield and holding of a fund (GroupXTNat_TWM), which the cost columns do not hold
+        BruttoertragPeriode = 19, VermögensstandErtragsdatum = 20
     }
 
     /// <summary>
@@ -768,6 +800,8 @@ namespace IxmeFen.TaxDefines
         None = default,
         Dividend,
         Interest,
-        Rent
+        Rent,
+        // import name: set when a DA-1 or US amount is present, as ValorPdfResult sets Dividend
+        M02 = Dividend
     }
 }

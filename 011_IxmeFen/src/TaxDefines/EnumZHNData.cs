@@ -180,6 +180,10 @@ namespace IxmeFen.TaxDefines
         SteV_211 = SteHBB, C自然人 = SteHBG, BG2 = SteHBG, Nat = SteHBG, B = SteHBG, TaxFF = SteHLG, Rgd = SteRGD,
         Est = SteIKA, P13_Nat_HFP = SteHFP,
         // import name (SteXTImport.24 writes HFA cells under it)
-        ERP = SteHFA
+        ERP = SteHFA,
+        // import names: the AF2/AV1 pages write EFrm_ZHN_HAB/HAV cells, the life-insurance sums EFrm_ZHN_HFV.VSLV (406)
+        AF2BEBZ = SteHAB, AV1HUAZ = SteHAV, VEREINFACHTESVERFAHREN = SteHFV,
+        // import name: the HVV page fills the comparison's four positive and four negative text/amount pairs (items 7-14, 21-28)
+        NatVersicherungVeranlagt = SteCPY
     }
 }

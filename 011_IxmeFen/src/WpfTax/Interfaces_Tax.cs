@@ -18,7 +18,7 @@ namespace IxmeFen.WpfTax
 	public enum EPrsCol
 	{
 		Evaluate = -1, None = 0x00, P0, P1, P2, Px, All,
-		C1 = P0, C2 = P1, C3 = P2, Norm = P1, Person1 = P1, COL_B_PRSB = P1, Spouse = P2, cGPe = P1, M = P1, F = P2, Inhalt = P0, Value01 = P0, cVal = P0, P1P2 = All
+		C1 = P0, C2 = P1, C3 = P2, Person1 = P1, COL_B_PRSB = P1, Spouse = P2, cGPe = P1, M = P1, F = P2, Inhalt = P0, Value01 = P0, cVal = P0, P1P2 = All
 	}
 	/// <summary>
 	/// Members count up from None = 0 with no explicit values, so adding a constant anywhere but

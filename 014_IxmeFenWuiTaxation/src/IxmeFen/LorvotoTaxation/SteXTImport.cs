@@ -16,20 +16,20 @@ namespace IxmeFen.WuiTaxation
         {
             var 화면1 = EDatZHN.AF2BEBZ;
             // Form column index: 0 for the main taxpayer, 1 for the partner.
-            var 대상1 = prsIdx == WpfTax.EPrsCol.Norm ? 0 : +1;
+            var 대상1 = prsIdx == WpfTax.EPrsCol.M ? 0 : +1;
             List<XTFrmData> xfNums = new List<XTFrmData>();
             XTFrmData xfNum = new XTFrmData();
             XTRecord xtRcd = null;
             var 테이블 = ETblZHN.HFADTAB;
             // Table slots 2 and 3 in HFADTAB belong to this page, so AV1 (slots 4 and 5) can write
             // to the same table without overlap.
-            var 대상2 = prsIdx == WpfTax.EPrsCol.Norm ? 2 : 3;
+            var 대상2 = prsIdx == WpfTax.EPrsCol.M ? 2 : 3;
             List<XTTblData> xtNums = new List<XTTblData>();
             XTTblData xtNum = new XTTblData();
             // Kind codes: -2 means a column this page ignores, -1 means business-asset figures,
             // and 0 and up is the table column index.
             var 종류 = -1;
-            var XTLsBiz = prsIdx == WpfTax.EPrsCol.Norm ? ListBizEst[0] : ListBizEst[1];
+            var XTLsBiz = prsIdx == WpfTax.EPrsCol.M ? ListBizEst[0] : ListBizEst[1];
 
             for (int k = 0; k < xtItems.Count; k++)
             {
@@ -132,16 +132,16 @@ namespace IxmeFen.WuiTaxation
         private void GroupXTNat_AV1(List<XTRecord> xtItems, WpfTax.EPrsCol prsIdx)
         {
             var 화면1 = EDatZHN.AV1HUAZ;
-            var 대상1 = prsIdx == WpfTax.EPrsCol.Norm ? 0 : +1;
+            var 대상1 = prsIdx == WpfTax.EPrsCol.M ? 0 : +1;
             List<XTFrmData> xfNums = new List<XTFrmData>();
             XTFrmData xfNum = new XTFrmData();
             XTRecord xtRcd = null;
             var 테이블 = ETblZHN.HFADTAB;
-            var 대상2 = prsIdx == WpfTax.EPrsCol.Norm ? 4 : 5;
+            var 대상2 = prsIdx == WpfTax.EPrsCol.M ? 4 : 5;
             List<XTTblData> xtNums = new List<XTTblData>();
             XTTblData xtNum = new XTTblData();
             var 종류 = -1;
-            var XTLsBiz = prsIdx == WpfTax.EPrsCol.Norm ? ListBizEst[2] : ListBizEst[3];
+            var XTLsBiz = prsIdx == WpfTax.EPrsCol.M ? ListBizEst[2] : ListBizEst[3];
 
             for (int k = 0; k < xtItems.Count; k++)
             {
@@ -267,12 +267,12 @@ namespace IxmeFen.WuiTaxation
         private void GroupXTNat_AV2(List<XTRecord> xtItems, WpfTax.EPrsCol prsIdx)
         {
             var 화면1 = EDatZHN.AV1HUAZ;
-            var 대상1 = prsIdx == WpfTax.EPrsCol.Norm ? 0 : +1;
+            var 대상1 = prsIdx == WpfTax.EPrsCol.M ? 0 : +1;
             List<XTFrmData> xfNums = new List<XTFrmData>();
             XTFrmData xfNum = new XTFrmData();
             XTRecord xtRcd = null;
             var 테이블 = ETblZHN.HFBDTAB;
-            var 대상2 = prsIdx == WpfTax.EPrsCol.Norm ? 0 : 1;
+            var 대상2 = prsIdx == WpfTax.EPrsCol.M ? 0 : 1;
             List<XTTblData> xtNums = new List<XTTblData>();
             XTTblData xtNum = new XTTblData();
             var 종류 = -1;

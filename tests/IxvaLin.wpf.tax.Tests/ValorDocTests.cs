@@ -1,0 +1,59 @@
+using System.Xml.Serialization;
+using IxmeFen.ICT;
+using IxmeFen.Defines;
+using IxmeFen.TaxDefines;
+using IxmeFen.WpfTax;
+
+public class ValorDocTests
+{
+    // a bank's eCH-0196 statement (its id begins with country and clearing number): an account, a loan, a US share, a lent bond
+    const string Statement = """
+        <taxStatement xmlns="http://www.ech.ch/xmlns/eCH-0196/2" minorVersion="1" id="CH00700123456789012342024123101" creationDate="2025-01-15T10:00:00"
+                      taxPeriod="2024" periodFrom="2024-01-01" periodTo="2024-12-31" canton="ZH" totalTaxValue="10950"
+                      totalGrossRevenueA="70" totalGrossRevenueB="30" totalWithHoldingTaxClaim="24.5">
+          <institution name="Bank Muster"/>
+          <listOfBankAccounts>
+            <bankAccount iban="CH9300762011623852957" bankAccountName="Privatkonto" bankAccountCurrency="CHF"
+                         totalTaxValue="5000" totalGrossRevenueA="20" totalGrossRevenueB="0" totalWithHoldingTaxClaim="7"/>
+          </listOfBankAccounts>
+          <listOfLiabilities>
+            <liabilityAccount iban="CH5604835012345678009" bankAccountName="Hypothek" bankAccountCurrency="CHF" totalTaxValue="200000" totalGrossRevenueB="3100"/>
+          </listOfLiabilities>
+          <listOfSecurities>
+            <depot depotNumber="D-9">
+              <security valorNumber="1234567" country="US" currency="USD" securityCategory="SHARE" securityName="Muster Inc.">
+                <taxValue quotationType="PIECE" quantity="10" balanceCurrency="USD" unitPrice="100" balance="1000" exchangeRate="0.9" value="900"/>
+                <payment grossRevenueB="30" additionalWithHoldingTaxUSA="12" lumpSumTaxCreditPercent="15"/>
+              </security>
+              <security valorNumber="7654321" country="CH" currency="CHF" securityCategory="BOND" securityName="Anleihe">
+                <taxValue quotationType="PERCENT" quantity="5000" balanceCurrency="CHF" unitPrice="101" value="5050"/>
+                <payment grossRevenueA="50" withHoldingTaxClaim="17.5" securitiesLending="true"/>
+              </security>
+            </depot>
+          </listOfSecurities>
+        </taxStatement>
+        """;
+
+    [Fact]
+    public void StatementItemsGoToTheirTablesAndTheShareFillsAnIctRow()
+    {
+        // the document wizard's tax statement (ValorPdfDoc) as it reads the XML, before it looks for the rows
+        var statement = (taxStatement)new XmlSerializer(typeof(taxStatement)).Deserialize(new StringReader(Statement));
+        var results = ValorPdfDoc.ReadResults(statement, 2024, true);
+        Assert.Equal([(EPdfValorType.WVPosition, "CH00700.xBK.2024"), (EPdfValorType.LLAccount, "CH00700.xLL.2024"),
+            (EPdfValorType.DAPosition, "CH00700.xDA.2024"), (EPdfValorType.Skipped, "CH00700.x--.2024")], results.Select(r => (r.ValorType, r.KeyETax)));
+        Assert.All(results, r => Assert.False(r.CanOverwrite));                          // no row found yet: each takes a new one
+
+        // the share written into a new row of the securities list (table 25, as FindExisting gives it), DA-1 included
+        var share = results[2];
+        share.TxTableNum = (int)ETblZHN.TblICT;
+        var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
+        var line = new TLine_CHN_ICT();
+        line.Init(new TaxLineTests.Table(taxData, IxmeFen.WuiTaxation.TCalc_ZHN_ICT.s_DictColMeta), 0, false);
+        Assert.True(share.SetTblLine(line));
+        Assert.Equal(("Muster Inc., US", "1234567", 10.0, 900, 30), (line.CellTxtTitle.StringVal, line.CellKeyTitle.StringVal, line.CellCount.DoubleVal, line.CellTaxValue.Int32Val, line.CellTaxIncB.Int32Val));
+        Assert.Equal((ECurrency.USD, EDA1Type_ZHN_ICT.Dividend, 15.0, 12), (line.CellCurrency.GetValue(), line.CellDA1IncType.GetValue(), line.CellDA1Percent.DoubleVal, line.CellDA1HoldUSA.Int32Val));
+        line.RecalcValues();
+        Assert.Equal(("CH00700.xDA.2024", true), (line.CellKeyETax.StringVal, line.CellIsSrcETax.BooleanVal));  // the row marked as from a statement
+    }
+}
