@@ -2,6 +2,7 @@ using System.IO;
 using IxmeFen.Objects;
 using IxmeFen.WpfGridCtrl;
 using IxmeFen.Xls;
+using OfficeOpenXml;
 
 namespace IxmeFen.XamlControls
 {
@@ -25,14 +26,17 @@ namespace IxmeFen.XamlControls
 
         public abstract object[] GetXlsRow(IObjData objData);
 
+        /// <summary>The file written: the one the user chooses in the save dialog (XlsExport.CreateFile).</summary>
+        protected virtual ExcelPackage CreateFile(string initFolder, string initName) => XlsExport.CreateFile(initFolder, initName);
+
         /// <summary>
-        /// Asks for the file (XlsExport.CreateFile), writes the header into row 1 and each row
+        /// Asks for the file (CreateFile), writes the header into row 1 and each row
         /// (an object[] from GetXlsRow) below it, in a sheet named after initName, and saves it.
         /// Nothing is written when the user cancels.
         /// </summary>
         protected void PersistXls(string[] header, object[] items, string initFolder, string initName)
         {
-            using (var xls = XlsExport.CreateFile(initFolder, initName))
+            using (var xls = CreateFile(initFolder, initName))
             {
                 if (xls == null) return;
                 var sheet = xls.Workbook.Worksheets.Add(Path.GetFileNameWithoutExtension(initName));
