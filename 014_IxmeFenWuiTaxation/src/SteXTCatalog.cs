@@ -142,8 +142,7 @@ namespace IxmeFen.WuiTaxation
         {
           taxEditVM.InitVMData(true);
           await taxEditVM.InitTaxYear(adrCase, taxCase, taxCase.fldTAXASSIGNS[0], cTaxCurYear);
-          for (int i = 0; i < 300 && !taxEditVM.TaxData.IsLoaded; i++)
-            await Task.Delay(100);
+          await taxEditVM.FrmViewVM.AsyncLoad.AwaitState(false, 30000);
         }
         var (isDone, _, itmCount) = taxEditVM.TaxData?.IsLoaded == true
                                     ? await DictXTKdn[steSuche].XTImport.ApplyXTData(steSuche, DictXTKdn[steSuche].SteCode, taxEditVM)

@@ -140,17 +140,21 @@ public class SchemaXmlTests
         Assert.Equal(261, back.content.mainForm.lastTaxDeclaration.municipalityId);
     }
 
-    [Fact]
-    public void TaxpayerDataTakesThePersonTheAddressAndTheConfession()
+    // the cells in the order VM_ZHN_PRS hands them to the taxpayer's eCH-0119 data, the confession not set yet
+    internal static (ITaxCell[] Person, ITaxCell[] Address, ITaxCell[] Further, TaxCell<EConfession> Confession) TaxpayerCells()
     {
-        // the cells in the order VM_ZHN_PRS hands them to the taxpayer's eCH-0119 data
         static ITaxCell Text(string value) { var cell = new TaxCell<string>(); cell.InitValue(value); return cell; }
         var confession = new TaxCell<EConfession>();                      // a person cell of a return (not loaded)
         confession.InitCell((TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData)),
             ETaxDict.Prs, null, null, 0, 0, EFrmCol.None, EPrsCol.P1, ECellFmts.None);
-        ITaxCell[] person = [Text("Meier"), Text("Hans"), null, null, Text("hans@example.ch"), null];
-        ITaxCell[] address = [Text("Bahnhofstrasse"), Text("12"), null, null, null, null, null, Text("Zürich")];
-        ITaxCell[] further = [null, null, confession, null, null, null, null, null, null, null, null];
+        return ([Text("Meier"), Text("Hans"), null, null, Text("hans@example.ch"), null], [Text("Bahnhofstrasse"), Text("12"), null, null, null, null, null, Text("Zürich")],
+            [null, null, confession, null, null, null, null, null, null, null, null], confession);
+    }
+
+    [Fact]
+    public void TaxpayerDataTakesThePersonTheAddressAndTheConfession()
+    {
+        var (person, address, further, confession) = TaxpayerCells();
         var errors = new List<string>();
 
         Assert.Null(personDataPartner1Type.Create(ref errors, "P1", person, address, further));

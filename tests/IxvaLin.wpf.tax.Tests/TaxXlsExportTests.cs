@@ -20,13 +20,6 @@ public sealed class TaxXlsExportTests : IDisposable
 
     public void Dispose() => File.Delete(m_file);
 
-    static IObjList List<T>(params T[] items) where T : IObjData
-    {
-        var list = new ObjList<T>();
-        list.InitDataList(items.Cast<IObjData>().ToArray());
-        return list;
-    }
-
     // a client (address and tax record) with the assignment of the tax year
     static (AdrPrsData, TaxPrsData) Client(int key, string name, ETaxFormType type, EAdm1CH canton, string number, string zip)
     {
@@ -56,12 +49,15 @@ public sealed class TaxXlsExportTests : IDisposable
         var (adrLeg, taxLeg) = Client(2, "Muster AG", ETaxFormType.Legal, EAdm1CH.EAdmFiscalZH, "CHE123456789", null);
         var deleted = new TaxPrsData { RecKEY = 3, keyADRPRS = 1, vrtADRPRS_KEY = "X", RecDEL = true };
         var noAddress = new TaxPrsData { RecKEY = 4, keyADRPRS = 2 };
+        var (adrList, taxList) = (new[] { adrNat, adrLeg }.ToRowList(0), new[] { taxNat, taxLeg }.ToRowList(0));
         // only clients that are deleted or lack an address: no file at all
-        new ClientListExport(new Grid(new[] { deleted, noAddress }), m_file).ExportItems(null, "Steuerkunden.xlsx");
+        var none = new ClientListExport(new Grid(new[] { deleted, noAddress }), m_file);
+        none.SetObjData(adrList, taxList);
+        none.ExportItems(null, "Steuerkunden.xlsx");
         Assert.False(File.Exists(m_file));
 
         var export = new ClientListExport(new Grid(new[] { taxNat, deleted, taxLeg, noAddress }), m_file);
-        export.SetObjData(List(adrNat, adrLeg), List(taxNat, taxLeg));
+        export.SetObjData(adrList, taxList);
         export.ExportItems(null, "Steuerkunden.xlsx");
 
         using var xls = new ExcelPackage(new FileInfo(m_file));

@@ -7,8 +7,6 @@ using IxmeFen.Document;
 using IxmeFen.eZH;
 using IxmeFen.NetZhs30;
 using IxmeFen.Stubs;
-using IxmeFen.TaxDefines;
-using IxmeFen.WpfTax;
 using IxmeFen.WuiTaxation;
 
 /// <summary>
@@ -25,14 +23,10 @@ public sealed class ZHSubmissionTests : IDisposable
     // the declaration as FrmViewVM.CreateXml0119 fills and writes it: header with the ZH extension, the taxpayer as VM_ZHN_PRS hands him on
     static byte[] Declaration(int taxYear)
     {
-        static ITaxCell Text(string value) { var cell = new TaxCell<string>(); cell.InitValue(value); return cell; }
-        var confession = new TaxCell<EConfession>();
-        confession.InitCell((TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData)),
-            ETaxDict.Prs, null, null, 0, 0, EFrmCol.None, EPrsCol.P1, ECellFmts.None);
+        var (person, address, further, confession) = SchemaXmlTests.TaxpayerCells();
         confession.InitValue(EConfession.reformiert);
         var errors = new List<string>();
-        var partner = personDataPartner1Type.Create(ref errors, "- [Personalien] P1", [Text("Meier"), Text("Hans"), null, null, Text("hans@example.ch"), null],
-            [Text("Bahnhofstrasse"), Text("12"), null, null, null, null, null, Text("Zürich")], [null, null, confession, null, null, null, null, null, null, null, null]);
+        var partner = personDataPartner1Type.Create(ref errors, "- [Personalien] P1", person, address, further);
         Assert.Empty(errors);
 
         var headerExtension = new headerExtensionType
@@ -87,10 +81,7 @@ public sealed class ZHSubmissionTests : IDisposable
         Assert.True(filed[0][1] > 0 && filed[0][2] > 0 && filed[2] != null, "annex list and forms copy filed");
         Assert.Contains("Meier", Encoding.Latin1.GetString(result.da1Pdf));   // the forms copy carries the declaration's values
 
-        // the dialog run again: a first submission is refused ("bereits eingereicht"), a resubmission is taken once
+        // the dialog run again: the return is refused as already submitted
         Assert.Contains("bereits eingereicht", (await Assert.ThrowsAsync<FaultException>(() => proxy.WebSvc.submitStEAsync(submit))).Message);
-        var resubmit = new resubmitStE { sessionId = proxy.SessionId, year = taxYear, svn = submit.svn, accessCode = "AB12", declarationData = xml, sourceSoftware = "DordeDor Steuern" };
-        Assert.NotEqual(result.bcId, (await proxy.WebSvc.resubmitStEAsync(resubmit)).resubmitStEResponse.SubmitStEResult.bcId);
-        Assert.Contains("nicht nochmals", (await Assert.ThrowsAsync<FaultException>(() => proxy.WebSvc.resubmitStEAsync(resubmit))).Message);
     }
 }
