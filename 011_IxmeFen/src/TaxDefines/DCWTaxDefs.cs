@@ -41,7 +41,8 @@ namespace IxmeFen.TaxDefines
         OwnerOther2 = FabiAuto, OwnerOther3 = FabiBike, OwnerOther4 = FabiMany, MAX2av_HBA = DaysShift,
         MAX19c3_HBA = MotoAuto, MAX19c4_HBA = MotoBike, MAX19c5_HBA = MotoLease, MAX19c6_HBA = MotoMany,
         MAX19c7_HBA = FabiAuto, MAX19c8_HBA = FabiBike, MAX19c9_HBA = FabiMany, JobExpTotal = Val220,
-        HBA1_Auto = 33, HBA2_Auto = 34, FLA1_Auto = 35, EWE1A_HFP = 36,
+        // VM_ZHN_INC's names: the three travel rows its subtotal caps and the total its own total refers to
+        HBA1_Auto = Val201, HBA2_Auto = Val202, FLA1_Auto = Val204, EWE1A_HFP = Val220,
         // import names (SteXTImport.12 GroupXTNat_HBX): the sheet's amount rows 15..50 in form order less the sums 205
         // and 220 (rows 39 and 50 flag the two effective amounts as VM_ZHN_HBA reads them), the texts beside 201, 202,
         // 206, 210, row 35's one-column day count and the four reason boxes of rows 58..61
@@ -592,18 +593,24 @@ namespace IxmeFen.TaxDefines
         Vm_18 = Val320, Vm_18_Prv = Val324, Vm_19 = Tot350, Vm_19_Prv = Val370, Vm_31 = Val372, Vm_31_Prv = Val374,
         Vm_4 = Tot390,
         // 014 names by the EDV line they carry
-        NetIncome = Tot310, Value324 = Val324, F0121001 = Val220, AlimonyPaidSum = Val254, ChildrenInhSum = Val370,
+        NetIncome = Tot310, Value324 = Val324, F0121001 = Val220, AlimonyPaidSum = Val255, ChildrenInhSum = Val370,
         ChildrenOutSum = Val372, SupportPersonSum = Val374,
         // VM_ZHN_QBP: C010NNN is the member of value NNN (qualified holdings, private)
         C010026 = Val284c,
         // new: cells 014 reads that no member stood for (no view sets them up yet)
         WA_EigenP1 = 98, WA_EigenP2 = 99, GenossNeben = 100, WeSumAm_8 = 101, WeSumPl_8 = 102, WeSumAm_17 = 103,
-        WeSumPl_17 = 104, AnteilNenner_F3 = 105, kRentTotal_n = 106, HFP_PayS = 107, HFP_PayP = 108, HFP_BgdS = 109,
-        HFP_BgdP = 110, HFP_OthS = 111, HFP_OthP = 112, CCalcPercentageShare = 113, CCalcPercentageRate = 114,
-        R25 = 115, TuFLK3 = 116, CH_Tuvs24 = 117, AlimonyRecSum = 118, ExPartnerCounted = 119, ExPartnerReduced = 120,
-        DisabledPersonSum = 121, PartnerFixSum = 122, PartialTaxation = 123, EVal991 = 124, EValSteuernStaat = 125,
-        EValKirchensteuern = 126, TOT_164_129 = 127, EigentumNr = 128, PersonalToTar = 129, TarGrPaTa = 130,
-        idContributionExemption = 131, idMaxNetFortune = 132, TaxVal159 = 133, PosVal006 = 134, PosVal009 = 135,
+        WeSumPl_17 = 104, CCalcPercentageRate = 114, CH_Tuvs24 = 117, ExPartnerCounted = 119, ExPartnerReduced = 120,
+        EValSteuernStaat = 125, PosVal006 = 134,
+        // the cells of this form that 014's readers mean: the sources' totals this form sums (DBT/EST interest 250,
+        // HVP 270, HBA P2 240, WBK 292, PGY 254/255/376/365, HLG/QBB/STF per-person 284 lines: the P1 cell),
+        // VM_ZHN_HFP's BVG amounts of P1/P2 ([280] BVG cells), VM_ZHN_HKK's 5 % share (310KK), taxable income
+        // for the rate (390) and in the canton (398) as the tax previews (RGP/RGD/RGS) and the send status read them
+        AnteilNenner_F3 = Val250, kRentTotal_n = Val250, HFP_PayS = Val280d1, HFP_PayP = Val280d2, HFP_BgdS = Val280b1,
+        HFP_BgdP = Val280b2, HFP_OthS = Val280e1, HFP_OthP = Val280e2, CCalcPercentageShare = Val310KK, R25 = Val284b1,
+        TuFLK3 = Val270, AlimonyRecSum = Val254, DisabledPersonSum = Val376, PartnerFixSum = Val365,
+        PartialTaxation = Val284i1, EVal991 = Tot390, EValKirchensteuern = Val398, TOT_164_129 = Val284d1,
+        EigentumNr = Val398, PersonalToTar = Val240, TarGrPaTa = Val292, idContributionExemption = Tot390,
+        idMaxNetFortune = Val398, TaxVal159 = Tot390, PosVal009 = Val398,
         SumAbzugHkbA_26 = Val3160, Value24 = Val256,
         // import names (SteXTImport.24 fills them with its HFA 260, 261 and 280 values)
         HFA_SchuldZ = Val260, HFA_Versich = Val261, HFA_Abzug = Val280,
@@ -683,10 +690,14 @@ namespace IxmeFen.TaxDefines
         SelfIncomeP2 = Val121, Val_164 = Val164, TaxVal199 = Tax199, Grs43Jamount = Val160, Grs44Jamount = Val161,
         ChildrenInhNames = Name1AlimonyR, ChildrenOutNames = Name2AlimonyR,
         // new: cells 014 reads that no member stood for (no view sets them up yet)
-        WeMark_7D = 94, k0240_n = 95, k0241_n = 96, tuFLKP = 97, TuFLKD = 98, MAX19b1_HBA1 = 99, MAX19b2_HBA2 = 100,
-        MAX19d1_Moto1 = 101, MAX19d2_Moto2 = 102, MAX19d3_MotoB = 103, MAX19d4_MotoC = 104, MAX19Eb1_Fabi1 = 105,
-        EValYrRedKirche = 106, EValYrSteuer = 107, Val_263 = 108, Val_264 = 109, rgxLowestInvest = 110,
-        idHomeFlexEquNormal = 111, FincNet = 112,
+        WeMark_7D = 94, tuFLKP = 97, TuFLKD = 98,
+        // VM_ZHN_EST's two rent totals (its Tot186, Tot188 feed 186, 188; 188 is eCH-0119's other-properties total); VM_ZHN_INC's
+        // salaries (lines 100-103) and FABI add-backs (104, 105); the tax sheets' separately taxed 151 (their Val151Ste, which line
+        // 151 shows) and total 199 (their m_hfeVal199); the AVS sheet's earned income of P1/P2
+        k0240_n = Val186, k0241_n = Val188, MAX19b1_HBA1 = Val100, MAX19b2_HBA2 = Val101, MAX19d1_Moto1 = Val102,
+        MAX19d2_Moto2 = Val103, MAX19d3_MotoB = Val104, MAX19d4_MotoC = Val105, MAX19Eb1_Fabi1 = Val104, EValYrRedKirche = Val151,
+        EValYrSteuer = Val199, rgxLowestInvest = Val151, idHomeFlexEquNormal = Val199, FincNet = Val151, Val_263 = ValBrtP1,
+        Val_264 = ValBrtP2,
         // import name (EDV 150)
         HFE150C = Val150,
         // import names (SteXTImport.9) by the export rows: 3/5 salary, 7/9 business, 19/21 the AHV/IV pension rows (EAI table P1/P2),
@@ -715,7 +726,10 @@ namespace IxmeFen.TaxDefines
         // 014 names: VM_ZHN_HFP's cells by kind (two flags, three texts); _N is the member of value N
         MinPFR = HasPkFonds, MaxPFR = ChkPkFonds, Txt_Yr = Professsion, Txt_Cn = Employer, Txt_Fe = WorkPlace,
         _3 = Employer, _04_Res_Person = WorkPlace,
-        MailAdr = 6, WColGender = 7, WColCongregation = 8, WColEthnProfession = 9, WColLegalName = 10, Prs_ZHN = 11,
+        MailAdr = 6,
+        // VM_ZHN_PRS's eCH-0119 job, employer, place of work and pension flag; vm_zhn_avs's pension-fund flag (3a rule)
+        WColGender = Professsion, WColCongregation = Employer, WColEthnProfession = WorkPlace, WColLegalName = HasPkFonds,
+        Prs_ZHN = HasPkFonds,
         // import names: PNN is the member of value NN (the flag, the two texts)
         P02 = Professsion, P01 = HasPkFonds, P03 = Employer, P04 = WorkPlace
 
@@ -747,12 +761,14 @@ namespace IxmeFen.TaxDefines
         Beg_19_i = Val416, Beg_19_i_Prv = Val9020, Beg_19_iii = Val420, Beg_19_iii_Prv = Val421, Beg_28 = Val422,
         Beg_28_Prv = Val430, Fre_entered = Tot460, Fre_entered_Prv = Val470, Oth_1 = Tot490, Bus_162 = Val510,
         Bus_163 = Val516, Pfa_140 = Val519,
+        // 014's names by what they read: the EST totals z4-z6 and z8 (Tot420-Tot422, Tot470; eCH-0119 commercial value
+        // 420 + 421, capitalized value 422), the DBT debts (470), the rate-determining wealth (490) and the wealth taxable
+        // in ZH (498, clamped at 0) of the tax calculations and the send summary
+        HausftmVermZw_F15 = Val470, kGrundsteuerEinheiten_n = Val420, kmv_n = Val421, Berechneter_Wert_fuer_Immobilientyp = Val422,
+        Grundsteuer_Einheiten_nach_Mieteinnahmen = Val470, EVermoegensteuer_EKSTeuer = Tot490, E_EDF_Berechnungsgrundlage = Val498,
+        EigentumNr = Val498, rgxMaxPropertyShare = Tot490, idWealthContributionExemption = Val498, TaxVal115 = Tot490, TaxVal118 = Val498,
         // new: cells 014 reads that no member stood for (no view sets them up yet)
-        WeFinal_28 = 44, HausftmVermZw_F15 = 45, kGrundsteuerEinheiten_n = 46, kmv_n = 47,
-        Berechneter_Wert_fuer_Immobilientyp = 48, Grundsteuer_Einheiten_nach_Mieteinnahmen = 49,
-        Betrag_Immobilientyp_Wohnung_Haus = 50, EVermoegensteuer_EKSTeuer = 51, E_EDF_Berechnungsgrundlage = 52,
-        EigentumNr = 53, ParkRateSum = 54, rgxMaxPropertyShare = 55, idWealthContributionExemption = 56,
-        TaxVal115 = 57, TaxVal118 = 58,
+        WeFinal_28 = 44, Betrag_Immobilientyp_Wohnung_Haus = 50, ParkRateSum = 54,
         // import name (EDV 400)
         HFV400 = Val400,
         // import names (SteXT.Import) by the export rows the table pieces fill: 3 securities (400), 5 VBM (404), VLV sums (406),
@@ -988,7 +1004,8 @@ namespace IxmeFen.TaxDefines
         rgxTaxTotal = TaxTotal, ptgRateIncome = ValBrtPrc, ptgRateTaxable = ValNetPrc, ptgRateShare = ValTotPrc,
         ptgRateMarginal = ValNewPrc, qtyTarifCodeP1 = VatMemo, qtyTarifCodeP2 = TaxMemo, valTarifPersonP1 = ShowChart,
         valTarifPersonP2 = TxtComment, _13 = Val151Ste,
-        TaxIncOX = 53, Inc_QB = 54, TaxInc_QB = 55, TaxInc_QBAsset = 56, LowInc_QBAsset = 57,
+        // FrmViewVM's eCH-0119 receipt: the rounded taxable/rate income, qualified dividends, taxable/rate wealth
+        TaxIncOX = Val398Ste, Inc_QB = Val390Ste, TaxInc_QB = Val151Ste, TaxInc_QBAsset = Val490Ste, LowInc_QBAsset = Val498Ste,
         // new: the import's CDS value (no cell for it)
         ChildMove = 58
 

@@ -95,9 +95,12 @@ namespace IxmeFen.TaxDefines
     public enum EFrm_ZHN_WBK  // Wealth Withdrawal Taxes
     {
         None = 0, RefundP1, RefundP2, CostP1, CostP2, DeductP1, DeductP2, DeductTot,
-        ncPension1, ncPension2, Vermögensstand_vermögensstandFonds, SteuerbarerErtrag_steuerbarerErtrag,
-        AmountCost = RefundP2, AmountOthers = CostP1, AmountMaximum = DeductP2, AmountDeduction = DeductTot, CountTableFurEdu = RefundP1,
-        AmountContribution = DeductP1, PayOnSelfEducation = CostP2
+        Vermögensstand_vermögensstandFonds, SteuerbarerErtrag_steuerbarerErtrag,
+        // VM_ZHN_WBK's names as its eCH-0119 export pairs them (employer contribution, own cost, allowable deduction of P1, P2)
+        CountTableFurEdu = RefundP1, PayOnSelfEducation = RefundP2, AmountCost = CostP1, AmountContribution = CostP2,
+        AmountOthers = DeductP1, AmountMaximum = DeductP2, AmountDeduction = DeductTot,
+        // VM_ZHN_INC grants the education flat rate while the person's further-education deduction is zero
+        ncPension1 = DeductP1, ncPension2 = DeductP2
     }
     public enum EFrm_ZHN_WVT  // Wealth Fee Payments
     {

@@ -65,7 +65,7 @@ namespace IxmeFen.TaxDefines
         RemainTot,
         PeriodTot,
         GLV, BetGLV, BilBGD, EinBGD, Ermsal, OeffVU, WKGW_1, WKGW_2, WKW1_1, WKW1_2, _YrTot, BetEVuV, BetWvWF, MeldBGD, _YrPart, KoezuwBE, KurgewVW,
-        VerAGY02, Berekende, WertpapVW, ZuVerZi__, WND_KzGewi, VLV_Val_RTR, VLV_Val_VJR, DatCheLfdAng, DatCheLfdJahr,
+        VerAGY02, Berekende, WertpapVW, ZuVerZi__, WND_KzGewi, DatCheLfdAng, DatCheLfdJahr,
         INC1 = BizCapital, INC7 = PayDividende, INC8 = PayRoyalty, INC9 = PrvEarning, INC14 = UseStatuary, INC15 = UseVoluntary, INC17 = NewEarning,
         INC18 = NewStatuary, INC19 = NewVoluntary, INC22 = ProfitCur, Item_22 = ProfitCur, Item_58 = PeriodTot, DTE_GJE_DTE = BizDate2,
         _Col022_Result_Cur = ProfitCur, _Header_1_Tax_Year = BizCapital, _Header_2_Leg_Year = BizDate1, _Col054_Losses_Total = DeficitTot,
@@ -89,7 +89,8 @@ namespace IxmeFen.TaxDefines
         _Col058_Present_Legislation_Credits = PeriodTot, _Col027_Prev_1_Yr_Losses_Used_Before = DeductPre1,
         _Col031_Prev_2_Yrs_Losses_Used_Before = DeductPre2, _Col035_Prev_3_Yrs_Losses_Used_Before = DeductPre3,
         _Col039_Prev_4_Yrs_Losses_Used_Before = DeductPre4, _Col043_Prev_5_Yrs_Losses_Used_Before = DeductPre5,
-        _Col047_Prev_6_Yrs_Losses_Used_Before = DeductPre6, _Col051_Prev_7_Yrs_Losses_Used_Before = DeductPre7
+        _Col047_Prev_6_Yrs_Losses_Used_Before = DeductPre6, _Col051_Prev_7_Yrs_Losses_Used_Before = DeductPre7,
+        VLV_Val_VJR = AssignTot, VLV_Val_RTR = RemainTot
     }
 
     public enum EFrm_CHL_INF
@@ -312,7 +313,11 @@ namespace IxmeFen.TaxDefines
         TotIncSteBBV,
         TotValSteBBV,
         ForceDA1,
-        E1, E2, TuFLKO, C020012, Field_285, PosVal002, E1Interest, E2Interest, ETarifCode, FreeShares, qtyMunicipality,
+        TuFLKO, Field_285, PosVal002, ETarifCode, qtyMunicipality,
+        // 014's names by the items linked to them: MSE's ICT income and value per person (FF034-FF037 refer to MSE's
+        // SE008/SE009), QBP's quantity (FF012 refers to its QB001), HFA's "[284] Gratisaktien" (FF004, "284")
+        E1 = TotIncDetAB_P1, E1Interest = TotValDetAB_P1, E2 = TotIncDetAB_P2, E2Interest = TotValDetAB_P2, C020012 = TotQBP,
+        FreeShares = Tot284,
         _1 = Tot150, _12 = TotQBP, FF001 = Tot150, FF002 = Tot151, FF003 = Tot540, FF004 = Tot284, FF005 = Tot400, FF006 = Tot2350, FF007 = Tot2351,
         FF008 = Tot2352, FF009 = Tot541, FF010 = Tot542, FF011 = Tot539, FF012 = TotQBP, FF013 = TotQBB1, FF014 = TotQBB2, FF015 = Sum2370,
         FF016 = Sum2371, FF017 = Tot4122, FF018 = Tot4123, FF019 = Tot2370, FF020 = Tot2371, FF021 = Tot4124, FF022 = Tot4125, FF023 = TotIncSavings,
@@ -354,17 +359,25 @@ namespace IxmeFen.TaxDefines
         IncProfesssion,
         IncEmployer,
         IncWorkPlace,
-        F1022003, F1022004, F1022005, F1022006, F1022007, F1022008, F1022009, F1022013, F1022014, F1022015, F1022016, F1022020, F1022021, F1022022,
-        NetAllow, NetOwnUse, T2M_BVGNP1, T2M_BVGNP2, T2M_BVGNP3, NetCareePen, NetCareeSup, NetCertCost, NetEduAllow, NetOwnBefEx, NetSalary_1,
-        NetCareeCode, NetInsurance, NetPublicOwn, NetSelfStudy, NetUnionFees, NetOwnBicycle, CHK_NET_SALARY, CHK_USE_EMPLOYEE, _10_Netto_Einkommen,
-        _17_Netto_Vermoegen,
         _1 = MainSalary, _2 = SideSalary, _23 = FabiTravel, INC_Cost = MainExpReal, INC_Sum3 = TrainTravel, INC_Sum4 = BikeTravel,
         INC_Sum5 = MotoTravel, INC_Sum6 = TotTravel, INC_Sum7 = FoodPartial, INC_Sum8 = FoodRegular, INC_Sum9 = FoodShift, INC_CostC1 = MainExpCalc,
         INC_CostC2 = MainExpEdit, INC_CostC3 = MainExpFlat, INC_CostC4 = MainExpCost, INC_CostC5 = WeekExpenses, INC_CostC6 = EductionFlat,
         INC_Control = SideSalary, JobExpenses = TotJobCost, HN_INC_val10 = MainExpReal, HN_INC_val17 = SideExpReal, INC_Stalarie = MainSalary,
         INC_Exchange1 = SideExpFlat, INC_Exchange2 = SideExpCost, INC_Exchange3 = TotJobCost, INC_Exchange4 = FabiTravel, INC_Venturing = SideExpReal,
         INC_VenturingI1 = SideExpCalc, INC_VenturingI2 = SideExpEdit, INC_ExchangeInfo1 = IncProfesssion, INC_ExchangeInfo2 = IncEmployer,
-        INC_ExchangeInfo3 = IncWorkPlace
+        INC_ExchangeInfo3 = IncWorkPlace,
+        // VM_ZHN_HBA1's F10220NN is the member of value NN and VM_ZHN_HBA2 reads the same rows in the same order: the job-expense
+        // rows 201-220 as their eCH-0119 export names them (their total sums 6-9, 13-16, 20, 21 as TotJobCost does)
+        F1022003 = TrainTravel, F1022004 = BikeTravel, F1022005 = MotoTravel, F1022006 = TotTravel, F1022007 = FoodPartial,
+        F1022008 = FoodRegular, F1022009 = FoodShift, F1022013 = MainExpFlat, F1022014 = MainExpCost, F1022015 = WeekExpenses,
+        F1022016 = EductionFlat, F1022020 = SideExpFlat, F1022021 = SideExpCost, F1022022 = TotJobCost, NetSalary_1 = TrainTravel,
+        NetOwnBicycle = BikeTravel, NetPublicOwn = MotoTravel, NetSelfStudy = TotTravel, NetInsurance = FoodPartial, NetCareeCode = FoodRegular,
+        NetUnionFees = FoodShift, NetCareePen = MainExpFlat, NetCareeSup = MainExpCost, NetCertCost = WeekExpenses, NetEduAllow = EductionFlat,
+        NetAllow = SideExpFlat, NetOwnUse = SideExpCost, NetOwnBefEx = TotJobCost,
+        // VM_ZHN_HFP's texts (profession, employer, workplace); _NN_* is the member of value NN: the effective-cost boxes that
+        // VM_ZHN_MCX/SCX read, which the import ticks from rows 39 and 50
+        T2M_BVGNP1 = IncProfesssion, T2M_BVGNP2 = IncEmployer, T2M_BVGNP3 = IncWorkPlace, _10_Netto_Einkommen = MainExpReal,
+        _17_Netto_Vermoegen = SideExpReal, CHK_USE_EMPLOYEE = MainExpReal, CHK_NET_SALARY = SideExpReal
     }
 
     public enum EFrm_CHN_INF
@@ -421,8 +434,12 @@ namespace IxmeFen.TaxDefines
         SupOut_HasTable,
         Name1AlimonyR,
         Name2AlimonyR,
-        tuPZSZ, TRagenN, TGruben1, TGruben2, TGruben3, CtBsCanton, CtBsChurch, PaymentSum, CtBsCommune, EValCalcDfi, EValCalcDfn, EValCalcRel,
-        qtyFedFactor,
+        PaymentSum,
+        // 014's names by what they read: HVP's premium lines 013-017 the maxima 611 (partner) and 612 (single), 613, 614
+        // (state only) and 615 (federal only); the tax calculations the ZH and federal tariffs and the federal child count
+        TGruben1 = TotVPmax611, TGruben2 = TotVPmax612, TGruben3 = TotVPmax613, tuPZSZ = TotVPmax614, TRagenN = TotVPmax615,
+        CtBsChurch = TariffZH, EValCalcDfi = TariffZH, CtBsCommune = TariffCH, EValCalcDfn = TariffCH,
+        CtBsCanton = NumPgyInh, EValCalcRel = NumPgyInh, qtyFedFactor = NumPgyInh,
         _1 = TotHomeAlimonyR, _2 = TotChldAlimonyR, _24 = Name1AlimonyR, _25 = Name2AlimonyR, Tariff = TariffCH, NbrCare = TotChldAlimonyR,
         CCInpMin = TotVPmax613, Interval = TotHomeAlimonyR, ChildHome = TotChildInh, OutSupVal = TotSupport, CCInpTotal = TotVPmax,
         CCInpAmount = TotVPmax614, NbrAlimonyP = TotChldAlimonyP, NbrAlimonyR = TotHomeAlimonyP, NbrChildSum = TotDeduction, NbrChildren = NumPgyInh,
@@ -500,21 +517,23 @@ namespace IxmeFen.TaxDefines
         Val900,
         Val1000,
         Val1100,
-        BSz, LPR_35, Zl4054, WerbKst, Ziff5_1, Ziff5_2, TotalKst, HseChrTax, HsePropC2, HsePropC3, HsePropC4, KinderKst, Ziff2_1_1, Ziff2_1_4,
-        Ziff2_1_8, Ziff2_4_2, Ziff4_1_1, Ziff4_1_2, Total_EL_IV, Ziff5_1_Text, Rentenanteile, Verlustanteil, Ziff2_1_4_Text, AA_Amortissement,
-        Total_EL_I_II_IV, Ziff6_1_Verluste, Dat_i_2b_Spalte_7, Pos21_Summewie_31, Ziff2_1_1_Reserven, Ziff2_4_1_Reserven, Ziff4_3_Total_Abzuege,
-        Anteil_ANr_3200_606608, Ziff2_4_3_Liegenschaft, Ziff6_2_Saldo_Verluste, Beteiligungsertraege_30, Beteiligungsertraege_55,
-        TAX_SAETZE_DURCHSCHNITT, TAX_SAETZE_GESAMTERGEBNIS, Anteil_ANr_3200_500510_608, TAW_EINKADMIN_GESAMTBETRAG, TAX_NACH_DBST_TARIFEXT_ANZ,
+        Ziff5_1, Ziff5_2, Ziff2_1_1, Ziff2_1_4, Ziff2_1_8, Ziff2_4_2, Ziff4_1_1, Ziff4_1_2, Total_EL_IV, Ziff5_1_Text, Rentenanteile, Verlustanteil,
+        Ziff2_1_4_Text, Total_EL_I_II_IV, Ziff6_1_Verluste, Ziff2_1_1_Reserven, Ziff2_4_1_Reserven, Ziff4_3_Total_Abzuege, Anteil_ANr_3200_606608,
+        Ziff2_4_3_Liegenschaft, Ziff6_2_Saldo_Verluste, Beteiligungsertraege_30, Beteiligungsertraege_55, Anteil_ANr_3200_500510_608,
         Ziff6_2_Saldo_Verluste_ANr, alte_Deklartion_Anteil_ANr, Ziff2_4_3_Liegenschaft_Text, alte_Deklaration_ANr_3200_656,
-        Ziff8_steuerbare_Einkuenfte_ANr, Pos01_Summe_1_19_Anlage_HSEinkünfte, Pos31_SummeAnzuwendenden_Steuersaetzen,
-        Pos33_Allgemeiner_Steuersatz_Pos31abzueglichLf_Steuersatz_ohneLohnst,
+        Ziff8_steuerbare_Einkuenfte_ANr,
         HSE1 = Val100, HSE24 = Val412, HSE25 = Val413, Item_1 = Val100, Item_2 = Val211, Item_3 = Txt212, Item_4 = Val212, Item_5 = Val213,
         Item_6 = Val214, Item_7 = Txt215, Item_8 = Val215, Item_9 = Val216, Item_10 = Val217, Item_11 = Val218, Item_12 = Val219, Item_13 = Val2110,
         Item_14 = Val220, Item_15 = Val221, Item_16 = Val222a, Item_17 = Val222b, Item_18 = Txt223, Item_19 = Val223, Item_20 = Val224,
         Item_21 = Val230, Item_22 = Val300, Item_23 = Val411, Item_24 = Val412, Item_25 = Val413, Item_26 = Txt414, Item_27 = Val414,
         Item_28 = Val421, Item_29 = Val422, Item_30 = Val423, Item_31 = Val430, Item_32 = Val500, Item_33 = Val600, Item_34 = Val700,
         Item_35 = Val800, Item_36 = Val900, Item_37 = Val1000, Item_38 = Val1100, _1_L_SIE = Val100,
-        _33_costs_allocated_after_the_application_of_legislation = Val600
+        _33_costs_allocated_after_the_application_of_legislation = Val600,
+        Pos01_Summe_1_19_Anlage_HSEinkünfte = Val100, Dat_i_2b_Spalte_7 = Val213, AA_Amortissement = Val218, Pos21_Summewie_31 = Val230,
+        Pos31_SummeAnzuwendenden_Steuersaetzen = Val430, Pos33_Allgemeiner_Steuersatz_Pos31abzueglichLf_Steuersatz_ohneLohnst = Val600,
+        Zl4054 = Val700, WerbKst = Val700, HsePropC2 = Val700, TAW_EINKADMIN_GESAMTBETRAG = Val700, LPR_35 = Val800, KinderKst = Val800,
+        HsePropC3 = Val800, TAX_SAETZE_GESAMTERGEBNIS = Val800, TotalKst = Val900, HsePropC4 = Val900, TAX_SAETZE_DURCHSCHNITT = Val900,
+        BSz = Val1100, HseChrTax = Val1100, TAX_NACH_DBST_TARIFEXT_ANZ = Val1100
     }
 
     /// <summary> EFrm_ZHL_HSF </summary>
@@ -583,9 +602,9 @@ namespace IxmeFen.TaxDefines
         Val2100,
         Val2200,
         Val2300,
-        _CE, _FR, _GR, _GV, _YC, _YP, _Cap, HrsMin, Steuer, Zl3046, Zl3047, _Wagon, _CarNum, _Driver, _OrgZip, _Capital, _CarUnit, _OrgName, _TotPart,
-        _Trailer, PrsInvNKt, _FreightF, _FreightS, _OrgPlace, HrsStfeTot, RZ_Details, _WagonText, _Apartment1, _Apartment2, _Apartment3, _Apartment4,
-        _Apartment5, TAX_QST_TOTAL, _AddSpaceHome, _Apartment1Text, _Apartment2Text, _Apartment3Text, _Apartment4Text, _Apartment5Text,
+        _CE, _FR, _GR, _GV, _YC, _YP, _Cap, _Wagon, _CarNum, _Driver, _OrgZip, _Capital, _CarUnit, _OrgName, _TotPart,
+        _Trailer, _FreightF, _FreightS, _OrgPlace, _WagonText, _Apartment1, _Apartment2, _Apartment3, _Apartment4,
+        _Apartment5, _AddSpaceHome, _Apartment1Text, _Apartment2Text, _Apartment3Text, _Apartment4Text, _Apartment5Text,
         HSK1 = Val1201, HSK2 = Val1202, HSK3 = Val1203, HSK4 = Prc1204, HSK5 = Val1204, HSK6 = Val1205, HSK7 = Val1206, HSK8 = Val1207,
         HSK9 = Val1208, HSK10 = Val1209, HSK11 = Txt1210, HSK12 = Val1210, HSK13 = Txt1211, HSK14 = Val1211, HSK15 = Val1212, HSK16 = Val1213,
         HSK17 = Val1213p, HSK18 = Val1213n, HSK19 = Val1300, HSK20 = Val1401, HSK21 = Val1402, HSK22 = Val1403, HSK23 = Val1404, HSK24 = Txt1405,
@@ -593,7 +612,9 @@ namespace IxmeFen.TaxDefines
         HSK33 = Txt1504, HSK34 = Val1504, HSK35 = Txt1505, HSK36 = Val1505, HSK37 = Val1440x, HSK38 = Val1600, HSK39 = Val1700, HSK40 = Val1800,
         HSK41 = Val1900, HSK42 = Val2000, HSK43 = Val2100, HSK44 = Val2200, HSK45 = Val2300, Item_2 = Val1202, Item_9 = Val1208, Item_10 = Val1209,
         _6_employee_sa = Val1205, _7_other_costs = Val1206, _2_other_income = Val1202, _8_depreciation = Val1207, _5_director_sa_and_fees = Val1204,
-        _1_proceeds_from_taxable_activity = Val1201
+        _1_proceeds_from_taxable_activity = Val1201,
+        HrsMin = Val1300, HrsStfeTot = Val1600, RZ_Details = Val1600, Zl3046 = Val2000, Zl3047 = Val2100,
+        Steuer = Val2300, TAX_QST_TOTAL = Val2300, PrsInvNKt = Val2300
     }
 
     /// <summary> EFrm_ZHL_HSR </summary>
@@ -1038,12 +1059,11 @@ namespace IxmeFen.TaxDefines
         ValB253,
         DifB113,
         DifB253,
-        a12_Gesamtbetrag_der_Einkuenfte_StF,
         RestA = DifB253, AnzBez = Txt600, Anz_F1 = Val100, Anz_F2 = Tot100, Anz_F3 = Val200, Anz_F4 = Tot200, MB_Std = Val500, Tag_F1 = Tot300,
         Tag_F2 = Tot400, AnteilA = SumBpat, AnteilF = PrcB113, Summe_A = ValB253, Summe_F = DifB113, InPausch = Txt500, TactAnte = TotBout,
         TageBez1 = Val600, TageBez2 = Val700, Txt_Bem1 = TxtIId, Txt_Bem2 = TxtIIe, Txt_Bem3 = TxtIIf, Txt_Bem4 = TxtIIg, TneigAnte = TotB100,
         TotalAnte = TotB240, AnzTageSAV = TxtIIc, SumPauschA = TxtIIa, SumPauschF = TxtIIb, AnzZeitSaldA = PrcB253, AnzZeitSaldF = ValB113,
-        InZeitbezahlt = Tot800
+        InZeitbezahlt = Tot800, a12_Gesamtbetrag_der_Einkuenfte_StF = Tot800
     }
 
     /// <summary> EFrm_ZHL_STFB </summary>
@@ -1085,8 +1105,9 @@ namespace IxmeFen.TaxDefines
         第行, 份_数, 项_目, 第__列, 第__行, LfdDGd, LfdDMW, SumTag, 适用__税率, TotalAT, 外币_兑换损益, Bnd2Lfnr, 人民_现汇_转入, 合计_损益_归集, 本年_损益_合计, 本年_损益_汇总, 境内所得_其他所得,
         外币_买卖价差损益, SumTageSAV, 人民_现钞_转入减少, 人民_现钞_转入增加, 人民_现钞_转出减少, 人民_现钞_转出增加, 外币_现汇_转入总额, 外币_现钞_转入减少, 外币_现钞_转入增加, 外币_现钞_转出减少, 外币_现钞_转出增加,
         人民币_买入价差_归集, 人民币_兑换外币_归集, 前__年度_亏损_转入, 外币_兑换人民币_归集, 投资方_确认损失_当年, 利润_总额_弥补前_汇算, 投资方_确认损失_结转_冲减, 查账_投资方_确认_应纳税额, 前__年度_亏损_弥补年限_年,
-        投资方_确认损失_归集明细_序号, a9_Nenner_fuer_FV8, a8_Zaehler_fuer_FV_8, a11_Widerruf_Kz_353_Pos_4_Satz1, a7_Gedruckt_zB_vom_LFb_Kz_353_Pos2,
-        a32_Telearbeit_SonderausgSteuerIII_1
+        投资方_确认损失_归集明细_序号,
+        a7_Gedruckt_zB_vom_LFb_Kz_353_Pos2 = 外币_现钞_转入减少, a8_Zaehler_fuer_FV_8 = 外币_现钞_转出增加, a9_Nenner_fuer_FV8 = 外币_现钞_转出减少,
+        a11_Widerruf_Kz_353_Pos_4_Satz1 = 外币_买卖价差损益, a32_Telearbeit_SonderausgSteuerIII_1 = 投资方_确认损失_归集明细_序号
     }
 
     /// <summary> EFrm_ZHL_STFC </summary>
@@ -1116,7 +1137,8 @@ namespace IxmeFen.TaxDefines
         TotPosRS,
         EKInterest,
         ID, AG_GM, Dauer, KOENr, PrcALT, AG_Dauer, PrcBltDU, PrcBltRE, TilgBetr, Tilgfrei, AG_Ertrag, AG_Faktor, AG_Jahre1, AG_Jahre2, AG_Jahre3,
-        AG_Jahre4, AG_Jahre5, AG_Jahre6, AG_Jahre7, AbsKredit, AG_Prozent, AG_VerlRate, a22_Wert_FV8_wenn_Pos09_vorhanden
+        AG_Jahre4, AG_Jahre5, AG_Jahre6, AG_Jahre7, AbsKredit, AG_Prozent, AG_VerlRate,
+        a22_Wert_FV8_wenn_Pos09_vorhanden = AG_VerlRate
     }
 
     /// <summary> EFrm_ZHL_STFD </summary>
@@ -1157,12 +1179,12 @@ namespace IxmeFen.TaxDefines
         DifB111,
         DifB251,
         DifBpat,
-        Pos02_BonusPraemien,
         ID5 = ValB111, LfdR = ValOff6, LfdT = ValRem5, LfdBR = ValRem3, LfdGd = ValOff3, LfdAlt = ValRem2, LfdBlt = ValRem4, LfdEid = ValCur,
         LfdNeu = ValOff5, LfdOid = ValOff1, LfdOst = ValOff2, PrcALT = ValBSum, YxNeuP = ValB251, LfdDauer = ValRem1, PrcBltDU = DifB111,
         PrcBltRE = DifB251, LfdAgdErt = TotB100, LfdAgdFct = ValFinal, LfdAgdGM0 = PrcB111, LfdAgdGM1 = TotB240, LfdAgdGM2 = TotBout,
         LfdAgdPrz = ValRem10, LfdAgdSum = SumBpat, LfdAgdYrA = ValOff8, LfdAgdYrD = ValRem7, LfdAgdYrE = ValRem6, LfdAgdYrK = ValRem9,
-        LfdAgdYrR = ValOff10, LfdAgdYrT = ValOff9, LfdAgdYrV = ValRem8, LfdAgdYrZ = ValOff7, LfdMittel = ValOff4, LfdYxAgdP = PrcB251
+        LfdAgdYrR = ValOff10, LfdAgdYrT = ValOff9, LfdAgdYrV = ValRem8, LfdAgdYrZ = ValOff7, LfdMittel = ValOff4, LfdYxAgdP = PrcB251,
+        Pos02_BonusPraemien = DifB251
     }
 
     /// <summary> EFrm_ZHL_STFE </summary>
@@ -1208,7 +1230,7 @@ namespace IxmeFen.TaxDefines
         None,
         HasTable,
         Tot284,
-        Effective,
+        Effective = HasTable,
         Value = Tot284, Beitraege = Tot284, Deduction = Tot284
     }
 
@@ -1455,7 +1477,7 @@ namespace IxmeFen.TaxDefines
         EstValOff,
         EstPrcOff,
         EstValNet,
-        월세액, 자녀세액, 출산양육세액, ImmNo_x, hab_abh, hab_ac1, hab_ac2, hab_acd, hab_acf, hab_acg, hab_ach, hab_aci, hab_acl, hab_acm, hab_acn, hab_acv,
+        월세액, 자녀세액, 출산양육세액, hab_abh, hab_ac1, hab_ac2, hab_acd, hab_acf, hab_acg, hab_ach, hab_aci, hab_acl, hab_acm, hab_acn, hab_acv,
         hab_anz, hab_arc, hab_cod, hab_eds, hab_grd, hab_lue, hab_num, hab_otr, hab_rtc, hab_rtv, hab_sds, hab_sum, hab_vol, hvw_hfk, hvw_hfr,
         hvw_smt, hvw_sum, 연금저축보험료, 장애가족공제1, hab_schl, 배우자공제종류1, 배우자공제종류2, WePayAll_24, 주택임차차입금원리금상환액,
         _3 = TotMain, _4 = TotSide, AB042 = Val1742, AB050 = Val1771, WdEntry = EstValInc, BvgBuyIn = Val1795, Itm61_Val = Tot1780,
@@ -1475,7 +1497,9 @@ namespace IxmeFen.TaxDefines
         FurtherCorrectionText = Txt1815, FurtherDeductionsText = Txt1743, AhvDiffRepartitionSign = Sgn1867, DeductionGrossEarnings = Val1742,
         EquityDiffTaxValueSign = Sgn1866, InterestDebtProfitLoss = Val1802, WdValueBeforeWritedown = EstValBrt, AssetsTotalNoSecurities = Val1855a,
         ChargingPersonalColumns = Val1812, IncomeSelfEmployedTotal = Tot1750, EquityAssetsNoSecurities = Val1855b,
-        WdPercentBusinessProperty = EstPrcOff
+        WdPercentBusinessProperty = EstPrcOff,
+        // EST's debt interest per person (x3l12_i/x4l12_i) refers to it; HAB takes it into its "Schuldzinsen Lsch «G»"
+        ImmNo_x = EstInterest
     }
 
     /// <summary> EFrm_ZHN_HAU </summary>
@@ -1608,7 +1632,7 @@ namespace IxmeFen.TaxDefines
         EstPrcOff,
         EstValNet,
         주업태, 결정신청, 공제한도, 구분기호, 업종코드, 자발개폐, Summe, 설립연월일, 소득구분1, 적용명2호, 최초승인일, Suddat, 가업승계재산, 단서7과27, 중소기업감면, 중소추가고용, 지구이구고용, 지구이구비율, 탄력근로전체, 사업자등록번호,
-        중소기업지원1, 중소기업지원2, 중소기업지원3, 중소기업지원4, 중소기업지원5, HFAfeld3, HFAfeld4, HFAfeld5, HFAfeld6, HFAfeld7, HFAfeld8, HFAfeld9, RSSF99h1, RSSF99h2,
+        중소기업지원1, 중소기업지원2, 중소기업지원3, 중소기업지원4, 중소기업지원5, HFAfeld3, HFAfeld4, HFAfeld5, HFAfeld6, HFAfeld7, HFAfeld8, HFAfeld9,
         고용위기감면세액, 고용유지감면세액, 고용재난감면세액, 고용증대감면세액, 임시투자세액공제, 중소기업근로공제, HFAfeld10, HFAfeld11, HFAfeld12, HFAfeld13, HFAfeld14, HFAfeld15, HFAfeld16,
         Sonstige2, 사회보험료감면세액, 청년15이후입사한도, 청년15이후중복차감, 환경보전설치기간산입, antragsArt1, antragsArt2, antragsArt3, 중소기업이지구역법인명, WeBackAll_30, 청년15이후10이상입사,
         Anlage_KapInv, 전기사업법시행전사업설치자, zugewSonstigKinder, Anlage_Veraeussergn, KorrekturAnlageKSpar, Anlage_PrVeraeussergn, KorrekturAnlageKSpar2,
@@ -1629,6 +1653,8 @@ namespace IxmeFen.TaxDefines
         HAV_91 = Val1771, HAV_92 = Tot3204b, HAV_93 = Tot1780, HAV_94 = Val1770c, HAV_95 = Tot3204c, HAV_96 = Val1773, HAV_97 = Tot1790,
         HAV_98 = Val1795, HAV_99 = EstValStart, HAV_100 = EstValInc, HAV_101 = EstValDec, HAV_102 = EstValBrt, HAV_103 = EstValOff,
         HAV_104 = EstPrcOff, HAV_105 = EstValNet, BvgBuyIn = Val1795, Itm93_Val = Tot1780, AvsContrib = Val1741, Itm26_Ap0T = Tot3204a,
-        Itm27_Ap1T = Tot3205
+        Itm27_Ap1T = Tot3205,
+        // HAU's cost and private-share totals refer to them (HAV_65 and HAV_66 take those totals)
+        RSSF99h1 = Pos0908, RSSF99h2 = Pos0909a
     }
 }
