@@ -54,8 +54,7 @@ namespace IxmeFen.TaxDefines
     public enum EFrm_ZHN_STF  // Field State
     {
         None = 0x00, Val101, Val201, Val202, Tot300, Val401, Val402, Tot400, Max400, Val500,
-        Deduction,
-        INC_TXB = Val500, INJ_NSI = Max400, INJ_NTE = Tot400, JIN_BEN = Val201, JIN_EXL = Tot300, JIN_INC = Val101, JIN_TXB = Val401,
+        INC_TXB = Val500, Deduction = Val500, INJ_NSI = Max400, INJ_NTE = Tot400, JIN_BEN = Val201, JIN_EXL = Tot300, JIN_INC = Val101, JIN_TXB = Val401,
         JIN_TXP = Val402, PDT_EXC = Val202
     }
     /// <summary>
