@@ -98,6 +98,8 @@ namespace IxmeFen.WuiTaxation
             frmView.InitItm<Value.ValInt32>(frm, EFrm_ZHL_STF.beStfAnteil_Pos58_StYerm, ECellFmts.RData);
             frmView.InitItm<Value.ValInt32>(frm, EFrm_ZHL_STF.bfStfAnteil_Pos59_Gesamt57_30, ECellFmts.RData);
             frmView.InitItm<Value.ValInt32>(frm, EFrm_ZHL_STF.bgStfAnteil_Pos60_nachPraemiensatzaufteilen, ECellFmts.RData);
+            frmView.InitItm<Value.ValInt32>(frm, EFrm_ZHL_STF.Zl1015, ECellFmts.RData, null, "Zeile 1015");
+            frmView.InitItm<Value.ValInt32>(frm, EFrm_ZHL_STF.Zl1016, ECellFmts.RData, null, "Zeile 1016");
         }
         /// <summary>
         /// The wiring order mostly follows the positions, but some cells read cells that are wired

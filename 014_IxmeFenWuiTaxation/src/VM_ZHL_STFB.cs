@@ -74,6 +74,15 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.投资方_确认损失_结转_冲减, ECellFmts.Lft20);
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.境内所得_其他所得, ECellFmts.Int32);
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.投资方_确认损失_归集明细_序号, ECellFmts.Int32);
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.Tot210, ECellFmts.Int32, null, "Total 210");
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.Tot233, ECellFmts.Int32, null, "Total 233");
+        fv.InitItm<ValDblC01>(fr, EFrm_ZHL_STFB.Prc257, ECellFmts.Int32, null, "Prozent 257");
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.SumTag, ECellFmts.Int32, null, "Summe Tage");
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.SumTageSAV, ECellFmts.Int32, null, "Summe Tage SAV");
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.TotalAT, ECellFmts.Int32, null, "Total AT");
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.Bnd2Lfnr, ECellFmts.Int32, null, "Bnd2 Lfnr");
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.LfdDMW, ECellFmts.Int32, null, "Lfd. DMW");
+        fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.LfdDGd, ECellFmts.Int32, null, "Lfd. DGd");
         //----
         var en = default(EFrmZHL);
         td.Tbl.InitData(ETblZHL.组合利得税计算表_损益归集明细, 2, typeof(ECol_ZHL_STFN), ETblDepth.Upper);

@@ -38,6 +38,7 @@ namespace IxmeFen.WuiTaxation {
       View.InitItm<ValInt32> (TForm, EFrm_ZHL_STFE.HrsBns,   ECellFmts.Number);
       View.InitItm<ValInt32> (TForm, EFrm_ZHL_STFE.HrsOth,   ECellFmts.Number);
       View.InitItm<ValInt32> (TForm, EFrm_ZHL_STFE.HrsTot,   ECellFmts.Number);
+      View.InitItm<ValInt32> (TForm, EFrm_ZHL_STFE.Zl1504,   ECellFmts.Number, null, "Zeile 1504");
 
       // Views 1 to 3 share one column layout, so they are set up in one loop.
       for (int i = cVAL; i <= cTOT; i++) {

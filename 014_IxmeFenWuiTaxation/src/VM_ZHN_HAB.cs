@@ -175,6 +175,7 @@ namespace IxmeFen.WuiTaxation
             view.InitItm<ValInt32>(taxForm, FmItm.WdBookedWritedown, ECellFmts.Default, null, null);
             view.InitItm<ValDblK1>(taxForm, FmItm.WdPercentBusinessProperty, ECellFmts.Default, null, null);
             view.InitItm<ValInt32>(taxForm, FmItm.WdValueFYEnd, ECellFmts.Default, null, null);
+            view.InitItm<ValInt32>(taxForm, FmItm.WePayAll_24, ECellFmts.Default, null, "Total Zahlungen");
 
             // init views
             m_tblView = new TblView[1];

@@ -219,6 +219,7 @@ namespace IxmeFen.WuiTaxation
       lcFrm.InitItm<ValInt32>(lyForm, EFrm_ZHN_HAV.HAV_103, ECellFmts.TCL_AMOUNT);
       lcFrm.InitItm<ValDblK1>(lyForm, EFrm_ZHN_HAV.HAV_104, ECellFmts.TCL_AMOUNT, null, null);
       lcFrm.InitItm<ValInt32>(lyForm, EFrm_ZHN_HAV.HAV_105, ECellFmts.TCL_AMOUNT, null, null);
+      lcFrm.InitItm<ValInt32>(lyForm, EFrm_ZHN_HAV.WeBackAll_30, ECellFmts.TCL_AMOUNT, null, "Total Rückzahlungen");
 
       // Three slots are allocated, but only cHAA (0) and cHAD (1) are filled here.
       m_tblView = new TblView[3];

@@ -129,6 +129,10 @@ public class VM_ZHN_HFE : TaxFrmItem
     vw.InitItm<ValInt32  >(HN, EFrm_ZHN_HFE.  _91, ECF._130                       );
     vw.InitItm<ValInt32  >(HN, EFrm_ZHN_HFE.  _92, ECF._130                       );
     vw.InitItm<ValInt32  >(HN, EFrm_ZHN_HFE.  _93, ECF._130                       );
+    // read by other forms on this view; no line of this form fills them
+    vw.InitItm<ValInt32  >(HN, EFrm_ZHN_HFE.WeMark_7D, ECF.ColC_, null, "Summe Abzug an der Quelle 7D"         );
+    vw.InitItm<ValInt32  >(HN, EFrm_ZHN_HFE.tuFLKP, ECF.ColC_, null, "Anzahl Personen kantonal"                 );
+    vw.InitItm<ValInt32  >(HN, EFrm_ZHN_HFE.TuFLKD, ECF.ColC_, null, "Anzahl Personen Bundessteuer"             );
   }
 
   #endregion

@@ -74,6 +74,12 @@ public class VM_ZHN_HFP : TaxFrmItem
          frm1.InitItm<string>(frm, EFrm_ZHN_HFP.Txt_Yr, ECellFmts.Txt, null, name);
          frm1.InitItm<string>(frm, EFrm_ZHN_HFP.Txt_Cn, ECellFmts.Txt, null, name);
          frm1.InitItm<string>(frm, EFrm_ZHN_HFP.Txt_Fe, ECellFmts.Txt, null, name);
+         // read by VM_ZHN_PGY (address flag) and VM_ZHN_PRS (its person texts); no line of this form fills them
+         frm1.InitItm<ValBool>(frm, EFrm_ZHN_HFP.MailAdr, ECellFmts.ColC_, null, "Zustelladresse");
+         frm1.InitItm<string>(frm, EFrm_ZHN_HFP.TxtC1, ECellFmts.ColC_, null, name);
+         frm1.InitItm<string>(frm, EFrm_ZHN_HFP.TxtC2, ECellFmts.ColC_, null, name);
+         frm1.InitItm<string>(frm, EFrm_ZHN_HFP.TxtP1, ECellFmts.ColC_, null, name);
+         frm1.InitItm<string>(frm, EFrm_ZHN_HFP.TxtP2, ECellFmts.ColC_, null, name);
       }
    }
 

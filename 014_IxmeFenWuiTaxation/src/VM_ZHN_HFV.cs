@@ -57,6 +57,8 @@ public override void Setup() {
 	m_frmView.InitItm<ValInt32>(frmNo,EFrm_ZHN_HFV.Itm20_Val,ECellFmts.VALUE,"510","[510] Kapitalleistungen");
 	m_frmView.InitItm<ValInt32>(frmNo,EFrm_ZHN_HFV.Itm21_Val,ECellFmts.VALUE,"516","[516] Leistungen (erhalten)");
 	m_frmView.InitItm<ValInt32>(frmNo,EFrm_ZHN_HFV.Itm22_Val,ECellFmts.VALUE,"519","[519] Leistungen (ausgerichtet)");
+	m_frmView.InitItm<ValInt32>(frmNo,EFrm_ZHN_HFV.WeFinal_28,ECellFmts.ColS_,null,"Total Nachzahlung");
+	m_frmView.InitItm<ValInt32>(frmNo,EFrm_ZHN_HFV.ParkRateSum,ECellFmts.ColS_,null,"Vermögenswert Vorjahr");
 
 	m_frmView.InitItm<string>(frmNo,EFrm_ZHN_HFV.Itm23_Txt,ECellFmts.LABEL_CENTER,null,null);
 	m_frmView.InitItm<string>(frmNo,EFrm_ZHN_HFV.Itm24_Txt,ECellFmts.LABEL_CENTER,null,null);

@@ -161,6 +161,9 @@ namespace IxmeFen.WuiTaxation
 
             // DA-1 erzwingen
             m_forceDA1 = f001.InitItm<ValBool>(taxForm, EFrm_CHN_ICT.FF042, ECellFmts.ZHN_Int16A, null).CCol;
+            f001.InitItm<ValInt32>(taxForm, EFrm_CHN_ICT.TuFLKO, ECellFmts.ZHN_Int16A, null, "Anzahl Monate");
+            f001.InitItm<ValInt32>(taxForm, EFrm_CHN_ICT.Field_285, ECellFmts.ZHN_Int16A, null, WPA);
+            f001.InitItm<ValDblC01>(taxForm, EFrm_CHN_ICT.qtyMunicipality, ECellFmts.ZHN_Int16A, null, "Anrechnung Gemeinde");
 
 
             //////////////////////

@@ -117,6 +117,8 @@ namespace IxmeFen.WuiTaxation
 			fvw.InitItm<ValInt32>(typForm, EFrm_ZHN_MSE.ESG2_C, ECellFmts.Editable, null, displayName);
 			fvw.InitItm<ValInt32>(typForm, EFrm_ZHN_MSE.ESH2_C, ECellFmts.Editable, null, displayName);
 			fvw.InitItm<ValInt32>(typForm, EFrm_ZHN_MSE.ESI2_C, ECellFmts.Editable, null, displayName);
+			// read by VM_ZHN_DAT; no line of this form fills it
+			fvw.InitItm<ValInt32>(typForm, EFrm_ZHN_MSE.WeNeedAm_34, ECellFmts.ColC_, null, displayName);
 
 			if (TableIndex == 0)
 			{

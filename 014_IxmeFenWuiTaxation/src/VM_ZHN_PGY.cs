@@ -186,6 +186,7 @@ namespace IxmeFen.WuiTaxation
             view.InitItm<ValInt32>(form, EFrm_CHN_PGY.OutSupVal, ECellFmts.Din2, null, partName);
 
             view.InitItm<ValInt32>(form, EFrm_CHN_PGY.PartnerFixVal, ECellFmts.Fin, null, partName);
+            view.InitItm<ValInt32>(form, EFrm_CHN_PGY.PaymentSum, ECellFmts.Cin, null, partName);
 
             view.InitItm<ValInt32>(form, EFrm_CHN_PGY.OutProflatCplVal, ECellFmts.Din2, null, partName);
             view.InitItm<ValInt32>(form, EFrm_CHN_PGY.OutProflatSglVal, ECellFmts.Din2, null, partName);

@@ -47,6 +47,9 @@ namespace IxmeFen.WuiTaxation
 			frmView.InitItm<String>(form, EFrm_ZHN_WVT.C000007);                                        // NotUsedFld07	
 			frmView.InitItm<String>(form, EFrm_ZHN_WVT.C000008);                                        // NotUsedFld08	
 			frmView.InitItm<String>(form, EFrm_ZHN_WVT.C000009);                                        // NotUsedFld09	
+			// read by VM_ZHN_PRS (its person texts); no line of this form fills them
+			frmView.InitItm<String>(form, EFrm_ZHN_WVT.P1, ECellFmts.ColC_, null, rptName);
+			frmView.InitItm<String>(form, EFrm_ZHN_WVT.P2, ECellFmts.ColC_, null, rptName);
 		}
 		public override void Init()
 		{

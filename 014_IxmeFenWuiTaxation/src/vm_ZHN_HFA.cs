@@ -141,7 +141,7 @@ namespace IxmeFen.WuiTaxation
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.OtherP2NbuInsure, ECellFmts.SumP1S, null      , "[284] P2 NBU-Prämien");
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.Deduct376      , ECellFmts.SumP3, "376"      , "[376] Abzüge Weitere");
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.Deduct290      , ECellFmts.SumP3, "290"      , "[290] Sonderabzug Doppelerwerb");
-			view.InitItm<ValBool>(TaxForm, EFrm_ZHN_HFA.DeductDoubleEarner, ECellFmts.None)           ;
+			view.InitItm<ValBool>(TaxForm, EFrm_ZHN_HFA.DeductDoubleEarner, ECellFmts.ColCommon)           ;
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.RsltTaxableIncome, ECellFmts.SumP3ul, null) ;
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.RsltSocAllow   , ECellFmts.SumP3ul, "299"  )  ;
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.RsltTaxableRes , ECellFmts.SumP3ul, null  )   ;
@@ -190,6 +190,18 @@ namespace IxmeFen.WuiTaxation
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.TaxPersonAux    , ECellFmts.SumP1S);
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.TaxSocAmnt      , ECellFmts.WstP3);
 			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.TaxTaxable      , ECellFmts.SumP1S);
+			// read by other forms on this view; no line of this form fills them
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.WA_EigenP1     , ECellFmts.ColS_, null, "Differenz Liegenschaftsertrag P1");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.WA_EigenP2     , ECellFmts.ColS_, null, "Differenz Liegenschaftsertrag P2");
+			view.InitItm<ValBool>(TaxForm, EFrm_ZHN_HFA.GenossNeben     , ECellFmts.ColC_, null, "Genossenschaft Nebenerwerb");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.WeSumAm_8      , ECellFmts.ColS_, null, "Summe Betrag 8");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.WeSumPl_8      , ECellFmts.ColS_, null, "Summe Zuschlag 8");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.WeSumAm_17     , ECellFmts.ColD_, null, "Summe Einkünfte 8A");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.WeSumPl_17     , ECellFmts.ColD_, null, "Summe Zuschlag 8A");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.CCalcPercentageRate, ECellFmts.ColD_, null, "Krankheitskosten Prozentsatz");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.CH_Tuvs24      , ECellFmts.ColS_, null, "Versicherungen/Zinsen 24");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.ExPartnerCounted, ECellFmts.ColD_, null, "Ex-Partner angerechnet");
+			view.InitItm<ValInt32>(TaxForm, EFrm_ZHN_HFA.ExPartnerReduced, ECellFmts.ColD_, null, "Ex-Partner reduziert");
 		}
 
 		public override void Init()

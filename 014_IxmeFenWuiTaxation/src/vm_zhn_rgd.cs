@@ -134,6 +134,7 @@ namespace IxmeFen.WuiTaxation
             view.InitItm<ValDblC05>(taxForm, EFrm_ZHN_RGP.qtyTaxBaseAdjST, ECellFmts.ValTotal);
             view.InitItm<ValDblC01>(taxForm, EFrm_ZHN_RGD.ptgFedFactor, ECellFmts.YearVal);
             view.InitItm<ValDblC05>(taxForm, EFrm_ZHN_RGD.rgxTaxPersonFed, ECellFmts.TariffVal);
+            view.InitItm<ValDblC05>(taxForm, EFrm_ZHN_RGD.rgxTaxBalance, ECellFmts.ValTotal);
             view.InitItm<ValDblC01>(taxForm, EFrm_ZHN_RGD.ptgRateIncome, ECellFmts.IndexVal);
             view.InitItm<ValDblC01>(taxForm, EFrm_ZHN_RGD.ptgRateTaxable, ECellFmts.IndexVal);
             view.InitItm<ValDblC01>(taxForm, EFrm_ZHN_RGD.ptgRateShare, ECellFmts.CodeWide);

@@ -731,7 +731,9 @@ namespace IxmeFen.TaxDefines
         WColGender = Professsion, WColCongregation = Employer, WColEthnProfession = WorkPlace, WColLegalName = HasPkFonds,
         Prs_ZHN = HasPkFonds,
         // import names: PNN is the member of value NN (the flag, the two texts)
-        P02 = Professsion, P01 = HasPkFonds, P03 = Employer, P04 = WorkPlace
+        P02 = Professsion, P01 = HasPkFonds, P03 = Employer, P04 = WorkPlace,
+        // new: VM_ZHN_PRS's person texts of the children and persons (EFrm_ZHN_DAT's C1/C2/P1/P2 read on this view)
+        TxtC1 = 7, TxtC2, TxtP1, TxtP2
 
     }
     public enum EFrm_ZHN_HFV

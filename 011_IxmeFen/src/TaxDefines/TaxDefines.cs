@@ -1338,7 +1338,9 @@ namespace IxmeFen.TaxDefines
         MemoLine2,
         MemoLine3,
         MemoLine4,
-        C1, C2, P1, P2, at_beg, at_end, at_fkt, at_rb1, at_rb2, at_rv1, at_rv2, at_wig,
+        at_beg = 28, at_end, at_fkt, at_rb1, at_rb2, at_rv1, at_rv2, at_wig,
+        // VM_ZHN_PRS reads these on VM_ZHN_HFP's view: its text items
+        C1 = (int)EFrm_ZHN_HFP.TxtC1, C2 = (int)EFrm_ZHN_HFP.TxtC2, P1 = (int)EFrm_ZHN_HFP.TxtP1, P2 = (int)EFrm_ZHN_HFP.TxtP2,
         FT001 = Txt4150, FT002 = Txt4155, FT003 = NumDAX, FT004 = NumBank, FT005 = NumPGY, FT006 = ValINT, FT007 = ValAVG, FT008 = Val390,
         FT009 = Val398, FT012 = Val460, FT013 = ChkCommon, FT014 = Txt09a, FT015 = Txt09b, FT016 = ChkUS, FT017 = TxtSSN, FT018 = LocStart,
         FT019 = LocEnd, FT020 = MemoLine1, FT021 = MemoLine2, FT022 = MemoLine3, FT023 = MemoLine4, C000001 = Txt4150, C000002 = Txt4155,
