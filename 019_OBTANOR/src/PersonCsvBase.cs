@@ -192,8 +192,8 @@ namespace OBTANOR
             {
                 try
                 {
-                    // A field number that is not mapped or is out of range throws. The catch then
-                    // turns that into an empty string.
+                    // A field number that is not mapped gives "". One out of range throws, and the
+                    // catch turns that into an empty string.
                     EFld fld = (EFld)Enum.ToObject(typeof(EFld), fldId);
                     val = CurPersonRec.GetValue(fld);
                 }

@@ -73,10 +73,10 @@ namespace OBTANOR
         }
         protected override bool CheckInclude(string[] csvFields, string mitExcludes)
         {
-            string id = csvFields[(int)eCsv.ID].Trim() + "|";
-            // Any ID that is not empty gives a length over 1, so this returns true and the exclude
-            // list has no effect.
-            return (id.Length > 1 || mitExcludes.IndexOf(id) < 0);
+            // IDs are matched as "|ID|" against the '|'-terminated exclude list, so "1" is not
+            // left out by "21|".
+            string id = "|" + csvFields[(int)eCsv.ID].Trim() + "|";
+            return (("|" + mitExcludes).IndexOf(id) < 0);
         }
     }
 }

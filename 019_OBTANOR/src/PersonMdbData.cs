@@ -161,8 +161,8 @@ namespace OBTANOR
             {
                 try
                 {
-                    // An unknown or unmapped field number throws and is returned as an empty
-                    // string.
+                    // An unmapped field number gives "". One out of range throws and is returned as
+                    // an empty string.
                     EFld fld = (EFld)Enum.ToObject(typeof(EFld), fldId);
                     val = CurPersonRec.GetValue(fld);
                 }
@@ -179,13 +179,13 @@ namespace OBTANOR
             {
                 if (dbReader.GetName(fldNr) == "ID")
                 {
-                    id = (dbReader.GetValue(fldNr)?.ToString() ?? string.Empty) + "|";
+                    id = "|" + (dbReader.GetValue(fldNr)?.ToString() ?? string.Empty) + "|";
                     break;
                 }
             }
-            // A non-empty ID always returns true, so exclusions have no effect. With no ID column,
+            // IDs are matched as "|ID|" against the '|'-terminated exclude list. With no ID column,
             // id is null and this line throws.
-            return (id.Length > 1 || mitExcludes.IndexOf(id) < 0);
+            return (("|" + mitExcludes).IndexOf(id) < 0);
         }
 
 

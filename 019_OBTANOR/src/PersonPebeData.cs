@@ -135,10 +135,10 @@ namespace OBTANOR
         }
         protected override bool CheckInclude(string[] csvFields, string mitExcludes)
         {
-            // IDs are matched as "ID|" against the exclude list. Because of the terminator, "1|"
-            // does not match inside "21|".
-            string id = csvFields[(int)eCsv.ID].Trim() + "|";
-            return (mitExcludes.IndexOf(id) < 0);
+            // IDs are matched as "|ID|" against the '|'-terminated exclude list, so "1" is not
+            // left out by "21|".
+            string id = "|" + csvFields[(int)eCsv.ID].Trim() + "|";
+            return (("|" + mitExcludes).IndexOf(id) < 0);
         }
     }
 }

@@ -124,8 +124,8 @@ namespace OBTANOR
         }
         protected override bool CheckInclude(string[] csvFields, string mitExcludes)
         {
-            string id = csvFields[(int)eCsv.ID].Trim() + "|";
-            return (mitExcludes.IndexOf(id) < 0);
+            string id = "|" + csvFields[(int)eCsv.ID].Trim() + "|";
+            return (("|" + mitExcludes).IndexOf(id) < 0);
         }
     }
 }

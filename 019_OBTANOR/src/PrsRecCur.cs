@@ -35,13 +35,13 @@ namespace OBTANOR
         #region Public methods
 
         /// <summary>
-        /// A field with no matching column maps to index 0, so it returns the ID value.
+        /// A field with no matching column, or a number that no field uses, gives an empty string.
         /// </summary>
         public string GetValue(EFld adrFld)
         {
             // A negative or too-large number throws. Callers catch this.
             int fldIdx = m_fldMap[(int)adrFld];
-            return m_fldValues[fldIdx];
+            return fldIdx < 0 ? string.Empty : m_fldValues[fldIdx];
         }
 
         public void Populate(string[] fldValues, string[] fldNames)
@@ -75,8 +75,9 @@ namespace OBTANOR
         public void BuildMapping(string[] fldNames)
         {
             m_fldNames = fldNames; // 0: ID, 1: NAME, ...
-            // New entries start at 0, so any EFld without a matching column points to column 0.
+            // Entries start at -1 (no column), so an EFld without a matching column gives "".
             m_fldMap = new int[cMaxFields];
+            Array.Fill(m_fldMap, -1);
 
             int prsIndex = cMaxIndex;
             for (int i = 0; i < m_fldNames.Length; i++)

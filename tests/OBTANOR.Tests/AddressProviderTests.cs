@@ -36,7 +36,22 @@ public class AddressProviderTests
             [EFld.City] = "Zürich", [EFld.Canton] = "ZH", [EFld.SVN_CH] = "756.1234.5678.97",
             [EFld.Unit] = "Verwaltung", [EFld.Division] = "Finanzen", [EFld.MailPrivate] = "anna.mueller@example.ch",
             [EFld.LtrSalutation] = "Liebe Anna", [EFld.HomeTown] = "Luzern",
+            // a field the file has no column for, and a number no field uses
+            [EFld.JobStart] = "", [(EFld)9] = "",
         });
+    }
+
+    private sealed class CsvBrowseList : PersonCsvData
+    {
+        public bool Includes(string id, string excludes) => CheckInclude(new[] { id }, excludes);
+    }
+
+    [Fact]
+    public void AdressenCsvBrowseListLeavesOutTheExcludedIds()
+    {
+        var csv = new CsvBrowseList();
+        Assert.False(csv.Includes("12", "15|12|"));
+        Assert.True(csv.Includes("2", "15|12|"));
     }
 
     [Fact]
