@@ -38,14 +38,17 @@ namespace IxmeFen.NetElm.Stub
 
     public string Url { get; }
 
-    /// <summary>Starts the receiver on a free port of 127.0.0.1, with the certificate and key in folder.</summary>
-    public ElmReceiver(string folder)
+    /// <summary>Starts the receiver on port (0: a free port) of 127.0.0.1, with the certificate and key in folder.</summary>
+    public ElmReceiver(string folder, int port = 0)
     {
       cert = X509Certificate2.CreateFromPemFile(Path.Combine(folder, "refapps2.crt"), Path.Combine(folder, "refapps2.key"));
-      var probe = new TcpListener(IPAddress.Loopback, 0);
-      probe.Start();
-      int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-      probe.Stop();
+      if (port == 0)
+      {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+      }
       Url = $"http://127.0.0.1:{port}/swissdec/SalaryDeclarationService20200220/";
       listener.Prefixes.Add(Url);
       listener.Start();

@@ -37,13 +37,18 @@ public sealed class ZHServiceStub : IDisposable
   public string Address { get; }
   public TimeSpan SessionTimeout { get; set; } = TimeSpan.FromMinutes(20);
 
-  public ZHServiceStub(string user, string password)
+  /// <summary>Starts the service on port (0: a free port) of 127.0.0.1 for the one user given.</summary>
+  public ZHServiceStub(string user, string password, int port = 0)
   {
     (m_user, m_password) = (user, password);
-    var probe = new TcpListener(IPAddress.Loopback, 0);
-    probe.Start();
-    Address = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/thws/";
-    probe.Stop();
+    if (port == 0)
+    {
+      var probe = new TcpListener(IPAddress.Loopback, 0);
+      probe.Start();
+      port = ((IPEndPoint)probe.LocalEndpoint).Port;
+      probe.Stop();
+    }
+    Address = $"http://127.0.0.1:{port}/thws/";
     m_listener.Prefixes.Add(Address);
     m_listener.Start();
     _ = Task.Run(Serve);
