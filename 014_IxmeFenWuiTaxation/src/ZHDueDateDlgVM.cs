@@ -54,7 +54,8 @@ namespace IxmeFen.WuiTaxation
     public override bool InitVMDataSync()
     {
       var ret = base.InitVMDataSync();
-      // The proxy is only prepared when the base initialisation succeeded.
+      // The session state is shown again only when the base initialisation succeeded (the
+      // proxy itself is built with ZHServices).
       if (ret == true)
       {
         if (ZHServices != null)

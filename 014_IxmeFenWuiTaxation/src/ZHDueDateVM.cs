@@ -64,6 +64,8 @@ namespace IxmeFen.WuiTaxation
          this.ListNP = new();
 
          EnsureDisplayProcedure();
+         // AllowExtend reads the proxy as soon as the dialog's buttons bind their commands.
+         EnsureProxy();
          }
 
       private string TxtProcedure { get; set; }

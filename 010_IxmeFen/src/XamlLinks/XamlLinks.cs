@@ -26,7 +26,7 @@ namespace IxmeFen.XamlLinks
         public const string PageAdrSettings = Component + "/src/WuiContact/AdrSettings.xaml";
     }
 
-    /// <summary>Pages of the salary module (assembly IxmeFen.WuiSalary): its catalog's and reports' pages.</summary>
+    /// <summary>Pages of the salary module (assembly IxmeFen.WuiSalary): its catalog's and reports' pages, and the messaging page.</summary>
     public static class LinksSalary
     {
         public const string Component = "/IxmeFen.WuiSalary;component/src/";
@@ -52,6 +52,7 @@ namespace IxmeFen.XamlLinks
         public const string PartSalaryTbl = Component + "SalTblList.xaml";
         public const string PartSalaryEqp = Component + "SalEqpList.xaml";
         public const string PageRptPayslipMonth = Component + "PayslipMonthRpt.xaml";
+        public const string PageSalaryMessaging = Component + "SalaryMessaging.xaml";
     }
 
     /// <summary>Pages of the taxation module (014, compiled into IxvaLin.wpf.tax under 014/).</summary>
