@@ -793,35 +793,35 @@ namespace IxmeFen.WuiTaxation
         }
         private async System.Threading.Tasks.Task ExeTaxOutputMailCmd(object param)
         {
-            (byte[] pdfFile, string[] pdfName, int[] pdfListCode, string[] pdfListInfo) pdfResult = default;
+            var pdfNames = new List<string>();
             bool showDialog = false;
 
             IsOutputProcessing = true;
-            // The three mail variants run in this order and each overwrites pdfResult, so only the
-            // last exported variant reaches the mail dialog.
+            // The three mail variants run in this order; the files of every ticked variant are
+            // collected for the mail dialog.
             if (IsMailOriginal)
             {
-                pdfResult = await ExportTaxSet(ETaxPrintInfo.Original, showDialog, IsExportDisplay);
+                pdfNames.AddRange((await ExportTaxSet(ETaxPrintInfo.Original, showDialog, IsExportDisplay)).pdfName ?? []);
             }
             if (IsMailExternal)
             {
-                pdfResult = await ExportTaxSet(ETaxPrintInfo.Copy, showDialog, IsExportDisplay);
+                pdfNames.AddRange((await ExportTaxSet(ETaxPrintInfo.Copy, showDialog, IsExportDisplay)).pdfName ?? []);
             }
             if (IsMailInternal)
             {
-                pdfResult = await ExportTaxSet(ETaxPrintInfo.Filing, showDialog, IsExportDisplay);
+                pdfNames.AddRange((await ExportTaxSet(ETaxPrintInfo.Filing, showDialog, IsExportDisplay)).pdfName ?? []);
             }
 
-            // Shows the no-data message when the export returned the all-null tuple or none of the
-            // first three names is used. Otherwise the mail dialog opens with the names.
-            if (pdfResult.pdfFile == null && pdfResult.pdfName == null && pdfResult.pdfListCode == null && pdfResult.pdfListInfo == null || !(pdfResult.pdfName[0].IsUsed() || pdfResult.pdfName[1].IsUsed() || pdfResult.pdfName[2].IsUsed()))
+            // Shows the no-data message when no variant gave a used file name. Otherwise the mail
+            // dialog opens with the names.
+            if (!pdfNames.Any(name => name.IsUsed()))
             {
                 DxDialog.ShowInformation("err_NoData");
             }
             else
             {
                 var mailDialog = new ExpMailBrowser();
-                mailDialog.ShowModal(DocViewVM, true, pdfResult.pdfName);
+                mailDialog.ShowModal(DocViewVM, true, pdfNames.Where(name => name.IsUsed()).ToArray());
                 // Refreshes person values afterwards, since the dialog may change mail recipients.
                 FrmViewVM.UpdatePersonValues(); // Mailempfänger ggf. aktualisieren
             }
