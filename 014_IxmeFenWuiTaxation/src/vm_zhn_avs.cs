@@ -212,9 +212,9 @@ namespace IxmeFen.WuiTaxation {
                  */
                 if (!isFormPerson) {
                     // The cast truncates toward zero. For example, 80000 × 0.2 gives 16000, and
-                    // the cap is the smaller of that and the starting cap. A negative income after
-                    // the subtraction gives a negative cap.
-                    maxFix = System.Math.Min (maxFix, (int)(formVal260 * maxPct));
+                    // the cap is the smaller of that and the starting cap. A loss year (negative
+                    // income after the subtraction) gives a cap of 0, not below.
+                    maxFix = System.Math.Max (0, System.Math.Min (maxFix, (int)(formVal260 * maxPct)));
                 }
                 /*
                  * Take what's allowed maximum (only if at all something exists).
