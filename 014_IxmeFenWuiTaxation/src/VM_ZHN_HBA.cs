@@ -135,9 +135,9 @@ public class VM_ZHN_HBA : PropNotify {
          if (carLine.IsActive) {
             ETaxMotoVehicle vehicleType = carLine.GetColCell(ECol_CHN_INC._31_Motorvehicle_Typ)?.GetEnumVal<ETaxMotoVehicle>() ?? 0;
             ETaxMotoOwner vehicleOwner = carLine.GetColCell(ECol_CHN_INC._33_Motorvehicle_Owner)?.GetEnumVal<ETaxMotoOwner>() ?? 0;
-            // Business-owned vehicles in this table are included as well. For those, Create is
+            // Private and leased vehicles, and business-owned ones in this table as well. For those, Create is
             // told that the owner is Business.
-            if (vehicleType != 0 && vehicleOwner.IsAnyOf(ETaxMotoOwner.Business, ETaxMotoOwner.Private, ETaxMotoOwner.Business)) {
+            if (vehicleType != 0 && vehicleOwner.IsAnyOf(ETaxMotoOwner.Leasing, ETaxMotoOwner.Private, ETaxMotoOwner.Business)) {
                bool isCar = vehicleType == ETaxMotoVehicle.Auto;
                addCarJobs |= isCar;
                addMotorBikeJobs |= (vehicleType == ETaxMotoVehicle.Bike);
