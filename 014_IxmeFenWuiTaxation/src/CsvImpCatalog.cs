@@ -52,15 +52,14 @@ namespace IxmeFen.WuiTaxation
       public string BriefAnr => null;
 
       /// <summary>
-      /// A used column 7 counts as a couple, yet Vorname and CoVorname both read column 7, so both
-      /// persons get the same first name.
+      /// A used partner's first name (column 9) counts as a couple.
       /// </summary>
-      public bool Ehepaar => Fld[7].IsUsed();
+      public bool Ehepaar => Fld[9].IsUsed();
       public bool MannLinks => false;
       public bool ZweiNamen => Fld[5].IsUsed();  
 
       public EAdrSex GenderP2 => Fld[8] == "F" ? EAdrSex.Female : EAdrSex.Male;
-      public string CoVorname => Fld[7];
+      public string CoVorname => Fld[9];
       public string CoName => Fld[5];
 
       /// <summary>

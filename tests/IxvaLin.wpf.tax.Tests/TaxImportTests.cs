@@ -101,6 +101,21 @@ public class TaxImportTests
         Directory.Delete(dir, true);
     }
 
+    // CsvImpCatalog's records as ReadImport reads a line and CreateContacts takes its person, or its couple
+    // (Ehepaar: the spouse's names too): columns 4/5 the names, 6/7 gender and first name of the client, 8/9 of the spouse
+    [Fact]
+    public void CsvLineGivesOnePersonOrACoupleWithTheirOwnFirstNames()
+    {
+        Type adrRecord = typeof(CsvImpCatalog).GetNestedType("AdrRecord", BindingFlags.NonPublic)!;
+        object Read(string line) => Activator.CreateInstance(adrRecord, line)!;
+
+        var single = Read("0;756.1234.5678.97;;;Muster;;M;Hans;;;Bahnhofstrasse 1;8001;Zürich;ZH;261;Zürich;;;0");
+        Assert.Equal((false, "Hans"), ((bool)Get(single, "Ehepaar"), Get(single, "Vorname")));
+
+        var couple = Read("0;756.1234.5678.97;;;Muster;Meier;M;Hans;F;Anna;Bahnhofstrasse 1;8001;Zürich;ZH;261;Zürich;;;0");
+        Assert.Equal((true, "Hans", "Anna", "Meier"), ((bool)Get(couple, "Ehepaar"), Get(couple, "Vorname"), Get(couple, "CoVorname"), Get(couple, "CoName")));
+    }
+
     // CsvImpCatalog places a client's tax office by its postcode (CreateContacts): each rule once.
     [Theory]
     [InlineData(8049, null, "ZH", 261)]                 // Zürich's postcodes without the table
