@@ -132,7 +132,7 @@ public partial class SteXTImport
         var dbfAccess = new Dbf(CodePagesEncodingProvider.Instance.GetEncoding(1252!));
         dbfAccess.Read(pathFile);
         foreach (DbfRecord dbfRec in dbfAccess.Records) {
-            if (dbfRec.Data[2] != null) {
+            if (dbfRec.Data[2] is not (null or "")) {
                 string itmPyr = dbfRec.Data[0].ToString()!;
                 if (itmPyr.Substring(0, 1) == cDBFYear) {
                     string pyrKey = itmPyr.Substring(1, 3);

@@ -2,7 +2,8 @@
 // Own code with only the members the taxation import (014 SteXTImport.ReadFileXT) calls: new Dbf(encoding),
 // Read(path), Records and DbfRecord.Data. It reads dBASE III/IV tables (.dbf): the header, the field
 // descriptors and the records that are not marked deleted. Each value is typed by its field: C as text
-// (trailing blanks cut), N/F as decimal, D as DateTime, L as bool, other types as their text; a blank field is null.
+// (trailing blanks cut), N/F as decimal, D as DateTime, L as bool, other types as their text; a blank text field
+// is an empty text, a blank field of the other types is null.
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -61,7 +62,7 @@ namespace dBASE.NET
     static object ReadValue(char type, string text)
     {
       if (text.Trim().Length == 0) {
-        return null;
+        return char.ToUpperInvariant(type) is 'N' or 'F' or 'D' or 'L' ? null : "";
       }
       switch (char.ToUpperInvariant(type)) {
         case 'N':

@@ -58,7 +58,7 @@ public class TaxImportTests
             ("OSVZ011002", "v", "ZKB Hypothek"),        // debt list
             ("OSVZ011008", "v", "3100"),
             ("OSVZ011012", "v", "250000"),
-            ("OHKR005003", "v", "Brille 450"),          // a sheet the return has no form for
+            ("OHKR005003", "", "Brille 450"),           // a sheet the return has no form for, its state blank
             ("OHFP030009", "v", "")));                  // blank value: not read
 
         var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
