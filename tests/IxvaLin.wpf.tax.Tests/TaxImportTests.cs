@@ -58,7 +58,7 @@ public class TaxImportTests
             ("OSVZ011002", "v", "ZKB Hypothek"),        // debt list
             ("OSVZ011008", "v", "3100"),
             ("OSVZ011012", "v", "250000"),
-            ("OHKR005003", "v", "Brille 450"),          // a sheet the return has no form for
+            ("OHKR005003", "", "Brille 450"),           // a sheet the return has no form for, its state blank
             ("OHFP030009", "v", "")));                  // blank value: not read
 
         var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
@@ -99,6 +99,21 @@ public class TaxImportTests
         var hkr = hints.Cast<object>().Single(p => (string)Get(p, "Key") == "Formular HKR");
         Assert.Equal(["- (nicht übernommen) Zeile 5, Spalte 3 > Brille 450"], (List<string>)Get(hkr, "Value"));
         Directory.Delete(dir, true);
+    }
+
+    // CsvImpCatalog's records as ReadImport reads a line and CreateContacts takes its person, or its couple
+    // (Ehepaar: the spouse's names too): columns 4/5 the names, 6/7 gender and first name of the client, 8/9 of the spouse
+    [Fact]
+    public void CsvLineGivesOnePersonOrACoupleWithTheirOwnFirstNames()
+    {
+        Type adrRecord = typeof(CsvImpCatalog).GetNestedType("AdrRecord", BindingFlags.NonPublic)!;
+        object Read(string line) => Activator.CreateInstance(adrRecord, line)!;
+
+        var single = Read("0;756.1234.5678.97;;;Muster;;M;Hans;;;Bahnhofstrasse 1;8001;Zürich;ZH;261;Zürich;;;0");
+        Assert.Equal((false, "Hans"), ((bool)Get(single, "Ehepaar"), Get(single, "Vorname")));
+
+        var couple = Read("0;756.1234.5678.97;;;Muster;Meier;M;Hans;F;Anna;Bahnhofstrasse 1;8001;Zürich;ZH;261;Zürich;;;0");
+        Assert.Equal((true, "Hans", "Anna", "Meier"), ((bool)Get(couple, "Ehepaar"), Get(couple, "Vorname"), Get(couple, "CoVorname"), Get(couple, "CoName")));
     }
 
     // CsvImpCatalog places a client's tax office by its postcode (CreateContacts): each rule once.
