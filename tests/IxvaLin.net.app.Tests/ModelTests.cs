@@ -23,6 +23,24 @@ public class ModelTests
     }
 
     [Fact]
+    public void SpouseAndEmployerSetInOneEditBothStayAndALinkSetOutsideAnEditIsTold()
+    {
+        var prs = new AdrPrsData { RecKEY = 1, fldENTITY = EAdrSex.Female };
+        prs.BeginEdit();
+        prs.vrtLNKSPOUSE = 5;
+        prs.vrtLNKEMPLOY = 7;
+        prs.EndEdit(true, true);
+        Assert.Equal([5, 7], prs.vrtLNKITEMS);
+        Assert.Equal([EAdrLnkType.Spouse, EAdrLnkType.Employment], prs.vrtLNKTYPES);
+
+        var told = new List<string>();
+        prs.PropertyChanged += (_, e) => told.Add(e.PropertyName);
+        prs.vrtLNKSPOUSE = 0;
+        Assert.Equal([EAdrLnkType.Employment], prs.vrtLNKTYPES);
+        Assert.Contains("prpSPOUSE_CANLINK", told);
+    }
+
+    [Fact]
     public void SalPersonReadsBackItsMonthValuesAndDays()
     {
         var sal = new SalPrsData { RecVIEW = 2024, keyADRPRS = 7, fldPER_WORKLOADS = [0m, 80m, 80m, 100.5m], fldPER_DEPARTMENTS = [0, 3, 3, 4] };

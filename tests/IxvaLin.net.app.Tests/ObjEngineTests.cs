@@ -187,6 +187,20 @@ public class ObjDataTests
     }
 
     [Fact]
+    public void ListEntryEditedInPlaceMakesItsRecordChanged()
+    {
+        var prs = new AdrPrsData();
+        prs.AddMsgItem(new AdrMsgAssign { fldADDRESS = "a@example.ch" });
+        prs.FinalizeObjInit();
+
+        prs.fldMSGASSIGNS[0].fldADDRESS = "b@example.ch";
+        prs.fldMSGASSIGNS = [.. prs.fldMSGASSIGNS];   // the editor puts the same entries back (SyncAssignsMsg)
+        Assert.True(prs.IsChanged);
+        prs.fldMSGASSIGNS[0].fldADDRESS = "a@example.ch";
+        Assert.False(prs.IsChanged);
+    }
+
+    [Fact]
     public void TimesAddAsHoursAndMinutes()
     {
         Assert.Equal(9.10m, 8.50m.AddAsMinutes(0.20m));

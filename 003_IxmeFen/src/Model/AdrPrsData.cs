@@ -546,22 +546,19 @@ namespace IxmeFen.Model
         public enum ERelation { None, AdrPrsSpouse, AdrPrsEmployer }
 
         /// <summary>
-        /// Returns the index of the first entry of lnkType in the stored link types, or -1 when
+        /// Returns the index of the first entry of lnkType in the working link types, or -1 when
         /// none exists. With incrementMissing it returns the current length instead, so a caller
         /// can append a new entry at that slot. For example, three stored types with no Spouse
         /// entry give 3.
         /// </summary>
         private int GetFirstLinkIndex(Defines.EAdrLnkType lnkType, bool incrementMissing = false)
         {
-            // This scans m_arrLNKTYPES, the persisted array, and not the working copy vrtLNKTYPES.
-            // An index found here is then used against vrtLNKITEMS and vrtLNKTYPES, so it only
-            // points at the right entry while the two arrays still line up.
-            for (int i = 0; i < m_arrLNKTYPES.Length; i++)
+            for (int i = 0; i < m_vrtLNKTYPES.Length; i++)
             {
-                if (m_arrLNKTYPES[i] == lnkType) { return i; }
+                if (m_vrtLNKTYPES[i] == lnkType) { return i; }
             }
             if (!incrementMissing) { return -1; }
-            return m_arrLNKTYPES.Length;
+            return m_vrtLNKTYPES.Length;
         }
 
         /// <summary>

@@ -170,7 +170,7 @@ public abstract class ObjData<TSource> : ObjErrorNotify, IObjData where TSource 
             RaisePropChanged(fldInfo?.PropertyInfo?.Name ?? propName);
             if (fldInfo?.MetaUpdating != null)
                 foreach (var updField in fldInfo.MetaUpdating.UpdateFields)
-                    RaisePropChanged(StaticInfo.GetFieldInfo(updField)?.PropertyName ?? updField.ToString());
+                    RaisePropChanged(updField as string ?? StaticInfo.GetFieldInfo(updField)?.PropertyName ?? updField.ToString());
             if (fldInfo?.MetaProperty != null && ActiveINFC)
                 RaiseFieldChanged(new ObjEdit(fldInfo, oldValue, newValue));
         }
@@ -246,6 +246,7 @@ public abstract class ObjData<TSource> : ObjErrorNotify, IObjData where TSource 
         return (TResult)(IObjData)clone;
     }
 
+    /// <summary>Lists are equal entry by entry; an entry edited in place (a record that changed) counts as another value.</summary>
     private static bool ValueEquals(object valueX, object valueY)
     {
         if (valueX is IList listX && valueY is IList listY)
@@ -253,7 +254,7 @@ public abstract class ObjData<TSource> : ObjErrorNotify, IObjData where TSource 
             if (listX.Count != listY.Count)
                 return false;
             for (int i = 0; i < listX.Count; i++)
-                if (!Equals(listX[i], listY[i]))
+                if (!Equals(listX[i], listY[i]) || listY[i] is IObjData { IsChanged: true })
                     return false;
             return true;
         }
