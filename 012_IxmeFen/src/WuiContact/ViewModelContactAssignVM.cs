@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using IxmeFen.List;
@@ -36,6 +37,13 @@ namespace IxmeFen.WuiContact
             return assignVM;
         }
 
+        /// <summary>An entry edited in the grid is put back on the person, which makes the person changed.</summary>
+        void OnAssign_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (sender is TModel { IsDirty: true } && SourceModels != null)
+                SourceModels = [.. SourceModels];
+        }
+
         public async Task SetPerson(AdrPrsData adrPerson)
         {
             SetPersonData(adrPerson);
@@ -48,7 +56,11 @@ namespace IxmeFen.WuiContact
             AssignList.BeginUpdate(false);
             AssignList.Clear();
             foreach (var objModel in SourceModels ?? [])
+            {
+                objModel.PropChanged.DelHandler(OnAssign_PropertyChanged);
+                objModel.PropChanged.AddHandler(OnAssign_PropertyChanged);
                 AssignList.Add(CreateAssignVM(objModel));
+            }
             AssignList.EndUpdate();
             ItemNewCmd.FireCanExecuteChanged();
             return Task.CompletedTask;
@@ -57,6 +69,8 @@ namespace IxmeFen.WuiContact
         protected override void RevertChanges()
         {
             base.RevertChanges();
+            foreach (var objModel in SourceModels ?? [])
+                objModel.RevertChanges();
             ApplyPerson();
         }
 
@@ -79,6 +93,7 @@ namespace IxmeFen.WuiContact
             var objModel = new TModel();
             objModel.RecKEY = (SourceModels ?? []).Select(itm => itm.RecKEY).ToArray().GetFirstValidKey();
             objModel.FinalizeObjInit();
+            objModel.PropChanged.AddHandler(OnAssign_PropertyChanged);
             SourceModels = [.. SourceModels ?? [], objModel];
             AssignList.Add(CreateAssignVM(objModel));
         }
