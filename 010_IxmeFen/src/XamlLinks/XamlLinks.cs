@@ -24,6 +24,7 @@ namespace IxmeFen.XamlLinks
     {
         public const string Component = "/IxmeFen.WuiContact;component";
         public const string PageAdrSettings = Component + "/src/WuiContact/AdrSettings.xaml";
+        public const string PagePrjFltList = Component + "/src/WuiContact/PrjFltList.xaml";
     }
 
     /// <summary>Pages of the salary module (assembly IxmeFen.WuiSalary): its catalog's and reports' pages.</summary>

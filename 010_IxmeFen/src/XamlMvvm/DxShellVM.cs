@@ -22,7 +22,8 @@ namespace IxmeFen.XamlMvvm
 
         public DxPageVM PageVM { get; }
         public FrameworkElement View { get; set; }
-        public DxContentVM ContentVM { get; set; }
+        /// <summary>The view's model: a module (DxContentVM) or a page part (ViewModelPage, e.g. a settings page).</summary>
+        public VMBase ContentVM { get; set; }
         public NotifyUICollection<DxShellTab> Pages { get; } = new();
 
         DxShellTab m_currentPage;
@@ -73,7 +74,8 @@ namespace IxmeFen.XamlMvvm
         /// <summary>
         /// Opens a page in the main tab of the module rootLink, or finds it open there by its key,
         /// and hands its module the parameters (ActivateModule); isActivate shows it. A view that
-        /// brings no view-model gets the class named as the view with "VM" appended.
+        /// brings no view-model gets the class named as the view with "VM" appended. A page part
+        /// (ViewModelPage) gets its page and is asked (CanNavigate) before it closes.
         /// </summary>
         public async Task LaunchMainPage(string rootLink, DxPageVM pageVM, bool isActivate, object[] modParams)
         {
@@ -83,18 +85,24 @@ namespace IxmeFen.XamlMvvm
             {
                 page = new DxShellTab(pageVM) { View = LoadView(pageVM.PageUrl) };
                 var viewType = page.View.GetType();
-                page.ContentVM = page.View.DataContext as DxContentVM
-                    ?? (DxContentVM)Activator.CreateInstance(viewType.Assembly.GetType(viewType.FullName + "VM", true));
+                page.ContentVM = page.View.DataContext as VMBase
+                    ?? (VMBase)Activator.CreateInstance(viewType.Assembly.GetType(viewType.FullName + "VM", true));
                 page.View.DataContext = page.ContentVM;
-                page.ContentVM.PageVM = pageVM;
-                page.ContentVM.CloseAction = isQueried => ClosePage(mainTab, page, isQueried).FireForget();
+                if (page.ContentVM is DxContentVM contentVM)
+                {
+                    contentVM.PageVM = pageVM;
+                    contentVM.CloseAction = isQueried => ClosePage(mainTab, page, isQueried).FireForget();
+                }
+                else
+                    ((ViewModelPage)page.ContentVM).SetPageVM(pageVM);
                 mainTab.Pages.Add(page);
                 if (page.ContentVM.IsVMAsyncInit)
                     await page.ContentVM.InitVMDataAsync();
                 else
                     page.ContentVM.InitVMDataSync();
             }
-            await page.ContentVM.ActivateModule(modParams);
+            if (page.ContentVM is DxContentVM moduleVM)
+                await moduleVM.ActivateModule(modParams);
             if (isActivate)
             {
                 mainTab.CurrentPage = page;
@@ -114,7 +122,7 @@ namespace IxmeFen.XamlMvvm
 
         async Task ClosePage(DxShellTab mainTab, DxShellTab page, bool isQueried)
         {
-            if (!isQueried && !await page.ContentVM.QueryCanClose(false))
+            if (!isQueried && !await QueryCanClose(page.ContentVM, false))
                 return;
             page.ContentVM.ShutVMData(false);
             mainTab.Pages.Remove(page);
@@ -125,10 +133,15 @@ namespace IxmeFen.XamlMvvm
         {
             foreach (var page in MainTabs.SelectMany(t => t.Pages))
             {
-                if (!await page.ContentVM.QueryCanClose(true))
+                if (!await QueryCanClose(page.ContentVM, true))
                     return false;
             }
             return true;
+        }
+
+        static Task<bool> QueryCanClose(VMBase contentVM, bool shutDown)
+        {
+            return contentVM is DxContentVM moduleVM ? moduleVM.QueryCanClose(shutDown) : Task.FromResult(((ViewModelPage)contentVM).CanNavigate());
         }
 
         static FrameworkElement LoadView(string pageUrl)

@@ -27,10 +27,11 @@ namespace IxmeFen.WuiContact
             NotifyUICollection<DxPageVM> pageList = new(false);
             DxPageVM pageRoot = null!;
 
-            // There is a single Settings group containing Companies, Users and Common pages.
+            // There is a single Settings group containing Companies, Users, Project Filter and Common pages.
             pageRoot = NewPageGrp("txt_Settings");
             pageRoot.PageItems.Add(new DxCatPageVM(this, rootPage, "txt_Companies", SharedLinks.PageSysOrgList, null));
             pageRoot.PageItems.Add(new DxCatPageVM(this, rootPage, "txt_Users", SharedLinks.PageSysUsrList, null));
+            pageRoot.PageItems.Add(new DxCatPageVM(this, rootPage, "txt_PrjFilter", ContactLinks.PagePrjFltList, null));
             pageRoot.PageItems.Add(new DxCatPageVM(this, rootPage, "txt_Common", ContactLinks.PageAdrSettings, null));
             pageList.Add(pageRoot);
 
