@@ -102,7 +102,7 @@ namespace IxmeFen.WuiContact
             {
                 if (DxDialog.AskConfirmation("txt_AskSaveChanges"))
                 {
-                    PersistChanges();
+                    PersistChanges().InvokeForget();
                 }
                 else
                 {

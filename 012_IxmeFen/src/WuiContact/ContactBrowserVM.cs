@@ -113,6 +113,8 @@ namespace IxmeFen.WuiContact {
                 tmpPerson.CheckObjPropErrors();
                 // run tasks concurrently async and await them when done
                 await TaskList.Until(m_adrPrsList.CacheReady(), m_taxPrsList?.CacheReady(), PrsEditVM.SetPerson(tmpPerson));
+                // the creation view's person is the one just set
+                SetCurrentPerson();
                 // query list
                 RunQuery();
             }

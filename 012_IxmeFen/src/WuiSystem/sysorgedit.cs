@@ -13,6 +13,7 @@ using IxmeFen.Objects;
 using IxmeFen.Query;
 using IxmeFen.Defines;
 using IxmeFen.Messaging;
+using IxmeFen.Client;
 
 namespace IxmeFen.WuiSystem
 {
@@ -81,6 +82,10 @@ namespace IxmeFen.WuiSystem
 		#region BrowseQueryFilter ------------------------------------------
 
 		public IObjFilter[] BrowseFilterContact { get; private set; }
+
+		/// <summary>The contacts BrowseFilterContact admits, for the organisation's contact (keyADRPRS).</summary>
+		public IEnumerable<AdrPrsData> ContactChoices => AppClient.Current.GetCachedObjList(EObjEnum.AdrPerson)
+			?.GetObjDataItems<AdrPrsData>().Where(prs => BrowseFilterContact.All(flt => flt.IsMatch(prs)));
 
 		#endregion
 
@@ -200,7 +205,7 @@ namespace IxmeFen.WuiSystem
 		public override void DeleteModel()
 		{
 			var objEdit = EditObj as SysOrgData;
-			if (objEdit.IsChanged == true)
+			if (objEdit?.RecKEY > 0)
 				{
 				objEdit.RecDEL = true;
 				objEdit.InvalidateBags();
