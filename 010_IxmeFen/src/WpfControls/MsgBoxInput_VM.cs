@@ -242,8 +242,9 @@ public class MsgBoxInput_VM : VMChildWnd
         if (ShowInput)
         {
             // A shown field must be non-empty and at least MinLen long; with MinLenInput 4, "abc"
-            // fails and "abcd" passes; 0 means any non-empty text.
+            // fails and "abcd" passes; 0 means any non-empty text. A set RegExInput must match.
             retVal = retVal && (InputValue.IsUsed() && (MinLenInput == 0 || !(InputValue!.Length < MinLenInput)));
+            retVal = retVal && (!RegExInput.IsUsed() || Regex.IsMatch(InputValue!, RegExInput!));
         }
 
         if (ShowPassword)

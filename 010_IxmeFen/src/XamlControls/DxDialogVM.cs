@@ -63,16 +63,9 @@ namespace IxmeFen.XamlControls
         /// </summary>
         public void SetTitle(string msgTitle, bool resResolve = false)
         {
-            if (resResolve)
-            {
-                // With resource lookup on, the key is tried first; a null result falls back to the
-                // literal title below.
-                MsgCaption = Localizer.ResText.Current.GetTxtKey(msgTitle);
-            }
-
-            // The fallback applies only while no caption is set, so an existing caption stays when
-            // the lookup returns null.
-            MsgCaption ??= msgTitle;
+            // With resource lookup on, the key is tried first; a null result falls back to the
+            // literal title. A new title replaces the one shown.
+            MsgCaption = (resResolve ? Localizer.ResText.Current.GetTxtKey(msgTitle) : null) ?? msgTitle;
         }
 
         /// <summary>
@@ -80,13 +73,8 @@ namespace IxmeFen.XamlControls
         /// </summary>
         public void SetBody(string msgBody, bool resResolve = false)
         {
-            if (resResolve)
-            {
-                MsgDescription = Localizer.ResText.Current.GetTxtKey(msgBody);
-            }
-
-            // An existing body stays when the lookup returns null, as it does for the caption.
-            MsgDescription ??= msgBody;
+            // As for the caption: the looked-up text, else the text given, replaces the body shown.
+            MsgDescription = (resResolve ? Localizer.ResText.Current.GetTxtKey(msgBody) : null) ?? msgBody;
         }        
 
         /// <summary>
