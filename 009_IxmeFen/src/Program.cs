@@ -11,6 +11,7 @@ using Microsoft.Extensions.Hosting;
 
 using IxmeFen.Config;
 using IxmeFen.Model;
+using IxmeFen.Protected;
 using IxmeFen.Service;
 using IxmeFen.WebSockets;
 
@@ -26,6 +27,9 @@ namespace IxmeFen
 
         public static WebApplication Build(string[] args)
         {
+            // The product keys from the native helper, before the settings' vault or a store needs them;
+            // without the helper (off Windows) none load and the server starts all the same.
+            ProtectedKeys.Check(true);
             var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
             CfgAppServer.Current.InitConfig(false);
             ObjInfo.RegisterDataTypes(true);

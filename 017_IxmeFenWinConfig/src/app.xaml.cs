@@ -5,6 +5,7 @@ using IxmeFen;
 using IxmeFen.Config;
 using IxmeFen.Func;
 using IxmeFen.Localizer;
+using IxmeFen.Protected;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.WinConfig;
@@ -28,6 +29,9 @@ public partial class App : Application
                 // settings are read.
                 Environment.Exit(0);
             }
+
+            // The product keys (the new store's admin password hash, the vault) before anything needs them.
+            ProtectedKeys.Check(true);
 
             if (!CfgAppServer.Current.InitConfig(false))
             {

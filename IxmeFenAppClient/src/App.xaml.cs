@@ -5,6 +5,7 @@ using IxmeFen.Constants;
 using IxmeFen.Defines;
 using IxmeFen.IniData;
 using IxmeFen.Localizer;
+using IxmeFen.Protected;
 using IxmeFen.XamlControls;
 
 namespace IxmeFen.AppClient;
@@ -19,6 +20,8 @@ public partial class App : Application
     {
         try
         {
+            // The product keys (the login's password hash, the vault, images) before anything needs them.
+            ProtectedKeys.Check(true);
             CfgAppClient.Current ??= new CfgAppClient(new DxIniFile());
             if (!CfgAppClient.Current.InitFileConfig(ConfigConstants.cAppClientIni, ECfgLocation.UserData, false))
             {
