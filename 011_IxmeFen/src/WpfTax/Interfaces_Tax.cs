@@ -51,15 +51,21 @@ namespace IxmeFen.WpfTax
 		CantonFixRate,
 		RedPolMaxValSingle, RedPolMaxValMarried, RedPolMaxVal,
 		// the form view models' names where a constant stands under another name (each in the getter that holds it)
-		EffortInCentCar = CentRateAuto, EffortInCentMotorbike = CentRateBike, EquityRate = IkaEqtInterestRate, Beteiligung = RedQBPRate, Cst0004 = RedQBPRate, EZH_KFUSS = CantonFixRate, SteCanton = CantonFixRate, RateCanton = CantonFixRate, TaxTarifCantonMultiply = CantonFixRate,
-		RateCantonInc = LegIncomeRate, FedCCGrossMax = RedMaxChildCare, RbpMaxPolitics = RedPolMaxValSingle, RbpMaxPoliticsP = RedPolMaxValMarried, RbpMaxPoliticsFD = RedPolMaxVal, limitMaxDblIn = RedDoubleWorkMax, limitMinDblIn = RedDoubleWorkMin,
-		// constants TaxConstants holds no value for (its getters throw NotImplementedException for them)
-		AgzMaxPrc = 101, AgzMinWage = 102, CA2H_NaturalIncome = 103, CA2H_InheritPositive = 104, CA2H_InheritAdverse = 105, CA2H_InheritParent = 106, CA2H_InheritPartner = 107, Ct00051_ZH_Avg_Days_In_Month = 108, EDFX_SBASE = 109, EZH_SRATE = 110,
-		EZH_SRATE_WE = 111, EZH_SRATE_WK = 112, FurMax = 113, HFP_Minimum = 114, IdFactorCfg = 115, IdFactorSp = 116, IdMinBase = 117, IwBaseDiv = 118, IwPercMin = 119, MehCanton = 120,
-		PfCapChiMin = 121, PfExCouMax = 122, PfOutExtIllMax = 123, PfOutMonMaxPartner = 124, PfOutMonMaxSingle = 125, PfOutMonMinPartner = 126, PfOutMonMinSingle = 127, PfOutProChaMax = 128, PfOutProHomMax = 129, PfOutSupHomMax = 130,
-		RateCantonFed = 131, Rqp_ZH112 = 132, Rqp_ZH115 = 133, SchCanton = 134, TaxCom = 135, TaxCorpRateExcessFactor = 136, TaxE = 137, TaxExemptYmaxRelZH = 138, TaxExemptYmaxStateZH = 139, TaxInvestMiscRateZH = 140,
-		TaxRel = 141, WariantFactor1 = 142, ZHN_HartFactor = 143, ZHN_HartPercent = 144, ZHN_HartTot = 145, ZHN_VwPflege = 146, ZHN_VwVermoegen = 147, _C_1_연금연말정산세액공제변수_1일반 = 148, _C_2_연금연말정산세액공제변수_1개인 = 149, _C_3_연금연말정산세액공제변수_1주택 = 150,
-		_C_4_연금연말정산세액공제변수_1사학 = 151, limitDblInColumn = 152,
+		EffortInCentCar = CentRateAuto, EffortInCentMotorbike = CentRateBike, EquityRate = IkaEqtInterestRate, Beteiligung = RedQBPRate, Cst0004 = RedQBPRate, EZH_KFUSS = CantonFixRate, SteCanton = LegIncomeRate, RateCanton = CantonFixRate, TaxTarifCantonMultiply = CantonFixRate,
+		RateCantonInc = LegAssetRate, FedCCGrossMax = FixTaxPartner, RbpMaxPolitics = RedPolMaxValSingle, RbpMaxPoliticsP = RedPolMaxValMarried, RbpMaxPoliticsFD = RedPolMaxVal, limitMaxDblIn = RedDoubleWorkMax, limitMinDblIn = RedDoubleWorkMin,
+		// by the line each fills: donations (AGZ, HFA's limit), own-farm natural withdrawals by age and for third persons (HBB, HBG), the fictitious
+		// pension buy-in of a liquidation (HLG), the tax previews' federal child deduction, dividend rate, person tax and rates (RGP, RGD, RGS, ZHL),
+		// the persons form's maxima (PGY, HFP, HVP), withholding tax (ICT), pillar 3a (AVS), asset management costs (AVW), further education (HBA2)
+		AgzMaxPrc = RedMaxDonationPrc, AgzMinWage = RedMinDonationVal, limitDblInColumn = RedMaxDonationPrc,
+		CA2H_NaturalIncome = AgrarNaturalOwnAdult, CA2H_InheritPositive = AgrarNaturalOwnTeen, CA2H_InheritAdverse = AgrarNaturalOwnChild, CA2H_InheritParent = AgrarNaturalOwnInfant, CA2H_InheritPartner = AgrarNatural3rd,
+		_C_4_연금연말정산세액공제변수_1사학 = AgrarNaturalOwnAdult, _C_1_연금연말정산세액공제변수_1일반 = AgrarNaturalOwnTeen, _C_2_연금연말정산세액공제변수_1개인 = AgrarNaturalOwnChild, _C_3_연금연말정산세액공제변수_1주택 = AgrarNaturalOwnInfant,
+		Ct00051_ZH_Avg_Days_In_Month = LiqBuyFictRate, EDFX_SBASE = TaxDeduction, IdMinBase = TaxDeduction, TaxCorpRateExcessFactor = TaxDeduction,
+		EZH_SRATE = TaxRedDividend, IwBaseDiv = TaxRedDividend, TaxInvestMiscRateZH = TaxRedDividend, EZH_SRATE_WE = FixTaxPrsSingle, IdFactorSp = FixTaxPrsSingle, TaxExemptYmaxStateZH = FixTaxPrsSingle,
+		EZH_SRATE_WK = FixTaxPrsMarried, IdFactorCfg = FixTaxPrsMarried, TaxExemptYmaxRelZH = FixTaxPrsMarried, IwPercMin = CantonFixRate, MehCanton = CantonFixRate, TaxRel = CantonFixRate,
+		RateCantonFed = LegIncomeRate, TaxE = LegIncomeRate, SchCanton = LegAssetRate, TaxCom = LegAssetRate,
+		PfOutMonMaxPartner = FixHvpTwoNoPk, PfOutMonMinPartner = FixHvpTwoIsPk, PfOutMonMaxSingle = FixHvpOneNoPk, PfOutMonMinSingle = FixHvpOneIsPk, PfOutExtIllMax = RedMaxChildCare, PfOutProChaMax = FixTaxChild,
+		PfOutProHomMax = FixHvpChild, PfOutSupHomMax = FixTaxSupport, PfCapChiMin = FixHvpSupport, PfExCouMax = FixTaxPartner, HFP_Minimum = FixTaxSupport, Rqp_ZH112 = FixHvpChild, Rqp_ZH115 = FixHvpSupport,
+		WariantFactor1 = VATRate, ZHN_HartTot = Red3aMaxEmpVal, ZHN_HartPercent = Red3aMaxBizVal, ZHN_HartFactor = Red3aMaxBizPrc, ZHN_VwVermoegen = AwbRedFactor, ZHN_VwPflege = AwbRedMaximum, FurMax = RedMaxEducation,
 		// asked for by VM_ZHN_INC (H17F adds their values to TaxConstants.GetCommon)
 		TaxYearDays = 153, EweMainActivity = 154
 	}

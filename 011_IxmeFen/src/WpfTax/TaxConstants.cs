@@ -190,7 +190,7 @@ namespace IxmeFen.WpfTax
 
 
         // This is a percentage and not a fraction. Years before 2011 return 0.0, and years after
-        // 2022 throw.
+        // 2022 keep the last rate.
         case ETaxConst.IctSBEProfitPrc:
           switch (taxYear)
           {
@@ -208,7 +208,7 @@ namespace IxmeFen.WpfTax
             case 2022: return 7.0;
             default:
               if (taxYear > 2022)
-                throw new NotImplementedException();
+                return 7.0;
               break;
           }
           return 0.0;
