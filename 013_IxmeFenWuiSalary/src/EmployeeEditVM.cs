@@ -101,6 +101,13 @@ namespace IxmeFen.WuiSalary
                 // person in SetSalPerson, because that list is replaced whenever the year or
                 // person changes.
                 m_adrFamList?.ObjChanged.AddHandler( OnAdrFamListChanged );
+
+                // The tabs are started with the editor (as the contact editor starts its tabs); a
+                // tab started after SetPerson shows the person it was given.
+                foreach( var tabVM in TabViewModels )
+                {
+                    tabVM.InitVMData( false );
+                }
             }
 
             return e;
@@ -116,17 +123,30 @@ namespace IxmeFen.WuiSalary
                 // SetSalPerson may have attached it to a list other than the one loaded at init.
                 m_adrFamList?.ObjChanged.DelHandler( OnAdrFamListChanged );
                 m_salPrsList?.ObjChanged.DelHandler( OnSalPrsListChanged );
+
+                foreach( var tabVM in TabViewModels )
+                {
+                    tabVM.ShutVMData( false );
+                }
             }
 
             return e;
         }
 
+        private ViewModelPage[] TabViewModels => [ PrsContactVM, PrsDetailVM, PrsMaritalVM, PrsChildrenVM, EmploymentVM, OccupationVM, AllowanceVM, PaymentVM,
+                                                   DocumentVM, SalaryRateVM, EquipmentVM, TableVM, CostCenterVM, StatementNLAVM, StatementLSEVM ];
+
+        /// <summary>
+        /// Every tab is asked (each saves or drops its pending edits, as the user answers); the
+        /// chain stops at the first one that refuses.
+        /// </summary>
         public override Boolean CanNavigate()
         {
             Boolean e = true;
 
             if( AdrPerson is not null )
             {
+                e = TabViewModels.All( tabVM => tabVM.CanNavigate() );
             }
 
             return e;
