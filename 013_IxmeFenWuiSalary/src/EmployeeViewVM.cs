@@ -100,10 +100,11 @@ namespace IxmeFen.WuiSalary
                 m_adrPrsList?.ObjChanged.AddHandler(OnAdrPrsList_ObjChanged);
                 Globals.Salary.ValueChanged.AddHandler(OnGlobalsChanged);
 
-                // Initialize filter, identical with (adr) EmployeeList
+                // Initialize filter, identical with (adr) EmployeeList; an employee is a person with
+                // the Salary flag, whatever other scopes (Tax) it has
                 GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISVOIDED,        false, EFilterCriteria.Equals, false );
                 GridQuery.AddSourceFilter<AdrPrsData>( ERecordFld.OBJ_ISSYSOBJ,        false, EFilterCriteria.Equals, true );
-                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldSCOPE,    false, EFilterCriteria.Equals, EAdrScope.Salary );
+                GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.vrtISSALARY, false, EFilterCriteria.Equals, true );
                 GridQuery.AddSourceFilter<AdrPrsData>( AdrPrsData.EField.fldAPPPRS,    false, EFilterCriteria.Equals, EAppPrs.None );
 
                 ApplyUserFilters();
@@ -449,7 +450,7 @@ namespace IxmeFen.WuiSalary
 
             if( m_adrSelectKey > 0 )
             {
-            AdrPrsData? tEntry = m_adrPrsList?.GetObjDataByIndex(TaxPrsData.EField.keyADRPRS, null, m_adrSelectKey) as AdrPrsData;
+            AdrPrsData? tEntry = m_adrPrsList?.GetObjDataByKey<AdrPrsData>(m_adrSelectKey);
 
                 if( tEntry is not null )
                 {
@@ -465,6 +466,7 @@ namespace IxmeFen.WuiSalary
             {
                 return;
             }
+            new EmployeeXlsExport( tGridCtrl ).ExportItems( null, "Mitarbeiter.xlsx" );
             await Task.CompletedTask;
         }
 

@@ -1,12 +1,19 @@
+using System.Collections;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Objects;
+using IxmeFen.WpfGridCtrl;
+using OfficeOpenXml;
 
 namespace IxmeFen.WuiSalary.Tests;
 
 public class SalaryTests
 {
-    static SalaryTests() => Globals.Salary.SalaryYear = 2024;
+    static SalaryTests()
+    {
+        ObjInfo.RegisterDataTypes(true);   // as the program registers its records
+        Globals.Salary.SalaryYear = 2024;
+    }
 
     static EFlgPeriod Months(params int[] months) => months.Aggregate(EFlgPeriod.None, (m, i) => m | (EFlgPeriod)(1 << i));
 
@@ -88,5 +95,45 @@ public class SalaryTests
         // the company has no target of its own
         vm.SalFinMode = ESalFinMode.Company;
         Assert.Equal((0, ""), (vm.vrtRECKEY, vm.vrtKEYNAME));
+    }
+
+    static AdrPrsData Person(int key, string name, EAdrScope scope) =>
+        new() { RecKEY = key, fldKEY = name.ToUpperInvariant(), fldLASTNAME = name, fldSCOPE = scope };
+
+    [Fact]
+    public void EmployeeFilterTakesEveryPersonWithTheSalaryFlag()
+    {
+        // the employee grid's filter (EmployeeViewVM): the Salary flag, whatever other scope (Tax) the person has
+        var employees = QueryHelper.CreateQueryFilter(typeof(AdrPrsData), false, AdrPrsData.EField.vrtISSALARY, EFilterCriteria.Equals, true);
+        Assert.True(employees.IsMatch(Person(1, "Muster", EAdrScope.Salary | EAdrScope.Tax)));
+        Assert.False(employees.IsMatch(Person(2, "Steuer", EAdrScope.Tax)));
+    }
+
+    sealed class Grid(IEnumerable items) : IGridCtrl { public IEnumerable ItemsSource => items; }
+
+    // the employee list's export, writing to the test's file instead of the one chosen in the save dialog
+    sealed class EmployeeListExport(IGridCtrl grid, string file) : EmployeeXlsExport(grid)
+    {
+        protected override ExcelPackage CreateFile(string initFolder, string initName) => new(new FileInfo(file));
+    }
+
+    [Fact]
+    public void EmployeeListIsWrittenWithOneRowPerEmployee()
+    {
+        string file = Path.Combine(Path.GetTempPath(), $"{Guid.NewGuid():N}.xlsx");
+        try
+        {
+            var removed = Person(3, "Alt", EAdrScope.Salary);
+            removed.RecDEL = true;
+            new EmployeeListExport(new Grid(new[] { Person(1, "Meier", EAdrScope.Salary), removed, Person(2, "Muster", EAdrScope.Salary | EAdrScope.Tax) }), file)
+                .ExportItems(null, "Mitarbeiter.xlsx");
+
+            using var xls = new ExcelPackage(new FileInfo(file));
+            var sheet = Assert.Single(xls.Workbook.Worksheets);
+            Assert.Equal(("Mitarbeiter", 3, 3), (sheet.Name, sheet.Dimension.End.Row, sheet.Dimension.End.Column));
+            Assert.Equal(["Kürzel", "Name", "Ort", "MEIER", "Meier", "MUSTER", "Muster"],
+                new[] { (1, 1), (1, 2), (1, 3), (2, 1), (2, 2), (3, 1), (3, 2) }.Select(c => sheet.Cells[c.Item1, c.Item2].Text));
+        }
+        finally { File.Delete(file); }
     }
 }

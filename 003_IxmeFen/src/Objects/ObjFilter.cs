@@ -46,7 +46,8 @@ public class ObjFilter<TSource> : IObjFilter where TSource : IObjData
         {
             ERecordFld.TagINDEX => objData.GetTagIndex(),
             ERecordFld.RecGUIDs => objData.RecGUID.ToString("N"),
-            _ => m_fldInfo?.GetMemberCall(objData),
+            // the field's property, else its member: a computed field (vrtISSALARY) holds its value only in its property
+            _ => (m_fldInfo?.GetPropertyCall ?? m_fldInfo?.GetMemberCall)?.Invoke(objData),
         };
         if (fldValue is Enum enumValue)
             fldValue = Convert.ToInt32(enumValue);

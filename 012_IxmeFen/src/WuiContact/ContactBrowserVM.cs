@@ -365,6 +365,10 @@ namespace IxmeFen.WuiContact {
                 case EContactView.Taxpayer:
                 adrPrsData.fldSCOPE |= EAdrScope.Tax;
                 break;
+                case EContactView.Person:
+                // the salary page's browser ("Mitarbeiter"): the person becomes an employee
+                adrPrsData.fldSCOPE |= EAdrScope.Salary;
+                break;
             }
         }
 
