@@ -96,7 +96,7 @@ namespace IxmeFen.WuiSalary
         /// <summary>
         /// Writes the list back as strings; an empty list stores null rather than an empty array.
         /// </summary>
-        public void StoreArrayData()
+        public override void StoreArrayData()
         {
             if (ListSubNumbers.IsUsed())
             {

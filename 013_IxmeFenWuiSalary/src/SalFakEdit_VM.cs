@@ -129,7 +129,7 @@ namespace IxmeFen.WuiSalary
         }
 
         // --> Save in Array Model.
-        public void StoreArrayData()
+        public override void StoreArrayData()
         {
             // Sub-Numbers.
             if (ListSubNumbers.IsUsed())

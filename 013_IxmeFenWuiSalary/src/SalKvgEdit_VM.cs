@@ -100,7 +100,7 @@ namespace IxmeFen.WuiSalary
         }
 
         // --> Save in Array Model.
-        public void StoreArrayData()
+        public override void StoreArrayData()
         {
             // Categories.
             if (ListCategories.IsUsed())

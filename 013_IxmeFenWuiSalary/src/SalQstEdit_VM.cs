@@ -71,7 +71,7 @@ namespace IxmeFen.WuiSalary
     /// Writes the edited list back into the record; an empty list stores null rather than an empty
     /// array.
     /// </summary>
-    public void StoreArrayData()
+    public override void StoreArrayData()
       {
       if (ListSubNumbers.IsUsed()) {
         List<string> _array = new List<string>();

@@ -62,7 +62,7 @@ namespace IxmeFen.WuiSalary {
     /// <summary>
     /// An empty list stores null instead of an empty array.
     /// </summary>
-    public void StoreArrayData()
+    public override void StoreArrayData()
       {
       if (ListWorkUnits.IsUsed()) {
         List<string> _array = new List<string>();

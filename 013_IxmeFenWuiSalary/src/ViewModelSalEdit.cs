@@ -34,6 +34,16 @@ namespace IxmeFen.WuiSalary
 			new ContactBrowser().ShowModal(cbVM);
 		}
 
+		/// <summary>The lists the editor keeps apart from the record (sub-numbers, categories, age tables) go into it before it is written.</summary>
+		public override void SaveModel()
+		{
+			if (EditObj != null)
+				StoreArrayData();
+			base.SaveModel();
+		}
+
+		public virtual void StoreArrayData() { }
+
 		public bool CanContactNewCmd(object param)
 		{
 			bool retValue = true;
