@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -117,22 +118,51 @@ namespace IxmeFen.Data
         public void CreateDefaultsContact(Guid msgGuid, Guid storeId) => EnsureDataStore(msgGuid, storeId);
 
         /// <summary>
-        /// The salary system record (SalSysData) of the year, where the store holds a salary licence
-        /// of the year (SysLicData); without one the defaults are refused.
+        /// The salary system record (SalSysData) of the year and the year's institutions, each type
+        /// where the year has none yet: one AHV, BST, ELM and LSE record, one FAK and QST record per
+        /// canton, set up by their SetDefaults; all where the store holds a salary licence of the
+        /// year (SysLicData), without one the defaults are refused.
         /// </summary>
         public bool CreateDefaultsSalary(Guid msgGuid, Guid storeId, int salYear)
         {
-            IObjList sysList = ObjStorage.GetStore(storeId).GetObjList(new EObjView(EObjEnum.SalSysData));
+            ObjStore objStore = ObjStorage.GetStore(storeId);
+            IObjList sysList = objStore.GetObjList(new EObjView(EObjEnum.SalSysData));
             if (!HasValidLicense(storeId, ELicModule.Salary, salYear))
             {
                 IxmeFenEventLog.Current.WriteLine(ELogEvent.Warn, $"DataStoreMgr.CreateDefaultsSalary {salYear}: no salary licence");
                 return false;
             }
-            if (sysList.GetObjDataItems<SalSysData>(true).Any(x => x.fldYEAR == salYear))
-                return true;
-            var sysData = ObjStorage.GetStore(storeId).CreateObjItem<SalSysData>(0);
-            sysData.fldYEAR = salYear;
-            return PersistChange(msgGuid, storeId, sysData);
+            var defaults = new List<IObjData>();
+            if (!sysList.GetObjDataItems<SalSysData>(true).Any(x => x.fldYEAR == salYear))
+            {
+                var sysData = objStore.CreateObjItem<SalSysData>(0);
+                sysData.fldYEAR = salYear;
+                defaults.Add(sysData);
+            }
+            EAdm1CH[] cantons = [.. Enum.GetValues<EAdm1CH>().Distinct().Where(x => x > EAdm1CH.None && x < EAdm1CH.Ausland)];
+            defaults.AddRange(YearDefaults<SalAhvData>(objStore, salYear));
+            defaults.AddRange(YearDefaults<SalFakData>(objStore, salYear, cantons));
+            defaults.AddRange(YearDefaults<SalQstData>(objStore, salYear, cantons));
+            defaults.AddRange(YearDefaults<SalBstData>(objStore, salYear));
+            defaults.AddRange(YearDefaults<SalElmData>(objStore, salYear));
+            defaults.AddRange(YearDefaults<SalLseData>(objStore, salYear));
+            return defaults.Count(x => PersistChange(msgGuid, storeId, x)) == defaults.Count;
+        }
+
+        /// <summary>The year's new records of the type, none where the year has some: one, else one per canton given.</summary>
+        private static IEnumerable<IObjData> YearDefaults<TData>(ObjStore objStore, int salYear, params EAdm1CH[] cantons) where TData : IObjData, new()
+        {
+            if (objStore.GetObjList(new EObjView(ObjInfo<TData>.Current.ObjEnum, salYear)).GetObjDataItems<TData>(true).Any())
+                return [];
+            return cantons.DefaultIfEmpty().Select(canton =>
+            {
+                TData yearData = objStore.CreateObjItem<TData>(salYear);
+                if (yearData is ISalYearAdm yearAdm)
+                    yearAdm.SetDefaults(salYear, canton);
+                else
+                    ((ISalYear)yearData).SetDefaults(salYear);
+                return (IObjData)yearData;
+            }).ToList();
         }
 
         /// <summary>
