@@ -293,8 +293,10 @@ public class AppServerTests : IAsyncLifetime
     {
         await LoginCurrent();
         IObjList salSys = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalSysData);
+        IObjList salAhv = await AppClient.Current.GetCachedObjListAsync(EObjEnum.SalAhvData, 2026);
         var request = (ExecuteRequest)ExecuteRequest.Compose().AddCmdInfo(EExecuteCmdType.SalaryDefaults, "2026");
         Assert.Equal(0, await AppClient.Current.WsClient.SyncRequest(request, 5000, 0));
         Assert.Empty(salSys.GetObjDataItems<SalSysData>());
+        Assert.Empty(salAhv.GetObjDataItems<SalAhvData>());   // nor the year's institutions
     }
 }
