@@ -1,6 +1,3 @@
-using System.Reflection;
-using System.Reflection.Emit;
-using System.Runtime.Loader;
 using IxmeFen.WpfControls;
 using IxmeFen.XamlControls;
 
@@ -11,21 +8,7 @@ using IxmeFen.XamlControls;
 /// </summary>
 public class DialogVMTests
 {
-    static DialogVMTests()
-    {
-        var windowsBase = new Lazy<Assembly>(() =>
-        {
-            var builder = new PersistedAssemblyBuilder(new AssemblyName("WindowsBase, Version=10.0.0.0"), typeof(object).Assembly);
-            var module = builder.DefineDynamicModule("WindowsBase");
-            module.DefineType("System.Windows.DependencyObject", TypeAttributes.Public | TypeAttributes.Class).CreateType();
-            module.DefineEnum("System.Windows.Input.Key", TypeAttributes.Public, typeof(int)).CreateType();
-            var raw = new MemoryStream();
-            builder.Save(raw);
-            raw.Position = 0;
-            return new AssemblyLoadContext("WindowsBase").LoadFromStream(raw);
-        });
-        AssemblyLoadContext.Default.Resolving += (context, name) => name.Name == "WindowsBase" ? windowsBase.Value : null;
-    }
+    static DialogVMTests() => WpfStandIn.Resolve("WindowsBase", ["System.Windows.DependencyObject"], ["System.Windows.Input.Key"]);
 
     [Fact]
     public void DialogShowsTheLastTitleAndBodyItWasGiven()
