@@ -1,7 +1,8 @@
-// Stand-in for the Windows registry, which this machine lacks. It is compiled into the
+// Stand-in for the Windows registry, which this machine lacks. It is compiled off Windows into the
 // assemblies that read or write the registry and shadows Microsoft.Win32.Registry there.
 // Each key is a folder under $IXMEFEN_REGISTRY (default: <LocalApplicationData>/IxmeFen.Registry),
-// below a folder per hive; each string value is a file "<name>.sz" holding its text.
+// below a folder per hive; each string value is a file "<name>.sz" holding its text. Key names
+// are without case, as in the registry.
 using System;
 using System.IO;
 using System.Linq;
@@ -35,7 +36,9 @@ namespace Microsoft.Win32
 
     public string Name => m_name;
 
-    private string Folder => Path.Combine(Registry.Root, Path.Combine(m_name.Split('\\')));
+    /// <summary>Each part of the key's path is the folder that exists under any case, else the name as given.</summary>
+    private string Folder => m_name.Split('\\').Aggregate(Registry.Root, (folder, part) => (Directory.Exists(folder)
+      ? Directory.EnumerateDirectories(folder).FirstOrDefault(x => string.Equals(Path.GetFileName(x), part, StringComparison.OrdinalIgnoreCase)) : null) ?? Path.Combine(folder, part));
 
     /// <summary>Returns null where the key does not exist, as the registry does.</summary>
     public RegistryKey OpenSubKey(string name, bool writable = false)

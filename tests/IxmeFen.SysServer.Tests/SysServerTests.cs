@@ -113,8 +113,9 @@ public class SysServerTests : IDisposable
         Assert.Equal("/api/License/SetLicInfoAsync", path);
         Assert.Contains("M1|Muster AG", body.FromUTF8());
         Assert.Contains("SetLicInfo failed", output.ToString());
-        // the month is recorded before sending: the refused send is not repeated this month
-        Assert.Equal($"{DateTime.Now.Year}.{DateTime.Now.Month}", File.ReadAllText(Path.Combine(m_dir, "reg", "HKEY_LOCAL_MACHINE", "SOFTWARE", "Drarafen", "Lohn", "License", "LicInfoSync.sz")));
+        // the month is recorded before sending: the refused send is not repeated this month; its
+        // key SOFTWARE\Drarafen\Lohn\License is below the installation's Software\Drarafen\Lohn
+        Assert.Equal($"{DateTime.Now.Year}.{DateTime.Now.Month}", File.ReadAllText(Path.Combine(m_dir, "reg", "HKEY_LOCAL_MACHINE", "Software", "Drarafen", "Lohn", "License", "LicInfoSync.sz")));
     }
 
     [Fact]

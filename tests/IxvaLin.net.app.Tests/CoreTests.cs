@@ -52,7 +52,8 @@ public class DxAppStateInfoTests
     public void EachStateReadsBackAsSet()
     {
         var registryRoot = Directory.CreateTempSubdirectory("registry").FullName;
-        var lohnKey = Directory.CreateDirectory(Path.Combine(registryRoot, "HKEY_LOCAL_MACHINE", "Software", "Drarafen", "Lohn")).FullName;
+        // the key in another spelling than the code's Software\Drarafen\Lohn: key names are without case
+        var lohnKey = Directory.CreateDirectory(Path.Combine(registryRoot, "HKEY_LOCAL_MACHINE", "SOFTWARE", "DRARAFEN", "lohn")).FullName;
         File.WriteAllText(Path.Combine(lohnKey, "AppState.sz"), string.Empty);
         Environment.SetEnvironmentVariable("IXMEFEN_REGISTRY", registryRoot);
 
@@ -65,6 +66,7 @@ public class DxAppStateInfoTests
         Assert.True(DxAppStateInfo.IsCfgLocked(ESysPrdName.Drarafen, null));
         stateInfo.SetRunning();
         Assert.False(DxAppStateInfo.IsAppLocked(ESysPrdName.Drarafen, null));
+        Assert.StartsWith("§[Running", File.ReadAllText(Path.Combine(lohnKey, "AppState.sz")));
     }
 }
 
