@@ -2,6 +2,7 @@ using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using IxmeFen.Config;
+using IxmeFen.Defines;
 using IxmeFen.Stubs;
 using Microsoft.AspNetCore.Builder;
 
@@ -144,5 +145,19 @@ public class SysServerTests : IDisposable
         Assert.Contains("CheckUpdate DiaDeploy.2024.AppAll.zip", output.ToString());
         using var zip = ZipFile.OpenRead(Path.Combine(backup, $"a1.{DateTime.Now:yyyyMMdd}.zip"));
         Assert.Equal("data.bin", Assert.Single(zip.Entries).FullName);
+    }
+}
+
+public class SysHrsInfoTests
+{
+    [Fact]
+    public void AWindowAcrossMidnightHoldsTheLateAndTheEarlyHours()
+    {
+        var sysHours = new SysHrsInfo(22, 5);
+
+        Assert.True(sysHours.IsValid(ESysHours.NONE, 23));
+        Assert.True(sysHours.IsValid(ESysHours.NONE, 3));
+        Assert.False(sysHours.IsValid(ESysHours.NONE, 12));
+        Assert.False(new SysHrsInfo(0, 5).IsValid(ESysHours.NONE, 12));
     }
 }

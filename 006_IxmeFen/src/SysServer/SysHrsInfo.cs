@@ -13,14 +13,15 @@ namespace IxmeFen.SysServer {
       }
 
       /// <summary>
-      /// Any sysHours other than NONE is always valid. NONE passes only when the current hour is
-      /// within FromHour..UntilHour inclusive, and a window spanning midnight never matches.
+      /// Any sysHours other than NONE is always valid. NONE passes only when the hour (the current
+      /// one by default) is within FromHour..UntilHour inclusive; a window from a later to an
+      /// earlier hour spans midnight (22..5 holds 23 and 3).
       /// </summary>
-      internal bool IsValid(ESysHours sysHours) {
+      internal bool IsValid(ESysHours sysHours, int? hour = null) {
          var valid = (sysHours != ESysHours.NONE);
          if(!valid) {
-            var from = DateTime.Now.Hour;
-            valid = (from >= FromHour && from <= UntilHour);
+            var from = hour ?? DateTime.Now.Hour;
+            valid = FromHour <= UntilHour ? (from >= FromHour && from <= UntilHour) : (from >= FromHour || from <= UntilHour);
          }
          return valid;
       }
