@@ -1,6 +1,9 @@
 using System.Diagnostics;
 using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
 using IxmeFen.Defines;
+using IxmeFen.Stubs;
 
 namespace Drarafen.Win.CmdUpdate.Tests;
 
@@ -19,7 +22,7 @@ public class UpdaterRunTests : IDisposable
         if (Directory.Exists(m_logDir)) Directory.Delete(m_logDir, true);
     }
 
-    private (int exitCode, string output) RunUpdater(string keys, params string[] args)
+    private (int exitCode, string output) RunUpdater(string keys, string updWebUrl, params string[] args)
     {
         var updater = Path.Combine(AppContext.BaseDirectory, "Drarafen.Win.CmdUpdate.dll");
         // script gives the updater the terminal its key prompts read from
@@ -30,6 +33,9 @@ public class UpdaterRunTests : IDisposable
             RedirectStandardOutput = true,
         };
         startInfo.Environment["IXMEFEN_REGISTRY"] = Path.Combine(m_workDir, "registry");
+        // the settings that point the download at the update server stand-in
+        startInfo.Environment["IXMEFEN_UPDWEBURL"] = updWebUrl;
+        startInfo.Environment["IXMEFEN_UPDFTPHOST"] = "127.0.0.1";
         using var process = Process.Start(startInfo);
         process.StandardInput.Write(keys);
         process.StandardInput.Flush();
@@ -43,13 +49,15 @@ public class UpdaterRunTests : IDisposable
     {
         Directory.CreateDirectory(m_logDir);
 
-        RunUpdater(string.Empty, "CheckHealth.log");
+        RunUpdater(string.Empty, null, "CheckHealth.log");
 
         Assert.Equal("Drarafen-CheckHealth.log", File.ReadAllText(Path.Combine(m_logDir, "CheckHealth.log")));
     }
 
-    [Fact]
-    public void LocalUpdateCopiesThePackagesFromTheFolder()
+    [Theory]
+    [InlineData("local")]
+    [InlineData("download")]
+    public void UpdateUnpacksBothPackagesFromTheFolderOrTheUpdateServer(string source)
     {
         // the installation as the registry holds it: version 10.24.x.x is the year 2024
         var lohnKey = Path.Combine(m_workDir, "registry", "HKEY_LOCAL_MACHINE", "Software", "Drarafen", "Lohn");
@@ -57,16 +65,23 @@ public class UpdaterRunTests : IDisposable
         File.WriteAllText(Path.Combine(lohnKey, "AppVersion.sz"), "10.24.1.0");
         File.WriteAllText(Path.Combine(lohnKey, "AppState.sz"), "#[Stopped]");
 
-        // the packages under the names the updater asks for in the folder given
+        // the packages under the names the updater asks for in the folder given, or the paths it asks the server for
         var deployDir = Directory.CreateDirectory(Path.Combine(m_workDir, "deploy")).FullName;
+        var packageDir = source == "local" ? "DiaDeploy\\2024\\" : Directory.CreateDirectory(Path.Combine(deployDir, "DiaDeploy", "2024")).FullName + "/";
         foreach (var (package, entry) in new[] { ("AppAll", "Lohn.exe"), ("DatAll", "Lohn.dat") })
         {
-            using var zip = ZipFile.Open(Path.Combine(deployDir, $"DiaDeploy\\2024\\DiaDeploy.2024.{package}.zip"), ZipArchiveMode.Create);
+            using var zip = ZipFile.Open(Path.Combine(deployDir, $"{packageDir}DiaDeploy.2024.{package}.zip"), ZipArchiveMode.Create);
             using var writer = new StreamWriter(zip.CreateEntry(entry).Open());
             writer.Write(package);
         }
 
-        var (_, output) = RunUpdater("\r\r", "local", deployDir);
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        using var updServer = new UpdateServer(deployDir, port);
+
+        var (_, output) = source == "local" ? RunUpdater("\r\r", null, "local", deployDir) : RunUpdater("\r\r", $"http://127.0.0.1:{port}");
 
         Assert.Contains("(ok) Update erfolgreich", output);
         var rootDir = WinFolder.GetFolder(ESysPrdName.Drarafen, ECfgLocation.ProgFile, EAppFolder.None);

@@ -18,8 +18,11 @@ namespace IxmeFen.Func
   {
     private const string cDordeDorCH = "dordedor.example";
 
-    /// <summary>The update server's web address; a setting may point it elsewhere.</summary>
-    public static string UpdWebUrl { get; set; } = $"https://www.{ESysPrdName.Drarafen.ToString().ToLower()}file.example";
+    /// <summary>The update server's web address; the setting IXMEFEN_UPDWEBURL (an environment variable) or the system service's may point it elsewhere.</summary>
+    public static string UpdWebUrl { get; set; } = Environment.GetEnvironmentVariable("IXMEFEN_UPDWEBURL") ?? $"https://www.{ESysPrdName.Drarafen.ToString().ToLower()}file.example";
+
+    /// <summary>The FTP host of the fallback download; the setting IXMEFEN_UPDFTPHOST may point it elsewhere.</summary>
+    private static string UpdFtpHost => Environment.GetEnvironmentVariable("IXMEFEN_UPDFTPHOST") ?? cDordeDorCH;
 
     public static void DisplayInfo(ESysPrdName prdName, string appServer, string appClients)
     {
@@ -94,7 +97,7 @@ namespace IxmeFen.Func
       string rootDir = WinFolder.GetFolder((ESysPrdName)(byte)prdCode, cfgLoc, EAppFolder.None);
 
       string sourceUrl = $"{UpdWebUrl}/{prdCode}Deploy/{prdYear}/{prdCode}Deploy.{prdYear}.{updPack}.zip";
-      IPHostEntry ixmefenHost = Dns.GetHostEntry(cDordeDorCH);
+      IPHostEntry ixmefenHost = Dns.GetHostEntry(UpdFtpHost);
       string sourceFtp = $"ftp://{ixmefenHost.AddressList[0]}/{prdCode}Deploy/{prdYear}/{prdCode}Deploy.{prdYear}.{updPack}.zip";
       string zipPath = string.Format("{0}\\Upd\\{1}{2}.{3}.zip", rootDir, prdCode, prdYear, Guid.NewGuid().ToString("N").Substring(0, 16));
 
