@@ -2,6 +2,7 @@ using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using IxmeFen.Config;
+using IxmeFen.Defines;
 using IxmeFen.Stubs;
 using Microsoft.AspNetCore.Builder;
 
@@ -113,8 +114,9 @@ public class SysServerTests : IDisposable
         Assert.Equal("/api/License/SetLicInfoAsync", path);
         Assert.Contains("M1|Muster AG", body.FromUTF8());
         Assert.Contains("SetLicInfo failed", output.ToString());
-        // the month is recorded before sending: the refused send is not repeated this month
-        Assert.Equal($"{DateTime.Now.Year}.{DateTime.Now.Month}", File.ReadAllText(Path.Combine(m_dir, "reg", "HKEY_LOCAL_MACHINE", "SOFTWARE", "Drarafen", "Lohn", "License", "LicInfoSync.sz")));
+        // the month is recorded before sending: the refused send is not repeated this month; its
+        // key SOFTWARE\Drarafen\Lohn\License is below the installation's Software\Drarafen\Lohn
+        Assert.Equal($"{DateTime.Now.Year}.{DateTime.Now.Month}", File.ReadAllText(Path.Combine(m_dir, "reg", "HKEY_LOCAL_MACHINE", "Software", "Drarafen", "Lohn", "License", "LicInfoSync.sz")));
     }
 
     [Fact]
@@ -143,5 +145,19 @@ public class SysServerTests : IDisposable
         Assert.Contains("CheckUpdate DiaDeploy.2024.AppAll.zip", output.ToString());
         using var zip = ZipFile.OpenRead(Path.Combine(backup, $"a1.{DateTime.Now:yyyyMMdd}.zip"));
         Assert.Equal("data.bin", Assert.Single(zip.Entries).FullName);
+    }
+}
+
+public class SysHrsInfoTests
+{
+    [Fact]
+    public void AWindowAcrossMidnightHoldsTheLateAndTheEarlyHours()
+    {
+        var sysHours = new SysHrsInfo(22, 5);
+
+        Assert.True(sysHours.IsValid(ESysHours.NONE, 23));
+        Assert.True(sysHours.IsValid(ESysHours.NONE, 3));
+        Assert.False(sysHours.IsValid(ESysHours.NONE, 12));
+        Assert.False(new SysHrsInfo(0, 5).IsValid(ESysHours.NONE, 12));
     }
 }
