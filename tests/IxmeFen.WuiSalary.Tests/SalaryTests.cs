@@ -1,4 +1,5 @@
 using System.Collections;
+using IxmeFen.Client;
 using IxmeFen.Defines;
 using IxmeFen.Model;
 using IxmeFen.Objects;
@@ -13,6 +14,13 @@ public class SalaryTests
     {
         ObjInfo.RegisterDataTypes(true);   // as the program registers its records
         Globals.Salary.SalaryYear = 2024;
+        // the catalog's editors are WPF DependencyObjects (VMBase) whose lists ask WPF for a dispatcher: the host gets
+        // stand-ins that have none, and the editors are reached through dynamic
+        WpfStandIn.Resolve("WindowsBase", ["System.Windows.DependencyObject", "System.Windows.Threading.Dispatcher", "System.Windows.Threading.DispatcherObject"], ["System.Windows.Input.Key"],
+            ["static System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread) System.Windows.Threading.Dispatcher",
+             "System.Windows.Threading.Dispatcher.CheckAccess() System.Boolean", "System.Windows.Threading.Dispatcher.Invoke(System.Action) System.Void",
+             "System.Windows.Threading.DispatcherObject.get_Dispatcher() System.Windows.Threading.Dispatcher"]);
+        WpfStandIn.Resolve("PresentationFramework", ["System.Windows.Application"], [], ["static System.Windows.Application.get_Current() System.Windows.Application"]);
     }
 
     static EFlgPeriod Months(params int[] months) => months.Aggregate(EFlgPeriod.None, (m, i) => m | (EFlgPeriod)(1 << i));
@@ -135,5 +143,21 @@ public class SalaryTests
                 new[] { (1, 1), (1, 2), (1, 3), (2, 1), (2, 2), (3, 1), (3, 2) }.Select(c => sheet.Cells[c.Item1, c.Item2].Text));
         }
         finally { File.Delete(file); }
+    }
+
+    [Fact]
+    public void SavedAhvRecordHoldsTheEditedSubNumbers()
+    {
+        // the AHV catalog page: a record as loaded (no changes, no sub-numbers) is chosen, the grid adds two, Save
+        var record = new SalAhvData { RecKEY = 4, RecGUID = Guid.NewGuid() };
+        record.FinalizeObjInit();
+        dynamic editor = Activator.CreateInstance(typeof(SalAhvEdit_VM));
+        editor.SetEditValue(record);
+        editor.ListSubNumbers.Add(new SubNumber("1|A|100"));
+        editor.ListSubNumbers.Add(new SubNumber(2) { Group = "B", Number = "200" });
+        editor.SaveModel();
+        // the record the write sent, which now waits for the server's answer (none: nothing was written)
+        var written = (SalAhvData)Assert.Single(AppClient.Current.ObjStore.SetCatalogTrackDone(record.RecGUID) ?? []).ObjData;
+        Assert.Equal(["1|A|100", "2|B|200"], written.fldSUBNUMBERS);
     }
 }

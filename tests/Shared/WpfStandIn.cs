@@ -4,20 +4,36 @@ using System.Runtime.Loader;
 
 /// <summary>
 /// Test helper: WPF's assemblies do not run on this test host. Where a tested class only names a WPF type (a base class,
-/// an enum property), the host gets an in-memory stand-in assembly of that name that holds just those types, empty.
+/// an enum property) or calls a WPF member on a path that does no WPF work, the host gets an in-memory stand-in assembly
+/// of that name that holds just those types, empty, and those members, each giving back its type's default (null, false).
+/// A member is "[static ]Type.Name(ArgType,...) ReturnType", with full type names.
 /// </summary>
 static class WpfStandIn
 {
-    public static void Resolve(string assemblyName, string[] classes, string[] enums = null)
+    public static void Resolve(string assemblyName, string[] classes, string[] enums = null, string[] members = null)
     {
         var standIn = new Lazy<Assembly>(() =>
         {
             var builder = new PersistedAssemblyBuilder(new AssemblyName(assemblyName + ", Version=10.0.0.0"), typeof(object).Assembly);
             var module = builder.DefineDynamicModule(assemblyName);
-            foreach (var name in classes)
-                module.DefineType(name, TypeAttributes.Public | TypeAttributes.Class).CreateType();
+            var types = classes.ToDictionary(name => name, name => module.DefineType(name, TypeAttributes.Public | TypeAttributes.Class));
             foreach (var name in enums ?? [])
                 module.DefineEnum(name, TypeAttributes.Public, typeof(int)).CreateType();
+            Type TypeOf(string name) => types.TryGetValue(name, out var own) ? own : Type.GetType(name, true);
+            foreach (var member in members ?? [])
+            {
+                var parts = member.Split([' ', '(', ')', ','], StringSplitOptions.RemoveEmptyEntries);
+                bool isStatic = parts[0] == "static";
+                var name = parts[isStatic ? 1 : 0];
+                var method = types[name[..name.LastIndexOf('.')]].DefineMethod(name[(name.LastIndexOf('.') + 1)..],
+                    MethodAttributes.Public | (isStatic ? MethodAttributes.Static : 0), TypeOf(parts[^1]), parts[(isStatic ? 2 : 1)..^1].Select(TypeOf).ToArray());
+                var il = method.GetILGenerator();
+                if (method.ReturnType != typeof(void))
+                    il.Emit(OpCodes.Ldloc, il.DeclareLocal(method.ReturnType));
+                il.Emit(OpCodes.Ret);
+            }
+            foreach (var type in types.Values)
+                type.CreateType();
             var raw = new MemoryStream();
             builder.Save(raw);
             raw.Position = 0;
