@@ -814,14 +814,15 @@ namespace IxmeFen.WuiTaxation
 
             // Shows the no-data message when no variant gave a used file name. Otherwise the mail
             // dialog opens with the names.
-            if (!pdfNames.Any(name => name.IsUsed()))
+            string[] usedNames = pdfNames.Where(name => name.IsUsed()).ToArray();
+            if (usedNames.Length == 0)
             {
                 DxDialog.ShowInformation("err_NoData");
             }
             else
             {
                 var mailDialog = new ExpMailBrowser();
-                mailDialog.ShowModal(DocViewVM, true, pdfNames.Where(name => name.IsUsed()).ToArray());
+                mailDialog.ShowModal(DocViewVM, true, usedNames);
                 // Refreshes person values afterwards, since the dialog may change mail recipients.
                 FrmViewVM.UpdatePersonValues(); // Mailempfänger ggf. aktualisieren
             }
