@@ -289,6 +289,24 @@ public class AppServerTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task TagQueryAnswersTheDocumentsTaggedWithEitherTag()
+    {
+        await LoginCurrent();
+        Guid owner = Guid.NewGuid();
+        foreach (var (year, isPermanent) in new[] { (2024, false), (2024, true), (2023, false) })   // tags owner|2024, owner|0, owner|2023
+        {
+            var document = AppClient.Current.CreateObjItem<SysDocData>(0);
+            (document.fldOWNER, document.fldYEAR, document.fldISPERMANENT) = (owner, year, isPermanent);
+            Assert.Equal(0, await EntityRequest.Compose().AddEntityWrite(document).InvokeResult(5000, 0));
+        }
+        var queried = new TaskCompletionSource();
+        var query = new EntityQuery<SysDocData>((isList, isUpdate) => queried.TrySetResult());
+        query.QueryTagIdx($"{owner:N}|2024", $"{owner:N}|0");   // as the tax return asks for its user documents
+        await queried.Task.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.Equal(["|0", "|2024"], query.ObjList.GetObjDataItems<SysDocData>().Select(x => x.GetTagIndex()[32..]).Order());
+    }
+
+    [Fact]
     public async Task SalaryDefaultsAreRefusedWithoutLicence()
     {
         await LoginCurrent();

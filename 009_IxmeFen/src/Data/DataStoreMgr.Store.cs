@@ -65,6 +65,10 @@ namespace IxmeFen.Data
         public IObjData[] LoadRecords(Guid storeId, EObjView objView, int recOwner, string[] recGuids = null) =>
             RawStorage.ReadRecords(storeId, objView).Where(x => recGuids != null ? recGuids.Contains(x.RecGUID.ToString("N")) : x.RecKEY == recOwner).ToArray();
 
+        /// <summary>The records of the view that pass the filter (such as a tag index query's: the tag or one of the tags).</summary>
+        public IObjData[] LoadRecords(Guid storeId, EObjView objView, IObjFilter objFilter) =>
+            RawStorage.ReadRecords(storeId, objView).Where(objFilter.IsMatch).ToArray();
+
         /// <summary>Writes the record; a catalog view met for the first time is loaded with it.</summary>
         public bool PersistRecord(Guid storeId, IObjData objData)
         {

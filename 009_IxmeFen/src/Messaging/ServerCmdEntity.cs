@@ -1194,6 +1194,10 @@ public partial class ServerCmdEntity : IServerCmd
                     recGuid = (Guid)objQuery0.FilterValue!;
                     objResult = DataStoreMgr.LoadRecord(m_storeId, objQuery.ObjView, 0, recGuid)!;
                     break;
+
+                case ERecordFld.TagINDEX:
+                    objRecords = DataStoreMgr.LoadRecords(m_storeId, objQuery.ObjView, objQuery0);
+                    break;
             }
             if (objResult != null)
             {
