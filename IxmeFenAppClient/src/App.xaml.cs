@@ -20,6 +20,8 @@ public partial class App : Application
     {
         try
         {
+            // This process is the desktop client: the model's client rules apply to every record loaded.
+            CfgGlobal.Current.IsAppClient = true;
             // The product keys (the login's password hash, the vault, images) before anything needs them.
             ProtectedKeys.Check(true);
             CfgAppClient.Current ??= new CfgAppClient(new DxIniFile());

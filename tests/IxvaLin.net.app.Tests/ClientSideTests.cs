@@ -103,4 +103,23 @@ public class ClientSideTests
         Assert.False(list.CheckUpdateSanity(User(4, "CARL"), SysUsrData.EField.fldKEY));
         GC.KeepAlive(onChanged);
     }
+
+    [Fact]
+    public void RecordsArrivingAtTheClientAreSetUpForItsScreens()
+    {
+        IxmeFen.Config.CfgGlobal.Current.IsAppClient = true;   // as the desktop client's start (App.OnStartup) sets it
+        try
+        {
+            var store = ObjStorage.Current.GetStore(Guid.NewGuid());
+            var persons = store.GetObjList(new EObjView(EObjEnum.AdrPrsData));
+            var texts = store.GetObjList(new EObjView(EObjEnum.SysLngData));
+            persons.ProcessQueryResult(store, Package(new AdrPrsData { RecKEY = 1, fldENTITY = EAdrSex.Female, arrLNKITEMS = [3, 5], arrLNKTYPES = [EAdrLnkType.Employment, EAdrLnkType.Spouse] }), false, true);
+            texts.ProcessQueryResult(store, Package(new SysLngData { RecKEY = 1, fldVALUE = "-¡Partner§°§-¡Beruf" }), false, true);
+
+            AdrPrsData person = persons.GetObjDataByKey<AdrPrsData>(1);
+            Assert.Equal((5, 3, false), (person.vrtLNKSPOUSE, person.vrtLNKEMPLOY, person.IsDirty));
+            Assert.Equal("Beruf", texts.GetObjDataByKey<SysLngData>(1).GetLngString(1, IxmeFen.Localizer.ELngKey.English));
+        }
+        finally { IxmeFen.Config.CfgGlobal.Current.IsAppClient = false; }
+    }
 }

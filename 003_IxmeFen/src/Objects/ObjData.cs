@@ -33,6 +33,9 @@ public interface IObjData : IObjBase, IDataSerialize, INotifyPropertyChanged, IN
     void FinalizeObjInit();
     string GetObjDisplay(bool isDebug = false);
     string GetTagIndex();
+    /// <summary>The record's own set-up of its working values once it has arrived (ObjList.ProcessQueryResult).</summary>
+    void ManualPreProcessValues();
+    void ManualPostProcessValues();
     bool ClientCheckRemoval(IObjRemoval objRemoval);
     bool ServerCheckRemoval(IObjRemoval objRemoval);
     bool ServerUpdateCmd(ObjStore objStore, ObjCmdInfo objCmdInfo);

@@ -177,6 +177,8 @@ public class ObjList<TSource> : IObjList<TSource> where TSource : IObjData
             }
             foreach (var record in records.OfType<TSource>())
             {
+                record.ManualPreProcessValues();
+                record.ManualPostProcessValues();
                 record.FinalizeObjInit();
                 if (m_byGuid.TryGetValue(record.RecGUID, out var current))
                 {
