@@ -32,6 +32,8 @@ public partial class App : Application
 
             // The product keys (the new store's admin password hash, the vault) before anything needs them.
             ProtectedKeys.Check(true);
+            // The record types, before a data store is created (HostStorage: RawStorage.CreateStorage).
+            Model.ObjInfo.RegisterDataTypes(true);
 
             if (!CfgAppServer.Current.InitConfig(false))
             {
