@@ -87,6 +87,8 @@ public class SvcMonitor : INotifyPropertyChanged
             StartCmd = new VMCommand(ExeStartCmd, CanStartCmd);
             StopCmd  = new VMCommand(ExeStopCmd,  CanStopCmd);
             UpdateStatus();
+            // Listening again after EndListen resumes the polling.
+            SvcTimer.Start();
         }
     }
     public void EndListen()
