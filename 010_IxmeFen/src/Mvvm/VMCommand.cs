@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Input;
 
 namespace IxmeFen.Mvvm
@@ -71,10 +72,15 @@ namespace IxmeFen.Mvvm
       else await m_executeAsync(parameter ?? m_defaultParam);
     }
 
-    /// <summary>Asks the bound controls to query CanExecute again.</summary>
+    /// <summary>
+    /// Asks the bound controls to query CanExecute again. They touch their IsEnabled, so a call from another
+    /// thread (a timer, a server answer) is raised on the UI dispatcher and waits for it.
+    /// </summary>
     public void FireCanExecuteChanged()
     {
-      m_canExecuteChanged?.Invoke(this, EventArgs.Empty);
+      var dispatcher = Application.Current?.Dispatcher;
+      if (dispatcher == null || dispatcher.CheckAccess()) m_canExecuteChanged?.Invoke(this, EventArgs.Empty);
+      else dispatcher.Invoke(() => m_canExecuteChanged?.Invoke(this, EventArgs.Empty));
     }
   }
 }
