@@ -41,8 +41,8 @@ public partial class MainWindow : DxWindow
             (LinksRoot.Contact, txt.txtContacts), (ContactLinks.Component + "/src/WuiContact/contactcatalog.xaml", txt.txtCatalog));
         await OpenModule(LinksRoot.Salary, txt.txtSalary,
             (LinksRoot.Salary, txt.txtEmployees), (cSalaryComponent + "/src/SalaryCatalog.xaml", txt.txtCatalog),
-            (cSalaryComponent + "/src/SalaryPayroll.xaml", txt.txtPayroll), (cSalaryComponent + "/src/SalaryReport.xaml", txt.txtReports),
-            (LinksSalary.PageSalaryMessaging, txt.txtMessaging));
+            (cSalaryComponent + "/src/SalaryPayroll.xaml", txt.txtPayroll), (cSalaryComponent + "/src/SalaryTimenote.xaml", txt.txtTimenote),
+            (cSalaryComponent + "/src/SalaryReport.xaml", txt.txtReports), (LinksSalary.PageSalaryMessaging, txt.txtMessaging));
         await OpenModule(LinksRoot.Taxation, txt.txtTaxation,
             (LinksRoot.Taxation, txt.txtTaxation), (TaxationLinks.Component + "/014/TaxationCatalog.xaml", txt.txtCatalog));
     }
