@@ -91,6 +91,7 @@ namespace IxmeFen.WuiSalary
             UseSubNumbers = ListSubNumbers.Count > 0;
             RaisePropChanged(@"AllowSubNumbers");
             ListSubNumbers.EndUpdate();
+            StoreArrayEdits(false);
         }//endmethod
 
         /// <summary>

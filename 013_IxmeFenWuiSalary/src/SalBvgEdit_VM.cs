@@ -167,6 +167,7 @@ namespace IxmeFen.WuiSalary
             ListSubNumbers.EndUpdate();
             ListCategories.EndUpdate();
             ListAgeTables.EndUpdate();
+            StoreArrayEdits(false);
         }
 
         // --> Save in Array Model.

@@ -110,8 +110,8 @@ namespace IxmeFen.WuiSalary
                 else
                 {
                     // A record without stored age tables gets the tables for the current salary
-                    // year and the record's canton; they are written to the record on the next
-                    // StoreArrayData.
+                    // year and the record's canton; they go into the record as loaded values (no
+                    // change) at the end of this method.
                     foreach (FAKAgeTable item in FAKAgeTable.GetAgeTables(Globals.Salary.SalaryYear, EditObj.fldCANTON))
                     {
                         ListAgeTables.Add(item);
@@ -126,6 +126,7 @@ namespace IxmeFen.WuiSalary
             // Balances the BeginUpdate calls, also when EditObj is null.
             ListSubNumbers.EndUpdate();
             ListAgeTables.EndUpdate();
+            StoreArrayEdits(false);
         }
 
         // --> Save in Array Model.

@@ -97,6 +97,7 @@ namespace IxmeFen.WuiSalary
 
             // Balances BeginUpdate, also when EditObj is null.
             ListCategories.EndUpdate();
+            StoreArrayEdits(false);
         }
 
         // --> Save in Array Model.

@@ -65,6 +65,7 @@ namespace IxmeFen.WuiSalary
       UseSubNumbers = ListSubNumbers.IsUsed();
       RaisePropChanged(nameof(AllowSubNumbers));
       ListSubNumbers.EndUpdate();
+      StoreArrayEdits(false);
       }
 
     /// <summary>

@@ -57,6 +57,7 @@ namespace IxmeFen.WuiSalary {
           }
         }
       ListWorkUnits.EndUpdate();
+      StoreArrayEdits(false);
       }
 
     /// <summary>

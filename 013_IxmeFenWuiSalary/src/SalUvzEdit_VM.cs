@@ -62,6 +62,7 @@ namespace IxmeFen.WuiSalary
       m_useCategories = ListCategories.IsUsed();
       RaisePropChanged(nameof(UseCategories));
       ListCategories.EndUpdate();
+      StoreArrayEdits(false);
       }
 
     /// <summary>

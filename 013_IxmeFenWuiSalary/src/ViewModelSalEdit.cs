@@ -44,6 +44,29 @@ namespace IxmeFen.WuiSalary
 
 		public virtual void StoreArrayData() { }
 
+		/// <summary>
+		/// The lists go into the record when it is asked for edits, so an edit of a list alone is offered to save and
+		/// cancel as a field's edit is; without isChange (the lists as loaded) what they write is no change of the record.
+		/// </summary>
+		protected void StoreArrayEdits(bool isChange)
+		{
+			if (EditObj == null)
+				return;
+			EditObj.BeginEdit();
+			StoreArrayData();
+			EditObj.EndEdit(isChange && EditObj.IsChanged, false);
+		}
+
+		public override bool IsDirty { get { StoreArrayEdits(true); return base.IsDirty; } }
+		public override bool IsChanged { get { StoreArrayEdits(true); return base.IsChanged; } }
+
+		/// <summary>Puts back the values the record was loaded with and the lists read from them.</summary>
+		public override void CancelModel()
+		{
+			base.CancelModel();
+			SetEditValue(EditObj);
+		}
+
 		public bool CanContactNewCmd(object param)
 		{
 			bool retValue = true;

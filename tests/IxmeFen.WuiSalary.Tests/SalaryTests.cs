@@ -160,4 +160,19 @@ public class SalaryTests
         var written = (SalAhvData)Assert.Single(AppClient.Current.ObjStore.SetCatalogTrackDone(record.RecGUID) ?? []).ObjData;
         Assert.Equal(["1|A|100", "2|B|200"], written.fldSUBNUMBERS);
     }
+
+    [Fact]
+    public void AhvSubNumberEditAloneIsOfferedToSaveAndCancel()
+    {
+        // the AHV catalog page: a record as loaded with one sub-number is chosen, the grid adds one, then Cancel
+        var record = new SalAhvData { RecKEY = 5, RecGUID = Guid.NewGuid(), fldSUBNUMBERS = ["1|A|100"] };
+        record.FinalizeObjInit();
+        dynamic page = Activator.CreateInstance(typeof(SalAhvList_VM));
+        page.CurrentItem = record;
+        Assert.False(page.FormSaveCmd.CanExecute(null));
+        page.EditViewModel.ListSubNumbers.Add(new SubNumber(2));
+        Assert.True(page.FormSaveCmd.CanExecute(null));
+        page.FormCancelCmd.Execute(null);
+        Assert.Equal(["1|A|100"], ((IEnumerable<SubNumber>)page.EditViewModel.ListSubNumbers).Select(n => n.ToString()));
+    }
 }
