@@ -111,8 +111,8 @@ public class SvcMonitor : INotifyPropertyChanged
                 Interval = (2.5*1000.0),
                 AutoReset = true,
             };
-            // Elapsed runs on a thread-pool thread, so PropertyChanged and the command
-            // notifications are raised off the UI thread.
+            // Elapsed runs on a thread-pool thread, so PropertyChanged is raised off the UI thread;
+            // the command notifications go to the UI dispatcher (VMCommand).
             SvcTimer.Elapsed += delegate { UpdateStatus(); };
             SvcTimer.Start();
         }
