@@ -44,6 +44,28 @@ namespace IxmeFen.WuiTaxation {
     // API für PageView
     //*************************
 
+    /// <summary>
+    /// The tabs' view-models are started and shut with the editor, as the contact editor does it;
+    /// nothing else starts them.
+    /// </summary>
+    public override bool InitVMDataSync() {
+      bool isInit = base.InitVMDataSync();
+      if(isInit) {
+        PrsContactVM.InitVMData();
+        PrsDetailVM.InitVMData();
+      }
+      return isInit;
+    } // InitVMDataSync
+
+    public override bool ShutVMDataSync() {
+      bool isShut = base.ShutVMDataSync();
+      if(isShut) {
+        PrsContactVM.ShutVMData();
+        PrsDetailVM.ShutVMData();
+      }
+      return isShut;
+    } // ShutVMDataSync
+
     public override bool CanNavigate() {
       // Leaving the page is allowed by default when no person is loaded. With a person, both views
       // must agree, and the detail view is not asked once the contact view refuses.

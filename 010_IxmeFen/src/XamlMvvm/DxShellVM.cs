@@ -75,7 +75,8 @@ namespace IxmeFen.XamlMvvm
         /// Opens a page in the main tab of the module rootLink, or finds it open there by its key,
         /// and hands its module the parameters (ActivateModule); isActivate shows it. A view that
         /// brings no view-model gets the class named as the view with "VM" appended. A page part
-        /// (ViewModelPage) gets its page and is asked (CanNavigate) before it closes.
+        /// (ViewModelPage) gets its page and is asked (CanNavigate) before it closes. The view is
+        /// bound to its view-model once the module has its parameters (its commands read them).
         /// </summary>
         public async Task LaunchMainPage(string rootLink, DxPageVM pageVM, bool isActivate, object[] modParams)
         {
@@ -87,7 +88,6 @@ namespace IxmeFen.XamlMvvm
                 var viewType = page.View.GetType();
                 page.ContentVM = page.View.DataContext as VMBase
                     ?? (VMBase)Activator.CreateInstance(viewType.Assembly.GetType(viewType.FullName + "VM", true));
-                page.View.DataContext = page.ContentVM;
                 if (page.ContentVM is DxContentVM contentVM)
                 {
                     contentVM.PageVM = pageVM;
@@ -103,6 +103,7 @@ namespace IxmeFen.XamlMvvm
             }
             if (page.ContentVM is DxContentVM moduleVM)
                 await moduleVM.ActivateModule(modParams);
+            page.View.DataContext = page.ContentVM;
             if (isActivate)
             {
                 mainTab.CurrentPage = page;

@@ -23,14 +23,12 @@ namespace IxmeFen.Document
         /// <summary>The page count of a PDF; 0 when there is no PDF.</summary>
         public static int GetPageCount(byte[] docBytes) => OpenPdf(docBytes)?.PageCount ?? 0;
 
-        /// <summary>One PDF per page of the document; null when there is no PDF.</summary>
+        /// <summary>One PDF per page of the document; none when there is no PDF.</summary>
         public static List<byte[]> SplittPdfPages(byte[] docBytes)
         {
             PdfDocument srcDoc = OpenPdf(docBytes);
-            if (srcDoc is null)
-                return null;
             var pages = new List<byte[]>();
-            for (int pageIdx = 0; pageIdx < srcDoc.PageCount; pageIdx++)
+            for (int pageIdx = 0; pageIdx < (srcDoc?.PageCount ?? 0); pageIdx++)
                 pages.Add(GetPages(srcDoc, pageIdx, 1));
             return pages;
         }
