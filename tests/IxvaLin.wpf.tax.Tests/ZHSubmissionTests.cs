@@ -53,6 +53,10 @@ public sealed class ZHSubmissionTests : IDisposable
         return text.ToString().ToUTF8();
     }
 
+    // PrepareData's annex pages of a return without annexes (no PDF): none, which SendTaxForm counts and sends without
+    [Fact]
+    public void NoAnnexPdfGivesNoPages() => Assert.Empty(SysDocHelper.SplittPdfPages(null));
+
     [Fact]
     public async Task DeclarationIsCheckedSubmittedAndNotTakenTwice()
     {
