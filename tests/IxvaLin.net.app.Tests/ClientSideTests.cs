@@ -8,6 +8,11 @@ using IxmeFen.Store;
 
 namespace IxvaLin.net.app.Tests;
 
+// alone: a test sets the process-wide client flag (CfgGlobal.IsAppClient) that the model's records read
+[CollectionDefinition(nameof(ClientSideTests), DisableParallelization = true)]
+public class ClientFlagCollection { }
+
+[Collection(nameof(ClientSideTests))]
 public class ClientSideTests
 {
     static ClientSideTests() => IxmeFen.Model.ObjInfo.RegisterDataTypes(true);   // as the program registers its records
