@@ -3,7 +3,6 @@ using IxmeFen.Model;
 using IxmeFen.WuiTaxation;
 
 /// <summary>The client list's editor (TaxationViewVM.EditViewModel) as the list's row choice fills it.</summary>
-[Collection("ObjInfo")]
 public class TaxEditorTests
 {
     // the WPF stand-ins and records of the import's tests

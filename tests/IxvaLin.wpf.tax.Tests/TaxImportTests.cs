@@ -6,7 +6,9 @@ using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 using IxmeFen.WuiTaxation;
 
-[Collection("ObjInfo")]
+// one test at a time: the record types are registered here and in TaxXlsExportTests while the others make records
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class TaxImportTests
 {
     // the import's log window model is a WPF DependencyObject (VMBase) with coloured lines, and the return it fills

@@ -12,7 +12,6 @@ using OfficeOpenXml;
 /// The client list's and the due dates' Excel files, written as the program writes them (the save dialog
 /// aside: the client list's export writes to the file the test names) and read back with EPPlus.
 /// </summary>
-[Collection("ObjInfo")]   // the records are registered once at a time (TaxImportTests registers them too)
 public sealed class TaxXlsExportTests : IDisposable
 {
     static TaxXlsExportTests() => ObjInfo.RegisterDataTypes(true);   // as the program registers its records

@@ -74,13 +74,13 @@ namespace IxmeFen.Mvvm
 
     /// <summary>
     /// Asks the bound controls to query CanExecute again. They touch their IsEnabled, so a call from another
-    /// thread (a timer, a server answer) is raised on the UI dispatcher and waits for it.
+    /// thread (a timer, a server answer) is queued on the UI dispatcher.
     /// </summary>
     public void FireCanExecuteChanged()
     {
       var dispatcher = Application.Current?.Dispatcher;
       if (dispatcher == null || dispatcher.CheckAccess()) m_canExecuteChanged?.Invoke(this, EventArgs.Empty);
-      else dispatcher.Invoke(() => m_canExecuteChanged?.Invoke(this, EventArgs.Empty));
+      else dispatcher.InvokeForgetOnNormal(() => m_canExecuteChanged?.Invoke(this, EventArgs.Empty));
     }
   }
 }
