@@ -34,19 +34,13 @@ namespace IxmeFen.WuiSalary
 			new ContactBrowser().ShowModal(cbVM);
 		}
 
-		/// <summary>The lists the editor keeps apart from the record (sub-numbers, categories, age tables) go into it before it is written.</summary>
-		public override void SaveModel()
-		{
-			if (EditObj != null)
-				StoreArrayData();
-			base.SaveModel();
-		}
-
+		/// <summary>The lists the editor keeps apart from the record (sub-numbers, categories, age tables) into the record.</summary>
 		public virtual void StoreArrayData() { }
 
 		/// <summary>
-		/// The lists go into the record when it is asked for edits, so an edit of a list alone is offered to save and
-		/// cancel as a field's edit is; without isChange (the lists as loaded) what they write is no change of the record.
+		/// The lists go into the record when it is asked for edits (SaveModel asks too, before it writes), so an edit of a
+		/// list alone is offered to save and cancel as a field's edit is; without isChange (the lists as loaded) what they
+		/// write is no change of the record.
 		/// </summary>
 		protected void StoreArrayEdits(bool isChange)
 		{
