@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using IxmeFen.Client;
 using IxmeFen.Defines;
-using IxmeFen.License;
 using IxmeFen.List;
 using IxmeFen.Model;
 using IxmeFen.Objects;
@@ -24,7 +23,6 @@ namespace IxmeFen.WuiTaxation
 
     IObjList m_adrPrsList = AppClient.Current.GetCachedObjList(EObjEnum.AdrPrs);
     IObjList m_taxPrsList = AppClient.Current.GetCachedObjList(EObjEnum.TaxPrs);
-    IObjList m_sysLicList = AppClient.Current.GetCachedObjList(EObjEnum.SysLic);
 
     TaxValorAccess m_valorAccess;
 
@@ -90,14 +88,6 @@ namespace IxmeFen.WuiTaxation
 
     public async Task<bool> CreateContacts(TaxImportDisplayVM logVM)
     {
-      // the returns are opened and filled under the taxation licence, as a return opened by hand (TaxPrsDetailVM.OpenTaxForm);
-      // without it no client is written either, so none is left without its return
-      string licError = LicenseMgr.Current.CheckValidTaxLicense((int)cTaxCurYear, m_sysLicList, m_taxPrsList);
-      if (licError.IsUsed())
-      {
-        logVM.ShowErrorInfo($"#error ! {licError}");
-        return false;
-      }
       IEntityRequest taxReqBuilder = EntityRequest.Compose();
       var listCases = new List<(string SteSuche, AdrPrsData AdrData, TaxPrsData TaxData)>();
 

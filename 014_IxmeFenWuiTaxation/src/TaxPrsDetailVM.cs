@@ -194,6 +194,8 @@ namespace IxmeFen.WuiTaxation
 				for (var year = minYear; year <= maxYear; year++)
 				{
 					keyDict.MapValue(year, new PrsTaxAssign { fldTAXYEAR = year });
+
+					keyDict.GetValue(year).FinalizeObjInit();   // a listed year without a return is no change
 				}
 
 				// Fill in existing tax-forms...

@@ -6,27 +6,8 @@ using IxmeFen.TaxDefines;
 using IxmeFen.WpfTax;
 using IxmeFen.WuiTaxation;
 
-// one test at a time: the record types are registered here and in TaxXlsExportTests while the others make records
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class TaxImportTests
 {
-    // the import's log window model is a WPF DependencyObject (VMBase) with coloured lines, and the return it fills
-    // (TaxEditVM) names WPF's print types, as FormCellTests' form items: the host gets empty stand-ins, and WPF's
-    // Dispatcher and Application without one for the lists of the client list's editor (TaxEditorTests)
-    static TaxImportTests()
-    {
-        IxmeFen.Model.ObjInfo.RegisterDataTypes(true);   // as the program registers its records (the client's lists)
-        WpfStandIn.Resolve("ReachFramework", [], ["System.Printing.PageOrientation"]);
-        WpfStandIn.Resolve("WindowsBase", ["System.Windows.DependencyObject", "System.Windows.Threading.Dispatcher", "System.Windows.Threading.DispatcherObject"], ["System.Windows.Input.Key"],
-            ["static System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread) System.Windows.Threading.Dispatcher",
-             "System.Windows.Threading.Dispatcher.CheckAccess() System.Boolean", "System.Windows.Threading.Dispatcher.Invoke(System.Action) System.Void",
-             "System.Windows.Threading.DispatcherObject.get_Dispatcher() System.Windows.Threading.Dispatcher"]);
-        WpfStandIn.Resolve("PresentationFramework", ["System.Windows.Application"], [], ["static System.Windows.Application.get_Current() System.Windows.Application"]);
-        WpfStandIn.Resolve("PresentationCore", ["System.Windows.Media.Brush", "System.Windows.Media.SolidColorBrush", "System.Windows.Media.Brushes"], [],
-            ["static System.Windows.Media.Brushes.get_Red() System.Windows.Media.SolidColorBrush", "static System.Windows.Media.Brushes.get_Gray() System.Windows.Media.SolidColorBrush"]);
-    }
-
     // A dBASE III table as the previous program writes nat_<code>.dbf: key "O" (the year) + sheet + row + column, state, value.
     static byte[] DbfFile(params (string Key, string State, string Value)[] records)
     {
@@ -118,18 +99,6 @@ public class TaxImportTests
         var hkr = hints.Cast<object>().Single(p => (string)Get(p, "Key") == "Formular HKR");
         Assert.Equal(["- (nicht übernommen) Zeile 5, Spalte 3 > Brille 450"], (List<string>)Get(hkr, "Value"));
         Directory.Delete(dir, true);
-    }
-
-    // TaxationViewVM.ImportSteXT's last step for a client read from the XT folder, with no taxation licence record: the log
-    // names the refusal, and no client is written and no return opened or filled (their log lines stay away)
-    [Fact]
-    public async Task XTImportWithoutALicenceFillsNoReturn()
-    {
-        var catalog = new SteXTCatalog();
-        ((IxmeFen.List.DictTxtOf<(string, SteXTImport)>)Get(catalog, "DictXTKdn")).MapValue("Muster", ("4711", new SteXTImport("Muster", ETaxFormType.Natural, null)));
-        var logVM = new TaxImportDisplayVM();
-        Assert.False(await catalog.CreateContacts(logVM));
-        Assert.Contains("Keine Lizenz Steuern 2021", Assert.Single(logVM.LogLines).Text);
     }
 
     // CsvImpCatalog's records as ReadImport reads a line and CreateContacts takes its person, or its couple
