@@ -34,7 +34,7 @@ public class TaxEditorTests
         // its years 2022 and 2021 listed without returns are no change: the tab opens them and asks no save
         dynamic detail = edit.PrsDetailVM;
         Assert.Equal(2, detail.TAXAssign_List.Count);
-        Assert.False(detail.IsChanged);
+        Assert.False(detail.IsChanged || detail.IsDirty);
         Assert.True(detail.CanFormTaxOpenCmd((ETaxFormYear)2022));
 
         // a field of such a year set afterwards is one
