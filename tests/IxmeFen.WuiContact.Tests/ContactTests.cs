@@ -1,3 +1,5 @@
+using IxmeFen.Client;
+using IxmeFen.Defines;
 using IxmeFen.GeoData;
 using IxmeFen.Model;
 using IxmeFen.WuiContact;
@@ -7,6 +9,18 @@ namespace IxmeFen.WuiContact.Tests;
 
 public class ContactTests
 {
+    static ContactTests()
+    {
+        ObjInfo.RegisterDataTypes(true);   // as the program registers its records
+        // the editors are WPF DependencyObjects (VMBase) whose lists ask WPF for a dispatcher: the host gets stand-ins
+        // that have none, and the editors are reached through dynamic
+        WpfStandIn.Resolve("WindowsBase", ["System.Windows.DependencyObject", "System.Windows.Threading.Dispatcher", "System.Windows.Threading.DispatcherObject"], ["System.Windows.Input.Key"],
+            ["static System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread) System.Windows.Threading.Dispatcher",
+             "System.Windows.Threading.Dispatcher.CheckAccess() System.Boolean", "System.Windows.Threading.Dispatcher.Invoke(System.Action) System.Void",
+             "System.Windows.Threading.DispatcherObject.get_Dispatcher() System.Windows.Threading.Dispatcher"]);
+        WpfStandIn.Resolve("PresentationFramework", ["System.Windows.Application"], [], ["static System.Windows.Application.get_Current() System.Windows.Application"]);
+    }
+
     static TaxTownLine[] Towns(string zip, string city, out TaxTownLine chosen) =>
         TaxTownChoice.GetTaxTowns(2020, new AdrLocAssign { fldZIP = zip, fldCITY = city, fldREGION = "ZH" }, out chosen);
 
@@ -48,5 +62,30 @@ public class ContactTests
 
         Assert.Null(SmtpSettings.Parse("mail.example.ch;587;True;lohn@example.ch"));
         Assert.Null(SmtpSettings.Parse(null));
+    }
+
+    [Fact]
+    public void OfficerChosenInTheBrowserBecomesTheOrganisationsContact()
+    {
+        // a registered person among the client's contacts, not yet with the Admin scope
+        var person = new AdrPrsData { RecKEY = 7, RecGUID = Guid.NewGuid(), fldKEY = "MEIER", fldLASTNAME = "Meier" };
+        AppClient.Current.GetCachedObjList(EObjEnum.AdrPerson).InitDataList([person]);
+        var org = new SysOrgData { RecKEY = 1 };
+        dynamic editor = Activator.CreateInstance(typeof(SysOrgEditVM));
+        editor.SetEditValue(org);
+        // in the browser's window the user takes the person from the grid and chooses it
+        editor.ShowContactBrowser = new Func<dynamic, (bool, object, byte[])>(browser =>
+        {
+            browser.CloseAction = new Action(() => { });
+            browser.CurrentRow = person;
+            browser.BrowserChooseCmd.Execute(null);
+            return (browser.IsDialogResult, browser.ResultData, browser.ResultHash);
+        });
+        editor.ContactBrowseCmd.Execute(null);
+
+        var written = (AdrPrsData)Assert.Single(AppClient.Current.ObjStore.SetCatalogTrackDone(person.RecGUID) ?? []).ObjData;
+        Assert.Equal(EAdrScope.Admin, written.fldSCOPE);
+        Assert.Contains(person, (IEnumerable<AdrPrsData>)editor.ContactChoices);
+        Assert.Equal(7, org.keyADRPRS);
     }
 }

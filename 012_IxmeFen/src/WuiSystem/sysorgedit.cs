@@ -14,6 +14,7 @@ using IxmeFen.Query;
 using IxmeFen.Defines;
 using IxmeFen.Messaging;
 using IxmeFen.Client;
+using IxmeFen.WuiContact;
 
 namespace IxmeFen.WuiSystem
 {
@@ -76,6 +77,7 @@ namespace IxmeFen.WuiSystem
 		public VMCommand ItemBANEdtCmd { get; private set; }
 		public VMCommand ItemBANDelCmd { get; private set; }
 		public VMCommand DlgPaperWorkCmd { get; private set; }
+		public VMCommand ContactBrowseCmd { get; private set; }
 
 		#endregion
 
@@ -98,6 +100,7 @@ namespace IxmeFen.WuiSystem
 			ItemBANEdtCmd = new VMCommand(ExeItemBANEdtCmd, CanItemBANEdtCmd);
 			ItemBANDelCmd = new VMCommand(ExeItemBANDelCmd, CanItemBANDelCmd);
 			DlgPaperWorkCmd = new VMCommand(ExeDlgPaperWorkCmd, CanDlgPaperWorkCmd);
+			ContactBrowseCmd = new VMCommand(ExeContactBrowseCmd, CanContactBrowseCmd);
 
 			// Contact choices are limited to records that are not deleted, have RecINF set, and
 			// have the Admin role.
@@ -274,6 +277,33 @@ namespace IxmeFen.WuiSystem
 		protected virtual bool CanDlgPaperWorkCmd(object param)
 		{
 			return true;
+		}
+
+		#endregion
+
+		#region Command Kontakt ---------------------------------------------
+
+		/// <summary>
+		/// Shows the contact browser as a modal window and gives back its result; the tests, which
+		/// run without WPF, make the choice in its place.
+		/// </summary>
+		public System.Func<ContactBrowserVM, (bool, object, byte[])> ShowContactBrowser { get; set; } = browserVM => new ContactBrowser().ShowModal(browserVM);
+
+		protected virtual void ExeContactBrowseCmd(object param)
+		{
+			// The browser's Officer view writes the chosen person with the Admin scope, so it is
+			// among the contacts BrowseFilterContact admits; its result is the person's GUID.
+			var (isChosen, result, _) = ShowContactBrowser(new ContactBrowserVM(true, EContactView.Officer, false, EContactView.Officer, "Kontakt"));
+			var contact = isChosen && result is System.Guid prsGuid ? ContactChoices?.FirstOrDefault(prs => prs.RecGUID == prsGuid) : null;
+			if (contact != null)
+				{
+				RaisePropChanged(nameof(ContactChoices));
+				EditObj.keyADRPRS = contact.RecKEY;
+				}
+		}
+		protected virtual bool CanContactBrowseCmd(object param)
+		{
+			return EditObj != null;
 		}
 
 		#endregion
