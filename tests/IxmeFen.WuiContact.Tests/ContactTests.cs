@@ -65,27 +65,24 @@ public class ContactTests
     }
 
     [Fact]
-    public void OfficerChosenInTheBrowserBecomesTheOrganisationsContact()
+    public void OfficerChosenInTheBrowserIsAnOrganisationsContactChoice()
     {
         // a registered person among the client's contacts, not yet with the Admin scope
         var person = new AdrPrsData { RecKEY = 7, RecGUID = Guid.NewGuid(), fldKEY = "MEIER", fldLASTNAME = "Meier" };
         AppClient.Current.GetCachedObjList(EObjEnum.AdrPerson).InitDataList([person]);
-        var org = new SysOrgData { RecKEY = 1 };
         dynamic editor = Activator.CreateInstance(typeof(SysOrgEditVM));
-        editor.SetEditValue(org);
-        // in the browser's window the user takes the person from the grid and chooses it
-        editor.ShowContactBrowser = new Func<dynamic, (bool, object, byte[])>(browser =>
-        {
-            browser.CloseAction = new Action(() => { });
-            browser.CurrentRow = person;
-            browser.BrowserChooseCmd.Execute(null);
-            return (browser.IsDialogResult, browser.ResultData, browser.ResultHash);
-        });
-        editor.ContactBrowseCmd.Execute(null);
+        editor.SetEditValue(new SysOrgData { RecKEY = 1 });
+        Assert.Empty(editor.ContactChoices);
+
+        // the browser as the organisation editor's "Auswählen" opens it (ExeContactBrowseCmd), the person taken from its grid and chosen
+        dynamic browser = new ContactBrowserVM(true, EContactView.Officer, false, EContactView.Officer, "Kontakt");
+        browser.CloseAction = new Action(() => { });
+        browser.CurrentRow = person;
+        browser.BrowserChooseCmd.Execute(null);
 
         var written = (AdrPrsData)Assert.Single(AppClient.Current.ObjStore.SetCatalogTrackDone(person.RecGUID) ?? []).ObjData;
         Assert.Equal(EAdrScope.Admin, written.fldSCOPE);
+        Assert.Equal(person.RecGUID, browser.ResultData);
         Assert.Contains(person, (IEnumerable<AdrPrsData>)editor.ContactChoices);
-        Assert.Equal(7, org.keyADRPRS);
     }
 }

@@ -283,17 +283,12 @@ namespace IxmeFen.WuiSystem
 
 		#region Command Kontakt ---------------------------------------------
 
-		/// <summary>
-		/// Shows the contact browser as a modal window and gives back its result; the tests, which
-		/// run without WPF, make the choice in its place.
-		/// </summary>
-		public System.Func<ContactBrowserVM, (bool, object, byte[])> ShowContactBrowser { get; set; } = browserVM => new ContactBrowser().ShowModal(browserVM);
-
 		protected virtual void ExeContactBrowseCmd(object param)
 		{
 			// The browser's Officer view writes the chosen person with the Admin scope, so it is
 			// among the contacts BrowseFilterContact admits; its result is the person's GUID.
-			var (isChosen, result, _) = ShowContactBrowser(new ContactBrowserVM(true, EContactView.Officer, false, EContactView.Officer, "Kontakt"));
+			var browserVM = new ContactBrowserVM(true, EContactView.Officer, false, EContactView.Officer, "Kontakt");
+			var (isChosen, result, _) = new ContactBrowser().ShowModal(browserVM);
 			var contact = isChosen && result is System.Guid prsGuid ? ContactChoices?.FirstOrDefault(prs => prs.RecGUID == prsGuid) : null;
 			if (contact != null)
 				{
