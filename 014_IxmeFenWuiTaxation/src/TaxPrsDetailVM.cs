@@ -193,9 +193,11 @@ namespace IxmeFen.WuiTaxation
 
 				for (var year = minYear; year <= maxYear; year++)
 				{
-					keyDict.MapValue(year, new PrsTaxAssign { fldTAXYEAR = year });
+					taxAssign = new PrsTaxAssign { fldTAXYEAR = year };
 
-					keyDict.GetValue(year).FinalizeObjInit();   // a listed year without a return is no change
+					taxAssign.FinalizeObjInit();   // a listed year without a return is no change
+
+					keyDict.MapValue(year, taxAssign);
 				}
 
 				// Fill in existing tax-forms...
