@@ -16,11 +16,7 @@ public class SalaryTests
         Globals.Salary.SalaryYear = 2024;
         // the catalog's editors are WPF DependencyObjects (VMBase) whose lists ask WPF for a dispatcher: the host gets
         // stand-ins that have none, and the editors are reached through dynamic
-        WpfStandIn.Resolve("WindowsBase", ["System.Windows.DependencyObject", "System.Windows.Threading.Dispatcher", "System.Windows.Threading.DispatcherObject"], ["System.Windows.Input.Key"],
-            ["static System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread) System.Windows.Threading.Dispatcher",
-             "System.Windows.Threading.Dispatcher.CheckAccess() System.Boolean", "System.Windows.Threading.Dispatcher.Invoke(System.Action) System.Void",
-             "System.Windows.Threading.DispatcherObject.get_Dispatcher() System.Windows.Threading.Dispatcher"]);
-        WpfStandIn.Resolve("PresentationFramework", ["System.Windows.Application"], [], ["static System.Windows.Application.get_Current() System.Windows.Application"]);
+        WpfStandIn.ResolveViewModelHost();
     }
 
     static EFlgPeriod Months(params int[] months) => months.Aggregate(EFlgPeriod.None, (m, i) => m | (EFlgPeriod)(1 << i));

@@ -13,11 +13,7 @@ public class TaxEditorTests
     static TaxEditorTests()
     {
         ObjInfo.RegisterDataTypes(true);
-        WpfStandIn.Resolve("WindowsBase", ["System.Windows.DependencyObject", "System.Windows.Threading.Dispatcher", "System.Windows.Threading.DispatcherObject"], ["System.Windows.Input.Key"],
-            ["static System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread) System.Windows.Threading.Dispatcher",
-             "System.Windows.Threading.Dispatcher.CheckAccess() System.Boolean", "System.Windows.Threading.Dispatcher.Invoke(System.Action) System.Void",
-             "System.Windows.Threading.DispatcherObject.get_Dispatcher() System.Windows.Threading.Dispatcher"]);
-        WpfStandIn.Resolve("PresentationFramework", ["System.Windows.Application"], [], ["static System.Windows.Application.get_Current() System.Windows.Application"]);
+        WpfStandIn.ResolveViewModelHost();
     }
 
     [Fact]

@@ -10,6 +10,16 @@ using System.Runtime.Loader;
 /// </summary>
 static class WpfStandIn
 {
+    /// <summary>The editors' view-models: WPF DependencyObjects (VMBase) whose lists ask WPF for a dispatcher, with no application.</summary>
+    public static void ResolveViewModelHost()
+    {
+        Resolve("WindowsBase", ["System.Windows.DependencyObject", "System.Windows.Threading.Dispatcher", "System.Windows.Threading.DispatcherObject"], ["System.Windows.Input.Key"],
+            ["static System.Windows.Threading.Dispatcher.FromThread(System.Threading.Thread) System.Windows.Threading.Dispatcher",
+             "System.Windows.Threading.Dispatcher.CheckAccess() System.Boolean", "System.Windows.Threading.Dispatcher.Invoke(System.Action) System.Void",
+             "System.Windows.Threading.DispatcherObject.get_Dispatcher() System.Windows.Threading.Dispatcher"]);
+        Resolve("PresentationFramework", ["System.Windows.Application"], [], ["static System.Windows.Application.get_Current() System.Windows.Application"]);
+    }
+
     public static void Resolve(string assemblyName, string[] classes, string[] enums = null, string[] members = null)
     {
         var standIn = new Lazy<Assembly>(() =>
