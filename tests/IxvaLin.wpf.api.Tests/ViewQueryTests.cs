@@ -5,6 +5,10 @@ using IxmeFen.Query;
 using IxmeFen.Serializer;
 using IxmeFen.Store;
 
+// the program registers its record types once, at start: two test classes that register the same row type at once
+// may each make the first ObjInfoMgr, and a test then finds none of its type in the one that is kept
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class ViewQueryTests
 {
     [RawStore(ERawStore.None, EObjEnum.Test8)]
