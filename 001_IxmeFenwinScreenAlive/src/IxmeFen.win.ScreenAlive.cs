@@ -14,7 +14,7 @@ namespace IxmeFen.win.ScreenAlive
 
         private ToolStripMenuItem m_mnuClose;
         private NotifyIcon m_trayIcon;
-        private bool m_appRunning = true;
+        private volatile bool m_appRunning = true;
 
         public TrayController()
         {
@@ -40,16 +40,22 @@ namespace IxmeFen.win.ScreenAlive
             
             
             // The stay-awake request is repeated every 30 seconds (1000 ms × 30) until
-            // OnCloseClick clears m_appRunning.
-            while (m_appRunning)
+            // OnCloseClick clears m_appRunning. This runs on a background thread so the
+            // constructor returns and the message loop can process the menu.
+            Thread keepAliveThread = new Thread(() =>
             {
-                NativeMethods.PreventScreenSaverAndSleep();
-                Thread.Sleep(1000 * 30);
-            }
-            
-            // Hiding the icon before exiting removes it from the tray.
-            m_trayIcon.Visible = false;
-            Application.Exit();
+                while (m_appRunning)
+                {
+                    NativeMethods.PreventScreenSaverAndSleep();
+                    Thread.Sleep(1000 * 30);
+                }
+                
+                // Hiding the icon before exiting removes it from the tray.
+                m_trayIcon.Visible = false;
+                Application.Exit();
+            });
+            keepAliveThread.IsBackground = true;
+            keepAliveThread.Start();
         }
         
         private void OnIconClick(object? sender, System.Windows.Forms.MouseEventArgs e)
