@@ -183,14 +183,17 @@ namespace IxmeFen.Config
         }
 
         //-- persist ini data
+        bool bPersisted = false;
         try
         {
           CfgIniStore.PersistIniData(NewIniString);
+          bPersisted = true;
         }
         catch { }
 
         //-- re-read values from new persisted ini data
-        ReadIniStringValue(NewIniString);
+        if (bPersisted)
+          ReadIniStringValue(NewIniString);
         RaisePropChanged(nameof(IsCfgDirty));
 
         m_isPersisting = false;
