@@ -136,7 +136,7 @@ public class AnnexMgr : PropNotify
             if (this.PageCount == 1) 
             {
                 this.IsSingle = true;
-                anxIdx[cIdxValid] = (anxIdx[cIdxValid + 1] > 0).ToInteger();
+                anxIdx[cIdxValid] = (anxIdx[cPageOffset] > 0).ToInteger();
                 anxIdx[cIdxUnified] = 1;
             }
             else 
