@@ -50,7 +50,7 @@ public class TEAEncryption
     /// <returns>decrypted string</returns>
     public static string DecryptFromString(string data, string key)
     {
-        return Decrypt(Convert.FromBase64String(data), Convert.FromBase64String(key)).FromUTF8();
+        return Decrypt(Convert.FromBase64String(data), key.ToUTF8()).FromUTF8();
     }
     
     /// <summary>
