@@ -65,6 +65,7 @@ namespace IxmeFen.Messaging
     public IEntityRequest AddQueryRead(EObjView objView, Guid queryGuid, bool isResultList, byte[] paramsData)
     {
       EntityCmdInfo eci = new EntityCmdInfo(queryGuid, objView, EEntityCmdType.ReadQuery, paramsData);
+      eci.IsResultList = isResultList;
       EntityCmdInfos.Add(eci);
 
       return this;
@@ -83,6 +84,7 @@ namespace IxmeFen.Messaging
     public IEntityRequest AddSearchRead(EObjView objView, Guid queryId, bool isResultList, byte[] paramsData)
     {
       EntityCmdInfo eci = new EntityCmdInfo(queryId, objView, EEntityCmdType.ReadSearch, paramsData);
+      eci.IsResultList = isResultList;
       EntityCmdInfos.Add(eci);
 
       return this;
