@@ -72,12 +72,25 @@ namespace MilaNia.Trees
                 return false;
 
             // Taken before the base removal, so the walk starts from the removed node's former
-            // parent.
+            // parent, or from the successor's former parent when the node has two children.
             AVLTreeNode<T> balancePoint = valueNode.Parent;
+            AVLTreeNode<T> successor = null;
+            AVLTreeNode<T> formerLeft = valueNode.LeftChild;
+            if (valueNode.LeftChild != null && valueNode.RightChild != null)
+            {
+                successor = valueNode.RightChild;
+                while (successor.LeftChild != null)
+                    successor = successor.LeftChild;
+                balancePoint = successor.Parent;
+            }
 
             // First, remove value through normal procedure
             if(!base.Remove(valueNode))
                 return false;
+
+            // If the successor node itself took the removed node's place, start from it.
+            if (successor != null && balancePoint == valueNode && successor.LeftChild == formerLeft)
+                balancePoint = successor;
             
             // Then, walk back up the tree and re-balance
             while (balancePoint != null)
