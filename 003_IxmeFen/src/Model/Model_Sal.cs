@@ -437,7 +437,7 @@ namespace IxmeFen.Model
         }
 
         /// <summary>
-        /// Input is capped at 16 characters for the key, currency, IBAN and BIC fields alike.
+        /// Input is capped at 16 characters for the key, currency and BIC fields; the IBAN field takes up to 34.
         /// </summary>
         [ObjProperty(EField.fldKEY, EObjFldDisplay.Left16, InputLength = 16)]
         public string fldKEY
@@ -517,7 +517,7 @@ namespace IxmeFen.Model
         }
 
 
-        [ObjProperty(EField.fldIBAN, EObjFldDisplay.Left16, InputLength = 16)]
+        [ObjProperty(EField.fldIBAN, EObjFldDisplay.Left16, InputLength = 34)]
         public string fldIBAN
         {
             get
