@@ -157,7 +157,7 @@ namespace IxmeFen.Model
     /// <summary>
     /// CH-AHVN13
     /// </summary>
-    [ObjProperty(EField.fldCHSSN, EObjFldDisplay.Left14, InputLength = 12)]
+    [ObjProperty(EField.fldCHSSN, EObjFldDisplay.Left14, InputLength = 13)]
     public string fldCHSSN
     {
       get => m_fldCHSSN; 
