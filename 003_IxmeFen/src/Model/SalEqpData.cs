@@ -198,7 +198,7 @@ namespace IxmeFen.Model
                 base.SetObjPropValue<DateOnly?>(EField.fldBUYDATE, ref this.m_fldBUYDATE, value, false);
         }
 
-        [ObjProperty(EField.fldBUYVALUE, EObjFldDisplay.DateOnly)]
+        [ObjProperty(EField.fldBUYVALUE, EObjFldDisplay.Default)]
         public decimal fldBUYVALUE
         {
             get => 

@@ -345,7 +345,7 @@ namespace IxmeFen.Model {
     /// <summary>
     /// range 1
     /// </summary>
-    [ObjProperty(EField.fldRANGE1, EObjFldDisplay.DateOnly)]
+    [ObjProperty(EField.fldRANGE1, EObjFldDisplay.Default)]
     public decimal fldRANGE1 {
       get { return m_fldRANGE1; }
       set { SetObjPropValue(EField.fldRANGE1, ref m_fldRANGE1, value); }
@@ -354,7 +354,7 @@ namespace IxmeFen.Model {
     /// <summary>
     /// range 2
     /// </summary>
-    [ObjProperty(EField.fldRANGE2, EObjFldDisplay.DateOnly)]
+    [ObjProperty(EField.fldRANGE2, EObjFldDisplay.Default)]
     public decimal fldRANGE2 {
       get { return m_fldRANGE2; }
       set { SetObjPropValue(EField.fldRANGE2, ref m_fldRANGE2, value); }
