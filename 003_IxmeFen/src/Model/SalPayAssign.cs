@@ -197,7 +197,7 @@ namespace IxmeFen.Model
             get => m_fldFCISO;
             set => SetObjPropValue(EField.fldFCISO, ref m_fldFCISO, value);
         }
-        [ObjProperty(EField.fldIBAN, EObjFldDisplay.Left8, InputLength = 16)]
+        [ObjProperty(EField.fldIBAN, EObjFldDisplay.Left8, InputLength = 17)]
         public string fldIBAN
         {
             get => m_fldIBAN;
