@@ -417,10 +417,11 @@ namespace IxmeFen.Model
         }
 
         /// <summary>
-        /// A change notifies vrtSHOWCALCDEF, whose value depends only on this type.
+        /// A change notifies vrtSHOWCALCDEF, whose value depends only on this type, and vrtKEY,
+        /// whose prefix depends on it.
         /// </summary>
         [ObjProperty(EField.fldSALROWTYPE, EObjFldDisplay.Default)]
-        [ObjUpdating(EField.vrtSHOWCALCDEF)]
+        [ObjUpdating(EField.vrtSHOWCALCDEF, EField.vrtKEY)]
         public ESalRowType fldSALROWTYPE
         {
             get => m_fldSALROWTYPE;
