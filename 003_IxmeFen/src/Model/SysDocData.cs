@@ -277,10 +277,10 @@ namespace IxmeFen.Model
 
         private string m_keyOwner;
         /// <summary>
-        /// The owner string is cached on first use. If fldOWNER changes afterwards, the tag index
-        /// keeps the old owner.
+        /// The owner string is rebuilt from fldOWNER on every use, so the tag index follows
+        /// changes of the owner.
         /// </summary>
-        private string KeyOwner { get { return m_keyOwner ?? (m_keyOwner = this.fldOWNER.ToString("N")); } }
+        private string KeyOwner { get { return (m_keyOwner = this.fldOWNER.ToString("N")); } }
 
         private AnnexMgr m_annexMgr;
 

@@ -64,10 +64,10 @@ namespace IxmeFen.Model
 
         private string m_keyOwner;
         /// <summary>
-        /// The owner string is cached on first use, so a later change to fldOWNER does not change
-        /// the tag.
+        /// The owner string is rebuilt from fldOWNER on every use, so the tag follows changes of
+        /// the owner.
         /// </summary>
-        private string KeyOwner { get { return m_keyOwner ?? (m_keyOwner = this.fldOWNER.ToString("N")); } }
+        private string KeyOwner { get { return (m_keyOwner = this.fldOWNER.ToString("N")); } }
 
         #region IFileCache
 
