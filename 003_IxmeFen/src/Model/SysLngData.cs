@@ -118,7 +118,7 @@ namespace IxmeFen.Model
             if (this.m_lngArray.Length > textIdx)
             {
                 string[] lngTarget = this.m_lngArray[textIdx];
-                if (lngTarget.Length > lngIdx)
+                if (lngTarget.Length > lngIdx && lngTarget[lngIdx].IsUsed())
                 {
                     return lngTarget[lngIdx];
                 }
