@@ -305,10 +305,19 @@ namespace IxmeFen.Model
         public bool GrantLogin(bool isAdmLogin, string identity)
         {
             if (isAdmLogin) return IsUsrAdmin;
-            // Otherwise the grant passes when fldGRANT equals the identity or contains it as a
-            // substring; a null fldGRANT refuses.
+            // Otherwise the grant passes when fldGRANT equals the identity or lists it as a
+            // separate entry; a null fldGRANT or an empty identity refuses.
+            if (string.IsNullOrEmpty(identity)) return false;
             if (fldGRANT == identity) return true;
-            if (fldGRANT?.Contains(identity) ?? false) return true;
+            if (GrantListsIdentity(fldGRANT, identity)) return true;
+            return false;
+        }
+
+        private static bool GrantListsIdentity(string grant, string identity)
+        {
+            if (grant == null) return false;
+            foreach (string entry in grant.Split(new[] { ',', ';', '|', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                if (string.Equals(entry.Trim(), identity, StringComparison.Ordinal)) return true;
             return false;
         }
     }
