@@ -940,11 +940,11 @@ public class TaxPrsData : ObjData<TaxPrsData>
                 // TAXYEAR again.
                 fldMAXYEAR = ETaxFormYear.None;
             }
-            // Setting the flag without a last year sets Tax2022 as the last valid year; an
-            // existing MAXYEAR is kept.
+            // Setting the flag without a last year sets the working tax year as the last valid
+            // year; an existing MAXYEAR is kept.
             if (m_vrtTAX_ENDED && fldMAXYEAR == ETaxFormYear.None) // set last valid tax year flag from last tax year
             {
-                fldMAXYEAR = ETaxFormYear.Tax2022;
+                fldMAXYEAR = fldTAXYEAR;
             }
         }
     }
@@ -973,7 +973,7 @@ public class TaxPrsData : ObjData<TaxPrsData>
         if (objRemoval.IsRemove)
         {
             // foreign keys to this object
-            for (int year = (int)fldMINYEAR; year < (int)ETaxFormYear.Tax2022; year++)
+            for (int year = (int)fldMINYEAR; year <= (int)Globals.Tax.CurPeriod; year++)
             {
                 // Form and document records of that year that refer to this record's key are
                 // tracked as dependants of the removal.
