@@ -47,9 +47,9 @@ public abstract class ObjErrorNotify : ObjFieldNotify, INotifyDataErrorInfo
 	/// <param name="errorMsg">The error message.</param>
 	public void SetStringValidationError(string propName, string checkString, int checkLength, bool errorIfZero, Func<bool> condition, string errorMsg)
 		{
-		// Only a string of exactly checkLength passes to the condition; any other length,
-		// including an empty string, falls to the size branch.
-		if (checkString.IsUsed() && checkString.Length == checkLength)
+		// Only a string of exactly checkLength (or any non-empty string when checkLength is negative)
+		// passes to the condition; any other length, including an empty string, falls to the size branch.
+		if (checkString.IsUsed() && (checkLength < 0 || checkString.Length == checkLength))
 			{
 			if (condition())
 				RemoveError(propName);
