@@ -39,7 +39,7 @@ namespace IxmeFen.Objects {
             if (OldRefs.IsEmpty())
                 return true;
 
-            return OldRefs.SequenceEqual(NewRefs);
+            return !OldRefs.SequenceEqual(NewRefs);
         }
     }
 }
