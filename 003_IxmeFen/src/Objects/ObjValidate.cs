@@ -52,7 +52,7 @@ namespace IxmeFen.Objects {
             // The reference value must be boxed as a double, because an unboxing cast of a boxed
             // int throws.
             double refValue = argsValidator.Length > 2 ? (double)argsValidator[2] : 0.0d;
-            return fldValue <= refValue;
+            return fldValue > refValue;
         }
     }
 }
