@@ -12,7 +12,7 @@ public static class BtonHelper
       EBtonValue tagId = EBtonValue.None;
       bool checkIsNullable = false;
 
-      switch (classType.Name)
+      switch ((Nullable.GetUnderlyingType(classType) ?? classType).Name)
       {
          case "Int32": tagId = EBtonValue.Int32; checkIsNullable = true; break;
          case "String": tagId = EBtonValue.String; checkIsNullable = false; break;
@@ -61,8 +61,8 @@ public static class BtonHelper
             }
             break;
       }
-      // Nullable<T> has Name "Nullable`1", so it falls to the default branch and never reaches a
-      // case that sets this flag; the Nullable bit is only added to types named in the switch.
+      // Nullable<T> is matched in the switch by its underlying type name; the Nullable bit is
+      // only added to types named in the switch.
       if (checkIsNullable && Nullable.GetUnderlyingType(classType) != null)
       {
          tagId |= EBtonValue.Nullable;
