@@ -101,8 +101,11 @@ namespace IxmeFen.Serializer {
       }
 
     private void GetArray() {
-      if(m_count == 0)
+      if(m_count == 0) {
+        m_listItm       = new ReadItm[0];
+        m_listVal       = new ReadVal[0];
         return;
+        }
       CheckCount(m_count);
       if(m_typeInfo.TagValue == EBtonValue.Container) {
         m_listItm       = new ReadItm[m_count];
@@ -119,8 +122,12 @@ namespace IxmeFen.Serializer {
       }
 
     private void GetDict() {
-      if(m_count == 0)
+      if(m_count == 0) {
+        m_listKey       = new ReadVal[0];
+        m_listItm       = new ReadItm[0];
+        m_listVal       = new ReadVal[0];
         return;
+        }
       CheckCount(m_count);
       if(m_typeInfo.TagValue == EBtonValue.Container) {
         m_listKey       = new ReadVal[m_count];
@@ -141,10 +148,10 @@ namespace IxmeFen.Serializer {
       }
 
     private void GetEntity() {
-      if(m_count == 0)
-        return;
       CheckCount(m_count);
       m_listFld         = new ReadFld[m_count];
+      if(m_count == 0 && !m_typeInfo.IsObjData)
+        return;
       if(m_typeInfo.IsObjData) {
         m_byteBags      = new byte[m_objSegCount][];
         int j           = m_reader.BufferPosition;
