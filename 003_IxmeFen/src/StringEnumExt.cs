@@ -49,7 +49,7 @@ public static class StringEnumExt {
             var culture = CultureInfo.GetCultures(CultureTypes.SpecificCultures);
             RegionInfo region = null;
             foreach (var cul in culture) {
-                region = new RegionInfo(cul.LCID);
+                region = new RegionInfo(cul.Name);
                 if (region.ThreeLetterISORegionName.ToUpper()==srcIso) {
                     toEnum = region.TwoLetterISORegionName.ToEnum<ECountry>();
                     break;
