@@ -45,10 +45,10 @@ namespace IxmeFen.Value {
 
         public bool BooleanVal => this.m_innerVal;
         /// <summary>
-        /// Unlike the integer accessors, the double and decimal views always give 0, even for true.
+        /// Like the integer accessors, the double and decimal views give 1 for true and 0 for false.
         /// </summary>
-        public double DoubleVal => 0;
-        public decimal DecimalVal => decimal.Zero;
+        public double DoubleVal => this.m_innerVal ? 1.0 : 0.0;
+        public decimal DecimalVal => this.m_innerVal ? decimal.One : decimal.Zero;
         public byte ByteVal => (byte)(this.m_innerVal ? 1 : 0);
         public Int16 Int16Val => (Int16)(this.m_innerVal ? 1 : 0);
         public Int32 Int32Val => (Int32)(this.m_innerVal ? 1 : 0);
