@@ -89,14 +89,12 @@ namespace IxmeFen.Value {
         }
 
         /// <summary>
-        /// The casts to DateTime require both values to box a DateTime. Passing ValDateOnly
-        /// operands, whose InnerVal is a DateOnly, throws InvalidCastException. The isAddition flag
-        /// is ignored.
+        /// Both values box a DateOnly, as ValDateOnly operands do. The isAddition flag is ignored.
         /// </summary>
         public IVal SumUpdate(IVal oldValue, IVal newValue, bool isAddition) {
-            DateTime oldDat = (DateTime)oldValue.InnerVal;
-            DateTime newDat = (DateTime)newValue.InnerVal;
-            if(newDat.Ticks - oldDat.Ticks != 0L) {
+            DateOnly oldDat = (DateOnly)oldValue.InnerVal;
+            DateOnly newDat = (DateOnly)newValue.InnerVal;
+            if(newDat != oldDat) {
                 return new ValDateOnly(newDat, null);
             }
             return this;
