@@ -32,7 +32,7 @@ namespace IxmeFen.WebSockets
             {
                 // Each send is chained after the previous one under the lock, so messages leave in
                 // enqueue order.
-                m_msgTask = m_msgTask.ContinueWith(async (t) => { await SendMessage(rawMsg); })
+                m_msgTask = m_msgTask.ContinueWith(async (t) => { await SendMessage(rawMsg); }).Unwrap()
                                      .ContinueWith((t) => { return Task.CompletedTask; });
             }
             EmptyQueue();
@@ -54,15 +54,20 @@ namespace IxmeFen.WebSockets
                     await m_webSocket.SendAsync(new ArraySegment<byte>(rawMsg), WebSocketMessageType.Binary, true, CancellationToken.None);
                     System.Console.WriteLine($"{DateTime.Now.LogStamp()} {nameof(WsMsgQueue)}.{nameof(SendMessage)} len of msg: {rawMsg.Length}");
                 }
-                catch (Exception) { m_msgQueue.Enqueue(rawMsg); }
+                catch (Exception) { lock (m_msgLock) { m_msgQueue.Enqueue(rawMsg); } }
             }
-            else { m_msgQueue.Enqueue(rawMsg); }
+            else { lock (m_msgLock) { m_msgQueue.Enqueue(rawMsg); } }
+        }
+
+        private bool TryDequeueMsg(out byte[]? msgData)
+        {
+            lock (m_msgLock) { return m_msgQueue.TryDequeue(out msgData); }
         }
 
         private void EmptyQueue()
         {
             // Parked messages are put back on the send chain only while the socket is open.
-            if (m_webSocket?.State == WebSocketState.Open) { while (m_msgQueue.TryDequeue(out byte[]? msgData)) { Enqueue(msgData); } }
+            if (m_webSocket?.State == WebSocketState.Open) { while (TryDequeueMsg(out byte[]? msgData)) { Enqueue(msgData!); } }
         }
         #endregion
 
