@@ -216,7 +216,15 @@ namespace IxmeFen.WebSockets
 
                 Disconnected?.Invoke(null, null);
             }
-            catch (Exception ex) { m_closeReason = ex.Message; }
+            catch (Exception ex)
+            {
+                m_closeReason = ex.Message;
+                if (!IsTerminated)
+                {
+                    IsTerminated = true;
+                    Disconnected?.Invoke(null, null);
+                }
+            }
         }
 
         private async Task<byte[]?> ReceivePayloadAsync(WebSocketReceiveResult wsResult, byte[] wsBuffer, CancellationToken ctsReceive)
