@@ -386,6 +386,10 @@ namespace IxmeFen.NetElm.Service
         {
             XmlNamespaceManager nsmgr = GetXmlNamespaceManager(msg);
             XmlNode bodyDecrypt = msg.SelectSingleNode("/soap:Envelope/soap:Body/e:EncryptedData", nsmgr);
+            if (bodyDecrypt == null)
+            {
+                return;
+            }
 
             String tokenReference = msg.SelectSingleNode("/soap:Envelope/soap:Body/e:EncryptedData/ds:KeyInfo/wsse:SecurityTokenReference/wsse:Reference", nsmgr).Attributes.GetNamedItem("URI").InnerText;
             //Hint: On the response the Token Ref has a leading # which isn't expected in further processing
@@ -396,7 +400,7 @@ namespace IxmeFen.NetElm.Service
 
             if (decryptionToken == null)
             {
-                return;
+                throw new MessageSecurityException("Certificate key for decryption not found!");
             }
 
             /* Reduce the key info to the embedded X509Data */
@@ -544,10 +548,40 @@ namespace IxmeFen.NetElm.Service
                 {
                     throw new MessageSecurityException("Invalid message signature!");
                 }
+
+                /* Ensure the signature covers the processed body and timestamps */
+                if (!IsReferenced(signedXml, msg, msg.SelectSingleNode("/soap:Envelope/soap:Body", GetXmlNamespaceManager(msg))))
+                {
+                    throw new MessageSecurityException("Invalid message signature!");
+                }
+                foreach (XmlNode timestampNode in msg.GetElementsByTagName("Timestamp", "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd"))
+                {
+                    if (!IsReferenced(signedXml, msg, timestampNode))
+                    {
+                        throw new MessageSecurityException("Invalid message signature!");
+                    }
+                }
             } else
             {
                 return;
             }
+        }
+
+        /* True, if one of the signed references resolves to the given node */
+        private static bool IsReferenced(SignedXml signedXml, XmlDocument doc, XmlNode node)
+        {
+            if (node == null)
+            {
+                return false;
+            }
+            foreach (Reference reference in signedXml.SignedInfo.References)
+            {
+                if (reference.Uri != null && reference.Uri.StartsWith("#") && signedXml.GetIdElement(doc, reference.Uri.Substring(1)) == node)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /* Execute checks, if response contains a valid Timestamp */
