@@ -1972,7 +1972,7 @@ namespace IxmeFen.Localizer
                txtVal[804] = "-¦BVG Vorausschau 12 Monate¦BVG Vorausschau 13 Monate¦BVG Rückwirkend effektiv";
                txtVal[805] = "§0:¦2:QSt B: QSt-Steuerabzug¦3:QSt C: Kirchensteuerabzug GE¦4:QSt D: Abgangsentschädigung¦5:QSt E: Unregelmässige Leistung¦6:QSt F: Beteiligungsrechte¦7:QSt G: Verwaltungsrats-Honorar¦8:QSt H: Familienzulagen¦9:QSt I: Auslagen effektiv¦10:QSt J: Pauschalspesen¦11:QSt K: (individuell)¦12:QSt L: (individuell)¦13:QSt M: (individuell)¦14:QSt N: (individuell)¦15:QSt O: (individuell)¦16:QSt P: (individuell)¦17:QSt Q: (individuell)¦18:QSt R: (individuell)¦19:QSt S: (individuell)¦20:QSt T: (individuell)¦21:QSt U: (individuell)¦22:QSt V: (individuell)¦23:QSt W: (individuell)¦24:QSt X: (individuell)¦25:QSt Y: (individuell)¦26:QSt Z: (individuell)";
                txtVal[806] = "Vortragen¦Abfrage¦Einmalig";
-               txtVal[807] = "1:Anwartschaftliche Rechte¦2:Veräusserungssperre mehr als 10 Jahre¦4:Bei Ausgabe nicht bewertete Optionen¦8:Keine Kotierung/gesperrte Optionen";
+               txtVal[807] = "§1:Anwartschaftliche Rechte¦2:Veräusserungssperre mehr als 10 Jahre¦4:Bei Ausgabe nicht bewertete Optionen¦8:Keine Kotierung/gesperrte Optionen";
                txtVal[808] = "-¦A: Lohnausweis¦B: Rentenbescheinigung";
                txtVal[810] = "-¦Konti CHF¦Währungen¦Valor VA¦Valor DA-1¦Edelmetalle¦Retrozessionen¦Schulden¦Spesen¦Total¦WV Position¦DA Position¦SB Position¦DL Quittung¦VE Offenlegung¦LL Konto¦LV Fonds¦Referenz";
                txtVal[811] = "-¦Beliebig¦Zwingend¦Fix";
