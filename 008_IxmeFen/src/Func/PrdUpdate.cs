@@ -243,6 +243,10 @@ public class PrdUpdate
                     }
                 }
 
+                // directory entry: folder created above, nothing to extract
+                if(string.IsNullOrEmpty(zipEntry.Name))
+                    continue;
+
                 isSuccess = false;
                 for(int ii = 0; ii < 3 && !isSuccess; ii++)
                 {

@@ -231,6 +231,10 @@ namespace IxmeFen.Func
             }
           }
 
+          // directory entry: folder created above, nothing to extract
+          if (string.IsNullOrEmpty(zipEntry.Name))
+            continue;
+
           isSuccess = false;
           i = 0;
           while (i < 3 && !isSuccess)
