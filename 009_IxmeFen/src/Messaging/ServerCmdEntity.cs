@@ -388,7 +388,7 @@ public partial class ServerCmdEntity : IServerCmd
         if (!fnResult)
         {
             entityResponse.EntityResults.Add(new EntityResult(cmdInfo!.QueryGuid, cmdInfo.ObjView, EEntityResultType.ErrChange, true, false, null));
-            System.Diagnostics.Debugger.Break();
+            if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
         }
     }
 
@@ -828,6 +828,7 @@ public partial class ServerCmdEntity : IServerCmd
                     int iiItem = 0;
                     EAdrLnkType iiType = 0;
                     bool isMatch = false;
+                    int matchIdx = -1;
 
                     for (int ii = 0; ii < itmValues!.Length; ii++)
                     {
@@ -839,6 +840,7 @@ public partial class ServerCmdEntity : IServerCmd
                             if (updItems[jj] == iiItem && updTypes[jj] == iiType)
                             {
                                 isMatch = true;
+                                matchIdx = jj;
                                 break;
                             }
                         }
@@ -847,8 +849,8 @@ public partial class ServerCmdEntity : IServerCmd
                             fwdItems.Add(iiItem);
                             fwdTypes.Add(iiType);
 
-                            updItems.Remove(iiItem);
-                            updTypes.Remove(iiType);
+                            updItems.RemoveAt(matchIdx);
+                            updTypes.RemoveAt(matchIdx);
                         }
                         else
                         {
@@ -931,7 +933,7 @@ public partial class ServerCmdEntity : IServerCmd
                                     tgtData.SetFldValue(fieldEnum, objReader.ReadInt32());
                                     break;
                                 default:
-                                    System.Diagnostics.Debugger.Break();
+                                    if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
                                     break;
                             }
                         }
@@ -1053,7 +1055,6 @@ public partial class ServerCmdEntity : IServerCmd
             catch (Exception ex)
             {
                 IxmeFenEventLog.Current.WriteLine(ELogEvent.Error, "{0} > Step {1} #  {2}", msgPrefix, readLap, ex.GetDescription());
-                entityResponse.EntityResults.Add(new EntityResult(cmdInfo.QueryGuid, new(EObjEnum.TaxPrs, 0), EEntityResultType.ErrChange, true, false, null));
             }
         }
         if (fnResult)
@@ -1063,7 +1064,7 @@ public partial class ServerCmdEntity : IServerCmd
         else
         {
             entityResponse.EntityResults.Add(new EntityResult(cmdInfo.QueryGuid, cmdInfo.ObjView, EEntityResultType.ErrChange, true, false, null));
-            System.Diagnostics.Debugger.Break();
+            if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
         }
     }
 
@@ -1090,7 +1091,7 @@ public partial class ServerCmdEntity : IServerCmd
 
                 if (prsData == null)
                 {
-                    System.Diagnostics.Debugger.Break();
+                    if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
                 }
                 if (frmData == null)
                 {
@@ -1307,7 +1308,7 @@ public partial class ServerCmdEntity : IServerCmd
             else
             {
                 IxmeFenEventLog.Current.WriteLine(ELogEvent.Error, "{0} > obj {1} > rec {2} # Sanity", msgPrefix, objView, objData?.RecGUID);
-                System.Diagnostics.Debugger.Break();
+                if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
             }
         }
         catch (Exception ex)
@@ -1410,7 +1411,8 @@ public partial class ServerCmdEntity : IServerCmd
             objData.RecINFO_Update();
             objData.InvalidateBags();
 
-            if (DataStoreMgr.RemoveRecord(m_storeId, objData))
+            result = DataStoreMgr.RemoveRecord(m_storeId, objData);
+            if (result)
             {
                 for (int jj = 0; jj < objQueries?.Length; jj++)
                 {
