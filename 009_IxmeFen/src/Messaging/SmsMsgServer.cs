@@ -30,7 +30,14 @@ namespace IxmeFen.Messaging
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
             string jsonString = $"{{ UserName: \"{ApiKey.FromUTF8()}\", Password: \"{ApiPwd.FromUTF8()}\", Originator: \"dordedor\", Recipients: [\"{smsNumber}\"], MessageText: \"{smsMessage}\", ForceGSM7bit: true }}";
             var taskPost = httpClient.PostAsync(m_apiUri, new StringContent(jsonString));
-            IxmeFenEventLog.Current.WriteLine(ELogEvent.Verbose, $"send SMS success = {taskPost.Result.IsSuccessStatusCode}");
+            try
+            {
+                IxmeFenEventLog.Current.WriteLine(ELogEvent.Verbose, $"send SMS success = {taskPost.Result.IsSuccessStatusCode}");
+            }
+            catch (AggregateException ex)
+            {
+                IxmeFenEventLog.Current.WriteLine(ELogEvent.Verbose, $"send SMS success = False ({ex.InnerException?.Message})");
+            }
         }
 
         private readonly Uri m_apiUri;
