@@ -26,7 +26,7 @@ namespace IxmeFen.WebSockets
             MsgEnvelope msgEnvelope = new MsgEnvelope(msgTarget, storeId, Guid.Empty, Guid.Empty, msgBag: msgBag);
             for (int i = 0; i < serviceConnections.Length; ++i)
             {
-                if (serviceConnections[i].StoreId == storeId)
+                if (serviceConnections[i].StoreId == storeId && serviceConnections[i].SessionId != omitConnectionGuid)
                 {
                     msgEnvelope.SessionId = serviceConnections[i].SessionId;
                     serviceConnections[i].SendMessage(msgEnvelope.GetBinary());
