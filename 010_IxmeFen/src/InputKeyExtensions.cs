@@ -82,7 +82,7 @@ public static class InputKeyExtensions
          {
             if (curCultureInfo.NumberFormat.NumberDecimalSeparator.Equals(","))
             {
-               if (inputKey == Key.OemComma) { retVal = true; }
+               if (inputKey == Key.OemComma || inputKey == Key.Decimal) { retVal = true; }
             }
             else if (curCultureInfo.NumberFormat.NumberDecimalSeparator.Equals("."))
             {
