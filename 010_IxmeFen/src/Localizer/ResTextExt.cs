@@ -173,11 +173,10 @@ namespace IxmeFen.Localizer
                 {
                     // printf-like token: @ 
 
-                    enumInt = Math.Min(enumInt, 1);
-                    // Values above 1 are clamped to 1 for the number inserted; the '@' text always
-                    // comes from the first pattern, unlike ApplyEnumCaptions, which uses the
-                    // second for nonzero items.
-                    resTxt = enumString.Substring(1).Split('¦').GetValue(0).ToString().Replace("@", enumInt.ToString());
+                    var patIdx = (enumInt == 0) ? 0 : 1;
+                    // As in ApplyEnumCaptions, the first pattern is used for value 0 and the
+                    // second for any other value, with '@' replaced by the number.
+                    resTxt = enumString.Substring(1).Split('¦').GetValue(patIdx).ToString().Replace("@", enumInt.ToString());
                 }
                 else if (enumString.StartsWith('§'))
                 {
