@@ -228,10 +228,9 @@ namespace IxmeFen.Query
 					this.m_objList?.ObjChanged.AddHandler(this.OnObjListChanged);
 					this.m_isListening = true;
 
-					// Rebuilding is skipped when a newly subscribed list is empty. Every other
-					// path rebuilds.
-					if (this.m_objList.Count > 0)
-						this.UpdateResultItems(true, false);
+					// A newly subscribed list is rebuilt even when it is empty, so earlier rows
+					// are cleared and readiness is signalled.
+					this.UpdateResultItems(true, false);
 				}
 				else
 					this.UpdateResultItems(true, false);
@@ -254,6 +253,8 @@ namespace IxmeFen.Query
 			// Replays the rebuild flags gathered while updating was suspended. If nothing was
 			// deferred, both flags are false and ResetItems does nothing.
 			this.ResetItems(this.m_resetData, this.m_resetDecor);
+			if (this.m_resetData || this.m_resetDecor)
+				this.m_asyncInit.SignalState(true);
 			this.m_resetData = false;
 			this.m_resetDecor = false;
 			return;
@@ -473,8 +474,9 @@ namespace IxmeFen.Query
 				grpInfo.IsTemporary = true;
 			}
 			// Group trees, which hold the expanded state, survive a rebuild only when
-			// ResultOrderBy has entries. Otherwise they are cleared and rebuilt from scratch.
-			if (ResultOrderBy?.Count > 0)
+			// ResultGroupBy or ResultOrderBy has entries. Otherwise they are cleared and rebuilt
+			// from scratch.
+			if (ResultGroupBy?.Count > 0 || ResultOrderBy?.Count > 0)
 			{
 				foreach (ObjGrpTree grpTree in this.m_grpTreeCache.ValueList)
 				{
@@ -491,7 +493,7 @@ namespace IxmeFen.Query
 			{
 				this.m_grpInfoCache.DelKey(grpInfo.KeyData);
 			}
-			if (ResultOrderBy?.Count > 0)
+			if (ResultGroupBy?.Count > 0 || ResultOrderBy?.Count > 0)
 			{
 				foreach (ObjGrpTree grpTree in this.m_grpTreeCache.ValueList.Where(itm => itm.IsTemporary).ToList())
 				{
@@ -1002,7 +1004,8 @@ namespace IxmeFen.Query
 												{
 													for (int gIdx = 0; gIdx <= grpLevel; gIdx++)
 													{
-														summaryAttrib.FooterComputedGroup[gIdx] += calcAvg;
+														if (summaryAttrib.FooterComputedCount[gIdx] == 0 || itmValue < summaryAttrib.FooterComputedGroup[gIdx])
+															summaryAttrib.FooterComputedGroup[gIdx] = itmValue;
 													}
 												}
 												break;
@@ -1021,7 +1024,8 @@ namespace IxmeFen.Query
 												{
 													for (int gIdx = 0; gIdx <= grpLevel; gIdx++)
 													{
-														summaryAttrib.FooterComputedGroup[gIdx] += calcAvg;
+														if (summaryAttrib.FooterComputedCount[gIdx] == 0 || itmValue > summaryAttrib.FooterComputedGroup[gIdx])
+															summaryAttrib.FooterComputedGroup[gIdx] = itmValue;
 													}
 												}
 												break;
@@ -1151,10 +1155,14 @@ namespace IxmeFen.Query
 											// Normal recursive pattern
 											else if (summaryAttrib.SummaryType != ESummaryType.AllTrue && summaryAttrib.SummaryType != ESummaryType.Count)
 											{
-												// The group total is written to both the footer and
-												// its header, so either row can display it.
-												summaryAttrib.ObjField.SetPropertyCall(itm, summaryAttrib.FooterComputedGroup[grpLevel]);
-												summaryAttrib.ObjField.SetPropertyCall(grpInfo.GrpHeader, summaryAttrib.FooterComputedGroup[grpLevel]);
+												// The group total, or for Average the group mean, is
+												// written to both the footer and its header, so
+												// either row can display it.
+												decimal grpValue = summaryAttrib.FooterComputedGroup[grpLevel];
+												if (summaryAttrib.SummaryType == ESummaryType.Average && summaryAttrib.FooterComputedCount[grpLevel] != 0)
+													grpValue /= summaryAttrib.FooterComputedCount[grpLevel];
+												summaryAttrib.ObjField.SetPropertyCall(itm, grpValue);
+												summaryAttrib.ObjField.SetPropertyCall(grpInfo.GrpHeader, grpValue);
 											}
 
 											// Clears the level once its footer is done, ready for
@@ -1522,8 +1530,10 @@ namespace IxmeFen.Query
 			}
 			else
 			{
-				// objGrpInfos is filled only when isGrpInfoValue is true, so this branch never
-				// calls setHandlerCall.
+				// Row values are set on the owners of the same group infos.
+				objGrpInfos = isGrpHeader
+					? this.m_grpInfoCache.ValueList.ToList()
+					: this.m_grpInfoCache.ValueList.Where(itm => itm.BelongsToGroup(grpHeader.RecGUID)).ToList();
 				foreach (ObjGrpInfo grpInfo in objGrpInfos)
 				{
 					if (grpInfo.Owner != null)
