@@ -34,7 +34,7 @@ public static class StringExtension
       if(txtVal.IsUsed())
       { 
          int maxpos = txtVal.Length; 
-         char[] charsIn = new char[(maxpos * 4) - 1];
+         char[] charsIn = new char[(maxpos * 4) - 3];
          int upos = 0;
          int ubox = 0;
          // Each character except the last is followed by three blanks.
