@@ -196,6 +196,7 @@ public class SvcMonitor : INotifyPropertyChanged
             }
         } 
         catch (System.InvalidOperationException) { }
+        catch (System.ServiceProcess.TimeoutException) { }
     }
 
     /// <summary>
