@@ -139,7 +139,9 @@ public class SvcTrayIcon
 		            m_notifyIcon.Text += $"\nAppServer: {SvcAppMonitor!.ServiceState}";
                 }
 		
+		        Icon? oldIcon = m_notifyIcon.Icon;
 		        m_notifyIcon.Icon = GetTrayIcon($"{trayIconName}");
+		        oldIcon?.Dispose();
                 m_notifyIcon.Visible = true;
 		    }
 		}
