@@ -613,7 +613,7 @@ public abstract class DxCtrlEditBase<TControl> : Control, IDxCtrl where TControl
             }
             else
             {
-                if (IsChecked.Value)
+                if (IsChecked == true)
                 {
                     if (CtrlType.IsAnyOf(ECtrlType.Check, ECtrlType.Toggle))
                         IsChecked = false;

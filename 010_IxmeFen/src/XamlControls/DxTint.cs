@@ -220,10 +220,9 @@ namespace IxmeFen.XamlControls
                 if(dxCtrl.CtrlType == IxmeFen.WpfControls.ECtrlType.Toggle)
                 {
                     // The order of checks sets priority: hover beats checked, and checked beats
-                    // the default brush. IsChecked must have a value here, or reading .Value
-                    // throws.
+                    // the default brush.
                     backBrush = dxCtrl.IsBackHoover ? IxmeFen.WpfControls.DxTintData.ItemHooverColor :
-                                dxCtrl.IsChecked.Value ? dxCtrl.IsInverse ? IxmeFen.WpfControls.DxTintData.ItemInverseColor : IxmeFen.WpfControls.DxTintData.ItemNormalColor :
+                                dxCtrl.IsChecked == true ? dxCtrl.IsInverse ? IxmeFen.WpfControls.DxTintData.ItemInverseColor : IxmeFen.WpfControls.DxTintData.ItemNormalColor :
                                 backBrush;
                 }
                 else if(tmpPush != null)
@@ -368,7 +367,7 @@ namespace IxmeFen.XamlControls
                     // contrasting colour.
                     if(dxCtrl.CtrlType == IxmeFen.WpfControls.ECtrlType.Toggle)
                     {
-                        if(dxCtrl.IsChecked.Value)
+                        if(dxCtrl.IsChecked == true)
                             txtColor = dxCtrl.IsInverse ? Brushes.Black : Brushes.White;
                     }
 
