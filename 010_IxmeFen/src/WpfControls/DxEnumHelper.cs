@@ -41,8 +41,9 @@ namespace IxmeFen.WpfControls
 			{
 				for (int fldIdx = 0; fldIdx < pathLen; fldIdx++)
 				{
-					// Only a VMBase context yields a value to descend into; for any other context
-					// the type is read from its declared property, but curValue is not refreshed.
+					// A VMBase context yields the type of its value; for any other context the type
+					// is read from its declared property and its value is read to descend into.
+					dataType = null;
 					vmBase = curContext as VMBase;
 					if (vmBase != null)
 					{
@@ -53,7 +54,9 @@ namespace IxmeFen.WpfControls
 					{
 						// A name that is not a property of the context type gives null here
 						// instead of throwing.
-						dataType = System.ComponentModel.TypeDescriptor.GetProperties(curContext.GetType())[fldNames[fldIdx]]?.PropertyType;
+						System.ComponentModel.PropertyDescriptor propDesc = System.ComponentModel.TypeDescriptor.GetProperties(curContext.GetType())[fldNames[fldIdx]];
+						dataType = propDesc?.PropertyType;
+						curValue = propDesc?.GetValue(curContext);
 					}
 
 					// Once a step yields null, every later step finds no context and the result
