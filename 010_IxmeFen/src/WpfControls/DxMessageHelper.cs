@@ -540,9 +540,9 @@ namespace IxmeFen.WpfControls
         protected override void OnPreviewMouseUp(MouseButtonEventArgs eArgs)
         {
             base.OnPreviewMouseUp(eArgs);
-            // Releasing the mouse on the scrollbar thumb is a drag, not a pick, so the popup stays
-            // open.
-            if (eArgs.OriginalSource is Thumb)
+            // Releasing the mouse on the scrollbar (thumb, arrows or track) is scrolling, not a
+            // pick, so the popup stays open.
+            if (eArgs.OriginalSource is Thumb || UIHelper.TryFindVisualParent<ScrollBar>(eArgs.OriginalSource as DependencyObject) != null)
                 return;
 
             if (CheckVal())
