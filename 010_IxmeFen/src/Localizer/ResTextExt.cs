@@ -50,7 +50,7 @@ namespace IxmeFen.Localizer
                         }
                         // Breaks into an attached debugger when a nonzero item ends up without a
                         // caption; value 0 may stay blank.
-                        if (item.Caption.IsBlank() && (item.ItemKey > 0)) Debugger.Break();
+                        if (item.Caption.IsBlank() && (item.ItemKey > 0) && Debugger.IsAttached) Debugger.Break();
                     }
                 }
                 else if (enumString.StartsWith('§'))
@@ -63,7 +63,7 @@ namespace IxmeFen.Localizer
                         // Keys are parsed from the "val:text" parts, so values need not be
                         // contiguous.
                         item.Caption = captionDict.GetValue(item.ItemKey);
-                        if (item.Caption.IsBlank() && (item.ItemKey > 0)) Debugger.Break();
+                        if (item.Caption.IsBlank() && (item.ItemKey > 0) && Debugger.IsAttached) Debugger.Break();
                     }
                 }
                 else if (enumString.StartsWith('¤'))
@@ -74,7 +74,7 @@ namespace IxmeFen.Localizer
                     foreach (var item in enumList)
                     {
                         item.Caption = captionDict.GetValue(item.ItemKey);
-                        if (item.Caption.IsBlank() && (item.ItemKey > 0)) Debugger.Break();
+                        if (item.Caption.IsBlank() && (item.ItemKey > 0) && Debugger.IsAttached) Debugger.Break();
                     }
                 }
                 else
@@ -92,7 +92,7 @@ namespace IxmeFen.Localizer
                             // Example: "Off¦On¦Auto" gives value 2 the caption "Auto".
                             item.Caption = enumStringArr[index];
                         }
-                        if (item.Caption.IsBlank() && (item.ItemKey > 0)) Debugger.Break();
+                        if (item.Caption.IsBlank() && (item.ItemKey > 0) && Debugger.IsAttached) Debugger.Break();
                     }
                 }
             }

@@ -173,7 +173,7 @@ namespace IxmeFen.WpfControls
 
 						// A blank name for a positive value breaks into an attached debugger so
 						// missing texts show up during development.
-						if (enumName.IsBlank() && enumInt > 0)
+						if (enumName.IsBlank() && enumInt > 0 && System.Diagnostics.Debugger.IsAttached)
 						{
 							System.Diagnostics.Debugger.Break();
 						}
