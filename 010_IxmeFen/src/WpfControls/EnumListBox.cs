@@ -285,7 +285,9 @@ namespace IxmeFen.WpfControls
                 // label.
                 if (newValue != null)
                 {
+                    IsWithinUpdate = true;
                     EnumCollection.Clear();
+                    IsWithinUpdate = false;
                     CollectEnumData();
                 }
 
@@ -379,7 +381,7 @@ namespace IxmeFen.WpfControls
 
         protected override void OnSelectedValueChanged(object oldValue, object newValue)
         {
-            base.OnSelectedObjValueChanged(oldValue, newValue);
+            base.OnSelectedValueChanged(oldValue, newValue);
             // Only single-select writes back from SelectedValue, which follows SelectedValuePath
             // "ItemVal".
             if (IsWithinUpdate || !IsSingleSelect) { return; }
@@ -670,8 +672,8 @@ namespace IxmeFen.WpfControls
             ulong EnumLocked = (ulong)(test2 && m_enumIsFlags ? +Convert.ToUInt64(LockedEnums) : 0);
             // For a non-flags enum the accepted generic value must also implement IList, or this
             // cast throws.
-            IList eDisabled = (test1 && m_enumIsFlags ? null : (IList)DisabledEnums);
-            IList eLocked = (test2 && m_enumIsFlags ? null : (IList)LockedEnums);
+            IList eDisabled = (!test1 || m_enumIsFlags ? null : (IList)DisabledEnums);
+            IList eLocked = (!test2 || m_enumIsFlags ? null : (IList)LockedEnums);
 
             foreach (IEnumListItem eItem in EnumCollection)
             {
