@@ -136,7 +136,15 @@ public class EvalConverter : IValueConverter
                 // a case-insensitive substring test on the texts.
                 if (typeOf != null && typeOf.IsEnum)
                 {
-                    isEqual = ((Enum)value).HasFlag((Enum)eParams.CheckValue);
+                    try
+                    {
+                        object enumCheck = eParams.CheckValue is string ? Enum.Parse(typeOf, szCheck, true) : Enum.ToObject(typeOf, eParams.CheckValue);
+                        isEqual = ((Enum)value).HasFlag((Enum)enumCheck);
+                    }
+                    catch
+                    {
+                        isEqual = szValue.Contains(szCheck, StringComparison.OrdinalIgnoreCase);
+                    }
                 }
                 else
                 {
