@@ -77,8 +77,9 @@ public class EvalObjParams : ParamObjBase, IEvalParams
                 break;
 
             case EBindType.Show:
-                // For IsNull and NotNull the check type and value are not assigned here and keep
-                // their defaults.
+                // For IsNull and NotNull the check type is taken as given and the check value keeps
+                // its default.
+                CheckType = evalType;
                 if (evalType.NotAnyOf(ECheckType.IsNull, ECheckType.NotNull))
                 {
                     // NONE is read as Equals, so a bare Show compares the value with the check
@@ -93,6 +94,7 @@ public class EvalObjParams : ParamObjBase, IEvalParams
                 break;
 
             case EBindType.Hide:
+                CheckType = evalType;
                 if (evalType.NotAnyOf(ECheckType.IsNull, ECheckType.NotNull))
                 {
                     CheckType = evalType == ECheckType.NONE ? ECheckType.Equals : evalType;
@@ -103,6 +105,7 @@ public class EvalObjParams : ParamObjBase, IEvalParams
                 break;
 
             case EBindType.Showed:
+                CheckType = evalType;
                 if (evalType.NotAnyOf(ECheckType.IsNull, ECheckType.NotNull))
                 {
                     CheckType = evalType == ECheckType.NONE ? ECheckType.Equals : evalType;
@@ -113,6 +116,7 @@ public class EvalObjParams : ParamObjBase, IEvalParams
                 break;
 
             case EBindType.Hidden:
+                CheckType = evalType;
                 if (evalType.NotAnyOf(ECheckType.IsNull, ECheckType.NotNull))
                 {
                     CheckType = evalType == ECheckType.NONE ? ECheckType.Equals : evalType;
