@@ -48,10 +48,10 @@ public class RangeObjParams : ParamObjBase, IRangeParams
                           object resultHi)
     : base (target)
     {
-        // The bounds are read with the current culture, unlike RangeValParams, so the text "1,5"
-        // is parsed differently from one culture to another.
-        RangeFrom = System.Convert.ToDouble(rangeFrom);
-        RangeTo = System.Convert.ToDouble(rangeTo);
+        // The bounds are read with the invariant culture, like RangeValParams, so the text "1,5"
+        // is parsed the same way in every culture.
+        RangeFrom = System.Convert.ToDouble(rangeFrom, System.Globalization.CultureInfo.InvariantCulture);
+        RangeTo = System.Convert.ToDouble(rangeTo, System.Globalization.CultureInfo.InvariantCulture);
         // Each result may be a "@key" resource reference; a null result leaves that property
         // unset, so the converter returns null for that range.
         SetOrBindResult(ResultLoProperty, resultLo);
