@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -91,7 +92,8 @@ public class RowColConverter : TypeConverter
 
         // Any comma, space or bar separates row from column. A single part is left unparsed and
         // gives a default RowCol.
-        string[] rowColDiv = inputString.Split(cValueDiv);
+        string[] rowColDiv = Regex.Replace(inputString, $@"\s*{cSpanDiv}\s*", cSpanDiv.ToString())
+                                  .Split(cValueDiv, StringSplitOptions.RemoveEmptyEntries);
         string[] valueDiv = null;
         if (rowColDiv.Length > 1)
         {
