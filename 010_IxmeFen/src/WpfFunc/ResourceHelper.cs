@@ -45,6 +45,7 @@ namespace IxmeFen.WpfFunc
       else if (srcInfo.ContentType.IndexOf("image") >= 0) {
         var imgSource = new BitmapImage();
         imgSource.BeginInit();
+        imgSource.CacheOption = BitmapCacheOption.OnLoad;
         imgSource.StreamSource = srcInfo.Stream;
         imgSource.EndInit();
         // Freezing makes the bitmap usable across threads and independent of later changes.
@@ -95,9 +96,9 @@ namespace IxmeFen.WpfFunc
       var result = new MemoryStream();
       try {
 
-        // The resource name is built from the assembly's full name plus the file name, so resName
+        // The resource name is built from the assembly's simple name plus the file name, so resName
         // must include its extension.
-        var sNamespPath = $"{assType.Assembly.FullName}.{resName}";
+        var sNamespPath = $"{assType.Assembly.GetName().Name}.{resName}";
         using (var stream = new ZipArchive(assType.Assembly.GetManifestResourceStream(sNamespPath))) {
           // Only the first entry of the archive is used; an empty archive throws and ends in the
           // catch.
