@@ -185,9 +185,8 @@ namespace IxmeFen.WpfFunc
 
       // Check if the type matches and the optional condition is met ...
       if ((logParent as T) == null) {
-        // The recursion drops parentName, so past the first level any element of type T matches
-        // regardless of name.
-        returnParent = FindLogicalParent<T>(logParent);
+        // The recursion passes parentName on, so every level applies the same name filter.
+        returnParent = FindLogicalParent<T>(logParent, parentName);
       }
       else if (!string.IsNullOrEmpty(parentName)) {
         var parentFwElmt = logParent as FrameworkElement;
@@ -195,7 +194,7 @@ namespace IxmeFen.WpfFunc
         if (parentFwElmt != null && parentFwElmt.Name == parentName) returnParent = logParent as T;
         else if (parentFwContElmt != null && parentFwContElmt.Name == parentName) returnParent = logParent as T;
         else {
-          returnParent = FindLogicalParent<T>(logParent);
+          returnParent = FindLogicalParent<T>(logParent, parentName);
         }
       }
 
