@@ -218,8 +218,10 @@ namespace IxmeFen.WpfLocalizer
         }
         else
         {
-          // Throws if EnumType is null, which happens for a fixed record with no EnumType given.
-          text = Enum.ToObject(lngParams.EnumType, lngParams.TextIdx).ToString();
+          // Uses the text key if EnumType is null, which happens for a fixed record with no EnumType given.
+          text = lngParams.EnumType != null
+            ? Enum.ToObject(lngParams.EnumType, lngParams.TextIdx).ToString()
+            : lngParams.TextKey;
         }
       }
       return text;
