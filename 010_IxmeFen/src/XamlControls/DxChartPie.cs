@@ -241,6 +241,10 @@ namespace IxmeFen.XamlControls
         {
             if (d is DxChartPie control)
             {
+                if (e.Property == ItemsProperty && e.OldValue is INotifyCollectionChanged oldObservable)
+                {
+                    oldObservable.CollectionChanged -= new NotifyCollectionChangedEventHandler(control.OnBoundCollectionChanged);
+                }
                 control.EvaluateAccessors();
                 control.ConstructPiePieces();
             }
