@@ -271,6 +271,8 @@ public class DxCombo : DxText, IDxCombo
     {
         // The list is rebuilt first, so the current item or value is then resolved against the new
         // items.
+        m_methodDisplay = default;
+        m_methodSelected = default;
         SetList();
         SetItem(SelectedItem, SelectedValue);
     }
@@ -299,6 +301,7 @@ public class DxCombo : DxText, IDxCombo
         // Only the flag and the list are refreshed here. The shown text is updated the next time
         // SetItem runs.
         m_useDisplayPath = newValue.IsUsed();
+        m_methodDisplay = default;
         SetList();
     }
 
@@ -316,6 +319,7 @@ public class DxCombo : DxText, IDxCombo
     protected void OnSelectedValuePathChanged(string? oldValue, string? newValue)
     {
         m_useSelectedPath = newValue.IsUsed();
+        m_methodSelected = default;
         SetList();
     }
     #endregion ------------------------------------------------------------------
@@ -592,19 +596,20 @@ public class DxCombo : DxText, IDxCombo
     #region GetMethod -----------------------------------------------------------
     private MethodInfo? GetMethodDisplay(object? itmObject)
     {
-        // The getter is looked up once, from the runtime type of the first item passed in, and
-        // then reused for all items. All items are expected to share that property.
+        // The getter is looked up from the runtime type of the first item passed in, and then
+        // reused for all items until ItemsSource or the path changes. All items are expected to
+        // share that property.
         if (m_methodDisplay == default && itmObject != default)
         {
             var prpInfo = itmObject.GetType().GetProperty(DisplayMemberPath!,
                 BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 
-            if (prpInfo == default)
+            if (prpInfo == default && System.Diagnostics.Debugger.IsAttached)
                 System.Diagnostics.Debugger.Break();
 
             // Non-public getters are accepted as well, because of the true argument and the
             // NonPublic binding flag.
-            m_methodDisplay = prpInfo!.GetGetMethod(true);
+            m_methodDisplay = prpInfo?.GetGetMethod(true);
         }
 
         return m_methodDisplay;
@@ -618,10 +623,10 @@ public class DxCombo : DxText, IDxCombo
             var prpInfo = itmObject.GetType().GetProperty(SelectedValuePath!,
                 BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 
-            if (prpInfo == default)
+            if (prpInfo == default && System.Diagnostics.Debugger.IsAttached)
                 System.Diagnostics.Debugger.Break();
 
-            m_methodSelected = prpInfo!.GetGetMethod(true);
+            m_methodSelected = prpInfo?.GetGetMethod(true);
         }
 
         return m_methodSelected;
