@@ -572,7 +572,7 @@ namespace IxmeFen.XamlControls
                 {
                     // The provider is made once, from the Format and PromptChar at that moment;
                     // later changes to either do not rebuild the mask.
-                    m_provider = new MaskedTextProvider(InputMask, CultureInfo.CurrentCulture) { PromptChar = PromptChar };
+                    m_provider = new MaskedTextProvider(InputMask, CultureInfo.InvariantCulture) { PromptChar = PromptChar };
                     // The paste handler is registered only when the provider is first created, so
                     // it is added once per control.
                     DataObject.AddPastingHandler(this, PastingHandler);

@@ -455,7 +455,7 @@ namespace IxmeFen.TaxControls
                 // registered only once.
                 if (m_provider == null)
                 {
-                    m_provider = new MaskedTextProvider(InputMask, CultureInfo.CurrentCulture);
+                    m_provider = new MaskedTextProvider(InputMask, CultureInfo.InvariantCulture);
                     m_provider.PromptChar = PromptChar;
 
                     DataObject.AddPastingHandler(this, PastingHandler);
