@@ -79,8 +79,8 @@ public class DxGrid : Grid
       return;
       }
 
-    // The pens are cached on first render and never rebuilt, so a later change to BorderBrush,
-    // BorderThickness or DPI does not reach a pen that already exists.
+    // The pens are cached on first render and rebuilt after a BorderBrush or BorderThickness
+    // change; a DPI change does not reach a pen that already exists.
     var     leftPen        = m_leftPenCache;
     if (leftPen == null)
       {
@@ -221,7 +221,8 @@ public class DxGrid : Grid
   public static readonly DependencyProperty BorderBrushProperty =
       DependencyProperty.Register ("BorderBrush", typeof (Brush), ThisType,
           new FrameworkPropertyMetadata ((Brush)null,
-              FrameworkPropertyMetadataOptions.AffectsRender));
+              FrameworkPropertyMetadataOptions.AffectsRender,
+              OnBorderBrushChanged));
 
 
   /// <summary>Gets or sets the border thickness of the control.</summary>
@@ -287,6 +288,25 @@ public class DxGrid : Grid
     // A thickness that is not zero turns the border on, even when BorderBrush is null; OnRender
     // then returns early.
     m_hasBorder = !borderSize.IsZero();
+    ClearPenCache();
+    }
+
+  private static void OnBorderBrushChanged (DependencyObject d, DependencyPropertyChangedEventArgs e)
+    {
+    (d as DxGrid)?.ClearPenCache();
+    }
+
+  private void ClearPenCache ()
+    {
+    m_leftPenCache   = null;
+    m_rightPenCache  = null;
+    m_topPenCache    = null;
+    m_bottomPenCache = null;
+    }
+
+  private static bool IsPosName (string defName, string posName)
+    {
+    return defName == posName || defName.StartsWith (posName + "_RC");
     }
   #endregion
   #region RC: Behaviors - Row / Col numbers
@@ -341,9 +361,9 @@ public class DxGrid : Grid
             {
             for (var ix = 0; ix < gridtest.RowDefinitions.Count; ++ix)
               {
-              // The match uses StartsWith because DxGrid appends the alias suffix to each name.
-              // The first prefix match wins, so "Row" also matches "Row2_RC…".
-              if (!gridtest.RowDefinitions[ix].Name.StartsWith (val.Row1Name))
+              // The match allows the alias suffix because DxGrid appends it to each name.
+              // Only the exact name or the name followed by the suffix matches.
+              if (!IsPosName (gridtest.RowDefinitions[ix].Name, val.Row1Name))
                 {
                 continue;
                 }
@@ -358,7 +378,7 @@ public class DxGrid : Grid
             {
             for (var ix = 0; ix < gridtest.RowDefinitions.Count; ++ix)
               {
-              if (!gridtest.RowDefinitions[ix].Name.StartsWith (val.Row2Name))
+              if (!IsPosName (gridtest.RowDefinitions[ix].Name, val.Row2Name))
                 {
                 continue;
                 }
@@ -376,7 +396,7 @@ public class DxGrid : Grid
             {
             for (var ix = 0; ix < gridtest.ColumnDefinitions.Count; ++ix)
               {
-              if (!gridtest.ColumnDefinitions[ix].Name.StartsWith (val.Col1Name))
+              if (!IsPosName (gridtest.ColumnDefinitions[ix].Name, val.Col1Name))
                 {
                 continue;
                 }
@@ -389,7 +409,7 @@ public class DxGrid : Grid
             {
             for (var ix = 0; ix < gridtest.ColumnDefinitions.Count; ++ix)
               {
-              if (!gridtest.ColumnDefinitions[ix].Name.StartsWith (val.Col2Name))
+              if (!IsPosName (gridtest.ColumnDefinitions[ix].Name, val.Col2Name))
                 {
                 continue;
                 }
