@@ -142,14 +142,19 @@ public class DxLabel : TextBlock
     }
 
   /// <summary>
-  /// The base method is not called. When an underline is active, the visual is rebuilt for the new
-  /// size but not added again with AddVisualChild.
+  /// The base method is not called. When an underline is active, the old visual is removed and a new
+  /// one is built for the new size and added with AddVisualChild.
   /// </summary>
   protected override void OnRenderSizeChanged (SizeChangedInfo sizeInfo)
     {
     if (UseUnderline && UnderlineBrush != null)
       {
+      if (m_drawingVisual != null)
+        {
+        RemoveVisualChild (m_drawingVisual);
+        }
       CreateDrawingVisual();
+      AddVisualChild (m_drawingVisual);
       }
     }
 
