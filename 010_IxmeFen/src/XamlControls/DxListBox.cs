@@ -50,6 +50,7 @@ namespace IxmeFen.XamlControls
 			{
 				newValue.CollectionChanged += this.onSelectionExternalChanged;
 				SelectionChanged += this.onSelectionInternalChanged;
+				this.onSelectionExternalChanged(newValue, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 			}
 		}
 		private void onSelectionExternalChanged(object sender, NotifyCollectionChangedEventArgs e)
