@@ -48,7 +48,10 @@ namespace IxmeFen.XamlControls
                 else
                 {
                     // Close
-                    popupList.ParentControl.PreviewMouseDown -= popupList.onPopupList_PreviewMouseDown;
+                    if (popupList.ParentControl is FrameworkElement parent)
+                    {
+                        parent.PreviewMouseDown -= popupList.onPopupList_PreviewMouseDown;
+                    }
                 }
             }
         }
@@ -67,7 +70,7 @@ namespace IxmeFen.XamlControls
         {
             if (sender is FrameworkElement fe)
             {
-                if (fe.InputHitTest(e.GetPosition(this)) is null)
+                if (InputHitTest(e.GetPosition(this)) is null)
                 {
                     // Close popup because we clicked somewhere outside the popup list
                     SetValue(IsOpenProperty, false);
