@@ -249,9 +249,9 @@ namespace IxmeFen.XamlControls
 			if (Command != null)
 			{
 				Command.Execute(CommandParameter);
-				// Disables the button right after execution; it is re-enabled only when the
-				// command raises CanExecuteChanged or Command changes.
-				IsCmdEnabled = false;
+				// With a VMCmd, disables the button right after execution; it is re-enabled only
+				// when the command raises CanExecuteChanged or Command changes.
+				IsCmdEnabled = VMCmd == null;
 			}
 		}
 		#endregion IDxCtrl
@@ -543,7 +543,7 @@ namespace IxmeFen.XamlControls
 		/// </summary>
 		private void onParentKeyDown(object sender, KeyEventArgs eArgs)
 		{
-			if (this.IsVisible && IsEnabled && IsCmdEnabled && ApplyKey(eArgs))
+			if (eArgs.Key != KEY.Space && this.IsVisible && IsEnabled && IsCmdEnabled && ApplyKey(eArgs))
 			{ this.Focus(); }
 		}
 		#endregion IsDefault
