@@ -78,7 +78,7 @@ public class DxScrollViewer : ScrollViewer
         // does not trigger a horizontal scrollbar.
         double newScale= (this.ActualWidth - 5 - SystemParameters.VerticalScrollBarWidth) / extW;
         newScale = Math.Floor(newScale * 100);
-        newScale = newScale >= 99 && newScale <= 102 ? 1 : newScale*0.01 - 0.01;
+        newScale = Math.Min(newScale >= 99 && newScale <= 102 ? 1 : newScale*0.01 - 0.01, maxW);
 
         // Because maxW is positive, a large positive difference is capped at maxW. That cap still
         // exceeds 0.015, so it does not stop the change.
