@@ -499,9 +499,9 @@ namespace IxmeFen.XamlControls
                     if(iconRight != null)
                     {
                         offsetY = contRect.Top + Math.Min( offsetY, ( contRect.Height - iconRight.Height ) * 0.5 );
-                        // The right icon sits after the measured text width. It depends on txtText
-                        // being set, which happens only when the caption has text left.
-                        drawingContext.DrawText( iconRight, new Point( left + txtText.Width + DxTint.IconSpace, offsetY ) );
+                        // The right icon sits after the measured text width when the caption has
+                        // text left. On its own it sits at the computed left edge.
+                        drawingContext.DrawText( iconRight, new Point( txtText != null ? left + txtText.Width + DxTint.IconSpace : left - offsetX, offsetY ) );
                     }
 
                     drawingContext.Pop();
