@@ -34,6 +34,11 @@ namespace IxmeFen.XamlControls
 					elPnl.Drop += OnFileDragDrop;
 				}
 			}
+			else if (obj is FrameworkElement elOff)
+			{
+				elOff.DragOver -= OnFileDragOver;
+				elOff.Drop -= OnFileDragDrop;
+			}
 		}
 
 		public static readonly DependencyProperty FileDragDropTargetProperty =
