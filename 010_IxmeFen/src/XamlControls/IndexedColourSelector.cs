@@ -7,7 +7,7 @@ namespace IxmeFen.XamlControls
     public class IndexedColourSelector: DependencyObject, IColorSelector
     {
         public static readonly DependencyProperty BrushesProperty =
-            DependencyProperty.Register("BrushesProperty", typeof(Brush[]), typeof(IndexedColourSelector),
+            DependencyProperty.Register("Brushes", typeof(Brush[]), typeof(IndexedColourSelector),
                 new UIPropertyMetadata((PropertyChangedCallback)null));
 
         public Brush[]? Brushes
