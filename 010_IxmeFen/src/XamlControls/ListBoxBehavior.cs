@@ -313,7 +313,8 @@ namespace IxmeFen.XamlControls
     }
 
     /// <summary>
-    /// The lookup runs on the first double-click against the DataContext type at that moment. If no
+    /// The lookup runs on the first double-click against the DataContext type at that moment, and
+    /// again when the DataContext no longer matches the cached setter's type. If no
     /// settable bool property matches, nothing is cached and the lookup repeats next time.
     /// </summary>
     private static void OnMouseDblClickSetPropTrue(object sender, MouseButtonEventArgs e)
@@ -321,6 +322,8 @@ namespace IxmeFen.XamlControls
       ListBox lb = sender as ListBox;
       if( (object)lb != null ) {
         var method = GetInvokeSetPropTrue( lb );
+        if(null != method && (object)lb.DataContext != null && !method.DeclaringType.IsInstanceOfType(lb.DataContext))
+          method = null;
         if(null == method && (object)lb.DataContext != null) {
           string name = GetDblClickSetPropTrue( lb );
           var prop = lb.DataContext.GetType().GetProperty( name );
