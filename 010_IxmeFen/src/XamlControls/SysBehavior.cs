@@ -154,8 +154,8 @@ namespace IxmeFen.XamlControls
         /// The property is registered as a Predicate, so these accessors only work when passed the
         /// same type.
         /// </summary>
-        public static bool GetCollectionFilter(DependencyObject element) => (bool)element.GetValue(CollectionFilterProperty);
-        public static void SetCollectionFilter(DependencyObject element, bool value) => element.SetValue(CollectionFilterProperty, value);
+        public static Predicate<object> GetCollectionFilter(DependencyObject element) => (Predicate<object>)element.GetValue(CollectionFilterProperty);
+        public static void SetCollectionFilter(DependencyObject element, Predicate<object> value) => element.SetValue(CollectionFilterProperty, value);
 
         /// <summary>
         /// Only CollectionViewSource is supported; the predicate is wrapped in a FilterEventHandler
