@@ -234,11 +234,10 @@ namespace IxmeFen.XamlControls
                 typeof(string), ThisType, new UIPropertyMetadata(null,
                     new PropertyChangedCallback(OnLimitToRegexChanged)));
         /// <summary>
-        /// The property holds a pattern string, so these bool accessors do not match its registered
-        /// type.
+        /// The property holds a pattern string, and these accessors read and write it as such.
         /// </summary>
-        public static bool GetLimitToRegex(DependencyObject obj) => (bool)obj.GetValue(LimitToRegexProperty);
-        public static void SetLimitToRegex(DependencyObject obj, bool value) => obj.SetValue(LimitToRegexProperty, value);
+        public static string GetLimitToRegex(DependencyObject obj) => (string)obj.GetValue(LimitToRegexProperty);
+        public static void SetLimitToRegex(DependencyObject obj, string value) => obj.SetValue(LimitToRegexProperty, value);
 
         /// <summary>
         /// The compiled Regex is kept in Tag, which overwrites any Tag the TextBox already had.
