@@ -265,22 +265,30 @@ namespace IxmeFen.XamlControls
             OnWindowLocationChanged(null, null);
         }
 
+        private bool m_closeConfirmed;
+
         private async void OnWindowClosing(object? sender, CancelEventArgs e)
         {
             // Only the application's main window consults CanWindowClose. When it is null, closing
             // is left as requested.
-            if (this == Application.Current.MainWindow)
+            if (this == Application.Current.MainWindow && !m_closeConfirmed)
             {
                 if (CanWindowClose != null)
                 {
+                    e.Cancel = true;
                     bool cancel = await CanWindowClose();
-                    // A false result from the delegate cancels the close.
-                    e.Cancel = !cancel;
+                    // A false result from the delegate cancels the close; a true result closes again.
+                    if (cancel)
+                    {
+                        m_closeConfirmed = true;
+                        Dispatcher.BeginInvoke(new Action(() => Close()));
+                    }
+                    return;
                 }
             }
 
-            // The listener is shut whatever the cancel result, so a cancelled close also stops
-            // app-state checks.
+            // The listener is shut only when the window really closes, so a cancelled close keeps
+            // the app-state checks running.
             if (m_dateListener != null)
             {
                 m_dateListener.MinuteChanged -= OnMinuteChanged;
