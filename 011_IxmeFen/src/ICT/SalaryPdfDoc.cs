@@ -235,11 +235,7 @@ namespace IxmeFen.ICT
                         }
                         else
                         {
-                            isEnabled = (incLine.JobsDateCustom.BooleanVal == true)  &&
-                                        (DataPerYear             != dateFrom.Year)   &&
-                                        (DataPeriod1.DayOfYear   != dateFrom.DayOfYear) &&
-                                        (DataPerYear             != dateTo  .Year)   &&
-                                        (DataPeriod2.DayOfYear   != dateTo  .DayOfYear);
+                            isEnabled = (incLine.JobsDateCustom.BooleanVal == true);
                         }
                     }
                     break;
@@ -304,26 +300,23 @@ namespace IxmeFen.ICT
             // Discarding closes the creation line and writes each backed-up raw line back into the
             // person's income table. Values and totals are then recalculated inside one update
             // bracket.
-            if (IncLineCreation != null)
+            IncLineCreation?.ShutLine();
+
+            if (m_bakIncData.Count > 0)
             {
-                IncLineCreation.ShutLine();
+                ITblCalc tblINC = TaxData.Tbl[ETblZHN.TblINC].View[PrsIdx].Calc;
 
-                if (m_bakIncData.Count > 0)
+                tblINC.BeginUpdate(false);
                 {
-                    ITblCalc tblINC = TaxData.Tbl[ETblZHN.TblINC].View[PrsIdx].Calc;
-
-                    tblINC.BeginUpdate(false);
+                    foreach (var kvBak in m_bakIncData)
                     {
-                        foreach (var kvBak in m_bakIncData)
-                        {
-                            tblINC.TblLines[kvBak.Key].SetRawData(kvBak.Value);
-                        }
-
-                        tblINC.ManualRecalcValues();
-                        tblINC.ManualRecalcTots(null);
+                        tblINC.TblLines[kvBak.Key].SetRawData(kvBak.Value);
                     }
-                    tblINC.EndUpdate();
+
+                    tblINC.ManualRecalcValues();
+                    tblINC.ManualRecalcTots(null);
                 }
+                tblINC.EndUpdate();
             }
 
             return Task.CompletedTask;
@@ -397,14 +390,14 @@ namespace IxmeFen.ICT
             // The taxpayer matches on the normalised SSN or when the certificate first name
             // contains the first word of the taxpayer's first name. Dots and spaces are stripped
             // on both sides, so "756.1234.5678.97" equals "7561234567897".
-            bool conSLT = conSPT.Equals(nspt) || DataPrsFirst.Contains(nfnt);
+            bool conSLT = conSPT.Equals(nspt) || (nfnt != null && DataPrsFirst?.Contains(nfnt) == true);
 
             // The spouse is tested first and wins when both match. This only applies when married
             // and the spouse has a first name. If neither matches, PrsIdx stays -1 and no income
             // lines are loaded.
             if (   (maried && nfnb.IsUsed() &&
                          (  conSPT .Equals(nspb)
-                         || DataPrsFirst.Contains(nfnb)))) { PrsIdx = 1; }
+                         || DataPrsFirst?.Contains(nfnb) == true))) { PrsIdx = 1; }
             else if (conSLT)   { PrsIdx = 0; }
 
 
