@@ -114,8 +114,8 @@ public class ValorPdfItem
     TaxIncA = itm.totalGrossRevenueA;
     TaxIncB = itm.totalGrossRevenueB;
     TaxVatA = itm.totalWithHoldingTaxClaim;
-    TitDateStart = itm.openingDateSpecified ? itm.openingDate : default;
-    TitDateEnd = itm.closingDateSpecified ? itm.closingDate : default;
+    TitDateStart = itm.openingDateSpecified ? itm.openingDate : (DateTime?)null;
+    TitDateEnd = itm.closingDateSpecified ? itm.closingDate : (DateTime?)null;
     KeyInput = ETaxValorInput.Account;
   }
 
@@ -131,8 +131,8 @@ public class ValorPdfItem
 
     TaxValue =  itm.totalTaxValue;
     TaxCost = itm.totalGrossRevenueB;
-    TitDateStart = itm.openingDateSpecified ? itm.openingDate : default;
-    TitDateEnd = itm.closingDateSpecified ? itm.closingDate : default;
+    TitDateStart = itm.openingDateSpecified ? itm.openingDate : (DateTime?)null;
+    TitDateEnd = itm.closingDateSpecified ? itm.closingDate : (DateTime?)null;
     KeyInput = ETaxValorInput.Account;
   }
 
