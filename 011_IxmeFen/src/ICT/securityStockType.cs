@@ -75,7 +75,7 @@ namespace IxmeFen.ICT {
         public System.Xml.XmlAttribute[] AnyAttr;
         
         public securityStockType() {
-            this.blocked = true;
+            this.blocked = false;
         }
     }
 }
