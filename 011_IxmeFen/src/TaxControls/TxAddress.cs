@@ -167,8 +167,8 @@ namespace IxmeFen.TaxControls
         public override void ShutPopupDrop()
         {
             // Focus returns to the control before closing. Shut drops the IsOpen binding so
-            // IsDropOpen is no longer driven. Fire then writes the formatter back to the cell.
-            // Nulling the popup makes a second call do nothing.
+            // IsDropOpen is no longer driven. Fire then writes the formatter back to the cell,
+            // unless Escape cancelled the popup. Nulling the popup makes a second call do nothing.
             if (PopupCtrl != null)
             {
                 ApplyFocus();
@@ -392,6 +392,7 @@ namespace IxmeFen.TaxControls
             if (eArgs.Key == Key.Escape)
             {
                 Result = false;
+                m_cancelled = true;
                 SetValue(IsOpenProperty, false);
                 eArgs.Handled = true;
             }
@@ -432,6 +433,7 @@ namespace IxmeFen.TaxControls
 
         private ITxAddress? m_txAddress;
         private bool m_adrReady;
+        private bool m_cancelled;
         private string? m_bindName;
 
         /// <summary>
@@ -477,7 +479,10 @@ namespace IxmeFen.TaxControls
 
         public void Fire()
         {
-            m_txAddress!.SetAddressText();
+            if (!m_cancelled)
+            {
+                m_txAddress!.SetAddressText();
+            }
         }
 
         #endregion
