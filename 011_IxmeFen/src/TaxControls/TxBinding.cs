@@ -341,12 +341,12 @@ public class TxBinding : DependencyObject
         object prsItm   = null;
         EPrsCol prsCol  = EPrsCol.None;
 
-        // Unlike ResolveFrmCell, txFrmItem is dereferenced here whenever PrsItm is a string or
-        // PrsCol is Evaluate, so a null form item gets past the TaxData line but not these two.
-        prsItm = txBind.PrsItm is string keyPrsItm ? txFrmItem.ResolvePrsItm(keyPrsItm) : txBind.PrsItm;
+        // Unlike ResolveFrmCell, txFrmItem resolves a string PrsItm or an Evaluate PrsCol only
+        // when it is present; with a null form item taxData stays null and null is returned.
+        prsItm = txFrmItem != null && txBind.PrsItm is string keyPrsItm ? txFrmItem.ResolvePrsItm(keyPrsItm) : txBind.PrsItm;
         // EPrsCol.Evaluate defers the column choice to the form item, which picks it from the
         // resolved person item.
-        prsCol = txBind.PrsCol == EPrsCol.Evaluate
+        prsCol = txBind.PrsCol == EPrsCol.Evaluate && txFrmItem != null
                ? txFrmItem.ResolvePrsCol(prsItm) : txBind.PrsCol;
 
         if (taxData != null)
@@ -400,9 +400,9 @@ public class TxBinding : DependencyObject
             tblPage = tblPage == -1 ? txFrmItem.ResolveTblPage(tblData, tblView) : tblPage;
         }
 
-        // The null check above only guards the resolve steps; this line still dereferences
-        // txFrmItem.
-        TblData taxTbl  = txFrmItem.TaxData.Tbl[tblData];
+        // The null check above only guards the resolve steps; a null form item yields no table
+        // here.
+        TblData taxTbl  = txFrmItem?.TaxData.Tbl[tblData];
         // The null-conditional only covers a missing table; view, page and row are indexed
         // directly.
         return taxTbl?.View[tblView].Page[tblPage].Row[tblRow];
