@@ -148,6 +148,7 @@ public class TxBool : FrameworkElement, ITxBind
         }
         else if (oldValue != null)
         {
+            ApplyCellBinding(oldValue, null);
             CellContext = null;
             SetCurrentValue(IsCellContextProperty, false);
         }

@@ -179,6 +179,7 @@ public class TxOcrB : TextBlock, ITxBind
         }
         else if (oldValue != null)
         {
+            ApplyCellBinding(oldValue, null);
             CellContext = null;
             SetCurrentValue(IsCellContextProperty, false);
         }

@@ -176,6 +176,7 @@ public static class TxCtrlExtension
         }
         else if (oldValue != null)
         {
+            TxControls.UpdateBinding(oldValue, null, (FrameworkElement)txCtrl, txCtrl.DPCellState, txCtrl.DPCellState.Name, BindingMode.OneWay);
             txCtrl.CellContext = null;
             txCtrl.HostControl.SetCurrentValue(txCtrl.DPIsCellContext, false);
         }
