@@ -311,7 +311,7 @@ namespace IxmeFen.TaxControls
             SetList();
             // Re-resolves the current selection against the new list, so a value with no match
             // there clears the item.
-            SetItem(SelectedItem, SelectedValue);           // reset any existing item
+            SetItem(null, SelectedValue ?? ResolveValue(SelectedItem));           // reset any existing item
         }
 
         public DataTemplate ItemTemplate
