@@ -74,6 +74,9 @@ namespace IxmeFen.TaxControls
 
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
+            // Restores the binding released on unload.
+            if (DataContext != null)
+                BuildBinding();
         }
 
         private void OnUnloaded(object sender, RoutedEventArgs e)
