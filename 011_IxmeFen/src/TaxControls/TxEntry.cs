@@ -295,13 +295,13 @@ namespace IxmeFen.TaxControls
                             {
                                 // Minus on "120" gives "-120". Plus on a positive amount, or minus
                                 // on "-120", falls through and returns false.
-                                PART_InputCtrl.Text = ("-" + Text);
+                                PART_InputCtrl.Text = ("-" + PART_InputCtrl.Text);
                                 ApplySelection(null);
                                 return true;
                             }
                         }
                         else
-                        if (Text.Length > 1 && (eArgs.Key == Key.Add || eArgs.Key == Key.OemPlus))
+                        if (PART_InputCtrl.Text.Length > 1 && (eArgs.Key == Key.Add || eArgs.Key == Key.OemPlus))
                         {
                             PART_InputCtrl.Text = PART_InputCtrl.Text.Substring(1);
                             ApplySelection(null);
