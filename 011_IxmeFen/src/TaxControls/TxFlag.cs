@@ -63,7 +63,7 @@ namespace IxmeFen.TaxControls
         {
             // Before initialization the visual child does not exist yet. OnApplyTemplate calls
             // this method again afterwards.
-            if (IsInitialized)
+            if (IsInitialized && VisualTreeHelper.GetChildrenCount(this) > 0)
             {
                 // legacy, TemplatePart = CommonControlTemplatePart.Content not working while applying template
                 if (VisualTreeHelper.GetChild(this, 0) is Canvas elsCanvas)
