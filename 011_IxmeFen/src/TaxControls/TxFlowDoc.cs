@@ -33,7 +33,7 @@ public class TxFlowDoc : FlowDocument
     {
         // Mirrors PagePadding into BackupPadding while loaded, so any outside change to
         // PagePadding raises OnBackupPaddingPropertyChanged.
-        SetBinding(BackupPaddingProperty, new Binding() { Path = new PropertyPath(PagePaddingProperty) });
+        SetBinding(BackupPaddingProperty, new Binding() { Source = this, Path = new PropertyPath(PagePaddingProperty) });
     }
     private void OnUnloaded(object sender, RoutedEventArgs e)
     {
