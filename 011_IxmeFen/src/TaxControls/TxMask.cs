@@ -38,7 +38,7 @@ namespace IxmeFen.TaxControls
         MaskedTextProvider m_provider;
         /// <summary>
         /// The provider is built lazily on first use and only while an input mask is in use; after
-        /// that the same instance is kept.
+        /// that the same instance is kept until the input mask changes.
         /// </summary>
         private MaskedTextProvider Provider
         {
@@ -94,11 +94,14 @@ namespace IxmeFen.TaxControls
                 //Handle backspace event
                 if (eArgs.Key == Key.Back)
                 {
-                    _ = RemoveSelectedText();
                     // Backspace removes the character before the caret; at position 0 nothing is
                     // removed and the caret stays at -1, which RefreshText then ignores.
                     int pos = PART_InputCtrl.SelectionStart - 1;
-                    if (PART_InputCtrl.SelectionStart > 0 && Provider.RemoveAt(pos))
+                    if (RemoveSelectedText())
+                    {
+                        pos = PART_InputCtrl.SelectionStart;
+                    }
+                    else if (PART_InputCtrl.SelectionStart > 0 && Provider.RemoveAt(pos))
                     {
                         pos = GetNextCharacterPosition(pos, false);
                     }
@@ -279,6 +282,11 @@ namespace IxmeFen.TaxControls
         {
             if (dpObj is TxMask ctrl)
             {
+                if (ctrl.m_provider != null)
+                {
+                    DataObject.RemovePastingHandler(ctrl, ctrl.PastingHandler);
+                    ctrl.m_provider = null;
+                }
                 ctrl.UpdateTextHandler();
             }
         }
