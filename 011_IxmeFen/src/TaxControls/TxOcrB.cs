@@ -152,7 +152,7 @@ public class TxOcrB : TextBlock, ITxBind
         }
         if (m_taxFormRef == null && TblData != null && TblRow != -1)
             m_taxFormRef = new WeakReference(newValue);
-        if (m_tblLineNPC != false)
+        if (m_tblLineNPC != false && (newValue != null || DataContext == null))
         {
             (m_tblLineRef.Target as PropNotify)?.PropChanged.DelHandler(OnTblLine_PropertyChanged);
             m_tblLineRef = null;
@@ -215,8 +215,10 @@ public class TxOcrB : TextBlock, ITxBind
             return;
         }
         // A deactivated line clears the displayed text and marks the line dirty, so the next
-        // activation resolves it again.
-        if (CellContext != null)
+        // activation resolves it again. A line with a PrintOcrHead cell keeps its text, as in
+        // SetCellContext.
+        if (CellContext != null
+                && (tblLine as TLine_CHN_ICT)?.GetColCell(TaxDefines.ECol_CHN_ICT.PrintOcrHead, false) == null)
         {
             ApplyCellBinding(CellContext, null);
             SetCellContext(CellContext, null);
