@@ -25,8 +25,8 @@ namespace IxmeFen.TaxControls
       ItemMarginProperty = System.Windows.DependencyProperty.Register("ItemMargin", typeof(System.Windows.Thickness), ThisType, new System.Windows.FrameworkPropertyMetadata(new System.Windows.Thickness(0, 1, 0, 0)));
       // The default is NaN, which WPF treats as automatic size; the nullable getter returns NaN
       // rather than null unless null is set explicitly.
-      ItemWidthProperty = System.Windows.DependencyProperty.Register("ItemWidth", typeof(Double), ThisType, new System.Windows.PropertyMetadata((Double)0.0/ 0.0));
-      ItemHeightProperty = System.Windows.DependencyProperty.Register("ItemHeight", typeof(Double), ThisType, new System.Windows.PropertyMetadata((Double)0.0/ 0.0));
+      ItemWidthProperty = System.Windows.DependencyProperty.Register("ItemWidth", typeof(Double?), ThisType, new System.Windows.PropertyMetadata((Double?)(0.0/ 0.0)));
+      ItemHeightProperty = System.Windows.DependencyProperty.Register("ItemHeight", typeof(Double?), ThisType, new System.Windows.PropertyMetadata((Double?)(0.0/ 0.0)));
       ShowImageProperty = System.Windows.DependencyProperty.Register("ShowImage", typeof(Boolean), ThisType, new System.Windows.PropertyMetadata(false));
 
       DefaultStyleKeyProperty.OverrideMetadata(ThisType, new System.Windows.FrameworkPropertyMetadata(ThisType));
