@@ -78,8 +78,12 @@ namespace IxmeFen.TaxControls
       if (d != null) {
         // Setting the context to null and back forces every child binding to re-evaluate against
         // the changed rows; a null context is left untouched.
+        bool inherited = ReadLocalValue(DataContextProperty) == DependencyProperty.UnsetValue;
         DataContext = null;
-        DataContext = d;
+        if (inherited)
+          ClearValue(DataContextProperty);
+        else
+          DataContext = d;
       }
       m_isUpdating = false;
     }
