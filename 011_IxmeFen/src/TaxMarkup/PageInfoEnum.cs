@@ -121,7 +121,7 @@ public class Pinf : MarkupExtension {
   // Return a value based on the properties.
   public override object ProvideValue(IServiceProvider serviceProvider) {
     var provideValueTarget = (IProvideValueTarget)serviceProvider.GetService(typeof(IProvideValueTarget));
-    var targetObject = (FrameworkElement)provideValueTarget.TargetObject;
+    var targetObject = provideValueTarget.TargetObject as FrameworkElement;
     if(targetObject != null) {
       var dataBinding = new Binding();
       dataBinding.Converter = PageInfoConverter.Current; // Set the converter as a property
