@@ -48,6 +48,8 @@ public static class BindingHelper
         Binding? newBinding = InternalCreateTaxBinding(uiControl, dp, BindingMode.TwoWay, dataContext, propertyName, UpdateSourceTrigger.PropertyChanged, 0);
         // InternalCreateTaxBinding returns null when the data context or the property name is
         // null.
+        if (newBinding is null)
+            return false;
         newBinding.Converter = converter;
         newBinding.ConverterParameter = converterParameter;
         return uiControl.SetBinding(dp, newBinding) is not null;
@@ -56,6 +58,8 @@ public static class BindingHelper
     public static bool CreateTaxBinding(FrameworkElement uiControl, DependencyProperty dp, BindingMode bindingMode, object? dataContext, object? propertyName, UpdateSourceTrigger updateMode = UpdateSourceTrigger.PropertyChanged, int bindingDelay = 0, bool notifyOnValidationErrors = true)
     {
         Binding? newBinding = InternalCreateTaxBinding(uiControl, dp, bindingMode, dataContext, propertyName, updateMode, bindingDelay, notifyOnValidationErrors);
+        if (newBinding is null)
+            return false;
         // SetBinding returns a non-null expression on success, so the result tells whether a
         // binding was set.
         return uiControl.SetBinding(dp, newBinding) is not null;
