@@ -1298,7 +1298,7 @@ public partial class TaxCell<TValue> : ITaxCell
             m_isNonEdit = false;
             this.IsReadOnly = false;
             m_hasManualSwap = false;
-            m_hasRefFunc = true;
+            m_hasRefFunc = false;
             m_hasCalcValue = false;
 
             // The cached result is cleared along with the sum, so UpdateCellState cannot fall back
