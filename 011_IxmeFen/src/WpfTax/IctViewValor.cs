@@ -228,8 +228,7 @@ public class IctViewValor : PropNotify, ITblEditView {
   /// </summary>
   internal void UpdateValor(ITaxValorInstrument? instrumentItem) {
     // UpdateValor writes cells whose change handlers call UpdateValor again. This flag stops that
-    // recursion. The flag is reset only on the share, bond and fund branch. Any other instrument
-    // type leaves it set, and every later update is then ignored.
+    // recursion. The flag is reset when the update ends, for every instrument type.
     if (m_isWithinUpdate) {
       return; // Kontrollierte Neueinspiegelung
     }
@@ -387,6 +386,7 @@ public class IctViewValor : PropNotify, ITblEditView {
         m_isWithinUpdate = false;
         return;
     }
+    m_isWithinUpdate = false;
   }
 
   /// <summary>
