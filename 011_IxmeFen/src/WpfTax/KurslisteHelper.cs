@@ -92,7 +92,7 @@ namespace IxmeFen.WpfTax
             writer.Write(hasDate);
             if (hasDate)
             {
-                var treeDate = dateString.ToDateOnly("d.m.yyyy");
+                var treeDate = dateString.ToDateOnly("d.M.yyyy");
                 writer.WriteBinArray(BtonWriter.GetBinaryDateOnly(treeDate));
             }
         }
