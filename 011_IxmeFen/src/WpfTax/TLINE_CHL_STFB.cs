@@ -198,7 +198,7 @@ namespace IxmeFen.WpfTax
 			// The write-off is 20% per year for five years, from the entry year through entry year
 			// plus 4, for example 10000 gives 2000 each year. Integer division drops the
 			// remainder.
-			if (valEntryYear.IsWithin(curYear, curYear + 4)) {
+			if (valEntryYear.IsWithin(curYear - 4, curYear)) {
 				valTot = (ValInt32)(valEntry * 20 / 100);
 			}
 			return valTot;
