@@ -71,9 +71,9 @@ namespace IxmeFen.WpfTax {
             ITaxCell cellPRS = GetColValCell(ECol_CHL_AAB.PrcOff);
             int      valNET = GetColValCell(ECol_CHL_AAB.ValNet).Int32Val;
             double   prcOMD = cellPRS.DoubleVal;
-            // The percentage cell is multiplied by net directly and the result truncated toward
-            // zero by the int cast.
-            int      valOMD = (int)(valNET * prcOMD);
+            // The percentage cell is multiplied by net and divided by 100, and the result truncated
+            // toward zero by the int cast.
+            int      valOMD = (int)(valNET * prcOMD / 100.0);
             cellIVL.SetTaxVal((ValInt32)valNET);
             cellINC.ClearValue();
             cellDEC.ClearValue();
