@@ -59,13 +59,13 @@ namespace IxmeFen.WpfTax {
             CellValRelevant.SetMltVal(true, CellValAccounting, CellPrcWeight, 0.01m);
         }
 		/// <summary>
-		/// Drops the cached cells so the next access looks them up again; the comment cell is left
-		/// as it is.
+		/// Drops the cached cells so the next access looks them up again.
 		/// </summary>
 		public override void ShutLineFunc() {
 			m_cellPrcWeight = null;
 			m_cellValAccounting =  null;
 			m_cellValRelevant = null;
+			m_cellTxtComment = null;
 		}
         protected override void EnterLineEdit() {
 
