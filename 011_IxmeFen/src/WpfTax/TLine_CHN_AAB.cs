@@ -77,9 +77,9 @@ namespace IxmeFen.WpfTax
             // reflect the period that is being closed.
             int iValNet = tCellValNet.Int32Val;
             double fPrcOff = tCellPrcOff.DoubleVal;
-            // The cast to int drops any fraction toward zero. PrcOff is multiplied as it stands,
-            // without dividing by 100. Example: Net 1,000 at 2.5 gives 2,500.
-            int iValOff = (int)(iValNet * fPrcOff);
+            // The cast to int drops any fraction toward zero. PrcOff is a percentage, so it is
+            // divided by 100. Example: Net 1,000 at 2.5 gives 25.
+            int iValOff = (int)(iValNet * fPrcOff / 100.0);
 
             tCellValSt.SetTaxVal((ValInt32)iValNet);
             tCellValInc.ClearValue();
