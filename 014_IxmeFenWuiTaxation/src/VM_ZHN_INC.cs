@@ -712,7 +712,8 @@ namespace IxmeFen.WuiTaxation
             // From 2021 on, a midpoint rounds up (toward positive infinity). Before that it rounds
             // away from zero. For positive income the two agree, so the choice only matters for
             // negative amounts.
-            var calcRounding = (calcCells[0].TaxYear > 2020 ? MidpointRounding.ToPositiveInfinity : MidpointRounding.AwayFromZero);
+            Func<decimal, decimal> calcRounding = (calcCells[0].TaxYear > 2020)
+                ? (val => Math.Floor(val + 0.5m)) : (val => Math.Round(val, MidpointRounding.AwayFromZero));
 
             if (calcCells.Length > 4)
             {
@@ -743,7 +744,7 @@ namespace IxmeFen.WuiTaxation
             // below the minimum is deducted in full. Zero or negative income gives zero.
             if (calcSumIncome > costMin)
             {
-                calcResult = (ValInt32)(Math.Max(costMin, Math.Min(costMax, (int)Math.Round(calcSumIncome * costPrc, calcRounding))));
+                calcResult = (ValInt32)(Math.Max(costMin, Math.Min(costMax, (int)calcRounding(calcSumIncome * costPrc))));
             }
             else if (calcSumIncome > 0)
             {
