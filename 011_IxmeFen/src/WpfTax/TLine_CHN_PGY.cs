@@ -652,7 +652,7 @@ namespace IxmeFen.WpfTax
             isCustomised = true;
          }
          else
-         if (age > 0 && custody == ETaxPgyCustody.Parental && isBuilding && allow && !paren)
+         if (age > -1 && custody == ETaxPgyCustody.Parental && isBuilding && allow && !paren)
          {
             paren = true;
             CellTaxParents.InitValue(ValBool.True);
