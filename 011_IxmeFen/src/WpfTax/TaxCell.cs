@@ -228,8 +228,10 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
         if (grpSign != null || decSign != null)
         {
             this.TaxValFmtCulture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
-            this.TaxValFmtCulture.NumberFormat.NumberGroupSeparator = grpSign;
-            this.TaxValFmtCulture.NumberFormat.NumberDecimalSeparator = decSign;
+            if (grpSign != null)
+                this.TaxValFmtCulture.NumberFormat.NumberGroupSeparator = grpSign;
+            if (decSign != null)
+                this.TaxValFmtCulture.NumberFormat.NumberDecimalSeparator = decSign;
         }
     }
 
@@ -542,7 +544,7 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
                 else if (this.IsEnumVal)
                 {
                     int curInt = iVal.Int32Val;
-                    string curName = this.ChoiceList.FirstOrDefault(itm => itm.ItemKey == curInt).ToString();
+                    string curName = this.ChoiceList.FirstOrDefault(itm => itm.ItemKey == curInt)?.ToString() ?? string.Empty;
                     return StringFmtExt.FormatCustom(curName, (this.CustomFormat), curInt);
                 }
 
@@ -555,7 +557,7 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
                     int curInt = Convert.ToInt32(EditValue);
                     if (curInt == 0)
                         return string.Empty;
-                    string curName = this.ChoiceList.FirstOrDefault(itm => itm.ItemKey == curInt).ToString();
+                    string curName = this.ChoiceList.FirstOrDefault(itm => itm.ItemKey == curInt)?.ToString() ?? string.Empty;
                     return StringFmtExt.FormatCustom(curName, (this.CustomFormat), curInt);
                 }
                 switch (this.TagValue)
