@@ -256,12 +256,10 @@ namespace IxmeFen.WpfTax
                     RecalcCalcFunc();
                 }
 
-                // Every place that signals delayValue is handed no pending value, so m_pendingSum
-                // is still default(TValue) at this point.
+                // Refresh the reference totals, if updated previously.
                 if (delayValue)
                 {
-                    TaxCell.UpdateCalcValue(
-                        m_pendingSum, TaxCell.IsManualEntry);
+                    RecalcRefTotal(false);
                 }
 
                 m_pendingSum = default(TValue);
@@ -327,6 +325,14 @@ namespace IxmeFen.WpfTax
             }
             else if (addCells != null)
             {
+                foreach (var cell in AddCells)
+                {
+                    if (SubCells?.Contains(cell) != true)
+                    {
+                        cell.ValueChanged.DelHandler(OnSumCell_ValueChanged);
+                    }
+                }
+
                 AddCells.Clear();
             }
 
@@ -336,6 +342,14 @@ namespace IxmeFen.WpfTax
             }
             else if (subCells != null)
             {
+                foreach (var cell in SubCells)
+                {
+                    if (!AddCells.Contains(cell))
+                    {
+                        cell.ValueChanged.DelHandler(OnSumCell_ValueChanged);
+                    }
+                }
+
                 SubCells.Clear();
             }
 
@@ -394,7 +408,7 @@ namespace IxmeFen.WpfTax
             {
                 if (checkDelay && HasDelay)
                 {
-                    SignalDelay(false, false, false, true);
+                    SignalDelay(true, false, false, false);
                     return;
                 }
 
@@ -767,9 +781,8 @@ namespace IxmeFen.WpfTax
         }
 
         /// <summary>
-        /// Starts at index 1 on the assumption that index 0 is the manual slot, which is always
-        /// rebuilt here, so any ref stored at index 0 is dropped. Called only after EnsureRefCells,
-        /// so the list is not null.
+        /// Skips index 0 only when it holds the manual slot, which is always rebuilt here. Called
+        /// only after EnsureRefCells, so the list is not null.
         /// </summary>
         private void ReorderRefCells(bool includeManual)
         {
@@ -779,7 +792,9 @@ namespace IxmeFen.WpfTax
                 TaxCell, TaxDefines.ERefType.ManValue, true));
 
             var maxIndex = oldRefCells.Length;
-            for (int i = 1; i < maxIndex; i++)
+            var startIndex = ((maxIndex > 0) &&
+                (oldRefCells[0].RefType == TaxDefines.ERefType.ManValue)) ? 1 : 0;
+            for (int i = startIndex; i < maxIndex; i++)
             {
                 if (oldRefCells[i].RefType == TaxDefines.ERefType.GetValue)
                 {
@@ -787,7 +802,7 @@ namespace IxmeFen.WpfTax
                 }
             }
 
-            for (int i = 1; i < maxIndex; i++)
+            for (int i = startIndex; i < maxIndex; i++)
             {
                 if (oldRefCells[i].RefType != TaxDefines.ERefType.GetValue)
                 {
