@@ -485,7 +485,8 @@ namespace IxmeFen.WpfTax
             if(Monitor.TryEnter(m_taxDataLock, 5000))
             {
                 IsLocked = true;
-
+                try
+                {
                 TaxFrmData = taxFrmData;
 
                 // Data stored for exactly the previous assessment year is treated as a carry-over;
@@ -565,11 +566,11 @@ namespace IxmeFen.WpfTax
                     catch(Exception extFrmLoad)
                     {
                         dataWarning = true;
-                        // Any read or replay failure is reported here; the finally-less flow still
+                        // Any read or replay failure is reported here; the flow still
                         // reaches the lock exit below, and dataWarning makes the caller path reset
                         // IsLoaded and force the form closed.
                         strWarning = "Steuererklärung kann nicht geladen werden.\n\nMeldung - " + extFrmLoad.Message + "\nBitte den Support kontaktieren.";
-                        Debugger.Break();
+                        if(Debugger.IsAttached) Debugger.Break();
                     }
                 }
 
@@ -577,10 +578,13 @@ namespace IxmeFen.WpfTax
                 {
                     pdfImage = LZFCompression.Decompress(pdfData).Data;
                 }
-
+                }
+                finally
+                {
                 Monitor.Exit(m_taxDataLock);
 
                 IsLocked = false;
+                }
             }
 
             else
@@ -730,7 +734,7 @@ namespace IxmeFen.WpfTax
                     {
                         dataWarning = true;
                         strWarning = "Steuererklärung kann nicht gespeichert werden.\n\nMeldung - " + extFrmSave.Message + "\nBitte den Support kontaktieren.";
-                        Debugger.Break();
+                        if(Debugger.IsAttached) Debugger.Break();
                     }
 
                     Monitor.Exit(m_taxDataLock);
