@@ -764,13 +764,13 @@ namespace IxmeFen.WpfTax
                 // Check date order, if all have been set and valid for tax year
                 if (!resetVal && bDob && (bDoc || bDom))
                 {
-                    // Dates are compared through month-based keys built from each date's month;
-                    // the same factor applies to all three keys.
-                    int end = dob.Value.Month * 100 * dob.Value.Day;
-                    int from = bDoc ? doc.Value.Month * 100 * dob.Value.Day : 0;
+                    // Dates are compared through keys of month * 100 + day, e.g. 15 March gives
+                    // 315; the year is not part of the key.
+                    int end = dob.Value.Month * 100 + dob.Value.Day;
+                    int from = bDoc ? doc.Value.Month * 100 + doc.Value.Day : 0;
                     // A missing start or end date is replaced by an open bound (0 or 99999), so
                     // only the dates that are present are ordered.
-                    int to = bDom ? dom.Value.Month * 100 * dob.Value.Day : 99999;
+                    int to = bDom ? dom.Value.Month * 100 + dom.Value.Day : 99999;
 
                     resetVal = resetVal || (from > to || to < end);
                 }
