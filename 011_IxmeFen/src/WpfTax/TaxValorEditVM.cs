@@ -174,12 +174,16 @@ namespace IxmeFen.WpfTax
 
                                 // A line that already has a title is only overwritten on
                                 // recalculation, so a user-entered title survives a plain search;
-                                // in that case the method returns false even when hits were found.
+                                // in that case the hits are listed without selecting one.
                                 if (isRecalc || isLineEditEmpty)
                                 {
                                         InstrumentItem = InstrumentList?.FirstOrDefault();
 
                                         retSuccess = InstrumentItem != null;
+                                }
+                                else
+                                {
+                                        retSuccess = InstrumentList?.Length > 0;
                                 }
                         }
 
@@ -530,9 +534,9 @@ namespace IxmeFen.WpfTax
 
                         if (txtValor.IsUsed())
                         {
-                                // The search runs on a worker task so the UI does not wait for the
-                                // store; its result is not used.
-                                System.Threading.Tasks.Task.Run(() => { return RunValorQuery(0, txtValor, false); });
+                                // The search runs on the UI thread, as it sets bound properties
+                                // and the line's cells; its result is not used.
+                                RunValorQuery(0, txtValor, false);
                         }
                 }
 
