@@ -419,9 +419,8 @@ namespace IxmeFen.WpfTax
                       {
                         tblVal = tblCell.GetTaxVal();
                       }
-                      // Passes the sum's key, so all sums registered under that key receive this
-                      // value.
-                      UpdateRunningTotal(tn, tblSum.Key, tblSum.Column, tblVal);
+                      // Adds the value only to this sum's own running totals.
+                      UpdateRunningTotal(tn, tblSum, tblVal);
                     }
                   }
                 }
@@ -501,30 +500,24 @@ namespace IxmeFen.WpfTax
           }
         }
       }
-      private void UpdateRunningTotal(int tblRow, int totKey, int colKey, IVal newVal)
+      private void UpdateRunningTotal(int tblRow, TblSum tblSum, IVal newVal)
       {
         int rowOffset = 0;
         int pageRows = 0;
 
-        List<TblSum> tblSumList = m_dictMapTots.GetValue(totKey);
-        TblSum tblSum = null;
-        for (int tn = 0; tn < tblSumList.Count; tn++)
+        // Segment 0 always receives the value. At most one page segment also receives it: the
+        // page whose row range contains tblRow.
+        tblSum.RunColumns[0] = tblSum.RunColumns[0].AddValue(newVal);                    // running total over all lines
+
+        for (int pn = 1; pn <= PageCount; pn++)
         {
-          tblSum = tblSumList[tn];
-          // Segment 0 always receives the value. At most one page segment also receives it: the
-          // page whose row range contains tblRow.
-          tblSum.RunColumns[0] = tblSum.RunColumns[0].AddValue(newVal);                    // running total over all lines
-
-          for (int pn = 1; pn <= PageCount; pn++)
+          rowOffset = PageRowOffset[pn];
+          pageRows = rowOffset + PageRowCount[pn];
+          if (tblRow >= rowOffset && tblRow < pageRows)
           {
-            rowOffset = PageRowOffset[pn];
-            pageRows = rowOffset + PageRowCount[pn];
-            if (tblRow >= rowOffset && tblRow < pageRows)
-            {
-              if (tblSum.TotSegments <= pn) break; // invisible totals
+            if (tblSum.TotSegments <= pn) break; // invisible totals
 
-              tblSum.RunColumns[pn] = tblSum.RunColumns[pn].AddValue(newVal);              // running total per pagination
-            }
+            tblSum.RunColumns[pn] = tblSum.RunColumns[pn].AddValue(newVal);              // running total per pagination
           }
         }
       }
