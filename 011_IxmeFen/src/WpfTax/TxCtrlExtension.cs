@@ -66,7 +66,8 @@ public static class TxCtrlExtension
 
             // Deferred to the dispatcher. The current cell context is captured so a stale update
             // is skipped if the context changed before it runs.
-            txCtrl.HostControl.Dispatcher.InvokeForgetOnNormal(() => txCtrl.UpdateTxLineBinding(txCtrl.CellContext, tblLine));
+            object? orgCellContext = txCtrl.CellContext;
+            txCtrl.HostControl.Dispatcher.InvokeForgetOnNormal(() => txCtrl.UpdateTxLineBinding(orgCellContext, tblLine));
         }
     }
 
