@@ -24,7 +24,7 @@ namespace IxmeFen.WpfTax {
             base.Pack(writer);
             writer.WriteString(currency);
             writer.WriteString(denomination);
-            writer.WriteDecimal(yearend.taxValueCHF, Serializer.EBtonValue.Rate, false);
+            writer.WriteDecimal(yearend != null ? yearend.taxValueCHF : FCRate, Serializer.EBtonValue.Rate, false);
         }
 
         public override void Unpack(ObjectReader reader) {
