@@ -225,6 +225,8 @@ public class inheritanceEtcDetailType {
     iedt.dateSpecified = iedt.date != default;
     iedt.asset = mekLine.GetXmlIntString(ECol_ZHN_MEK.ValProperty);
     iedt.revenue = mekLine.GetXmlIntString(ECol_ZHN_MEK.ValIncome);
+    if (mekType != ETaxShareType.Heritage && !iedt.description.IsUsed() && !iedt.asset.IsUsed() && !iedt.revenue.IsUsed())
+      return null;
     return iedt.IsUsed ? iedt : null;
   }
 
