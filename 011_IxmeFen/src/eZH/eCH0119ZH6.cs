@@ -471,7 +471,11 @@ namespace IxmeFen.eZH {
             type.codeQualifiedInvestmentSpecified = true;
             type.codeUsufruct = valCode == EValType_ZHN_ICT.Usufruct;
             type.codeUsufructSpecified = true;
+            if (type.codeBusinessAssets || type.codeQualifiedInvestment || type.codeUsufruct) {
+                microExt = true;
+            }
             if (valIn == ETaxValorInput.SBE) {
+                microExt = true;
                 type.uid = ictLine.CellKeyTitle.StringVal;
             }
             if (microExt) {
