@@ -121,8 +121,8 @@ namespace IxmeFen.WuiSystem
 
         public bool CanBrowserCreateCmd(Object? param)
         {
-            // This assumes InjectVMData received a file name; if it did not, EditObj is null here.
-            return EditObj!.IsValid && EditObj!.fldIMGNAME.IsUsed();
+            // If InjectVMData received no file name, EditObj is null here and the command stays disabled.
+            return EditObj != null && EditObj.IsValid && EditObj.fldIMGNAME.IsUsed();
         }
 
         public VMCommand BrowserCancelCmd
