@@ -207,9 +207,14 @@ namespace IxmeFen.WuiSalary
             {
                 // SetSalPerson may reattach this very handler to a new list, so it runs detached
                 // from the event call.
-                SetSalPerson().FireResult();
-                UpdateViewModels().FireForget();
+                ReloadSalPerson().FireForget();
             }
+        }
+
+        private async Task ReloadSalPerson()
+        {
+            await SetSalPerson();
+            await UpdateViewModels();
         }
 
 //      ------
