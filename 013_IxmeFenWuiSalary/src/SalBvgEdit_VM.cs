@@ -156,11 +156,13 @@ namespace IxmeFen.WuiSalary
 
             UseCategories = ListCategories.IsUsed();
             RaisePropChanged(nameof(UseCategories));
+            RaisePropChanged(nameof(AllowCategories));
 
             // Set on the field so the UseAgeTables setter does not replace the loaded rows with
             // defaults.
             m_useAgeTables = m_listAgeTables.Count > 0;
             RaisePropChanged(nameof(UseAgeTables));
+            RaisePropChanged(nameof(AllowAgeTables));
 
             // EndUpdate is called for every list, also when EditObj is null, to balance the
             // BeginUpdate calls above.

@@ -94,6 +94,7 @@ namespace IxmeFen.WuiSalary
             // record has some.
             m_useCategories = m_listCategories.Count > 0;
             RaisePropChanged(nameof(UseCategories));
+            RaisePropChanged(nameof(AllowCategories));
 
             // Balances BeginUpdate, also when EditObj is null.
             ListCategories.EndUpdate();

@@ -61,6 +61,7 @@ namespace IxmeFen.WuiSalary
       // bypassed while loading.
       m_useCategories = ListCategories.IsUsed();
       RaisePropChanged(nameof(UseCategories));
+      RaisePropChanged(nameof(AllowCategories));
       ListCategories.EndUpdate();
       StoreArrayEdits(false);
       }
