@@ -37,7 +37,15 @@ public class SalPrsStatementLSE_VM : ViewModelSalPrsEdit
 	public async Task SetPerson(AdrPrsData? adrPrsData, SalPrsData? salPrsData, AdrFamData? adrFamData, AdrPrsData? salObjMain)
 	{
 		// The main object has to be stored before the base call, because that call may run
-		// ApplyPerson, which reads it.
+		// ApplyPerson, which reads it. A different main object drops the handler on the old one.
+		if (!ReferenceEquals(m_salObjMain, salObjMain))
+		{
+			if (m_isSubscribed)
+			{
+				m_salObjMain?.PropChanged.DelHandler(OnSalObjMain_PropertyChanged);
+			}
+			m_isSubscribed = false;
+		}
 		m_salObjMain = salObjMain;
 		await SetPerson(adrPrsData, salPrsData, adrFamData);
 	}
