@@ -127,6 +127,11 @@ namespace IxmeFen.WuiSalary
                 // marked as changed.
                 SalSysData.IsDirty = false;
             }
+            else
+            {
+                idxVAL_ENTRYSCALE = null;
+                idxEQP_SELFCOST = null;
+            }
         }
 
         public SalSysData SalSysData
