@@ -25,6 +25,7 @@ namespace IxmeFen.WuiSalary
         m_finCsbList = finCsbList;
 
         PERAssign_List.BeginUpdate(false);
+        PERAssign_List.Clear();
         for (EPeriod period = EPeriod.Jan; period <= EPeriod.Dec; period++)
         {
           CSTPeriodVal itm = new(editObj, period);
