@@ -381,7 +381,7 @@ namespace IxmeFen.WuiTaxation
         {
           subAdr = grpItms[i];
           canKt = subAdr.StaKanton.ToEnum<EAdm1CH>();
-          if (canKt != EAdm1CH.Unknown)
+          if (canKt != EAdm1CH.Unknown && adrData != null)
           {
             // a tax form needs a way to locate the tax office - BfsNr, StaPlz or Plz
             if(subAdr.BfsNr.IsUsed() || subAdr.StaPlz.IsUsed() || subAdr.Plz.IsUsed())
