@@ -221,6 +221,7 @@ public class DocViewVM : ViewModelPage, IDxMergeAccessor
     // Pending person texts are written before the drawing items lose their content provider.
     SaveXamlPerson(TaxData.TaxDocList.ToList());
     SetPageItemContents(null);
+    m_docPageDrawingItems = null;
 
     m_docPerson = null;
   }
