@@ -45,10 +45,17 @@ namespace IxmeFen.WuiTaxation
                 if (m_cellColCanton[i].EnumValue > 0)
                 {
                     m_colCantons[i] = m_cellColCanton[i].GetEnumVal<Defines.EAdm1CH>();
+                    m_colCountries[i] = 0;
                 }
                 else if (m_cellColCountry[i].EnumValue > 0)
                 {
                     m_colCountries[i] = m_cellColCountry[i].GetEnumVal<Defines.ECountry>();
+                    m_colCantons[i] = 0;
+                }
+                else
+                {
+                    m_colCantons[i] = 0;
+                    m_colCountries[i] = 0;
                 }
             }
         }
