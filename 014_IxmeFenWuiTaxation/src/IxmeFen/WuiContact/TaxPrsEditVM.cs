@@ -27,6 +27,7 @@ namespace IxmeFen.WuiContact
         {
             if (this.TaxPrsList != taxPrsList)
                 this.TaxPrsList = taxPrsList;
+            this.RefreshTaxLocList();
             // Keeps at least one free location: if every assigned location is used by a tax
             // return, a new one is created.
             if (this.TaxLoc_List.Count == 0)
