@@ -184,8 +184,8 @@ namespace IxmeFen.WuiTaxation
     public bool HasChanged
     {
       get => m_hasChanged;
-      // The setter ignores the value passed and flips the current flag.
-      set => SetPropChanged(ref m_hasChanged, !m_hasChanged);
+      // The setter stores the value passed.
+      set => SetPropChanged(ref m_hasChanged, value);
     }
 
     private bool m_doRaise = true;
