@@ -369,8 +369,8 @@ namespace IxmeFen.WuiTaxation
 				// ownerWork1.
 				if ( xtRc.Row == 20 )
 				{
-					// Rows 20 and 71 only ever set flags to true, so they stay true once set. Row
-					// 71 sets its flags without checking the cell's value.
+					// Rows 20 and 71 only ever set flags to true, so they stay true once set. Both
+					// rows set a flag only for a ticked cell.
 					if ( !IsBoolTrue( xtRc ) )
 						continue;
 					switch ( xtRc.Col )
@@ -498,6 +498,8 @@ namespace IxmeFen.WuiTaxation
 				}
 				else if ( xtRc.Row == 71 )
 				{
+					if ( !IsBoolTrue( xtRc ) )
+						continue;
 					switch ( xtRc.Col )
 					{
 						case 5:
