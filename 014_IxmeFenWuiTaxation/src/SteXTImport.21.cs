@@ -338,9 +338,9 @@ public partial class SteXTImport
                      break;
                   case 47: switch ( rec.Col ) {
                      case 4: fMd = new( caV, 0, EFrm_ZHN_HBG._221, EFrmCol._01, rec.Value, XTValType.String ); break;
-                     // Row 47 column 8 targets the same field as row 41 column 8, so if both cells
-                     // are present, two entries are written to one field.
-                     case 8: fMd = new( caV, 0, EFrm_ZHN_HBG._216, EFrmCol._01, rec.Value, XTValType.BoolTrue ); break;
+                     // Row 47 column 8 targets its own field, between row 47 column 4 and row 48
+                     // column 3.
+                     case 8: fMd = new( caV, 0, EFrm_ZHN_HBG._222, EFrmCol._01, rec.Value, XTValType.BoolTrue ); break;
                      }
                      break;
                   case 48: switch ( rec.Col ) {

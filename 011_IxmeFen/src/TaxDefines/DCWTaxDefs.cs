@@ -396,7 +396,7 @@ namespace IxmeFen.TaxDefines
         _197 = Num030309b, _198 = Num030310, _199 = Pos030401, _200 = Pos030402, _201 = Pos030403, _202 = Pos030404,
         _203 = Pos030405, _204 = Pos030406, _205 = Pos030407, _206 = Chk030501, _207 = Chk030502, _208 = Chk030503,
         _209 = Chk030504, _210 = Chk030505, _212 = Chk030601, _213 = Chk030602, _214 = Chk030603, _215 = Chk030604,
-        _216 = Chk030605, _217 = Txt030701, _218 = Val030701, _219 = Txt030702, _220 = Val030702, _221 = Txt030801,
+        _216 = Chk030605, _217 = Txt030701, _218 = Val030701, _219 = Txt030702, _220 = Val030702, _221 = Txt030801, _222 = Chk030801,
         _223 = Txt030802, _224 = Chk030802, _225 = TxtMemoa, _226 = TxtMemob,
         // import names of Hilfsblatt G pages 2 and 3 (SteXTImport.19/.20) at the positions their notes name, in sheet
         // order: page 2's 2.1.j end stock and 2.1.k opening stock are the lines i (added) and k (subtracted:
