@@ -55,10 +55,10 @@ namespace IxmeFen.WuiTaxation
                         switch (r.Col)
                         {
                             case 11:
-                                // The organisation name in row 3 is imported as Integer, while the
-                                // other name and place fields use String. This mapping decides how
+                                // The organisation name in row 3 is imported as String, like the
+                                // other name and place fields. This mapping decides how
                                 // the cell is converted.
-                                d = new XTFrmData(eDatSte, 0, TaxDefines.EFrm_ZHL_HSK._OrgName, TaxDefines.EFrmCol._Val, r.Value, XTValType.Integer);
+                                d = new XTFrmData(eDatSte, 0, TaxDefines.EFrm_ZHL_HSK._OrgName, TaxDefines.EFrmCol._Val, r.Value, XTValType.String);
                                 break;
                             default:
                                 d = default(XTFrmData);
