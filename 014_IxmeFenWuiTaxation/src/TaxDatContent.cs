@@ -65,9 +65,9 @@ namespace IxmeFen.WuiTaxation
 
 			// If present object set data context for new content control, else set the visibility
 			if (xCtrl != null) {
-				// The page gets the host's data context when it is assigned, so the page sees the
-				// current data even if the host's context changed meanwhile.
-				xCtrl.SetValue(System.Windows.FrameworkElement.DataContextProperty, this.DataContext);
+				// The page binds to the host's data context, so the page sees the current data
+				// even if the host's context changes later.
+				xCtrl.SetBinding(System.Windows.FrameworkElement.DataContextProperty, new System.Windows.Data.Binding(nameof(this.DataContext)) { Source = this });
 				this.Visibility = System.Windows.Visibility.Visible;
 			} else
 				this.Visibility = System.Windows.Visibility.Collapsed;
