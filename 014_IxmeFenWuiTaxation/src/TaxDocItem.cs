@@ -384,7 +384,7 @@ namespace IxmeFen.WuiTaxation
                    // NoDocGroup always yields an empty FlowDocument section with one empty
                    // paragraph, whatever the document kind.
                    if (docGroup == ETaxDocGroup.NoDocGroup)              { xamlDefaultValue = "<Section xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\" xml:space=\"preserve\" TextAlignment=\"Left\" LineHeight=\"Auto\" xml:lang=\"en-us\"> <Paragraph /> </Section>"; }
-              else if (taxDocNat >= ETaxDocNat.DocLetterS17_AA  && taxDocNat <= ETaxDocNat.DocLetterS37_AE)   { xamlDefaultValue = sXamlDocDefaultLetter   ?? ResText.Current.txtDocDefaultLetter  .Replace("<Tab>", "\t"); }
+              else if ((taxDocNat >= ETaxDocNat.DocLetterS17_AA  && taxDocNat <= ETaxDocNat.DocLetterS37_AE) || (taxDocLeg >= ETaxDocLeg.DocLetterS17_AA && taxDocLeg <= ETaxDocLeg.DocLetterS37_AE)) { xamlDefaultValue = sXamlDocDefaultLetter   ?? ResText.Current.txtDocDefaultLetter  .Replace("<Tab>", "\t"); }
               else if (taxDocNat >= ETaxDocNat.DocInvoiceS17_1_AA && taxDocNat <= ETaxDocNat.DocInvoiceS17_2_AC) { xamlDefaultValue = sXamlDocDefaultInvoice  ?? ResText.Current.txtDocDefaultInvoice .Replace("<Tab>", "\t"); }
               else if (taxDocNat >= ETaxDocNat.DocReminderS97_AA  && taxDocNat <= ETaxDocNat.DocReminderS97_MAN) { xamlDefaultValue = sXamlDocDefaultReminder ?? ResText.Current.txtDocDefaultReminder.Replace("<Tab>", "\t"); }
               else if ((taxDocNat >= ETaxDocNat.DocCoverS7_E1 && taxDocNat <= ETaxDocNat.DocCoverS7_E3) || (taxDocLeg >= ETaxDocLeg.DocCoverLB80 && taxDocLeg <= ETaxDocLeg.DocCoverLB82)) { xamlDefaultValue = sXamlDocDefaultMissing ?? ResText.Current.txtDocDefaultMissing.Replace("<Tab>", "\t"); }
