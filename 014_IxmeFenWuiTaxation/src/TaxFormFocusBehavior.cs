@@ -59,7 +59,7 @@ namespace IxmeFen.WuiTaxation
                 // The click source may be a nested element, so the owning ListBoxItem is found by
                 // walking logical parents.
                 ListBoxItem lbItem = UIHelper.FindLogicalParent<ListBoxItem>(element, "");
-                if (!lbItem.IsSelected)
+                if (lbItem != null && !lbItem.IsSelected)
                 {
                     if (sender is ListBox listBox)
                     {
