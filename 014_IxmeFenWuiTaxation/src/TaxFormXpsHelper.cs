@@ -184,6 +184,10 @@ namespace IxmeFen.WuiTaxation
 							// the OCR code for its own index.
 							printItm.FtrOcrCode = ocrCodes[iPage];
 							FixedPage page = await GetPrintFrmPage(taxEditVM, printItm.FrmPages[iPage], printItm, frmPrintScale, true, waterMark, draftInfo, frmPrintInfo.PrintInfo);
+							if (page == null)
+							{
+								continue;
+							}
 							// The orientation stored for the item is taken from the last page
 							// built.
 							taxFrmItem.PrintOrientation = (page.Height > page.Width) ? System.Printing.PageOrientation.Portrait : System.Printing.PageOrientation.Landscape;
