@@ -754,16 +754,25 @@ namespace IxmeFen.WuiTaxation
 
 				if (fileLen > 64)
 				{
-					enpData = Convert.FromBase64String(System.Text.Encoding.ASCII.GetString(enpData));
-					enpData = Encryption.TEAEncryption.Decrypt(enpData, ProtectedKeys.ZipFileKey);
+					try
+					{
+						enpData = Convert.FromBase64String(System.Text.Encoding.ASCII.GetString(enpData));
+						enpData = Encryption.TEAEncryption.Decrypt(enpData, ProtectedKeys.ZipFileKey);
 
-					//-----------------------------------------------------------------
+						//-----------------------------------------------------------------
 
-					fileLen = enpData?.Length ?? 0;
-					enpHead = enpData.Extract(fileLen - fileSfx, fileSfx);
-					enpData = enpData.Extract(0, fileLen - fileSfx);
+						fileLen = enpData?.Length ?? 0;
+						enpHead = enpData.Extract(fileLen - fileSfx, fileSfx);
+						enpData = enpData.Extract(0, fileLen - fileSfx);
 
-					taxForm.ReadBtonTag(enpData);
+						taxForm.ReadBtonTag(enpData);
+					}
+					catch (Exception exc)
+					{
+						DxDialog.ShowException("Import", exc);
+
+						return;
+					}
 
 					if (taxForm.fldFRMDATA?.Any() is true)
 					{
