@@ -71,11 +71,11 @@ namespace IxmeFen.WuiTaxation
     }
 
     /// <summary>
-    /// Requires EditObj to be set by InjectVMData, otherwise this throws.
+    /// Returns false until EditObj is set by InjectVMData.
     /// </summary>
     public bool CanBrowserCreateCmd(object param)
     {
-      return EditObj.IsValid;
+      return EditObj != null && EditObj.IsValid;
     }
   }
 }
