@@ -87,6 +87,15 @@ public class StringLngExtTests
     }
 }
 
+public class StringEnumExtTests
+{
+    [Fact]
+    public void ThreeLetterCountryCodeGivesItsCountry()
+    {
+        Assert.Equal(ECountry.CH, "CHE".ToCountry());
+    }
+}
+
 public class MoneyTests
 {
     [Fact]
