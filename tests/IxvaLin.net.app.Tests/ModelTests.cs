@@ -107,6 +107,16 @@ public class ModelTests
     }
 
     [Fact]
+    public void FamilyAllowanceRateAboveZeroIsValid()
+    {
+        var fak = new SalFakData();
+        fak.SetDefaults(2024, EAdm1CH.ZH);
+        Assert.False(fak.IsError);
+        fak.fldAG_FAK_RATE = 0m;
+        Assert.True(fak.IsError);
+    }
+
+    [Fact]
     public void TaxPersonReadsBackWhatWasWritten()
     {
         var tax = new TaxPrsData { RecKEY = 5, keyADRPRS = 7, fldTAXYEAR = ETaxFormYear.Tax2021, fldFORMTYPE = ETaxFormType.Legal, fldTAXCANTON = EAdm1CH.BE, fldMEMO = "Frist verlängert" };
