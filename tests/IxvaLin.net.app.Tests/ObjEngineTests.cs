@@ -201,6 +201,14 @@ public class ObjDataTests
     }
 
     [Fact]
+    public void ReferencesThatChangedNeedAnUpdate()
+    {
+        var frm = new TaxFrmData { RecKEY = 3 };
+        Assert.True(new ObjRefTrack(frm, [1], [1, 2]).NeedUpdate());
+        Assert.False(new ObjRefTrack(frm, [1], [1]).NeedUpdate());
+    }
+
+    [Fact]
     public void TimesAddAsHoursAndMinutes()
     {
         Assert.Equal(9.10m, 8.50m.AddAsMinutes(0.20m));
