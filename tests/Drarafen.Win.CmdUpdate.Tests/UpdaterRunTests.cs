@@ -90,4 +90,26 @@ public class UpdaterRunTests : IDisposable
         Assert.StartsWith("§", File.ReadAllText(Path.Combine(lohnKey, "AppState.sz")));
         Assert.Contains("replace success", File.ReadAllText(Path.Combine(m_logDir, "SysInstallCmd.log")));
     }
+
+    [Fact]
+    public void UpdateUnpacksAPackageThatListsItsFolders()
+    {
+        var lohnKey = Directory.CreateDirectory(Path.Combine(m_workDir, "registry", "HKEY_LOCAL_MACHINE", "Software", "Drarafen", "Lohn")).FullName;
+        File.WriteAllText(Path.Combine(lohnKey, "AppVersion.sz"), "10.24.1.0");
+        File.WriteAllText(Path.Combine(lohnKey, "AppState.sz"), "#[Stopped]");
+        var deployDir = Directory.CreateDirectory(Path.Combine(m_workDir, "deploy")).FullName;
+        foreach (var package in new[] { "AppAll", "DatAll" })
+        {
+            using var zip = ZipFile.Open(Path.Combine(deployDir, $"DiaDeploy\\2024\\DiaDeploy.2024.{package}.zip"), ZipArchiveMode.Create);
+            zip.CreateEntry("Hilfe/");   // a folder's own entry, as zip tools write it
+            using var writer = new StreamWriter(zip.CreateEntry($"Hilfe/{package}.txt").Open());
+            writer.Write(package);
+        }
+
+        var (_, output) = RunUpdater("\r\r", null, "local", deployDir);
+
+        Assert.Contains("(ok) Update erfolgreich", output);
+        var rootDir = WinFolder.GetFolder(ESysPrdName.Drarafen, ECfgLocation.ProgFile, EAppFolder.None);
+        Assert.Equal("AppAll", File.ReadAllText(Path.Combine(m_workDir, rootDir + "\\Hilfe/AppAll.txt")));
+    }
 }
