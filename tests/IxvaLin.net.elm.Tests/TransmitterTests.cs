@@ -111,4 +111,15 @@ public class TransmitterTests : IClassFixture<ReceiverFixture>
     Assert.Equal("ELM receiver stand-in", fault.Detail.FaultContext.InstitutionName);
     Utils50.ShowSalaryDeclarationFault(fault.Detail);
   }
+
+  [Fact]
+  public void CallTheReceiverCannotOpenArrivesAsItsFault()
+  {
+    svcElm.ServerCertificate = svcElm.ClientCertificate;   // the receiver's certificate mixed up
+    var statusReq = new GetStatusFromDeclareSalaryRequest(Utils50.CreateRequestContext("Muster AG"), "0123456789ABCDEF");
+    var exc = Assert.Throws<AggregateException>(() => svcElm.GetStatusFromDeclareSalary(statusReq));
+
+    var fault = Assert.IsType<FaultException<SalaryDeclarationFaultType>>(exc.InnerException);
+    Assert.Equal("Encryption", fault.Detail.FaultState.Code);
+  }
 }
