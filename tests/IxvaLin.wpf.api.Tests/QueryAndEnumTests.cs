@@ -4,7 +4,13 @@ using IxmeFen.WpfControls;
 
 public class QueryAndEnumTests
 {
+    // the enum list asks whether its data context is a view-model (VMBase, a WPF DependencyObject): the host gets the stand-in DialogVMTests uses
+    static QueryAndEnumTests() => WpfStandIn.Resolve("WindowsBase", ["System.Windows.DependencyObject"], ["System.Windows.Input.Key"]);
+
     private enum ESample { Negative = -1, Zero = 0, One = 1, Five = 5 }
+
+    private class Person { public Address Home { get; set; } = new(); }
+    private class Address { public ESample Kind { get; set; } }
 
     [Fact]
     public void GroupTreeKeyJoinsFieldAndGroupTitle()
@@ -24,6 +30,13 @@ public class QueryAndEnumTests
         Assert.Equal(new[] { 0, 1, 5, -1 }, items.Select(itm => itm.ItemKey));
         Assert.Equal(ESample.Five, items[2].ItemVal);
         Assert.Equal("Five", items[2].ToString());
+    }
+
+    [Fact]
+    public void EnumListTakesItsTypeFromTheEndOfThePath()
+    {
+        // an EnumListBox on a row that is no view-model, bound to source "Home" and field "Kind" (ObjBindHelper's path)
+        Assert.Equal(typeof(ESample), DxEnumHelper.GetEnumDataType(new Person(), ["Home", "Kind"]));
     }
 
     [Fact]
