@@ -56,4 +56,39 @@ public class ValorDocTests
         line.RecalcValues();
         Assert.Equal(("CH00700.xDA.2024", true), (line.CellKeyETax.StringVal, line.CellIsSrcETax.BooleanVal));  // the row marked as from a statement
     }
+
+    // a salary certificate of the same wizard (its barcode's XML), for Anna Meier
+    const string Certificate = """
+        <T xmlns="http://www.swissdec.ch/schema/sd/20130514/SalaryDeclarationTxAB" SID="4711"
+           xmlns:sd="http://www.swissdec.ch/schema/sd/20200220/SalaryDeclaration" xmlns:c="http://www.swissdec.ch/schema/common/20200220/Common">
+          <Company HR-RC-Name="Muster AG" ZIP="8001"/>
+          <PersonID><SV-AS-Number>756.1234.5678.97</SV-AS-Number><Lastname>Meier</Lastname><Firstname>Anna</Firstname></PersonID>
+          <S><sd:Period><c:from>2024-01-01</c:from><c:until>2024-12-31</c:until></sd:Period><sd:NetIncome>65432.50</sd:NetIncome></S>
+        </T>
+        """;
+
+    class XmlResult(string xmlContent) : IxmeFen.Document.IXmlResultVM
+    {
+        public string XmlContent => xmlContent;
+        public bool IsAssigned { get; set; }
+        public bool IsApplied { get; set; }
+    }
+
+    [Fact]
+    public void SalaryCertificateIsReadForAReturnWithoutTheTaxpayersName()
+    {
+        // a 2024 return of a single person whose name and SSN are not entered yet: the certificate reads and matches no one
+        var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
+        typeof(TaxData).GetProperty(nameof(TaxData.TaxYear)).SetValue(taxData, 2024);
+        typeof(TaxData).GetProperty(nameof(TaxData.TaxKeyPrsType)).SetValue(taxData, typeof(EPrsZHN));
+        typeof(TaxData).GetProperty(nameof(TaxData.Adr)).SetValue(taxData, new AdrDict(taxData));
+        var prs = new PrsDict(taxData);
+        prs.InitItm<IxmeFen.Value.ValBool>(null, EPrsZHN.IsMarried);
+        typeof(TaxData).GetProperty(nameof(TaxData.Prs)).SetValue(taxData, prs);
+
+        WpfStandIn.ResolveViewModelHost();                              // its apply command names WPF's Key
+        var salary = new SalaryPdfDoc(taxData, new XmlResult(Certificate));
+        salary.ReadSalary();
+        Assert.Equal(("Anna", 65433, false), (salary.DataPrsFirst, salary.DataNetIncome, salary.HasPerson));
+    }
 }
