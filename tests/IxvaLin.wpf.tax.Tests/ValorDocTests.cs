@@ -91,4 +91,25 @@ public class ValorDocTests
         salary.ReadSalary();
         Assert.Equal(("Anna", 65433, false), (salary.DataPrsFirst, salary.DataNetIncome, salary.HasPerson));
     }
+
+    [Fact]
+    public void SecurityRowTakesTheNextValorChosenAfterACoin()
+    {
+        // a row of the securities list (table 25) of a 2024 return, on valor input: a gold coin chosen from the Kursliste, then a bond
+        var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
+        typeof(TaxData).GetProperty(nameof(TaxData.TaxYear)).SetValue(taxData, 2024);
+        typeof(TaxData).GetProperty(nameof(TaxData.TaxKeyPrsType)).SetValue(taxData, typeof(EPrsZHN));
+        var prs = new PrsDict(taxData);                                 // the interim-interest settings the row's view reads
+        prs.InitItm<IxmeFen.Value.ValBool>(null, EPrsZHN.TaxIsInterim);
+        prs.InitItm<IxmeFen.Value.ValDateOnly>(null, EPrsZHN.TaxTimeFrom);
+        prs.InitItm<IxmeFen.Value.ValDateOnly>(null, EPrsZHN.TaxTimeTo);
+        typeof(TaxData).GetProperty(nameof(TaxData.Prs)).SetValue(taxData, prs);
+        var line = new TLine_CHN_ICT();
+        line.Init(new TaxLineTests.Table(taxData, IxmeFen.WuiTaxation.TCalc_ZHN_ICT.s_DictColMeta), 0, true);
+        line.ValorInput = ETaxValorInput.Valor;
+
+        line.ReadInstrumentItem(new coinBullion { securityType = securityTypeType.COINBULLGOLD, currency = "CHF", country = "CH" });
+        line.ReadInstrumentItem(new bond { IssuerName = "Eidgenossenschaft", securityType = securityTypeType.BONDBOND, currency = "CHF", country = "CH" });
+        Assert.Equal("Eidgenossenschaft", line.CellTxtTitle.StringVal);
+    }
 }
