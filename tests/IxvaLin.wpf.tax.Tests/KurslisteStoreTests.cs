@@ -57,4 +57,34 @@ public class KurslisteStoreTests
             File.Delete(file);
         }
     }
+
+    [Fact]
+    public void KurslisteKeepsTheLegendsOfASecurity()
+    {
+        var file = Path.Combine(Path.GetTempPath(), $"TaxValor{Guid.NewGuid():N}.xmldb");
+        try
+        {
+            var storage = Open(file, out var schema);
+            schema.InitSchema(storage);
+            storage.Root = schema;
+            // a share as the Kursliste's XML gives it: the legend carries its German text
+            var share = new share
+            {
+                valorNumber = "1222171", securityName = "Nestle", institutionId = 9, currency = "CHF", yearend = new yearendGrossNet(),
+                legend = [new legend { text = [new langTextMixed { lang = langISO2.de, Text = ["Kapitalrueckzahlung"] }] }],
+            };
+            schema.IdxValor.Put(1222171, share);
+            storage.Commit();
+            storage.Close();
+
+            storage = Open(file, out schema);
+            var back = Assert.IsType<share>(schema.IdxValor.Get(1222171));
+            Assert.Equal("Kapitalrueckzahlung", Assert.Single(back.LegendList).RemarkText);
+            storage.Close();
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
 }
