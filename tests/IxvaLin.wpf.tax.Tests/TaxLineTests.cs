@@ -128,4 +128,26 @@ public class TaxLineTests
         Assert.Null(rates.GetBFSRates(EAdm1CH.ZH, 2023, 230));                      // TaxHelper falls back a year
         Assert.Contains(rates.GetBFSList(EAdm1CH.ZH, 2021), m => m.ItemKey == 261 && m.ItemName == "Zürich");
     }
+
+    // the cells a line hands its calc function: the first one carries the return's tax year
+    static ITaxCell[] CalcCells(int taxYear, params IVal[] values)
+    {
+        var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
+        typeof(TaxData).GetProperty(nameof(TaxData.TaxYear)).SetValue(taxData, taxYear);
+        return [new TaxCell<ValInt32>(taxData, true), .. values.Select(value =>
+        {
+            var cell = (ITaxCell)Activator.CreateInstance(typeof(TaxCell<>).MakeGenericType(value.GetType()), taxData, true);
+            cell.InitValue(value);
+            return cell;
+        })];
+    }
+
+    [Fact]
+    public void StfbWriteOffRunsFiveYearsFromTheEntryYear()
+    {
+        // an entry of 10000 in 2022 is written off by 2000 from 2022 to 2026
+        var line = new TLine_CHL_STFB();
+        Assert.Equal([0, 2000, 2000, 2000, 0], new[] { 2021, 2022, 2024, 2026, 2027 }
+            .Select(year => line.CalcOffEntry(ValInt32.Zero, [], CalcCells(year, (ValInt32)2022, (ValInt32)10000)).Int32Val));
+    }
 }
