@@ -150,4 +150,12 @@ public class TaxLineTests
         Assert.Equal([0, 2000, 2000, 2000, 0], new[] { 2021, 2022, 2024, 2026, 2027 }
             .Select(year => line.CalcOffEntry(ValInt32.Zero, [], CalcCells(year, (ValInt32)2022, (ValInt32)10000)).Int32Val));
     }
+
+    [Fact]
+    public void PropertyCostShareRoundsToTheNearestFranc()
+    {
+        // 1003 of costs of which 30 % are private: 702.1 are deducted as 702
+        var deduct = TLine_CHN_ESTcost.CalcCostDeduct(ValInt32.Zero, [], CalcCells(2024, (ValInt32)1003, (ValInt32)30));
+        Assert.Equal(702, deduct.Int32Val);
+    }
 }
