@@ -158,4 +158,13 @@ public class TaxLineTests
         var deduct = TLine_CHN_ESTcost.CalcCostDeduct(ValInt32.Zero, [], CalcCells(2024, (ValInt32)1003, (ValInt32)30));
         Assert.Equal(702, deduct.Int32Val);
     }
+
+    [Fact]
+    public void SecurityIncomeIsDroppedWhenSoldBeforeItsPayDate()
+    {
+        // income paid on 20 June of a security bought in January and sold on 10 June of the same year
+        var income = TaxHelper.CheckDateInc((ValInt32)500, [], CalcCells(2024, (ValDateOnly)new DateOnly(2024, 1, 15),
+            (ValDateOnly)new DateOnly(2024, 6, 10), (ValDateOnly)new DateOnly(2024, 6, 20)));
+        Assert.Equal(0, income.Int32Val);
+    }
 }
