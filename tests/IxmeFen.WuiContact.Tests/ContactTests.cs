@@ -81,4 +81,17 @@ public class ContactTests
         Assert.Equal(person.RecGUID, browser.ResultData);
         Assert.Contains(person, (IEnumerable<AdrPrsData>)editor.ContactChoices);
     }
+
+    [Fact]
+    public async Task ImageDialogOffersSaveOnlyOnceItHasAFile()
+    {
+        // the image dialog's view-model as its window builds it: the save button asks before ShowModal hands it the file
+        dynamic dialog = Activator.CreateInstance(typeof(ImgAppendBrowserVM));
+        Assert.False(dialog.BrowserCreateCmd.CanExecute(null));
+
+        // ImgSelectBrowserVM.AddImage's query, owner and file: the image is named after the file
+        await dialog.InjectVMData(new object[] { Guid.NewGuid(), Guid.NewGuid(), "logo.png" });
+        Assert.Equal("logo", dialog.EditObj.fldIMGNAME);
+        Assert.True(dialog.BrowserCreateCmd.CanExecute(null));
+    }
 }
