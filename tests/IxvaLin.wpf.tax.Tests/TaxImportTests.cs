@@ -101,6 +101,27 @@ public class TaxImportTests
         Directory.Delete(dir, true);
     }
 
+    // Hilfsblatt G page 4 (SteXTImport.21): the tick of row 47 goes to its own check box, the one after row 47's text,
+    // not to row 41's
+    [Fact]
+    public void TickOfSheetG4Row47FillsItsOwnCheckBox()
+    {
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        string pathXTKdn = Path.Combine(dir, "Muster");
+        string pathFile = pathXTKdn + "\\Dat\\nat_4712.dbf";
+        Directory.CreateDirectory(Path.GetDirectoryName(pathFile)!);
+        File.WriteAllBytes(pathFile, DbfFile(("OBG4047004", "v", "Reitpferde"), ("OBG4047008", "v", "x")));
+
+        var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
+        Assert.True(import.ReadFileXT("4712"));
+        import.GroupXTData();
+
+        var frm = ((IEnumerable)Get(import, "DictFrmData")).Cast<object>()
+            .SelectMany(p => ((IEnumerable)Get(p, "Value")).Cast<object>()).Select(e => Get(e, "Itm")).ToList();
+        Assert.Equal([(object)EFrm_ZHN_HBG.Txt030801, EFrm_ZHN_HBG.Chk030801], frm);
+        Directory.Delete(dir, true);
+    }
+
     // CsvImpCatalog's records as ReadImport reads a line and CreateContacts takes its person, or its couple
     // (Ehepaar: the spouse's names too): columns 4/5 the names, 6/7 gender and first name of the client, 8/9 of the spouse
     [Fact]
