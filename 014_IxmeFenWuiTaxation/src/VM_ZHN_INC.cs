@@ -709,12 +709,6 @@ namespace IxmeFen.WuiTaxation
             decimal calcLine = (decimal)calcCells[3].DecimalVal;
             decimal calcLine2 = 0;
 
-            // From 2021 on, a midpoint rounds up (toward positive infinity). Before that it rounds
-            // away from zero. For positive income the two agree, so the choice only matters for
-            // negative amounts.
-            Func<decimal, decimal> calcRounding = (calcCells[0].TaxYear > 2020)
-                ? (val => Math.Floor(val + 0.5m)) : (val => Math.Round(val, MidpointRounding.AwayFromZero));
-
             if (calcCells.Length > 4)
             {
                 calcLine2 = (decimal)calcCells[4].DecimalVal;
@@ -744,7 +738,7 @@ namespace IxmeFen.WuiTaxation
             // below the minimum is deducted in full. Zero or negative income gives zero.
             if (calcSumIncome > costMin)
             {
-                calcResult = (ValInt32)(Math.Max(costMin, Math.Min(costMax, (int)calcRounding(calcSumIncome * costPrc))));
+                calcResult = (ValInt32)(Math.Max(costMin, Math.Min(costMax, (int)TaxHelper.RoundHalf(calcSumIncome * costPrc, calcCells[0].TaxYear))));
             }
             else if (calcSumIncome > 0)
             {

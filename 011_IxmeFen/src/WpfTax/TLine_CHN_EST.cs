@@ -611,17 +611,12 @@ public class TLine_CHN_EST : TblLine
         decimal num3 = decimalVal5;
         decimal num4 = num2 + num3;
         decimal chnCostFlatRate = (decimal)calcParams[0];
-        // From tax year 2021 on, halves round up toward positive infinity; earlier years round
-        // away from zero. For positive amounts both give the same result, so the switch only
-        // matters for negative totals.
-        Func<decimal, decimal> round = (calcCells[0].TaxYear > 2020)
-            ? (val => Math.Floor(val + 0.5m)) : (val => Math.Round(val, MidpointRounding.AwayFromZero));
         // No flat rate unless the total is positive and the rent part outweighs the trade rent.
         // For example, 20000 own rent plus 5000 rent at a rate of 0.2 gives 5000; with 5000 own
         // rent and 8000 trade rent it stays zero.
         if (num4 > 0m && num2 > num3)
         {
-            result = (ValInt32)((int)round(num4 * chnCostFlatRate));
+            result = (ValInt32)((int)TaxHelper.RoundHalf(num4 * chnCostFlatRate, calcCells[0].TaxYear));
         }
         return result;
     }
@@ -643,8 +638,6 @@ public class TLine_CHN_EST : TblLine
         ValInt32 result = ValInt32.Zero;
         if (!calcCells[1].BooleanVal)
         {
-            Func<decimal, decimal> round = (calcCells[0].TaxYear > 2020)
-                ? (val => Math.Floor(val + 0.5m)) : (val => Math.Round(val, MidpointRounding.AwayFromZero));
             int int32Val = calcCells[2].Int32Val;
             int int32Val2 = calcCells[3].Int32Val;
             int int32Val3 = calcCells[4].Int32Val;
@@ -656,7 +649,7 @@ public class TLine_CHN_EST : TblLine
                 // when the return is not own-use, no market value and no simple value are entered,
                 // and there is positive rent. A zero rate cannot reach here unless the rent is
                 // positive, and then it divides by zero.
-                result = (ValInt32)((int)round((decimal)(int32Val3 * 100) / chnProfitRate));
+                result = (ValInt32)((int)TaxHelper.RoundHalf((decimal)(int32Val3 * 100) / chnProfitRate, calcCells[0].TaxYear));
             }
         }
         return result;

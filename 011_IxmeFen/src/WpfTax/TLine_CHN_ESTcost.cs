@@ -56,15 +56,10 @@ namespace IxmeFen.WpfTax
             {
                 if (percent > 0)
                 {
-                    // From 2021 a midpoint rounds up instead of away from zero. This only differs
-                    // for negative halves, such as percent 150 on value 1 (-0.5): the new mode
-                    // gives 0, the old gives -1.
-                    Func<decimal, decimal> roundingMode = (taxYear > 2020)
-                        ? (val => Math.Floor(val + 0.5m)) : (val => Math.Round(val, MidpointRounding.AwayFromZero));
                     percent = 100 - percent;
                     // Keeps the share left after the private-use percent. Example: value 1000,
                     // percent 30 gives 1000 * 70 * 0.01 = 700.
-                    result1 = (int)roundingMode(value * percent * (decimal)0.01);
+                    result1 = (int)TaxHelper.RoundHalf(value * percent * (decimal)0.01, taxYear);
                     // For 2020 only, a differing positive value in calcCells[0] that was not
                     // entered by hand is kept as a manual entry rather than overwritten, while the
                     // data is not ready. This branch returns 0.

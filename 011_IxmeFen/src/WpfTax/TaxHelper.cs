@@ -207,6 +207,16 @@ namespace IxmeFen.WpfTax
 
 
         /// <summary>
+        /// Rounds to a whole franc: from tax year 2021 on a half rounds up (toward positive
+        /// infinity), in earlier years away from zero. The two differ only for negative halves,
+        /// such as percent 150 on value 1 (-0.5): 0 from 2021, -1 before.
+        /// </summary>
+        public static decimal RoundHalf(decimal value, int taxYear)
+        {
+            return (taxYear > 2020) ? Math.Floor(value + 0.5m) : Math.Round(value, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
         /// The age is taken on 31 December of the tax year. It comes either from a birth date or
         /// from a birth year stored in cell 2, and -1 is the lower bound of the result.
         /// </summary>
