@@ -128,7 +128,7 @@ namespace IxmeFen.WpfTax {
                 return !itm.deleted;
             });
             _ = writer.WriteItemArray(legend, itm => {
-                return (!itm.deleted) && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed());
+                return (!itm.deleted) && itm.HasText;
             });
             _ = writer.WriteItemArray(increase, itm => {
                 return !itm.deleted;

@@ -54,7 +54,7 @@ namespace IxmeFen.WpfTax {
             if (daily?.Length > 0)
                 throw new System.NotImplementedException();
             _ = writer.WriteItemArray(legend, itm => {
-                return (!itm.deleted) && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed());
+                return (!itm.deleted) && itm.HasText;
             });
             writer.WriteString(currency);
         }

@@ -273,7 +273,7 @@ namespace IxmeFen.WpfTax {
             if ((daily is not null) && (daily.Length > 0))
                 throw new NotImplementedException();
             KurslisteHelper.WriteItemArray(writer, this.payment, itm => !itm.deleted);
-            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed()));
+            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && itm.HasText);
             KurslisteHelper.WriteInteger(writer, (int)this.institutionId);
             KurslisteHelper.WriteString(writer, this.country);
             KurslisteHelper.WriteString(writer, this.currency);
@@ -350,7 +350,7 @@ namespace IxmeFen.WpfTax {
         public bool IsCapitalGain => false;
         public override void Pack (Perst.ObjectWriter writer) {
             base.Pack (writer);
-            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed()));
+            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && itm.HasText);
             KurslisteHelper.WriteDateOnly(writer, this.exDate);
             KurslisteHelper.WriteString(writer, coupon);
             KurslisteHelper.WriteBool(writer, gratis);
@@ -436,6 +436,9 @@ namespace IxmeFen.WpfTax {
         public DateOnly? EffectiveDate;
         public DateOnly? EffectiveDateTo;
         public string RemarkText;
+
+        /// <summary>The stored text (of a loaded legend) or the German text (of an imported one) is there.</summary>
+        public bool HasText => RemarkText.IsUsed() || langTextMixed.GetText(text, langISO2.de).IsUsed();
 
         public legend() {
             this.effectiveOrder = "1";
@@ -677,7 +680,7 @@ namespace IxmeFen.WpfTax {
         public bool IsCapitalGain => this.capitalGain;
         public override void Pack (Perst.ObjectWriter writer) {
             base.Pack (writer);
-            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed()));
+            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && itm.HasText);
             KurslisteHelper.WriteDateOnly(writer, this.exDate);
             KurslisteHelper.WriteString(writer, coupon);
             KurslisteHelper.WriteBool(writer, capitalGain);
@@ -721,7 +724,7 @@ namespace IxmeFen.WpfTax {
         public bool IsCapitalGain => false;
         public override void Pack (Perst.ObjectWriter writer) {
             base.Pack (writer);
-            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed()));
+            KurslisteHelper.WriteItemArray(writer, this.legend, itm => !itm.deleted && itm.HasText);
             KurslisteHelper.WriteDateOnly(writer, this.exDate);
             KurslisteHelper.WriteString(writer, coupon);
         }

@@ -59,7 +59,7 @@ namespace IxmeFen.WpfTax {
                 return !itm.deleted;
             });
             _ = writer.WriteItemArray(legend, itm => {
-                return (!itm.deleted) && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed());
+                return (!itm.deleted) && itm.HasText;
             });
             writer.WriteInteger((int)institutionId);
             writer.WriteString(country);

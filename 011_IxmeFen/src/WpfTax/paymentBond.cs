@@ -41,7 +41,7 @@ namespace IxmeFen.WpfTax {
         public override void Pack(ObjectWriter writer) {
             base.Pack(writer);
             _ = writer.WriteItemArray(legend, itm => {
-                return (!itm.deleted) && (itm.RemarkText.IsUsed() || langTextMixed.GetText(itm.text, langISO2.de).IsUsed());
+                return (!itm.deleted) && itm.HasText;
             });
         }
 
