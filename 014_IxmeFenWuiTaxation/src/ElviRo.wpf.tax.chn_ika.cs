@@ -42,20 +42,15 @@ namespace IxmeFen.WuiTaxation
             // set, the canton wins and the country is not read back.
             for (int i = 2; i <= 6; i++)
             {
+                m_colCantons[i] = 0;
+                m_colCountries[i] = 0;
                 if (m_cellColCanton[i].EnumValue > 0)
                 {
                     m_colCantons[i] = m_cellColCanton[i].GetEnumVal<Defines.EAdm1CH>();
-                    m_colCountries[i] = 0;
                 }
                 else if (m_cellColCountry[i].EnumValue > 0)
                 {
                     m_colCountries[i] = m_cellColCountry[i].GetEnumVal<Defines.ECountry>();
-                    m_colCantons[i] = 0;
-                }
-                else
-                {
-                    m_colCantons[i] = 0;
-                    m_colCountries[i] = 0;
                 }
             }
         }

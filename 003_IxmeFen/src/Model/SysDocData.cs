@@ -275,12 +275,11 @@ namespace IxmeFen.Model
             return m_annexMgr;
         }
 
-        private string m_keyOwner;
         /// <summary>
         /// The owner string is rebuilt from fldOWNER on every use, so the tag index follows
         /// changes of the owner.
         /// </summary>
-        private string KeyOwner { get { return (m_keyOwner = this.fldOWNER.ToString("N")); } }
+        private string KeyOwner { get { return this.fldOWNER.ToString("N"); } }
 
         private AnnexMgr m_annexMgr;
 

@@ -62,12 +62,11 @@ namespace IxmeFen.Model
             return KeyOwner;
         }
 
-        private string m_keyOwner;
         /// <summary>
         /// The owner string is rebuilt from fldOWNER on every use, so the tag follows changes of
         /// the owner.
         /// </summary>
-        private string KeyOwner { get { return (m_keyOwner = this.fldOWNER.ToString("N")); } }
+        private string KeyOwner { get { return this.fldOWNER.ToString("N"); } }
 
         #region IFileCache
 

@@ -93,7 +93,7 @@ namespace IxmeFen.Serializer {
         case EBtonValue.String:
           typeBytes = reader.ReadDescriptor();
           typeStrm = reader.ReadBytes(typeBytes);
-          TypeName = System.Text.Encoding.UTF8.GetString(typeStrm);
+          TypeName = typeStrm.FromUTF8();
           break;
         }
       break;

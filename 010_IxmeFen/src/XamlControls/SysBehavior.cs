@@ -151,8 +151,7 @@ namespace IxmeFen.XamlControls
             "CollectionFilter", typeof(Predicate<object>), ThisType,
             new PropertyMetadata(null, new PropertyChangedCallback(OnCollectionFilterChanged)));
         /// <summary>
-        /// The property is registered as a Predicate, so these accessors only work when passed the
-        /// same type.
+        /// The property is registered as a Predicate, and these accessors take and give one.
         /// </summary>
         public static Predicate<object> GetCollectionFilter(DependencyObject element) => (Predicate<object>)element.GetValue(CollectionFilterProperty);
         public static void SetCollectionFilter(DependencyObject element, Predicate<object> value) => element.SetValue(CollectionFilterProperty, value);

@@ -168,7 +168,6 @@ namespace IxmeFen.WpfTax
         /// recalculation per kind.
         /// </summary>
         private bool m_delaySum, m_delayCheck, m_delayCalc, m_delayValue;
-        private TValue m_pendingSum;
 
         internal bool HasDialog
         {
@@ -261,8 +260,6 @@ namespace IxmeFen.WpfTax
                 {
                     RecalcRefTotal(false);
                 }
-
-                m_pendingSum = default(TValue);
             }
         }
 
