@@ -47,7 +47,7 @@ namespace IxmeFen.WuiTaxation
 			frmView.InitItm<ValInt32>	( eTaxForm, EFrm_CHL_H11.Fld_19, ECellFmts.General);	// I_019_2020_H03
 			frmView.InitItm<ValDblK1>	( eTaxForm, EFrm_CHL_H11.Fld_20, ECellFmts.General);	// I_020_2020_H03
 			frmView.InitItm<ValBool>	( eTaxForm, EFrm_CHL_H11.Fld_21, ECellFmts.General);	// I_021_2020_H03
-			frmView.InitItm<ValBool>	( eTaxForm, EFrm_CHL_H03.Fld_22, ECellFmts.General);	// I_022_2020_H03
+			frmView.InitItm<ValBool>	( eTaxForm, EFrm_CHL_H11.Fld_22, ECellFmts.General);	// I_022_2020_H03
 
 			var tblView = (m_tblView = dtxData.Tbl.InitData  ( ETblZHL.I_116_Tb_CFAM, 1, 
 							typeof ( ECol_CHL_H11 )).Default );
