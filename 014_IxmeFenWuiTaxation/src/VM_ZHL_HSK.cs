@@ -171,6 +171,8 @@ namespace IxmeFen.WuiTaxation
                                     ETaxValCheck.LessZero, 0, f_HSK16.CCol);
             f_HSK19.SCol.AddRefSum(true, f_Inc1.CCol);
             f_HSK19.FCol.AddRefSum(true, f_Inc1.CCol);
+            f_HSK20.SCol.AddRefSum(true, f_Inc17.CCol);
+            f_HSK20.FCol.AddRefSum(true, f_Inc17.CCol);
             f_HSK21.SCol.AddRefSum(true, f_Inc18.CCol);
             f_HSK21.FCol.AddRefSum(true, f_Inc18.CCol);
             f_HSK22.SCol.AddRefSum(true, f_Inc19.CCol);
@@ -187,11 +189,11 @@ namespace IxmeFen.WuiTaxation
             f_HSK39.SCol.AddTotSum(f_HSK19.SCol, f_HSK20.SCol, f_HSK21.SCol,
                                     f_HSK22.SCol, f_HSK25.SCol, f_HSK26.SCol,
                                     f_HSK28.SCol, f_HSK30.SCol, f_HSK32.SCol,
-                                    f_HSK34.SCol, f_HSK36.SCol, f_HSK38.SCol);
+                                    f_HSK34.SCol, f_HSK36.SCol, f_HSK37.SCol, f_HSK38.SCol);
             f_HSK39.FCol.AddTotSum(f_HSK19.FCol, f_HSK20.FCol, f_HSK21.FCol,
                                     f_HSK22.FCol, f_HSK25.FCol, f_HSK26.FCol,
                                     f_HSK28.FCol, f_HSK30.FCol, f_HSK32.FCol,
-                                    f_HSK34.FCol, f_HSK36.FCol, f_HSK38.FCol);
+                                    f_HSK34.FCol, f_HSK36.FCol, f_HSK37.FCol, f_HSK38.FCol);
             // HSK18 holds a negative figure, so multiplying by -1 makes HSK40 positive before it
             // is subtracted; for example HSK18 = -8000 gives HSK40 = 8000 and HSK41 = HSK39 -
             // 8000.
