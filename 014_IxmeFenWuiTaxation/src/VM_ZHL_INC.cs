@@ -324,7 +324,7 @@ namespace IxmeFen.WuiTaxation
 			itmResult[0].CCol.SetRefInfo(itmHseSie.FCol);
 			itmResult[0].CCol.SetRefInfo(itmHskProceeds.CCol);
 
-			itmPrevOther.CCol.SetRefInfo(itmHskOtherIncome.CCol);
+			itmCurOther.CCol.SetRefInfo(itmHskOtherIncome.CCol);
 			itmDirSal.CCol.SetRefInfo(itmHskDirSal.CCol);
 			itmEmpSal.CCol.SetRefInfo(itmHskEmpSal.CCol);
 			itmCurCosts.CCol.SetRefInfo(itmHskOtherCosts.CCol);
