@@ -174,8 +174,8 @@ namespace IxmeFen.WuiTaxation
             if (tRow.IsActive)
             {
                 decimal dWM = tRow.Col[ECol_ZHL_STFC.MuWert].DecimalVal;
-                // calcCells follow the UseCells order cM, cWJ, cGD, so index 3 is past the three
-                // passed cells.
+                // calcCells start with the formula's own cell, then follow the UseCells order cM,
+                // cWJ, cGD, so index 3 is the MuWert total.
                 decimal dY3 = calcCells[3].DecimalVal;
 
                 // The positive-total check guards the division. The clamp keeps the result a valid
