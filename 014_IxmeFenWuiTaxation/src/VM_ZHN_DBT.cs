@@ -83,9 +83,9 @@ namespace IxmeFen.WuiTaxation
 			m_lstView.Calc.AddTriggerRef(m_lstMorg.Calc);
 			m_lstView.Calc.AddTriggerRef(m_tblViewP.Calc);
 			itmDarlehen.CCol.AddRefSum(false,
-				m_tblViewP.GTot[IxmeFen.TaxDefines.ECol_CHN_DBT.ZinsBetrag]);
-			itmZinsBetrag.CCol.AddRefSum(false,
 				m_tblViewP.GTot[IxmeFen.TaxDefines.ECol_CHN_DBT.Darlehen]);
+			itmZinsBetrag.CCol.AddRefSum(false,
+				m_tblViewP.GTot[IxmeFen.TaxDefines.ECol_CHN_DBT.ZinsBetrag]);
 			// Reference Cells
 			cellGZinsBetrag.SetRefInfo(
 				itmHausF_A.SCol);
@@ -195,7 +195,7 @@ namespace IxmeFen.WuiTaxation
 				{
 					c = morgLine.CellCode.StringVal?[0] ?? '?';
 					s = morgLine.CellCtryCode.StringVal;
-					str = morgLine.GetColValCell(ECol_CHN_EST.AdresseTxt).StringVal.Trim();
+					str = morgLine.GetColValCell(ECol_CHN_EST.AdresseTxt).StringVal?.Trim();
 					strAdd = $"{c}\t{s}\t{str}";
 					strG.Add(strAdd);
 					rowG.Add(morgLine.DatRow);
