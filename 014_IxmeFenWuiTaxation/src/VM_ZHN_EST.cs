@@ -811,8 +811,8 @@ namespace IxmeFen.WuiTaxation
 			  int curEst = 0;
 			  TblView curTbl0 = null, curTbl1 = null;
 
-			  // Starts at index 1, so the first line of TblLines is never exported.
-			  for(int j = 1; j < cLines.Count; j++)
+			  // Starts at index 0, so every line of TblLines is considered for export.
+			  for(int j = 0; j < cLines.Count; j++)
 			  {
 				 estLine = cLines[j];
 
