@@ -743,11 +743,13 @@ public class VM_ZHN_HFE : TaxFrmItem
             }
           }
         }
-        // The first qualifying line always goes into pension1Partner1. This step expects lvls to
-        // hold at least one entry whenever line 134 is used for P1.
-        ltmp= lines[lvls[0][0]];
-        ctmp= new ITaxCell[] { ltmp.GetColCell(ECol_ZHN_ERP._16), ltmp.GetColCell(ECol_ZHN_ERP._17), ltmp.GetColCell(ECol_ZHN_ERP._18) };
-        revenue.pension1Partner1=                  pensionType.Create(ctmp[0], ctmp[1], ctmp[2]);
+        // The first qualifying line always goes into pension1Partner1. When lvls holds no entry,
+        // pension1Partner1 is left unset.
+        if (lvls.Count > 0)
+        { ltmp= lines[lvls[0][0]];
+          ctmp= new ITaxCell[] { ltmp.GetColCell(ECol_ZHN_ERP._16), ltmp.GetColCell(ECol_ZHN_ERP._17), ltmp.GetColCell(ECol_ZHN_ERP._18) };
+          revenue.pension1Partner1=                  pensionType.Create(ctmp[0], ctmp[1], ctmp[2]);
+        }
         // With exactly two qualifying lines, each line is reported on its own with its own
         // percentage columns.
         if (lvls.Count == 2)
@@ -784,10 +786,12 @@ public class VM_ZHN_HFE : TaxFrmItem
             }
           }
         }
-        // As for P1, this expects at least one qualifying line whenever line 136 is used.
-        ltmp= lines[lvls[0][0]];
-        ctmp= new ITaxCell[] { ltmp.GetColCell(ECol_ZHN_ERP._16), ltmp.GetColCell(ECol_ZHN_ERP._17), ltmp.GetColCell(ECol_ZHN_ERP._18) };
-        revenue.pension1Partner2=                  pensionType.Create(ctmp[0], ctmp[1], ctmp[2]);
+        // As for P1, pension1Partner2 is left unset when no qualifying line exists.
+        if (lvls.Count > 0)
+        { ltmp= lines[lvls[0][0]];
+          ctmp= new ITaxCell[] { ltmp.GetColCell(ECol_ZHN_ERP._16), ltmp.GetColCell(ECol_ZHN_ERP._17), ltmp.GetColCell(ECol_ZHN_ERP._18) };
+          revenue.pension1Partner2=                  pensionType.Create(ctmp[0], ctmp[1], ctmp[2]);
+        }
         if (lvls.Count == 2)
         { ltmp= lines[lvls[1][0]];
           ctmp= new ITaxCell[] { ltmp.GetColCell(ECol_ZHN_ERP._16), ltmp.GetColCell(ECol_ZHN_ERP._17), ltmp.GetColCell(ECol_ZHN_ERP._18) };
