@@ -634,13 +634,15 @@ namespace IxmeFen.WuiTaxation
 
 
                 // All five detail views are locked for the whole rebuild; every BeginUpdate has a
-                // matching EndUpdate at the end, so an exception in between leaves the views
-                // locked.
+                // matching EndUpdate at the end, which also runs when an exception occurs in
+                // between.
                 tivViewWVX.BeginUpdate();
                 tivViewWDA.BeginUpdate();
                 tivViewQBP.BeginUpdate();
                 tivViewQBB1.BeginUpdate();
                 tivViewQBB2.BeginUpdate();
+                try
+                {
 
                 for (int row = 0; row < c; row++)
                 {
@@ -1071,6 +1073,9 @@ namespace IxmeFen.WuiTaxation
                 tivViewQBP.ManualRecalcTots();
                 tivViewQBB1.ManualRecalcTots();
                 tivViewQBB2.ManualRecalcTots();
+                }
+                finally
+                {
 
                 //
                 // Release table-update lock
@@ -1081,6 +1086,7 @@ namespace IxmeFen.WuiTaxation
                 tivViewQBP.EndUpdate();
                 tivViewQBB1.EndUpdate();
                 tivViewQBB2.EndUpdate();
+                }
 
                 // Every form re-evaluates its HasData flag, since the outputs above can change
                 // other forms through their references.
