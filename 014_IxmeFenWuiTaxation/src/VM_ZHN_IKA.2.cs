@@ -770,6 +770,10 @@ public partial class VM_ZHN_IKA: TaxFrmItem {
         // m_ika4_RedCare: Reductions by Care-Expenses
         m_ika4_RedCare[8-8].AddTotSum(Itm32_EmmN.SCol);
         m_ika4_RedCare[8-8+1].SetMltVal(false,m_ika4_RedCare[8-8],m_ika4_PrcSum8[8-8+1],1);
+        m_ika4_RedPos5[0].AddTotSum(m_ika4_RedPos5[1],m_ika4_RedPos5[2],m_ika4_RedPos5[3],
+          m_ika4_RedPos5[4],m_ika4_RedPos5[5],m_ika4_RedPos5[6]);
+        m_ika4_RedPos6[0].AddTotSum(m_ika4_RedPos6[1],m_ika4_RedPos6[2],m_ika4_RedPos6[3],
+          m_ika4_RedPos6[4],m_ika4_RedPos6[5],m_ika4_RedPos6[6]);
         //
         m_ika4_IncSum9[8-8].AddTotSum(m_ika4_RedChld[8-8],m_ika4_RedSupp[8-8],m_ika4_RedCare[8-8],
           m_ika4_RedPos5[8-8],m_ika4_RedPos6[8-8]);
