@@ -21,8 +21,8 @@ namespace IxmeFen.WuiTaxation
 			m_frmView = TaxData.Frm.InitData(EDatZHN._055_ZHN_INF,
 				1, typeof(EFrm_CHN_INF)).Default;
 
-			// 001 holds text but uses the Int32Bold format, unlike the other text cells.
-			m_frmView.InitItm<string>(_Form, EFrm_CHN_INF._001, ECellFmts.Int32Bold);
+			// 001 holds text and uses the String format, like the other text cells.
+			m_frmView.InitItm<string>(_Form, EFrm_CHN_INF._001, ECellFmts.String);
 
 			m_frmView.InitItm<string>(_Form, EFrm_CHN_INF._002, ECellFmts.String);
 
