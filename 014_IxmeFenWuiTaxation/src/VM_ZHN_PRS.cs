@@ -123,8 +123,8 @@ namespace IxmeFen.WuiTaxation
 			var prsCompany1 = prs[EPrsZHN.P1_COMPANY_1];
 			var prsEmail = prs[EPrsZHN.P1_EMAIL].P0Col;
 			var prsLname = prs[EPrsZHN.P1_LAST_NAME];
-			var prsAdr2Active = prs[EPrsZHL.P1_ADDRESS_2_ACTIVE].P0Col;
-			var prsZip2 = prs[EPrsZHL.P1_ZIP_CODE_2].P0Col;
+			var prsAdr2Active = prs[EPrsZHN.P1_ADDRESS_2_ACTIVE].P0Col;
+			var prsZip2 = prs[EPrsZHN.P1_ZIP_CODE_2].P0Col;
 			var prsInitals2 = prs[EPrsZHN.P1_MR_MRS_2].P0Col;
 			var prsStreet2 = prs[EPrsZHN.P1_STREET_2].P0Col;
 			var prsStreetNo2 = prs[EPrsZHN.P1_STREET_NO_2].P0Col;
