@@ -232,9 +232,7 @@ namespace IxmeFen.WuiTaxation
             {
                 frmCstP = taxData.Frm[EDatZHN.Form01191].View[viewIndex];
 
-                // Profit/loss adds every revenue and every cost cell of the view with plus signs.
-                // Cost lines therefore only reduce the result if they are entered as negative
-                // numbers.
+                // Profit/loss adds every revenue cell of the view and subtracts every cost cell.
                 frmCstP.Itm[ECol_ZHN_QBB.ProfitLossOperational].CCol.AddTotSum(
                     frmCstP.Itm[ECol_ZHN_QBB.OperationalRevenue].CCol,
                     frmCstP.Itm[ECol_ZHN_QBB.InvestmentRevenueDividend].CCol,
@@ -242,7 +240,8 @@ namespace IxmeFen.WuiTaxation
                     frmCstP.Itm[ECol_ZHN_QBB.InvestmentRevenueTransfer].CCol,
                     frmCstP.Itm[ECol_ZHN_QBB.InvestmentRevenueBookEntry].CCol,
                     frmCstP.Itm[ECol_ZHN_QBB.InvestmentRevenueAcrual].CCol,
-                    frmCstP.Itm[ECol_ZHN_QBB.RemainingRevenue].CCol,
+                    frmCstP.Itm[ECol_ZHN_QBB.RemainingRevenue].CCol);
+                frmCstP.Itm[ECol_ZHN_QBB.ProfitLossOperational].CCol.SubTotSum(
                     frmCstP.Itm[ECol_ZHN_QBB.OperationalCosts].CCol,
                     frmCstP.Itm[ECol_ZHN_QBB.FinancingCosts].CCol,
                     frmCstP.Itm[ECol_ZHN_QBB.InvestmentCostsWriteoff].CCol,
