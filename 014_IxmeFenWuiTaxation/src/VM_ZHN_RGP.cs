@@ -273,8 +273,8 @@ namespace IxmeFen.WuiTaxation
       cFiM4.SCol.SetMinMax(ValInt32.Zero, ValInt32.Max, true);
       cFiM4.SCol.SetRounding(100, 0, false, 2);
       cFiM4.SCol.AddRefSum(true, cFiXc.SCol);
-      // For periods before 2020, the M6 amount is taken off the state income base M4.
-      if (cTaxPeri < 2020)
+      // For tax years before 2020, the M6 amount is taken off the state income base M4.
+      if (cTaxYear < 2020)
       {
         cFiM4.SCol.SubRefSum(true, cFiM6.SCol);
       }
