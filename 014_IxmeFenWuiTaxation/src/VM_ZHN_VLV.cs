@@ -131,8 +131,9 @@ namespace IxmeFen.WuiTaxation
     public override void
     EvalData()
     {
-      // The threshold here is more than three data rows; the other pages use more than one.
-      bool   dataFlag  =  m_tblView.Calc.HasDataRowCount > 3;
+      // As on the other pages: more than one data row, or data below an empty first row.
+      bool   dataFlag  =  m_tblView.Calc.HasDataRowCount > 1
+                       || m_tblView.Calc.LeadingEmptyRow;
 
         HasData  =  dataFlag;
 
