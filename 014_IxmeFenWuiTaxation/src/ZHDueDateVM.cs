@@ -300,9 +300,9 @@ namespace IxmeFen.WuiTaxation
             curFrt = ListZH[i];
             if (curFrt.IsValid(EAdm1CH.ZH, takeAll, curYear))
                {
-               // Entries are grouped by key number; MapValue adds an empty list on the first
+               // Entries are grouped by key number; GetValue adds an empty list on the first
                // sighting of a key, so the count below is of persons, not of tax customers.
-               DictZH.MapValue(curFrt.KeyNumber, new List<TaxExpData>()).Add(curFrt);
+               DictZH.GetValue(curFrt.KeyNumber?.Replace(".", ""), () => new List<TaxExpData>()).Add(curFrt);
                }
             }
 
