@@ -1411,7 +1411,7 @@ namespace IxmeFen.WuiTaxation
 				fndfFree = furtherDeductionFreeTextDetailType.Create(itmOthStafP2, 13);
 				furDetFree.Add(fndfFree);
 				hasSubData = true;
-				extDeduction.furtherDeductionFreeTextP1PatentResearchDevelopment = taxAmountType.Create(itmOthStafP2, false);
+				extDeduction.furtherDeductionFreeTextP2PatentResearchDevelopment = taxAmountType.Create(itmOthStafP2, false);
 				sumFurDdcFreeT += itmOthStafP2.SCol?.Int32Val ?? 0;
 				sumFurDdcFreeF += itmOthStafP2.FCol?.Int32Val ?? 0;
 			}
@@ -1475,7 +1475,7 @@ namespace IxmeFen.WuiTaxation
 				fndfFree = furtherDeductionFreeTextDetailType.Create(itmOthFireP1, 10);
 				furDetFree.Add(fndfFree);
 				hasSubData = true;
-				extDeduction.furtherDeductionFreeTextP2FireDepartmentPay = itmOthFireP1.SCol.GetXmlIntString(false);
+				extDeduction.furtherDeductionFreeTextP1FireDepartmentPay = itmOthFireP1.SCol.GetXmlIntString(false);
 				sumFurDdcFreeT += itmOthFireP1.SCol?.Int32Val ?? 0;
 				sumFurDdcFreeF += itmOthFireP1.FCol?.Int32Val ?? 0;
 			}
@@ -1502,7 +1502,7 @@ namespace IxmeFen.WuiTaxation
 				fndfFree = furtherDeductionFreeTextDetailType.Create(itmOthNbuP2, 4);
 				furDetFree.Add(fndfFree);
 				hasSubData = true;
-				extDeduction.furtherDeductionFreeTextP1NBU = taxAmountType.Create(itmOthNbuP2, false);
+				extDeduction.furtherDeductionFreeTextP2NBU = taxAmountType.Create(itmOthNbuP2, false);
 				sumFurDdcFreeT += itmOthNbuP2.SCol?.Int32Val ?? 0;
 				sumFurDdcFreeF += itmOthNbuP2.FCol?.Int32Val ?? 0;
 			}
