@@ -425,8 +425,8 @@ namespace IxmeFen.WinConfig
                     string storeName = ("" + res.Item2).Replace(" ", "");
                     byte[] adminPwd = res.Item3;
                     Guid storeGuid = RawStorage.CreateStorage(CurStoreFolder, CurMirrorFolder, storeName);
-                    // The error is shown but the code carries on with an empty store guid.
-                    if (storeGuid == Guid.Empty) XamlControls.DxDialog.ShowError("error CreateStorage");
+                    // The error is shown and nothing more is done with an empty store guid.
+                    if (storeGuid == Guid.Empty) { XamlControls.DxDialog.ShowError("error CreateStorage"); IsSysProcessing = false; return; }
                     if (AppService == null)
                     {
                         AppService = new Service.AppService();
@@ -501,8 +501,8 @@ namespace IxmeFen.WinConfig
             var httpClient = new HttpClient();
             string host = isBeforeConfig ? "localhost" : GetCheckHost();
             // A cancelled host prompt returns here. For a restart the monitor has already stopped
-            // listening and is not started again.
-            if (host == null) return;
+            // listening and is started again.
+            if (host == null) { if (isRestart) SvcAppMonitor.BeginListen(); return; }
             var dlgVM = new XamlControls.DxDialogVM();
             dlgVM.SetTitle((isRestart ? "restart" : "check") + " AppServer");
             dlgVM.SetBody("wait for Result (SysServer on " + host + ")");
