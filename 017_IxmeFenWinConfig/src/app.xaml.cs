@@ -38,26 +38,30 @@ public partial class App : Application
             if (!CfgAppServer.Current.InitConfig(false))
             {
                 DxDialog.ShowError("CfgAppServer init");
-                // Returning skips base.OnStartup, so the StartupUri main window is not opened.
+                // Application opens the StartupUri main window after OnStartup, with or without the
+                // base call, so the process is ended here.
+                Environment.Exit(0);
                 return;
             }
 
             if (!CfgWinConfig.Current.InitConfig())
             {
                 DxDialog.ShowError("CfgConfig init");
+                Environment.Exit(0);
                 return;
             }
 
             if (!CfgWpfUI.Current.InitConfig(false))
             {
                 DxDialog.ShowError("CfgWpfUI init");
+                Environment.Exit(0);
                 return;
             }
 
             // 关闭主窗口时退出应用程序
             ShutdownMode = ShutdownMode.OnMainWindowClose;
 
-            // Shutdown mode is set before the base call creates the main window.
+            // Shutdown mode is set before Application opens the StartupUri main window.
             base.OnStartup(e);
 
             ResText.Current.SetResLng(CfgAppCustom.Current.IetfLanguageTag);
