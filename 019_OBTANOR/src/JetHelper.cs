@@ -48,9 +48,9 @@ namespace OBTANOR
                 m_dbConnection = m_dbConnection ?? new OleDbConnection(cnStr);
                 m_dbConnection.Open();
             }
-            catch { }
-            // Returns 0 whenever a connection object exists, even if Open failed. IsReady shows
-            // the real state.
+            catch { return -1; }
+            // Returns -1 if Open failed, otherwise 0 whenever a connection object exists. IsReady
+            // shows the real state.
             return (m_dbConnection != null ? 0 : -1);
         }
 
