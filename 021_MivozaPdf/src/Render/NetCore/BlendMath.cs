@@ -97,13 +97,13 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal static int HardLight(int backdrop, int source)
 		{
-			// The doubled source reaches 510 above 0x7F, so Screen then works past 255; the result
-			// stays in range only because Multiply grows with it.
+			// Above 0x7F the doubled source less 255 is passed to Screen, so the result stays in
+			// 0..255.
 			int doubled = source << 1;
 			if (source <= 0x7F)
 				return Multiply(backdrop, doubled);
 
-			return Screen(backdrop, doubled);
+			return Screen(backdrop, doubled - 0xFF);
 		} // HardLight(int, int)
 
 		internal static int ColorDodge(int backdrop, int source)
@@ -154,9 +154,9 @@ namespace Mivoza.Pdf.Render.NetCore
 			// root, avoiding a floating-point call for dark backdrops.
 			if (backdrop < 0x40)
 			{
-				lighten = (backdrop << 4) - 12;
+				lighten = (backdrop << 4) - 12 * 0xFF;
 				lighten = Multiply(lighten, backdrop);
-				lighten = lighten + 4;
+				lighten = lighten + 4 * 0xFF;
 				lighten = Multiply(lighten, backdrop);
 			} // if (backdrop < 0x40)
 			else
