@@ -22,8 +22,8 @@ namespace Mivoza.Pdf.Render.NetCore
                 return 0;
             }
 
-            // count is not rounded to whole pixels. A request that is not a multiple of 4 still
-            // writes a full pixel and moves the position by 4.
+            // count is not rounded to whole pixels. Bytes are read one at a time, so a read may
+            // start or end within a pixel, and the position moves by the bytes written.
             int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
 
             count = len;
@@ -32,14 +32,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
             while (count > 0)
             {
-                buffer[offset] = subject.Bitmap[this.categoryEnabled + 1];
-                buffer[offset + 1] = subject.Bitmap[this.categoryEnabled + 2];
-                buffer[offset + 2] = subject.Bitmap[this.categoryEnabled + 3];
-                buffer[offset + 3] = subject.Bitmap[this.categoryEnabled];
+                var pixel = this.categoryEnabled - (this.categoryEnabled % 4);
+                buffer[offset] = subject.Bitmap[pixel + (((this.categoryEnabled % 4) + 1) % 4)];
 
-                count -= 4;
-                offset += 4;
-                this.categoryEnabled += 4;
+                count -= 1;
+                offset += 1;
+                this.categoryEnabled += 1;
             }
 
             return len;
