@@ -31,12 +31,11 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 // Every 4 output bytes come from 1 source byte, so the source index is the output
                 // position divided by 4.
-                buffer[offset] = buffer[offset + 1] = buffer[offset + 2] = subject.Bitmap[this.categoryEnabled / 4];
-                buffer[offset + 3] = 255;
+                buffer[offset] = (this.categoryEnabled % 4) == 3 ? (byte)255 : subject.Bitmap[this.categoryEnabled / 4];
 
-                this.categoryEnabled += 4;
-                count -= 4;
-                offset += 4;
+                this.categoryEnabled++;
+                count--;
+                offset++;
             }
 
             return len;
