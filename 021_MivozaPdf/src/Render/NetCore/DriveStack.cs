@@ -216,6 +216,8 @@ namespace Mivoza.Pdf.Render.NetCore
                     continue;
                 }
             }
+
+            _ranges.RemoveRange(outputIndex + 1, _ranges.Count - outputIndex - 1);
         }
 
         internal int GetValueFromDefault(byte[] code, int length, out int dimension)
