@@ -61,7 +61,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			}
 			else if (image.BitsPerComponent == 2)
 			{
-				int num4 = (count + 3) / 4;
+				int num4 = (count + x % 4 + 3) / 4;
 				byte[] array2 = new byte[num4];
 				streamPosition = y * stride + x / 4;
 				image.ImageStream.Position = streamPosition;
@@ -72,7 +72,7 @@ namespace Mivoza.Pdf.Render.NetCore
 					{
 						// Each 2-bit value is multiplied by 85 to span 0..255; for example 3
 						// becomes 255.
-						pixels[index + 2 * k] = (byte)((array2[k / 4] >> 2 * (3 - (k + x) % 4) & 3) * 85);
+						pixels[index + 2 * k] = (byte)((array2[(k + x % 4) / 4] >> 2 * (3 - (k + x) % 4) & 3) * 85);
 						pixels[index + 2 * k + 1] = byte.MaxValue;
 					}
 				}
@@ -80,13 +80,13 @@ namespace Mivoza.Pdf.Render.NetCore
 				{
 					for (int l = 0; l < count; l++)
 					{
-						pixels[index + l] = (byte)((array2[l / 4] >> 2 * (3 - (l + x) % 4) & 3) * 85);
+						pixels[index + l] = (byte)((array2[(l + x % 4) / 4] >> 2 * (3 - (l + x) % 4) & 3) * 85);
 					}
 				}
 			}
 			else if (image.BitsPerComponent == 4)
 			{
-				int num5 = (count + 1) / 2;
+				int num5 = (count + x % 2 + 1) / 2;
 				byte[] array3 = new byte[num5];
 				streamPosition = y * stride + x / 2;
 				image.ImageStream.Position = streamPosition;
@@ -95,7 +95,7 @@ namespace Mivoza.Pdf.Render.NetCore
 				{
 					for (int m = 0; m < count; m++)
 					{
-						pixels[index + 2 * m] = (byte)((array3[m / 2] >> 4 * (1 - m % 2)) & 0xF);
+						pixels[index + 2 * m] = (byte)((array3[(m + x % 2) / 2] >> 4 * (1 - (m + x) % 2)) & 0xF);
 						// Copies the 4-bit value into both nibbles; 0xA becomes 0xAA, so 15 maps
 						// to 255.
 						pixels[index + 2 * m] = (byte)((pixels[index + 2 * m] << 4) + pixels[index + 2 * m]);
@@ -106,7 +106,7 @@ namespace Mivoza.Pdf.Render.NetCore
 				{
 					for (int n = 0; n < count; n++)
 					{
-						pixels[index + n] = (byte)((array3[n / 2] >> 4 * (1 - n % 2)) & 0xF);
+						pixels[index + n] = (byte)((array3[(n + x % 2) / 2] >> 4 * (1 - (n + x) % 2)) & 0xF);
 						pixels[index + n] = (byte)((pixels[index + n] << 4) + pixels[index + n]);
 					}
 				}
