@@ -29,42 +29,42 @@ namespace Mivoza.Pdf.Render.NetCore
 			}
 			if (image.BitsPerComponent == 1)
 			{
-				int num = (count + 7) / 8;
+				int num = (x % 8 + count + 7) / 8;
 				byte[] array2 = new byte[num];
 				streamPosition = y * stride + x / 8;
 				image.ImageStream.Position = streamPosition;
 				image.ImageStream.Read(array2, 0, num);
 				for (int i = 0; i < count; i++)
 				{
-					// The bit offset comes from i alone rather than x, so the run is read as if it
-					// began at a byte boundary.
-					pixels[index + 2 * i] = (byte)(array2[i / 8] >> 7 - i % 8 & 1);
+					// The bit offset comes from i plus x, so the run starts at its own bit within
+					// the first byte.
+					pixels[index + 2 * i] = (byte)(array2[(i + x % 8) / 8] >> 7 - (i + x) % 8 & 1);
 					pixels[index + 2 * i + 1] = (byte)((pixels[index + 2 * i] >= array[0] && pixels[index + 2 * i] <= array[1]) ? 0 : 255);
 				}
 			}
 			else if (image.BitsPerComponent == 2)
 			{
-				int num2 = (count + 3) / 4;
+				int num2 = (x % 4 + count + 3) / 4;
 				byte[] array3 = new byte[num2];
 				streamPosition = y * stride + x / 4;
 				image.ImageStream.Position = streamPosition;
 				image.ImageStream.Read(array3, 0, num2);
 				for (int j = 0; j < count; j++)
 				{
-					pixels[index + 2 * j] = (byte)(array3[j / 4] >> 2 * (3 - (j + x) % 4) & 3);
+					pixels[index + 2 * j] = (byte)(array3[(j + x % 4) / 4] >> 2 * (3 - (j + x) % 4) & 3);
 					pixels[index + 2 * j + 1] = (byte)((pixels[index + 2 * j] >= array[0] && pixels[index + 2 * j] <= array[1]) ? 0 : 255);
 				}
 			}
 			else if (image.BitsPerComponent == 4)
 			{
-				int num3 = (count + 1) / 2;
+				int num3 = (x % 2 + count + 1) / 2;
 				byte[] array4 = new byte[num3];
 				streamPosition = y * stride + x / 2;
 				image.ImageStream.Position = streamPosition;
 				image.ImageStream.Read(array4, 0, num3);
 				for (int k = 0; k < count; k++)
 				{
-					pixels[index + 2 * k] = (byte)((array4[k / 2] >> 4 * (1 - k % 2)) & 0xF);
+					pixels[index + 2 * k] = (byte)((array4[(k + x % 2) / 2] >> 4 * (1 - (k + x) % 2)) & 0xF);
 					pixels[index + 2 * k + 1] = (byte)((pixels[index + 2 * k] >= array[0] && pixels[index + 2 * k] <= array[1]) ? 0 : 255);
 				}
 			}
