@@ -24,17 +24,20 @@ namespace Mivoza.Pdf.Render.NetCore
 
             int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
 
-            Array.Copy((this.generatorHeader as PdfBgrRenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
+            byte[] bitmap = (this.generatorHeader as PdfBgrRenderingSurface).Bitmap;
 
-            byte tempRedBlue = 0;
+            Array.Copy(bitmap, (int)this.categoryEnabled, buffer, offset, len);
 
-            // Red and blue are swapped within each copied triple. This assumes each read starts on
-            // a pixel boundary; a read that begins partway through a pixel swaps the wrong bytes.
-            for (int i = 0; i < len - 2; i += 3)
+            // Red and blue are swapped per pixel, using each byte's absolute position in the surface,
+            // so a read may start or end anywhere within a pixel.
+            for (int i = 0; i < len; i++)
             {
-                tempRedBlue = buffer[offset + i];
-                buffer[offset + i] = buffer[offset + i + 2];
-                buffer[offset + i + 2] = tempRedBlue;
+                long pos = this.categoryEnabled + i;
+                int channel = (int)(pos % 3);
+                if (channel != 1)
+                {
+                    buffer[offset + i] = bitmap[(int)(pos + 2 - (2 * channel))];
+                }
             }
 
             this.categoryEnabled += len;
