@@ -57,11 +57,11 @@ namespace Mivoza.Pdf.Render.NetCore
 						byte inv_alpha = (byte)(255 - backdropAlpha);//multiplier for the source pixel
 															 // combine the pixels: Multiply or Screen, depending on the backdrop color
 
-						backdropRed = (byte)((2 * backdropRed < backdropAlpha ? 2 * multRed * backdropMultRed + multRed * inv_alpha + backdropMultRed * inv_mask //2 * x * y
+						backdropRed = (byte)((2 * backdropMultRed < backdropAlpha ? 2 * multRed * backdropMultRed + multRed * inv_alpha + backdropMultRed * inv_mask //2 * x * y
 								: multRed * (255 + backdropAlpha) + backdropMultRed * (255 + alpha) - 2 * backdropMultRed* multRed - backdropAlpha * alpha + 0xFF)  >> 8);
-						backdropGreen = (byte)((2 * backdropGreen < backdropAlpha ? 2 * multGreen * backdropMultGreen + multGreen * inv_alpha + backdropMultGreen * inv_mask
+						backdropGreen = (byte)((2 * backdropMultGreen < backdropAlpha ? 2 * multGreen * backdropMultGreen + multGreen * inv_alpha + backdropMultGreen * inv_mask
 								: multGreen * (255 + backdropAlpha) + backdropMultGreen * (255 + alpha) - 2 * backdropMultGreen* multGreen - backdropAlpha * alpha + 0xFF)  >> 8);
-						backdropBlue = (byte)((2 * backdropBlue < backdropAlpha ? 2 * multBlue * backdropMultBlue + multBlue * inv_alpha + backdropMultBlue * inv_mask
+						backdropBlue = (byte)((2 * backdropMultBlue < backdropAlpha ? 2 * multBlue * backdropMultBlue + multBlue * inv_alpha + backdropMultBlue * inv_mask
 														: multBlue * (255 + backdropAlpha) + backdropMultBlue * (255 + alpha) - 2 * backdropMultBlue* multBlue - backdropAlpha * alpha + 0xFF) >> 8);
 						// The cast to int keeps the product from being written back into a byte
 						// before the shift.
