@@ -18,9 +18,6 @@ namespace Mivoza.Pdf.Render.NetCore
         internal PdfGray16RenderingSurface(int width, int height)
             : this(0, 0, width, height)
         {
-            // Set only by this overload; the other constructors leave the inherited flag
-            // untouched.
-            hasAlphaChannel = true;
         }
 
        
@@ -48,6 +45,7 @@ namespace Mivoza.Pdf.Render.NetCore
             // value is shared with the one-byte gray surface.
             bitmap = new byte[width * height * 2]; //1 byte for alpha, 1 for Gray
             channelCount = 2;
+            hasAlphaChannel = true;
             colorSpace = new PdfGrayColorSpace();
             type = PdfRenderingSurfaceType.Gray8;
             Bounds = new BoundingBox(x, y, x + m_width, y + m_height);
