@@ -59,11 +59,11 @@ namespace Mivoza.Pdf.Render.NetCore
             byte q;
             for (int i = 0; i < bitmap.Length; i += 4)
             {
-                q = bitmap[i + 3];
-                bitmap[i + 3] = bitmap[i + 2];
-                bitmap[i + 2] = bitmap[i + 1];
-                bitmap[i + 1] = bitmap[i];
-                bitmap[i] = q;
+                q = bitmap[i];
+                bitmap[i] = bitmap[i + 1];
+                bitmap[i + 1] = bitmap[i + 2];
+                bitmap[i + 2] = bitmap[i + 3];
+                bitmap[i + 3] = q;
             }
         }
         
