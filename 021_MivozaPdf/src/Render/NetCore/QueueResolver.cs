@@ -42,15 +42,14 @@ namespace Mivoza.Pdf.Render.NetCore
 
             while (count > 0)
             {
-                // Reads stored B,G,R,A as R,G,B,A. Reads are meant to be in whole 4-byte pixels.
-                buffer[offset] = this.surface.Bitmap[this.categoryEnabled + 2];
-                buffer[offset + 1] = this.surface.Bitmap[this.categoryEnabled + 1];
-                buffer[offset + 2] = this.surface.Bitmap[this.categoryEnabled];
-                buffer[offset + 3] = this.surface.Bitmap[this.categoryEnabled + 3];
+                // Reads stored B,G,R,A as R,G,B,A, one byte at a time so any count is served.
+                long channel = this.categoryEnabled % 4;
+                long pixel = this.categoryEnabled - channel;
+                buffer[offset] = this.surface.Bitmap[channel == 3 ? pixel + 3 : pixel + 2 - channel];
 
-                count -= 4;
-                offset += 4;
-                this.categoryEnabled += 4;
+                count--;
+                offset++;
+                this.categoryEnabled++;
             }
 
             return len;
