@@ -30,15 +30,15 @@ namespace Mivoza.Pdf.Render.NetCore
 			{
 			case 1:
 			{
-				array = new byte[(count + 7) / 8];
+				array = new byte[(x % 8 + count + 7) / 8];
 				int num2 = (image.Width + 7) / 8;
 				image.ImageStream.Position = y * num2 + x / 8;
 				image.ImageStream.Read(array, 0, array.Length);
 				for (int j = 0; j < count; j++)
 				{
-					// Bits are read from the byte at x / 8, but the bit offset uses j only, so the
-					// run is treated as starting on a byte boundary.
-					pixels[index] = (byte)((array[j / 8] >> 7 - j % 8 & 1) * 255);
+					// Bits are read from the byte at x / 8, and the bit offset adds x % 8 to j, so the
+					// run may start part way through a byte.
+					pixels[index] = (byte)((array[(x % 8 + j) / 8] >> 7 - (x % 8 + j) % 8 & 1) * 255);
 					pixels[index + 1] = byte.MaxValue;
 					index += 2;
 				}
