@@ -28,18 +28,17 @@ namespace Mivoza.Pdf.Render.NetCore
             PdfBgrRenderingSurface subject = this.generatorHeader as PdfBgrRenderingSurface;
             // Converts the output position, at 4 bytes per pixel, into the source position, at 3
             // bytes per pixel. For example, output byte 8 is pixel 2, which is source byte 6.
-            int index = ((int)this.categoryEnabled / 4) * 3;
+            long position = this.categoryEnabled;
 
             while (count > 0)
             {
-                buffer[offset] = subject.Bitmap[index + 2];
-                buffer[offset + 1] = subject.Bitmap[index + 1];
-                buffer[offset + 2] = subject.Bitmap[index];
-                buffer[offset + 3] = 255;
+                int index = ((int)position / 4) * 3;
+                int channel = (int)(position % 4);
+                buffer[offset] = channel == 3 ? (byte)255 : subject.Bitmap[index + 2 - channel];
 
-                index += 3;
-                count -= 4;
-                offset += 4;
+                position++;
+                count--;
+                offset++;
             }
 
             this.categoryEnabled += len;
