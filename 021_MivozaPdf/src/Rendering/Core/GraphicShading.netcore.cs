@@ -897,10 +897,10 @@ namespace Mivoza.Pdf.Rendering.Core
 			parameters.parentManager = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerComponent, 0.0);
 			if (cosShading[PdfNames.Decode] is PdfCosArray Decode)
 			{
-				if (Decode.Length == 6)
+				if (Decode.Length >= 6)
 				{
 					double[] Decodes = Mivoza.Pdf.Render.NetCore.VectorScope.FreeRegistry(Decode);
-					componentCount = (Decodes.Length - 4) / 2;
+					componentCount = Math.Min((Decodes.Length - 4) / 2, parameters.optionsCollection.Length);
 					parameters.lineCount = Decodes[0];
 					parameters.queryPosition = Decodes[1];
 					parameters.versionList = Decodes[2];
@@ -1096,10 +1096,10 @@ namespace Mivoza.Pdf.Rendering.Core
 
 		internal static void SplitPatchColumns(PluginOptions patch, PluginOptions first, PluginOptions second)
 		{
-			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
-			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
-			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
-			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 4);
+			for (int column = 0; column < 4; column++)
+			{
+				SplitCurve(Array.ConvertAll(patch.firstCaption, row => row[column]), Array.ConvertAll(first.firstCaption, row => row[column]), Array.ConvertAll(second.firstCaption, row => row[column]), 1);
+			}
 			Array.Copy(patch.firstPropStore[0], first.firstPropStore[0], patch.firstPropStore[0].Length);
 			Array.Copy(patch.firstPropStore[1], first.firstPropStore[1], patch.firstPropStore[1].Length);
 			Average(first.firstPropStore[2], patch.firstPropStore[1], patch.firstPropStore[2]);
