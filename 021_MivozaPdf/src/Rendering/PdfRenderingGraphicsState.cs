@@ -35,6 +35,7 @@ namespace Mivoza.Pdf.Rendering
 			m_fontInitialMatrix = new PdfMatrix(source.m_fontInitialMatrix);
 			m_intersectClip = source.m_intersectClip;
 			m_clippingMask = source.m_clippingMask;
+			m_groundClippingMask = source.m_groundClippingMask;
 			m_shClippingRule = source.m_shClippingRule;
 		}
 
