@@ -150,6 +150,7 @@ namespace Mivoza.Pdf.Rendering
                                Dictionary<object, object> threadLocalStorage)
         {
             this.tileID = tileID;//mark tile being rendered
+            this.threadLocalStorage = threadLocalStorage;
 
             // The visible box goes into globalPageBox; pageBox drives the rendering matrix below.
             globalPageBox = new double[4]{ visibleBox.LLX, visibleBox.LLY, visibleBox.URX, visibleBox.URY }; //bounding box of page box for rendering
@@ -165,9 +166,6 @@ namespace Mivoza.Pdf.Rendering
             else
             {
                 rs = graphicRenderer.CreatePreferredSurface(tileSurface, x, y, width, height);
-                // A plugged-in renderer always gets rotation 0 here, so a caller-supplied
-                // pageRotation is ignored on this path.
-                pageRotation = 0;
             }
 
             // -1 is 0xFFFFFFFF, which is opaque white in ARGB.
@@ -175,9 +173,9 @@ namespace Mivoza.Pdf.Rendering
             
             //render to surface with given page bounds
             PdfMatrix renderingMatrix = graphicRenderer.GetRenderingMatrix(pageBox.LLX, pageBox.LLY, pageBox.URX, pageBox.URY, pageRotation);            
-            // Both scales equal the zoom. The PrintContext value is passed where
-            // InitializeRendering passes rotation.
-            graphicRenderer.Init(rs, renderingMatrix, pageImageBounds, pageBox, renderList.PrintContext, scale, scale, true);
+            // Both scales equal the zoom. The page rotation is passed as in
+            // InitializeRendering.
+            graphicRenderer.Init(rs, renderingMatrix, pageImageBounds, pageBox, pageRotation, scale, scale, true);
 
             // The zoom becomes DPI (scale 2 gives 144 DPI), so RenderNodes divides by 72 again to
             // get back to scale 2.
@@ -209,19 +207,19 @@ namespace Mivoza.Pdf.Rendering
             //clear surface
             surface.Clear(settings.BackgroundColor);
 
-            // Bounds are moved to the origin only when the default renderer is created here. For
-            // example, (100,50)-(700,850) becomes (0,0)-(600,800). A renderer that is already set
-            // gets the bounds unchanged.
             if (graphicRenderer == null)
             {
                 graphicRenderer = new Render.NetCore.FormEventArgs(new Dictionary<object, object>());
-                //normalize bounding box
-                pageImageBounds.X2 = pageImageBounds.X2 - pageImageBounds.X1;
-                pageImageBounds.Y2 = pageImageBounds.Y2 - pageImageBounds.Y1;
-                pageImageBounds.X1 = 0;
-                pageImageBounds.Y1 = 0;
-                surface.Bounds = pageImageBounds;
             }
+
+            // Bounds are moved to the origin for every renderer. For example, (100,50)-(700,850)
+            // becomes (0,0)-(600,800).
+            //normalize bounding box
+            pageImageBounds.X2 = pageImageBounds.X2 - pageImageBounds.X1;
+            pageImageBounds.Y2 = pageImageBounds.Y2 - pageImageBounds.Y1;
+            pageImageBounds.X1 = 0;
+            pageImageBounds.Y1 = 0;
+            surface.Bounds = pageImageBounds;
             
             PdfMatrix renderingMatrix = graphicRenderer.GetRenderingMatrix(pageBox.LLX, pageBox.LLY, pageBox.URX, pageBox.URY, rotation);
             // Scale is DPI over 72 points per inch, so 144 DPI gives a factor of 2.
@@ -260,8 +258,8 @@ namespace Mivoza.Pdf.Rendering
                 // The X scale goes on the first column and TX, the Y scale on the second column
                 // and TY. For example, scale 2 turns TX 10 into 20.
                 tm.M11 *= scaleX;
-                tm.M12 *= scaleX;
-                tm.M21 *= scaleY;
+                tm.M12 *= scaleY;
+                tm.M21 *= scaleX;
                 tm.M22 *= scaleY;
                 tm.TX *= scaleX;
                 tm.TY *= scaleY;
