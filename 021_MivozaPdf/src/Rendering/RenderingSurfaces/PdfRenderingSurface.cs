@@ -559,9 +559,9 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
             for (int i = 0; i < height; i++)
             {
-                // BlockCopy offsets and counts are in bytes, but the destination offset here is in
-                // int elements and is not multiplied by 4. Only the length is scaled.
-                Buffer.BlockCopy(source, i * width, destination, (i + q) * destWidth + p, width * 4);
+                // BlockCopy offsets and counts are in bytes, so the offsets and the length are
+                // int elements multiplied by 4.
+                Buffer.BlockCopy(source, i * width * 4, destination, ((i + q) * destWidth + p) * 4, width * 4);
             }
         }
 
