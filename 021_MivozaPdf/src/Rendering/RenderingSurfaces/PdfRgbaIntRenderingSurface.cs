@@ -136,10 +136,10 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void Clear(byte r, byte g, byte b, byte a)
         {
-            // Clear packs r into the top byte and a into the low byte, while GetPixel and SetPixel
-            // treat the low byte as the first color byte. A pixel cleared with (r, g, b, a)
-            // therefore reads back as a, b, g, r.
-            int color = (r << 24) + (g << 16) + (b << 8) + a;
+            // Clear packs r into the low byte and a into the top byte, matching GetPixel and SetPixel,
+            // which treat the low byte as the first color byte. A pixel cleared with (r, g, b, a)
+            // therefore reads back as r, g, b, a.
+            int color = (a << 24) + (b << 16) + (g << 8) + r;
             for (int i = 0; i < bitmap.Length; i++)
             {
                 bitmap[i] = color;
