@@ -4,8 +4,13 @@ using IxmeFen.WpfTax;
 
 public class FormCellTests
 {
-    // TaxFrmItem's print orientation is WPF's PageOrientation (ReachFramework): the test host gets an empty one
-    static FormCellTests() => WpfStandIn.Resolve("ReachFramework", [], ["System.Printing.PageOrientation"]);
+    // TaxFrmItem's print orientation is WPF's PageOrientation (ReachFramework): the test host gets an empty one; a form reads
+    // its data through the editor's view-model, a WPF DependencyObject
+    static FormCellTests()
+    {
+        WpfStandIn.Resolve("ReachFramework", [], ["System.Printing.PageOrientation"]);
+        WpfStandIn.ResolveViewModelHost();
+    }
 
     [Fact]
     public void FormItemsGetTheColumnsTheirFormsRead()
@@ -40,5 +45,43 @@ public class FormCellTests
         var form = (IxmeFen.WuiTaxation.VM_ZHN_AVS)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHN_AVS));
         var deduction = form.CalcMaxAVS(ValInt32.Zero, [7056, 35280, 0.2m], cells);
         Assert.Equal(0, deduction.Int32Val);
+    }
+
+    [Fact]
+    public void EquityTotalHoldsCarriedProfitAndTheHsk23Copy()
+    {
+        // VM_ZHL_HSK.Init in 2019 over the forms it reads; profit carried forward INC17 = 1000 and HSK23 = 500 in the state
+        // column reach the equity total HSK39 (through HSK20 and HSK37)
+        var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
+        void Set(object target, string name, object value) => target.GetType().GetProperty(name).DeclaringType.GetProperty(name).SetValue(target, value);
+        Set(taxData, nameof(TaxData.TaxYear), 2019);
+        Set(taxData, nameof(TaxData.TaxKeyDatType), typeof(EDatZHL));
+        Set(taxData, nameof(TaxData.IsLoaded), true);
+        Set(taxData, nameof(TaxData.Frm), new FrmDict(taxData));
+        // every item of the forms Init reads, built as FrmView.InitItm builds one (its error dialog keeps InitItm off this
+        // test host); HSK's with all three columns, the others' with the columns Init links
+        FrmView View(EDatZHL key, Type itemType, ECellFmts cellFmts)
+        {
+            var view = taxData.Frm.InitData(key, 1, itemType).Default;
+            var items = (FrmItm[])typeof(FrmView).GetField("m_arrFrmItm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            foreach (var itemKey in Enum.GetValues(itemType))
+                if ((int)itemKey > 0 && items[(int)itemKey] == null)
+                    (items[(int)itemKey] = new FrmItm(itemKey)).InitItm<ValInt32>(taxData, null, key, 0, cellFmts);
+            return view;
+        }
+        var hsk = View(EDatZHL.HSK, typeof(EFrm_ZHL_HSK), ECellFmts.ColA_);
+        var inc = View(EDatZHL.INC, typeof(EFrm_CHL_INC), ECellFmts.ColC_);
+        View(EDatZHL.FEK, typeof(EFrm_CHL_FEK), ECellFmts.ColC_);
+        View(EDatZHL.IKA, typeof(EFrm_CHL_IKA), ECellFmts.ColC_);
+        View(EDatZHL.HSE, typeof(EFrm_ZHL_HSE), ECellFmts.ColD_);
+        var editVM = (IxmeFen.WuiTaxation.TaxEditVM)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.TaxEditVM));
+        Set(editVM, nameof(editVM.TaxData), taxData);
+        var form = (IxmeFen.WuiTaxation.VM_ZHL_HSK)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHL_HSK));
+        Set(form, nameof(form.TaxEditVM), editVM);
+        form.Init();
+
+        inc.Itm[EFrm_CHL_INC.INC17].CCol.SetTaxVal((ValInt32)1000);
+        hsk.Itm[EFrm_ZHL_HSK.HSK23].SCol.SetTaxVal((ValInt32)500);
+        Assert.Equal(1500, hsk.Itm[EFrm_ZHL_HSK.HSK39].SCol.Int32Val);
     }
 }
