@@ -57,7 +57,7 @@ namespace IxmeFen.WuiTaxation
         {
             this.TableIndex = formIndex - 1;
             this.IsFormPerson = (formIndex == 1);
-            this.IsFormPartner = (! this.IsFormPartner);
+            this.IsFormPartner = (! this.IsFormPerson);
             this.IsFormOutput = false;
 
             this.ReadESalaryCmd = new VMCommand(this.ExeReadESalaryCmd, this.CanReadESalaryCmd);
@@ -572,7 +572,7 @@ namespace IxmeFen.WuiTaxation
                     case EDatZHN.INC_Tips:
                         // Form 1 maps to view 0 and form 2 to view 1, though this depends on
                         // IsFormPartner.
-                        viewIndex = IsFormPartner ? 0 : 1;
+                        viewIndex = IsFormPartner ? 1 : 0;
                         break;
                 }
             }
@@ -586,9 +586,8 @@ namespace IxmeFen.WuiTaxation
 
             result[0] = this.IncLineCurrent?.DatRow ?? -1;
             result[1] = -1;
-            // Here IncLineCurrent is accessed without the null check used on the line above, so a
-            // null current line throws at this point.
-            result[2] = (int)this.IncLineCurrent.IncomeInput;
+            // Without a current line the income input is -1, which SetJumpInfo reads as "keep".
+            result[2] = (this.IncLineCurrent != null) ? (int)this.IncLineCurrent.IncomeInput : -1;
 
             object calcData = curLine?.Calc.KeyData;
             if (calcData is ETblZHN)
