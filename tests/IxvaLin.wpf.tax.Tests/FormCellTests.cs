@@ -84,4 +84,17 @@ public class FormCellTests
         hsk.Itm[EFrm_ZHL_HSK.HSK23].SCol.SetTaxVal((ValInt32)500);
         Assert.Equal(1500, hsk.Itm[EFrm_ZHL_HSK.HSK39].SCol.Int32Val);
     }
+
+    [Fact]
+    public void EachSpouseIncomeFormReadsItsOwnViews()
+    {
+        // the flags as VM_ZHN_INC's constructor sets them for form 1 (the person) and form 2 (the partner); its pages are WPF, so no constructor
+        var person = (IxmeFen.WuiTaxation.VM_ZHN_INC)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHN_INC));
+        (person.IsFormPerson, person.IsFormPartner) = (true, false);
+        var partner = (IxmeFen.WuiTaxation.VM_ZHN_INC)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHN_INC));
+        (partner.IsFormPerson, partner.IsFormPartner) = (false, true);
+        // HFP and the tips table hold the person in view 0 and the partner in view 1
+        Assert.Equal((0, 0), (person.ResolveFrmView(EDatZHN.INC_Tips), person.ResolveFrmView(EDatZHN.HFP_3)));
+        Assert.Equal((1, 1), (partner.ResolveFrmView(EDatZHN.INC_Tips), partner.ResolveFrmView(EDatZHN.HFP_3)));
+    }
 }
