@@ -97,4 +97,15 @@ public class FormCellTests
         Assert.Equal((0, 0), (person.ResolveFrmView(EDatZHN.INC_Tips), person.ResolveFrmView(EDatZHN.HFP_3)));
         Assert.Equal((1, 1), (partner.ResolveFrmView(EDatZHN.INC_Tips), partner.ResolveFrmView(EDatZHN.HFP_3)));
     }
+
+    [Fact]
+    public void IncomeFormGivesJumpInfoWithoutCurrentLine()
+    {
+        // the person's form after the salary import command released its current line (the form without its WPF constructor)
+        var form = (IxmeFen.WuiTaxation.VM_ZHN_INC)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHN_INC));
+        typeof(IxmeFen.WuiTaxation.VM_ZHN_INC).GetField("m_incLineCurrent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(form, new TLine_CHN_INC[2]);
+        // row, column and income input all -1, which SetJumpInfo reads as "keep"
+        Assert.Equal([-1, -1, -1], form.GetJumpInfo(null));
+    }
 }
