@@ -2,6 +2,9 @@ using System.IO.Compression;
 using System.Text;
 using BitMiracle.LibTiff.Classic;
 using Mivoza.Pdf;
+using Mivoza.Pdf.Content;
+using Mivoza.Pdf.Core;
+using Mivoza.Pdf.Graphics;
 using Mivoza.Pdf.Rendering;
 using Mivoza.Pdf.Rendering.RenderingSurfaces;
 
@@ -165,6 +168,21 @@ public class RenderTests
 		// Row 75 from the top crosses the black box, x 10..60; a set bit is white.
 		Assert.Equal(0, row[4]);
 		Assert.Equal(0xFF, row[12]);
+	}
+
+	[Fact]
+	public void GraySpanStartingWithinAByteReadsItsOwnSamples()
+	{
+		// One row of 4-bit samples 1, 2, 3, 4 and one of 2-bit samples 0, 1, 2, 3, 3, 2, 1, 0.
+		var nibbles = new ImageRenderingSurface(new PdfVisualImage { Width = 4, Height = 1, BitsPerComponent = 4, ColorSpace = new PdfGrayColorSpace(), ImageStream = new PdfStream(new byte[] { 0x12, 0x34 }) }, false);
+		var pairs = new ImageRenderingSurface(new PdfVisualImage { Width = 8, Height = 1, BitsPerComponent = 2, ColorSpace = new PdfGrayColorSpace(), ImageStream = new PdfStream(new byte[] { 0x1B, 0xE4 }) }, false);
+		byte[] span = new byte[8];
+
+		nibbles.GetSpan(1, 0, 2, span, 0);
+		Assert.Equal(new byte[] { 0x22, 255, 0x33, 255 }, span.Take(4).ToArray());
+
+		pairs.GetSpan(2, 0, 4, span, 0);
+		Assert.Equal(new byte[] { 170, 255, 255, 255, 255, 255, 170, 255 }, span);
 	}
 
 	[Fact]
