@@ -149,6 +149,21 @@ public class RenderTests
 	}
 
 	[Fact]
+	public void RgbaIntSurfaceIsClearedToTheBackgroundColor()
+	{
+		var document = new PdfFixedDocument(MakePdf(RedBox));
+		var settings = new PdfRendererSettings(72, 72, new PdfRgbaIntRenderingSurface(200, 100)) { BackgroundColor = unchecked((int)0xFF0000FF) };
+		var png = new MemoryStream();
+
+		new PdfPageRenderer(document.Pages[0]).ConvertPageToImage(png, PdfPageImageFormat.Png, settings);
+
+		var image = ReadPng(png.ToArray());
+		// ARGB 0xFF0000FF is opaque blue; the box, x 10..60 and from the top y 60..90, stays red.
+		Assert.Equal(new byte[] { 0, 0, 255, 255 }, Pixel(image.Pixels, 200, 100, 50));
+		Assert.Equal(new byte[] { 255, 0, 0, 255 }, Pixel(image.Pixels, 200, 30, 75));
+	}
+
+	[Fact]
 	public void BlackWhiteSurfaceGivesGroup4Tiff()
 	{
 		var document = new PdfFixedDocument(MakePdf("0 g 10 10 50 30 re f"));
