@@ -6,6 +6,7 @@ using Mivoza.Pdf.Content;
 using Mivoza.Pdf.Core;
 using Mivoza.Pdf.Graphics;
 using Mivoza.Pdf.Rendering;
+using Mivoza.Pdf.Rendering.Core;
 using Mivoza.Pdf.Rendering.RenderingSurfaces;
 
 namespace Mivoza.Pdf.Render.NetCore.Tests;
@@ -161,6 +162,22 @@ public class RenderTests
 		// ARGB 0xFF0000FF is opaque blue; the box, x 10..60 and from the top y 60..90, stays red.
 		Assert.Equal(new byte[] { 0, 0, 255, 255 }, Pixel(image.Pixels, 200, 100, 50));
 		Assert.Equal(new byte[] { 255, 0, 0, 255 }, Pixel(image.Pixels, 200, 30, 75));
+	}
+
+	[Fact]
+	public void TileIsRenderedWithTheStoragePassedForItsThread()
+	{
+		var document = new PdfFixedDocument(MakePdf(RedBox));
+		var list = new PdfPageRenderer(document.Pages[0]).ConvertPageToRenderList();
+		var page = document.Pages[0].MediaBox;
+		var tile = new int[200 * 100];
+		var storage = new Dictionary<object, object>();
+
+		new PdfTileRenderer(true).RenderTile(0, tile, new BoundingBox(0, 0, 200, 100), page, 0, page, 0, 0, 200, 100, 1, list, storage);
+
+		// With the cache on, the scaled page image stays in the storage given for the thread.
+		Assert.NotEmpty(storage);
+		Assert.Equal(unchecked((int)0xFFFF0000), tile[75 * 200 + 30]);
 	}
 
 	[Fact]
