@@ -49,9 +49,8 @@ namespace OBTANOR
                 m_dbConnection.Open();
             }
             catch { return -1; }
-            // Returns -1 if Open failed, otherwise 0 whenever a connection object exists. IsReady
-            // shows the real state.
-            return (m_dbConnection != null ? 0 : -1);
+            // Returns -1 if the connection could not be made or opened, otherwise 0.
+            return 0;
         }
 
         public void CloseConnection()
