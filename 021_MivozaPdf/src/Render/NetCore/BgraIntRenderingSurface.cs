@@ -247,7 +247,7 @@ namespace Mivoza.Pdf.Render.NetCore
       return new EmulatorScope(this);
     }
 
-    internal override Network FindServer()
+    internal override SurfaceProcessor FindServer()
     {
       return new EmulatorScope(this);
     }

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw 1-bit rows. Each row is padded to whole bytes, so a width of 10 uses 2 bytes per row.
     /// </summary>
-    internal class DriveStream : Network
+    internal class DriveStream : SurfaceProcessor
     {
         internal DriveStream(PdfBlackWhiteRenderingSurface surface)
             : base(surface)

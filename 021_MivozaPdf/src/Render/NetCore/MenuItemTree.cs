@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Streams a BGR surface as RGB bytes, 3 per pixel. The total length is width × height × 3.
     /// </summary>
-    internal class MenuItemTree : Network
+    internal class MenuItemTree : SurfaceProcessor
     {
         internal MenuItemTree(PdfBgrRenderingSurface surface)
             : base(surface)

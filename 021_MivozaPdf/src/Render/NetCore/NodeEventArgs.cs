@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Reads a surface as RGBA, four bytes per pixel, whatever its own layout.
     /// </summary>
-    internal class NodeEventArgs : Network
+    internal class NodeEventArgs : SurfaceProcessor
     {
         internal NodeEventArgs(PdfRenderingSurface surface)
             : base(surface)

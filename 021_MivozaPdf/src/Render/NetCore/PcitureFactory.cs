@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw 8-bit gray: one byte per pixel, width × height bytes in total.
     /// </summary>
-    internal class PcitureFactory : Network
+    internal class PcitureFactory : SurfaceProcessor
     {
         internal PcitureFactory(PdfByteRenderingSurface surface)
             : base(surface)

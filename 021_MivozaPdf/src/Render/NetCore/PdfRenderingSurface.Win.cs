@@ -180,7 +180,7 @@ namespace Mivoza.Pdf.Render.NetCore
             return new CommandType(this);
         }
 
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return new CommandType(this);
         }

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw RGB: three bytes per pixel, width × height × 3 bytes in total.
     /// </summary>
-    internal class TextFileQueue : Network
+    internal class TextFileQueue : SurfaceProcessor
     {
         internal TextFileQueue(PdfRgbRenderingSurface surface)
             : base(surface)

@@ -288,7 +288,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       return new DirectoryQueue(this);
     }
 
-    internal override Network FindServer()
+    internal override SurfaceProcessor FindServer()
     {
       return new DirectoryQueue(this);
     }

@@ -122,7 +122,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bitmapData = (baseSurface as PdfArgbIntRenderingSurface).Bitmap;
             }
         }
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return baseSurface.FindServer();
         }

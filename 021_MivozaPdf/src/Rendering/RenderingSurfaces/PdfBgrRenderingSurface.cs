@@ -189,7 +189,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new SymbolScope(this);
         }
 
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return new MenuItemTree(this);
         }

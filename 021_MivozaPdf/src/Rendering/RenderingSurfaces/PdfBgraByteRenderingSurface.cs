@@ -245,7 +245,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       return new QueueResolver(this);
     }
 
-    internal override Network FindServer()
+    internal override SurfaceProcessor FindServer()
     {
       return new QueueResolver(this);
     }

@@ -118,7 +118,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bitmapData = (baseSurface as BgraIntRenderingSurface).Bitmap;
             }
         }
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return baseSurface.FindServer();
         }

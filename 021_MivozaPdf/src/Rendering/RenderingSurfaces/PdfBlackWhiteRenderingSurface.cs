@@ -127,7 +127,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return null;
         }
 
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return new DriveStream(this);
         }

@@ -205,7 +205,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new DatabaseEditor(this);
         }
 
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return new PcitureFactory(this);
         }

@@ -480,7 +480,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return null;
         }
 
-        internal virtual Render.NetCore.Network FindServer()
+        internal virtual Render.NetCore.SurfaceProcessor FindServer()
         {
             return null;
         }

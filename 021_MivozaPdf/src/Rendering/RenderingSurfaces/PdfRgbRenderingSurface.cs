@@ -162,7 +162,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new Render.NetCore.OptionsContext(this);
         }
 
-        internal override Render.NetCore.Network FindServer()
+        internal override Render.NetCore.SurfaceProcessor FindServer()
         {
             return new Render.NetCore.TextFileQueue(this);
         }

@@ -202,7 +202,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new RgbaByteSurfaceProcessor(this);
         }
 
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return new RgbaByteSurfaceProcessor(this);
         }

@@ -274,7 +274,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new RgbaIntSurfaceProcessor(this);
         }
 
-        internal override Network FindServer()
+        internal override SurfaceProcessor FindServer()
         {
             return new RgbaIntSurfaceProcessor(this);
         }

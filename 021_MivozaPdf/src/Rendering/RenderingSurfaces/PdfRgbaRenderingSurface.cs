@@ -87,7 +87,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override Render.NetCore.Network FindServer()
+        internal override Render.NetCore.SurfaceProcessor FindServer()
         {
             return this.baseSurface.FindServer();
         }

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Reads the pixels of a surface as bytes, from the first row on. The subclasses set the length
     /// in queryPosition and advance categoryEnabled as they read.
     /// </summary>
-    internal class Network : PdfStream
+    internal class SurfaceProcessor : PdfStream
     {
         protected PdfRenderingSurface generatorHeader;
 
@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         protected long categoryEnabled;
 
-        internal Network(PdfRenderingSurface surface)
+        internal SurfaceProcessor(PdfRenderingSurface surface)
         {
             this.generatorHeader = surface;
         }
