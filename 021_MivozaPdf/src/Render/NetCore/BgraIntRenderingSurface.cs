@@ -242,7 +242,7 @@ namespace Mivoza.Pdf.Render.NetCore
     }
 
 
-    internal override NodeEventArgs FreeAspect()
+    internal override RgbaSurfaceProcessor FreeAspect()
     {
       return new EmulatorScope(this);
     }

@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams a four-channel byte bitmap as RGBA. Each pixel's first byte is moved to the end, so
     /// stored ARGB is read out as RGBA.
     /// </summary>
-    internal class CommandType : NodeEventArgs
+    internal class CommandType : RgbaSurfaceProcessor
     {
         internal CommandType(PackageDictionary surface)
             : base(surface)

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Expands each gray byte into RGBA, with the same value for R, G and B and alpha fixed at 255.
     /// </summary>
-    internal class DatabaseEditor : NodeEventArgs
+    internal class DatabaseEditor : RgbaSurfaceProcessor
     {
         internal DatabaseEditor(PdfByteRenderingSurface surface)
             : base(surface)

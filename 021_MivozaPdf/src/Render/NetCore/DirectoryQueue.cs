@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams packed int pixels as bytes. The shifts take red (bits 16-23), green, blue, then
     /// alpha (bits 24-31), giving RGBA order.
     /// </summary>
-    internal class DirectoryQueue : NodeEventArgs
+    internal class DirectoryQueue : RgbaSurfaceProcessor
     {
         private byte[] channelShifts;
 

@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams int pixels whose bits hold R,G,B,A from the high byte down. The shifts take 24? no:
     /// take bits 8, 16, 24, then 0, producing bytes in the order given.
     /// </summary>
-    internal class EmulatorScope : NodeEventArgs
+    internal class EmulatorScope : RgbaSurfaceProcessor
     {
         private byte[] channelShifts;
 

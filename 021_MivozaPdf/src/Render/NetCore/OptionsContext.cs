@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Expands 3-byte RGB pixels into 4-byte RGBA, with alpha fixed at 255.
     /// </summary>
-    internal class OptionsContext : NodeEventArgs
+    internal class OptionsContext : RgbaSurfaceProcessor
     {
         internal OptionsContext(PdfRgbRenderingSurface surface)
             : base(surface)

@@ -175,7 +175,7 @@ namespace Mivoza.Pdf.Render.NetCore
             }
         }
 
-        internal override NodeEventArgs FreeAspect()
+        internal override RgbaSurfaceProcessor FreeAspect()
         {
             return new CommandType(this);
         }

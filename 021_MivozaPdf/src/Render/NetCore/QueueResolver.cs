@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams a BGRA byte surface. Read swaps blue and red to give RGBA, while ReadByte and
     /// ToArray return the raw BGRA bytes.
     /// </summary>
-    internal class QueueResolver : NodeEventArgs
+    internal class QueueResolver : RgbaSurfaceProcessor
     {
         private PdfBgraByteRenderingSurface surface;
 

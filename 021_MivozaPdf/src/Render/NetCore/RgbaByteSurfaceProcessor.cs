@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Streams an RGBA byte surface as stored.
     /// </summary>
-    internal class RgbaByteSurfaceProcessor : NodeEventArgs
+    internal class RgbaByteSurfaceProcessor : RgbaSurfaceProcessor
     {
         internal RgbaByteSurfaceProcessor(PdfRgbaByteRenderingSurface surface)
             : base(surface)

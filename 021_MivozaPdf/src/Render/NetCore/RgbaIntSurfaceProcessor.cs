@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Streams an RGBA int surface, low byte of each int first, which gives R, G, B, A.
     /// </summary>
-    internal class RgbaIntSurfaceProcessor : NodeEventArgs
+    internal class RgbaIntSurfaceProcessor : RgbaSurfaceProcessor
     {
         internal RgbaIntSurfaceProcessor(PdfRgbaIntRenderingSurface surface)
             : base(surface)

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Expands 3-byte BGR pixels into 4-byte RGBA, with alpha fixed at 255.
     /// </summary>
-    internal class SymbolScope : NodeEventArgs
+    internal class SymbolScope : RgbaSurfaceProcessor
     {
         internal SymbolScope(PdfBgrRenderingSurface surface)
             : base(surface)

@@ -283,7 +283,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
      }
 
 
-    internal override NodeEventArgs FreeAspect()
+    internal override RgbaSurfaceProcessor FreeAspect()
     {
       return new DirectoryQueue(this);
     }

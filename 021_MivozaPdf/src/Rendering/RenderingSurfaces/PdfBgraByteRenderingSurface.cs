@@ -240,7 +240,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }
 
 
-    internal override NodeEventArgs FreeAspect()
+    internal override RgbaSurfaceProcessor FreeAspect()
     {
       return new QueueResolver(this);
     }

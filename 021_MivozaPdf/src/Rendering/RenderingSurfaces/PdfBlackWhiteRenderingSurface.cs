@@ -122,7 +122,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             stream.Write(bitmap, 0, bitmap.Length);
         }
 
-        internal override NodeEventArgs FreeAspect()
+        internal override RgbaSurfaceProcessor FreeAspect()
         {
             return null;
         }

@@ -118,7 +118,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new PcitureFactory(this);
         }
 
-        internal override NodeEventArgs FreeAspect()
+        internal override RgbaSurfaceProcessor FreeAspect()
         {
             return new DatabaseEditor(this);
         }

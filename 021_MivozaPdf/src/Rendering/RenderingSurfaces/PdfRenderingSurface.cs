@@ -475,7 +475,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
         }
 
-        internal virtual Render.NetCore.NodeEventArgs FreeAspect()
+        internal virtual Render.NetCore.RgbaSurfaceProcessor FreeAspect()
         {
             return null;
         }

@@ -269,7 +269,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bc = Math.Min(8192, nc);
             }
         }
-        internal override NodeEventArgs FreeAspect()
+        internal override RgbaSurfaceProcessor FreeAspect()
         {
             return new RgbaIntSurfaceProcessor(this);
         }

@@ -5,9 +5,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Reads a surface as RGBA, four bytes per pixel, whatever its own layout.
     /// </summary>
-    internal class NodeEventArgs : SurfaceProcessor
+    internal class RgbaSurfaceProcessor : SurfaceProcessor
     {
-        internal NodeEventArgs(PdfRenderingSurface surface)
+        internal RgbaSurfaceProcessor(PdfRenderingSurface surface)
             : base(surface)
         {
             this.queryPosition = (long)surface.queryPosition * surface.versionList * 4;
