@@ -242,12 +242,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
     internal override RgbaSurfaceProcessor FreeAspect()
     {
-      return new QueueResolver(this);
+      return new BgraByteSurfaceProcessor(this);
     }
 
     internal override SurfaceProcessor FindServer()
     {
-      return new QueueResolver(this);
+      return new BgraByteSurfaceProcessor(this);
     }
 
     internal override bool DisposePath(int x, int y)

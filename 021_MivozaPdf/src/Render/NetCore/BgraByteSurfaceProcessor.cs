@@ -7,11 +7,11 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams a BGRA byte surface. Read swaps blue and red to give RGBA, while ReadByte and
     /// ToArray return the raw BGRA bytes.
     /// </summary>
-    internal class QueueResolver : RgbaSurfaceProcessor
+    internal class BgraByteSurfaceProcessor : RgbaSurfaceProcessor
     {
         private PdfBgraByteRenderingSurface surface;
 
-        internal QueueResolver(PdfBgraByteRenderingSurface surface)
+        internal BgraByteSurfaceProcessor(PdfBgraByteRenderingSurface surface)
             : base(surface)
         {
             this.surface = surface;
