@@ -285,12 +285,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
     internal override RgbaSurfaceProcessor FreeAspect()
     {
-      return new DirectoryQueue(this);
+      return new ArgbIntSurfaceProcessor(this);
     }
 
     internal override SurfaceProcessor FindServer()
     {
-      return new DirectoryQueue(this);
+      return new ArgbIntSurfaceProcessor(this);
     }
 
     /// <summary>

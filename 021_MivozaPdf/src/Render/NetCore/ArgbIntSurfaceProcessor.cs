@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams packed int pixels as bytes. The shifts take red (bits 16-23), green, blue, then
     /// alpha (bits 24-31), giving RGBA order.
     /// </summary>
-    internal class DirectoryQueue : RgbaSurfaceProcessor
+    internal class ArgbIntSurfaceProcessor : RgbaSurfaceProcessor
     {
         private byte[] channelShifts;
 
@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         private int pixelIndex;
 
-        internal DirectoryQueue(PdfArgbIntRenderingSurface surface)
+        internal ArgbIntSurfaceProcessor(PdfArgbIntRenderingSurface surface)
             : base(surface)
         {
             this.channelIndex = this.pixelIndex = 0;
