@@ -244,12 +244,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override RgbaSurfaceProcessor FreeAspect()
     {
-      return new EmulatorScope(this);
+      return new BgraIntSurfaceProcessor(this);
     }
 
     internal override SurfaceProcessor FindServer()
     {
-      return new EmulatorScope(this);
+      return new BgraIntSurfaceProcessor(this);
     }
 
     internal override bool DisposePath(int x, int y)

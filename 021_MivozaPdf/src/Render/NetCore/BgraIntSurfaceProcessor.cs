@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams int pixels whose bits hold R,G,B,A from the high byte down. The shifts take 24? no:
     /// take bits 8, 16, 24, then 0, producing bytes in the order given.
     /// </summary>
-    internal class EmulatorScope : RgbaSurfaceProcessor
+    internal class BgraIntSurfaceProcessor : RgbaSurfaceProcessor
     {
         private byte[] channelShifts;
 
@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         private int pixelIndex;
 
-        internal EmulatorScope(BgraIntRenderingSurface surface)
+        internal BgraIntSurfaceProcessor(BgraIntRenderingSurface surface)
             : base(surface)
         {
             this.channelIndex = this.pixelIndex = 0;
