@@ -177,12 +177,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
         internal override RgbaSurfaceProcessor FreeAspect()
         {
-            return new CommandType(this);
+            return new ArgbByteSurfaceProcessor(this);
         }
 
         internal override SurfaceProcessor FindServer()
         {
-            return new CommandType(this);
+            return new ArgbByteSurfaceProcessor(this);
         }
 
         internal override bool DisposePath(int width, int height)

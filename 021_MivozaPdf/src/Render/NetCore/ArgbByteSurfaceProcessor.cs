@@ -8,9 +8,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Streams a four-channel byte bitmap as RGBA. Each pixel's first byte is moved to the end, so
     /// stored ARGB is read out as RGBA.
     /// </summary>
-    internal class CommandType : RgbaSurfaceProcessor
+    internal class ArgbByteSurfaceProcessor : RgbaSurfaceProcessor
     {
-        internal CommandType(PackageDictionary surface)
+        internal ArgbByteSurfaceProcessor(PackageDictionary surface)
             : base(surface)
         {
         }
