@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal class ArgbByteSurfaceProcessor : RgbaSurfaceProcessor
     {
-        internal ArgbByteSurfaceProcessor(PackageDictionary surface)
+        internal ArgbByteSurfaceProcessor(PdfArgbByteRenderingSurface surface)
             : base(surface)
         {
         }
@@ -28,7 +28,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
 
-            PackageDictionary subject = this.generatorHeader as PackageDictionary;
+            PdfArgbByteRenderingSurface subject = this.generatorHeader as PdfArgbByteRenderingSurface;
 
             while (count > 0)
             {

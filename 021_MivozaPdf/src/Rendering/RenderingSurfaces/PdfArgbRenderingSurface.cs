@@ -62,8 +62,8 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             if (typeof(T) == typeof(byte))
             {
                 // The byte branch ignores the bitmap argument and always allocates new storage.
-                baseSurface = new PackageDictionary(x, y, width, height);
-                bitmapData = (baseSurface as PackageDictionary).Bitmap;
+                baseSurface = new PdfArgbByteRenderingSurface(x, y, width, height);
+                bitmapData = (baseSurface as PdfArgbByteRenderingSurface).Bitmap;
             }
             else if (typeof(T) == typeof(int))
             {
@@ -115,7 +115,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
             if (typeof(T) == typeof(byte))
             {
-                bitmapData = (baseSurface as PackageDictionary).Bitmap;
+                bitmapData = (baseSurface as PdfArgbByteRenderingSurface).Bitmap;
             }
             else if (typeof(T) == typeof(int))
             {

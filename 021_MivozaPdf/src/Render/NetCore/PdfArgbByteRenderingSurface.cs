@@ -11,19 +11,19 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// The byte order in memory is A,R,G,B. The public pixel and span methods use R,G,B,A.
     /// </summary>
-    internal class PackageDictionary : PdfByteRenderingSurface
+    internal class PdfArgbByteRenderingSurface : PdfByteRenderingSurface
     {
-        internal PackageDictionary(int width, int height)
+        internal PdfArgbByteRenderingSurface(int width, int height)
             : this(0, 0, width, height)
         {
         }
 
-        internal PackageDictionary()
+        internal PdfArgbByteRenderingSurface()
         {
             DisconnectSymbol(0, 0, 0, 0);
         }
 
-        internal PackageDictionary(int x, int y, int width, int height)
+        internal PdfArgbByteRenderingSurface(int x, int y, int width, int height)
         {
             DisconnectSymbol(x, y, width, height);
         }
@@ -45,7 +45,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         internal override PdfRenderingSurface UnregisterAspect()
         {
-            PackageDictionary clone = new PackageDictionary();
+            PdfArgbByteRenderingSurface clone = new PdfArgbByteRenderingSurface();
             // The clone shares this bitmap array. It does not copy it.
             clone.bitmap = bitmap;
             return clone;
@@ -71,7 +71,7 @@ namespace Mivoza.Pdf.Render.NetCore
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override PdfRenderingSurface CreateCompatibleSurface(int x, int y, int width, int height, bool copyData)
         {
-            PackageDictionary clone = new PackageDictionary(x, y, width, height);
+            PdfArgbByteRenderingSurface clone = new PdfArgbByteRenderingSurface(x, y, width, height);
             if (copyData)
             {
                 for (int i = 0; i < height; i++)
