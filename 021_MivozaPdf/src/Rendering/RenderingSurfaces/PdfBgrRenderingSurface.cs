@@ -191,7 +191,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override SurfaceProcessor FindServer()
         {
-            return new MenuItemTree(this);
+            return new BgrSurfaceProcessor(this);
         }
 
         internal override bool DisposePath(int width, int height)

@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Streams a BGR surface as RGB bytes, 3 per pixel. The total length is width × height × 3.
     /// </summary>
-    internal class MenuItemTree : SurfaceProcessor
+    internal class BgrSurfaceProcessor : SurfaceProcessor
     {
-        internal MenuItemTree(PdfBgrRenderingSurface surface)
+        internal BgrSurfaceProcessor(PdfBgrRenderingSurface surface)
             : base(surface)
         {
             this.queryPosition = surface.queryPosition * surface.versionList * 3;
