@@ -186,7 +186,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         }
         internal override RgbaSurfaceProcessor FreeAspect()
         {
-            return new SymbolScope(this);
+            return new BgrToRgbaSurfaceProcessor(this);
         }
 
         internal override SurfaceProcessor FindServer()

@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Expands 3-byte BGR pixels into 4-byte RGBA, with alpha fixed at 255.
     /// </summary>
-    internal class SymbolScope : RgbaSurfaceProcessor
+    internal class BgrToRgbaSurfaceProcessor : RgbaSurfaceProcessor
     {
-        internal SymbolScope(PdfBgrRenderingSurface surface)
+        internal BgrToRgbaSurfaceProcessor(PdfBgrRenderingSurface surface)
             : base(surface)
         {
         }
