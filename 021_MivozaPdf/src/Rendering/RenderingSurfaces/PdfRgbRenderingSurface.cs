@@ -164,7 +164,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override Render.NetCore.SurfaceProcessor FindServer()
         {
-            return new Render.NetCore.TextFileQueue(this);
+            return new Render.NetCore.RgbSurfaceProcessor(this);
         }
 
         internal override bool DisposePath(int width, int height)

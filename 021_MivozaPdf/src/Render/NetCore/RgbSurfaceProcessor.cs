@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw RGB: three bytes per pixel, width × height × 3 bytes in total.
     /// </summary>
-    internal class TextFileQueue : SurfaceProcessor
+    internal class RgbSurfaceProcessor : SurfaceProcessor
     {
-        internal TextFileQueue(PdfRgbRenderingSurface surface)
+        internal RgbSurfaceProcessor(PdfRgbRenderingSurface surface)
             : base(surface)
         {
             this.queryPosition = (long)surface.queryPosition * surface.versionList * 3;
