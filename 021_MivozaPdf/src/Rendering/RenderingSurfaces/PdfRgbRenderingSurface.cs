@@ -159,7 +159,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override Render.NetCore.RgbaSurfaceProcessor FreeAspect()
         {
-            return new Render.NetCore.OptionsContext(this);
+            return new Render.NetCore.RgbToRgbaSurfaceProcessor(this);
         }
 
         internal override Render.NetCore.SurfaceProcessor FindServer()

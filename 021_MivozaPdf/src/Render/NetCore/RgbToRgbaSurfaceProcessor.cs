@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Expands 3-byte RGB pixels into 4-byte RGBA, with alpha fixed at 255.
     /// </summary>
-    internal class OptionsContext : RgbaSurfaceProcessor
+    internal class RgbToRgbaSurfaceProcessor : RgbaSurfaceProcessor
     {
-        internal OptionsContext(PdfRgbRenderingSurface surface)
+        internal RgbToRgbaSurfaceProcessor(PdfRgbRenderingSurface surface)
             : base(surface)
         {
         }
