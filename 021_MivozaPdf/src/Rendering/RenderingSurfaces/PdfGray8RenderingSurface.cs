@@ -115,7 +115,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override SurfaceProcessor FindServer()
         {
-            return new PcitureFactory(this);
+            return new GraySurfaceProcessor(this);
         }
 
         internal override RgbaSurfaceProcessor FreeAspect()

@@ -207,7 +207,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override SurfaceProcessor FindServer()
         {
-            return new PcitureFactory(this);
+            return new GraySurfaceProcessor(this);
         }
 
         internal override bool DisposePath(int width, int height)

@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw 8-bit gray: one byte per pixel, width × height bytes in total.
     /// </summary>
-    internal class PcitureFactory : SurfaceProcessor
+    internal class GraySurfaceProcessor : SurfaceProcessor
     {
-        internal PcitureFactory(PdfByteRenderingSurface surface)
+        internal GraySurfaceProcessor(PdfByteRenderingSurface surface)
             : base(surface)
         {
             this.queryPosition = surface.queryPosition * surface.versionList;
