@@ -120,7 +120,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override RgbaSurfaceProcessor FreeAspect()
         {
-            return new DatabaseEditor(this);
+            return new GrayToRgbaSurfaceProcessor(this);
         }
 
         internal PdfGray8RenderingSurface Extract(BoundingBox subsurfaceBounds)

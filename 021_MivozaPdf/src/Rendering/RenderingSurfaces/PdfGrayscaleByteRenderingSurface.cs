@@ -202,7 +202,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         }
         internal override RgbaSurfaceProcessor FreeAspect()
         {
-            return new DatabaseEditor(this);
+            return new GrayToRgbaSurfaceProcessor(this);
         }
 
         internal override SurfaceProcessor FindServer()

@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Expands each gray byte into RGBA, with the same value for R, G and B and alpha fixed at 255.
     /// </summary>
-    internal class DatabaseEditor : RgbaSurfaceProcessor
+    internal class GrayToRgbaSurfaceProcessor : RgbaSurfaceProcessor
     {
-        internal DatabaseEditor(PdfByteRenderingSurface surface)
+        internal GrayToRgbaSurfaceProcessor(PdfByteRenderingSurface surface)
             : base(surface)
         {
         }
