@@ -129,7 +129,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override SurfaceProcessor FindServer()
         {
-            return new DriveStream(this);
+            return new BlackWhiteSurfaceProcessor(this);
         }
 
         internal override bool DisposePath(int width, int height)

@@ -7,9 +7,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Raw 1-bit rows. Each row is padded to whole bytes, so a width of 10 uses 2 bytes per row.
     /// </summary>
-    internal class DriveStream : SurfaceProcessor
+    internal class BlackWhiteSurfaceProcessor : SurfaceProcessor
     {
-        internal DriveStream(PdfBlackWhiteRenderingSurface surface)
+        internal BlackWhiteSurfaceProcessor(PdfBlackWhiteRenderingSurface surface)
             : base(surface)
         {
             this.queryPosition = ((surface.queryPosition + 7) / 8) * surface.versionList;
