@@ -101,7 +101,7 @@ public class TaxImportTests
         Directory.Delete(dir, true);
     }
 
-    // Hilfsblatt G page 4 (SteXTImport.21): the tick of row 47 goes to its own check box, the one after row 47's text,
+    // Hilfsblatt G page 4 (SteXTImport.BG4): the tick of row 47 goes to its own check box, the one after row 47's text,
     // not to row 41's
     [Fact]
     public void TickOfSheetG4Row47FillsItsOwnCheckBox()

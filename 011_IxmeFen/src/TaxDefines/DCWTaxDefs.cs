@@ -43,7 +43,7 @@ namespace IxmeFen.TaxDefines
         MAX19c7_HBA = FabiAuto, MAX19c8_HBA = FabiBike, MAX19c9_HBA = FabiMany, JobExpTotal = Val220,
         // VM_ZHN_INC's names: the three travel rows its subtotal caps and the total its own total refers to
         HBA1_Auto = Val201, HBA2_Auto = Val202, FLA1_Auto = Val204, EWE1A_HFP = Val220,
-        // import names (SteXTImport.12 GroupXTNat_HBX): the sheet's amount rows 15..50 in form order less the sums 205
+        // import names (SteXTImport.HTB.HBX.LSX.LEX GroupXTNat_HBX): the sheet's amount rows 15..50 in form order less the sums 205
         // and 220 (rows 39 and 50 flag the two effective amounts as VM_ZHN_HBA reads them), the texts beside 201, 202,
         // 206, 210, row 35's one-column day count and the four reason boxes of rows 58..61
         EDIT_DESC_2 = Txt201, EDIT_WORK_DAYS_1 = Val201, EDIT_DESC_3 = Txt202, EDIT_WORK_DAYS_2 = Val202,
@@ -187,7 +187,7 @@ namespace IxmeFen.TaxDefines
         _10 = FakAmountP2, _31 = Tot0106, _215 = Tot030703, HBB_ChkMain = ChkMain, HBB_ChkSide = ChkSide,
         HBB_ChkP1 = ChkP1, HBB_ChkP2 = ChkP2, HBB_Five01 = TotMainP1, HBB_Five02 = TotMainP2, HBB_Five03 = TotSideP1,
         HBB_Five04 = TotSideP2, HBB_Five05 = FakAmountP1, HBB_Five06 = FakAmountP2, HBB_Forward_Date = DteYearEnd,
-        // SteXT import names (Hilfsblatt B pages 1 to 4, SteXTImport.15/16/17/B): the cell that each XT row and column
+        // SteXT import names (Hilfsblatt B pages 1 to 4, SteXTImport.BB1/BB2/BB3/B): the cell that each XT row and column
         // stands for; the XT columns VJ, 67%, Bew and Total are the columns a, b, c and e
         BB1_PE1future = DteYearEnd, BB1_PE1question1 = Pos0101, BB1_P1R1P1_1gruendung = Pos010201,
         BB1_P1R1P1_2fusion = Pos010202, BB1_P1R1P1_3liquidation = Pos010203, BB1_P1R1P1_4verschmelzung = Pos010204,
@@ -398,7 +398,7 @@ namespace IxmeFen.TaxDefines
         _209 = Chk030504, _210 = Chk030505, _212 = Chk030601, _213 = Chk030602, _214 = Chk030603, _215 = Chk030604,
         _216 = Chk030605, _217 = Txt030701, _218 = Val030701, _219 = Txt030702, _220 = Val030702, _221 = Txt030801, _222 = Chk030801,
         _223 = Txt030802, _224 = Chk030802, _225 = TxtMemoa, _226 = TxtMemob,
-        // import names of Hilfsblatt G pages 2 and 3 (SteXTImport.19/.20) at the positions their notes name, in sheet
+        // import names of Hilfsblatt G pages 2 and 3 (SteXTImport.BG2/.BG3) at the positions their notes name, in sheet
         // order: page 2's 2.1.j end stock and 2.1.k opening stock are the lines i (added) and k (subtracted:
         // Sum0201k = Sum0201j - Sum0201k04); rows 24..27, columns 2/5/9, are the count/rate/amount lines e01..e04
         BG2_2_1_a_0_9_Kul_Ack_txt1 = Pos0201a01, BG2_2_1_a_0_9_Kul_Reb_txt1 = Pos0201a02,
@@ -580,7 +580,7 @@ namespace IxmeFen.TaxDefines
         ValBVG23 = Val280b1, ValBVG23b = Val280b2, ValBVGE23 = Val280e1, ValBVGE23b = Val280e2, ValBeteil23 = Val284e, ValLotter23 = Val284g,
         ValOther23 = Val284h, Institution23 = Val284i1, Liquidation23 = Val284b1, Qualified23 = Val284c, Liquidation23b = Val284b2,
         BGE23 = Val284f1, Feuerwehr23 = Val284j1, NBU23 = Val284k1, ValSum23 = Val284,
-        // VM_ZHN_IKA.2's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
+        // VM_ZHN_IKA.MaintainFormulas's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
         Itm01_JobT = Val220, Itm02_AocT = Val240, Itm03_BizT = Val250, Itm04_PsiF = Val254, Itm05_PsiN = Val255,
         Itm06_SslN = Val256, Itm08_PasC = Val260, Itm09_AL4 = Val261, Itm12_CtlC = Val270, Itm13_ClpL = Val280,
         Itm19_AvgS = Val292, Itm20_AvwR = Val283, Itm22_HkkC = Val3160, Itm23_FenlevelR = Val284, Itm24_AppR = Val284a,
@@ -612,9 +612,9 @@ namespace IxmeFen.TaxDefines
         EigentumNr = Val398, PersonalToTar = Val240, TarGrPaTa = Val292, idContributionExemption = Tot390,
         idMaxNetFortune = Val398, TaxVal159 = Tot390, PosVal009 = Val398,
         SumAbzugHkbA_26 = Val3160, Value24 = Val256,
-        // import names (SteXTImport.24 fills them with its HFA 260, 261 and 280 values)
+        // import names (SteXTImport.Records.Shape.VAL.STE fills them with its HFA 260, 261 and 280 values)
         HFA_SchuldZ = Val260, HFA_Versich = Val261, HFA_Abzug = Val280,
-        // import names (SteXTImport.10): fNN_* is the member of value NN (rows 15/17/23/31/47 agree with its HFA 260/261/280/284/324 values, f21 CostAssets with Chk283)
+        // import names (SteXTImport.HFA): fNN_* is the member of value NN (rows 15/17/23/31/47 agree with its HFA 260/261/280/284/324 values, f21 CostAssets with Chk283)
         f01_TxJaU = Val220, f02_ChdJa = Val240, f03_GagJa = Val250, f04_IndJa = Val254, f05_IndCh = Val255, f06_Jobxx = Val256,
         f08_Batex = Val260, f09_Natxx = Val261, f12_EduK1 = Val270, f13_Du_Pr = Val280, f19_Cap_X = Val292, f20_JobE1 = Val283,
         f21_Asset = Chk283, f22_SocEx = Val3160, f23_Dept2 = Val284, f32_TaxP1 = Val376, f33_AliP1 = Val290, f40_TxS10 = Val320,
@@ -666,7 +666,7 @@ namespace IxmeFen.TaxDefines
         HFE_Five02 = Val143, 가족수1 = Val120, 가족수2 = Val121, 가족수3 = Val122, 가족수4 = Val123, HAB = Val120, HAB2 = Val121,
         HABSide = Val122, HABSide2 = Val123, P1InkSelbstP1 = Val120, P1WfhSelbstP1 = Val122, P2InkSelbstP1 = Val121,
         P2WfhSelbstP1 = Val123, CalTax = Val163,
-        // VM_ZHN_IKA.2's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
+        // VM_ZHN_IKA.MaintainFormulas's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
         Itm01_SalT = Val100, Itm02_IctT = Val101, Itm03_HbsT = Val102, Itm04_AvwT = Val103, Itm05_DbtH = Val120,
         Itm06_DbtC = Val121, Itm07_DbtEI = Val122, Itm08_DbtES = Val123, Itm13_IncBpe = Val130, Itm14_RedBpe = Val131,
         Itm33_RedAZA = Val134, Itm34_RedZPP = Val135, Itm35_RedPeA = Val136, Itm36_RedChH = Val137,
@@ -700,7 +700,7 @@ namespace IxmeFen.TaxDefines
         Val_264 = ValBrtP2,
         // import name (EDV 150)
         HFE150C = Val150,
-        // import names (SteXTImport.9) by the export rows: 3/5 salary, 7/9 business, 19/21 the AHV/IV pension rows (EAI table P1/P2),
+        // import names (SteXTImport.HFE) by the export rows: 3/5 salary, 7/9 business, 19/21 the AHV/IV pension rows (EAI table P1/P2),
         // 23-25/27-29 the pension rows of P1/P2 (134/136), 31-37 the EEO/EFK rows, 40-52 lines 150-164 in order (50: text and value of 163),
         // 56-64 the property rows (186), 68 line 188
         PEM_SalP1 = Val100, PEM_SalP2 = Val101, PEM_BusP1 = Val120, PEM_BusP2 = Val121, PEM_Rent = Val130, PEM_SecRent = Val131,
@@ -755,7 +755,7 @@ namespace IxmeFen.TaxDefines
         Itm40_Txt = ChkA10, Itm41_Txt = ChkA11, Itm42_Txt = ChkA12, Itm43_Chk = ChkAList, FV001 = Val400,
         _006 = Val414, CalTax = Val416, VBMCalTax = Val404, Value412 = Val412, Value406 = Val406, Value20 = Val510,
         Value21 = Val516, Value22 = Val519, SelfEquity = Val430, DebtsBusiness = Val470,
-        // VM_ZHN_IKA.2's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
+        // VM_ZHN_IKA.MaintainFormulas's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
         Itm01_MvsT = Val400, Itm03_OfcT = Val404, Itm06_PasB = Val414, Itm13_SslNX = Val430, Itm14_MskH = Tot460,
         Itm15_MskC = Val470,
         // VM_ZHN_CPY's names: its vInputHFVnn reads the member of value nn (the rows it feeds agree)
@@ -817,7 +817,7 @@ namespace IxmeFen.TaxDefines
         CTotalAmountExpensesFlatrate = Pos315, CInTotalAmount = Pos317a, CInTotalAmountFlatrate = Pos317b,
         CEATotalAmount = Pos318a, CEATotalAmountFlatrate = Pos318b, CCalcTotalAmountExpenses = Tot313,
         CCalcDeduction = Tot320, DeductTotal = Tot320,
-        // new: the import's texts of reimbursed and not reimbursed costs (SteXTImport.11), which no cell stands for
+        // new: the import's texts of reimbursed and not reimbursed costs (SteXTImport.HVV.TWM.HVP.HKV, GroupXTNat_HKV), which no cell stands for
         UebrigeVergKK_Bez = 29, UebrigeVergKK_Verg = 30, UebrigeVergKK_VergKasse = 31, Ausgang_VergKrankenkasse = 32,
         UebrigeAusgabenKK = 33, NichtVergKK_Bez = 34, Ausgang_NichtVergKrankenkasse = 35, Ausgang_Urlaubskasse = 36
     }
@@ -885,7 +885,7 @@ namespace IxmeFen.TaxDefines
         TuP02P = Max611, Tuvs14 = Max612, TuRZ47 = Max613, Tuvs16 = Max614, Tuvs17 = Max615, Tuvs18 = Max616,
         TARZ77 = Count613, TARZ75 = Count614, TARZ74 = Count615, CH_Tuvs22 = Tot270, Tuvs23 = MaxAuto,
         DeductTotal = Tot270,
-        // import names (SteXTImport.11): premiums 1-5 with the texts of 601-603/605 (604 has none), the flag of the bool cell,
+        // import names (SteXTImport.HVV.TWM.HVP.HKV, GroupXTNat_HVP): premiums 1-5 with the texts of 601-603/605 (604 has none), the flag of the bool cell,
         // then the next premium cells and the deduction total
         Prämie_1 = Pos601, Prämie_1Bezeichnung = Txt601, Prämie_2 = Pos602, Prämie_2Bezeichnung = Txt602, Prämie_3 = Pos603,
         Prämie_3Bezeichnung = Txt603, Prämie_4 = Pos604, Prämie_5 = Pos605, Prämie_5Bezeichnung = Txt605, Prämie1und2Total = Max604,

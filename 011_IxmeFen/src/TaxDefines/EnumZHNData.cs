@@ -179,7 +179,7 @@ namespace IxmeFen.TaxDefines
         SSO_STE = SteHAV, L_B_AAB = SteHAA, L_B_ARB = SteHAR, CH2025 = SteHBB, DataTax = SteHBB, NatPfl = SteHBB,
         SteV_211 = SteHBB, C自然人 = SteHBG, BG2 = SteHBG, Nat = SteHBG, B = SteHBG, TaxFF = SteHLG, Rgd = SteRGD,
         Est = SteIKA, P13_Nat_HFP = SteHFP,
-        // import name (SteXTImport.24 writes HFA cells under it)
+        // import name (SteXTImport.Records.Shape.VAL.STE writes HFA cells under it)
         ERP = SteHFA,
         // import names: the AF2/AV1 pages write EFrm_ZHN_HAB/HAV cells, the life-insurance sums EFrm_ZHN_HFV.VSLV (406)
         AF2BEBZ = SteHAB, AV1HUAZ = SteHAV, VEREINFACHTESVERFAHREN = SteHFV,

@@ -28,17 +28,17 @@ namespace IxmeFen.TaxDefines
         Prv3 = -3,
         // 014 name: the state column (FrmItm.SCol)
         SCol = State,
-        // import names (SteXTImport.24 writes its S values to the first, F values to the second)
+        // import names (SteXTImport.Records.Shape.VAL.STE writes its S values to the first, F values to the second)
         HFA_Mietzins_v = State, HFA_Eigentum_v = Fed,
         // import names by the cell they fill (FrmItm: C, S, F, then the years before P1..P3); one-value cells:
         Amount = Common, C1 = Common, COL_B_DATA = Common, Col00 = Common, Col1 = Common, Haupt = Common, I001 = Common,
         Inhalt = Common, P1 = Common, Single = Common, Spa1 = Common, Summe = Common, ValTxt = Common, Value = Common,
         Value01 = Common, Value1 = Common, Value_1 = Common, Zahl = Common, _01 = Common, _Val = Common, cVal = Common,
         cbRev = Common, V填表人数C1 = Common, 개별OBJ = Common,
-        // the S and F of one line (SteXTImport.10 reads S from column 13, F from 14; the HFV amounts stand in SCol)
+        // the S and F of one line (SteXTImport.HFA reads S from column 13, F from 14; the HFV amounts stand in SCol)
         COL_C_ADD = State, Col01 = State, Col2 = State, Left = State, ValDbl = State, Value_2 = State, _Val2 = State,
         COL_D_ADD = Fed, Col02 = Fed, Col3 = Fed, Right = Fed, Value_3 = Fed, _Val3 = Fed,
-        // the years before (SteXTImport.9 rebuilds them as -(slot + 1), SteXTImport.10 marks Late18 as -3)
+        // the years before (SteXTImport.HFE rebuilds them as -(slot + 1), SteXTImport.HFA marks Late18 as -3)
         Late16 = Prv1, ValDbl1 = Prv1, ValP1 = Prv1, Late17 = Prv2, ValDblLast2 = Prv2, ValP2 = Prv2,
         Late18 = Prv3, ValDblLast3 = Prv3, ValTotal = Prv3, Null = None
     }

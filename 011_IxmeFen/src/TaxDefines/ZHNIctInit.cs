@@ -220,7 +220,7 @@ namespace IxmeFen.TaxDefines {
       // _NN and ColNN_Txt = the member of value NN
       _12 = Country, _15 = Canton, _31 = ValSource, _44 = NetRentSelf, _58 = SumRentOther, _59 = TotRent, _61 = IsCostFlat, _62 = SumCostFlat, _63 = AccCostReal, _64 = SumCostReal,
       _067 = TotProfit, _071 = TaxValSrc, _073 = RepValSrc, _075 = TaxValMain, _076 = RepValDiff, _090 = BizTaxValSrc, Col17_Txt = City, Col18_Txt = Street,
-      // import names (SteXtImport.23)
+      // import names (SteXTImport.Shape.TLV.EST)
       BEZEICHNUNG = Code, BELEGEN_IM_AUSLAND = Foreign, LAND = Country, KANTON = Canton, ZUGANG = DateBuy, ABGANG = DateSale, POSTLEITZAHL = Zip, ORT = City, STRASSE = Street, NUTZUNG = Type, GESAMTGRUNDSTUECKSFLAECHE = Area,
       R_BEWERTUNG_LAND = IsFarming, MARKTWERT = ValMarket, ERTRAGSWERT = RepValSrc, VERKEHRSWERT = TaxValSrc, SEPARATE_MIETWERTBESTEUERUNG = IsRentSelf, MIETWERTSCHÄTZUNG = BrtRentSelf, TAXACC_SOURCE = ValSource,
       BRUTTOERTRAG_PRIVAT = AccRentPrivate, BRUTTOERTRAG_GESCHAEFTLICH = AccRentTrade, UNTERHALTSKOSTEN_ = AccCostReal, DETAILANGEBEN = IsCostPrint,
@@ -412,7 +412,7 @@ namespace IxmeFen.TaxDefines {
      ,PrintDescr     =  -156
      ,PrintStart     =  -157
      ,PrintEnd       =  -158,
-      // import names (SteXTImport.24 copies dat.<member> into them)
+      // import names (SteXTImport.Records.Shape.VAL.STE copies dat.<member> into them)
       Input = KeyInput, XType = KeyCode, Currency = KeyCurrency, FxRate = FCRate, Nominal = ValNominal, Count = ValCount, Valor = ValorSearch, Title = KeyTitle, TitTxt = TxtTitle, TitDesc = TitDescription,
       DateStart = TitDateStart, DateEnd = TitDateEnd, DatePay = TitDatePay, SbeComName = SbeCompanyName, CaCountry = DA1Country, CaPercent = DA1Percent, CaValueTax = DA1ValueTax, CaHoldUSA = DA1HoldUSA, CaTypeUSA = DA1IncType,
       // ICTnn = the member of value nn
@@ -538,7 +538,7 @@ namespace IxmeFen.TaxDefines {
      WeekTravelMoto = -92,    // -TwoState PWeight
      BVGDeduct = 93,          // PWeight
      BVGBuyIn = 94,           // PWeight
-      // _NN_* = the member of value NN; import names (SteXTImport2) and the named totals of VM_ZHN_INC
+      // _NN_* = the member of value NN; import names (SteXTImport.Shape.KidExt.Support.Inc) and the named totals of VM_ZHN_INC
       _31_Motorvehicle_Typ = MotoVehicle, _33_Motorvehicle_Owner = MotoOwnership, _52_Motorvehicle_Income = MotoFabiTravel, _83_Dead_RentCosts = WeekRentCost, _86_Dead_Canteen = WeekFoodCost,
       EmplCustomDate = DateCustom, EmplDateBegin = DateFrom, EmplDateEnd = DateTo, EmplLocation = Location, EmployerLabel = Employer, SalaryYear = EditSalary, IncEmployer = Employer, IncProfession = Occupation, IncWorkplace = Location,
       BvgContrib = BVGDeduct, BvgBuyIn = BVGBuyIn, BVGcontri = BVGDeduct, BVGpurcha = BVGBuyIn, TotBVG2 = BVGDeduct, HN_INC_val13 = Employer, INC_Control = Employment,
