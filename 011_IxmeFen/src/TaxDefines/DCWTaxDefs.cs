@@ -187,7 +187,7 @@ namespace IxmeFen.TaxDefines
         _10 = FakAmountP2, _31 = Tot0106, _215 = Tot030703, HBB_ChkMain = ChkMain, HBB_ChkSide = ChkSide,
         HBB_ChkP1 = ChkP1, HBB_ChkP2 = ChkP2, HBB_Five01 = TotMainP1, HBB_Five02 = TotMainP2, HBB_Five03 = TotSideP1,
         HBB_Five04 = TotSideP2, HBB_Five05 = FakAmountP1, HBB_Five06 = FakAmountP2, HBB_Forward_Date = DteYearEnd,
-        // SteXT import names (Hilfsblatt B pages 1 to 4, SteXTImport.BB1/BB2/BB3/B): the cell that each XT row and column
+        // SteXT import names (Hilfsblatt B pages 1 to 4, SteXTImport.BB1/BB2/BB3/BB4): the cell that each XT row and column
         // stands for; the XT columns VJ, 67%, Bew and Total are the columns a, b, c and e
         BB1_PE1future = DteYearEnd, BB1_PE1question1 = Pos0101, BB1_P1R1P1_1gruendung = Pos010201,
         BB1_P1R1P1_2fusion = Pos010202, BB1_P1R1P1_3liquidation = Pos010203, BB1_P1R1P1_4verschmelzung = Pos010204,
@@ -773,7 +773,7 @@ namespace IxmeFen.TaxDefines
         WeFinal_28 = 44, Betrag_Immobilientyp_Wohnung_Haus = 50, ParkRateSum = 54,
         // import name (EDV 400)
         HFV400 = Val400,
-        // import names (SteXT.Import) by the export rows the table pieces fill: 3 securities (400), 5 VBM (404), VLV sums (406),
+        // import names (SteXTImport.HFV) by the export rows the table pieces fill: 3 securities (400), 5 VBM (404), VLV sums (406),
         // 13 VFZ (412), 15 MEK (414), 17 MSV (416), 19-47 the property, total, debt and net lines in order, 55/60/62 the VKL/VEE/VEA totals
         ValKanton = Val400, ValDauer = Val404, TxtDauer = Txt404, VSLV = Val406, ValBeschaeft = Val412, ValMobiliar = Val414,
         ValPensions = Val416, TxtPensions = Txt416, SteSchGLand1 = Val420, SteSchGLand2 = Val421, SteSchGLand2Ist = Val422,
