@@ -8,7 +8,7 @@ namespace IxmeFen.win.ScreenAlive
 {
     public class TrayController : ApplicationContext
     {
-        private MethodInfo m_methodInfo;
+        private MethodInfo m_showContextMenu;
         private IContainer m_components;
         private ContextMenuStrip m_contextMenu;
 
@@ -20,7 +20,7 @@ namespace IxmeFen.win.ScreenAlive
         {
             // Looks up the non-public NotifyIcon method that opens the attached ContextMenuStrip,
             // so a right-click can open the menu through reflection.
-            m_methodInfo = typeof(NotifyIcon).GetMethod("ShowContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
+            m_showContextMenu = typeof(NotifyIcon).GetMethod("ShowContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
 
             m_components = new Container();
             m_contextMenu = new ContextMenuStrip();
@@ -62,7 +62,7 @@ namespace IxmeFen.win.ScreenAlive
         {
             if (e.Button == MouseButtons.Right)
             {
-                m_methodInfo.Invoke(m_trayIcon, null);
+                m_showContextMenu.Invoke(m_trayIcon, null);
             }
         }
 

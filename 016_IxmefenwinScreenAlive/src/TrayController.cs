@@ -9,7 +9,7 @@ namespace Ixmefen.win.ScreenAlive
 {
     public class TrayController : ApplicationContext
     {
-        private MethodInfo m_methodInfo;
+        private MethodInfo m_showContextMenu;
         private bool       m_appRunning = true;
 
         #region [ TrayIcon Initialization ]
@@ -21,7 +21,7 @@ namespace Ixmefen.win.ScreenAlive
 
         public TrayController()
         {
-            m_methodInfo = typeof(NotifyIcon).GetMethod("ShowContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
+            m_showContextMenu = typeof(NotifyIcon).GetMethod("ShowContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
 
             m_components = new System.ComponentModel.Container();
 
@@ -65,8 +65,8 @@ namespace Ixmefen.win.ScreenAlive
             if( e.Button == MouseButtons.Right )
             {
                 // Invokes the non-public ShowContextMenu found by reflection; if that method is
-                // absent, m_methodInfo is null and this call throws.
-                m_methodInfo.Invoke( m_trayIcon, null );
+                // absent, m_showContextMenu is null and this call throws.
+                m_showContextMenu.Invoke( m_trayIcon, null );
             }
         }
 
