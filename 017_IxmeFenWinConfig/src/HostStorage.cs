@@ -198,12 +198,12 @@ namespace IxmeFen.WinConfig
 
         public bool IsQueryEngine
         {
-            get { return (CfgValue as Config.CfgAppServer).IsQueryEngine; }
+            get { return CfgValue.IsQueryEngine; }
             set { } //Ignore fake setter
         }
         public bool IsDatabase
         {
-            get { return (CfgValue as Config.CfgAppServer).IsDatabase; }
+            get { return CfgValue.IsDatabase; }
             set { } //Ignore fake setter
         }
         public Defines.ESysInstall SysInstallType
