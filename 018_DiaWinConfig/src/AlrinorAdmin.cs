@@ -611,7 +611,7 @@ namespace Dia.WinConfig
 
             string apiUrl = $"http://{apiHost}:{PortSysApi}/api/system/CheckHealth";
 
-            byte[] dataToSend = new byte[] { 1 };
+            byte[] dataToSend = new byte[] { (byte)ESysCommand.TestConnection };
 
             try
             {
@@ -652,7 +652,7 @@ namespace Dia.WinConfig
 
             string apiUrl = $"http://{apiHost}:{PortSysApi}/api/update/CheckAppUpdate";
 
-            byte[] dataToSend = new byte[] { 3 };
+            byte[] dataToSend = new byte[] { (byte)ESysCommand.CheckUpdateSources };
 
             try
             {
