@@ -140,12 +140,12 @@ namespace OBTANOR
         {
             if (IsReady)
             {
-                string skip = null;
-                string waiting = null;
+                string curSel = null;
+                string mitExcludes = null;
                 // A leading '*' means preselect the ID after it. Anything else is the
                 // '|'-terminated exclude list, e.g. "12|15|".
-                if (prsId?.Length > 0 && prsId.StartsWith("*")) skip = prsId.Substring(1);
-                else waiting = prsId;
+                if (prsId?.Length > 0 && prsId.StartsWith("*")) curSel = prsId.Substring(1);
+                else mitExcludes = prsId;
 
                 // The current record is cleared first, so a cancelled dialog leaves no record
                 // selected.
@@ -156,9 +156,9 @@ namespace OBTANOR
                 {
                     LstPersonBrw.Add(new PrsRecBrw(result));
                 },
-                    fields => GetBrwFields(fields), CheckInclude, waiting);
+                    fields => GetBrwFields(fields), CheckInclude, mitExcludes);
                 // The dialog returns null on cancel. FindPerson then fails and returns -1.
-                string selId = DlgPersonBrw.ShowModal(LstPersonBrw, skip);
+                string selId = DlgPersonBrw.ShowModal(LstPersonBrw, curSel);
 
                 return FindPerson(selId);
             }

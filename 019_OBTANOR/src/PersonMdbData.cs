@@ -115,19 +115,19 @@ namespace OBTANOR
         {
             if (IsReady)
             {
-                string skip = null;
-                string waiting = null;
+                string curSel = null;
+                string mitExcludes = null;
                 // A leading '*' means preselect that ID. Otherwise the value is the '|'-terminated
                 // exclude list.
-                if (prsId?.Length > 0 && prsId.StartsWith("*")) skip = prsId.Substring(1);
-                else waiting = prsId;
+                if (prsId?.Length > 0 && prsId.StartsWith("*")) curSel = prsId.Substring(1);
+                else mitExcludes = prsId;
 
                 CurPersonRec.Invalidate();
 
                 LstPersonBrw.Clear();
                 m_mdb.GetAllRecords(result =>  LstPersonBrw.Add(new PrsRecBrw(result)),
-                    CheckInclude, waiting);
-                string selId = DlgPersonBrw.ShowModal(LstPersonBrw, skip);
+                    CheckInclude, mitExcludes);
+                string selId = DlgPersonBrw.ShowModal(LstPersonBrw, curSel);
 
                 return FindPerson(selId);
             }
