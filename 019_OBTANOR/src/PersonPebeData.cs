@@ -67,24 +67,24 @@ namespace OBTANOR
             fields[12] = fields[12].Replace(".", "");   // '.' entfernen
             // Index 5 is Plz and index 7 is Land in eCsv. A foreign zip gets a country prefix,
             // e.g. DE and 10115 give "D-10115".
-            var ahv = fields[5];
-            var plz = fields[7];
-            if (plz?.Length > 0)
+            var zip = fields[5];
+            var country = fields[7];
+            if (country?.Length > 0)
             {
-                if (plz != "CH")
+                if (country != "CH")
                 {
-                    if ((plz == "DE") || (plz == "AT") || (plz == "FR") || (plz == "IT"))
+                    if ((country == "DE") || (country == "AT") || (country == "FR") || (country == "IT"))
                     {
-                        ahv = plz.Substring(0, 1) + "-" + ahv;
+                        zip = country.Substring(0, 1) + "-" + zip;
                     }
                     else
                     {
                         // Any other country takes its first two characters. A one-character value
                         // throws here.
-                        ahv = plz.Substring(0, 2) + "-" + ahv;
+                        zip = country.Substring(0, 2) + "-" + zip;
                     }
                 }
-                fields[5] = ahv;
+                fields[5] = zip;
             }
 
             // Strings in Zahlen umwandeln

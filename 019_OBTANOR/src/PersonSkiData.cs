@@ -57,23 +57,23 @@ namespace OBTANOR
             fields[12] = fields[12].Replace(".", "");   // '.' entfernen
             // Index 5 is Plz and index 7 is Land. A foreign zip gets a country prefix, e.g. AT and
             // 1010 give "A-1010".
-            var ahv = fields[5];
-            var plz = fields[7];
-            if (plz?.Length > 0)
+            var zip = fields[5];
+            var country = fields[7];
+            if (country?.Length > 0)
             {
-                if (plz != "CH")
+                if (country != "CH")
                 {
-                    if ((plz == "DE") || (plz == "AT") || (plz == "FR") || (plz == "IT"))
+                    if ((country == "DE") || (country == "AT") || (country == "FR") || (country == "IT"))
                     {
-                        ahv = plz.Substring(0, 1) + "-" + ahv;
+                        zip = country.Substring(0, 1) + "-" + zip;
                     }
                     else
                     {
                         // A one-character country value throws on Substring(0, 2).
-                        ahv = plz.Substring(0, 2) + "-" + ahv;
+                        zip = country.Substring(0, 2) + "-" + zip;
                     }
                 }
-                fields[5] = ahv;
+                fields[5] = zip;
             }
 
             // Strings in Zahlen umwandeln
