@@ -60,15 +60,14 @@ namespace OBTANOR
 
             // Keeps the first 10 characters of the birth date, such as a date followed by a time.
             // A shorter value throws.
-            fields[11] = fields[11].Substring(0, 10);   // Geburtstag
-            fields[10] = fields[10].ToUpper();  // Geschlecht
+            fields[(int)eCsv.Geburt] = fields[(int)eCsv.Geburt].Substring(0, 10);   // Geburtstag
+            fields[(int)eCsv.Geschlecht] = fields[(int)eCsv.Geschlecht].ToUpper();  // Geschlecht
 
             // CH AHV
-            fields[12] = fields[12].Replace(".", "");   // '.' entfernen
-            // Index 5 is Plz and index 7 is Land in eCsv. A foreign zip gets a country prefix,
-            // e.g. DE and 10115 give "D-10115".
-            var zip = fields[5];
-            var country = fields[7];
+            fields[(int)eCsv.AHVnew] = fields[(int)eCsv.AHVnew].Replace(".", "");   // '.' entfernen
+            // A foreign zip gets a country prefix, e.g. DE and 10115 give "D-10115".
+            var zip = fields[(int)eCsv.Plz];
+            var country = fields[(int)eCsv.Land];
             if (country?.Length > 0)
             {
                 if (country != "CH")
@@ -84,11 +83,11 @@ namespace OBTANOR
                         zip = country.Substring(0, 2) + "-" + zip;
                     }
                 }
-                fields[5] = zip;
+                fields[(int)eCsv.Plz] = zip;
             }
 
             // Strings in Zahlen umwandeln
-            var marital = fields[13];
+            var marital = fields[(int)eCsv.Zivilstand];
             // Maps marital status text to a code from 0 to 4. Unknown text, and "ledig", both give
             // 0.
             switch (marital)
@@ -112,7 +111,7 @@ namespace OBTANOR
                     marital = "0";
                     break;
             }
-            fields[13] = marital;
+            fields[(int)eCsv.Zivilstand] = marital;
 
             return fields;
         }

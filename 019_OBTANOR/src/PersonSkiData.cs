@@ -51,14 +51,13 @@ namespace OBTANOR
             }
 
             // The birth date is left untrimmed here, unlike in the PEBE reader.
-            fields[10] = fields[10].ToUpper();  // Geschlecht
+            fields[(int)eCsv.Geschlecht] = fields[(int)eCsv.Geschlecht].ToUpper();  // Geschlecht
 
             // CH AHV
-            fields[12] = fields[12].Replace(".", "");   // '.' entfernen
-            // Index 5 is Plz and index 7 is Land. A foreign zip gets a country prefix, e.g. AT and
-            // 1010 give "A-1010".
-            var zip = fields[5];
-            var country = fields[7];
+            fields[(int)eCsv.AHVnew] = fields[(int)eCsv.AHVnew].Replace(".", "");   // '.' entfernen
+            // A foreign zip gets a country prefix, e.g. AT and 1010 give "A-1010".
+            var zip = fields[(int)eCsv.Plz];
+            var country = fields[(int)eCsv.Land];
             if (country?.Length > 0)
             {
                 if (country != "CH")
@@ -73,11 +72,11 @@ namespace OBTANOR
                         zip = country.Substring(0, 2) + "-" + zip;
                     }
                 }
-                fields[5] = zip;
+                fields[(int)eCsv.Plz] = zip;
             }
 
             // Strings in Zahlen umwandeln
-            var marital = fields[13];
+            var marital = fields[(int)eCsv.Zivilstand];
             // Marital status text becomes a code from 0 to 4, and unknown text gives 0.
             switch (marital)
             {
@@ -100,7 +99,7 @@ namespace OBTANOR
                     marital = "0";
                     break;
             }
-            fields[13] = marital;
+            fields[(int)eCsv.Zivilstand] = marital;
 
             return fields;
         }
