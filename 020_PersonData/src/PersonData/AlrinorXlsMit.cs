@@ -150,14 +150,14 @@ namespace PersonData
                     // quarter slot, so the quarters start at indexes 0, 4, 8 and 12, and index 16
                     // is the year.
                     int[] monthOfQuarter = { 0, 1 * 4, 2 * 4, 3 * 4 }; //first month of quarters
-                    int idx4, idx2, quarter = 0;
+                    int firstIdx, quarterIdx, month = 0;
                     for (int i = 0; i < monthOfQuarter.Length; i++)  // index of quarter
                     {
-                        idx4 = monthOfQuarter[i];
-                        // idx2 is both the loop bound for the three month slots and the index of
-                        // the quarter's own slot.
-                        idx2 = idx4 + 3; // 3: number of month in one quarter
-                        for (int j = idx4; j < idx2; j++)
+                        firstIdx = monthOfQuarter[i];
+                        // quarterIdx is both the loop bound for the three month slots and the index
+                        // of the quarter's own slot.
+                        quarterIdx = firstIdx + 3; // 3: number of month in one quarter
+                        for (int j = firstIdx; j < quarterIdx; j++)
                         {
                             // With useMonth, only the month characters are read. The quarter and
                             // year characters of the string are ignored and derived from the
@@ -165,17 +165,17 @@ namespace PersonData
                             if (evalPeriod[j] != '0')
                             {
                                 // The value is the month number 1 to 12, not the string index. For
-                                // example, a non-'0' at index 5 (i = 1, idx4 = 4) gives 1 + 3 + 1
+                                // example, a non-'0' at index 5 (i = 1, firstIdx = 4) gives 1 + 3 + 1
                                 // = 5, i.e. May.
-                                quarter = 1 + (i * 3) + (j - idx4);
-                                perValids[j] = quarter; //valid month
+                                month = 1 + (i * 3) + (j - firstIdx);
+                                perValids[j] = month; //valid month
                                 // The quarter slot (index 3, 7, 11 or 15) keeps the number of the
                                 // last valid month of that quarter, so it is above 0 whenever any
                                 // month in the quarter is valid.
-                                perValids[idx2] = quarter; //valid quarter
+                                perValids[quarterIdx] = month; //valid quarter
                                 // Index 16 ends up holding the number of the last valid month of
                                 // the year, and is 0 only if no month is valid.
-                                perValids[16] = quarter; //valid year
+                                perValids[16] = month; //valid year
                             }
                         }
                     }
