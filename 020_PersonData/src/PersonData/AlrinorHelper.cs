@@ -30,8 +30,7 @@ namespace PersonData
         {
             if (txtVal?.Length > 0)
             {
-                string tmp = txtVal.Substring(0, 3) + "." + txtVal.Substring(3, 4) + "." + txtVal.Substring(7, 4) + "." + txtVal.Substring(11, 2);
-                return tmp;
+                return txtVal.Substring(0, 3) + "." + txtVal.Substring(3, 4) + "." + txtVal.Substring(7, 4) + "." + txtVal.Substring(11, 2);
             }
             return null;
         }

@@ -67,8 +67,7 @@ namespace PersonData
         public string AlrinorPrsId(Int32 loginId, string lastId) {
             AlrinorXlsMan manData = GetManData(loginId) as AlrinorXlsMan;
             if (manData != null) {
-                string prsId = manData.GetPrsId(lastId);
-                return prsId?.ToString();
+                return manData.GetPrsId(lastId);
             }
             return null;
         }
