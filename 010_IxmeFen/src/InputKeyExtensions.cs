@@ -102,7 +102,7 @@ public static class InputKeyExtensions
 		string retVal = keyEventArgs.Key.ToString();
 		if(! string.IsNullOrEmpty(retVal))
 		{
-			if(((Key)keyEventArgs.Key).IsAnyOf(Key.Subtract, Key.OemMinus))
+			if(keyEventArgs.Key.IsAnyOf(Key.Subtract, Key.OemMinus))
 			{
 				return "-";
 			}
