@@ -144,7 +144,7 @@ namespace IxmeFen.Mvvm
       });
       // The boxed result must match TResult; a value type must be unboxed to its exact type or
       // this throws.
-      if (propGet != null) { rslt = (TResult)propGet((Object)this); }
+      if (propGet != null) { rslt = (TResult)propGet(this); }
       return rslt;
     }
   }
