@@ -668,8 +668,8 @@ namespace IxmeFen.WpfControls
             if (!test1 && !test2) { return; }
 
             ulong EnumVal = 0;
-            ulong EnumDisabled = (ulong)(test1 && m_enumIsFlags ? +Convert.ToUInt64(DisabledEnums) : 0);
-            ulong EnumLocked = (ulong)(test2 && m_enumIsFlags ? +Convert.ToUInt64(LockedEnums) : 0);
+            ulong EnumDisabled = (test1 && m_enumIsFlags ? +Convert.ToUInt64(DisabledEnums) : 0);
+            ulong EnumLocked = (test2 && m_enumIsFlags ? +Convert.ToUInt64(LockedEnums) : 0);
             // For a non-flags enum the accepted generic value must also implement IList, or this
             // cast throws.
             IList eDisabled = (!test1 || m_enumIsFlags ? null : (IList)DisabledEnums);
