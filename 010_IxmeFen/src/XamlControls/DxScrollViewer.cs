@@ -112,7 +112,7 @@ public class DxScrollViewer : ScrollViewer
     /// <summary>DependencyProperty backer for <see cref="FormScale"/></summary>
     public static readonly DependencyProperty FormScaleProperty =
         DependencyProperty.Register("FormScale", typeof(double), ThisType,
-            new FrameworkPropertyMetadata((double)1.0, OnFormScaleChanged, OnFormScaleCoerce));	// see implementations with inheritance below
+            new FrameworkPropertyMetadata(1.0, OnFormScaleChanged, OnFormScaleCoerce));	// see implementations with inheritance below
 
     private static void OnFormScaleChanged(DependencyObject context, DependencyPropertyChangedEventArgs args)
     {
