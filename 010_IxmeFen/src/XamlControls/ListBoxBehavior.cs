@@ -130,15 +130,15 @@ namespace IxmeFen.XamlControls
         //Getting the ListBoxItem whose IsMouseOver was changed. The IsMouseOver may be bound to an element
         //inside the listboxitem's template, in which case its templated parent is the item.
         ListBoxItem item = depObj as ListBoxItem;
-        if( (object)item == null ) {
+        if( item == null ) {
           FrameworkElement elem = depObj as FrameworkElement;
-          if( (object)elem != null && elem.TemplatedParent != null ) {
+          if( elem != null && elem.TemplatedParent != null ) {
             item = elem.TemplatedParent as ListBoxItem;
           }
         }
         // Any element that is neither a ListBoxItem nor templated by one throws
         // NotSupportedException, so the property cannot be used outside list items.
-        if( (object)item != null ) {
+        if( item != null ) {
           //获取鼠标所在项的父级ListBox，为获取拖选标识做准备
           bool? arg = GetIsDragSelectMode( UIHelper.TryFindVisualParent<ListBox>( item ) );
           // A null mode means no drag is in progress, so plain hovering leaves the item unchanged.
@@ -320,11 +320,11 @@ namespace IxmeFen.XamlControls
     private static void OnMouseDblClickSetPropTrue(object sender, MouseButtonEventArgs e)
     {
       ListBox lb = sender as ListBox;
-      if( (object)lb != null ) {
+      if( lb != null ) {
         var method = GetInvokeSetPropTrue( lb );
-        if(null != method && (object)lb.DataContext != null && !method.DeclaringType.IsInstanceOfType(lb.DataContext))
+        if(null != method && lb.DataContext != null && !method.DeclaringType.IsInstanceOfType(lb.DataContext))
           method = null;
-        if(null == method && (object)lb.DataContext != null) {
+        if(null == method && lb.DataContext != null) {
           string name = GetDblClickSetPropTrue( lb );
           var prop = lb.DataContext.GetType().GetProperty( name );
           if(null != prop && prop.PropertyType == typeof(bool)) {
@@ -462,7 +462,7 @@ namespace IxmeFen.XamlControls
           // enough to show the item.
           if( listBox.SelectedIndex == 0 ) {
             var scroll = UIHelper.TryFindVisualParent<ScrollViewer>( listBox );
-            if( (object)scroll != null )
+            if( scroll != null )
               scroll.ScrollToHome();
             else
               listBox.ScrollIntoView( dataItem );
