@@ -11,7 +11,7 @@ namespace IxmeFen.XamlMvvm
         /// <summary>Gets the value of the ObjSource attached property.</summary>
         public static object GetObjSource(DependencyObject obj)
         {
-            return (object)obj.GetValue(ObjSourceProperty);
+            return obj.GetValue(ObjSourceProperty);
         }
 
         /// <summary>Sets the value of the ObjSource attached property.</summary>
