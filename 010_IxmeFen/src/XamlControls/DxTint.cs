@@ -443,7 +443,6 @@ namespace IxmeFen.XamlControls
                     }
 
                     Double left = 0;
-                    Double tmpWid = (Double)0.00;
                     switch(txtAlign)
                     {
                     case TextAlignment.Left:
@@ -466,8 +465,7 @@ namespace IxmeFen.XamlControls
                         // left. For example, with left edge 10, no icon, width 100 and text 60,
                         // left = 10 + 2 + 20 - 0.5 = 31.5.
                         left = contRect.Left + DxTint.InnerMargin + offsetX + ( maxWidth - txtWidth ) * 0.5;
-                        tmpWid = 0.5;
-                        left -= tmpWid;
+                        left -= 0.5;
                         break;
                     }
 
