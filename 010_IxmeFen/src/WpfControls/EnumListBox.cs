@@ -642,38 +642,38 @@ namespace IxmeFen.WpfControls
                 eItem.IsLocked = false;
             }
 
-            bool test1 = false;
-            bool test2 = false;
-            Type type1 = null;
-            Type type2 = null;
+            bool useDisabled = false;
+            bool useLocked = false;
+            Type disabledType = null;
+            Type lockedType = null;
 
             if (DisabledEnums != null)
             {
-                type1 = DisabledEnums.GetType();
+                disabledType = DisabledEnums.GetType();
                 // DisabledEnums is honoured as a value of the enum type for a flags enum. For any
                 // other enum it must be a generic collection whose first type argument is the
                 // enum, e.g. List<MyEnum>. Anything else is ignored.
-                test1 = type1 == m_enumType && m_enumIsFlags;
-                test1 = test1 || type1.IsGenericType && type1.GenericTypeArguments[0] == m_enumType && !m_enumIsFlags;
+                useDisabled = disabledType == m_enumType && m_enumIsFlags;
+                useDisabled = useDisabled || disabledType.IsGenericType && disabledType.GenericTypeArguments[0] == m_enumType && !m_enumIsFlags;
             }
 
             if (LockedEnums != null)
             {
-                type2 = LockedEnums.GetType();
+                lockedType = LockedEnums.GetType();
                 // Same acceptance rule as DisabledEnums above.
-                test2 = type2 == m_enumType && m_enumIsFlags;
-                test2 = test2 || type2.IsGenericType && type2.GenericTypeArguments[0] == m_enumType && !m_enumIsFlags;
+                useLocked = lockedType == m_enumType && m_enumIsFlags;
+                useLocked = useLocked || lockedType.IsGenericType && lockedType.GenericTypeArguments[0] == m_enumType && !m_enumIsFlags;
             }
 
-            if (!test1 && !test2) { return; }
+            if (!useDisabled && !useLocked) { return; }
 
             ulong EnumVal = 0;
-            ulong EnumDisabled = (test1 && m_enumIsFlags ? +Convert.ToUInt64(DisabledEnums) : 0);
-            ulong EnumLocked = (test2 && m_enumIsFlags ? +Convert.ToUInt64(LockedEnums) : 0);
+            ulong EnumDisabled = (useDisabled && m_enumIsFlags ? +Convert.ToUInt64(DisabledEnums) : 0);
+            ulong EnumLocked = (useLocked && m_enumIsFlags ? +Convert.ToUInt64(LockedEnums) : 0);
             // For a non-flags enum the accepted generic value must also implement IList, or this
             // cast throws.
-            IList eDisabled = (!test1 || m_enumIsFlags ? null : (IList)DisabledEnums);
-            IList eLocked = (!test2 || m_enumIsFlags ? null : (IList)LockedEnums);
+            IList eDisabled = (!useDisabled || m_enumIsFlags ? null : (IList)DisabledEnums);
+            IList eLocked = (!useLocked || m_enumIsFlags ? null : (IList)LockedEnums);
 
             foreach (IEnumListItem eItem in EnumCollection)
             {
@@ -682,13 +682,13 @@ namespace IxmeFen.WpfControls
                     EnumVal = Convert.ToUInt64(eItem.ItemVal);
                     // The mask rule differs from selection: an item is hit if it shares any bit
                     // with the mask. A mask of 6 disables items 2, 4 and 6, but not 1.
-                    eItem.IsDisabled = test1 && ((EnumVal & EnumDisabled) != 0);
-                    eItem.IsLocked = test2 && ((EnumVal & EnumLocked) != 0);
+                    eItem.IsDisabled = useDisabled && ((EnumVal & EnumDisabled) != 0);
+                    eItem.IsLocked = useLocked && ((EnumVal & EnumLocked) != 0);
                 }
                 else
                 {
-                    eItem.IsDisabled = (test1 && eDisabled.Contains(eItem.ItemVal));
-                    eItem.IsLocked = (test2 && eLocked.Contains(eItem.ItemVal));
+                    eItem.IsDisabled = (useDisabled && eDisabled.Contains(eItem.ItemVal));
+                    eItem.IsLocked = (useLocked && eLocked.Contains(eItem.ItemVal));
                 }
             }
         }
