@@ -108,7 +108,7 @@ namespace IxmeFen.XamlControls
             if (menu.Y < heightOfCaptionPlace)
             {
                 var hWnd = new WindowInteropHelper(this).Handle;
-                IntPtr intPtr1 = Win32Helper.GetSystemMenu(hWnd, bRevert: false);
+                IntPtr hMenu = Win32Helper.GetSystemMenu(hWnd, bRevert: false);
 
                 // Disable Maximize Menu Item when Window state is WindowState.Maximized
 
@@ -116,23 +116,23 @@ namespace IxmeFen.XamlControls
                 {
                     // Maximize is greyed while maximized, and re-enabled otherwise, because the
                     // menu state persists between openings.
-                    Win32Helper.EnableMenuItem(intPtr1, Win32Constans.SC_MAXIMIZE, Win32Constans.MF_GRAYED);
+                    Win32Helper.EnableMenuItem(hMenu, Win32Constans.SC_MAXIMIZE, Win32Constans.MF_GRAYED);
                 }
                 else
                 {
-                    Win32Helper.EnableMenuItem(intPtr1, Win32Constans.SC_MAXIMIZE, Win32Constans.MF_ENABLED);
+                    Win32Helper.EnableMenuItem(hMenu, Win32Constans.SC_MAXIMIZE, Win32Constans.MF_ENABLED);
                 }
 
                 // The menu is placed 2 px right of and below the pointer, in screen coordinates.
-                int num = Win32Helper.TrackPopupMenuEx(intPtr1, 256u,
+                int menuCmd = Win32Helper.TrackPopupMenuEx(hMenu, 256u,
                     Convert.ToInt32(menuPoint.X + 2.0), Convert.ToInt32(menuPoint.Y + 2.0),
                     hWnd, IntPtr.Zero);
 
                 // Zero means the menu was dismissed. Any other value is the chosen command, which
                 // is posted back as a system command.
-                if (num != 0)
+                if (menuCmd != 0)
                 {
-                    Win32Helper.PostMessage(hWnd, Win32Message.WM_SYSCOMMAND, new IntPtr(num), IntPtr.Zero);
+                    Win32Helper.PostMessage(hWnd, Win32Message.WM_SYSCOMMAND, new IntPtr(menuCmd), IntPtr.Zero);
                 }
             }
         }
