@@ -34,8 +34,8 @@ namespace IxmeFen.WebSockets
                 string oid = httpContext.Request.Query["oid"].ToString();
                 if (RunningIIS || oid.IsUsed())
                 {
-                    Guid sessionId = oid.ToGuid();
-                    string authHeader = m_appService.LoginList.GetAuthHeader(sessionId);
+                    Guid loginKey = oid.ToGuid();
+                    string authHeader = m_appService.LoginList.GetAuthHeader(loginKey);
                     bool authSucceeded = false;
                     string authFailure = "Token is missing";
                     if (authHeader.IsUsed())
@@ -64,9 +64,9 @@ namespace IxmeFen.WebSockets
                     eventLog.WriteLine(ELogEvent.Verbose, "WS middleware auth: skipped");
                 }
 
-                Guid sessionId2 = httpContext.Request.Query["id"].ToString().ToGuid();
+                Guid sessionId = httpContext.Request.Query["id"].ToString().ToGuid();
                 ESessionType sessionType = httpContext.Request.Query["of"].ToInteger().ToEnum<ESessionType>();
-                if (sessionId2.IsUsed() && (sessionType != ESessionType.Invalid))
+                if (sessionId.IsUsed() && (sessionType != ESessionType.Invalid))
                 {
                     using WebSocket webSocket = await httpContext.WebSockets.AcceptWebSocketAsync().ConfigureAwait(false);
                     if (webSocket == null)
@@ -77,7 +77,7 @@ namespace IxmeFen.WebSockets
                     else
                     {
                         eventLog.WriteLine(ELogEvent.Verbose, "WS middleware connection: register");
-                        if (await m_mgrService.ProcessConnection(sessionType, sessionId2, webSocket))
+                        if (await m_mgrService.ProcessConnection(sessionType, sessionId, webSocket))
                             eventLog.WriteLine(ELogEvent.Verbose, "WS middleware connection: closed");
                         else
                             eventLog.WriteLine(ELogEvent.Verbose, "WS middleware connection: denied");
