@@ -630,13 +630,13 @@ public partial class ServerCmdEntity : IServerCmd
             var objReader = BinaryFactory.GetReader(cmdInfo!.QueryParams);
 
             var tmpGuid = objReader.ReadGuid();
-            int fldLfmn = objReader.ReadInt32();
+            int fldEnum = objReader.ReadInt32();
             int[] numArray = objReader.ReadInt32Array(true) ?? [];
 
             IObjData? tmpData = RetrieveRecord(null, cmdInfo.ObjView, 0, tmpGuid, cmdInfo.PreferRecKey);
             if (tmpData != null)
             {
-                IFldInfo? fldInfo = tmpData.ObjInfo.GetEnumFieldInfo(fldLfmn);
+                IFldInfo? fldInfo = tmpData.ObjInfo.GetEnumFieldInfo(fldEnum);
                 if (fldInfo != null)
                 {
                     int[] numItems = (int[])fldInfo.GetMemberCall(tmpData);
