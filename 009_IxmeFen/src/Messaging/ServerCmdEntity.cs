@@ -1224,9 +1224,9 @@ public partial class ServerCmdEntity : IServerCmd
     private byte[]? RetrieveImageBinary(Guid msgGuid, Guid imgGuid)
     {
         byte[]? imgBinary = null;
-        var kdsRecord = (SysImgData)DataStoreMgr.LoadRecord(m_storeId, new EObjView(EObjEnum.SysImgData, 0), 0, imgGuid)!;
+        var imgRecord = (SysImgData)DataStoreMgr.LoadRecord(m_storeId, new EObjView(EObjEnum.SysImgData, 0), 0, imgGuid)!;
 
-        if (kdsRecord != null && !kdsRecord.RecDEL)
+        if (imgRecord != null && !imgRecord.RecDEL)
         {
             var objImage = DataStoreMgr.LoadImage(m_storeId, imgGuid);
             if (objImage?.RecVALUE != null)
