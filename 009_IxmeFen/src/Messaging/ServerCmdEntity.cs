@@ -797,16 +797,16 @@ public partial class ServerCmdEntity : IServerCmd
             }
             if (prsChanged)
             {
-                IFldInfo fldNumbref = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.arrLNKITEMS)!;
-                IFldInfo fltTyperef = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.arrLNKTYPES)!;
+                IFldInfo fldLnkItems = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.arrLNKITEMS)!;
+                IFldInfo fldLnkTypes = objResult.ObjInfo.GetEnumFieldInfo((int)AdrPrsData.EField.arrLNKTYPES)!;
 
-                var itmValues = (int[])fldNumbref.GetMemberCall(adrPrsData);
-                var typValues = (EAdrLnkType[])fltTyperef.GetMemberCall(adrPrsData);
+                var itmValues = (int[])fldLnkItems.GetMemberCall(adrPrsData);
+                var typValues = (EAdrLnkType[])fldLnkTypes.GetMemberCall(adrPrsData);
 
                 if (!itmValues.SequenceEqual(itmArray) || !typValues.SequenceEqual(typArray))
                 {
-                    ObjEdit fldUpdate = new(fldNumbref, itmValues, itmArray);
-                    ObjEdit fltUpdate = new(fltTyperef, typValues, typArray);
+                    ObjEdit fldUpdate = new(fldLnkItems, itmValues, itmArray);
+                    ObjEdit fltUpdate = new(fldLnkTypes, typValues, typArray);
                     IObjQuery objQuery = objResult.GetObjCatalog()!;
 
                     objQuery.ObjList.ChangeObjData(msgGuid, adrPrsData, [fldUpdate, fltUpdate], true, true, false);
@@ -863,12 +863,12 @@ public partial class ServerCmdEntity : IServerCmd
 
                     for (int jj = 0; jj < bwdItems.Count; jj++)
                     {
-                        UpdateAdrLinkKey(msgGuid, objQuery: objResult.GetObjCatalog()!, fldLnkItems: fldNumbref, fldLnkTypes: fltTyperef,
+                        UpdateAdrLinkKey(msgGuid, objQuery: objResult.GetObjCatalog()!, fldLnkItems: fldLnkItems, fldLnkTypes: fldLnkTypes,
                                          recKey: bwdItems[jj], lnkType: bwdTypes[jj], lnkItem: adrPrsData.RecKEY, isRemoval: true);
                     }
                     for (int jj = 0; jj < fwdItems.Count; jj++)
                     {
-                        UpdateAdrLinkKey(msgGuid, objQuery: objResult.GetObjCatalog()!, fldLnkItems: fldNumbref, fldLnkTypes: fltTyperef,
+                        UpdateAdrLinkKey(msgGuid, objQuery: objResult.GetObjCatalog()!, fldLnkItems: fldLnkItems, fldLnkTypes: fldLnkTypes,
                                          recKey: fwdItems[jj], lnkType: fwdTypes[jj], lnkItem: adrPrsData.RecKEY, isRemoval: false);
                     }
                 }
