@@ -629,24 +629,24 @@ public partial class ServerCmdEntity : IServerCmd
         {
             var objReader = BinaryFactory.GetReader(cmdInfo!.QueryParams);
 
-            var tmpGuid = objReader.ReadGuid();
+            var recGuid = objReader.ReadGuid();
             int fldEnum = objReader.ReadInt32();
             int[] numArray = objReader.ReadInt32Array(true) ?? [];
 
-            IObjData? tmpData = RetrieveRecord(null, cmdInfo.ObjView, 0, tmpGuid, cmdInfo.PreferRecKey);
-            if (tmpData != null)
+            IObjData? objData = RetrieveRecord(null, cmdInfo.ObjView, 0, recGuid, cmdInfo.PreferRecKey);
+            if (objData != null)
             {
-                IFldInfo? fldInfo = tmpData.ObjInfo.GetEnumFieldInfo(fldEnum);
+                IFldInfo? fldInfo = objData.ObjInfo.GetEnumFieldInfo(fldEnum);
                 if (fldInfo != null)
                 {
-                    int[] numItems = (int[])fldInfo.GetMemberCall(tmpData);
+                    int[] numItems = (int[])fldInfo.GetMemberCall(objData);
                     if (!numItems.SequenceEqual(numArray))
                     {
                         ObjEdit updEdit = new(fldInfo, numItems, numArray);
-                        m_objStore!.GetObjList(cmdInfo.ObjView).ChangeObjData(msgGuid, tmpData, [updEdit], true, true, false);
-                        tmpData.InvalidateBags();
+                        m_objStore!.GetObjList(cmdInfo.ObjView).ChangeObjData(msgGuid, objData, [updEdit], true, true, false);
+                        objData.InvalidateBags();
 
-                        PersistRecord(msgGuid, cmdInfo.ObjView, tmpData, cmdInfo.NoSelfNotify, cmdInfo.PreferRecKey);
+                        PersistRecord(msgGuid, cmdInfo.ObjView, objData, cmdInfo.NoSelfNotify, cmdInfo.PreferRecKey);
                     }
                 }
             }
