@@ -777,14 +777,14 @@ public partial class ServerCmdEntity : IServerCmd
         {
             var objReader = BinaryFactory.GetReader(cmdInfo.QueryParams);
 
-            var tmpGuid = objReader.ReadGuid();
+            var prsGuid = objReader.ReadGuid();
             int[] itmArray = objReader.ReadInt32Array();
             EAdrLnkType[] typArray = objReader.ReadByteArray<EAdrLnkType>();
 
             EObjView objView = cmdInfo.ObjView;
 
             IObjResult objResult = m_objStore!.EnsureObjResult(objView);
-            IObjData adrPrsData = RetrieveRecord(objResult, objView, 0, tmpGuid, cmdInfo.PreferRecKey)!;
+            IObjData adrPrsData = RetrieveRecord(objResult, objView, 0, prsGuid, cmdInfo.PreferRecKey)!;
 
             bool prsChanged = true;
             for (int jj = 0; jj < itmArray.Length; jj++)
