@@ -666,7 +666,7 @@ public partial class ServerCmdEntity : IServerCmd
         try
         {
             var objReader = BinaryFactory.GetReader(cmdInfo.QueryParams);
-            var tmpArray = BtonFactory.ReadPackage<IObjData[]>(objReader.ReadBinArray())!;
+            var attachItems = BtonFactory.ReadPackage<IObjData[]>(objReader.ReadBinArray())!;
 
             EObjView tgtView = cmdInfo.ObjView;
             EObjView srcView = new((EObjEnum)objReader.ReadInt32(), objReader.ReadInt32());
@@ -691,11 +691,11 @@ public partial class ServerCmdEntity : IServerCmd
             DictGuidOf<ObjRefTrack> trackDict = [];
 
             int keyOwner = srcData.RecKEY;
-            int[] tmpArray0 = (int[])srcFldInfo.GetMemberCall(srcData);
+            int[] oldKeys = (int[])srcFldInfo.GetMemberCall(srcData);
 
-            if (tmpArray0.IsUsed())
+            if (oldKeys.IsUsed())
             {
-                foreach (var key in tmpArray0)
+                foreach (var key in oldKeys)
                 {
                     var objRefs = SingletonDetach(tgtQuery, key, keyOwner, tgtFldInfo);
                     if (objRefs != null)
@@ -704,21 +704,21 @@ public partial class ServerCmdEntity : IServerCmd
                     }
                 }
             }
-            if (tmpArray.Length > 0)
+            if (attachItems.Length > 0)
             {
                 DictGuidOf<IObjData> itemsDict = new(trackDict.Count);
                 foreach (var item in trackDict.ValueList)
                 {
                     itemsDict.MapValue(item.ObjData.RecGUID, item.ObjData);
                 }
-                foreach (var tmpData in tmpArray)
+                foreach (var attachItem in attachItems)
                 {
-                    var objRefs = SingletonAttach(tgtQuery, tmpData, srcData.RecKEY, tgtFldInfo, itemsDict.ValueList.ToArray());
+                    var objRefs = SingletonAttach(tgtQuery, attachItem, srcData.RecKEY, tgtFldInfo, itemsDict.ValueList.ToArray());
                     if (objRefs != null)
                     {
                         trackDict.MapValue(objRefs.ObjData.RecGUID, objRefs);
                         itemsDict.MapValue(objRefs.ObjData.RecGUID, objRefs.ObjData);
-                        updatedList.Add(new(tmpData.RecGUID, objRefs));
+                        updatedList.Add(new(attachItem.RecGUID, objRefs));
                     }
                 }
             }
@@ -747,15 +747,15 @@ public partial class ServerCmdEntity : IServerCmd
                     DataStoreMgr.PersistRecord(tgtQuery.StoreId, objRefs.ObjData);
                 }
             }
-            List<int> tmpList0 = [];
+            List<int> newKeys = [];
             foreach (var updatedItem in updatedList)
             {
-                tmpList0.Add(updatedItem.Item2.ObjData.RecKEY);
+                newKeys.Add(updatedItem.Item2.ObjData.RecKEY);
             }
-            if (!tmpList0.SequenceEqual(tmpArray0))
+            if (!newKeys.SequenceEqual(oldKeys))
             {
                 srcData.InvalidateBags();
-                ObjEdit setSing = new(srcFldInfo, tmpArray0, tmpList0.ToArray());
+                ObjEdit setSing = new(srcFldInfo, oldKeys, newKeys.ToArray());
                 srcQuery.ObjList.ChangeObjData(msgGuid, srcData, [setSing], true, true, false);
                 srcData.InvalidateBags();
 
