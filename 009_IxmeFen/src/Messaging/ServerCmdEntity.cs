@@ -1643,8 +1643,7 @@ public partial class ServerCmdEntity : IServerCmd
     {
         if (m_sendSync)
         {
-            int tmpWait = m_notifyCount == 0 ? 0 : 25;
-            await Task.Delay(tmpWait);
+            await Task.Delay(m_notifyCount == 0 ? 0 : 25);
 
             IxmeFenEventLog.Current.WriteLine(ELogEvent.Message, "{0}.{1}    > msg {2} result to {3}", 
                 "ServerCmdEntity", "SendMsgResult", msgGuid.ToString("N"), m_sessionId.ToString("N"));
