@@ -20,8 +20,8 @@ namespace IxmeFen.SysServer {
       internal bool IsValid(ESysHours sysHours, int? hour = null) {
          var valid = (sysHours != ESysHours.NONE);
          if(!valid) {
-            var from = hour ?? DateTime.Now.Hour;
-            valid = FromHour <= UntilHour ? (from >= FromHour && from <= UntilHour) : (from >= FromHour || from <= UntilHour);
+            var checkHour = hour ?? DateTime.Now.Hour;
+            valid = FromHour <= UntilHour ? (checkHour >= FromHour && checkHour <= UntilHour) : (checkHour >= FromHour || checkHour <= UntilHour);
          }
          return valid;
       }
