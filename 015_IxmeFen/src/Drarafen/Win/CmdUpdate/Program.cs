@@ -45,7 +45,7 @@ namespace Drarafen.Win.CmdUpdate
             // the installation check.
             int prdYear = DxAppVerInfo.GetYear(prdName);
             string prdSubInfo = null;
-            string by = $"{prdName} Lohn/Admin";
+            string appClients = $"{prdName} Lohn/Admin";
             string ftpUser = "<ftp-user>";
             string ftpPass = "<ftp-password>";
 
@@ -55,7 +55,7 @@ namespace Drarafen.Win.CmdUpdate
 
             if (prdYear > 2020)
             {
-                PrdUpdate.DisplayInfo(prdName, prdSubInfo, by);
+                PrdUpdate.DisplayInfo(prdName, prdSubInfo, appClients);
                 if (hasConsole)
                 {
                     // Any key other than Enter cancels before anything is fetched or logged.
