@@ -44,7 +44,7 @@ namespace Drarafen.Win.CmdUpdate
             // GetYear returns 0 when no usable version is registered, so this test also serves as
             // the installation check.
             int prdYear = DxAppVerInfo.GetYear(prdName);
-            string prdSubInfo = null;
+            string appServer = null;
             string appClients = $"{prdName} Lohn/Admin";
             string ftpUser = "<ftp-user>";
             string ftpPass = "<ftp-password>";
@@ -55,7 +55,7 @@ namespace Drarafen.Win.CmdUpdate
 
             if (prdYear > 2020)
             {
-                PrdUpdate.DisplayInfo(prdName, prdSubInfo, appClients);
+                PrdUpdate.DisplayInfo(prdName, appServer, appClients);
                 if (hasConsole)
                 {
                     // Any key other than Enter cancels before anything is fetched or logged.
