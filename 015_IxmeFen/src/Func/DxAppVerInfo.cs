@@ -6,7 +6,7 @@ namespace IxmeFen.Func
     public class DxAppVerInfo : DxRegItem
     {
         public DxAppVerInfo(ESysPrdName prdName) 
-            : base(prdName, "AppVersion") 
+            : base(prdName, cRegAppVersion) 
         { }
 
         public static int GetYear(ESysPrdName prdName)
