@@ -7,7 +7,7 @@ namespace IxmeFen.Func
     public class DxAppStateInfo : DxSvcRegItem
     {
         public DxAppStateInfo(ESysPrdName prdName, bool isWriteable = false)
-             : base(prdName, "AppState", isWriteable)
+             : base(prdName, cRegAppState, isWriteable)
         { }
 
         /// <summary>
