@@ -6,7 +6,7 @@ namespace IxmeFen.Func
     public class DxAppTypeInfo : DxRegItem
     {
         public DxAppTypeInfo(ESysPrdName prdName) 
-            : base(prdName, "Config") 
+            : base(prdName, cRegKeyConfig) 
         {}
 
         /// <summary>
