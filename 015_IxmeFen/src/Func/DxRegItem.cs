@@ -40,15 +40,7 @@ namespace IxmeFen.Func
 
     public string GetString()
     {
-      string outResult = null;
-      string inpResult = m_regKey?.GetValue(m_keyName, string.Empty) as string;
-
-      if (inpResult != null)
-      {
-        outResult = inpResult;
-      }
-
-      return outResult;
+      return m_regKey?.GetValue(m_keyName, string.Empty) as string;
     }
 
     public void SetString(string newValue)
