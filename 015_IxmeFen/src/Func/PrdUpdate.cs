@@ -48,7 +48,7 @@ namespace IxmeFen.Func
       string rootDir;
       ECfgLocation cfgLoc = (updPack == EUpdPackage.AppAll || prdCode == ESysPrdCode.Dia) ? ECfgLocation.ProgFile : ECfgLocation.ProgData;
       bool doPush = true;
-      rootDir = WinFolder.GetFolder((ESysPrdName)(byte)prdCode, cfgLoc, EAppFolder.None);
+      rootDir = WinFolder.GetFolder(prdCode, cfgLoc, EAppFolder.None);
 
       string sourcePath = Path.Combine(locPath, $"{prdCode}Deploy\\{prdYear}\\{prdCode}Deploy.{prdYear}.{updPack}.zip");
       string zipPath = string.Format("{0}\\Upd\\{1}{2}.{3}.zip", rootDir, prdCode, prdYear, Guid.NewGuid().ToString("N").Substring(0, 16));
@@ -94,7 +94,7 @@ namespace IxmeFen.Func
       bool isDownload = false;
 
       ECfgLocation cfgLoc = (updPack == EUpdPackage.AppAll || prdCode == ESysPrdCode.Dia) ? ECfgLocation.ProgFile : ECfgLocation.ProgData;
-      string rootDir = WinFolder.GetFolder((ESysPrdName)(byte)prdCode, cfgLoc, EAppFolder.None);
+      string rootDir = WinFolder.GetFolder(prdCode, cfgLoc, EAppFolder.None);
 
       string sourceUrl = $"{UpdWebUrl}/{prdCode}Deploy/{prdYear}/{prdCode}Deploy.{prdYear}.{updPack}.zip";
       IPHostEntry ixmefenHost = Dns.GetHostEntry(UpdFtpHost);
