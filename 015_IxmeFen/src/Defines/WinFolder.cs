@@ -19,7 +19,7 @@ namespace IxmeFen.Defines
 
     public static string GetFolder(ESysPrdCode prdCode, ECfgLocation cfgLocation, EAppFolder appFolder, bool checkExist = false)
     {
-      return GetFolder((ESysPrdName)(byte)prdCode, cfgLocation, appFolder, checkExist);
+      return GetFolder((ESysPrdName)prdCode, cfgLocation, appFolder, checkExist);
     }
 
     public static string GetFolder(ESysPrdName prdName, ECfgLocation cfgLocation, EAppFolder appFolder, bool checkExist = false)
