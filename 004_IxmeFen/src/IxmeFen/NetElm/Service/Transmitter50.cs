@@ -187,9 +187,9 @@ namespace IxmeFen.NetElm.Service {
 
         public override XmlNamespaceManager GetXmlNamespaceManager(XmlDocument doc) {
             XmlNamespaceManager xmlNamespace = base.GetXmlNamespaceManager(doc);
-            // Must be the same URI as Constants50.NS_SDST, or the fault XPath finds nothing.
-            xmlNamespace.AddNamespace("sdst",
-                            "http://www.swissdec.ch/schema/sd/20200220/SalaryDeclarationServiceTypes");
+            // The prefix the fault XPath in TestSoapFault uses.
+            xmlNamespace.AddNamespace(Constants50.PREFIX_SDST,
+                            Constants50.NS_SDST);
             return xmlNamespace;
         }
     }
