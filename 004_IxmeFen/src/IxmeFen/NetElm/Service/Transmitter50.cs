@@ -35,8 +35,7 @@ namespace IxmeFen.NetElm.Service {
         /// and c.
         /// </summary>
         public XmlDocument GetRequest<TSource>(TSource request) {
-            XmlDocument xmlDoc = SvcUtils.SerializeToXml(request, SvcUtils.Namespaces50);
-            return xmlDoc;
+            return SvcUtils.SerializeToXml(request, SvcUtils.Namespaces50);
         }
 
         public TSource GetResponse<TSource>(XmlDocument xmlDoc) {
