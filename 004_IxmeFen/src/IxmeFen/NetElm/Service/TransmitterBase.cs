@@ -88,19 +88,19 @@ namespace IxmeFen.NetElm.Service
                     }
                 }
                 /* Preserve signed and timestamped, but unencrypted message */
-                outSigned = (string)message.OuterXml.Clone();
+                outSigned = message.OuterXml;
                 if (doEncrypt)
                 {
                     DoOutEncryption(message);
                     /* Preserve signed, encrypted message */
-                    outEncrypted = (string)message.OuterXml.Clone();
+                    outEncrypted = message.OuterXml;
                 }
             }
             else
             {
                 /* No signature or encryption. */
-                outSigned = (string)message.OuterXml.Clone();
-                outEncrypted = (string)message.OuterXml.Clone();
+                outSigned = message.OuterXml;
+                outEncrypted = message.OuterXml;
             }
 
             /* Log outbound XML to archive directory */
@@ -131,7 +131,7 @@ namespace IxmeFen.NetElm.Service
             }
 
             /* Log inbound XML to archive directory */
-            WriteToArchive("archive/InEncrypted_" + archiveMsgId + ".xml", (string)soapResponse.OuterXml.Clone());
+            WriteToArchive("archive/InEncrypted_" + archiveMsgId + ".xml", soapResponse.OuterXml);
 
             /* Sign or encrypt? */
             if (doSign | doEncrypt)
@@ -147,7 +147,7 @@ namespace IxmeFen.NetElm.Service
                     } while (IsEncrypted(soapResponse));
                 }
                 /* Preserve decrypted message */
-                inDecrypted = (string)soapResponse.OuterXml.Clone();
+                inDecrypted = soapResponse.OuterXml;
                 if (doSign)
                 {
                     DoInSignature(soapResponse);
@@ -157,7 +157,7 @@ namespace IxmeFen.NetElm.Service
             /* Neither signature nor encryption required. */
             else
             {
-                inDecrypted = (string)soapResponse.OuterXml.Clone();
+                inDecrypted = soapResponse.OuterXml;
             }
 
             /* Log inbound XML to archive directory */
