@@ -366,7 +366,7 @@ namespace IxmeFen.NetElm.Service
                 "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary";
             keyIdentifier.Attributes.Append(encodingType);
             //Skip first two bytes of key identifier (https://stackoverflow.com/a/52125140)
-            var extension = (X509SubjectKeyIdentifierExtension)ServerCertificate.Extensions["2.5.29.14"] ?? new X509SubjectKeyIdentifierExtension(ServerCertificate.PublicKey, false);
+            var extension = (X509SubjectKeyIdentifierExtension)ServerCertificate.Extensions[SoapMessage.cSKIOID] ?? new X509SubjectKeyIdentifierExtension(ServerCertificate.PublicKey, false);
             var base64KeyIdentifier = Convert.ToBase64String(extension.RawData.Skip(2).ToArray());
             XmlText keyIdentifierValue = message.CreateTextNode(base64KeyIdentifier);
             keyIdentifier.AppendChild(keyIdentifierValue);
