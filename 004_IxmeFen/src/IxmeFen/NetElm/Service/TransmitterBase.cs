@@ -172,7 +172,7 @@ namespace IxmeFen.NetElm.Service
         private bool IsEncrypted(SoapMessage msg)
         {
             /* Execute search */
-            return msg.SelectSingleNode("/soap:Envelope/soap:Body/e:EncryptedData", GetXmlNamespaceManager(msg)) != null ? true : false;
+            return msg.SelectSingleNode("/soap:Envelope/soap:Body/e:EncryptedData", GetXmlNamespaceManager(msg)) != null;
         }
 
         /* Simply write text data to archive file */
