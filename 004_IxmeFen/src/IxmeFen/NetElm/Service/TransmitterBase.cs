@@ -477,7 +477,7 @@ namespace IxmeFen.NetElm.Service
             if ((signatures != null) && (signatures.Count != 0))
             {
                 signedXml.LoadXml((XmlElement)signatures[0]);
-                X509Certificate2 clientClientCertificate = null;
+                X509Certificate2 signerCertificate = null;
 
                 /* Find the KeyInfo implementation (should be there standard)... */
                 IEnumerator enumerator = signedXml.KeyInfo.GetEnumerator();
@@ -510,8 +510,8 @@ namespace IxmeFen.NetElm.Service
                                     string id = node.GetAttribute("Id", "http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd");
                                     if (uri.Equals(id))
                                     {
-                                        clientClientCertificate = new X509Certificate2(Convert.FromBase64String(node.InnerText));
-                                        KeyInfoX509Data kiData = new KeyInfoX509Data(clientClientCertificate);
+                                        signerCertificate = new X509Certificate2(Convert.FromBase64String(node.InnerText));
+                                        KeyInfoX509Data kiData = new KeyInfoX509Data(signerCertificate);
                                         KeyInfo keyInfo = new KeyInfo();
                                         keyInfo.AddClause(kiData);
                                         signedXml.KeyInfo = keyInfo;
@@ -522,7 +522,7 @@ namespace IxmeFen.NetElm.Service
                         }
                     }
                 }
-                if (clientClientCertificate == null)
+                if (signerCertificate == null)
                 {
                     throw new MessageSecurityException("No signature found!");
                 }
@@ -533,18 +533,18 @@ namespace IxmeFen.NetElm.Service
                 x509Chain.ChainPolicy.ExtraStore.Add(ServerCertificate);
                 x509Chain.ChainPolicy.VerificationFlags = X509VerificationFlags.AllFlags;
                 x509Chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
-                bool bRet = x509Chain.Build(clientClientCertificate);
+                bool bRet = x509Chain.Build(signerCertificate);
                 if (!bRet) 
                     throw new MessageSecurityException("Invalid certificate used for signature!");
 
                 /* Check, if the certificate matches the serviceCert (for responses) */
-                if ((clientClientCertificate.Thumbprint == null) || !clientClientCertificate.Thumbprint.Equals(ServerCertificate.Thumbprint))
+                if ((signerCertificate.Thumbprint == null) || !signerCertificate.Thumbprint.Equals(ServerCertificate.Thumbprint))
                 {
                     throw new MessageSecurityException("Invalid certificate used for signature!");
                 }
 
                 /* Verify the signature value and the digests of the signed references */
-                if (!signedXml.CheckSignature(clientClientCertificate, true))
+                if (!signedXml.CheckSignature(signerCertificate, true))
                 {
                     throw new MessageSecurityException("Invalid message signature!");
                 }
