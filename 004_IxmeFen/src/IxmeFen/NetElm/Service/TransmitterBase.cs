@@ -330,9 +330,9 @@ namespace IxmeFen.NetElm.Service
             var RijndaelKey = Aes.Create();
             RijndaelKey.KeySize = 256;
             RijndaelKey.Mode = CipherMode.CBC;
-            EncryptedXml EncryptedXml = new EncryptedXml(message);
+            EncryptedXml encryptedXml = new EncryptedXml(message);
             /* Encrypt the content of the SoapBody */
-            byte[] encrypted_data = EncryptedXml.EncryptData(body, RijndaelKey, true);
+            byte[] encrypted_data = encryptedXml.EncryptData(body, RijndaelKey, true);
 
             /* Set necessary fields in EncryptedData structure */
             EncryptedData data = new EncryptedData
@@ -415,14 +415,14 @@ namespace IxmeFen.NetElm.Service
             EncryptedKey encryptionKey = new EncryptedKey();
             encryptionKey.LoadXml((XmlElement)decryptionToken);
 
-            EncryptedXmlExt EncryptedXml = new EncryptedXmlExt(msg);
+            EncryptedXmlExt encryptedXml = new EncryptedXmlExt(msg);
             /* Get key that encrypted the response */
-            byte[] decKey = EncryptedXml.DecryptEncryptedKey(encryptionKey);
+            byte[] decKey = encryptedXml.DecryptEncryptedKey(encryptionKey);
 
             X509Certificate2Collection col = new X509Certificate2Collection(signatureKeyPair);
             if (decKey == null)
             {
-                decKey = EncryptedXml.DecryptEncryptedKeyFromKnownCertificates(encryptionKey, col);
+                decKey = encryptedXml.DecryptEncryptedKeyFromKnownCertificates(encryptionKey, col);
                 if (decKey == null)
                 {
                     throw new MessageSecurityException("Certificate key for decryption not found!");
@@ -449,8 +449,8 @@ namespace IxmeFen.NetElm.Service
             }
             symAlg.Key = decKey;
             /* Decrypt SoapBody */
-            byte[] data = EncryptedXml.DecryptData(dataDecrypt, symAlg);
-            EncryptedXml.ReplaceData((XmlElement)bodyDecrypt, data);
+            byte[] data = encryptedXml.DecryptData(dataDecrypt, symAlg);
+            encryptedXml.ReplaceData((XmlElement)bodyDecrypt, data);
 
             XmlNode security = msg.SelectSingleNode("/soap:Envelope/soap:Header/wsse:Security", nsmgr);
             //the response may contain other encrypted keys for other recipients, which
