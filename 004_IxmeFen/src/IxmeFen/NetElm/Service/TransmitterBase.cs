@@ -327,12 +327,12 @@ namespace IxmeFen.NetElm.Service
             /* Use AES 256 for encryption */
             string encDataId = "ED-" + Guid.NewGuid().ToString();
             XmlElement body = (XmlElement)message.DocumentElement.GetElementsByTagName("Body", "http://schemas.xmlsoap.org/soap/envelope/")[0];
-            var RijndaelKey = Aes.Create();
-            RijndaelKey.KeySize = 256;
-            RijndaelKey.Mode = CipherMode.CBC;
+            var aesKey = Aes.Create();
+            aesKey.KeySize = 256;
+            aesKey.Mode = CipherMode.CBC;
             EncryptedXml encryptedXml = new EncryptedXml(message);
             /* Encrypt the content of the SoapBody */
-            byte[] encrypted_data = encryptedXml.EncryptData(body, RijndaelKey, true);
+            byte[] encrypted_data = encryptedXml.EncryptData(body, aesKey, true);
 
             /* Set necessary fields in EncryptedData structure */
             EncryptedData data = new EncryptedData
@@ -347,7 +347,7 @@ namespace IxmeFen.NetElm.Service
             EncryptedKey encryptedKey = new EncryptedKey();
             /* Encrypt the AES key with the public key of the server certificate */
             RSA publicOnlyKey = ServerCertificate.GetRSAPublicKey();
-            byte[] encrypted_signature_key = EncryptedXml.EncryptKey(RijndaelKey.Key, publicOnlyKey, true);
+            byte[] encrypted_signature_key = EncryptedXml.EncryptKey(aesKey.Key, publicOnlyKey, true);
             encryptedKey.CipherData = new CipherData(encrypted_signature_key);
             encryptedKey.EncryptionMethod = new EncryptionMethod("http://www.w3.org/2001/04/xmlenc#rsa-oaep-mgf1p");
             encryptedKey.KeyInfo = new KeyInfo();
