@@ -347,8 +347,8 @@ namespace IxmeFen.NetElm.Service
             EncryptedKey encryptedKey = new EncryptedKey();
             /* Encrypt the AES key with the public key of the server certificate */
             RSA publicOnlyKey = ServerCertificate.GetRSAPublicKey();
-            byte[] encrypted_signature_key = EncryptedXml.EncryptKey(aesKey.Key, publicOnlyKey, true);
-            encryptedKey.CipherData = new CipherData(encrypted_signature_key);
+            byte[] encryptedAesKey = EncryptedXml.EncryptKey(aesKey.Key, publicOnlyKey, true);
+            encryptedKey.CipherData = new CipherData(encryptedAesKey);
             encryptedKey.EncryptionMethod = new EncryptionMethod("http://www.w3.org/2001/04/xmlenc#rsa-oaep-mgf1p");
             encryptedKey.KeyInfo = new KeyInfo();
 
