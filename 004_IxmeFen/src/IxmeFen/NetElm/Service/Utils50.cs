@@ -71,7 +71,7 @@ namespace IxmeFen.NetElm.Service {
                 RequestID = GetRandomRequestID(),
                 TransmissionDate = DateTime.Now,
                 LanguageCode = LanguageCodeType.de,
-                MonitoringID = "tester",
+                MonitoringID = ELMConst.MONITORING_ID,
             };
             return requestContext;
         }
