@@ -44,8 +44,7 @@ namespace IxmeFen.NetElm.Service
                 }
                 StringReader reader = new StringReader(nodes[0].OuterXml);
                 XmlSerializer mySerializer = new XmlSerializer(typeof(TSource));
-                TSource x = (TSource)mySerializer.Deserialize(reader);
-                return x;
+                return (TSource)mySerializer.Deserialize(reader);
             }
             else
             {
@@ -107,8 +106,7 @@ namespace IxmeFen.NetElm.Service
         {
             StringReader reader = new StringReader(xml);
             XmlSerializer mySerializer = new XmlSerializer(typeof(TSource));
-            TSource x = (TSource)mySerializer.Deserialize(reader);
-            return x;
+            return (TSource)mySerializer.Deserialize(reader);
         }
 
         /* Generates a random, upper case alphabetic string, 10 characters long (as required by SwissDec). */
