@@ -137,13 +137,13 @@ namespace IxmeFen.NetElm.Service {
                     EncryptedKey innerKey = keyInfoEncryptedKey.EncryptedKey;
                     // A nested EncryptedKey unwraps a symmetric key, which then decrypts this
                     // key's cipher value.
-                    byte[]? base64bytes = DecryptEncryptedKey(innerKey);
-                    if (base64bytes != null) {
+                    byte[]? symmetricKey = DecryptEncryptedKey(innerKey);
+                    if (symmetricKey != null) {
                         // The symmetric algorithm is created from this key's KeyAlgorithm URI, so
                         // the URI must name a symmetric algorithm.
                         SymmetricAlgorithm sa = (SymmetricAlgorithm?)
                             CryptoConfig.CreateFromName(encKey.EncryptionMethod.KeyAlgorithm);
-                        sa.Key = base64bytes;
+                        sa.Key = symmetricKey;
                         return DecryptKey(encKey.CipherData.CipherValue, sa);
                     }
                 }
