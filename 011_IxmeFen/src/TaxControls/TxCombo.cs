@@ -273,8 +273,8 @@ namespace IxmeFen.TaxControls
         }
         private static void OnSelectedValueChanged(DependencyObject dpObj, DependencyPropertyChangedEventArgs eArgs)
         {
-            if (dpObj is TxCombo ss)
-                ss.OnSelectedValueChanged(eArgs.OldValue, eArgs.NewValue);
+            if (dpObj is TxCombo txCombo)
+                txCombo.OnSelectedValueChanged(eArgs.OldValue, eArgs.NewValue);
         }
         protected virtual void OnSelectedValueChanged(object oldValue, object newValue)
         {
@@ -288,8 +288,8 @@ namespace IxmeFen.TaxControls
         }
         private static void OnSelectedItemChanged(DependencyObject dpObj, DependencyPropertyChangedEventArgs eArgs)
         {
-            if (dpObj is TxCombo ss)
-                ss.OnSelectedItemChanged(eArgs.OldValue, eArgs.NewValue);
+            if (dpObj is TxCombo txCombo)
+                txCombo.OnSelectedItemChanged(eArgs.OldValue, eArgs.NewValue);
         }
         protected void OnSelectedItemChanged(object oldValue, object newValue)
         {
@@ -303,8 +303,8 @@ namespace IxmeFen.TaxControls
         }
         private static void OnItemsSourceChanged(DependencyObject dpObj, DependencyPropertyChangedEventArgs eArgs)
         {
-            if (dpObj is TxCombo ss)
-                ss.OnItemsSourceChanged((IEnumerable)eArgs.OldValue, (IEnumerable)eArgs.NewValue);
+            if (dpObj is TxCombo txCombo)
+                txCombo.OnItemsSourceChanged((IEnumerable)eArgs.OldValue, (IEnumerable)eArgs.NewValue);
         }
         protected void OnItemsSourceChanged(IEnumerable oldValue, IEnumerable newValue)
         {
@@ -327,8 +327,8 @@ namespace IxmeFen.TaxControls
         }
         private static void OnDisplayMemberPathChanged(DependencyObject dpObj, DependencyPropertyChangedEventArgs eArgs)
         {
-            if (dpObj is TxCombo ss)
-                ss.OnDisplayMemberPathChanged((string)eArgs.OldValue, (string)eArgs.NewValue);
+            if (dpObj is TxCombo txCombo)
+                txCombo.OnDisplayMemberPathChanged((string)eArgs.OldValue, (string)eArgs.NewValue);
         }
         protected void OnDisplayMemberPathChanged(string oldValue, string newValue)
         {
@@ -343,8 +343,8 @@ namespace IxmeFen.TaxControls
         }
         private static void OnSelectedValuePathChanged(DependencyObject dpObj, DependencyPropertyChangedEventArgs eArgs)
         {
-            if (dpObj is TxCombo ss)
-                ss.OnSelectedValuePathChanged((string)eArgs.OldValue, (string)eArgs.NewValue);
+            if (dpObj is TxCombo txCombo)
+                txCombo.OnSelectedValuePathChanged((string)eArgs.OldValue, (string)eArgs.NewValue);
         }
         protected void OnSelectedValuePathChanged(string oldValue, string newValue)
         {
