@@ -59,14 +59,14 @@ namespace IxmeFen.TaxControls
 
     private static void OnItemsOrientationChanged(System.Windows.DependencyObject dpObj, System.Windows.DependencyPropertyChangedEventArgs eArgs)
     {
-      TxSelect chipSelect = dpObj as TxSelect;
-      if (chipSelect != null) {
+      TxSelect txSelect = dpObj as TxSelect;
+      if (txSelect != null) {
         // Only the new value is checked: every orientation other than Horizontal gets the vertical
         // margin.
         if ((System.Windows.Controls.Orientation)eArgs.NewValue == System.Windows.Controls.Orientation.Horizontal)
-          chipSelect.ItemMargin = new System.Windows.Thickness(0, 0, 1, 0);
+          txSelect.ItemMargin = new System.Windows.Thickness(0, 0, 1, 0);
         else
-          chipSelect.ItemMargin = new System.Windows.Thickness(0, 0, 0, 1);
+          txSelect.ItemMargin = new System.Windows.Thickness(0, 0, 0, 1);
       }
     }
 
