@@ -498,21 +498,21 @@ namespace IxmeFen.WpfTax
 
             if (IsTypeChild)
             {
-               bool terte = false;
+               bool inEducation = false;
 
                // The getter's tax year decides which rule applies. From 2021 on, education must
                // run beyond the tax year. Before that, ending within the tax year was enough.
                if (CellEducationUntil.TaxYear > 2020)
-                  terte = CellEducationValid.BooleanVal || CellEducationUntil.Int32Val > Calc.TaxData.TaxYear;
+                  inEducation = CellEducationValid.BooleanVal || CellEducationUntil.Int32Val > Calc.TaxData.TaxYear;
                else
-                  terte = CellEducationValid.BooleanVal || CellEducationUntil.Int32Val >= Calc.TaxData.TaxYear;
+                  inEducation = CellEducationValid.BooleanVal || CellEducationUntil.Int32Val >= Calc.TaxData.TaxYear;
 
                var chldNormal = IsChildNormal;
 
                // With joint parental taxation, support is only relevant for an adult child in
                // education. Without it, support is always offered for a child.
                if (CellTaxParents.BooleanVal)
-                  res = !chldNormal && terte;
+                  res = !chldNormal && inEducation;
                else
                   res = true;
             }
