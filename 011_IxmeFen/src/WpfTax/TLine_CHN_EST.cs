@@ -401,17 +401,17 @@ public class TLine_CHN_EST : TblLine
         }
         if (string.Equals(e.PropertyName, "EditValue"))
         {
-            EOwnType_ZHN_EST value = CellCode.GetValue();
-            EBizForm_ZHN_EST value2 = CellBizForm.GetValue();
+            EOwnType_ZHN_EST ownType = CellCode.GetValue();
+            EBizForm_ZHN_EST bizForm = CellBizForm.GetValue();
             // For a business property with a business form chosen, the simple value is cleared.
             // For the two SteAV forms the market value takes the business tax value; for any other
             // form it is cleared.
-            if (value == EOwnType_ZHN_EST.Business && (int)value2 > 0)
+            if (ownType == EOwnType_ZHN_EST.Business && (int)bizForm > 0)
             {
                 ITaxCell cellEdit = GetColValCell(ECol_CHN_EST.EdtSimple);
                 ITaxCell cellMarket = GetColValCell(ECol_CHN_EST.ValMarket);
                 ITaxCell cellBizTaxVal = GetColValCell(ECol_CHN_EST.BizTaxValSrc);
-                if (value2.IsAnyOf(EBizForm_ZHN_EST.SteAV_P1, EBizForm_ZHN_EST.SteAV_P2))
+                if (bizForm.IsAnyOf(EBizForm_ZHN_EST.SteAV_P1, EBizForm_ZHN_EST.SteAV_P2))
                 {
                     cellEdit?.ClearValue();
                     cellMarket.SetTaxVal(cellBizTaxVal?.GetTaxVal());
@@ -569,16 +569,16 @@ public class TLine_CHN_EST : TblLine
     public static string CalcTitleName(string curValue, object[] calcParams, ITaxCell[] calcCells)
     {
         string text = string.Empty;
-        string stringVal = calcCells[1].StringVal;
-        string stringVal2 = calcCells[2].StringVal;
-        string stringVal3 = calcCells[3].StringVal;
-        if (stringVal3.IsUsed())
+        string zip = calcCells[1].StringVal;
+        string city = calcCells[2].StringVal;
+        string street = calcCells[3].StringVal;
+        if (street.IsUsed())
         {
-            text = $"{stringVal} {stringVal2}, {stringVal3}";
+            text = $"{zip} {city}, {street}";
         }
         else
         {
-            text = stringVal + " " + stringVal2;
+            text = zip + " " + city;
         }
         return text;
     }
@@ -590,33 +590,33 @@ public class TLine_CHN_EST : TblLine
     public static ValInt32 CalcCostReal(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
     {
         _ = ValInt32.Zero;
-        ETaxAccSource enumVal = calcCells[1].GetEnumVal<ETaxAccSource>();
-        int int32Val = calcCells[2].Int32Val;
-        int int32Val2 = calcCells[3].Int32Val;
-        return (ValInt32)((enumVal == ETaxAccSource.Accounting) ? int32Val : int32Val2);
+        ETaxAccSource valSource = calcCells[1].GetEnumVal<ETaxAccSource>();
+        int accCostReal = calcCells[2].Int32Val;
+        int costDeduct = calcCells[3].Int32Val;
+        return (ValInt32)((valSource == ETaxAccSource.Accounting) ? accCostReal : costDeduct);
     }
 
     public static ValInt32 CalcCostFlat(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
     {
         ValInt32 result = ValInt32.Zero;
-        decimal decimalVal = calcCells[1].DecimalVal;
-        decimal decimalVal2 = calcCells[2].DecimalVal;
-        decimal decimalVal3 = calcCells[3].DecimalVal;
+        decimal netRentSelf = calcCells[1].DecimalVal;
+        decimal subRentSelf = calcCells[2].DecimalVal;
+        decimal redRentSelf = calcCells[3].DecimalVal;
         // The sum is net own rent plus the reduction plus private rent. The deduction passed in as
         // the second cell is read but not added.
-        decimal num = decimalVal + decimalVal3;
-        decimal decimalVal4 = calcCells[4].DecimalVal;
-        decimal decimalVal5 = calcCells[5].DecimalVal;
-        decimal num2 = num + decimalVal4;
-        decimal num3 = decimalVal5;
-        decimal num4 = num2 + num3;
+        decimal rentSelf = netRentSelf + redRentSelf;
+        decimal rentPrivate = calcCells[4].DecimalVal;
+        decimal rentTrade = calcCells[5].DecimalVal;
+        decimal rentPart = rentSelf + rentPrivate;
+        decimal num3 = rentTrade;
+        decimal rentTotal = rentPart + num3;
         decimal chnCostFlatRate = (decimal)calcParams[0];
         // No flat rate unless the total is positive and the rent part outweighs the trade rent.
         // For example, 20000 own rent plus 5000 rent at a rate of 0.2 gives 5000; with 5000 own
         // rent and 8000 trade rent it stays zero.
-        if (num4 > 0m && num2 > num3)
+        if (rentTotal > 0m && rentPart > num3)
         {
-            result = (ValInt32)((int)TaxHelper.RoundHalf(num4 * chnCostFlatRate, calcCells[0].TaxYear));
+            result = (ValInt32)((int)TaxHelper.RoundHalf(rentTotal * chnCostFlatRate, calcCells[0].TaxYear));
         }
         return result;
     }
@@ -624,9 +624,9 @@ public class TLine_CHN_EST : TblLine
     public static ValBool CalcIsCostFlat(ValBool curValue, object[] calcParams, ITaxCell[] calcCells)
     {
         ValBool result = ValBool.False;
-        decimal cmp1 = calcCells[1].DecimalVal;
-        decimal decimalVal = calcCells[2].DecimalVal;
-        if (cmp1 > decimalVal)
+        decimal costFlat = calcCells[1].DecimalVal;
+        decimal costReal = calcCells[2].DecimalVal;
+        if (costFlat > costReal)
         {
             result = ValBool.True;
         }
@@ -638,18 +638,18 @@ public class TLine_CHN_EST : TblLine
         ValInt32 result = ValInt32.Zero;
         if (!calcCells[1].BooleanVal)
         {
-            int int32Val = calcCells[2].Int32Val;
-            int int32Val2 = calcCells[3].Int32Val;
-            int int32Val3 = calcCells[4].Int32Val;
+            int valMarket = calcCells[2].Int32Val;
+            int edtSimple = calcCells[3].Int32Val;
+            int totRent = calcCells[4].Int32Val;
             decimal chnProfitRate = (decimal)calcParams[0];
-            if (int32Val == 0 && int32Val2 == 0 && int32Val3 > 0)
+            if (valMarket == 0 && edtSimple == 0 && totRent > 0)
             {
                 // The capitalised value is the rent times 100, divided by the profit rate given as
                 // a percentage. For example, 12000 at a rate of 6 gives 200000. It only applies
                 // when the return is not own-use, no market value and no simple value are entered,
                 // and there is positive rent. A zero rate cannot reach here unless the rent is
                 // positive, and then it divides by zero.
-                result = (ValInt32)((int)TaxHelper.RoundHalf((decimal)(int32Val3 * 100) / chnProfitRate, calcCells[0].TaxYear));
+                result = (ValInt32)((int)TaxHelper.RoundHalf((decimal)(totRent * 100) / chnProfitRate, calcCells[0].TaxYear));
             }
         }
         return result;
@@ -663,17 +663,17 @@ public class TLine_CHN_EST : TblLine
     public static ValInt32 CalcTaxValSrc(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
     {
         ValInt32 result = ValInt32.Zero;
-        EOwnType_ZHN_EST enumVal = calcCells[1].GetEnumVal<EOwnType_ZHN_EST>();
-        int int32Val = calcCells[2].Int32Val;
-        int int32Val2 = calcCells[3].Int32Val;
-        int int32Val3 = calcCells[4].Int32Val;
-        switch (enumVal)
+        EOwnType_ZHN_EST ownType = calcCells[1].GetEnumVal<EOwnType_ZHN_EST>();
+        int valMarket = calcCells[2].Int32Val;
+        int valSimple = calcCells[3].Int32Val;
+        int bizTaxValSrc = calcCells[4].Int32Val;
+        switch (ownType)
         {
             case EOwnType_ZHN_EST.Private:
-                result = (ValInt32)((int32Val + int32Val2));
+                result = (ValInt32)((valMarket + valSimple));
                 break;
             case EOwnType_ZHN_EST.Business:
-                result = (ValInt32)(int32Val3);
+                result = (ValInt32)(bizTaxValSrc);
                 break;
         }
         return result;
@@ -682,19 +682,19 @@ public class TLine_CHN_EST : TblLine
     public static ValInt32 CalcTaxValueMain(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
     {
         ValInt32 result = ValInt32.Zero;
-        int int32Val = calcCells[1].Int32Val;
-        if (int32Val > 0)
+        int repValSrc = calcCells[1].Int32Val;
+        if (repValSrc > 0)
         {
-            int int32Val2 = calcCells[2].Int32Val;
-            int int32Val3 = calcCells[3].Int32Val;
-            int int32Val4 = calcCells[4].Int32Val;
-            if (int32Val4 > 0)
+            int repPrcSrc = calcCells[2].Int32Val;
+            int taxValSrc = calcCells[3].Int32Val;
+            int repPrcMain = calcCells[4].Int32Val;
+            if (repPrcMain > 0)
             {
                 // If the source value differs from the main percentage, the value is rescaled:
                 // value × 100 / main percentage. For example, 45000 at 60 gives 75000. If they are
                 // equal, the source tax value is taken unchanged. The product uses int, so a value
                 // above about 21 million overflows before the division.
-                result = (ValInt32)(((int32Val2 != int32Val4) ? (int)(int32Val * 100 / int32Val4) : int32Val3));
+                result = (ValInt32)(((repPrcSrc != repPrcMain) ? (int)(repValSrc * 100 / repPrcMain) : taxValSrc));
             }
         }
         return result;
@@ -703,14 +703,14 @@ public class TLine_CHN_EST : TblLine
     public static ValInt32 CalcTaxTaxValDiff(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
     {
         ValInt32 result = ValInt32.Zero;
-        int int32Val = calcCells[1].Int32Val;
-        int int32Val2 = calcCells[2].Int32Val;
-        if (int32Val > 0 && int32Val2 > 0)
+        int bizTaxValSrc = calcCells[1].Int32Val;
+        int bizValNet = calcCells[2].Int32Val;
+        if (bizTaxValSrc > 0 && bizValNet > 0)
         {
             // A difference is only formed when both the tax value and the net business value are
             // positive. A zero or negative side leaves the result at zero rather than producing a
             // large difference.
-            result = (ValInt32)((int)(int32Val - int32Val2));
+            result = (ValInt32)((int)(bizTaxValSrc - bizValNet));
         }
         return result;
     }
