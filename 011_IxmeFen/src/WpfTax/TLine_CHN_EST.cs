@@ -589,7 +589,6 @@ public class TLine_CHN_EST : TblLine
     /// </summary>
     public static ValInt32 CalcCostReal(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
     {
-        _ = ValInt32.Zero;
         ETaxAccSource valSource = calcCells[1].GetEnumVal<ETaxAccSource>();
         int accCostReal = calcCells[2].Int32Val;
         int costDeduct = calcCells[3].Int32Val;
@@ -608,13 +607,12 @@ public class TLine_CHN_EST : TblLine
         decimal rentPrivate = calcCells[4].DecimalVal;
         decimal rentTrade = calcCells[5].DecimalVal;
         decimal rentPart = rentSelf + rentPrivate;
-        decimal num3 = rentTrade;
-        decimal rentTotal = rentPart + num3;
+        decimal rentTotal = rentPart + rentTrade;
         decimal chnCostFlatRate = (decimal)calcParams[0];
         // No flat rate unless the total is positive and the rent part outweighs the trade rent.
         // For example, 20000 own rent plus 5000 rent at a rate of 0.2 gives 5000; with 5000 own
         // rent and 8000 trade rent it stays zero.
-        if (rentTotal > 0m && rentPart > num3)
+        if (rentTotal > 0m && rentPart > rentTrade)
         {
             result = (ValInt32)((int)TaxHelper.RoundHalf(rentTotal * chnCostFlatRate, calcCells[0].TaxYear));
         }
@@ -694,7 +692,7 @@ public class TLine_CHN_EST : TblLine
                 // value × 100 / main percentage. For example, 45000 at 60 gives 75000. If they are
                 // equal, the source tax value is taken unchanged. The product uses int, so a value
                 // above about 21 million overflows before the division.
-                result = (ValInt32)(((repPrcSrc != repPrcMain) ? (int)(repValSrc * 100 / repPrcMain) : taxValSrc));
+                result = (ValInt32)(((repPrcSrc != repPrcMain) ? repValSrc * 100 / repPrcMain : taxValSrc));
             }
         }
         return result;
@@ -710,7 +708,7 @@ public class TLine_CHN_EST : TblLine
             // A difference is only formed when both the tax value and the net business value are
             // positive. A zero or negative side leaves the result at zero rather than producing a
             // large difference.
-            result = (ValInt32)((int)(bizTaxValSrc - bizValNet));
+            result = (ValInt32)(bizTaxValSrc - bizValNet);
         }
         return result;
     }
@@ -753,10 +751,9 @@ public class TLine_CHN_EST : TblLine
             GetColCell(ECol_CHN_EST.CtryCode, false)?.StringVal,
             GetColCell(ECol_CHN_EST.Place, false)?.StringVal
 };
-        string[] array = obj;
         string[] obj2 = new string[2]
         {
-            $"[{array[0]}] {array[1]} {array[2]}".Trim(),
+            $"[{obj[0]}] {obj[1]} {obj[2]}".Trim(),
             null
         };
         obj2[1] = "[Liegenschaft] Angabe fehlt.";
