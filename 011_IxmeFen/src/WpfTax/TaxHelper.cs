@@ -222,8 +222,6 @@ namespace IxmeFen.WpfTax
         /// </summary>
         public static ValInt16 CalcAge(ValInt16 curValue, object[] calcParams, ITaxCell[] calcCells)
         {
-            _ = (ValInt16)(short)-1;
-
             var startDate = calcCells[1].DateOnlyVal;
             int taxYear = calcCells[0].TaxYear;
             int fixedAge = calcCells[2].Int32Val;
@@ -276,8 +274,6 @@ namespace IxmeFen.WpfTax
 
         public static ValInt32 GetRepPercentage(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
         {
-            _ = ValInt32.Zero;
-
             var taxCountry = calcCells[1].GetEnumVal<ECountry>();
             var taxCanton = calcCells[2].GetEnumVal<EAdm1CH>();
             var taxRepInc = calcCells[3].BooleanVal;
