@@ -48,9 +48,9 @@ public class TxFlowDoc : FlowDocument
     private static void OnDocPagePaddingChanged(DependencyObject obj,
                                                 DependencyPropertyChangedEventArgs args)
     {
-        TxFlowDoc? ccx = obj as TxFlowDoc;
-        if (ccx != null)
-            ccx.PagePadding = (Thickness)args.NewValue;
+        TxFlowDoc? flowDoc = obj as TxFlowDoc;
+        if (flowDoc != null)
+            flowDoc.PagePadding = (Thickness)args.NewValue;
     }
 
     public Thickness BackupPadding
@@ -61,10 +61,10 @@ public class TxFlowDoc : FlowDocument
     private static void OnBackupPaddingPropertyChanged(DependencyObject obj,
                                                        DependencyPropertyChangedEventArgs args)
     {
-        TxFlowDoc? ccx = obj as TxFlowDoc;
+        TxFlowDoc? flowDoc = obj as TxFlowDoc;
         // Any PagePadding that differs from DocPagePadding is put back to DocPagePadding.
-        if (ccx != null && (Thickness)args.NewValue != ccx.DocPagePadding)
-            ccx.SetValue(PagePaddingProperty, ccx.DocPagePadding);
+        if (flowDoc != null && (Thickness)args.NewValue != flowDoc.DocPagePadding)
+            flowDoc.SetValue(PagePaddingProperty, flowDoc.DocPagePadding);
     }
     #endregion //Public Properties
 }
