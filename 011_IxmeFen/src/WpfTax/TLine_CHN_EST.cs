@@ -745,18 +745,18 @@ public class TLine_CHN_EST : TblLine
     /// </summary>
     public override string[] GetTaskItemInfo(ITaxCell taxCell)
     {
-        string[] obj = new string[3]
+        string[] titleParts = new string[3]
 {
             GetColCell(ECol_CHN_EST.Type, false)?.StringVal,
             GetColCell(ECol_CHN_EST.CtryCode, false)?.StringVal,
             GetColCell(ECol_CHN_EST.Place, false)?.StringVal
 };
-        string[] obj2 = new string[2]
+        string[] taskItemInfo = new string[2]
         {
-            $"[{obj[0]}] {obj[1]} {obj[2]}".Trim(),
+            $"[{titleParts[0]}] {titleParts[1]} {titleParts[2]}".Trim(),
             null
         };
-        obj2[1] = "[Liegenschaft] Angabe fehlt.";
-        return obj2;
+        taskItemInfo[1] = "[Liegenschaft] Angabe fehlt.";
+        return taskItemInfo;
     }
 }
