@@ -277,13 +277,13 @@ namespace Mivoza.Pdf.Rendering
 
 					RenderingSurface = bwRenderingSurface;
 
-					ImageInput = new CcittEncoder(bwRenderingSurface.queryPosition, bwRenderingSurface.versionList, bwRenderingSurface.FindServer(), true).Encode();
+					ImageInput = new CcittEncoder(bwRenderingSurface.queryPosition, bwRenderingSurface.versionList, bwRenderingSurface.CreateStream(), true).Encode();
 
 					TagType = 0;
 				}
 				else
 				{
-					ImageInput = RenderingSurface.FindServer();
+					ImageInput = RenderingSurface.CreateStream();
 				}
 
 				Encoder.Input = ImageInput;

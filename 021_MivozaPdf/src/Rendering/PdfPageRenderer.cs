@@ -357,7 +357,7 @@ namespace Mivoza.Pdf.Rendering
 					surface = pdfBlackWhiteRenderingSurface;
 				}
 			}
-			PngEncoder pngEncoder = new PngEncoder(surface.queryPosition, surface.versionList, surface.FindServer());
+			PngEncoder pngEncoder = new PngEncoder(surface.queryPosition, surface.versionList, surface.CreateStream());
 			pngEncoder.BitsPerComponent = ibpp;
 			pngEncoder.Encode(outputStream);
 		}
@@ -367,7 +367,7 @@ namespace Mivoza.Pdf.Rendering
 			// TIFF photometric 2 is RGB and 1 is black-is-zero, chosen for an 8-bit gray surface.
 			short photometricInterpretation = 2;
 			int ibpp = 8;
-			PdfStream pdfStream = surface.FindServer();
+			PdfStream pdfStream = surface.CreateStream();
 			if (surface.Type == PdfRenderingSurfaceType.Gray8)
 			{
 				photometricInterpretation = 1;
@@ -380,7 +380,7 @@ namespace Mivoza.Pdf.Rendering
 					PdfBlackWhiteRenderingSurface pdfBlackWhiteRenderingSurface = settings.RenderingSurface as PdfBlackWhiteRenderingSurface;
 					pdfBlackWhiteRenderingSurface.BinarizationFilter.ToggleTreeNode(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
 					surface = pdfBlackWhiteRenderingSurface;
-					CcittEncoder ccittEncoder = new CcittEncoder(pdfBlackWhiteRenderingSurface.queryPosition, pdfBlackWhiteRenderingSurface.versionList, pdfBlackWhiteRenderingSurface.FindServer(), true);
+					CcittEncoder ccittEncoder = new CcittEncoder(pdfBlackWhiteRenderingSurface.queryPosition, pdfBlackWhiteRenderingSurface.versionList, pdfBlackWhiteRenderingSurface.CreateStream(), true);
 					pdfStream = ccittEncoder.Encode();
 					// Black-and-white data is already CCITT-encoded above, so the TIFF encoder
 					// gets compression 0 and the caller's choice is replaced.

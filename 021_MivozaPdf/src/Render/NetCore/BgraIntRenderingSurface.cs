@@ -247,7 +247,7 @@ namespace Mivoza.Pdf.Render.NetCore
       return new BgraIntSurfaceProcessor(this);
     }
 
-    internal override SurfaceProcessor FindServer()
+    internal override SurfaceProcessor CreateStream()
     {
       return new BgraIntSurfaceProcessor(this);
     }

@@ -180,7 +180,7 @@ namespace Mivoza.Pdf.Render.NetCore
             return new ArgbByteSurfaceProcessor(this);
         }
 
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
             return new ArgbByteSurfaceProcessor(this);
         }

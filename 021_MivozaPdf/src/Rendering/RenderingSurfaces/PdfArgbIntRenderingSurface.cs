@@ -288,7 +288,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       return new ArgbIntSurfaceProcessor(this);
     }
 
-    internal override SurfaceProcessor FindServer()
+    internal override SurfaceProcessor CreateStream()
     {
       return new ArgbIntSurfaceProcessor(this);
     }

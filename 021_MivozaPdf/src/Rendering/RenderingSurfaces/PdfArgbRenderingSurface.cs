@@ -122,9 +122,9 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bitmapData = (baseSurface as PdfArgbIntRenderingSurface).Bitmap;
             }
         }
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
-            return baseSurface.FindServer();
+            return baseSurface.CreateStream();
         }
         #endregion
     }

@@ -189,7 +189,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new BgrToRgbaSurfaceProcessor(this);
         }
 
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
             return new BgrSurfaceProcessor(this);
         }

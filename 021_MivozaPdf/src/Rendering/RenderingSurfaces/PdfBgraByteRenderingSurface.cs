@@ -245,7 +245,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       return new BgraByteSurfaceProcessor(this);
     }
 
-    internal override SurfaceProcessor FindServer()
+    internal override SurfaceProcessor CreateStream()
     {
       return new BgraByteSurfaceProcessor(this);
     }

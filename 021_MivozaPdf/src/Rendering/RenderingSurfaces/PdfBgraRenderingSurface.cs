@@ -118,9 +118,9 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bitmapData = (baseSurface as BgraIntRenderingSurface).Bitmap;
             }
         }
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
-            return baseSurface.FindServer();
+            return baseSurface.CreateStream();
         }
         #endregion
     }

@@ -127,7 +127,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return null;
         }
 
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
             return new BlackWhiteSurfaceProcessor(this);
         }

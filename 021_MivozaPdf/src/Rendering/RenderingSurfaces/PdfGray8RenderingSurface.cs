@@ -113,7 +113,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             stream.Write(bitmap, 0, m_width * m_height);
         }
 
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
             return new GraySurfaceProcessor(this);
         }

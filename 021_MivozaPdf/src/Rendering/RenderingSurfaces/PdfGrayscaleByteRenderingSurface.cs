@@ -205,7 +205,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new GrayToRgbaSurfaceProcessor(this);
         }
 
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
             return new GraySurfaceProcessor(this);
         }

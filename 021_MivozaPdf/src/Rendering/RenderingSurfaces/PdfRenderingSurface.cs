@@ -480,7 +480,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return null;
         }
 
-        internal virtual Render.NetCore.SurfaceProcessor FindServer()
+        internal virtual Render.NetCore.SurfaceProcessor CreateStream()
         {
             return null;
         }

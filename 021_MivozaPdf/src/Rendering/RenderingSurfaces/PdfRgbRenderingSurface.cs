@@ -162,7 +162,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new Render.NetCore.RgbToRgbaSurfaceProcessor(this);
         }
 
-        internal override Render.NetCore.SurfaceProcessor FindServer()
+        internal override Render.NetCore.SurfaceProcessor CreateStream()
         {
             return new Render.NetCore.RgbSurfaceProcessor(this);
         }

@@ -202,7 +202,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new RgbaByteSurfaceProcessor(this);
         }
 
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
             return new RgbaByteSurfaceProcessor(this);
         }

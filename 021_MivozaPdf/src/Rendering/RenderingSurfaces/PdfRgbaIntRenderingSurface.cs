@@ -274,7 +274,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new RgbaIntSurfaceProcessor(this);
         }
 
-        internal override SurfaceProcessor FindServer()
+        internal override SurfaceProcessor CreateStream()
         {
             return new RgbaIntSurfaceProcessor(this);
         }

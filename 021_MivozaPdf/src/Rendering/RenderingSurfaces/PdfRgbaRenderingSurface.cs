@@ -87,9 +87,9 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override Render.NetCore.SurfaceProcessor FindServer()
+        internal override Render.NetCore.SurfaceProcessor CreateStream()
         {
-            return this.baseSurface.FindServer();
+            return this.baseSurface.CreateStream();
         }
     }
 }
