@@ -242,7 +242,7 @@ namespace Mivoza.Pdf.Render.NetCore
     }
 
 
-    internal override RgbaSurfaceProcessor FreeAspect()
+    internal override RgbaSurfaceProcessor CreateRgbaStream()
     {
       return new BgraIntSurfaceProcessor(this);
     }

@@ -175,7 +175,7 @@ namespace Mivoza.Pdf.Render.NetCore
             }
         }
 
-        internal override RgbaSurfaceProcessor FreeAspect()
+        internal override RgbaSurfaceProcessor CreateRgbaStream()
         {
             return new ArgbByteSurfaceProcessor(this);
         }

@@ -283,7 +283,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
      }
 
 
-    internal override RgbaSurfaceProcessor FreeAspect()
+    internal override RgbaSurfaceProcessor CreateRgbaStream()
     {
       return new ArgbIntSurfaceProcessor(this);
     }

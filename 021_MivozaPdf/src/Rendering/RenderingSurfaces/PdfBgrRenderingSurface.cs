@@ -184,7 +184,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // CopyToBitmapArray is written only up to that length.
             stream.Write(bitmap, 0, m_width * m_height * 3);
         }
-        internal override RgbaSurfaceProcessor FreeAspect()
+        internal override RgbaSurfaceProcessor CreateRgbaStream()
         {
             return new BgrToRgbaSurfaceProcessor(this);
         }

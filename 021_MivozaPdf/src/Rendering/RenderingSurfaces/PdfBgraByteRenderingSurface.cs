@@ -240,7 +240,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }
 
 
-    internal override RgbaSurfaceProcessor FreeAspect()
+    internal override RgbaSurfaceProcessor CreateRgbaStream()
     {
       return new BgraByteSurfaceProcessor(this);
     }

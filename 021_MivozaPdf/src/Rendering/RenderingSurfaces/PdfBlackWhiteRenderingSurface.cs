@@ -122,7 +122,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             stream.Write(bitmap, 0, bitmap.Length);
         }
 
-        internal override RgbaSurfaceProcessor FreeAspect()
+        internal override RgbaSurfaceProcessor CreateRgbaStream()
         {
             return null;
         }

@@ -118,7 +118,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new GraySurfaceProcessor(this);
         }
 
-        internal override RgbaSurfaceProcessor FreeAspect()
+        internal override RgbaSurfaceProcessor CreateRgbaStream()
         {
             return new GrayToRgbaSurfaceProcessor(this);
         }

@@ -200,7 +200,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // DeleteGroup swaps in a larger buffer.
             stream.Write(bitmap, 0, queryPosition * versionList);
         }
-        internal override RgbaSurfaceProcessor FreeAspect()
+        internal override RgbaSurfaceProcessor CreateRgbaStream()
         {
             return new GrayToRgbaSurfaceProcessor(this);
         }

@@ -475,7 +475,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
         }
 
-        internal virtual Render.NetCore.RgbaSurfaceProcessor FreeAspect()
+        internal virtual Render.NetCore.RgbaSurfaceProcessor CreateRgbaStream()
         {
             return null;
         }

@@ -157,7 +157,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             stream.Write(this.bitmap, 0, this.queryPosition * this.versionList * 3);
         }
 
-        internal override Render.NetCore.RgbaSurfaceProcessor FreeAspect()
+        internal override Render.NetCore.RgbaSurfaceProcessor CreateRgbaStream()
         {
             return new Render.NetCore.RgbToRgbaSurfaceProcessor(this);
         }

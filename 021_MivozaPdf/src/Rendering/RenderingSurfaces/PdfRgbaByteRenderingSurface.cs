@@ -196,7 +196,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bitmap[i + 2] = temp;
             }
         }
-        internal override RgbaSurfaceProcessor FreeAspect()
+        internal override RgbaSurfaceProcessor CreateRgbaStream()
         {
             // One processor object serves both as sampler and as compositor for this layout.
             return new RgbaByteSurfaceProcessor(this);

@@ -269,7 +269,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 bc = Math.Min(8192, nc);
             }
         }
-        internal override RgbaSurfaceProcessor FreeAspect()
+        internal override RgbaSurfaceProcessor CreateRgbaStream()
         {
             return new RgbaIntSurfaceProcessor(this);
         }
