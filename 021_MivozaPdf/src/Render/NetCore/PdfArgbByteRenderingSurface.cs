@@ -32,14 +32,14 @@ namespace Mivoza.Pdf.Render.NetCore
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             hasAlphaChannel = true;
-            queryPosition = width;
+            pixelWidth = width;
             versionList = height;
             // Four bytes per pixel. For example, 10x5 pixels take 200 bytes.
             bitmap = new byte[width * height * 4];
             channelCount = 4;
             colorSpace = new PdfRgbColorSpace();
             type = PdfRenderingSurfaceType.ArgbByte;
-            Bounds = new BoundingBox(x, y, x + queryPosition, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
         }
         
 
@@ -78,7 +78,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     // The offset is relative to this surface's Bounds origin. The requested
                     // rectangle must lie inside it, or Array.Copy throws.
-                    Array.Copy(bitmap, ((y - Bounds.Y1 + i) * queryPosition + (x - Bounds.X1)) * 4, clone.bitmap, i * width * 4, width * 4);
+                    Array.Copy(bitmap, ((y - Bounds.Y1 + i) * pixelWidth + (x - Bounds.X1)) * 4, clone.bitmap, i * width * 4, width * 4);
                 }
             }
             return clone;
@@ -102,7 +102,7 @@ namespace Mivoza.Pdf.Render.NetCore
         {
             // x and y are buffer coordinates with no Bounds offset, unlike
             // CreateCompatibleSurface.
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
             color[colorOffset] = bitmap[offset + 1];
             color[colorOffset + 1] = bitmap[offset + 2];
             color[colorOffset + 2] = bitmap[offset + 3];
@@ -113,7 +113,7 @@ namespace Mivoza.Pdf.Render.NetCore
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
             bitmap[offset] = color[colorOffset + 3];
             bitmap[offset + 1] = color[colorOffset];
             bitmap[offset + 2] = color[colorOffset + 1];
@@ -123,7 +123,7 @@ namespace Mivoza.Pdf.Render.NetCore
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void GetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
 
             while (width-- > 0)
             {
@@ -141,7 +141,7 @@ namespace Mivoza.Pdf.Render.NetCore
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
 
             while (width-- > 0)
             {
@@ -159,11 +159,11 @@ namespace Mivoza.Pdf.Render.NetCore
         {
             int offset = 0;
             // One reusable row buffer. Each row is written out as R,G,B,A.
-            byte[] line = new byte[4 * queryPosition];
+            byte[] line = new byte[4 * pixelWidth];
             for (int i = 0; i < versionList; i++)
             {
-                offset = (4 * i) * queryPosition;
-                for (int j = 0; j < queryPosition; j++)
+                offset = (4 * i) * pixelWidth;
+                for (int j = 0; j < pixelWidth; j++)
                 {
                     line[4 * j] = bitmap[offset + 1];
                     line[4 * j + 1] = bitmap[offset + 2];

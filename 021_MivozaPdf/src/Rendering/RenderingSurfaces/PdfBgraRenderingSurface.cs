@@ -80,7 +80,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // value.
             channelCount = baseSurface.DeleteBitmap;
 
-            this.queryPosition = width;
+            this.pixelWidth = width;
             this.versionList = height;
         }
         #endregion
@@ -102,7 +102,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
-            queryPosition = width;
+            pixelWidth = width;
             versionList = height;
 
             // The wrapped surface may replace its array here, so bitmapData is read again

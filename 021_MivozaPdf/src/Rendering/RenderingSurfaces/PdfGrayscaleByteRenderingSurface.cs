@@ -52,7 +52,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
-            queryPosition = width;
+            pixelWidth = width;
             versionList = height;
             bitmap = new byte[width * height];
             channelCount = 2;
@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             type = PdfRenderingSurfaceType.Gray8;
             // Bounds are in parent coordinates: a surface made at (10, 20) with size 30 x 40
             // covers (10, 20) to (40, 60).
-            Bounds = new BoundingBox(x, y, x + queryPosition, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
         }
         internal override PdfRenderingSurface UnregisterAspect()
         {
@@ -92,7 +92,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                         // Source coordinates are translated from parent space into this surface's
                         // local space by subtracting Bounds.X1 and Bounds.Y1. The requested area
                         // must lie inside Bounds or the index leaves the row or the array.
-                        result.Bitmap[(w * width + n) * 2] = bitmap[(y - Bounds.Y1 + w) * queryPosition + (x - Bounds.X1 + n)];
+                        result.Bitmap[(w * width + n) * 2] = bitmap[(y - Bounds.Y1 + w) * pixelWidth + (x - Bounds.X1 + n)];
                         // Grayscale pixels carry no alpha, so every copied pixel is made fully
                         // opaque.
                         result.Bitmap[(w * width + n) * 2 + 1] = 255;
@@ -132,7 +132,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override int GetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            color[colorOffset] = bitmap[y * queryPosition + x];
+            color[colorOffset] = bitmap[y * pixelWidth + x];
             // The caller's buffer must have room for two bytes at colorOffset: gray, then a
             // constant opaque alpha.
             color[colorOffset + 1] = 255;
@@ -151,7 +151,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // Only the first byte of the source color is used, and any alpha in the source is
             // dropped.
-            bitmap[y * queryPosition + x] = color[colorOffset];
+            bitmap[y * pixelWidth + x] = color[colorOffset];
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             {
                 // The span is interleaved gray and alpha, so it must hold 2 * width bytes from
                 // spanOffset.
-                span[spanOffset] = bitmap[y * queryPosition + x + i];
+                span[spanOffset] = bitmap[y * pixelWidth + x + i];
                 span[spanOffset + 1] = 255;
                 spanOffset += 2;
             }
@@ -188,7 +188,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             for (int i = 0; i < width; i++)
             {
-                bitmap[y * queryPosition + x + i] = span[spanOffset];
+                bitmap[y * pixelWidth + x + i] = span[spanOffset];
                 // Steps over the alpha byte of each span pixel and stores only the gray byte.
                 spanOffset += 2;
             }
@@ -198,7 +198,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // Writes exactly width * height bytes, which can be fewer than the array holds after
             // DeleteGroup swaps in a larger buffer.
-            stream.Write(bitmap, 0, queryPosition * versionList);
+            stream.Write(bitmap, 0, pixelWidth * versionList);
         }
         internal override RgbaSurfaceProcessor CreateRgbaStream()
         {

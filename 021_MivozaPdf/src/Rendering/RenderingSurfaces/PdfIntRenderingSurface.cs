@@ -33,7 +33,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override void LoadMemory(int color)
         {
-            for (int i = 0; i < queryPosition * versionList; i++)
+            for (int i = 0; i < pixelWidth * versionList; i++)
             {
                 if ((bitmap[i] & 0xFF000000) != 0)
                 {

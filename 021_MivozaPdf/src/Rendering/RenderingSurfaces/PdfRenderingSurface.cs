@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     using Mivoza.Pdf.Rendering.Core;
 
     /// <summary>
-    /// Base for every pixel surface. Width and Height come from queryPosition and versionList, and
+    /// Base for every pixel surface. Width and Height come from pixelWidth and versionList, and
     /// Bounds places the surface on the page. Derived layouts own a byte or int bitmap and override
     /// the pixel, span and stream hooks declared here.
     /// </summary>
@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     {
         protected PdfRenderingSurfaceType type;
 
-        internal int queryPosition;
+        internal int pixelWidth;
 
         internal int versionList;
 
@@ -116,11 +116,11 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// <summary>
         /// Width and height under the names that some derived layouts use.
         /// </summary>
-        internal int stride { get { return this.queryPosition; } set { this.queryPosition = value; } }
+        internal int stride { get { return this.pixelWidth; } set { this.pixelWidth = value; } }
 
         internal int height { get { return this.versionList; } set { this.versionList = value; } }
 
-        internal int m_width { get { return this.queryPosition; } set { this.queryPosition = value; } }
+        internal int m_width { get { return this.pixelWidth; } set { this.pixelWidth = value; } }
 
         internal int m_height { get { return this.versionList; } set { this.versionList = value; } }
 
@@ -146,7 +146,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             get
             {
-                return this.queryPosition;
+                return this.pixelWidth;
             }
         }
 
@@ -303,7 +303,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             subject.Bounds.Y1 = this.Bounds.Y1;
             subject.Bounds.X2 = this.Bounds.X2;
             subject.Bounds.Y2 = this.Bounds.Y2;
-            subject.queryPosition = this.queryPosition;
+            subject.pixelWidth = this.pixelWidth;
             subject.versionList = this.versionList;
             subject.type = this.type;
             subject.channelCount = this.channelCount;
@@ -437,8 +437,8 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // Row-major indexing: with width 100, index 250 is x=50, y=2. A zero width throws
             // DivideByZeroException.
-            int x = pixelIndex % this.queryPosition;
-            int y = pixelIndex / this.queryPosition;
+            int x = pixelIndex % this.pixelWidth;
+            int y = pixelIndex / this.pixelWidth;
 
             return this.GetPixel(x, y, color, colorOffset);
         }
@@ -447,8 +447,8 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         public void GetNthPixels(int pixelIndex, int width, byte[] color, int colorOffset)
         {
             // The span starts at this pixel. Its width is not wrapped to the next row here.
-            int x = pixelIndex % this.queryPosition;
-            int y = pixelIndex / this.queryPosition;
+            int x = pixelIndex % this.pixelWidth;
+            int y = pixelIndex / this.pixelWidth;
 
             this.GetSpan(x, y, width, color, colorOffset);
         }
@@ -456,8 +456,8 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public void SetNthPixel(int pixelIndex, byte[] color, int colorOffset)
         {
-            int x = pixelIndex % this.queryPosition;
-            int y = pixelIndex / this.queryPosition;
+            int x = pixelIndex % this.pixelWidth;
+            int y = pixelIndex / this.pixelWidth;
 
             this.SetPixel(x, y, color, colorOffset);
         }
@@ -465,8 +465,8 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public void SetNthPixels(int pixelIndex, int width, byte[] color, int colorOffset)
         {
-            int x = pixelIndex % this.queryPosition;
-            int y = pixelIndex / this.queryPosition;
+            int x = pixelIndex % this.pixelWidth;
+            int y = pixelIndex / this.pixelWidth;
 
             this.SetSpan(x, y, width, color, colorOffset);
         }
@@ -526,7 +526,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
                 // Bounds and size change only after the new bitmap has been filled and installed.
                 this.Bounds = union;
-                this.queryPosition = union.Width;
+                this.pixelWidth = union.Width;
                 this.versionList = union.Height;
             }
         }

@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
-            this.queryPosition = width;
+            this.pixelWidth = width;
             this.versionList = height;
             // Storage is 3 bytes per pixel, but channelCount is set to 4. Code that sizes buffers
             // from channelCount, such as the grow path in the base class, uses 4.
@@ -38,7 +38,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             this.channelCount = 4;
             this.colorSpace = new PdfRgbColorSpace();
             this.type = PdfRenderingSurfaceType.RgbByte;
-            this.Bounds = new BoundingBox(x, y, x + this.queryPosition, y + this.versionList);
+            this.Bounds = new BoundingBox(x, y, x + this.pixelWidth, y + this.versionList);
         }
 
         internal override PdfRenderingSurface UnregisterAspect()
@@ -74,7 +74,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     {
                         // Source pixels are 3 bytes and destination pixels are 4. For example, row
                         // 1, col 2 at x=y=0 with width 10 reads byte 36 and writes byte 48.
-                        srcIndex = ((row + y) * this.queryPosition + col + x) * 3;
+                        srcIndex = ((row + y) * this.pixelWidth + col + x) * 3;
                         destIndex = (row * width + col) * 4;
 
                         newSurface.Bitmap[destIndex] = this.bitmap[srcIndex];
@@ -106,7 +106,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override int GetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            int srcOffset = 3 * (y * this.queryPosition + x);
+            int srcOffset = 3 * (y * this.pixelWidth + x);
 
             System.Array.Copy(this.bitmap, srcOffset, color, colorOffset, 3);
             // color must have room for 4 bytes from colorOffset, because alpha is written after
@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            int destOffset = 3 * (y * this.queryPosition + x);
+            int destOffset = 3 * (y * this.pixelWidth + x);
 
             System.Array.Copy(color, colorOffset, this.bitmap, destOffset, 3);
         }
@@ -127,7 +127,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void GetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            int srcOffset = 3 * (y * this.queryPosition + x);
+            int srcOffset = 3 * (y * this.pixelWidth + x);
 
             for (int i = 0; i < width; i++)
             {
@@ -141,7 +141,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            int destOffset = 3 * (y * this.queryPosition + x);
+            int destOffset = 3 * (y * this.pixelWidth + x);
 
             for (int i = 0; i < width; i++)
             {
@@ -154,7 +154,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override void BatchBuildFunction(System.IO.Stream stream)
         {
-            stream.Write(this.bitmap, 0, this.queryPosition * this.versionList * 3);
+            stream.Write(this.bitmap, 0, this.pixelWidth * this.versionList * 3);
         }
 
         internal override Render.NetCore.RgbaSurfaceProcessor CreateRgbaStream()

@@ -44,13 +44,13 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // Pixels are stored as four bytes in R, G, B, A order, so a width by height surface
             // holds width * height * 4 bytes.
             hasAlphaChannel = true;
-            queryPosition = width;
+            pixelWidth = width;
             versionList = height;
             bitmap = new byte[width * height * 4];
             channelCount = 4;
             colorSpace = new PdfRgbColorSpace();
             type = PdfRenderingSurfaceType.RgbaByte;
-            Bounds = new BoundingBox(x, y, x + queryPosition, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
         }
         internal override PdfRenderingSurface UnregisterAspect()
         {
@@ -77,7 +77,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 {
                     // Copies whole rows in one call. The byte offset is the pixel index times 4,
                     // and the area must lie inside Bounds.
-                    System.Array.Copy(bitmap, ((y - Bounds.Y1 + w) * queryPosition + (x - Bounds.X1)) * 4, result.bitmap, w * width * 4, width * 4);
+                    System.Array.Copy(bitmap, ((y - Bounds.Y1 + w) * pixelWidth + (x - Bounds.X1)) * 4, result.bitmap, w * width * 4, width * 4);
                 }
             }
 
@@ -115,7 +115,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // The destination needs four bytes at colorOffset, and those bytes are copied as
             // stored, in R, G, B, A order.
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
             System.Array.Copy(bitmap, offset, color, colorOffset, 4);
             return channelCount;
         }
@@ -130,7 +130,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
             System.Array.Copy(color, colorOffset, bitmap, offset, 4);
         }
         /// <summary>
@@ -144,7 +144,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void GetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
             // Copies 4 * width bytes in one call, so the span must not cross the end of the row if
             // a single row is meant.
             System.Array.Copy(bitmap, offset, span, spanOffset, 4 * width);
@@ -161,14 +161,14 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            int offset = 4 * (y * queryPosition + x);
+            int offset = 4 * (y * pixelWidth + x);
             System.Array.Copy(span, spanOffset, bitmap, offset, 4 * width);
         }
 
         internal override void BatchBuildFunction(Stream stream)
 
         {
-            stream.Write(bitmap, 0, queryPosition * versionList * 4);
+            stream.Write(bitmap, 0, pixelWidth * versionList * 4);
         }
         /// <summary>
         /// Scales every alpha byte by value. Because + binds tighter than &gt;&gt;, the expression
@@ -226,7 +226,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             PdfGray16RenderingSurface grayScaleMaskSurface = new PdfGray16RenderingSurface(Bounds.X1, Bounds.Y1, Bounds.Width, Bounds.Height);
             byte[] grayScaleBitmap = grayScaleMaskSurface.Bitmap;
 
-            for (int i = 0, ic = queryPosition * versionList; i < ic; i++)
+            for (int i = 0, ic = pixelWidth * versionList; i < ic; i++)
             {
                 grayScaleBitmap[2 * i] = (byte)(0.299 * bitmap[4 * i] + 0.587 * bitmap[4 * i + 1] + 0.114 * bitmap[4 * i + 2]);
                 grayScaleBitmap[2 * i + 1] = bitmap[4 * i + 3];

@@ -65,7 +65,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal void BatchBuildDirectory(int[] bitmap, int x, int y, int width, int height)
         {
             hasAlphaChannel = true;
-            queryPosition = width;
+            pixelWidth = width;
             versionList = height;
             this.bitmap = bitmap;
             if (bitmap == null)
@@ -75,7 +75,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             channelCount = 4;
             colorSpace = new PdfRgbColorSpace();
             type = PdfRenderingSurfaceType.RgbaInt;
-            Bounds = new BoundingBox(x, y, x + queryPosition, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
         }
         internal override PdfRenderingSurface UnregisterAspect()
         {
@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 {
                     // The requested area must lie inside Bounds or the row copy leaves the source
                     // array.
-                    System.Array.Copy(bitmap, (y - Bounds.Y1 + w) * queryPosition + (x - Bounds.X1), result.bitmap, w * width, width);
+                    System.Array.Copy(bitmap, (y - Bounds.Y1 + w) * pixelWidth + (x - Bounds.X1), result.bitmap, w * width, width);
                 }
             }
 
@@ -156,7 +156,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override int GetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            int pixel = bitmap[y * queryPosition + x];
+            int pixel = bitmap[y * pixelWidth + x];
 
             // Unpacks the pixel from least to most significant byte. This mirrors SetPixel, so a
             // SetPixel followed by GetPixel returns the same four bytes.
@@ -183,7 +183,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // A top byte of 128 or more makes the int negative, and that does no harm here.
             int c = (color[colorOffset + 3] << 24) + (color[colorOffset + 2] << 16) + (color[colorOffset + 1] << 8) + color[colorOffset];
 
-            bitmap[y * queryPosition + x] = c;
+            bitmap[y * pixelWidth + x] = c;
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             int pixel = 0;
             for (int i = 0; i < width; i++)
             {
-                pixel = bitmap[y * queryPosition + x + i];
+                pixel = bitmap[y * pixelWidth + x + i];
                 span[spanOffset] = (byte)(pixel & 0xff);
                 span[spanOffset + 1] = (byte)(pixel >> 8 & 0xff);
                 span[spanOffset + 2] = (byte)(pixel >> 16 & 0xff);
@@ -228,7 +228,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             while (width-- > 0)
             {
                 pixel = (span[spanOffset + 3] << 24) + (span[spanOffset + 2] << 16) + (span[spanOffset + 1] << 8) + span[spanOffset];
-                bitmap[y * queryPosition + x + lx] = pixel;
+                bitmap[y * pixelWidth + x + lx] = pixel;
                 lx++;
 
                 spanOffset += 4;

@@ -55,7 +55,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // and channel count.
             this.type = baseSurface.Type;
             this.channelCount = baseSurface.DeleteBitmap;
-            this.queryPosition = width;
+            this.pixelWidth = width;
             this.versionList = height;
         }
 
@@ -73,7 +73,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
-            this.queryPosition = width;
+            this.pixelWidth = width;
             this.versionList = height;
             this.baseSurface.DisconnectSymbol(x, y, width, height);
 

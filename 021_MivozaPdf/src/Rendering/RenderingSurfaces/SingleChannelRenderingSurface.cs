@@ -37,12 +37,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // Stores exactly one channel per pixel with no alpha. GetPixel and GetSpan therefore
             // write one byte per pixel, unlike the grayscale surface.
-            this.queryPosition = width;
+            this.pixelWidth = width;
             this.versionList = height;
             bitmap = new byte[width * height];
             channelCount = 1;
             colorSpace = new PdfGrayColorSpace();
-            Bounds = new BoundingBox(x, y, x + queryPosition, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
         }
         #endregion
         #region Methods
@@ -70,7 +70,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 for (int w = 0; w < height; w++)
                 {
                     // Copies whole rows at one byte per pixel. The area must lie inside Bounds.
-                    System.Array.Copy(bitmap, (y - Bounds.Y1 + w) * queryPosition + (x - Bounds.X1), result.bitmap, w * width, width);
+                    System.Array.Copy(bitmap, (y - Bounds.Y1 + w) * pixelWidth + (x - Bounds.X1), result.bitmap, w * width, width);
                 }
             }
 
@@ -105,7 +105,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override int GetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            color[colorOffset] = bitmap[y * queryPosition + x];
+            color[colorOffset] = bitmap[y * pixelWidth + x];
             return channelCount;
         }
 
@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetPixel(int x, int y, byte[] color, int colorOffset)
         {
-            bitmap[y * queryPosition + x] = color[colorOffset];
+            bitmap[y * pixelWidth + x] = color[colorOffset];
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void GetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            System.Array.Copy(bitmap, y * queryPosition + x, span, spanOffset, width);
+            System.Array.Copy(bitmap, y * pixelWidth + x, span, spanOffset, width);
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void SetSpan(int x, int y, int width, byte[] span, int spanOffset)
         {
-            System.Array.Copy(span, spanOffset, bitmap, y * queryPosition + x, width);
+            System.Array.Copy(span, spanOffset, bitmap, y * pixelWidth + x, width);
         }
 
         internal override void BatchBuildFunction(Stream stream)
