@@ -230,7 +230,7 @@ namespace Mivoza.Pdf.Rendering
 
 					// The size of the current surface in bytes, compared against the page so that
 					// a surface is only replaced when the page needs more room.
-					long renderingBitmapSize = settings.RenderingSurface.pixelWidth * settings.RenderingSurface.versionList * BytesPerPixel;
+					long renderingBitmapSize = settings.RenderingSurface.pixelWidth * settings.RenderingSurface.pixelHeight * BytesPerPixel;
 
 					if (bitmapWidth > renderingBitmapSize)
 					{
@@ -271,13 +271,13 @@ namespace Mivoza.Pdf.Rendering
 				// tag type is forced to 0 instead of the requested TIFF compression.
 				if (BlackWhite)
 				{
-					PdfBlackWhiteRenderingSurface bwRenderingSurface = new PdfBlackWhiteRenderingSurface(RenderingSurface.pixelWidth, RenderingSurface.versionList);
+					PdfBlackWhiteRenderingSurface bwRenderingSurface = new PdfBlackWhiteRenderingSurface(RenderingSurface.pixelWidth, RenderingSurface.pixelHeight);
 
 					BinarizationFilterToUse.ToggleTreeNode(RenderingSurface as PdfByteRenderingSurface, bwRenderingSurface);
 
 					RenderingSurface = bwRenderingSurface;
 
-					ImageInput = new CcittEncoder(bwRenderingSurface.pixelWidth, bwRenderingSurface.versionList, bwRenderingSurface.CreateStream(), true).Encode();
+					ImageInput = new CcittEncoder(bwRenderingSurface.pixelWidth, bwRenderingSurface.pixelHeight, bwRenderingSurface.CreateStream(), true).Encode();
 
 					TagType = 0;
 				}

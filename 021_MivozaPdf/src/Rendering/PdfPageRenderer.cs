@@ -167,7 +167,7 @@ namespace Mivoza.Pdf.Rendering
 			}
 			surface.Bounds = new BoundingBox(bbox);
 			surface.pixelWidth = bbox.X2 - bbox.X1;
-			surface.versionList = bbox.Y2 - bbox.Y1;
+			surface.pixelHeight = bbox.Y2 - bbox.Y1;
 			PdfTileRenderer tileRenderer = new PdfTileRenderer(settings.EnableRenderingCache);
 			tileRenderer.GraphicRenderer = m_graphicRenderer;
 			tileRenderer.InitializeRendering(surface, bbox, pageRectangle, pageRectangle, settings, m_page.Rotation);
@@ -315,7 +315,7 @@ namespace Mivoza.Pdf.Rendering
 			}
 			surface.Bounds = new BoundingBox(bbox);
 			surface.pixelWidth = bbox.X2 - bbox.X1;
-			surface.versionList = bbox.Y2 - bbox.Y1;
+			surface.pixelHeight = bbox.Y2 - bbox.Y1;
 			new PdfTileRenderer
 			{
 				GraphicRenderer = m_graphicRenderer
@@ -357,7 +357,7 @@ namespace Mivoza.Pdf.Rendering
 					surface = pdfBlackWhiteRenderingSurface;
 				}
 			}
-			PngEncoder pngEncoder = new PngEncoder(surface.pixelWidth, surface.versionList, surface.CreateStream());
+			PngEncoder pngEncoder = new PngEncoder(surface.pixelWidth, surface.pixelHeight, surface.CreateStream());
 			pngEncoder.BitsPerComponent = ibpp;
 			pngEncoder.Encode(outputStream);
 		}
@@ -380,7 +380,7 @@ namespace Mivoza.Pdf.Rendering
 					PdfBlackWhiteRenderingSurface pdfBlackWhiteRenderingSurface = settings.RenderingSurface as PdfBlackWhiteRenderingSurface;
 					pdfBlackWhiteRenderingSurface.BinarizationFilter.ToggleTreeNode(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
 					surface = pdfBlackWhiteRenderingSurface;
-					CcittEncoder ccittEncoder = new CcittEncoder(pdfBlackWhiteRenderingSurface.pixelWidth, pdfBlackWhiteRenderingSurface.versionList, pdfBlackWhiteRenderingSurface.CreateStream(), true);
+					CcittEncoder ccittEncoder = new CcittEncoder(pdfBlackWhiteRenderingSurface.pixelWidth, pdfBlackWhiteRenderingSurface.pixelHeight, pdfBlackWhiteRenderingSurface.CreateStream(), true);
 					pdfStream = ccittEncoder.Encode();
 					// Black-and-white data is already CCITT-encoded above, so the TIFF encoder
 					// gets compression 0 and the caller's choice is replaced.

@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
         internal BgrSurfaceProcessor(PdfBgrRenderingSurface surface)
             : base(surface)
         {
-            this.queryPosition = surface.pixelWidth * surface.versionList * 3;
+            this.queryPosition = surface.pixelWidth * surface.pixelHeight * 3;
         }
 
         public override int Read(byte[] buffer, int offset, int count)

@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
         internal BlackWhiteSurfaceProcessor(PdfBlackWhiteRenderingSurface surface)
             : base(surface)
         {
-            this.queryPosition = ((surface.pixelWidth + 7) / 8) * surface.versionList;
+            this.queryPosition = ((surface.pixelWidth + 7) / 8) * surface.pixelHeight;
         }
 
         public override int Read(byte[] buffer, int offset, int count)

@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
         internal GraySurfaceProcessor(PdfByteRenderingSurface surface)
             : base(surface)
         {
-            this.queryPosition = surface.pixelWidth * surface.versionList;
+            this.queryPosition = surface.pixelWidth * surface.pixelHeight;
         }
 
         public override int Read(byte[] buffer, int offset, int count)

@@ -33,13 +33,13 @@ namespace Mivoza.Pdf.Render.NetCore
         {
             hasAlphaChannel = true;
             pixelWidth = width;
-            versionList = height;
+            pixelHeight = height;
             // Four bytes per pixel. For example, 10x5 pixels take 200 bytes.
             bitmap = new byte[width * height * 4];
             channelCount = 4;
             colorSpace = new PdfRgbColorSpace();
             type = PdfRenderingSurfaceType.ArgbByte;
-            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
         
 
@@ -160,7 +160,7 @@ namespace Mivoza.Pdf.Render.NetCore
             int offset = 0;
             // One reusable row buffer. Each row is written out as R,G,B,A.
             byte[] line = new byte[4 * pixelWidth];
-            for (int i = 0; i < versionList; i++)
+            for (int i = 0; i < pixelHeight; i++)
             {
                 offset = (4 * i) * pixelWidth;
                 for (int j = 0; j < pixelWidth; j++)

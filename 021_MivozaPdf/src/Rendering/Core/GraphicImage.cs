@@ -96,7 +96,7 @@ namespace Mivoza.Pdf.Rendering.Core
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public void ConvertToColorSpace(PdfColorSpace colorSpace)
 		{
-			surface = DockingPaneCollection.OpenImage(surface, surface.pixelWidth, surface.versionList, colorSpace);
+			surface = DockingPaneCollection.OpenImage(surface, surface.pixelWidth, surface.pixelHeight, colorSpace);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]

@@ -86,7 +86,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             channelCount = baseSurface.DeleteBitmap;
 
             this.pixelWidth = width;
-            this.versionList = height;
+            this.pixelHeight = height;
         }
         #endregion
         #region Properties
@@ -107,7 +107,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             pixelWidth = width;
-            versionList = height;
+            pixelHeight = height;
 
             // The wrapped surface may replace its array here, so bitmapData is read again
             // afterwards to keep Bitmap current.

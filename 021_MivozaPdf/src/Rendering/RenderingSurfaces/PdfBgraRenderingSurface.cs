@@ -81,7 +81,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             channelCount = baseSurface.DeleteBitmap;
 
             this.pixelWidth = width;
-            this.versionList = height;
+            this.pixelHeight = height;
         }
         #endregion
         #region Properties
@@ -103,7 +103,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             pixelWidth = width;
-            versionList = height;
+            pixelHeight = height;
 
             // The wrapped surface may replace its array here, so bitmapData is read again
             // afterwards to keep Bitmap current.

@@ -5,7 +5,7 @@ using Mivoza.Pdf.Graphics;
 namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 {
     /// <summary>
-    /// Four-byte-per-pixel surface. Its width and height are held in pixelWidth and versionList.
+    /// Four-byte-per-pixel surface. Its width and height are held in pixelWidth and pixelHeight.
     /// </summary>
     public class PdfByteRenderingSurface : PdfRenderingSurface
     {
@@ -36,7 +36,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // Only the RGB bytes of color are used; its alpha byte is ignored.
             byte[] b = new byte[] { (byte)((color >> 16) & 0xFF), (byte)((color >> 8) & 0xFF), (byte)(color & 0xFF) };
 
-            for (int i = 0; i < pixelWidth * versionList * 4; i += 4)
+            for (int i = 0; i < pixelWidth * pixelHeight * 4; i += 4)
             {
                 // Recolours only pixels that are not fully transparent, and keeps their alpha.
                 if (bitmap[i + 3] != 0)

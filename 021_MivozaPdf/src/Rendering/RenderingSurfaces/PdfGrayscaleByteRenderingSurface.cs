@@ -53,14 +53,14 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             pixelWidth = width;
-            versionList = height;
+            pixelHeight = height;
             bitmap = new byte[width * height];
             channelCount = 2;
             colorSpace = new PdfGrayColorSpace();
             type = PdfRenderingSurfaceType.Gray8;
             // Bounds are in parent coordinates: a surface made at (10, 20) with size 30 x 40
             // covers (10, 20) to (40, 60).
-            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
         internal override PdfRenderingSurface UnregisterAspect()
         {
@@ -198,7 +198,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // Writes exactly width * height bytes, which can be fewer than the array holds after
             // DeleteGroup swaps in a larger buffer.
-            stream.Write(bitmap, 0, pixelWidth * versionList);
+            stream.Write(bitmap, 0, pixelWidth * pixelHeight);
         }
         internal override RgbaSurfaceProcessor CreateRgbaStream()
         {

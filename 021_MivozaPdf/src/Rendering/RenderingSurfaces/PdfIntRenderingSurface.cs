@@ -33,7 +33,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override void LoadMemory(int color)
         {
-            for (int i = 0; i < pixelWidth * versionList; i++)
+            for (int i = 0; i < pixelWidth * pixelHeight; i++)
             {
                 if ((bitmap[i] & 0xFF000000) != 0)
                 {

@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     using Mivoza.Pdf.Rendering.Core;
 
     /// <summary>
-    /// Base for every pixel surface. Width and Height come from pixelWidth and versionList, and
+    /// Base for every pixel surface. Width and Height come from pixelWidth and pixelHeight, and
     /// Bounds places the surface on the page. Derived layouts own a byte or int bitmap and override
     /// the pixel, span and stream hooks declared here.
     /// </summary>
@@ -27,7 +27,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal int pixelWidth;
 
-        internal int versionList;
+        internal int pixelHeight;
 
         protected int channelCount;
 
@@ -118,11 +118,11 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         internal int stride { get { return this.pixelWidth; } set { this.pixelWidth = value; } }
 
-        internal int height { get { return this.versionList; } set { this.versionList = value; } }
+        internal int height { get { return this.pixelHeight; } set { this.pixelHeight = value; } }
 
         internal int m_width { get { return this.pixelWidth; } set { this.pixelWidth = value; } }
 
-        internal int m_height { get { return this.versionList; } set { this.versionList = value; } }
+        internal int m_height { get { return this.pixelHeight; } set { this.pixelHeight = value; } }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         public int X
@@ -154,7 +154,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             get
             {
-                return this.versionList;
+                return this.pixelHeight;
             }
         }
 
@@ -304,7 +304,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             subject.Bounds.X2 = this.Bounds.X2;
             subject.Bounds.Y2 = this.Bounds.Y2;
             subject.pixelWidth = this.pixelWidth;
-            subject.versionList = this.versionList;
+            subject.pixelHeight = this.pixelHeight;
             subject.type = this.type;
             subject.channelCount = this.channelCount;
             subject.colorSpace = this.colorSpace;
@@ -527,7 +527,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 // Bounds and size change only after the new bitmap has been filled and installed.
                 this.Bounds = union;
                 this.pixelWidth = union.Width;
-                this.versionList = union.Height;
+                this.pixelHeight = union.Height;
             }
         }
 

@@ -31,14 +31,14 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             this.pixelWidth = width;
-            this.versionList = height;
+            this.pixelHeight = height;
             // Storage is 3 bytes per pixel, but channelCount is set to 4. Code that sizes buffers
             // from channelCount, such as the grow path in the base class, uses 4.
             this.bitmap = new byte[width * height * 3];
             this.channelCount = 4;
             this.colorSpace = new PdfRgbColorSpace();
             this.type = PdfRenderingSurfaceType.RgbByte;
-            this.Bounds = new BoundingBox(x, y, x + this.pixelWidth, y + this.versionList);
+            this.Bounds = new BoundingBox(x, y, x + this.pixelWidth, y + this.pixelHeight);
         }
 
         internal override PdfRenderingSurface UnregisterAspect()
@@ -154,7 +154,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override void BatchBuildFunction(System.IO.Stream stream)
         {
-            stream.Write(this.bitmap, 0, this.pixelWidth * this.versionList * 3);
+            stream.Write(this.bitmap, 0, this.pixelWidth * this.pixelHeight * 3);
         }
 
         internal override Render.NetCore.RgbaSurfaceProcessor CreateRgbaStream()

@@ -45,12 +45,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // holds width * height * 4 bytes.
             hasAlphaChannel = true;
             pixelWidth = width;
-            versionList = height;
+            pixelHeight = height;
             bitmap = new byte[width * height * 4];
             channelCount = 4;
             colorSpace = new PdfRgbColorSpace();
             type = PdfRenderingSurfaceType.RgbaByte;
-            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
         internal override PdfRenderingSurface UnregisterAspect()
         {
@@ -168,7 +168,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal override void BatchBuildFunction(Stream stream)
 
         {
-            stream.Write(bitmap, 0, pixelWidth * versionList * 4);
+            stream.Write(bitmap, 0, pixelWidth * pixelHeight * 4);
         }
         /// <summary>
         /// Scales every alpha byte by value. Because + binds tighter than &gt;&gt;, the expression
@@ -226,7 +226,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             PdfGray16RenderingSurface grayScaleMaskSurface = new PdfGray16RenderingSurface(Bounds.X1, Bounds.Y1, Bounds.Width, Bounds.Height);
             byte[] grayScaleBitmap = grayScaleMaskSurface.Bitmap;
 
-            for (int i = 0, ic = pixelWidth * versionList; i < ic; i++)
+            for (int i = 0, ic = pixelWidth * pixelHeight; i < ic; i++)
             {
                 grayScaleBitmap[2 * i] = (byte)(0.299 * bitmap[4 * i] + 0.587 * bitmap[4 * i + 1] + 0.114 * bitmap[4 * i + 2]);
                 grayScaleBitmap[2 * i + 1] = bitmap[4 * i + 3];

@@ -66,7 +66,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             hasAlphaChannel = true;
             pixelWidth = width;
-            versionList = height;
+            pixelHeight = height;
             this.bitmap = bitmap;
             if (bitmap == null)
             {
@@ -75,7 +75,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             channelCount = 4;
             colorSpace = new PdfRgbColorSpace();
             type = PdfRenderingSurfaceType.RgbaInt;
-            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
         internal override PdfRenderingSurface UnregisterAspect()
         {

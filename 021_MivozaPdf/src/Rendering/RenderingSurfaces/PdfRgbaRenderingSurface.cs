@@ -56,7 +56,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             this.type = baseSurface.Type;
             this.channelCount = baseSurface.DeleteBitmap;
             this.pixelWidth = width;
-            this.versionList = height;
+            this.pixelHeight = height;
         }
 
         public T[] Bitmap
@@ -74,7 +74,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal override void DisconnectSymbol(int x, int y, int width, int height)
         {
             this.pixelWidth = width;
-            this.versionList = height;
+            this.pixelHeight = height;
             this.baseSurface.DisconnectSymbol(x, y, width, height);
 
             if (typeof(T) == typeof(byte))

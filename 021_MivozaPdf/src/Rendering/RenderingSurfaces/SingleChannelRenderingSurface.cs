@@ -38,11 +38,11 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // Stores exactly one channel per pixel with no alpha. GetPixel and GetSpan therefore
             // write one byte per pixel, unlike the grayscale surface.
             this.pixelWidth = width;
-            this.versionList = height;
+            this.pixelHeight = height;
             bitmap = new byte[width * height];
             channelCount = 1;
             colorSpace = new PdfGrayColorSpace();
-            Bounds = new BoundingBox(x, y, x + pixelWidth, y + versionList);
+            Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
         #endregion
         #region Methods
