@@ -28,7 +28,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
 
-            PdfArgbByteRenderingSurface subject = this.generatorHeader as PdfArgbByteRenderingSurface;
+            PdfArgbByteRenderingSurface subject = this.surface as PdfArgbByteRenderingSurface;
 
             while (count > 0)
             {

@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
 
-            PdfArgbIntRenderingSurface subject = this.generatorHeader as PdfArgbIntRenderingSurface;
+            PdfArgbIntRenderingSurface subject = this.surface as PdfArgbIntRenderingSurface;
 
             while (count > 0)
             {

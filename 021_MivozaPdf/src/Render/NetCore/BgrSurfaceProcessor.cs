@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
 
-            byte[] bitmap = (this.generatorHeader as PdfBgrRenderingSurface).Bitmap;
+            byte[] bitmap = (this.surface as PdfBgrRenderingSurface).Bitmap;
 
             Array.Copy(bitmap, (int)this.categoryEnabled, buffer, offset, len);
 

@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
 
-            PdfBgrRenderingSurface subject = this.generatorHeader as PdfBgrRenderingSurface;
+            PdfBgrRenderingSurface subject = this.surface as PdfBgrRenderingSurface;
             // Converts the output position, at 4 bytes per pixel, into the source position, at 3
             // bytes per pixel. For example, output byte 8 is pixel 2, which is source byte 6.
             long position = this.categoryEnabled;

@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
 
-            BgraIntRenderingSurface subject = this.generatorHeader as BgraIntRenderingSurface;
+            BgraIntRenderingSurface subject = this.surface as BgraIntRenderingSurface;
 
             while (count > 0)
             {

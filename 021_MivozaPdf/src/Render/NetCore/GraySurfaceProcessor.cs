@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
 
-            Array.Copy((this.generatorHeader as PdfByteRenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
+            Array.Copy((this.surface as PdfByteRenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
             this.categoryEnabled += len;
 
             return len;

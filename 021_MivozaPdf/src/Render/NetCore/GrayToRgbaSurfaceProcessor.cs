@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             count = len;
             
-            PdfByteRenderingSurface subject = this.generatorHeader as PdfByteRenderingSurface;
+            PdfByteRenderingSurface subject = this.surface as PdfByteRenderingSurface;
 
             while (count > 0)
             {

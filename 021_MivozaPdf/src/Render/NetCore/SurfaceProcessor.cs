@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal class SurfaceProcessor : PdfStream
     {
-        protected PdfRenderingSurface generatorHeader;
+        protected PdfRenderingSurface surface;
 
         protected long queryPosition;
 
@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         internal SurfaceProcessor(PdfRenderingSurface surface)
         {
-            this.generatorHeader = surface;
+            this.surface = surface;
         }
 
         public override long Length
