@@ -17,14 +17,14 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            if (this.length == 0 || this.categoryEnabled == this.length)
             {
                 return 0;
             }
 
             // count is not rounded to whole pixels. Bytes are read one at a time, so a read may
             // start or end within a pixel, and the position moves by the bytes written.
-            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
 
             count = len;
 

@@ -12,17 +12,17 @@ namespace Mivoza.Pdf.Render.NetCore
         internal BgrSurfaceProcessor(PdfBgrRenderingSurface surface)
             : base(surface)
         {
-            this.queryPosition = surface.pixelWidth * surface.pixelHeight * 3;
+            this.length = surface.pixelWidth * surface.pixelHeight * 3;
         }
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            if (this.length == 0 || this.categoryEnabled == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
 
             byte[] bitmap = (this.surface as PdfBgrRenderingSurface).Bitmap;
 

@@ -16,12 +16,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            if (this.length == 0 || this.categoryEnabled == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
 
             count = len;
 

@@ -12,17 +12,17 @@ namespace Mivoza.Pdf.Render.NetCore
         internal BlackWhiteSurfaceProcessor(PdfBlackWhiteRenderingSurface surface)
             : base(surface)
         {
-            this.queryPosition = ((surface.pixelWidth + 7) / 8) * surface.pixelHeight;
+            this.length = ((surface.pixelWidth + 7) / 8) * surface.pixelHeight;
         }
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.queryPosition == 0 || this.categoryEnabled == this.queryPosition)
+            if (this.length == 0 || this.categoryEnabled == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
 
             Array.Copy((this.surface as PdfBlackWhiteRenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
             this.categoryEnabled += len;

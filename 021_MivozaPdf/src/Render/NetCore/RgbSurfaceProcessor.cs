@@ -12,12 +12,12 @@ namespace Mivoza.Pdf.Render.NetCore
         internal RgbSurfaceProcessor(PdfRgbRenderingSurface surface)
             : base(surface)
         {
-            this.queryPosition = (long)surface.pixelWidth * surface.pixelHeight * 3;
+            this.length = (long)surface.pixelWidth * surface.pixelHeight * 3;
         }
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
 
             Array.Copy((this.surface as PdfRgbRenderingSurface).Bitmap, this.categoryEnabled, buffer, offset, len);
             this.categoryEnabled += len;

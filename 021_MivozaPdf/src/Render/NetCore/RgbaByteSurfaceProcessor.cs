@@ -16,7 +16,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
 
             Array.Copy((this.surface as PdfRgbaByteRenderingSurface).Bitmap, this.categoryEnabled, buffer, offset, len);
             this.categoryEnabled += len;

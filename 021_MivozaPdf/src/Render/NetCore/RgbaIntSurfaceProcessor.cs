@@ -16,7 +16,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            int len = (int)Math.Min(this.queryPosition - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
             int[] bitmap = (this.surface as PdfRgbaIntRenderingSurface).Bitmap;
 
             for (int i = 0; i < len; i++, this.categoryEnabled++)

@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
         internal RgbaSurfaceProcessor(PdfRenderingSurface surface)
             : base(surface)
         {
-            this.queryPosition = (long)surface.pixelWidth * surface.pixelHeight * 4;
+            this.length = (long)surface.pixelWidth * surface.pixelHeight * 4;
         }
     }
 }

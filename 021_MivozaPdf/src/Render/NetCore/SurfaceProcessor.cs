@@ -5,13 +5,13 @@ namespace Mivoza.Pdf.Render.NetCore
 
     /// <summary>
     /// Reads the pixels of a surface as bytes, from the first row on. The subclasses set the length
-    /// in queryPosition and advance categoryEnabled as they read.
+    /// in length and advance categoryEnabled as they read.
     /// </summary>
     internal class SurfaceProcessor : PdfStream
     {
         protected PdfRenderingSurface surface;
 
-        protected long queryPosition;
+        protected long length;
 
         protected long categoryEnabled;
 
@@ -22,7 +22,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override long Length
         {
-            get { return this.queryPosition; }
+            get { return this.length; }
         }
 
         public override long Position
