@@ -17,14 +17,14 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return 0;
             }
 
             // count is not rounded to whole pixels. Bytes are read one at a time, so a read may
             // start or end within a pixel, and the position moves by the bytes written.
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
             count = len;
 
@@ -32,12 +32,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
             while (count > 0)
             {
-                var pixel = this.categoryEnabled - (this.categoryEnabled % 4);
-                buffer[offset] = subject.Bitmap[pixel + (((this.categoryEnabled % 4) + 1) % 4)];
+                var pixel = this.position - (this.position % 4);
+                buffer[offset] = subject.Bitmap[pixel + (((this.position % 4) + 1) % 4)];
 
                 count -= 1;
                 offset += 1;
-                this.categoryEnabled += 1;
+                this.position += 1;
             }
 
             return len;

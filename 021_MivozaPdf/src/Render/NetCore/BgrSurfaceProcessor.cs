@@ -17,22 +17,22 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
             byte[] bitmap = (this.surface as PdfBgrRenderingSurface).Bitmap;
 
-            Array.Copy(bitmap, (int)this.categoryEnabled, buffer, offset, len);
+            Array.Copy(bitmap, (int)this.position, buffer, offset, len);
 
             // Red and blue are swapped per pixel, using each byte's absolute position in the surface,
             // so a read may start or end anywhere within a pixel.
             for (int i = 0; i < len; i++)
             {
-                long pos = this.categoryEnabled + i;
+                long pos = this.position + i;
                 int channel = (int)(pos % 3);
                 if (channel != 1)
                 {
@@ -40,7 +40,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
             }
 
-            this.categoryEnabled += len;
+            this.position += len;
 
             return len;
         }

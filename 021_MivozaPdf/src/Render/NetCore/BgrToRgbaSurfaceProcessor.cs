@@ -16,19 +16,19 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
             count = len;
 
             PdfBgrRenderingSurface subject = this.surface as PdfBgrRenderingSurface;
             // Converts the output position, at 4 bytes per pixel, into the source position, at 3
             // bytes per pixel. For example, output byte 8 is pixel 2, which is source byte 6.
-            long position = this.categoryEnabled;
+            long position = this.position;
 
             while (count > 0)
             {
@@ -41,7 +41,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 offset++;
             }
 
-            this.categoryEnabled += len;
+            this.position += len;
 
             return len;
         }

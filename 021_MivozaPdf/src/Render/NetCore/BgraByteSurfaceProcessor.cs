@@ -19,37 +19,37 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int ReadByte()
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return -1;
             }
 
             // Returns the stored bytes without the channel swap that Read applies, so mixing the
             // two calls gives mixed byte order.
-            return this.surface.Bitmap[this.categoryEnabled++];
+            return this.surface.Bitmap[this.position++];
         }
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
             count = len;
 
             while (count > 0)
             {
                 // Reads stored B,G,R,A as R,G,B,A, one byte at a time so any count is served.
-                long channel = this.categoryEnabled % 4;
-                long pixel = this.categoryEnabled - channel;
+                long channel = this.position % 4;
+                long pixel = this.position - channel;
                 buffer[offset] = this.surface.Bitmap[channel == 3 ? pixel + 3 : pixel + 2 - channel];
 
                 count--;
                 offset++;
-                this.categoryEnabled++;
+                this.position++;
             }
 
             return len;

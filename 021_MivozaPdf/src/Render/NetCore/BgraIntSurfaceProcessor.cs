@@ -26,12 +26,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
             count = len;
 
@@ -55,7 +55,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 offset++;
             }
 
-            this.categoryEnabled += len;
+            this.position += len;
 
             return len;
         }

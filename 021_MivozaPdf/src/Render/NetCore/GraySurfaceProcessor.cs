@@ -17,15 +17,15 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
-            Array.Copy((this.surface as PdfByteRenderingSurface).Bitmap, (int)this.categoryEnabled, buffer, offset, len);
-            this.categoryEnabled += len;
+            Array.Copy((this.surface as PdfByteRenderingSurface).Bitmap, (int)this.position, buffer, offset, len);
+            this.position += len;
 
             return len;
         }

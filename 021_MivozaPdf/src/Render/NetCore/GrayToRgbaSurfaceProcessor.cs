@@ -16,12 +16,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            if (this.length == 0 || this.categoryEnabled == this.length)
+            if (this.length == 0 || this.position == this.length)
             {
                 return 0;
             }
 
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
             count = len;
             
@@ -31,9 +31,9 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 // Every 4 output bytes come from 1 source byte, so the source index is the output
                 // position divided by 4.
-                buffer[offset] = (this.categoryEnabled % 4) == 3 ? (byte)255 : subject.Bitmap[this.categoryEnabled / 4];
+                buffer[offset] = (this.position % 4) == 3 ? (byte)255 : subject.Bitmap[this.position / 4];
 
-                this.categoryEnabled++;
+                this.position++;
                 count--;
                 offset++;
             }

@@ -17,10 +17,10 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
 
-            Array.Copy((this.surface as PdfRgbRenderingSurface).Bitmap, this.categoryEnabled, buffer, offset, len);
-            this.categoryEnabled += len;
+            Array.Copy((this.surface as PdfRgbRenderingSurface).Bitmap, this.position, buffer, offset, len);
+            this.position += len;
 
             return len;
         }

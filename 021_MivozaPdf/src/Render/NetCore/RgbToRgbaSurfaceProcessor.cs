@@ -16,13 +16,13 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
             byte[] bitmap = (this.surface as PdfRgbRenderingSurface).Bitmap;
 
-            for (int i = 0; i < len; i++, this.categoryEnabled++)
+            for (int i = 0; i < len; i++, this.position++)
             {
-                long channel = this.categoryEnabled % 4;
-                buffer[offset + i] = channel == 3 ? (byte)255 : bitmap[this.categoryEnabled / 4 * 3 + channel];
+                long channel = this.position % 4;
+                buffer[offset + i] = channel == 3 ? (byte)255 : bitmap[this.position / 4 * 3 + channel];
             }
 
             return len;

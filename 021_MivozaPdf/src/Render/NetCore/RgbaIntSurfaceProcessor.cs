@@ -16,12 +16,12 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override int Read(byte[] buffer, int offset, int count)
         {
-            int len = (int)Math.Min(this.length - this.categoryEnabled, count);
+            int len = (int)Math.Min(this.length - this.position, count);
             int[] bitmap = (this.surface as PdfRgbaIntRenderingSurface).Bitmap;
 
-            for (int i = 0; i < len; i++, this.categoryEnabled++)
+            for (int i = 0; i < len; i++, this.position++)
             {
-                buffer[offset + i] = (byte)(bitmap[this.categoryEnabled / 4] >> (int)(8 * (this.categoryEnabled % 4)));
+                buffer[offset + i] = (byte)(bitmap[this.position / 4] >> (int)(8 * (this.position % 4)));
             }
 
             return len;

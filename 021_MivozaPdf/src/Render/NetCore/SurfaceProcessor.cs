@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     /// <summary>
     /// Reads the pixels of a surface as bytes, from the first row on. The subclasses set the length
-    /// in length and advance categoryEnabled as they read.
+    /// in length and advance position as they read.
     /// </summary>
     internal class SurfaceProcessor : PdfStream
     {
@@ -13,7 +13,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         protected long length;
 
-        protected long categoryEnabled;
+        protected long position;
 
         internal SurfaceProcessor(PdfRenderingSurface surface)
         {
@@ -27,8 +27,8 @@ namespace Mivoza.Pdf.Render.NetCore
 
         public override long Position
         {
-            get { return this.categoryEnabled; }
-            set { this.categoryEnabled = value; }
+            get { return this.position; }
+            set { this.position = value; }
         }
     }
 }
