@@ -64,7 +64,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 
 
-    internal override PdfRenderingSurface UnregisterAspect()
+    internal override PdfRenderingSurface CreateShallowClone()
     {
       // The 0x0 surface shares this surface's buffer.
       return new BgraIntRenderingSurface(0, 0) { bitmap = bitmap };

@@ -43,7 +43,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
         
 
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             PdfArgbByteRenderingSurface clone = new PdfArgbByteRenderingSurface();
             // The clone shares this bitmap array. It does not copy it.

@@ -112,7 +112,7 @@ namespace Mivoza.Pdf.Render.NetCore
             }
         }
 
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             // The returned surface shares this bitmap array instead of copying it.
             return new PdfGray16RenderingSurface(0, 0) { bitmap = bitmap };

@@ -74,7 +74,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }
 
 
-    internal override PdfRenderingSurface UnregisterAspect()
+    internal override PdfRenderingSurface CreateShallowClone()
     {
       // Builds a new surface over the same image rather than an empty buffer.
       return new ImageRenderingSurface(pixelProvider.Image, isMask);

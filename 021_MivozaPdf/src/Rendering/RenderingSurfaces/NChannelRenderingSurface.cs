@@ -59,7 +59,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }
 
 
-    internal override PdfRenderingSurface UnregisterAspect()
+    internal override PdfRenderingSurface CreateShallowClone()
     {
       // The 0x0 single-channel surface shares this surface's buffer.
       return new NChannelRenderingSurface(0, 0, 1) { bitmap = bitmap };

@@ -88,7 +88,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }    
 
 
-    internal override PdfRenderingSurface UnregisterAspect()
+    internal override PdfRenderingSurface CreateShallowClone()
     {
       // The empty 0x0 surface shares this surface's pixel array rather than copying it.
       return new PdfArgbIntRenderingSurface(0, 0) { bitmap = bitmap };

@@ -50,7 +50,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             Bounds = new BoundingBox(x, y, x + m_width, y + m_height);
         }
 
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             // The new surface shares this byte array rather than copying it, so writes through
             // either object show in both.

@@ -57,7 +57,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     
 
 
-    internal override PdfRenderingSurface UnregisterAspect()
+    internal override PdfRenderingSurface CreateShallowClone()
     {
       // The 0x0 surface shares this surface's buffer.
       return new PdfBgraByteRenderingSurface(0, 0) { bitmap = bitmap };

@@ -101,7 +101,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return bitmap.Length >= width * height;
         }
 
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             // The returned surface shares this bitmap array.
             return new PdfGray8RenderingSurface(0, 0) { bitmap = bitmap };

@@ -62,7 +62,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // covers (10, 20) to (40, 60).
             Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             // The new surface shares this bitmap array rather than copying it, so writes through
             // either surface are seen by both.

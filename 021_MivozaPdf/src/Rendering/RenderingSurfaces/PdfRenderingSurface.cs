@@ -298,7 +298,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public PdfRenderingSurface ShallowClone()
         {
-            PdfRenderingSurface subject = this.UnregisterAspect();
+            PdfRenderingSurface subject = this.CreateShallowClone();
             subject.Bounds.X1 = this.Bounds.X1;
             subject.Bounds.Y1 = this.Bounds.Y1;
             subject.Bounds.X2 = this.Bounds.X2;
@@ -379,7 +379,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal virtual PdfRenderingSurface UnregisterAspect()
+        internal virtual PdfRenderingSurface CreateShallowClone()
         {
             throw new NotImplementedException();
         }

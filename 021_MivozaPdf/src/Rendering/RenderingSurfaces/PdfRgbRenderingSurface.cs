@@ -41,7 +41,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             this.Bounds = new BoundingBox(x, y, x + this.pixelWidth, y + this.pixelHeight);
         }
 
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             // The clone shares this bitmap array rather than copying it, so writes through either
             // surface show in both.

@@ -52,7 +52,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             type = PdfRenderingSurfaceType.RgbaByte;
             Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             // The returned zero-size surface shares this bitmap array with this surface.
             return new PdfRgbaByteRenderingSurface(0, 0) { bitmap = bitmap };

@@ -77,7 +77,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             type = PdfRenderingSurfaceType.RgbaInt;
             Bounds = new BoundingBox(x, y, x + pixelWidth, y + pixelHeight);
         }
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             return new PdfRgbaIntRenderingSurface(0, 0) { bitmap = bitmap };
         }

@@ -46,7 +46,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         }
         #endregion
         #region Methods
-        internal override PdfRenderingSurface UnregisterAspect()
+        internal override PdfRenderingSurface CreateShallowClone()
         {
             // The returned zero-size surface shares this bitmap array with this surface.
             return new SingleChannelRenderingSurface(0, 0) { bitmap = bitmap };
