@@ -21,12 +21,12 @@ namespace Mivoza.Pdf.Render.NetCore
     
     internal BgraIntRenderingSurface()
     {
-      DisconnectSymbol(0, 0, 0, 0);
+      Initialize(0, 0, 0, 0);
     }
 
     internal BgraIntRenderingSurface(int x, int y, int width, int height)
     {
-      DisconnectSymbol(x, y, width, height);
+      Initialize(x, y, width, height);
     }
 
     internal BgraIntRenderingSurface(int[] bitmap, int x, int y, int width, int height)
@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Render.NetCore
     }
 
 
-    internal override void DisconnectSymbol(int x, int y, int width, int height)
+    internal override void Initialize(int x, int y, int width, int height)
     {
       // Passing null makes CreateData allocate a zeroed width*height array.
       CreateData(null, x, y, width, height);

@@ -20,16 +20,16 @@ namespace Mivoza.Pdf.Render.NetCore
 
         internal PdfArgbByteRenderingSurface()
         {
-            DisconnectSymbol(0, 0, 0, 0);
+            Initialize(0, 0, 0, 0);
         }
 
         internal PdfArgbByteRenderingSurface(int x, int y, int width, int height)
         {
-            DisconnectSymbol(x, y, width, height);
+            Initialize(x, y, width, height);
         }
 
 
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             hasAlphaChannel = true;
             pixelWidth = width;

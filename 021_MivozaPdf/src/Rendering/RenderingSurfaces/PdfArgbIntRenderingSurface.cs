@@ -32,12 +32,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     {
       // Starts with an empty 0x0 buffer; Recreate or SetData must size it before pixels are
       // touched.
-      DisconnectSymbol(0, 0, 0, 0);
+      Initialize(0, 0, 0, 0);
     }
 
     internal PdfArgbIntRenderingSurface(int x, int y, int width, int height)
     {
-      DisconnectSymbol(x, y, width, height);
+      Initialize(x, y, width, height);
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     }
 
 
-    internal override void DisconnectSymbol(int x, int y, int width, int height)
+    internal override void Initialize(int x, int y, int width, int height)
     {
       // Always allocates a fresh zeroed buffer, so any previous pixels are dropped rather than
       // resized.

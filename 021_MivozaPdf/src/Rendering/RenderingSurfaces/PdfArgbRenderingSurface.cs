@@ -104,14 +104,14 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         #endregion
         #region Methods
 
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             pixelWidth = width;
             pixelHeight = height;
 
             // The wrapped surface may replace its array here, so bitmapData is read again
             // afterwards to keep Bitmap current.
-            baseSurface.DisconnectSymbol(x, y, width, height);
+            baseSurface.Initialize(x, y, width, height);
 
             if (typeof(T) == typeof(byte))
             {

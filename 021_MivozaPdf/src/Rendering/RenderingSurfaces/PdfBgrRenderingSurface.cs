@@ -28,15 +28,15 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfBgrRenderingSurface()
         {
-            this.DisconnectSymbol(0, 0, 0, 0);
+            this.Initialize(0, 0, 0, 0);
         }
 
         internal PdfBgrRenderingSurface(int x, int y, int width, int height)
         {
-            this.DisconnectSymbol(x, y, width, height);
+            this.Initialize(x, y, width, height);
         }
         
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             m_width = width;
             m_height = height;

@@ -31,18 +31,18 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     public PdfBgraByteRenderingSurface()
     {
       // Starts empty at 0x0; it must be resized before use.
-      DisconnectSymbol(0, 0, 0, 0);
+      Initialize(0, 0, 0, 0);
     }
 
     internal PdfBgraByteRenderingSurface(int x, int y, int width, int height)
     {
-      DisconnectSymbol(x, y, width, height);
+      Initialize(x, y, width, height);
     }
 
 
 
 
-    internal override void DisconnectSymbol(int x, int y, int width, int height)
+    internal override void Initialize(int x, int y, int width, int height)
     {
       hasAlphaChannel = true;
       stride = width;

@@ -29,12 +29,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfBlackWhiteRenderingSurface()
         {
-            this.DisconnectSymbol(0, 0, 0, 0);
+            this.Initialize(0, 0, 0, 0);
         }
 
         internal PdfBlackWhiteRenderingSurface(int x, int y, int width, int height)
         {
-            this.DisconnectSymbol(x, y, width, height);
+            this.Initialize(x, y, width, height);
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             hasAlphaChannel = false;
             // Every initialization resets the filter to Floyd-Steinberg dithering, replacing any

@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfGray8RenderingSurface()
         {
-            this.DisconnectSymbol(0, 0, 0, 0);
+            this.Initialize(0, 0, 0, 0);
         }
 
         /// <summary>
@@ -31,10 +31,10 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal PdfGray8RenderingSurface(int x, int y, int width, int height)
         {
-            this.DisconnectSymbol(x, y, width, height);
+            this.Initialize(x, y, width, height);
         }
         
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             m_width = width;
             m_height = height;

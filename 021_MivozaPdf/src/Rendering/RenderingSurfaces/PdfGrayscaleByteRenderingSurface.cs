@@ -35,12 +35,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfGrayscaleByteRenderingSurface()
         {
-            DisconnectSymbol(0, 0, 0, 0);
+            Initialize(0, 0, 0, 0);
         }
 
         internal PdfGrayscaleByteRenderingSurface(int x, int y, int width, int height)
         {
-            DisconnectSymbol(x, y, width, height);
+            Initialize(x, y, width, height);
         }
         #endregion
         #region Methods
@@ -50,7 +50,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// surface holds 5000 bytes. The channel count is 2 because pixels are read and written as
         /// a gray byte followed by an alpha byte.
         /// </summary>
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             pixelWidth = width;
             pixelHeight = height;

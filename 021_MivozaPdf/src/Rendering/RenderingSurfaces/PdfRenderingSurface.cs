@@ -251,7 +251,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // Resizing always restarts at origin 0,0, so any earlier location is lost. Derived
             // versions reallocate the bitmap, which drops the old pixels.
-            this.DisconnectSymbol(0, 0, width, height);
+            this.Initialize(0, 0, width, height);
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
@@ -266,7 +266,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             this.Bounds.Y1 = y;
         }
 
-        internal virtual void DisconnectSymbol(int x, int y, int width, int height)
+        internal virtual void Initialize(int x, int y, int width, int height)
         {
         }
 

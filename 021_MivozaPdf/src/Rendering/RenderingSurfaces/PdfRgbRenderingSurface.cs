@@ -20,15 +20,15 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         public PdfRgbRenderingSurface()
         {
-            this.DisconnectSymbol(0, 0, 0, 0);
+            this.Initialize(0, 0, 0, 0);
         }
 
         internal PdfRgbRenderingSurface(int x, int y, int width, int height)
         {
-            this.DisconnectSymbol(x, y, width, height);
+            this.Initialize(x, y, width, height);
         }
 
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             this.pixelWidth = width;
             this.pixelHeight = height;

@@ -29,17 +29,17 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfRgbaByteRenderingSurface()
         {
-            DisconnectSymbol(0, 0, 0, 0);
+            Initialize(0, 0, 0, 0);
         }
 
         internal PdfRgbaByteRenderingSurface(int x, int y, int width, int height)
         {
-            DisconnectSymbol(x, y, width, height);
+            Initialize(x, y, width, height);
         }
         #endregion
         #region Methods
 
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             // Pixels are stored as four bytes in R, G, B, A order, so a width by height surface
             // holds width * height * 4 bytes.

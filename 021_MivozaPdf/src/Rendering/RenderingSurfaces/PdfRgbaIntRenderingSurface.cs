@@ -29,7 +29,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// </summary>
         public PdfRgbaIntRenderingSurface()
         {
-            DisconnectSymbol(0, 0, 0, 0);
+            Initialize(0, 0, 0, 0);
         }
 
         /// <summary>
@@ -47,12 +47,12 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         }
         internal PdfRgbaIntRenderingSurface(int x, int y, int width, int height)
         {
-            DisconnectSymbol(x, y, width, height);
+            Initialize(x, y, width, height);
         }
         #endregion
         #region Methods
 
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             // Allocates one int per pixel. The shared setup method below also serves the public
             // constructor that adopts a caller's array.

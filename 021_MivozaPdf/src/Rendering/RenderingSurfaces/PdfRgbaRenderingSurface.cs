@@ -71,11 +71,11 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// The resize goes to the base surface, which replaces its array. bitmapData must then be
         /// read again, or Bitmap would return the old buffer.
         /// </summary>
-        internal override void DisconnectSymbol(int x, int y, int width, int height)
+        internal override void Initialize(int x, int y, int width, int height)
         {
             this.pixelWidth = width;
             this.pixelHeight = height;
-            this.baseSurface.DisconnectSymbol(x, y, width, height);
+            this.baseSurface.Initialize(x, y, width, height);
 
             if (typeof(T) == typeof(byte))
             {
