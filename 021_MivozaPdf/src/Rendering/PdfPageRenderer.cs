@@ -161,7 +161,7 @@ namespace Mivoza.Pdf.Rendering
 				surface = new PdfArgbIntRenderingSurface(bbox.X1, bbox.Y1, bbox.X2 - bbox.X1, bbox.Y2 - bbox.Y1);
 			}
 			// Throws when the chosen surface cannot hold the page box at this resolution.
-			if (!surface.DisposePath(bbox.X2 - bbox.X1, bbox.Y2 - bbox.Y1))
+			if (!surface.CanHold(bbox.X2 - bbox.X1, bbox.Y2 - bbox.Y1))
 			{
 				throw new ArgumentException("Rendering surface is too small for the page.");
 			}
@@ -309,7 +309,7 @@ namespace Mivoza.Pdf.Rendering
 				// rendering the page directly.
 				surface = new PdfRgbaByteRenderingSurface(bbox.X1, bbox.Y1, bbox.X2 - bbox.X1, bbox.Y2 - bbox.Y1);
 			}
-			if (!surface.DisposePath(bbox.X2 - bbox.X1, bbox.Y2 - bbox.Y1))
+			if (!surface.CanHold(bbox.X2 - bbox.X1, bbox.Y2 - bbox.Y1))
 			{
 				throw new ArgumentException("Rendering surface is too small for the page.");
 			}

@@ -252,7 +252,7 @@ namespace Mivoza.Pdf.Render.NetCore
       return new BgraIntSurfaceProcessor(this);
     }
 
-    internal override bool DisposePath(int x, int y)
+    internal override bool CanHold(int x, int y)
     {
       // Counts ints, one per pixel.
       return (x * y) <= bitmap.Length;

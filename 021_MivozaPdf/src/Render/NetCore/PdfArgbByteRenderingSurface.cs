@@ -185,7 +185,7 @@ namespace Mivoza.Pdf.Render.NetCore
             return new ArgbByteSurfaceProcessor(this);
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             // Tells whether the current buffer can hold width*height pixels without reallocating.
             return width * height * 4 <= bitmap.Length;

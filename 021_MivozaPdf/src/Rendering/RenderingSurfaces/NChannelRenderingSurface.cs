@@ -181,7 +181,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       stream.Write(bitmap, 0, bitmap.Length);
     }
 
-    internal override bool DisposePath(int x, int y)
+    internal override bool CanHold(int x, int y)
     {
       // Accounts for channelCount bytes per pixel.
       return (x * y * channelCount) <= bitmap.Length;

@@ -297,7 +297,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     /// Checks that a width x by height y fits in the existing buffer, e.g. 100x50 needs at least
     /// 5000 ints.
     /// </summary>
-    internal override bool DisposePath(int x, int y)
+    internal override bool CanHold(int x, int y)
     {
       return (x * y <= bitmap.Length);
     }

@@ -194,7 +194,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new BgrSurfaceProcessor(this);
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             // A supplied array may be larger than needed; only the minimum size is checked.
             return (width * height * 3 <= bitmap.Length);

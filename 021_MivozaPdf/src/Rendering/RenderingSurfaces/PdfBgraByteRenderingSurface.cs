@@ -250,7 +250,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       return new BgraByteSurfaceProcessor(this);
     }
 
-    internal override bool DisposePath(int x, int y)
+    internal override bool CanHold(int x, int y)
     {
       // Four bytes per pixel, e.g. 10x10 needs 400 bytes.
       return (x * y) * 4 <= bitmap.Length;

@@ -132,7 +132,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new BlackWhiteSurfaceProcessor(this);
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             // Uses the same rounded-up row size as the allocation.
             return (((width + 7) / 8) * height <= bitmap.Length);

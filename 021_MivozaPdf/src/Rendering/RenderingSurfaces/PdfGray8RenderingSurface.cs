@@ -96,7 +96,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             return bitmap.Length >= width * height;
         }

@@ -210,7 +210,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new GraySurfaceProcessor(this);
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             // True when the current array can hold a width by height image without reallocating.
             return width * height <= bitmap.Length;

@@ -485,7 +485,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return null;
         }
 
-        internal virtual bool DisposePath(int width, int height)
+        internal virtual bool CanHold(int width, int height)
         {
             throw new NotImplementedException();
         }

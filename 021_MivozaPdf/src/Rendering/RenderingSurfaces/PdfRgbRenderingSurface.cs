@@ -167,7 +167,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new Render.NetCore.RgbSurfaceProcessor(this);
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             // Reports whether the existing buffer is large enough for the size, so it can be
             // reused without reallocating.

@@ -207,7 +207,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new RgbaByteSurfaceProcessor(this);
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             return width * height * 4 <= bitmap.Length;
         }

@@ -279,7 +279,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new RgbaIntSurfaceProcessor(this);
         }
 
-        internal override bool DisposePath(int width, int height)
+        internal override bool CanHold(int width, int height)
         {
             // Compares pixel counts, because each array element is a whole pixel.
             return width * height <= bitmap.Length;
