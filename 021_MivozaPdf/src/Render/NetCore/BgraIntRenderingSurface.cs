@@ -258,7 +258,7 @@ namespace Mivoza.Pdf.Render.NetCore
       return (x * y) <= bitmap.Length;
     }
 
-    internal override void DeleteGroup(object data)
+    internal override void SetBitmap(object data)
     {
       bitmap = (int[])data;
     }

@@ -191,7 +191,7 @@ namespace Mivoza.Pdf.Render.NetCore
             return width * height * 4 <= bitmap.Length;
         }
 
-        internal override void DeleteGroup(object data)
+        internal override void SetBitmap(object data)
         {
             bitmap = (byte[])data;
         }

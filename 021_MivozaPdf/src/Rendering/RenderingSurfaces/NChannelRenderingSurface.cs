@@ -187,7 +187,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       return (x * y * channelCount) <= bitmap.Length;
     }
 
-    internal override void DeleteGroup(object data)
+    internal override void SetBitmap(object data)
     {
       bitmap = (byte[])data;
     }

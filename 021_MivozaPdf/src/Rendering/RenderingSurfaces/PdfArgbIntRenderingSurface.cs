@@ -306,7 +306,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     /// Replaces the buffer without updating stride, height or Bounds; callers must keep those
     /// consistent.
     /// </summary>
-    internal override void DeleteGroup(object data)
+    internal override void SetBitmap(object data)
     {
       bitmap = (int[])data;
     }

@@ -256,7 +256,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       return (x * y) * 4 <= bitmap.Length;
     }
 
-    internal override void DeleteGroup(object data)
+    internal override void SetBitmap(object data)
     {
       bitmap = (byte[])data;
     }

@@ -138,7 +138,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return (((width + 7) / 8) * height <= bitmap.Length);
         }
 
-        internal override void DeleteGroup(object bitmap)
+        internal override void SetBitmap(object bitmap)
         {
             this.bitmap = (byte[])bitmap;
         }

@@ -197,7 +197,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         internal override void BatchBuildFunction(Stream stream)
         {
             // Writes exactly width * height bytes, which can be fewer than the array holds after
-            // DeleteGroup swaps in a larger buffer.
+            // SetBitmap swaps in a larger buffer.
             stream.Write(bitmap, 0, pixelWidth * pixelHeight);
         }
         internal override RgbaSurfaceProcessor CreateRgbaStream()
@@ -216,7 +216,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return width * height <= bitmap.Length;
         }
 
-        internal override void DeleteGroup(object bitmapObject)
+        internal override void SetBitmap(object bitmapObject)
         {
             bitmap = (byte[])bitmapObject;
         }

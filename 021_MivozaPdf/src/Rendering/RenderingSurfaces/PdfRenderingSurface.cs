@@ -490,7 +490,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             throw new NotImplementedException();
         }
 
-        internal virtual void DeleteGroup(object bitmap)
+        internal virtual void SetBitmap(object bitmap)
         {
         }
 
@@ -513,7 +513,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     byte[] newBitmap = new byte[union.Width * union.Height * this.channelCount];
 
                     this.CopyBitmap(newBitmap, union, byteSurface.Bitmap, this.Bounds, this.channelCount);
-                    this.DeleteGroup(newBitmap);
+                    this.SetBitmap(newBitmap);
                 }
                 else
                 {
@@ -521,7 +521,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     int[] newBitmap = new int[union.Width * union.Height];
 
                     this.CopyBitmap(newBitmap, union, intSurface.Bitmap, this.Bounds);
-                    this.DeleteGroup(newBitmap);
+                    this.SetBitmap(newBitmap);
                 }
 
                 // Bounds and size change only after the new bitmap has been filled and installed.

@@ -174,7 +174,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return (width * height * 3) <= this.bitmap.Length;
         }
 
-        internal override void DeleteGroup(object bitmap)
+        internal override void SetBitmap(object bitmap)
         {
             this.bitmap = (byte[])bitmap;
         }

@@ -212,7 +212,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return width * height * 4 <= bitmap.Length;
         }
 
-        internal override void DeleteGroup(object bitmapObject)
+        internal override void SetBitmap(object bitmapObject)
         {
             bitmap = (byte[])bitmapObject;
         }

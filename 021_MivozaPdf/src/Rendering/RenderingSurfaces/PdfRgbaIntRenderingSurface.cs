@@ -285,7 +285,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return width * height <= bitmap.Length;
         }
 
-        internal override void DeleteGroup(object bitmapObject)
+        internal override void SetBitmap(object bitmapObject)
         {
             bitmap = (int[])bitmapObject;
         }

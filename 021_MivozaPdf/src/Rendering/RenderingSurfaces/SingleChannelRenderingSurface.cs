@@ -152,7 +152,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
 
         internal override void BatchBuildFunction(Stream stream)
         {
-            // Writes the whole array, which can exceed width * height bytes after DeleteGroup
+            // Writes the whole array, which can exceed width * height bytes after SetBitmap
             // swaps in a larger buffer.
             stream.Write(bitmap, 0, bitmap.Length);
         }
@@ -163,7 +163,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return width * height <= bitmap.Length;
         }
 
-        internal override void DeleteGroup(object bitmapObject)
+        internal override void SetBitmap(object bitmapObject)
         {
             bitmap = (byte[])bitmapObject;
         }
