@@ -100,7 +100,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     /// approximates pixelAlpha*alpha/255, e.g. 255 and 128 give (255+32640)&gt;&gt;8 = 128; 0 and
     /// any alpha give 0.
     /// </summary>
-    internal override void AddDevice(byte alpha)
+    internal override void MultiplyAlpha(byte alpha)
     {
       int pixel;
       byte pixelAlpha = 0;

@@ -46,7 +46,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override void AddDevice(byte alpha)
+        internal override void MultiplyAlpha(byte alpha)
         {
             for (int i = 0; i < bitmap.Length; i += 4)
             {

@@ -44,7 +44,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override void AddDevice(byte alpha)
+        internal override void MultiplyAlpha(byte alpha)
         {
             byte a = 0;
             for (int i = 0; i < bitmap.Length; i++)

@@ -270,7 +270,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
         }
 
-        internal virtual void AddDevice(byte value)
+        internal virtual void MultiplyAlpha(byte value)
         {
         }
 

@@ -174,7 +174,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// Scales every alpha byte by value. Because + binds tighter than &gt;&gt;, the expression
         /// is (255 + alpha * value) &gt;&gt; 8. With alpha 255 and value 128 this gives 128.
         /// </summary>
-        internal override void AddDevice(byte value)
+        internal override void MultiplyAlpha(byte value)
         {
             for (int i = 0; i < bitmap.Length; i += 4)
             {
