@@ -56,7 +56,7 @@ namespace Mivoza.Pdf.Render.NetCore
             return new GlyphRendererGray16(this, color);
         }
 
-        internal override void LoadMemory(int alpha)
+        internal override void Colorize(int alpha)
         {
             // The packed integer holds red in the low byte and blue in bits 16 to 23.
             byte b = (byte)((alpha >> 16) & 0xFF);

@@ -31,7 +31,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new Render.NetCore.ConfigContext(this, data);
         }
 
-        internal override void LoadMemory(int color)
+        internal override void Colorize(int color)
         {
             // Only the RGB bytes of color are used; its alpha byte is ignored.
             byte[] b = new byte[] { (byte)((color >> 16) & 0xFF), (byte)((color >> 8) & 0xFF), (byte)(color & 0xFF) };

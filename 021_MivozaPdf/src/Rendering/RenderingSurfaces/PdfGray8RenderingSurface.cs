@@ -51,7 +51,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new GlyphRendererGray(this, color);
         }
 
-        internal override void LoadMemory(int alpha)
+        internal override void Colorize(int alpha)
         {
         }
 

@@ -31,7 +31,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new Render.NetCore.ResourceConverter(this, data);
         }
 
-        internal override void LoadMemory(int color)
+        internal override void Colorize(int color)
         {
             for (int i = 0; i < pixelWidth * pixelHeight; i++)
             {

@@ -274,7 +274,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
         }
 
-        internal virtual void LoadMemory(int value)
+        internal virtual void Colorize(int value)
         {
         }
 
