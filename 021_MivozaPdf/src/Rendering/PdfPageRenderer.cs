@@ -204,7 +204,7 @@ namespace Mivoza.Pdf.Rendering
 					SaveAsTiffFile(surface, settings, stream, (int)pageImageFormat);
 					break;
 				default:
-					surface.BatchBuildFunction(stream);
+					surface.WritePixels(stream);
 					break;
 				}
 			}
@@ -333,7 +333,7 @@ namespace Mivoza.Pdf.Rendering
 					SaveAsTiffFile(surface, settings, stream, (int)pageImageFormat);
 					break;
 				default:
-					surface.BatchBuildFunction(stream);
+					surface.WritePixels(stream);
 					break;
 				}
 			}

@@ -207,7 +207,7 @@ namespace Mivoza.Pdf.Render.NetCore
       }
     }
 
-    internal override void BatchBuildFunction(Stream stream)
+    internal override void WritePixels(Stream stream)
     {
       // Same blocking as the ARGB surface: 8192 pixels fill the 32768-byte buffer; output bytes
       // are R, G, B, A per pixel.

@@ -155,7 +155,7 @@ namespace Mivoza.Pdf.Render.NetCore
             }
         }
 
-        internal override void BatchBuildFunction(Stream stream)
+        internal override void WritePixels(Stream stream)
         {
             int offset = 0;
             // One reusable row buffer. Each row is written out as R,G,B,A.

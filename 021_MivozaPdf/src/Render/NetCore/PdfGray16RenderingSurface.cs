@@ -118,7 +118,7 @@ namespace Mivoza.Pdf.Render.NetCore
             return new PdfGray16RenderingSurface(0, 0) { bitmap = bitmap };
         }
 
-        internal override void BatchBuildFunction(System.IO.Stream stream)
+        internal override void WritePixels(System.IO.Stream stream)
         {
             stream.Write(bitmap, 0, m_width * m_height * 2);
         }

@@ -141,7 +141,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     /// <summary>
     /// Writes the image's encoded stream as is, not decoded pixels.
     /// </summary>
-    internal override void BatchBuildFunction(Stream stream)
+    internal override void WritePixels(Stream stream)
     {
       pixelProvider.Image.ImageStream.WriteTo(stream);
     }

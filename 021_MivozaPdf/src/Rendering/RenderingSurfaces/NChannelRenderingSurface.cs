@@ -176,7 +176,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       Array.Copy(span, spanOffset, bitmap, offset, width * channelCount);
     }
 
-    internal override void BatchBuildFunction(Stream stream)
+    internal override void WritePixels(Stream stream)
     {
       stream.Write(bitmap, 0, bitmap.Length);
     }

@@ -245,7 +245,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
       }
     }
 
-    internal override void BatchBuildFunction(Stream stream)
+    internal override void WritePixels(Stream stream)
     {
       // Writes raw RGBA bytes in blocks of up to 8192 pixels, which fill the 32768-byte buffer
       // exactly (8192*4). An empty bitmap writes nothing.

@@ -178,7 +178,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override void BatchBuildFunction(System.IO.Stream stream)
+        internal override void WritePixels(System.IO.Stream stream)
         {
             // Only width * height * 3 bytes are written, so a larger array assigned through
             // CopyToBitmapArray is written only up to that length.

@@ -216,7 +216,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
     /// Emits RGBA rows, one row buffer of 4*stride bytes at a time, so the output size is always
     /// 4*stride*height.
     /// </summary>
-    internal override void BatchBuildFunction(Stream stream)
+    internal override void WritePixels(Stream stream)
     {
       int pixelsOffset = 0;
 

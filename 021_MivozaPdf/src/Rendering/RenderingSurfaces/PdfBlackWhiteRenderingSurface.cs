@@ -116,7 +116,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
         }
 
-        internal override void BatchBuildFunction(Stream stream)
+        internal override void WritePixels(Stream stream)
         {
             // The whole array is written, including row padding bits.
             stream.Write(bitmap, 0, bitmap.Length);

@@ -108,7 +108,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         }
 
         
-        internal override void BatchBuildFunction(System.IO.Stream stream)
+        internal override void WritePixels(System.IO.Stream stream)
         {
             stream.Write(bitmap, 0, m_width * m_height);
         }

@@ -194,7 +194,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override void BatchBuildFunction(Stream stream)
+        internal override void WritePixels(Stream stream)
         {
             // Writes exactly width * height bytes, which can be fewer than the array holds after
             // SetBitmap swaps in a larger buffer.

@@ -471,7 +471,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             this.SetSpan(x, y, width, color, colorOffset);
         }
 
-        internal virtual void BatchBuildFunction(Stream stream)
+        internal virtual void WritePixels(Stream stream)
         {
         }
 
@@ -576,7 +576,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             FileStream file = File.OpenWrite(string.Format("{0}_W{1}_H{2}_CC{3}.raw", name, this.Width, this.Height, this.channelCount));
 
-            this.BatchBuildFunction(file);
+            this.WritePixels(file);
             file.Flush();
             file.Close();
         }

@@ -152,7 +152,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             }
         }
 
-        internal override void BatchBuildFunction(System.IO.Stream stream)
+        internal override void WritePixels(System.IO.Stream stream)
         {
             stream.Write(this.bitmap, 0, this.pixelWidth * this.pixelHeight * 3);
         }

@@ -165,7 +165,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             System.Array.Copy(span, spanOffset, bitmap, offset, 4 * width);
         }
 
-        internal override void BatchBuildFunction(Stream stream)
+        internal override void WritePixels(Stream stream)
 
         {
             stream.Write(bitmap, 0, pixelWidth * pixelHeight * 4);

@@ -234,7 +234,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 spanOffset += 4;
             }
         }
-        internal override void BatchBuildFunction(Stream stream)
+        internal override void WritePixels(Stream stream)
         {
             // Converts in chunks of at most 8192 pixels, which is 32768 bytes and exactly fills
             // temp. Each int is written low byte first.

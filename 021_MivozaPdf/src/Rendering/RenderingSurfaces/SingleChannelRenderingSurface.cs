@@ -150,7 +150,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             System.Array.Copy(span, spanOffset, bitmap, y * pixelWidth + x, width);
         }
 
-        internal override void BatchBuildFunction(Stream stream)
+        internal override void WritePixels(Stream stream)
         {
             // Writes the whole array, which can exceed width * height bytes after SetBitmap
             // swaps in a larger buffer.
