@@ -99,7 +99,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			int width = x2 - x1;
 			byte[] source = new byte[width * 4];
 			byte[] target = new byte[width * 4];
-			PdfByteRenderingSurface gray = surface.DeleteBitmap == 1 ? surface as PdfByteRenderingSurface : null;
+			PdfByteRenderingSurface gray = surface.ChannelCount == 1 ? surface as PdfByteRenderingSurface : null;
 			for (int y = y1; y < y2; y++)
 			{
 				int ty = y - surface.Bounds.Y1;

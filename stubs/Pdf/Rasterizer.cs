@@ -99,7 +99,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			double det = m.M11 * m.M22 - m.M12 * m.M21;
 			PdfMatrix inverse = new PdfMatrix(m.M22 / det, -m.M12 / det, -m.M21 / det, m.M11 / det, (m.M21 * m.TY - m.M22 * m.TX) / det, (m.M12 * m.TX - m.M11 * m.TY) / det);
 			PdfArgbIntRenderingSurface result = new PdfArgbIntRenderingSurface(x, y, dx, dy);
-			byte[] pixel = new byte[Math.Max(4, image.DeleteBitmap)];
+			byte[] pixel = new byte[Math.Max(4, image.ChannelCount)];
 			for (int j = 0; j < dy; j++)
 			{
 				for (int i = 0; i < dx; i++)

@@ -255,7 +255,7 @@ namespace Mivoza.Pdf.Rendering
 
 				// The custom graphic renderer is only passed on when the surface reports this
 				// mode.
-				if (settings.RenderingSurface.DeleteBitmap == 4)
+				if (settings.RenderingSurface.ChannelCount == 4)
 				{
 					PgRenderer.GraphicRenderer = graphicRenderer;
 				}

@@ -78,7 +78,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             type = baseSurface.Type;
             // The channel count is taken from the wrapped surface so that both report the same
             // value.
-            channelCount = baseSurface.DeleteBitmap;
+            channelCount = baseSurface.ChannelCount;
 
             this.pixelWidth = width;
             this.pixelHeight = height;

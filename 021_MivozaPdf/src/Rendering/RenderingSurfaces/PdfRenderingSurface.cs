@@ -159,7 +159,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         }
 
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public virtual int DeleteBitmap
+        public virtual int ChannelCount
         {
             get
             {

@@ -54,7 +54,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             // Layout information is taken from the inner surface so that both report the same type
             // and channel count.
             this.type = baseSurface.Type;
-            this.channelCount = baseSurface.DeleteBitmap;
+            this.channelCount = baseSurface.ChannelCount;
             this.pixelWidth = width;
             this.pixelHeight = height;
         }
