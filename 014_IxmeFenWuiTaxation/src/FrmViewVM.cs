@@ -324,7 +324,7 @@ namespace IxmeFen.WuiTaxation
             // one of the names that sets pnlDetailIsHeader.
             OnTaxDetail_PropertyChanged(null, new PropertyChangedEventArgs(nameof(PrsTaxAssign.RecCHANGED)));
             OnFormDataChanged(null);
-            CurFormView = TaxData.Frm.IsDataOnLoad ? EFrmDisplay.List : EFrmDisplay.Tree; // CORE-22 Anyway
+            CurFormView = TaxData.Frm.IsDataOnLoad ? EFrmDisplay.List : EFrmDisplay.Tree;
             // Init is set last, after every load step, so that the intermediate writes above do
             // not leave the state at Modified.
             TaxFrmDataState = ETaxDataState.Init;
@@ -534,7 +534,7 @@ namespace IxmeFen.WuiTaxation
             return GetTaxFrmItem(taxForm) as TResult;
         }
 
-        internal void RecalcIctLines() // CORE-22
+        internal void RecalcIctLines()
         {
             if (TaxData.IsFrmNat)
             {
@@ -750,7 +750,7 @@ namespace IxmeFen.WuiTaxation
                     throw new InvalidDataException("GetFormContent");
                 }
             }
-            return result; // CORE-19
+            return result;
         }
         async Task ChangeTaxFrm(ITaxCell taxCell, TaxFrmItem frmItem)
         {
@@ -1029,10 +1029,10 @@ namespace IxmeFen.WuiTaxation
             // The main person's name is copied from the address record only when P1 is unset or
             // the last name is empty. Names entered by hand are kept otherwise.
             if (!prsTax[EPrsZHN.P1].P0Col.BooleanVal || // single or p1
-                prsTax[EPrsZHN.P1Last].P1Col.IsEmpty) // ISSUE:11
+                prsTax[EPrsZHN.P1Last].P1Col.IsEmpty)
             {
                 var f_name = $"{adrPrs.fldFIRSTNAME} {adrPrs.fldMIDNAME}".Trim();
-                prsTax[EPrsZHN.P1Prefix].P1Col.SetTextVal(adrPrs.fldNAMEPREFIX); // CORE-27
+                prsTax[EPrsZHN.P1Prefix].P1Col.SetTextVal(adrPrs.fldNAMEPREFIX);
                 prsTax[EPrsZHN.P1First].P1Col.SetTextVal(f_name);
                 prsTax[EPrsZHN.P1Last].P1Col.SetTextVal(adrPrs.fldLASTNAME);
 
@@ -1055,17 +1055,17 @@ namespace IxmeFen.WuiTaxation
                     // name is present. The birth date falls back on its own, field by field.
                     if (adrPrs.fldSPOUSE_FIRSTNAME.IsUsed())
                     {
-                        fldInlPrefix = adrPrs.fldSPOUSE_NAMEPREFIX; // CORE-27
+                        fldInlPrefix = adrPrs.fldSPOUSE_NAMEPREFIX;
                         txtInlFirst = (adrPrs.fldSPOUSE_FIRSTNAME + " " + adrPrs.fldSPOUSE_MIDNAME).Trim();
                         fldInlLast = adrPrs.fldSPOUSE_LASTNAME;
                     }
                     else
                     {
-                        fldInlPrefix = adrPrs.vrtSPOUSE_NAMEPREFIX; // CORE-27
+                        fldInlPrefix = adrPrs.vrtSPOUSE_NAMEPREFIX;
                         txtInlFirst = (adrPrs.vrtSPOUSE_FIRSTNAME + " " + adrPrs.vrtSPOUSE_MIDNAME).Trim();
                         fldInlLast = adrPrs.vrtSPOUSE_LASTNAME;
                     }
-                    prsTax[EPrsZHN.P1Prefix].P2Col.SetTextVal(fldInlPrefix); // CORE-27
+                    prsTax[EPrsZHN.P1Prefix].P2Col.SetTextVal(fldInlPrefix);
                     prsTax[EPrsZHN.P1First].P2Col.SetTextVal(txtInlFirst);
                     prsTax[EPrsZHN.P1Last].P2Col.SetTextVal(fldInlLast);
                     if (adrPrs.fldSPOUSE_BIRTHDATE != null)
@@ -1079,7 +1079,7 @@ namespace IxmeFen.WuiTaxation
                 }
             }
             if (!prsTax[EPrsZHN.P2].P0Col.BooleanVal || // single
-                prsTax[EPrsZHN.TaxResidCity].P0Col.IsEmpty) // ISSUE:11
+                prsTax[EPrsZHN.TaxResidCity].P0Col.IsEmpty)
             {
                 var taxLocale = adrPrs.GetAdrLocAssign(tawPrs.keyLOCASSIGN);
                 if (taxLocale != null)
@@ -1096,7 +1096,7 @@ namespace IxmeFen.WuiTaxation
             // When the return is not for a single person, a P2 birth date left in the P2 column of
             // P2Bdate is cleared.
             if (!prsTax[EPrsZHN.IsSinglePrs].P0Col.BooleanVal && // single
-                 prsTax[EPrsZHN.P2Bdate].P2Col.IsContent) // ISSUE:11
+                 prsTax[EPrsZHN.P2Bdate].P2Col.IsContent)
             {
                 prsTax[EPrsZHN.P2Bdate].P2Col.ClearValue();
             }
@@ -1107,7 +1107,7 @@ namespace IxmeFen.WuiTaxation
             var adrPrs = TaxData.AdrPrsData;
             var tawPrs = TaxData.TaxPrsData;
             if (!prsTax[EPrsZHL.P1].P0Col.BooleanVal || // single or p1
-                prsTax[EPrsZHL.P1Name].P0Col.IsEmpty) // ISSUE:11
+                prsTax[EPrsZHL.P1Name].P0Col.IsEmpty)
             {
                 string strXID = null;
                 // A 9-character UID is shown as "CHE-" plus 3.3.3 groups, for example "123456789"
@@ -1121,7 +1121,7 @@ namespace IxmeFen.WuiTaxation
                 prsTax[EPrsZHL.CompLocXid].P0Col.SetTextVal(strXID);
             }
             if (!prsTax[EPrsZHL.P2].P0Col.BooleanVal || // single
-                prsTax[EPrsZHL.TaxResidCity].P0Col.IsEmpty) // ISSUE:11
+                prsTax[EPrsZHL.TaxResidCity].P0Col.IsEmpty)
             {
                 var taxLocale = adrPrs.GetAdrLocAssign(tawPrs.keyLOCASSIGN);
                 if (taxLocale != null)
@@ -1178,7 +1178,7 @@ namespace IxmeFen.WuiTaxation
                 }
                 if (curTaxIsInterim)
                 {
-                    RecalcIctLines(); // CORE-22
+                    RecalcIctLines();
                 }
             }
         }
@@ -1423,7 +1423,7 @@ namespace IxmeFen.WuiTaxation
         {
             return m_taxFrmPrvInput != null;
         }
-        void ExeTskItemToggleCmd(object param) // CORE-98
+        void ExeTskItemToggleCmd(object param)
         {
             TaxData.CurrentTaxCell?.ToggleTaskItem(TaxData.CurrentTaxInput as DependencyObject);
         }
@@ -1462,7 +1462,7 @@ namespace IxmeFen.WuiTaxation
         async Task ExeTaxFormLinkCmd(object param)
         {
             UIHelper.CloseAllPopus();
-            if (param is ITaxCell taxCell) // CORE-57-58
+            if (param is ITaxCell taxCell)
             {
                 await ChangeTaxFrm(taxCell, null);
             }
@@ -1504,7 +1504,7 @@ namespace IxmeFen.WuiTaxation
                     var jmpKeys = new int[] { areaRow, areaCol, areaTab };
                     // Jump keys are applied at normal priority, after the switched form has been
                     // created, because the screen may not be rendered yet.
-                    await dispatcher.InvokeResultOnNormal(() => // CORE-57-60 Screen might not be rendered
+                    await dispatcher.InvokeResultOnNormal(() => // Screen might not be rendered
                     {
                         TaxFrmCurInput.SetJumpInfo(jmpKeys);
                     });

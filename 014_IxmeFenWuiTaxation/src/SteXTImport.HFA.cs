@@ -198,7 +198,7 @@ public partial class SteXTImport
 			};
 			frmList.Add(fdat);
 
-			// Konkordanz Frm: //HFA > Spätberechnung via Code 16..18 > #126133
+			// Konkordanz Frm: //HFA > Spätberechnung via Code 16..18
 
 			if (item.Col.IsWithin(16, 18))
 			{
