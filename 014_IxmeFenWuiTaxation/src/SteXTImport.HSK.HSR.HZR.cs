@@ -14,7 +14,7 @@ namespace IxmeFen.WuiTaxation
         {
             IxmeFen.TaxDefines.EDatZHL eDatSte = IxmeFen.TaxDefines.EDatZHL._HSK;
 
-            var x1 = new List<XTFrmData>();
+            var frmList = new List<XTFrmData>();
             XTRecord r = null;
             XTFrmData d = default(XTFrmData);
             string nTitle = "Ste Einkünfte";
@@ -40,8 +40,8 @@ namespace IxmeFen.WuiTaxation
                     }
                 }
 
-                // Every record adds exactly one entry to x1, and an unmapped cell adds
-                // default(XTFrmData). This keeps x1 one-to-one with xtItems, so AddFrmList must be
+                // Every record adds exactly one entry to frmList, and an unmapped cell adds
+                // default(XTFrmData). This keeps frmList one-to-one with xtItems, so AddFrmList must be
                 // able to skip default entries.
                 switch (r.Row)
                 {
@@ -404,7 +404,7 @@ namespace IxmeFen.WuiTaxation
                         #endregion HK_BR
 
                 }
-                x1.Add(d);
+                frmList.Add(d);
 
                 // This second switch runs on the same record, independently of the mapping above.
                 // It only produces note texts for cells whose values are no longer imported, so a
@@ -533,9 +533,9 @@ namespace IxmeFen.WuiTaxation
             }
 
             // set single values
-            x1.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHL._INC, 0, TaxDefines.EFrm_CHL_INC._YrTot, TaxDefines.EFrmCol._Val, yR, XTValType.Direct));
-            x1.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHL._INC, 0, TaxDefines.EFrm_CHL_INC._YrPart, TaxDefines.EFrmCol._Val, yE, XTValType.Direct));
-            AddFrmList(x1);
+            frmList.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHL._INC, 0, TaxDefines.EFrm_CHL_INC._YrTot, TaxDefines.EFrmCol._Val, yR, XTValType.Direct));
+            frmList.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHL._INC, 0, TaxDefines.EFrm_CHL_INC._YrPart, TaxDefines.EFrmCol._Val, yE, XTValType.Direct));
+            AddFrmList(frmList);
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace IxmeFen.WuiTaxation
         {
             IxmeFen.TaxDefines.EDatZHL eDatSte = IxmeFen.TaxDefines.EDatZHL._HSR;
 
-            var x1 = new List<XTFrmData>();
+            var frmList = new List<XTFrmData>();
             XTRecord r = null;
             XTFrmData d = default(XTFrmData);
 
@@ -582,7 +582,7 @@ namespace IxmeFen.WuiTaxation
 
                 #endregion collect address and purpose rows
                 // These row checks do not stop the switch. Rows 14 to 27 hit the default branch
-                // and add a default entry to x1, in the same way as any unmapped cell.
+                // and add a default entry to frmList, in the same way as any unmapped cell.
                 switch (r.Row)
                 {
                     default:
@@ -711,7 +711,7 @@ namespace IxmeFen.WuiTaxation
 
                         #endregion HR_WB
                 }
-                x1.Add(d);
+                frmList.Add(d);
             }
 
             #region save texts
@@ -730,7 +730,7 @@ namespace IxmeFen.WuiTaxation
 
                 // Stored as Direct because the lines have already been cleaned and joined with
                 // Environment.NewLine. The field is only written when at least one row had text.
-                x1.Add(new XTFrmData(eDatSte, 0, TaxDefines.EFrm_ZHL_HSR._Address, TaxDefines.EFrmCol._Val, string.Join(Environment.NewLine, tl), XTValType.Direct));
+                frmList.Add(new XTFrmData(eDatSte, 0, TaxDefines.EFrm_ZHL_HSR._Address, TaxDefines.EFrmCol._Val, string.Join(Environment.NewLine, tl), XTValType.Direct));
             }
 
             if (ty.Count > 0)
@@ -741,11 +741,11 @@ namespace IxmeFen.WuiTaxation
                 for (int i = 0; i < qk.Count; i++)
                     ql.Add(ty.GetValue(qk[i]));
 
-                x1.Add(new XTFrmData(eDatSte, 0, TaxDefines.EFrm_ZHL_HSR._Purpose, TaxDefines.EFrmCol._Val, string.Join(Environment.NewLine, ql), XTValType.Direct));
+                frmList.Add(new XTFrmData(eDatSte, 0, TaxDefines.EFrm_ZHL_HSR._Purpose, TaxDefines.EFrmCol._Val, string.Join(Environment.NewLine, ql), XTValType.Direct));
             }
             #endregion save texts
 
-            AddFrmList(x1);
+            AddFrmList(frmList);
         }
 
         /// <summary>
@@ -756,7 +756,7 @@ namespace IxmeFen.WuiTaxation
         {
             IxmeFen.TaxDefines.ETblZHL eDatSte = IxmeFen.TaxDefines.ETblZHL._HZR;
 
-            var x2 = new List<XTTblData>();
+            var tblList = new List<XTTblData>();
             XTRecord r = null;
 
             int iLine = 0;
@@ -782,24 +782,24 @@ namespace IxmeFen.WuiTaxation
                         case 4:
                             // One cell in column 4 fills two table columns. Text1st and Text2nd
                             // are function conversions applied to the same raw value.
-                            x2.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccText1, r.Value, XTValType.Func, XTFuncType.Text1st));
-                            x2.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccText2, r.Value, XTValType.Func, XTFuncType.Text2nd));
+                            tblList.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccText1, r.Value, XTValType.Func, XTFuncType.Text1st));
+                            tblList.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccText2, r.Value, XTValType.Func, XTFuncType.Text2nd));
                             break;
 
                         case 6:
                             // The year is kept as a String, not an Integer.
-                            x2.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccYear, r.Value, XTValType.String));
+                            tblList.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccYear, r.Value, XTValType.String));
                             break;
 
                         case 8:
-                            x2.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccValue, r.Value, XTValType.Integer));
+                            tblList.Add(new XTTblData(eDatSte, iLine, nRow, TaxDefines.ECol_CHL_AVR._AccValue, r.Value, XTValType.Integer));
                             break;
 
                             #endregion HZR_SA
                     }
                 }
             }
-            AddTblList(x2);
+            AddTblList(tblList);
         }
 
         #endregion Import Functions
