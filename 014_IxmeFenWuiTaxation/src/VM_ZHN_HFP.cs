@@ -90,10 +90,10 @@ public class VM_ZHN_HFP : TaxFrmItem
       var taxyr = tax.TaxYear;
       var frm = TaxForm;
 
-      var a1 = tax.Frm[EDatZHN.INC].View[0];
-      var b1 = tax.Frm[EDatZHN.INC].View[1];
-      var a2 = tax.Frm[EDatZHN.HFP].View[0];
-      var b2 = tax.Frm[EDatZHN.HFP].View[1];
+      var incA = tax.Frm[EDatZHN.INC].View[0];
+      var incB = tax.Frm[EDatZHN.INC].View[1];
+      var hfpA = tax.Frm[EDatZHN.HFP].View[0];
+      var hfpB = tax.Frm[EDatZHN.HFP].View[1];
 
       var dat = tax.Frm[EDatZHN.HFA].Default;
 
@@ -101,10 +101,10 @@ public class VM_ZHN_HFP : TaxFrmItem
       var tax2 = tax.Tbl[ETblZHN.NRIp2].View[1];
 
       // controls
-      var hfp_a_1 = a2.Itm[EFrm_ZHN_HFP.MinPFR];
-      var hfp_b_1 = b2.Itm[EFrm_ZHN_HFP.MinPFR];
-      var hfp_a_e = a2.Itm[EFrm_ZHN_HFP.MaxPFR];
-      var hfp_b_e = b2.Itm[EFrm_ZHN_HFP.MaxPFR];
+      var hfp_a_1 = hfpA.Itm[EFrm_ZHN_HFP.MinPFR];
+      var hfp_b_1 = hfpB.Itm[EFrm_ZHN_HFP.MinPFR];
+      var hfp_a_e = hfpA.Itm[EFrm_ZHN_HFP.MaxPFR];
+      var hfp_b_e = hfpB.Itm[EFrm_ZHN_HFP.MaxPFR];
 
       var hfp_1_a = dat.Itm[EFrm_ZHN_HFA.HFP_PayS];
       var hfp_1_b = dat.Itm[EFrm_ZHN_HFA.HFP_PayP];
@@ -126,14 +126,14 @@ public class VM_ZHN_HFP : TaxFrmItem
       hfp_b_1.CCol.SetCndVal(true, hfp_b_e.CCol, ETaxValCheck.ZERO, ValBool.True.Int32Val, hfp_b_e.CCol, hfp_b_1.CCol);
 
       // The text fields mirror the matching income form text of the same person's view.
-      a2.Itm[EFrm_ZHN_HFP.Txt_Yr].CCol.SetTxtGetFrom(true, a1.Itm[EFrm_CHN_INC.T2M_BVGNP1].CCol);
-      b2.Itm[EFrm_ZHN_HFP.Txt_Yr].CCol.SetTxtGetFrom(true, b1.Itm[EFrm_CHN_INC.T2M_BVGNP1].CCol);
+      hfpA.Itm[EFrm_ZHN_HFP.Txt_Yr].CCol.SetTxtGetFrom(true, incA.Itm[EFrm_CHN_INC.T2M_BVGNP1].CCol);
+      hfpB.Itm[EFrm_ZHN_HFP.Txt_Yr].CCol.SetTxtGetFrom(true, incB.Itm[EFrm_CHN_INC.T2M_BVGNP1].CCol);
 
-      a2.Itm[EFrm_ZHN_HFP.Txt_Cn].CCol.SetTxtGetFrom(true, a1.Itm[EFrm_CHN_INC.T2M_BVGNP2].CCol);
-      b2.Itm[EFrm_ZHN_HFP.Txt_Cn].CCol.SetTxtGetFrom(true, b1.Itm[EFrm_CHN_INC.T2M_BVGNP2].CCol);
+      hfpA.Itm[EFrm_ZHN_HFP.Txt_Cn].CCol.SetTxtGetFrom(true, incA.Itm[EFrm_CHN_INC.T2M_BVGNP2].CCol);
+      hfpB.Itm[EFrm_ZHN_HFP.Txt_Cn].CCol.SetTxtGetFrom(true, incB.Itm[EFrm_CHN_INC.T2M_BVGNP2].CCol);
 
-      a2.Itm[EFrm_ZHN_HFP.Txt_Fe].CCol.SetTxtGetFrom(true, a1.Itm[EFrm_CHN_INC.T2M_BVGNP3].CCol);
-      b2.Itm[EFrm_ZHN_HFP.Txt_Fe].CCol.SetTxtGetFrom(true, b1.Itm[EFrm_CHN_INC.T2M_BVGNP3].CCol);
+      hfpA.Itm[EFrm_ZHN_HFP.Txt_Fe].CCol.SetTxtGetFrom(true, incA.Itm[EFrm_CHN_INC.T2M_BVGNP3].CCol);
+      hfpB.Itm[EFrm_ZHN_HFP.Txt_Fe].CCol.SetTxtGetFrom(true, incB.Itm[EFrm_CHN_INC.T2M_BVGNP3].CCol);
    }
 
    public override void InitFocus()
