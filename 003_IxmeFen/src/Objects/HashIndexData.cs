@@ -30,7 +30,7 @@ namespace IxmeFen.Objects {
             AllowDuplicates = IndexType == EIndexType.HashDuplicate;
             // Uniqueness is checked only for unique indexes on fields after RecCULTURE; built-in
             // record fields are skipped.
-            CheckIntegrity = !AllowDuplicates && (int)ObjFieldInfo.FieldEnum > ((ERecordFld)ERecordFld.RecCULTURE).ToInt32();
+            CheckIntegrity = !AllowDuplicates && (int)ObjFieldInfo.FieldEnum > ERecordFld.RecCULTURE.ToInt32();
             // The null check comes after the fields are set, so the object is already partly built
             // when this throws.
             if (items == null)

@@ -26,7 +26,7 @@ namespace IxmeFen.Objects {
             AllowDuplicates = IndexType == EIndexType.SortDuplicate;
             // The same integrity rule as the hash index: only unique indexes on fields after
             // RecCULTURE are checked.
-            CheckIntegrity = !AllowDuplicates && (int)ObjFieldInfo.FieldEnum > ((ERecordFld)ERecordFld.RecCULTURE).ToInt32();
+            CheckIntegrity = !AllowDuplicates && (int)ObjFieldInfo.FieldEnum > ERecordFld.RecCULTURE.ToInt32();
 
             SortComparer = new IndexComparer<TSource>(objFieldInfo);
             SortedList = new SortedCollection<TSource>(SortComparer, AllowDuplicates);
