@@ -134,17 +134,17 @@ namespace IxmeFen.Objects
                 {
                     // String keys are matched by their hash; exact equality is checked again later
                     // by the full predicate.
-                    return (int?)Expression.Lambda(methodCall.Arguments[1]).Compile().DynamicInvoke().GetHashCode();
+                    return Expression.Lambda(methodCall.Arguments[1]).Compile().DynamicInvoke().GetHashCode();
                 }
             }
             if (rightSide.NodeType == ExpressionType.Constant)
             {
                 var constant = (ConstantExpression)rightSide;
                 // A null constant is hashed as 0.
-                keyValue = (int?)(constant.Value ?? 0).GetHashCode();
+                keyValue = (constant.Value ?? 0).GetHashCode();
             }
             else
-                keyValue = (int?)Expression.Lambda(rightSide).Compile().DynamicInvoke().GetHashCode();
+                keyValue = Expression.Lambda(rightSide).Compile().DynamicInvoke().GetHashCode();
             return keyValue;
         }
 
