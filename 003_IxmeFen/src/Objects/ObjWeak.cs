@@ -81,7 +81,7 @@ namespace IxmeFen.Objects {
             object fldValue = default;
             // The field's relation index selects the relation; the field enum then picks the
             // matching foreign field.
-            RelInfo relInfo = m_objInfo.EnumRelationInfo.GetValue(fldInfo.MetaResult.RelationIndex) as RelInfo;
+            RelInfo relInfo = m_objInfo.EnumRelationInfo.GetValue(fldInfo.MetaResult.RelationIndex);
             if (relInfo != null && relInfo.ReferenceInfo != null) {
                 IFldInfo refFieldInfo = relInfo.ForeignResults.GetValue((int)fldInfo.MetaProperty.FieldEnum);
                 if (refFieldInfo != null) {
