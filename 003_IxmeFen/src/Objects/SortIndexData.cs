@@ -150,20 +150,19 @@ namespace IxmeFen.Objects {
                 case EFilterCriteria.Greater:
                 case EFilterCriteria.GreaterOrEqual:
                     if (searchFrom.HasValue) {
-                        // The "as" cast gives null if the range result is not a TSource array.
-                        return SortedList.FindElementRange(onlyDate, filterCriteria, searchFrom.Value) as TSource[];
+                        return SortedList.FindElementRange(onlyDate, filterCriteria, searchFrom.Value);
                     }
                     break;
                 case EFilterCriteria.Less:
                 case EFilterCriteria.LessOrEqual:
                     if (searchTo.HasValue) {
-                        return SortedList.FindElementRange(onlyDate, filterCriteria, searchTo.Value) as TSource[];
+                        return SortedList.FindElementRange(onlyDate, filterCriteria, searchTo.Value);
                     }
                     break;
                 case EFilterCriteria.BetweenIncluding:
                 case EFilterCriteria.BetweenExcluding:
                     if (searchFrom.HasValue && searchTo.HasValue) {
-                        return SortedList.FindElementBetween(onlyDate, filterCriteria, searchFrom.Value, searchTo.Value) as TSource[];
+                        return SortedList.FindElementBetween(onlyDate, filterCriteria, searchFrom.Value, searchTo.Value);
                     }
                     break;
                 default:
