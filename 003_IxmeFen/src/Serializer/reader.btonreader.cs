@@ -274,7 +274,7 @@ namespace IxmeFen.Serializer {
       else if(bytesLong > 0) {
         byte[] bV                 = new byte[bytesLong];
         Buffer.BlockCopy(byteValue, 1, bV, 0, bytesLong);
-        retVal = (decimal)GetPackedUnsignedValue(bV);
+        retVal = GetPackedUnsignedValue(bV);
         }
       if(dimsByte > 0) {
         MoneyScale money          = default;
