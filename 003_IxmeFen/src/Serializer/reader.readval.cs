@@ -81,7 +81,7 @@ namespace IxmeFen.Serializer {
         Result                  = bHasValue ? reader.ReadUInt16() : (ushort)0;
         break;
       case EBtonValue.UInt32:
-        Result                  = bHasValue ? (uint)reader.GetPackedUnsignedValue(byteSize, 4) : (uint)0;
+        Result                  = bHasValue ? reader.GetPackedUnsignedValue(byteSize, 4) : (uint)0;
         break;
       case EBtonValue.UInt64:
         Result                  = bHasValue ? (ulong)reader.GetPackedUnsignedValue(byteSize, 8) : (ulong)0;
