@@ -92,7 +92,7 @@ static readonly string[] StringFormats = {
         var lEm = m_money;
         var rEm = argValue.m_money;
         if (lEm == rEm)
-            return new Money((D.EMoney)(byte)lEm, (long)(m_value + argValue.m_value));
+            return new Money((D.EMoney)(byte)lEm, m_value + argValue.m_value);
         else {
             var valLMoney = m_value + MoneyExt.RescaleTo(argValue.m_value, rEm, lEm);
             return new Money((D.EMoney)(byte)lEm, valLMoney);
@@ -102,7 +102,7 @@ static readonly string[] StringFormats = {
         var lEm = m_money;
         var rEm = argValue.m_money;
         if (lEm == rEm)
-            return new Money((D.EMoney)(byte)lEm, (long)(m_value - argValue.m_value));
+            return new Money((D.EMoney)(byte)lEm, m_value - argValue.m_value);
         else {
             var valLMoney = m_value - MoneyExt.RescaleTo(argValue.m_value, rEm, lEm);
             return new Money((D.EMoney)(byte)lEm, valLMoney);
@@ -150,7 +150,7 @@ static readonly string[] StringFormats = {
         var lEm = m_money;
         var rEm = argValue.m_money;
         if (lEm == rEm) {// Same Money, use a quick formula
-            return new Money((D.EMoney)(byte)lEm, (long)((m_value / argValue.m_value) * Scale.Factor));
+            return new Money((D.EMoney)(byte)lEm, (m_value / argValue.m_value) * Scale.Factor);
         }
         else {// Different Money, needs conversion
             var scaleMax = Math.Max(lEm, rEm);
@@ -358,7 +358,7 @@ public struct MoneyScale {
     public MoneyScale(D.EMoney eMoney, Int64 factor, Int64 decDigits=0L) {
         this.Money = eMoney;
         this.Factor = factor;
-        this.DecDivisor = decimal.One / (decimal)Factor;
+        this.DecDivisor = decimal.One / Factor;
         FmtDigits = decDigits == 0L ? 1L : decDigits / factor;
     }
 }
