@@ -111,7 +111,7 @@ namespace IxmeFen.Value
             // The difference is taken in int, so it can be negative before it is applied.
             int diffValue = newValue.ByteVal - oldValue.ByteVal;
             // The results wrap modulo 256. Example: 250 plus a difference of 10 gives 4.
-            return diffValue == 0 ? this : (IVal)new ValByte(isAddition
+            return diffValue == 0 ? this : new ValByte(isAddition
                 ? unchecked((byte)(m_innerVal + diffValue))
                 : unchecked((byte)(m_innerVal - diffValue)), null!);
         }

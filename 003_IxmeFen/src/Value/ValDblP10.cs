@@ -116,7 +116,7 @@ namespace IxmeFen.Value
             double diffValue = newValue.DoubleVal - oldValue.DoubleVal;
             // When the difference counts as null, the same instance is returned and no new value
             // is built.
-            return diffValue.IsNullVal() ? this : (IVal)new ValDblP10(isAddition
+            return diffValue.IsNullVal() ? this : new ValDblP10(isAddition
                 ? m_innerVal + diffValue
                 : m_innerVal - diffValue, null!);
         }

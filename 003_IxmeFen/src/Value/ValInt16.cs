@@ -117,7 +117,7 @@ namespace IxmeFen.Value
             // short.MaxValue.
             int diffValue = newValue.Int16Val - oldValue.Int16Val;
             // The result wraps silently. Example: 32767 plus 1 gives -32768.
-            return diffValue == 0 ? this : (IVal)new ValInt16(isAddition
+            return diffValue == 0 ? this : new ValInt16(isAddition
                 ? unchecked((short)(m_innerVal + diffValue))
                 : unchecked((short)(m_innerVal - diffValue)), null!);
         }

@@ -117,7 +117,7 @@ namespace IxmeFen.Value
             int diffValue = newValue.Int32Val - oldValue.Int32Val;
             // The addition follows the project's checked setting, unlike the explicit unchecked
             // wrap in ValByte and ValInt16.
-            return diffValue == 0 ? this : (IVal)new ValInt32(isAddition
+            return diffValue == 0 ? this : new ValInt32(isAddition
                 ? m_innerVal + diffValue
                 : m_innerVal - diffValue, null!);
         }

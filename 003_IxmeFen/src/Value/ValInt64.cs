@@ -116,7 +116,7 @@ namespace IxmeFen.Value
             // can still overflow.
             long diffValue = newValue.Int64Val - oldValue.Int64Val;
             // A zero difference returns the same instance and no new value is built.
-            return diffValue == 0 ? this : (IVal)new ValInt64(isAddition
+            return diffValue == 0 ? this : new ValInt64(isAddition
                 ? m_innerVal + diffValue
                 : m_innerVal - diffValue, null!);
         }
