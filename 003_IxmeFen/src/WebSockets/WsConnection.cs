@@ -144,7 +144,7 @@ namespace IxmeFen.WebSockets
             {
                 ClearSessionState();
                 // A service login sends no password hash, store or code.
-                await LoginRequestAsync(cfgUserInfo, (byte[])null, null, false, 0);
+                await LoginRequestAsync(cfgUserInfo, null, null, false, 0);
                 // IsValid needs an open socket and a KeyUser above zero, both set only by a
                 // matching login reply.
                 if (IsValid == false)
