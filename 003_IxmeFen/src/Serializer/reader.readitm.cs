@@ -46,18 +46,16 @@ namespace IxmeFen.Serializer {
         m_typeInfo              = new ReadType(m_reader);
       if(bIsCompressed) {
         save = 0;
-        var ubc = byteSize;
         byte[] bV               = m_reader.ReadBytes(byteSizeCompressed);
         m_itmBytes              = LZFCompression.Decompress(bV, true).Data;
         m_reader.CheckClosing(0, m_tagContent);
-        m_reader                = new BtonReader(m_itmBytes, save, ubc, m_reader.Settings);
+        m_reader                = new BtonReader(m_itmBytes, save, byteSize, m_reader.Settings);
         }
       else {
         save                    = m_reader.BufferPosition;
-        int maxbyte             = byteSize;
 
         m_reader.CheckClosing(byteSize, m_tagContent);
-        m_reader.ResetScope(save, maxbyte);
+        m_reader.ResetScope(save, byteSize);
         }
 
       switch(m_tagContent) {
