@@ -79,8 +79,7 @@ namespace IxmeFen.Serializer {
         TagValue = EBtonValue.Container;
         IsObjData = reader.ReadBool();
         IsObjPoco = reader.ReadBool();
-        var ETV = (EBtonValue)reader.ReadByte();
-        switch(ETV) {
+        switch((EBtonValue)reader.ReadByte()) {
         case EBtonValue.Int32:
           TypeId = reader.ReadDescriptor();
           FamilyId = reader.ReadDescriptor();
