@@ -60,8 +60,7 @@ public class EnumCasting<TEnum> where TEnum : Enum
                 return (TEnum)Enum.ToObject(m_enumType, kvpair.Key);
             }
         }
-        TEnum defaultEnum = default;
-        return defaultEnum;
+        return default;
     }
     
     #endregion
