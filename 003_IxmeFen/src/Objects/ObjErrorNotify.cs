@@ -79,8 +79,8 @@ public abstract class ObjErrorNotify : ObjFieldNotify, INotifyDataErrorInfo
 		{
 		// Compares with the type default, so 0, false and null all count as empty; for example an
 		// int field holding 0 is flagged.
-		var dtfIsEmpty = Equals(default(TResult), checkValue);
-		if (dtfIsEmpty)
+		var isEmpty = Equals(default(TResult), checkValue);
+		if (isEmpty)
 			AddError(propName, errorMsg);
 		else
 			RemoveError(propName);
