@@ -183,7 +183,6 @@ namespace IxmeFen.Objects
             var isGuidIndex = false;
             var isIndexed = false;
             IEnumerable<TSource> enData = null;
-            IObjList inABSMD = rowList;
             Expression left = null;
             Expression right = null;
             var exprKeyName = (string)null;
@@ -250,40 +249,40 @@ namespace IxmeFen.Objects
                                 var guidValue = GetGuidFilterValue(left, right);
                                 // The guid lookup is wrapped in a one-item list even if it returns
                                 // null.
-                                var rowObj = (TSource)inABSMD.GetObjDataByGuid(guidValue.Value);
+                                var rowObj = (TSource)rowList.GetObjDataByGuid(guidValue.Value);
                                 enData = new List<TSource>() { rowObj };
                             }
                             else
                             {
-                                var inABSMDX = rowList.SearchIndex<int>(null, exprKeyName);
-                                if (inABSMDX.IndexType == EIndexType.HashDuplicate)
+                                var keyIndex = rowList.SearchIndex<int>(null, exprKeyName);
+                                if (keyIndex.IndexType == EIndexType.HashDuplicate)
                                 {
                                     var keyValue = GetHashFilterValue(left, right);
-                                    if (inABSMDX.ContainsKey(keyValue.Value))
+                                    if (keyIndex.ContainsKey(keyValue.Value))
                                     {
-                                        var rowListX = inABSMDX.GetForeignKeys(keyValue.Value);
+                                        var keyRows = keyIndex.GetForeignKeys(keyValue.Value);
                                         // The predicate runs again on the bucket so other
                                         // conditions and collisions are still honoured.
-                                        enData = rowListX.Where<TSource>(predicate.Compile());
+                                        enData = keyRows.Where<TSource>(predicate.Compile());
                                     }
                                 }
-                                else if (inABSMDX.IndexType == EIndexType.SortDuplicate)
+                                else if (keyIndex.IndexType == EIndexType.SortDuplicate)
                                 {
                                     var keyValue = GetObjFilterValue(left, right);
-                                    if (inABSMDX.ContainsKey(keyValue))
+                                    if (keyIndex.ContainsKey(keyValue))
                                     {
-                                        var rowListX = inABSMDX.GetForeignKeys(keyValue);
-                                        enData = rowListX.Where<TSource>(predicate.Compile());
+                                        var keyRows = keyIndex.GetForeignKeys(keyValue);
+                                        enData = keyRows.Where<TSource>(predicate.Compile());
                                     }
                                 }
-                                else if (inABSMDX.IndexType == EIndexType.SortUnique)
+                                else if (keyIndex.IndexType == EIndexType.SortUnique)
                                 {
                                     var keyValue = GetObjFilterValue(left, right);
-                                    var rowUnqX = inABSMDX.SingleForKey(keyValue);
-                                    if (rowUnqX != null)
+                                    var keyRow = keyIndex.SingleForKey(keyValue);
+                                    if (keyRow != null)
                                     {
-                                        var rowListX = new TSource[] { rowUnqX };
-                                        enData = rowListX;
+                                        var keyRows = new TSource[] { keyRow };
+                                        enData = keyRows;
                                     }
                                 }
                             }
