@@ -281,8 +281,7 @@ namespace IxmeFen.Objects
                                     var keyRow = keyIndex.SingleForKey(keyValue);
                                     if (keyRow != null)
                                     {
-                                        var keyRows = new TSource[] { keyRow };
-                                        enData = keyRows;
+                                        enData = new TSource[] { keyRow };
                                     }
                                 }
                             }
@@ -301,8 +300,7 @@ namespace IxmeFen.Objects
             }
             if (rowList != null && (!checkIndexes || !isIndexed))
             {
-                var enum2 = rowList.Where(predicate.Compile());
-                foreach (var rowObj in enum2)
+                foreach (var rowObj in rowList.Where(predicate.Compile()))
                     yield return rowObj;
             }
         }
