@@ -54,11 +54,11 @@ namespace IxmeFen.Objects
                         var outerList = outerIndex.GetForeignKeys(key);
                         if (innerList != null && innerList.Length > 0)
                         {
-                            var ie1 = innerList.AsEnumerable();
+                            var innerRows = innerList.AsEnumerable();
                             // The selectors are compiled once per bucket, which costs a compile
                             // for every key.
-                            var ie2 = outerList.AsEnumerable().Join<T, TInner, TKey, TResult>(ie1, outerKeySelector.Compile(), innerKeySelector.Compile(), resultSelector, comparer);
-                            foreach (var item in ie2)
+                            var joinedItems = outerList.AsEnumerable().Join<T, TInner, TKey, TResult>(innerRows, outerKeySelector.Compile(), innerKeySelector.Compile(), resultSelector, comparer);
+                            foreach (var item in joinedItems)
                                 yield return item;
                         }
                     }
