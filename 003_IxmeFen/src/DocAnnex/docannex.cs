@@ -40,16 +40,16 @@ public class AnnexMgr : PropNotify
             {
                 LstPages.Add(new AnnexPage(this));
             }
-            var _1 = EnsureAnnex();
-            var _2 = SysDocData.GetAnnexPages();
+            var _ = EnsureAnnex();
+            var storedPages = SysDocData.GetAnnexPages();
             // Stored annexes are loaded only when their count matches the page count; otherwise
             // pages keep a null annex and title.
-            if (pageCount > 0 && (_2.Item1 != null || _2.Item2 != null) && pageCount == _2.Item1!.Length)
+            if (pageCount > 0 && (storedPages.Item1 != null || storedPages.Item2 != null) && pageCount == storedPages.Item1!.Length)
             {
                 for (int i = 0; i < pageCount; i++)
                 {
-                    Enum curAnnex = (Enum)Enum.ToObject(this.AnnexType, _2.Item1![i]);
-                    string curTitle = _2.Item2![i];
+                    Enum curAnnex = (Enum)Enum.ToObject(this.AnnexType, storedPages.Item1![i]);
+                    string curTitle = storedPages.Item2![i];
                     this.LstPages[i].InitPage(i, curAnnex, curTitle);
                 }
             }
