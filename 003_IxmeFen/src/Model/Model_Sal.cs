@@ -216,8 +216,8 @@ namespace IxmeFen.Model
                 // The culture text is rebuilt from the already-stored short name, so the vrtNAME
                 // assignment above must run first; reversing the order would write the old name
                 // back into lngNAME.
-                string temp = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
-                SetObjPropValue(EField.lngNAME, ref m_lngNAME, temp);
+                string lngName = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
+                SetObjPropValue(EField.lngNAME, ref m_lngNAME, lngName);
             }
         }
     }
@@ -278,8 +278,8 @@ namespace IxmeFen.Model
             {
                 // Update both name fields
                 SetObjPropValue(EField.vrtNAME, ref m_vrtNAME, value);
-                string temp = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
-                SetObjPropValue(EField.lngNAME, ref m_lngNAME, temp);
+                string lngName = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
+                SetObjPropValue(EField.lngNAME, ref m_lngNAME, lngName);
             }
         }
     }
@@ -340,8 +340,8 @@ namespace IxmeFen.Model
             {
                 // Update both name fields
                 SetObjPropValue(EField.vrtNAME, ref m_vrtNAME, value);
-                string temp = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
-                SetObjPropValue(EField.lngNAME, ref m_lngNAME, temp);
+                string lngName = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
+                SetObjPropValue(EField.lngNAME, ref m_lngNAME, lngName);
             }
         }
     }
@@ -687,8 +687,8 @@ namespace IxmeFen.Model
             {
                 // Update both name fields
                 SetObjPropValue(EField.vrtNAME, ref m_vrtNAME, value);
-                string temp = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
-                SetObjPropValue(EField.lngNAME, ref m_lngNAME, temp);
+                string lngName = m_lngNAME.SetTextCulture(RecCULTURE, m_vrtNAME);
+                SetObjPropValue(EField.lngNAME, ref m_lngNAME, lngName);
             }
         }
     }
