@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// the arguments are backdrop, backdrop offset, pixel count, source, source offset, mask and
 	/// mask offset.
 	/// </summary>
-	internal abstract class ViewFactory
+	internal abstract class Blender
 	{
 		internal abstract void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList);
 
