@@ -4,7 +4,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// Hard-light blend. The source colour decides per channel whether the backdrop is multiplied
 	/// or screened. Both overloads skip a pixel whose mask byte is 0 and leave it untouched.
 	/// </summary>
-	internal class ResourceToken : Blender
+	internal class HardLightBlender : Blender
 	{
 
 		/// <summary>
