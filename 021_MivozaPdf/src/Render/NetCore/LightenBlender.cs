@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// Lighten blend: keeps the lighter of the two premultiplied colours, weighted by the other
 	/// layer's alpha.
 	/// </summary>
-	internal class OptionsTree : Blender
+	internal class LightenBlender : Blender
 	{
 
 		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
