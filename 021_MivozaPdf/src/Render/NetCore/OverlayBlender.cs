@@ -4,7 +4,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// Overlay blend: like hard light, but the backdrop colour, not the source, picks multiply or
 	/// screen.
 	/// </summary>
-	internal class NodeDictionary : Blender
+	internal class OverlayBlender : Blender
 	{
 
 		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
