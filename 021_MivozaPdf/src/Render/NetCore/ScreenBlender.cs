@@ -4,7 +4,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// Screen blend over premultiplied colours: Cs + Cb - Cs*Cb, the same union formula used for
 	/// alpha.
 	/// </summary>
-	internal class SelectionService : Blender
+	internal class ScreenBlender : Blender
 	{
 
 		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
