@@ -4,7 +4,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// Multiply blend over premultiplied colours: Cs*Cb plus each layer where the other has no
 	/// coverage.
 	/// </summary>
-	internal class ResourceSet : Blender
+	internal class MultiplyBlender : Blender
 	{
 
 		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
