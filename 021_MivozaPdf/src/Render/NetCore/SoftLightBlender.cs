@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// Soft-light blend, done in doubles on 0..1 values instead of 8-bit fixed point. It has three
 	/// cases per channel.
 	/// </summary>
-	internal class ComponentSettings : Blender
+	internal class SoftLightBlender : Blender
 	{
 
 		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
