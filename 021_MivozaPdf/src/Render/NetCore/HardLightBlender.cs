@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// blue in 0-7. The loop processes categoryEnabled pixels, starting at the three given
 		/// offsets.
 		/// </summary>
-		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;
@@ -81,7 +81,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Byte overload: four bytes per pixel in R, G, B, A order, so pixel n starts at offset +
 		/// n*4. The mask is still one byte per pixel.
 		/// </summary>
-		internal override void NavigateSolution(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;

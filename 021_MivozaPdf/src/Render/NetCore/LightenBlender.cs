@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal class LightenBlender : Blender
 	{
 
-		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;
@@ -75,7 +75,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>
 		/// Byte overload of the same lighten blend, R, G, B, A order with four bytes per pixel.
 		/// </summary>
-		internal override void NavigateSolution(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;

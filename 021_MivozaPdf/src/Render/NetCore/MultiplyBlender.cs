@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal class MultiplyBlender : Blender
 	{
 
-		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;
@@ -71,7 +71,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Byte overload with identical arithmetic; channels are at offsets 0 to 3 within each
 		/// four-byte pixel.
 		/// </summary>
-		internal override void NavigateSolution(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal class OverlayBlender : Blender
 	{
 
-		internal override void NavigateSolution(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;
@@ -79,7 +79,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// alpha before blending, and uses the hard-light style terms with the branch driven by the
 		/// backdrop.
 		/// </summary>
-		internal override void NavigateSolution(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;
