@@ -8,8 +8,8 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// </summary>
 	internal abstract class Blender
 	{
-		internal abstract void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList);
+		internal abstract void Blend(int[] backdrop, int backdropOffset, int count, int[] source, int sourceOffset, byte[] mask, int maskOffset);
 
-		internal abstract void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList);
+		internal abstract void Blend(byte[] backdrop, int backdropOffset, int count, byte[] source, int sourceOffset, byte[] mask, int maskOffset);
 	}
 }
