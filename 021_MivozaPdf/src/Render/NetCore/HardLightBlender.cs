@@ -9,34 +9,34 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		/// <summary>
 		/// Packed overload: each int holds alpha in bits 24-31, red in 16-23, green in 8-15 and
-		/// blue in 0-7. The loop processes categoryEnabled pixels, starting at the three given
+		/// blue in 0-7. The loop processes count pixels, starting at the three given
 		/// offsets.
 		/// </summary>
-		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] backdrop, int backdropOffset, int count, int[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
-					alpha = (byte)((parentManager[lineCount + nIndex] >> 24) & 0xff);
-					red = (byte)((parentManager[lineCount + nIndex] >> 16) & 0xff);
-					green = (byte)((parentManager[lineCount + nIndex] >> 8) & 0xff);
-					blue = (byte)((parentManager[lineCount + nIndex]) & 0xff);
+					alpha = (byte)((source[sourceOffset + nIndex] >> 24) & 0xff);
+					red = (byte)((source[sourceOffset + nIndex] >> 16) & 0xff);
+					green = (byte)((source[sourceOffset + nIndex] >> 8) & 0xff);
+					blue = (byte)((source[sourceOffset + nIndex]) & 0xff);
 
 					// A mask of 255 means full coverage, so the scaling is skipped and the exact
 					// source bytes are kept.
-					if (queryPosition[versionList + nIndex] < 0xff)
+					if (mask[maskOffset + nIndex] < 0xff)
 					{
 						// multiply the source values by the current opacity:
-						red = (byte)(((red * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						green = (byte)(((green * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						blue = (byte)(((blue * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+						red = (byte)(((red * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						green = (byte)(((green * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						blue = (byte)(((blue * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 					}
 
 					// A fully transparent source after masking cannot change the backdrop, so the
@@ -44,10 +44,10 @@ namespace Mivoza.Pdf.Render.NetCore
 					if (alpha != 0)
 					{
 						// do the backdrop composition:
-						backdropAlpha = (byte)((firstCaption[firstPropStore + nIndex] >> 24) & 0xff);
-						backdropRed = (byte)((firstCaption[firstPropStore + nIndex] >> 16) & 0xff);
-						backdropGreen = (byte)((firstCaption[firstPropStore + nIndex] >> 8) & 0xff);
-						backdropBlue = (byte)((firstCaption[firstPropStore + nIndex]) & 0xff);
+						backdropAlpha = (byte)((backdrop[backdropOffset + nIndex] >> 24) & 0xff);
+						backdropRed = (byte)((backdrop[backdropOffset + nIndex] >> 16) & 0xff);
+						backdropGreen = (byte)((backdrop[backdropOffset + nIndex] >> 8) & 0xff);
+						backdropBlue = (byte)((backdrop[backdropOffset + nIndex]) & 0xff);
 						// This product is 16-bit scale (up to 65025). Every blend term below is in
 						// the same scale before the final >> 8.
 						int premult = alpha * backdropAlpha;//premult = backdrop alpha * source alpha
@@ -70,7 +70,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 						// Shifting alpha by 24 can make the int negative, but the bit pattern
 						// still matches the layout that was read.
-						firstCaption[firstPropStore + nIndex] = (backdropAlpha << 24) + (backdropRed << 16) + (backdropGreen << 8) + (backdropBlue);
+						backdrop[backdropOffset + nIndex] = (backdropAlpha << 24) + (backdropRed << 16) + (backdropGreen << 8) + (backdropBlue);
 
 					}
 				}
@@ -81,38 +81,38 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Byte overload: four bytes per pixel in R, G, B, A order, so pixel n starts at offset +
 		/// n*4. The mask is still one byte per pixel.
 		/// </summary>
-		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] backdrop, int backdropOffset, int count, byte[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
-					red = parentManager[lineCount + nIndex * 4];
-					green = parentManager[lineCount + nIndex * 4 + 1];
-					blue = parentManager[lineCount + nIndex * 4 + 2];
-					alpha = parentManager[lineCount + nIndex * 4 + 3];
+					red = source[sourceOffset + nIndex * 4];
+					green = source[sourceOffset + nIndex * 4 + 1];
+					blue = source[sourceOffset + nIndex * 4 + 2];
+					alpha = source[sourceOffset + nIndex * 4 + 3];
 
-					if (queryPosition[versionList + nIndex] < 0xff)
+					if (mask[maskOffset + nIndex] < 0xff)
 					{
 						// multiply the source values by the current opacity:
-						red = (byte)(((red * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						green = (byte)(((green * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						blue = (byte)(((blue * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+						red = (byte)(((red * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						green = (byte)(((green * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						blue = (byte)(((blue * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 					}
 
 					if (alpha != 0)
 					{
 						// do the backdrop composition:
-						backdropRed = (firstCaption[firstPropStore + nIndex * 4]);
-						backdropGreen = (firstCaption[firstPropStore + nIndex * 4 + 1]);
-						backdropBlue = (firstCaption[firstPropStore + nIndex * 4 + 2]);
-						backdropAlpha = (firstCaption[firstPropStore + nIndex * 4 + 3]);
+						backdropRed = (backdrop[backdropOffset + nIndex * 4]);
+						backdropGreen = (backdrop[backdropOffset + nIndex * 4 + 1]);
+						backdropBlue = (backdrop[backdropOffset + nIndex * 4 + 2]);
+						backdropAlpha = (backdrop[backdropOffset + nIndex * 4 + 3]);
 						byte inv_mask = (byte)(255 - backdropAlpha);//multiplier for the source pixel
 						byte inv_alpha = (byte)(255 - alpha);//multiplier for the backdrop pixel
 						int premult = alpha * backdropAlpha;//premult = backdrop alpha * source alpha
@@ -130,10 +130,10 @@ namespace Mivoza.Pdf.Render.NetCore
 								: premult - 2 * (backdropAlpha - backdropBlue) * (alpha - blue) + blue * inv_mask + backdropBlue * inv_alpha + 0xFF) >> 8);
 						backdropAlpha = (byte)(alpha + backdropAlpha - (((int)alpha * backdropAlpha + 0xFF) >> 8));
 
-						firstCaption[firstPropStore + nIndex * 4] = backdropRed;
-						firstCaption[firstPropStore + nIndex * 4 + 1] = backdropGreen;
-						firstCaption[firstPropStore + nIndex * 4 + 2] = backdropBlue;
-						firstCaption[firstPropStore + nIndex * 4 + 3] = backdropAlpha;
+						backdrop[backdropOffset + nIndex * 4] = backdropRed;
+						backdrop[backdropOffset + nIndex * 4 + 1] = backdropGreen;
+						backdrop[backdropOffset + nIndex * 4 + 2] = backdropBlue;
+						backdrop[backdropOffset + nIndex * 4 + 3] = backdropAlpha;
 					}
 				}
 			}
