@@ -7,29 +7,29 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal class ScreenBlender : Blender
 	{
 
-		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] backdrop, int backdropOffset, int count, int[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
-					alpha = (byte)((parentManager[lineCount + nIndex] >> 24) & 0xff);
-					red = (byte)((parentManager[lineCount + nIndex] >> 16) & 0xff);
-					green = (byte)((parentManager[lineCount + nIndex] >> 8) & 0xff);
-					blue = (byte)((parentManager[lineCount + nIndex]) & 0xff);
+					alpha = (byte)((source[sourceOffset + nIndex] >> 24) & 0xff);
+					red = (byte)((source[sourceOffset + nIndex] >> 16) & 0xff);
+					green = (byte)((source[sourceOffset + nIndex] >> 8) & 0xff);
+					blue = (byte)((source[sourceOffset + nIndex]) & 0xff);
 
-					if (queryPosition[versionList + nIndex] < 0xff)
+					if (mask[maskOffset + nIndex] < 0xff)
 					{
 						// multiply the source values by the current opacity:
-						red = (byte)(((red * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						green = (byte)(((green * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						blue = (byte)(((blue * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+						red = (byte)(((red * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						green = (byte)(((green * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						blue = (byte)(((blue * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 					}
 
 					if (alpha != 0)
@@ -41,10 +41,10 @@ namespace Mivoza.Pdf.Render.NetCore
 						multBlue = (byte)(((blue * alpha) + 0xff) >> 8);
 
 						// do the backdrop composition:
-						backdropRed = (byte)((firstCaption[firstPropStore + nIndex] >> 16) & 0xff);
-						backdropGreen = (byte)((firstCaption[firstPropStore + nIndex] >> 8) & 0xff);
-						backdropBlue = (byte)((firstCaption[firstPropStore + nIndex]) & 0xff);
-						backdropAlpha = (byte)((firstCaption[firstPropStore + nIndex] >> 24) & 0xff);
+						backdropRed = (byte)((backdrop[backdropOffset + nIndex] >> 16) & 0xff);
+						backdropGreen = (byte)((backdrop[backdropOffset + nIndex] >> 8) & 0xff);
+						backdropBlue = (byte)((backdrop[backdropOffset + nIndex]) & 0xff);
+						backdropAlpha = (byte)((backdrop[backdropOffset + nIndex] >> 24) & 0xff);
 
 						// Premultiplying the backdrop lets the result be written straight back as
 						// a premultiplied value without uncovered-area terms. Screen's formula
@@ -59,7 +59,7 @@ namespace Mivoza.Pdf.Render.NetCore
 						backdropBlue = (byte)(multBlue + backdropMultBlue - (((int)multBlue * backdropMultBlue + 0xFF) >> 8));
 						backdropAlpha = (byte)(alpha + backdropAlpha - (((int)alpha * backdropAlpha + 0xFF) >> 8));
 
-						firstCaption[firstPropStore + nIndex] = (backdropAlpha << 24) + (backdropRed << 16) + (backdropGreen << 8) + (backdropBlue);
+						backdrop[backdropOffset + nIndex] = (backdropAlpha << 24) + (backdropRed << 16) + (backdropGreen << 8) + (backdropBlue);
 					}
 				}
 			}
@@ -69,29 +69,29 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Byte overload: the blend is written directly into the destination, four bytes per pixel
 		/// in R, G, B, A order.
 		/// </summary>
-		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] backdrop, int backdropOffset, int count, byte[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
-					red = parentManager[lineCount + nIndex * 4];
-					green = parentManager[lineCount + nIndex * 4 + 1];
-					blue = parentManager[lineCount + nIndex * 4 + 2];
-					alpha = parentManager[lineCount + nIndex * 4 + 3];
+					red = source[sourceOffset + nIndex * 4];
+					green = source[sourceOffset + nIndex * 4 + 1];
+					blue = source[sourceOffset + nIndex * 4 + 2];
+					alpha = source[sourceOffset + nIndex * 4 + 3];
 
-					if (queryPosition[versionList + nIndex] < 0xff)
+					if (mask[maskOffset + nIndex] < 0xff)
 					{
 						// multiply the source values by the current opacity:
-						red = (byte)(((red * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						green = (byte)(((green * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						blue = (byte)(((blue * queryPosition[versionList + nIndex]) + 0xff) >> 8);
-						alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+						red = (byte)(((red * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						green = (byte)(((green * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						blue = (byte)(((blue * mask[maskOffset + nIndex]) + 0xff) >> 8);
+						alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 					}
 
 					if (alpha != 0)
@@ -101,20 +101,20 @@ namespace Mivoza.Pdf.Render.NetCore
 						multBlue = (byte)(((blue * alpha) + 0xff) >> 8);
 
 						// do the backdrop composition:
-						backdropRed = firstCaption[firstPropStore + nIndex * 4];
-						backdropGreen = firstCaption[firstPropStore + nIndex * 4 + 1];
-						backdropBlue = firstCaption[firstPropStore + nIndex * 4 + 2];
-						backdropAlpha = firstCaption[firstPropStore + nIndex * 4 + 3];
+						backdropRed = backdrop[backdropOffset + nIndex * 4];
+						backdropGreen = backdrop[backdropOffset + nIndex * 4 + 1];
+						backdropBlue = backdrop[backdropOffset + nIndex * 4 + 2];
+						backdropAlpha = backdrop[backdropOffset + nIndex * 4 + 3];
 
 						byte backdropMultRed = (byte)(((backdropRed * backdropAlpha) + 0xff) >> 8);
 						byte backdropMultGreen = (byte)(((backdropGreen * backdropAlpha) + 0xff) >> 8);
 						byte backdropMultBlue = (byte)(((backdropBlue * backdropAlpha) + 0xff) >> 8);
 						// combine the pixels:
 
-						firstCaption[firstPropStore + nIndex * 4] = (byte)(multRed + backdropMultRed - (((int)multRed * backdropMultRed + 0xFF) >> 8));
-						firstCaption[firstPropStore + nIndex * 4 + 1] = (byte)(multGreen + backdropMultGreen - (((int)multGreen * backdropMultGreen + 0xFF) >> 8));
-						firstCaption[firstPropStore + nIndex * 4 + 2] = (byte)(multBlue + backdropMultBlue - (((int)multBlue * backdropMultBlue + 0xFF) >> 8));
-						firstCaption[firstPropStore + nIndex * 4 + 3] = (byte)(alpha + backdropAlpha - (((int)alpha * backdropAlpha + 0xFF) >> 8));
+						backdrop[backdropOffset + nIndex * 4] = (byte)(multRed + backdropMultRed - (((int)multRed * backdropMultRed + 0xFF) >> 8));
+						backdrop[backdropOffset + nIndex * 4 + 1] = (byte)(multGreen + backdropMultGreen - (((int)multGreen * backdropMultGreen + 0xFF) >> 8));
+						backdrop[backdropOffset + nIndex * 4 + 2] = (byte)(multBlue + backdropMultBlue - (((int)multBlue * backdropMultBlue + 0xFF) >> 8));
+						backdrop[backdropOffset + nIndex * 4 + 3] = (byte)(alpha + backdropAlpha - (((int)alpha * backdropAlpha + 0xFF) >> 8));
 					}
 				}
 			}
