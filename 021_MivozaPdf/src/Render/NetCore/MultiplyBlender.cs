@@ -7,26 +7,26 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal class MultiplyBlender : Blender
 	{
 
-		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] backdrop, int backdropOffset, int count, int[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
-					alpha = (byte)((parentManager[lineCount + nIndex] >> 24) & 0xff);
-					red = (byte)((parentManager[lineCount + nIndex] >> 16) & 0xff);
-					green = (byte)((parentManager[lineCount + nIndex] >> 8) & 0xff);
-					blue = (byte)((parentManager[lineCount + nIndex]) & 0xff);
+					alpha = (byte)((source[sourceOffset + nIndex] >> 24) & 0xff);
+					red = (byte)((source[sourceOffset + nIndex] >> 16) & 0xff);
+					green = (byte)((source[sourceOffset + nIndex] >> 8) & 0xff);
+					blue = (byte)((source[sourceOffset + nIndex]) & 0xff);
 
-					if (queryPosition[versionList + nIndex] < 0xff)
+					if (mask[maskOffset + nIndex] < 0xff)
 					{
 						// multiply the source alpha by the current opacity:
-						alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+						alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 					}
 
 					// With zero masked alpha every term of the result would equal the backdrop.
@@ -38,10 +38,10 @@ namespace Mivoza.Pdf.Render.NetCore
 						multGreen = (byte)(((green * alpha) + 0xff) >> 8);
 						multBlue = (byte)(((blue * alpha) + 0xff) >> 8);
 
-						backdropRed = (byte)((firstCaption[firstPropStore + nIndex] >> 16) & 0xff);
-						backdropGreen = (byte)((firstCaption[firstPropStore + nIndex] >> 8) & 0xff);
-						backdropBlue = (byte)((firstCaption[firstPropStore + nIndex]) & 0xff);
-						backdropAlpha = (byte)((firstCaption[firstPropStore + nIndex] >> 24) & 0xff);
+						backdropRed = (byte)((backdrop[backdropOffset + nIndex] >> 16) & 0xff);
+						backdropGreen = (byte)((backdrop[backdropOffset + nIndex] >> 8) & 0xff);
+						backdropBlue = (byte)((backdrop[backdropOffset + nIndex]) & 0xff);
+						backdropAlpha = (byte)((backdrop[backdropOffset + nIndex] >> 24) & 0xff);
 
 						byte backdropMultRed = (byte)(((backdropRed * backdropAlpha) + 0xff) >> 8);
 						byte backdropMultGreen = (byte)(((backdropGreen * backdropAlpha) + 0xff) >> 8);
@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 						// Resulting coverage is the union of both alphas and never exceeds 255.
 						backdropAlpha = (byte)((alpha + backdropAlpha) - (alpha * backdropAlpha + 0xff >> 8));
-						firstCaption[firstPropStore + nIndex] = (backdropAlpha << 24) + (backdropRed << 16) + (backdropGreen << 8) + (backdropBlue);
+						backdrop[backdropOffset + nIndex] = (backdropAlpha << 24) + (backdropRed << 16) + (backdropGreen << 8) + (backdropBlue);
 
 					}
 				}
@@ -71,26 +71,26 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Byte overload with identical arithmetic; channels are at offsets 0 to 3 within each
 		/// four-byte pixel.
 		/// </summary>
-		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] backdrop, int backdropOffset, int count, byte[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue, multRed, multGreen, multBlue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
-					red = parentManager[lineCount + nIndex * 4];
-					green = parentManager[lineCount + nIndex * 4 + 1];
-					blue = parentManager[lineCount + nIndex * 4 + 2];
-					alpha = parentManager[lineCount + nIndex * 4 + 3];
+					red = source[sourceOffset + nIndex * 4];
+					green = source[sourceOffset + nIndex * 4 + 1];
+					blue = source[sourceOffset + nIndex * 4 + 2];
+					alpha = source[sourceOffset + nIndex * 4 + 3];
 
-					if (queryPosition[versionList + nIndex] < 0xff)
+					if (mask[maskOffset + nIndex] < 0xff)
 					{
 						// multiply the source alpha by the current opacity:
-						alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+						alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 					}
 
 					if (alpha != 0)
@@ -100,10 +100,10 @@ namespace Mivoza.Pdf.Render.NetCore
 						multGreen = (byte)(((green * alpha) + 0xff) >> 8);
 						multBlue = (byte)(((blue * alpha) + 0xff) >> 8);
 
-						backdropRed = firstCaption[firstPropStore + nIndex * 4];
-						backdropGreen = firstCaption[firstPropStore + nIndex * 4 + 1];
-						backdropBlue = firstCaption[firstPropStore + nIndex * 4 + 2];
-						backdropAlpha = firstCaption[firstPropStore + nIndex * 4 + 3];
+						backdropRed = backdrop[backdropOffset + nIndex * 4];
+						backdropGreen = backdrop[backdropOffset + nIndex * 4 + 1];
+						backdropBlue = backdrop[backdropOffset + nIndex * 4 + 2];
+						backdropAlpha = backdrop[backdropOffset + nIndex * 4 + 3];
 
 						byte backdropMultRed = (byte)(((backdropRed * backdropAlpha) + 0xff) >> 8);
 						byte backdropMultGreen = (byte)(((backdropGreen * backdropAlpha) + 0xff) >> 8);
@@ -120,10 +120,10 @@ namespace Mivoza.Pdf.Render.NetCore
 
 						backdropAlpha = (byte)((alpha + backdropAlpha) - (alpha * backdropAlpha + 0xff >> 8));
 
-						firstCaption[firstPropStore + nIndex * 4] = backdropRed;
-						firstCaption[firstPropStore + nIndex * 4 + 1] = backdropGreen;
-						firstCaption[firstPropStore + nIndex * 4 + 2] = backdropBlue;
-						firstCaption[firstPropStore + nIndex * 4 + 3] = backdropAlpha;
+						backdrop[backdropOffset + nIndex * 4] = backdropRed;
+						backdrop[backdropOffset + nIndex * 4 + 1] = backdropGreen;
+						backdrop[backdropOffset + nIndex * 4 + 2] = backdropBlue;
+						backdrop[backdropOffset + nIndex * 4 + 3] = backdropAlpha;
 					}
 				}
 			}
