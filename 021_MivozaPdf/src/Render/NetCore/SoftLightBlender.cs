@@ -9,39 +9,39 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal class SoftLightBlender : Blender
 	{
 
-		internal override void Blend(int[] firstCaption, int firstPropStore, int categoryEnabled, int[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(int[] backdrop, int backdropOffset, int count, int[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
 					// set the source colors:
-					alpha = (byte)((parentManager[lineCount + nIndex] >> 24) & 0xff);
-					red = (byte)((parentManager[lineCount + nIndex] >> 16) & 0xff);
-					green = (byte)((parentManager[lineCount + nIndex] >> 8) & 0xff);
-					blue = (byte)((parentManager[lineCount + nIndex]) & 0xff);
+					alpha = (byte)((source[sourceOffset + nIndex] >> 24) & 0xff);
+					red = (byte)((source[sourceOffset + nIndex] >> 16) & 0xff);
+					green = (byte)((source[sourceOffset + nIndex] >> 8) & 0xff);
+					blue = (byte)((source[sourceOffset + nIndex]) & 0xff);
 
 					// 65025 is 255 * 255, so this maps colour times mask into 0..1 in one step.
 					// For example, 255 with a full mask gives 1.0.
-					double cr = (double)((double)red * queryPosition[versionList + nIndex]) / 65025.0;
-					double cg = (double)((double)green * queryPosition[versionList + nIndex]) / 65025.0;
-					double cb = (double)((double)blue * queryPosition[versionList + nIndex]) / 65025.0;
-					double a = (double)((double)alpha * queryPosition[versionList + nIndex]) / 65025.0;
+					double cr = (double)((double)red * mask[maskOffset + nIndex]) / 65025.0;
+					double cg = (double)((double)green * mask[maskOffset + nIndex]) / 65025.0;
+					double cb = (double)((double)blue * mask[maskOffset + nIndex]) / 65025.0;
+					double a = (double)((double)alpha * mask[maskOffset + nIndex]) / 65025.0;
 
 					// The test is on the double alpha, so any nonzero product counts. The integer
 					// alpha is rescaled only afterwards, for the output coverage.
 					if (a > 0)
 					{
 						// do the backdrop composition:
-						backdropRed = (byte)((firstCaption[firstPropStore + nIndex] >> 16) & 0xff);
-						backdropGreen = (byte)((firstCaption[firstPropStore + nIndex] >> 8) & 0xff);
-						backdropBlue = (byte)((firstCaption[firstPropStore + nIndex]) & 0xff);
-						backdropAlpha = (byte)((firstCaption[firstPropStore + nIndex] >> 24) & 0xff);
+						backdropRed = (byte)((backdrop[backdropOffset + nIndex] >> 16) & 0xff);
+						backdropGreen = (byte)((backdrop[backdropOffset + nIndex] >> 8) & 0xff);
+						backdropBlue = (byte)((backdrop[backdropOffset + nIndex]) & 0xff);
+						backdropAlpha = (byte)((backdrop[backdropOffset + nIndex] >> 24) & 0xff);
 
 						double r = backdropRed / 255.0;
 						double g = backdropGreen / 255.0;
@@ -52,9 +52,9 @@ namespace Mivoza.Pdf.Render.NetCore
 
 						// The byte alpha used for the output coverage gets the same (x*m + 255) >>
 						// 8 scaling as the other modes.
-						if (queryPosition[versionList + nIndex] < 0xff)
+						if (mask[maskOffset + nIndex] < 0xff)
 						{
-							alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+							alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 						}
 
 						// Case 1, source under half alpha: the backdrop is darkened. Case 2, dark
@@ -86,7 +86,7 @@ namespace Mivoza.Pdf.Render.NetCore
 						alpha = (byte)(alpha + backdropAlpha - (((int)alpha * backdropAlpha + 0xFF) >> 8));
 						// Adding 0.5 before the byte cast rounds to nearest instead of truncating.
 						// For example, 0.5 * 255 + 0.5 = 128.
-						firstCaption[firstPropStore + nIndex] = (alpha << 24) + ((byte)(r * 255.0 + 0.5) << 16) + ((byte)(g * 255.0 + 0.5) << 8) + ((byte)(b * 255.0 + 0.5));
+						backdrop[backdropOffset + nIndex] = (alpha << 24) + ((byte)(r * 255.0 + 0.5) << 16) + ((byte)(g * 255.0 + 0.5) << 8) + ((byte)(b * 255.0 + 0.5));
 					}
 				}
 			}
@@ -95,35 +95,35 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>
 		/// Byte overload of soft light; it reads and writes R, G, B, A at four bytes per pixel.
 		/// </summary>
-		internal override void Blend(byte[] firstCaption, int firstPropStore, int categoryEnabled, byte[] parentManager, int lineCount, byte[] queryPosition, int versionList)
+		internal override void Blend(byte[] backdrop, int backdropOffset, int count, byte[] source, int sourceOffset, byte[] mask, int maskOffset)
 		{
 			//initialize some alpha values:
 			byte backdropAlpha, backdropRed, backdropGreen, backdropBlue, alpha, red, green, blue;
 
-			for (int nIndex = 0; nIndex < categoryEnabled; nIndex++)
+			for (int nIndex = 0; nIndex < count; nIndex++)
 			{
 				// check the component mask:
-				if (queryPosition[versionList + nIndex] != 0)
+				if (mask[maskOffset + nIndex] != 0)
 				{
 					// do the transfer:
 					// set the source colors:
-					red = parentManager[lineCount + nIndex * 4];
-					green = parentManager[lineCount + nIndex * 4 + 1];
-					blue = parentManager[lineCount + nIndex * 4 + 2];
-					alpha = parentManager[lineCount + nIndex * 4 + 3];
+					red = source[sourceOffset + nIndex * 4];
+					green = source[sourceOffset + nIndex * 4 + 1];
+					blue = source[sourceOffset + nIndex * 4 + 2];
+					alpha = source[sourceOffset + nIndex * 4 + 3];
 
-					double cr = (double)((double)red * queryPosition[versionList + nIndex]) / 65025.0;
-					double cg = (double)((double)green * queryPosition[versionList + nIndex]) / 65025.0;
-					double cb = (double)((double)blue * queryPosition[versionList + nIndex]) / 65025.0;
-					double a = (double)((double)alpha * queryPosition[versionList + nIndex]) / 65025.0;
+					double cr = (double)((double)red * mask[maskOffset + nIndex]) / 65025.0;
+					double cg = (double)((double)green * mask[maskOffset + nIndex]) / 65025.0;
+					double cb = (double)((double)blue * mask[maskOffset + nIndex]) / 65025.0;
+					double a = (double)((double)alpha * mask[maskOffset + nIndex]) / 65025.0;
 
 					if (a > 0)
 					{
 						// do the backdrop composition:
-						backdropRed = firstCaption[firstPropStore + nIndex * 4];
-						backdropGreen = firstCaption[firstPropStore + nIndex * 4 + 1];
-						backdropBlue = firstCaption[firstPropStore + nIndex * 4 + 2];
-						backdropAlpha = firstCaption[firstPropStore + nIndex * 4 + 3];
+						backdropRed = backdrop[backdropOffset + nIndex * 4];
+						backdropGreen = backdrop[backdropOffset + nIndex * 4 + 1];
+						backdropBlue = backdrop[backdropOffset + nIndex * 4 + 2];
+						backdropAlpha = backdrop[backdropOffset + nIndex * 4 + 3];
 
 						double r = backdropRed / 255.0;
 						double g = backdropGreen / 255.0;
@@ -132,9 +132,9 @@ namespace Mivoza.Pdf.Render.NetCore
 						// finite.
 						double arg = (backdropAlpha != 0 ? backdropAlpha / 255.0 : 1.0 / 255.0);
 
-						if (queryPosition[versionList + nIndex] < 0xff)
+						if (mask[maskOffset + nIndex] < 0xff)
 						{
-							alpha = (byte)(((alpha * queryPosition[versionList + nIndex]) + 0xff) >> 8);
+							alpha = (byte)(((alpha * mask[maskOffset + nIndex]) + 0xff) >> 8);
 						}
 
 						if (2 * cr < a)
@@ -160,10 +160,10 @@ namespace Mivoza.Pdf.Render.NetCore
 
 						alpha = (byte)(alpha + backdropAlpha - (((int)alpha * backdropAlpha + 0xFF) >> 8));
 
-						firstCaption[firstPropStore + nIndex * 4] = (byte)(r * 255.0 + 0.5);
-						firstCaption[firstPropStore + nIndex * 4 + 1] = (byte)(g * 255.0 + 0.5);
-						firstCaption[firstPropStore + nIndex * 4 + 2] = (byte)(b * 255.0 + 0.5);
-						firstCaption[firstPropStore + nIndex * 4 + 3] = alpha;
+						backdrop[backdropOffset + nIndex * 4] = (byte)(r * 255.0 + 0.5);
+						backdrop[backdropOffset + nIndex * 4 + 1] = (byte)(g * 255.0 + 0.5);
+						backdrop[backdropOffset + nIndex * 4 + 2] = (byte)(b * 255.0 + 0.5);
+						backdrop[backdropOffset + nIndex * 4 + 3] = alpha;
 					}
 				}
 			}
