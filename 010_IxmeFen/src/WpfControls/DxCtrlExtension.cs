@@ -89,7 +89,6 @@ namespace IxmeFen.WpfControls
             // the right, 0 means absent. Example with a menu on the left and a check on the left:
             // [1]=MenuExtent+CheckExtent, [3]=MenuExtent, [5]=MenuExtent+CheckExtent.
             var iSubAreas = new double[6];
-            var i0 = 0; var i1 = 1; var i2 = 2; var i3 = 3; var i4 = 4; var i5 = 5;
 
             if (dxCtrl.HasSubAreas)
             {
@@ -97,31 +96,31 @@ namespace IxmeFen.WpfControls
                 // check stack inward after it, and reordering these blocks moves the zones.
                 if (dxCtrl.HasMenu) // index 0
                 {
-                    iSubAreas[i0] += DxTint.MenuExtent;
+                    iSubAreas[0] += DxTint.MenuExtent;
                     if (dxCtrl.MenuAlignment == HorizontalAlignment.Left)
                     {
-                        iSubAreas[i1] += DxTint.MenuExtent;
-                        iSubAreas[i3] = iSubAreas[i1];
+                        iSubAreas[1] += DxTint.MenuExtent;
+                        iSubAreas[3] = iSubAreas[1];
                     }
                     else
                     {
-                        iSubAreas[i2] -= DxTint.MenuExtent;
-                        iSubAreas[i3] = iSubAreas[i2];
+                        iSubAreas[2] -= DxTint.MenuExtent;
+                        iSubAreas[3] = iSubAreas[2];
                     }
                 }
 
                 if (dxCtrl.HasDrop) // index 0
                 {
-                    iSubAreas[i0] += DxTint.DropExtent;
+                    iSubAreas[0] += DxTint.DropExtent;
                     if (dxCtrl.DropAlignment == HorizontalAlignment.Left)
                     {
-                        iSubAreas[i1] += DxTint.DropExtent;
-                        iSubAreas[i4] = iSubAreas[i1];
+                        iSubAreas[1] += DxTint.DropExtent;
+                        iSubAreas[4] = iSubAreas[1];
                     }
                     else
                     {
-                        iSubAreas[i2] -= DxTint.DropExtent;
-                        iSubAreas[i4] = iSubAreas[i2];
+                        iSubAreas[2] -= DxTint.DropExtent;
+                        iSubAreas[4] = iSubAreas[2];
                     }
                 }
 
@@ -130,17 +129,17 @@ namespace IxmeFen.WpfControls
                     // Check and radio controls reserve an extra InnerMargin in the total only, not
                     // in the side offsets.
                     if (dxCtrl.CtrlType.IsAnyOf(ECtrlType.Check, ECtrlType.Radio))
-                        iSubAreas[i0] += DxTint.InnerMargin;
-                    iSubAreas[i0] += DxTint.CheckExtent;
+                        iSubAreas[0] += DxTint.InnerMargin;
+                    iSubAreas[0] += DxTint.CheckExtent;
                     if (dxCtrl.CheckAlignment == HorizontalAlignment.Left)
                     {
-                        iSubAreas[i1] += DxTint.CheckExtent;
-                        iSubAreas[i5] = iSubAreas[i1];
+                        iSubAreas[1] += DxTint.CheckExtent;
+                        iSubAreas[5] = iSubAreas[1];
                     }
                     else
                     {
-                        iSubAreas[i2] -= DxTint.CheckExtent;
-                        iSubAreas[i5] = iSubAreas[i2];
+                        iSubAreas[2] -= DxTint.CheckExtent;
+                        iSubAreas[5] = iSubAreas[2];
                     }
                 }
             }
@@ -158,7 +157,7 @@ namespace IxmeFen.WpfControls
 
             // [2] is zero or negative, so subtracting it widens the right padding by the
             // right-side zones.
-            if ((iSubAreas[i0] > 0))
+            if ((iSubAreas[0] > 0))
             {
                 innerPadding.Left += iSubAreas[1];
                 innerPadding.Right -= iSubAreas[2];
