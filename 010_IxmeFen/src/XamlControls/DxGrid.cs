@@ -337,7 +337,7 @@ public class DxGrid : Grid
       }
 
     var val = (RowCol)eArgs.NewValue;
-    Grid gridtest = null;
+    Grid parentGrid = null;
     if (val == null)
       {
       return;
@@ -349,8 +349,8 @@ public class DxGrid : Grid
       {
       // The search finds any Grid, not only a DxGrid. If the element is not yet in the visual
       // tree, names stay unresolved and the numbers already in val are used.
-      gridtest = dpObj.TryFindVisualParent<Grid>();
-      if (gridtest != null)
+      parentGrid = dpObj.TryFindVisualParent<Grid>();
+      if (parentGrid != null)
         {
 
         // Test row names
@@ -359,11 +359,11 @@ public class DxGrid : Grid
           {
           if (val.Row1Name.IsUsed())
             {
-            for (var ix = 0; ix < gridtest.RowDefinitions.Count; ++ix)
+            for (var ix = 0; ix < parentGrid.RowDefinitions.Count; ++ix)
               {
               // The match allows the alias suffix because DxGrid appends it to each name.
               // Only the exact name or the name followed by the suffix matches.
-              if (!IsPosName (gridtest.RowDefinitions[ix].Name, val.Row1Name))
+              if (!IsPosName (parentGrid.RowDefinitions[ix].Name, val.Row1Name))
                 {
                 continue;
                 }
@@ -376,9 +376,9 @@ public class DxGrid : Grid
 
           if (val.Row2Name.IsUsed())
             {
-            for (var ix = 0; ix < gridtest.RowDefinitions.Count; ++ix)
+            for (var ix = 0; ix < parentGrid.RowDefinitions.Count; ++ix)
               {
-              if (!IsPosName (gridtest.RowDefinitions[ix].Name, val.Row2Name))
+              if (!IsPosName (parentGrid.RowDefinitions[ix].Name, val.Row2Name))
                 {
                 continue;
                 }
@@ -394,9 +394,9 @@ public class DxGrid : Grid
 
           if (val.Col1Name.IsUsed())
             {
-            for (var ix = 0; ix < gridtest.ColumnDefinitions.Count; ++ix)
+            for (var ix = 0; ix < parentGrid.ColumnDefinitions.Count; ++ix)
               {
-              if (!IsPosName (gridtest.ColumnDefinitions[ix].Name, val.Col1Name))
+              if (!IsPosName (parentGrid.ColumnDefinitions[ix].Name, val.Col1Name))
                 {
                 continue;
                 }
@@ -407,9 +407,9 @@ public class DxGrid : Grid
 
           if (val.Col2Name.IsUsed())
             {
-            for (var ix = 0; ix < gridtest.ColumnDefinitions.Count; ++ix)
+            for (var ix = 0; ix < parentGrid.ColumnDefinitions.Count; ++ix)
               {
-              if (!IsPosName (gridtest.ColumnDefinitions[ix].Name, val.Col2Name))
+              if (!IsPosName (parentGrid.ColumnDefinitions[ix].Name, val.Col2Name))
                 {
                 continue;
                 }
@@ -421,15 +421,15 @@ public class DxGrid : Grid
 
         // A negative span means the element stretches to the last row or column. For example, 5
         // rows and Row=2 give RowSpan=3.
-        var rowTest = gridtest.RowDefinitions.Count - val.Row;
+        var rowsToEnd = parentGrid.RowDefinitions.Count - val.Row;
         if (val.RowSpan < 0)
           {
-          val.RowSpan = rowTest;
+          val.RowSpan = rowsToEnd;
           }
-        var colTest = gridtest.ColumnDefinitions.Count - val.Col;
+        var colsToEnd = parentGrid.ColumnDefinitions.Count - val.Col;
         if (val.ColSpan < 0)
           {
-          val.ColSpan = colTest;
+          val.ColSpan = colsToEnd;
           }
         }
       }
