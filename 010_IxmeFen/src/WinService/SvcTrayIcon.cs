@@ -157,13 +157,13 @@ public class SvcTrayIcon
         // reentrant on one thread.
         lock(m_trayLock)
         {
-            Icon? ton = null;
+            Icon? trayIcon = null;
             string path = m_resPrefix! + iconName + ".ico";
             using(Stream icoStream = m_resAssembly!.GetManifestResourceStream(path)!)
             {
-                ton = new(icoStream);  
+                trayIcon = new(icoStream);  
             }
-            return ton;
+            return trayIcon;
         }
     }
     #endregion Methods
