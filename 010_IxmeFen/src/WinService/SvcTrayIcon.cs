@@ -112,15 +112,15 @@ public class SvcTrayIcon
             {
 			    SvcMonitor.SvcState state = SvcSysMonitor!.ServiceState;
                 string trayIconName = state.ToString();
-                bool oRunning    = state == SvcMonitor.SvcState.Running;
+                bool isRunning    = state == SvcMonitor.SvcState.Running;
 
                 // A running client shows the "Client" picture regardless of the app service, whose
                 // monitor does not exist on that path.
-                if(IsClient & oRunning)
+                if(IsClient & isRunning)
                 {
                     trayIconName = "Client";
                 }
-                else if(!oRunning)
+                else if(!isRunning)
                 {
                     trayIconName = state.ToString();
                 }
