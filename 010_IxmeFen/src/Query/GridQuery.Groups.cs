@@ -14,7 +14,7 @@ namespace IxmeFen.Query
 			{
 				IsGroupCountShown = this.IsGroupCountShown,
 				IsGroupExpandedOnLoad = this.IsGroupExpandedOnLoad,
-				IsGroupFooterVisible = this.IsGroupFooterVisibible,
+				IsGroupFooterVisible = this.IsGroupFooterVisible,
 				IsGroupSingleLineShrink = this.IsGroupSingleLineShrink,
 				ChkEnabledField = this.ChkEnabledField,
 				RowEnabledField = this.RowEnabledField,

@@ -33,7 +33,7 @@ namespace IxmeFen.Query
 		#region
 		public bool IsGroupCountShown { get; set; }
 		public bool IsGroupExpandedOnLoad { get; set; }
-		public bool IsGroupFooterVisibible { get; set; }
+		public bool IsGroupFooterVisible { get; set; }
 		public bool IsGroupSingleLineShrink { get; set; }
 		public bool IsGroupDepthDynamic { get; set; }
 		#endregion
