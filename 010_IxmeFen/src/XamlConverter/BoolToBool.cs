@@ -15,7 +15,7 @@ public abstract class BoolToBool : IValueConverter
     public BoolToBool()
     {
         // By default the value is passed through unchanged.
-        m_NotIsTrue = false;
+        NotIsTrue = false;
     }
 
     /// <summary>
@@ -24,13 +24,13 @@ public abstract class BoolToBool : IValueConverter
     /// <param name="notIsTrue">Convert Not-Value</param>
     public BoolToBool(bool notIsTrue)
     {
-        m_NotIsTrue = notIsTrue;
+        NotIsTrue = notIsTrue;
     }
 
     /// <summary>
     /// Convert Not Value
     /// </summary>
-    public bool m_NotIsTrue { get; set; }
+    public bool NotIsTrue { get; set; }
 
     /// <summary>
     /// Both directions use the same mapping; a value that is not a bool gives UnsetValue, so the
@@ -44,7 +44,7 @@ public abstract class BoolToBool : IValueConverter
         bool checkBool = (bool)value;
         // With inversion turned on, applying the mapping twice returns the original value, so
         // ConvertBack undoes Convert.
-        if (m_NotIsTrue)
+        if (NotIsTrue)
             checkBool = !checkBool;
 
         return checkBool;
