@@ -133,7 +133,7 @@ namespace IxmeFen.WuiSalary
 			PERAssign_List.Clear();
 		}
 
-		private void fc() { RaisePropChanged("PERAssign_IsSingle"); }
+		private void OnPERAssign_IsMultiChanged() { RaisePropChanged("PERAssign_IsSingle"); }
 
 		private NotifyUICollection<VALPeriodVal> m_perAssign_List;
 		public NotifyUICollection<VALPeriodVal> PERAssign_List
@@ -148,7 +148,7 @@ namespace IxmeFen.WuiSalary
 		public bool PERAssign_IsMulti
 		{
 			get { return m_perAssign_IsMulti; }
-			set { SetPropChanged(ref m_perAssign_IsMulti, value, fc); }
+			set { SetPropChanged(ref m_perAssign_IsMulti, value, OnPERAssign_IsMultiChanged); }
 		}
 
 		public bool PERAssign_IsSingle
