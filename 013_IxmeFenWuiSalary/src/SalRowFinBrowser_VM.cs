@@ -279,8 +279,8 @@ namespace IxmeFen.WuiSalary
                 }
             }
 
-            var vc = new List<SalFinEditVM>(FINModel_List.OrderBy(itm => itm.OrderNo).ToList());
-            for (int i = 0; i < vc.Count; i++) { vc[i].OrderNo = i; }
+            var orderedList = new List<SalFinEditVM>(FINModel_List.OrderBy(itm => itm.OrderNo).ToList());
+            for (int i = 0; i < orderedList.Count; i++) { orderedList[i].OrderNo = i; }
         }
         #endregion
 
@@ -293,13 +293,13 @@ namespace IxmeFen.WuiSalary
             var _recguid = EditObj.RecGUID;
             var cnt = FINModel_List.Count;
 
-            var vk1 = new List<int>();
-            var vk2 = new List<int>();
-            var vk3 = new List<SalFinData>();
-            var vk4 = new List<SalFinEditVM>();
+            var finKeys = new List<int>();
+            var finModes = new List<int>();
+            var salFins = new List<SalFinData>();
+            var dropList = new List<SalFinEditVM>();
 
-            string org_val = null; SalFinEditVM vmItm = null;
-            if (FINModel_List.Count > 0) { org_val = FINModel_List[0].EditObj.vrtSINGLETON_COMPARE; }
+            string firstCompare = null; SalFinEditVM vmItm = null;
+            if (FINModel_List.Count > 0) { firstCompare = FINModel_List[0].EditObj.vrtSINGLETON_COMPARE; }
 
             // The first entry is always kept. Any later entry whose SINGLETON_COMPARE equals the
             // first one's is dropped, and so is any unused entry. Both are removed from
@@ -307,18 +307,18 @@ namespace IxmeFen.WuiSalary
             for (int i = 1; i < cnt; i++)
             {
                 vmItm = FINModel_List[i];
-                if (vmItm.EditObj.vrtSINGLETON_COMPARE == org_val)
+                if (vmItm.EditObj.vrtSINGLETON_COMPARE == firstCompare)
                 {
-                    vk4.Add(vmItm);
+                    dropList.Add(vmItm);
                 }
                 else if (!vmItm.EditObj.IsUsed)
                 {
-                    vk4.Add(vmItm);
+                    dropList.Add(vmItm);
                 }
             }
 
-            cnt = vk4.Count;
-            for (int i = 0; i < cnt; i++) { FINModel_List.Remove(vk4[i]); }
+            cnt = dropList.Count;
+            for (int i = 0; i < cnt; i++) { FINModel_List.Remove(dropList[i]); }
 
             var vmList = new List<SalFinEditVM>(FINModel_List.OrderBy(itm => itm.OrderNo).ToList());
 
@@ -330,26 +330,26 @@ namespace IxmeFen.WuiSalary
                 vmItm = vmList[i];
                 if (vmItm.EditObj.IsUsed)
                 {
-                    vk1.Add(vmItm.vrtRECKEY);
-                    vk2.Add((int)vmItm.SalFinMode);
+                    finKeys.Add(vmItm.vrtRECKEY);
+                    finModes.Add((int)vmItm.SalFinMode);
                     vmItm.EditObj.IsDirty = false;
                     vmItm.EditObj.InvalidateBags();
-                    vk3.Add(vmItm.EditObj);
+                    salFins.Add(vmItm.EditObj);
                 }
             }
 
             // When no entry is in use, nothing is added to the request and the row's stored split
             // is left as it was.
-            if (vk1.Count > 0)
+            if (finKeys.Count > 0)
             {
                 // Funding records are ordered before the row, so the row can refer to the SalFin
                 // results in arrSALFINS.
                 entityRequest.AddResultOrder(eoSALFIN, eoSALROW);
 
-                entityRequest.AddIntegerArray(eoSALROW, _recguid, (int)SalRowData.EField.arrFINMODE, vk2.ToArray());
-                entityRequest.AddIntegerArray(eoSALROW, _recguid, (int)SalRowData.EField.arrFINKEYS, vk1.ToArray());
+                entityRequest.AddIntegerArray(eoSALROW, _recguid, (int)SalRowData.EField.arrFINMODE, finModes.ToArray());
+                entityRequest.AddIntegerArray(eoSALROW, _recguid, (int)SalRowData.EField.arrFINKEYS, finKeys.ToArray());
 
-                entityRequest.AddSingletonArray(eoSALFIN, vk3.ToArray(), eoSALROW, _recguid, (int)SalFinData.EField.arrOWNERS, (int)SalRowData.EField.arrSALFINS);
+                entityRequest.AddSingletonArray(eoSALFIN, salFins.ToArray(), eoSALROW, _recguid, (int)SalFinData.EField.arrOWNERS, (int)SalRowData.EField.arrSALFINS);
             }
         }
 
