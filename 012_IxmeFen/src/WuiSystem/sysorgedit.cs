@@ -193,26 +193,24 @@ namespace IxmeFen.WuiSystem
 		{
 			// The dirty flags are cleared on each entry and on the record before the write, which
 			// is sent without waiting for a result.
-			var dbgOrg = EditObj as SysOrgData;
-			foreach (var banAss in dbgOrg.fldBANASSIGNS)
+			foreach (var banAss in EditObj.fldBANASSIGNS)
 				{
 				banAss.IsDirty = false;
 				banAss.InvalidateBags();
 				}
 
-			dbgOrg.IsDirty = false;
-			dbgOrg.InvalidateBags();
-			EntityRequest.Compose().AddEntityWrite(dbgOrg).InvokeForget();
+			EditObj.IsDirty = false;
+			EditObj.InvalidateBags();
+			EntityRequest.Compose().AddEntityWrite(EditObj).InvokeForget();
 		}
 
 		public override void DeleteModel()
 		{
-			var objEdit = EditObj as SysOrgData;
-			if (objEdit?.RecKEY > 0)
+			if (EditObj?.RecKEY > 0)
 				{
-				objEdit.RecDEL = true;
-				objEdit.InvalidateBags();
-				EntityRequest.Compose().AddEntityWrite(objEdit).InvokeForget();
+				EditObj.RecDEL = true;
+				EditObj.InvalidateBags();
+				EntityRequest.Compose().AddEntityWrite(EditObj).InvokeForget();
 				}
 		}
 
