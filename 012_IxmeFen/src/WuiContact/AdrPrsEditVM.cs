@@ -296,15 +296,15 @@ public class AdrPrsEditVM : ViewModelPage
 			{
 			if (!IsVMDataReady) return false; // prevent auto-forms before contact edit
 			if (AdrPerson == null) return false; // prevent persist before contact set
-			bool hc = AdrPerson.IsChanged;
-			if (hc)
+			bool isChanged = AdrPerson.IsChanged;
+			if (isChanged)
 				{
 				// Any location in error withholds the save command, even when other fields
 				// changed.
 				foreach (AdrLocAssign loc in AdrPerson.fldLOCASSIGNS)
-					hc &= !loc.IsError;
+					isChanged &= !loc.IsError;
 				}
-			return hc;
+			return isChanged;
 			}
 		}
 	//--------------------------------------------------------------------------
