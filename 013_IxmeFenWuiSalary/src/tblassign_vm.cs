@@ -81,11 +81,11 @@ public class TBLAssign_VM : ChoiceModel_VM<SalTblAssign>
   public void ApplyChoices(IObjList? objList)
     {
     // prepare for update
-    bool _pkeep = objList != null;
+    bool _isUpdate = objList != null;
 
-    // When keep is false the entries come from m_salTblList itself; only tables of the selected
+    // When _isUpdate is false the entries come from m_salTblList itself; only tables of the selected
     // type are offered.
-    DxCollectionHelper.FillObjList(TBLModel_List, m_salTblList!.ObjView.ObjEnum, _pkeep, _pkeep ? objList! : m_salTblList!,
+    DxCollectionHelper.FillObjList(TBLModel_List, m_salTblList!.ObjView.ObjEnum, _isUpdate, _isUpdate ? objList! : m_salTblList!,
 
       // choice display name
       x => x.vrtDISPLAYNAME,
