@@ -57,10 +57,10 @@ namespace IxmeFen.WuiContact
                 bool res = IsVMDataReady;
                 if (res)
                 {
-                    bool h = AdrPerson == null || AdrPerson.IsChanged && !AdrPerson.IsError;
-                    bool w = AdrSpouse == null || AdrSpouse.IsChanged && !AdrSpouse.IsError;
-                    res &= h;
-                    res &= w;
+                    bool personOk = AdrPerson == null || AdrPerson.IsChanged && !AdrPerson.IsError;
+                    bool spouseOk = AdrSpouse == null || AdrSpouse.IsChanged && !AdrSpouse.IsError;
+                    res &= personOk;
+                    res &= spouseOk;
                     res = res && ((AdrPerson?.IsDirty ?? false)
                         || (AdrSpouse?.IsDirty ?? false));
                 }
