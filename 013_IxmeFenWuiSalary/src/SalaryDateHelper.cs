@@ -14,20 +14,20 @@ public class SalaryDateHelper
 		// and begins the day after the previous ends. An item with no neighbour before it starts
 		// at the salary start date, and one with none after has no end.
 		int _index = vmList.IndexOf(vmEdit);
-		int _indexOf1 = _index - 1;
-		int _indexOf2 = _index + 1;
+		int _indexPrev = _index - 1;
+		int _indexNext = _index + 1;
 		int _indexOfLast = vmList.Count - 1;
 
 		try
 		{
 			if (vmList.Count > 1 && _index < _indexOfLast)
 			{
-				var _nextItem = vmList[_indexOf2];
+				var _nextItem = vmList[_indexNext];
 				_date2 = _nextItem.vrtDATE1.AddDays(-1);
 			}
 			if (_index > 0)
 			{
-				_date1 = vmList[_indexOf1].vrtDATE2!.Value.AddDays(1);
+				_date1 = vmList[_indexPrev].vrtDATE2!.Value.AddDays(1);
 			}
 		}
 		catch { }
