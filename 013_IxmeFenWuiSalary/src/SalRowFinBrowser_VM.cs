@@ -226,7 +226,7 @@ namespace IxmeFen.WuiSalary
             {
                 for (int i = 0; i < cnt1; i++)
                 {
-                    var mode = ((int)EditObj.arrFINMODE[i]).ToEnum<ESalFinMode>();
+                    var mode = EditObj.arrFINMODE[i].ToEnum<ESalFinMode>();
                     var key = EditObj.arrFINKEYS[i];
                     // A key with no SalFin record breaks into the debugger and is skipped. Later
                     // entries keep index i as OrderNo, so the numbering can have a gap.
