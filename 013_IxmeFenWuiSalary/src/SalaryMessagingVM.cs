@@ -189,15 +189,15 @@ namespace IxmeFen.WuiSalary
 		{
 			string newLine = Environment.NewLine;
 
-			DeclareSalaryRequest decalteSalReq = svcElm.SvcUtils.GetType<DeclareSalaryRequest>(xmlDocSalary);
-			DeclareSalaryResponse declateSalRes = svcElm.DeclareSalary(decalteSalReq);
+			DeclareSalaryRequest declareSalReq = svcElm.SvcUtils.GetType<DeclareSalaryRequest>(xmlDocSalary);
+			DeclareSalaryResponse declareSalRes = svcElm.DeclareSalary(declareSalReq);
 			msgList.Append($"declare salary");
-			msgList.Append($" > JobKey {declateSalRes?.JobKey}{newLine}");
+			msgList.Append($" > JobKey {declareSalRes?.JobKey}{newLine}");
 			dlgVM.SetBody(msgList.ToString(), false);
 
 			// Unlike the ? operator on the line above, this dereferences the response directly, so
 			// a null declare response throws here and aborts the run.
-			GetStatusFromDeclareSalaryRequest statusRequest = new GetStatusFromDeclareSalaryRequest(Utils50.CreateRequestContext("Muster AG"), declateSalRes.JobKey);
+			GetStatusFromDeclareSalaryRequest statusRequest = new GetStatusFromDeclareSalaryRequest(Utils50.CreateRequestContext("Muster AG"), declareSalRes.JobKey);
 			int statusCount = 0;
 			GetStatusFromDeclareSalaryResponse statusResponse;
 			// Polls at most 10 times, 2 seconds apart, so a job gets about 20 seconds before being
@@ -225,8 +225,8 @@ namespace IxmeFen.WuiSalary
 		{
 			string newLine = Environment.NewLine;
 
-			DeclareMonthTotalRequest decalteSalReq = svcElm.SvcUtils.GetType<DeclareMonthTotalRequest>(xmlDocMonth);
-			DeclareMonthTotalResponse declareMonthRes = svcElm.DeclareMonthTotal(decalteSalReq);
+			DeclareMonthTotalRequest declareMonthReq = svcElm.SvcUtils.GetType<DeclareMonthTotalRequest>(xmlDocMonth);
+			DeclareMonthTotalResponse declareMonthRes = svcElm.DeclareMonthTotal(declareMonthReq);
 			msgList.Append($"declare monthly");
 			msgList.Append($" > JobKey {declareMonthRes?.JobKey}{newLine}");
 			dlgVM.SetBody(msgList.ToString(), false);
