@@ -321,7 +321,7 @@ namespace IxmeFen.WuiSalary
 				ApplyAssigns();
 		}
 
-		#region OBJAssing_List Properties
+		#region OBJAssign_List Properties
 		private NotifyUICollection<TAssignVM> m_objAssign_List = new NotifyUICollection<TAssignVM>(false);
 		public NotifyUICollection<TAssignVM> OBJAssign_List { get { return m_objAssign_List; } }
 
@@ -342,7 +342,7 @@ namespace IxmeFen.WuiSalary
 					((PropNotify)m_objAssign_Edit).PropChanged.AddHandler(new PropertyChangedEventHandler(OnEditObj_PropertyChanged));
 			}
 		}
-		#endregion OBJAssing_List Properties
+		#endregion OBJAssign_List Properties
 		protected virtual void ApplyCurrent_OBJAssign_Edit(TAssignVM curAssignVM, bool beforeCurrent) { }
 
 		protected virtual TAssignVM CreateAssignVM(TModel objModel)
