@@ -529,9 +529,9 @@ public partial class ServerCmdEntity : IServerCmd
         try
         {
             var query = BinaryFactory.GetReader(entityCmdInfo.QueryParams);
-            Guid cmpGuid = query.ReadGuid();
             Guid docGuid = query.ReadGuid();
-            fnResult = DataStoreMgr.RemoveDocument(m_storeId, docGuid, cmpGuid);
+            Guid ownGuid = query.ReadGuid();
+            fnResult = DataStoreMgr.RemoveDocument(m_storeId, ownGuid, docGuid);
         }
         catch (Exception ex)
         {
