@@ -554,16 +554,16 @@ public partial class ServerCmdEntity : IServerCmd
             IObjList objList = m_objStore!.GetObjList(cmdInfo.ObjView);
             BinaryReader query = BinaryFactory.GetReader(cmdInfo.QueryParams);
             Guid srcGuid = query.ReadGuid();
-            EObjView srcView = new((EObjEnum)query.ReadInt32(), query.ReadInt32());
+            EObjView tgtView = new((EObjEnum)query.ReadInt32(), query.ReadInt32());
 
             Guid tgtGuid = query.ReadGuid();
             query.ReadByte();
             int fldEnum = query.ReadInt32();
 
-            IObjList objSrcList = m_objStore!.GetObjList(srcView);
+            IObjList tgtList = m_objStore!.GetObjList(tgtView);
 
             var srcData = objList.GetObjDataByGuid(srcGuid);
-            var tgtData = objSrcList.GetObjDataByGuid(tgtGuid);
+            var tgtData = tgtList.GetObjDataByGuid(tgtGuid);
 
             if (srcData != null && tgtData != null)
             {
@@ -604,12 +604,12 @@ public partial class ServerCmdEntity : IServerCmd
                     {
                         objEdit = new ObjEdit(fieldInfo, oldValue!, newValue!);
                     }
-                    objSrcList.ChangeObjData(msgGuid, tgtData, [objEdit], true, true, isIndexed);
+                    tgtList.ChangeObjData(msgGuid, tgtData, [objEdit], true, true, isIndexed);
 
                     srcData = objList.GetObjDataByGuid(srcGuid);
                     srcData.InvalidateBags();
 
-                    PersistRecord(msgGuid, srcView, tgtData, false, false);
+                    PersistRecord(msgGuid, tgtView, tgtData, false, false);
                 }
             }
         }
