@@ -896,14 +896,14 @@ public partial class ServerCmdEntity : IServerCmd
         {
             BinaryReader objReader = BinaryFactory.GetReader(cmdInfo.QueryParams);
             Guid srcGuid = objReader.ReadGuid();
-            int srcObjT = objReader.ReadInt32();
+            int tgtObjEnum = objReader.ReadInt32();
             int tgtFltr = objReader.ReadInt32();
             EObjView srcView = cmdInfo.ObjView;
 
             IObjData srcData = RetrieveRecord(null, srcView, 0, srcGuid, cmdInfo.PreferRecKey)!;
             if (srcData != null)
             {
-                EObjView tgtView = new((EObjEnum)srcObjT, srcView.RecView);
+                EObjView tgtView = new((EObjEnum)tgtObjEnum, srcView.RecView);
                 IObjList tgtList = m_objStore!.EnsureObjResult(tgtView).GetCatalogList()!;
 
                 if (tgtList != null)
