@@ -1166,10 +1166,10 @@ public partial class ServerCmdEntity : IServerCmd
         else
         {
             // !Catalog, case #1: ObjQuery holds only one Where filter
-            IObjFilter objQuery0 = queryHelper.QueryFilter[0];
+            IObjFilter whereFilter = queryHelper.QueryFilter[0];
             IObjData? objResult = null;
 
-            var fldEnum = objQuery0.FieldEnum.ToEnum<ERecordFld>();
+            var fldEnum = whereFilter.FieldEnum.ToEnum<ERecordFld>();
             int recKey = 0;
             Guid recGuid;
             string[]? recGuids = null;
@@ -1177,27 +1177,27 @@ public partial class ServerCmdEntity : IServerCmd
             switch (fldEnum)
             {
                 case ERecordFld.RecOWNER:
-                    recKey = (int)objQuery0.FilterValue!;
+                    recKey = (int)whereFilter.FilterValue!;
                     objRecords = DataStoreMgr.LoadRecords(m_storeId, objQuery.ObjView, recKey);
                     break;
 
                 case ERecordFld.RecGUIDs:
-                    recGuids = objQuery0.FilterValue as string[];
+                    recGuids = whereFilter.FilterValue as string[];
                     objRecords = DataStoreMgr.LoadRecords(m_storeId, objQuery.ObjView, 0, recGuids);
                     break;
 
                 case ERecordFld.RecKEY:
-                    recKey = (int)objQuery0.FilterValue!;
+                    recKey = (int)whereFilter.FilterValue!;
                     objResult = DataStoreMgr.LoadRecord(m_storeId, objQuery.ObjView, recKey, Guid.Empty)!;
                     break;
 
                 case ERecordFld.RecGUID:
-                    recGuid = (Guid)objQuery0.FilterValue!;
+                    recGuid = (Guid)whereFilter.FilterValue!;
                     objResult = DataStoreMgr.LoadRecord(m_storeId, objQuery.ObjView, 0, recGuid)!;
                     break;
 
                 case ERecordFld.TagINDEX:
-                    objRecords = DataStoreMgr.LoadRecords(m_storeId, objQuery.ObjView, objQuery0);
+                    objRecords = DataStoreMgr.LoadRecords(m_storeId, objQuery.ObjView, whereFilter);
                     break;
             }
             if (objResult != null)
