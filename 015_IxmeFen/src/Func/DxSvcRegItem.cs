@@ -26,8 +26,7 @@ namespace IxmeFen.Func
             // A missing or empty value, or an unknown first character, reads as None.
             if (info?.Length > 0)
             {
-                char code = info[0];
-                switch (code)
+                switch (info[0])
                 {
                     case cSvcSignRunning: state = ESvcState.Running; break;
                     case cSvcSignBackup:  state = ESvcState.Backup; break;
