@@ -3,6 +3,7 @@ using System.Net.WebSockets;
 using System.Threading.Tasks;
 
 using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Http;
 
 using IxmeFen.Defines;
@@ -42,7 +43,7 @@ namespace IxmeFen.WebSockets
                     {
                         httpContext.Request.Headers[cHdrAuthorization] = authHeader;
                         eventLog.WriteLine(ELogEvent.Verbose, "WS middleware auth: check header");
-                        AuthenticateResult authenticateResult = await httpContext.AuthenticateAsync("Bearer");
+                        AuthenticateResult authenticateResult = await httpContext.AuthenticateAsync(JwtBearerDefaults.AuthenticationScheme);
                         authSucceeded = authenticateResult.Succeeded;
                         authFailure = authenticateResult.Failure?.ToString();
                         httpContext.Request.Headers[cHdrAuthorization] = string.Empty;
