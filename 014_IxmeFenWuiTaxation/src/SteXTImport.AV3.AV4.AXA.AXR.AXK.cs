@@ -18,47 +18,47 @@ namespace IxmeFen.WuiTaxation {
 
             List<XTFrmData> itemsFrm = [];
             XTFrmData colFrm = new();
-            XTRecord? itemZero = null;
+            XTRecord? xtRec = null;
 
             string act = "Hilfsblatt A ohne Seite 3 " + prsIdx.ToString();
             string msg = null!;
 
             for(int nd = 0; nd < xtItems.Count; nd++) {
-                itemZero = xtItems[nd];
+                xtRec = xtItems[nd];
 
                 // Test als Summe für HFA 280
-                if(itemZero.Row == 26 && itemZero.Col == 14 && itemZero.Value.ToRndInt() != 0) {
-                    Tot_HFA280S += itemZero.Value.ToRndInt();
-                    Tot_HFA280F += itemZero.Value.ToRndInt();
+                if(xtRec.Row == 26 && xtRec.Col == 14 && xtRec.Value.ToRndInt() != 0) {
+                    Tot_HFA280S += xtRec.Value.ToRndInt();
+                    Tot_HFA280F += xtRec.Value.ToRndInt();
                 }
 
                 // Every record adds exactly one entry, even an unmatched cell, which adds an empty
                 // XTFrmData. AddFrmList gets the whole list once, after the loop.
-                colFrm = (itemZero.Row, itemZero.Col) switch {
-                    (04, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.LaufendeKapitalerträge, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (06, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.KorrekturAnlageKSpar, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (07, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.KorrekturAnlageKSpar2, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (09, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Anlage_KapInv, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (10, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Anlage_Veraeussergn, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (11, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Anlage_PrVeraeussergn, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (13, 06) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.antragsArt1, EFrmCol.Zahl, itemZero.Value, XTValType.String, XTFuncType.None),
-                    (14, 06) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.antragsArt2, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (18, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.antragsArt3, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (26, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Summe, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (30, 07) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld3, EFrmCol.Zahl, itemZero.Value, XTValType.String, XTFuncType.None),
-                    (30, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld4, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (34, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld5, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (36, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld6, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (38, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld7, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (40, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld8, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (42, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld9, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (44, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld10, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (46, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld11, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (48, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld12, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (50, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld13, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (52, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld14, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (54, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld15, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (56, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld16, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
+                colFrm = (xtRec.Row, xtRec.Col) switch {
+                    (04, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.LaufendeKapitalerträge, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (06, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.KorrekturAnlageKSpar, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (07, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.KorrekturAnlageKSpar2, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (09, 11) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Anlage_KapInv, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (10, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Anlage_Veraeussergn, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (11, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Anlage_PrVeraeussergn, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (13, 06) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.antragsArt1, EFrmCol.Zahl, xtRec.Value, XTValType.String, XTFuncType.None),
+                    (14, 06) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.antragsArt2, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (18, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.antragsArt3, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (26, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Summe, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (30, 07) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld3, EFrmCol.Zahl, xtRec.Value, XTValType.String, XTFuncType.None),
+                    (30, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld4, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (34, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld5, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (36, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld6, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (38, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld7, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (40, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld8, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (42, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld9, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (44, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld10, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (46, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld11, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (48, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld12, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (50, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld13, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (52, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld14, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (54, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld15, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (56, 14) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.HFAfeld16, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
                     (_, _) => new XTFrmData()
                 };
                 itemsFrm.Add(colFrm);
@@ -66,8 +66,8 @@ namespace IxmeFen.WuiTaxation {
                 // Only row 56, column 7 produces a message, because that position has been removed
                 // from the form. Its text is reported instead of imported. For every other cell
                 // msg is null, and AddMsgValue is still called with it.
-                msg = (itemZero.Row, itemZero.Col) switch {
-                    (56, 7) => $"- (gelöscht) Pos 13.12., Text > {itemZero.Value}",
+                msg = (xtRec.Row, xtRec.Col) switch {
+                    (56, 7) => $"- (gelöscht) Pos 13.12., Text > {xtRec.Value}",
                     (_, _) => null!
                 };
                 AddMsgValue(act, msg);
@@ -81,22 +81,22 @@ namespace IxmeFen.WuiTaxation {
 
             List<XTFrmData> itemsFrm = [];
             XTFrmData colFrm = new();
-            XTRecord? itemZero = null;
+            XTRecord? xtRec = null;
 
             for(int nd = 0; nd < xtItems.Count; nd++) {
-                itemZero = xtItems[nd];
+                xtRec = xtItems[nd];
 
                 // This cell is the same one mapped to Suddat below. Its rounded value also goes
                 // into both HFA 280 totals.
-                if(itemZero.Row == 22 && itemZero.Col == 09 && itemZero.Value.ToRndInt() != 0) {
-                    Tot_HFA280S += itemZero.Value.ToRndInt();
-                    Tot_HFA280F += itemZero.Value.ToRndInt();
+                if(xtRec.Row == 22 && xtRec.Col == 09 && xtRec.Value.ToRndInt() != 0) {
+                    Tot_HFA280S += xtRec.Value.ToRndInt();
+                    Tot_HFA280F += xtRec.Value.ToRndInt();
                 }
 
-                colFrm = (itemZero.Row, itemZero.Col) switch {
-                    (05, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.zugewSonstigKinder, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (16, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Sonstige2, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
-                    (22, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Suddat, EFrmCol.Zahl, itemZero.Value, XTValType.Integer, XTFuncType.None),
+                colFrm = (xtRec.Row, xtRec.Col) switch {
+                    (05, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.zugewSonstigKinder, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (16, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Sonstige2, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
+                    (22, 09) => new XTFrmData(curFrmIdx, prsVar, EFrm_ZHN_HAV.Suddat, EFrmCol.Zahl, xtRec.Value, XTValType.Integer, XTFuncType.None),
                     (_, _) => new XTFrmData()
                 };
                 itemsFrm.Add(colFrm);
@@ -110,7 +110,7 @@ namespace IxmeFen.WuiTaxation {
 
             List<XTFrmData> itemsFrm = [];
             XTFrmData colFrm = new();
-            XTRecord? itemZero = null;
+            XTRecord? xtRec = null;
 
             // Entries are gathered by key across all records first, because the cells of one entry
             // can come in any order. They are written to the table only after the whole loop.
@@ -120,20 +120,20 @@ namespace IxmeFen.WuiTaxation {
             string dat = null!;
 
             for(int nd = 0; nd < xtItems.Count; nd++) {
-                itemZero = xtItems[nd];
+                xtRec = xtItems[nd];
                 idx = -1;
 
                 // HaaData erfassen
-                if(itemZero.Row.IsWithin(15, 49)) {
-                    bool rowTop = itemZero.Row.IsWithin(15, 30);
+                if(xtRec.Row.IsWithin(15, 49)) {
+                    bool rowTop = xtRec.Row.IsWithin(15, 30);
                     // Rows 15 to 30 form the upper block and rows 34 to 49 the lower block, so row
                     // becomes the offset inside its block. Example: row 41 gives offset 7 in the
                     // lower block, which fills ValDec.
-                    int row = itemZero.Row - (rowTop ? 15 : 34);
+                    int row = xtRec.Row - (rowTop ? 15 : 34);
                     // Each block has four entries side by side in columns 3, 6, 9 and 12. The
                     // upper block uses keys 0 to 3 and the lower block uses keys 4 to 7, so one
                     // entry always keeps the same key. Example: row 38, column 9 gives key 6.
-                    idx = itemZero.Col switch {
+                    idx = xtRec.Col switch {
                         03 => rowTop ? 00 : 04,
                         06 => rowTop ? 01 : 05,
                         09 => rowTop ? 02 : 06,
@@ -144,7 +144,7 @@ namespace IxmeFen.WuiTaxation {
                         // Cells for one entry arrive as separate records, so the entry is created
                         // on first use and filled further by later cells with the same key.
                         row_dat = ent1_dat.GetValue(idx, () => { return new XTHaaData(); });
-                        dat = CleanText(itemZero.Value);
+                        dat = CleanText(xtRec.Value);
                         // Only offsets 0, 1, 3, 5, 7 and 11 carry data. Cells on other offsets,
                         // and rows 31 to 33, are dropped without a message.
                         switch(row) {
@@ -159,9 +159,9 @@ namespace IxmeFen.WuiTaxation {
                     }
                 }
 
-                colFrm = (itemZero.Row, itemZero.Col) switch {
-                    (09, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_AAB.HAIIIansprAbDatum, EFrmCol.Zahl, itemZero.Value, XTValType.Date, XTFuncType.None),
-                    (13, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_AAB.HAIVansprAbDatum, EFrmCol.Zahl, itemZero.Value, XTValType.Date, XTFuncType.None),
+                colFrm = (xtRec.Row, xtRec.Col) switch {
+                    (09, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_AAB.HAIIIansprAbDatum, EFrmCol.Zahl, xtRec.Value, XTValType.Date, XTFuncType.None),
+                    (13, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_AAB.HAIVansprAbDatum, EFrmCol.Zahl, xtRec.Value, XTValType.Date, XTFuncType.None),
                     (_, _) => new XTFrmData()
                 };
                 itemsFrm.Add(colFrm);
@@ -211,7 +211,7 @@ namespace IxmeFen.WuiTaxation {
 
             List<XTFrmData> itemsFrm = [];
             XTFrmData colFrm = new();
-            XTRecord? itemZero = null;
+            XTRecord? xtRec = null;
 
             DictIntOf<XTAraData> ent1_dat = [];
             XTAraData? row_dat = null;
@@ -221,15 +221,15 @@ namespace IxmeFen.WuiTaxation {
             string dat = null!;
 
             for(int nd = 0; nd < xtItems.Count; nd++) {
-                itemZero = xtItems[nd];
+                xtRec = xtItems[nd];
                 idx = -1;
 
                 // AraData erfassen
-                if(itemZero.Row.IsWithin(15, 22)) {
+                if(xtRec.Row.IsWithin(15, 22)) {
                     // The upper area is one block of four entries (keys 0 to 3). Offsets 0, 1, 3
                     // and 5 are used, so rows 15, 16, 18 and 20 carry data.
-                    int row = itemZero.Row - 15;
-                    idx = itemZero.Col switch {
+                    int row = xtRec.Row - 15;
+                    idx = xtRec.Col switch {
                         03 => 00,
                         06 => 01,
                         09 => 02,
@@ -238,7 +238,7 @@ namespace IxmeFen.WuiTaxation {
                     };
                     if(idx > -1) {
                         row_dat = ent1_dat.GetValue(idx, () => { return new XTAraData(); });
-                        dat = CleanText(itemZero.Value);
+                        dat = CleanText(xtRec.Value);
                         switch(row) {
                             case 00: row_dat.PropName1 = dat; break;
                             case 01: row_dat.PropName2 = dat; break;
@@ -250,13 +250,13 @@ namespace IxmeFen.WuiTaxation {
                 }
 
                 // ArpData erfassen
-                if(itemZero.Row.IsWithin(24, 36)) {
-                    bool rowTop = itemZero.Row.IsWithin(24, 29);
+                if(xtRec.Row.IsWithin(24, 36)) {
+                    bool rowTop = xtRec.Row.IsWithin(24, 29);
                     // The lower area has two blocks: rows 24 to 29 and rows 31 to 36. Row 30 is
                     // outside both blocks and is ignored. Example: row 34, column 12 gives offset
                     // 3 and key 7, which fills ValTax.
-                    int row = itemZero.Row - (rowTop ? 24 : 31);
-                    idx = itemZero.Col switch {
+                    int row = xtRec.Row - (rowTop ? 24 : 31);
+                    idx = xtRec.Col switch {
                         03 => rowTop ? 00 : 04,
                         06 => rowTop ? 01 : 05,
                         09 => rowTop ? 02 : 06,
@@ -265,7 +265,7 @@ namespace IxmeFen.WuiTaxation {
                     };
                     if(idx > -1) {
                         row_vers = ent2_dat.GetValue(idx, () => { return new XTArpData(); });
-                        dat = CleanText(itemZero.Value);
+                        dat = CleanText(xtRec.Value);
                         switch(row) {
                             case 00: row_vers.PropName1 = dat; break;
                             case 01: row_vers.PropName2 = dat; break;
@@ -276,9 +276,9 @@ namespace IxmeFen.WuiTaxation {
                     }
                 }
 
-                colFrm = (itemZero.Row, itemZero.Col) switch {
-                    (9, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_ARB.HAIIIansprAbDatum, EFrmCol.Zahl, itemZero.Value, XTValType.Date, XTFuncType.None),
-                    (13, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_ARB.HAIVansprAbDatum, EFrmCol.Zahl, itemZero.Value, XTValType.Date, XTFuncType.None),
+                colFrm = (xtRec.Row, xtRec.Col) switch {
+                    (9, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_ARB.HAIIIansprAbDatum, EFrmCol.Zahl, xtRec.Value, XTValType.Date, XTFuncType.None),
+                    (13, 6) => new XTFrmData(curFrmIdx, prsVar, EFrm_CHN_ARB.HAIVansprAbDatum, EFrmCol.Zahl, xtRec.Value, XTValType.Date, XTFuncType.None),
                     (_, _) => new XTFrmData()
                 };
                 itemsFrm.Add(colFrm);
@@ -342,24 +342,24 @@ namespace IxmeFen.WuiTaxation {
             const ETblZHN curTblIdx = ETblZHN.SSO_HAU;
             int tblVar = prsIdx == EPrsCol.Spouse ? 0 : 1;
 
-            XTRecord? itemZero = null;
+            XTRecord? xtRec = null;
 
             List<XTTblData> itemsTbl = [];
             XTTblData rowTbl = new();
             int idx = -1;
             for(int nd = 0; nd < xtItems.Count; nd++) {
-                itemZero = xtItems[nd];
+                xtRec = xtItems[nd];
                 idx = -1;
 
-                if(itemZero.Row.IsWithin(11, 40)) {
+                if(xtRec.Row.IsWithin(11, 40)) {
                     // Each sheet row from 11 to 40 is one table row. The row index comes straight
                     // from the sheet row, so empty sheet rows leave gaps in the table. Example:
                     // row 11 becomes table row 0 and row 40 becomes table row 29.
-                    idx = itemZero.Row - 11;
-                    rowTbl = itemZero.Col switch {
-                        2 => new XTTblData(curTblIdx, tblVar, idx, ECol_ZHN_HAU.bezKind, itemZero.Value, XTValType.String, XTFuncType.None, false),
-                        3 => new XTTblData(curTblIdx, tblVar, idx, ECol_ZHN_HAU.Geburtsdatum, itemZero.Value, XTValType.Date, XTFuncType.None, false),
-                        4 => new XTTblData(curTblIdx, tblVar, idx, ECol_ZHN_HAU.Behinderung, itemZero.Value, XTValType.Integer, XTFuncType.None, false),
+                    idx = xtRec.Row - 11;
+                    rowTbl = xtRec.Col switch {
+                        2 => new XTTblData(curTblIdx, tblVar, idx, ECol_ZHN_HAU.bezKind, xtRec.Value, XTValType.String, XTFuncType.None, false),
+                        3 => new XTTblData(curTblIdx, tblVar, idx, ECol_ZHN_HAU.Geburtsdatum, xtRec.Value, XTValType.Date, XTFuncType.None, false),
+                        4 => new XTTblData(curTblIdx, tblVar, idx, ECol_ZHN_HAU.Behinderung, xtRec.Value, XTValType.Integer, XTFuncType.None, false),
                         _ => new XTTblData()
                     };
                     // Columns other than 2, 3 and 4 still add an empty XTTblData to the list, the
