@@ -23,10 +23,10 @@ public partial class SteXTImport
 		string catState = "Ste Abzüge";
 		string memText = null;
 
-		for (int zz = 0; zz < xtItems.Count; zz++)
+		for (int i = 0; i < xtItems.Count; i++)
 		{
 			#region Items Filter
-			item = xtItems[zz];
+			item = xtItems[i];
 
 			// Filter
 
@@ -143,13 +143,13 @@ public partial class SteXTImport
 				tdat = (item.Row, item.Col) switch
 				{
 					(13, 5) => new(
-						  tbl: ETblZHN.tblZHN_F40G, zx: 0, zz: 0,// tbl > OBLIG_BEI.HFA.ADLev.S
-						  fld: ECol_ZHN_ARL.f16_Lohn, defValue: item.Value, defType: XTValType.Integer,
-						  ff: XTFuncType.None, clc: false),
+						  tbl: ETblZHN.tblZHN_F40G, view: 0, row: 0,// tbl > OBLIG_BEI.HFA.ADLev.S
+						  col: ECol_ZHN_ARL.f16_Lohn, cellVal: item.Value, valType: XTValType.Integer,
+						  funcType: XTFuncType.None, isManual: false),
 					(13, 13) => new(
-						  tbl: ETblZHN.tblZHN_F40G, zx: 0, zz: 0, // tbl > OBLIG_BEI.HFA.ADLev.F
-						  fld: ECol_ZHN_ARL.f18_NatU, defValue: item.Value, defType: XTValType.Integer,
-						  ff: XTFuncType.None, clc: false),
+						  tbl: ETblZHN.tblZHN_F40G, view: 0, row: 0, // tbl > OBLIG_BEI.HFA.ADLev.F
+						  col: ECol_ZHN_ARL.f18_NatU, cellVal: item.Value, valType: XTValType.Integer,
+						  funcType: XTFuncType.None, isManual: false),
 					_ => new()
 				};
 				tblList.Add(tdat);
@@ -160,40 +160,40 @@ public partial class SteXTImport
 
 			fdat = (item.Row, item.Col) switch
 			{
-				(  3, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f01_TxJaU, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co3 Stpfl u
-				(  3, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f01_TxJaU, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co3 Stpfl f
-				(  5, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f02_ChdJa, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co5 Kind u
-				(  5, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f02_ChdJa, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co5 Kind f
-				(  7, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f03_GagJa, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co7 Ehega u
-				(  7, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f03_GagJa, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co7 Ehega f
-				(  9, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f04_IndJa, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co9 nehti u
-				(  9, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f04_IndJa, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co9 nehti f
-				( 11, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f05_IndCh, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co11 Kind u
-				( 11, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f05_IndCh, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co11 Kind f
-				( 20, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f12_EduK1, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co20 Ausb u
-				( 20, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f12_EduK1, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co20 Ausb f
-				( 23,  8) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f16_Bez_A, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.String  ),                                                       // Co23 Beruf Bez
-				( 27, 10) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f21_Asset, col: EFrmCol.Col00, defValue: item.Value, defType: XTValType.Func, calcFunc: XTFuncType.CostAssets),                         // Co27 Vermögen
-				( 27, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f20_JobE1, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co27 Verw u
-				( 27, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f20_JobE1, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co27 Verw f
-				( 29, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f22_SocEx, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co29 Ersatz u
-				( 29, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f22_SocEx, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co29 Ersatz f
-				( 33, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f32_TaxP1, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co33 Verpf Pers u
-				( 33, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f32_TaxP1, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co33 Verpf Pers f
-				( 35, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f33_AliP1, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co35 AlimentPers u
-				( 35, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f33_AliP1, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co35 AlimentsPers f
-				( 45, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f40_TxS10, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co45 Steuer u
-				( 45, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f40_TxS10, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co45 Steuer f
-				( 52, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f43_Souce, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co52 Quellensteuer u
-				( 52, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f43_Souce, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co52 Quellensteuer f
-				( 54, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f44_Tip1xJa, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                     // Co54 Steuer andere Kt u
-				( 54, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f44_Tip1xJa, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                     // Co54 Steuer andere Kt f
-				( 56, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f45_Tip2xJa, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                     // Co56 Steuer Ausland u
-				( 56, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f45_Tip2xJa, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                     // Co56 Steuer Ausland f
-				( 60, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f46_Over_F, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                       // Co60 zu wenig f
-				( 67, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f48_Under_U, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                      // Co67 zu viel u
-				( 69, 13) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f49_EffxxxU, col: EFrmCol.Col01, defValue: item.Value, defType: XTValType.Integer ),                                                      // Co69 Steuerpfl u
-				( 69, 14) => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f49_EffxxxU, col: EFrmCol.Col02, defValue: item.Value, defType: XTValType.Integer ),                                                      // Co69 Steuerpfl f
+				(  3, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f01_TxJaU, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co3 Stpfl u
+				(  3, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f01_TxJaU, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co3 Stpfl f
+				(  5, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f02_ChdJa, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co5 Kind u
+				(  5, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f02_ChdJa, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co5 Kind f
+				(  7, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f03_GagJa, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co7 Ehega u
+				(  7, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f03_GagJa, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co7 Ehega f
+				(  9, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f04_IndJa, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co9 nehti u
+				(  9, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f04_IndJa, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co9 nehti f
+				( 11, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f05_IndCh, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co11 Kind u
+				( 11, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f05_IndCh, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co11 Kind f
+				( 20, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f12_EduK1, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co20 Ausb u
+				( 20, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f12_EduK1, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co20 Ausb f
+				( 23,  8) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f16_Bez_A, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.String  ),                                                       // Co23 Beruf Bez
+				( 27, 10) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f21_Asset, col: EFrmCol.Col00, cellVal: item.Value, valType: XTValType.Func, funcType: XTFuncType.CostAssets),                         // Co27 Vermögen
+				( 27, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f20_JobE1, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co27 Verw u
+				( 27, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f20_JobE1, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co27 Verw f
+				( 29, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f22_SocEx, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co29 Ersatz u
+				( 29, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f22_SocEx, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co29 Ersatz f
+				( 33, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f32_TaxP1, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co33 Verpf Pers u
+				( 33, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f32_TaxP1, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co33 Verpf Pers f
+				( 35, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f33_AliP1, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co35 AlimentPers u
+				( 35, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f33_AliP1, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co35 AlimentsPers f
+				( 45, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f40_TxS10, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co45 Steuer u
+				( 45, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f40_TxS10, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co45 Steuer f
+				( 52, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f43_Souce, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co52 Quellensteuer u
+				( 52, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f43_Souce, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co52 Quellensteuer f
+				( 54, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f44_Tip1xJa, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                     // Co54 Steuer andere Kt u
+				( 54, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f44_Tip1xJa, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                     // Co54 Steuer andere Kt f
+				( 56, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f45_Tip2xJa, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                     // Co56 Steuer Ausland u
+				( 56, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f45_Tip2xJa, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                     // Co56 Steuer Ausland f
+				( 60, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f46_Over_F, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                       // Co60 zu wenig f
+				( 67, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f48_Under_U, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                      // Co67 zu viel u
+				( 69, 13) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f49_EffxxxU, col: EFrmCol.Col01, cellVal: item.Value, valType: XTValType.Integer ),                                                      // Co69 Steuerpfl u
+				( 69, 14) => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f49_EffxxxU, col: EFrmCol.Col02, cellVal: item.Value, valType: XTValType.Integer ),                                                      // Co69 Steuerpfl f
 				_ => new()
 			};
 			frmList.Add(fdat);
@@ -217,29 +217,29 @@ public partial class SteXTImport
 				{
 					fdat = item.Row switch
 					{
-						  3 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f01_TxJaU, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co3 Stpfl u
-						  5 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f02_ChdJa, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co5 Kind u
-						  7 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f03_GagJa, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co7 Ehega u
-						  9 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f04_IndJa, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co9 nehti u
-						 11 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f05_IndCh, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co11 Kind u
-						 13 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f06_Jobxx, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co13 Jahr+ u
-						 15 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f08_Batex, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co15 Lohn Provis u
-						 17 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f09_Natxx, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co17 Natu   u
-						 20 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f12_EduK1, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co20 Ausb u
-						 23 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f13_Du_Pr, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co23 Doppel u
-						 25 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f19_Cap_X, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co25 Netto Ertrag u
-						 27 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f20_JobE1, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co27 Verw u
-						 29 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f22_SocEx, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co29 Ersatz u
-						 31 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f23_Dept2, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co31 Gläubiger u
-						 33 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f32_TaxP1, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co33 Verpf Pers u
-						 35 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f33_AliP1, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co35 AlimentPers u
-						 45 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f40_TxS10, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co45 Steuer u
-						 47 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f41_TxS20, col: col, defValue: item.Value, defType: XTValType.Integer ),           // Co47 Steuer Vmgn u
-						 52 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f43_Souce, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co52 Quellensteuer u
-						 54 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f44_Tip1xJa, col: col, defValue: item.Value, defType: XTValType.Integer ),           // Co54 Steuer andere Kt u
-						 56 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f45_Tip2xJa, col: col, defValue: item.Value, defType: XTValType.Integer ),           // Co56 Steuer Ausland u
-						 67 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f48_Under_U, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co67 zu viel u
-						 69 => new( zn: zhn, zx: 0, zz: EFrm_ZHN_HFA.f49_EffxxxU, col: col, defValue: item.Value, defType: XTValType.Integer ),             // Co69 Steuerpfl u
+						  3 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f01_TxJaU, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co3 Stpfl u
+						  5 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f02_ChdJa, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co5 Kind u
+						  7 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f03_GagJa, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co7 Ehega u
+						  9 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f04_IndJa, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co9 nehti u
+						 11 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f05_IndCh, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co11 Kind u
+						 13 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f06_Jobxx, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co13 Jahr+ u
+						 15 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f08_Batex, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co15 Lohn Provis u
+						 17 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f09_Natxx, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co17 Natu   u
+						 20 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f12_EduK1, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co20 Ausb u
+						 23 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f13_Du_Pr, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co23 Doppel u
+						 25 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f19_Cap_X, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co25 Netto Ertrag u
+						 27 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f20_JobE1, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co27 Verw u
+						 29 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f22_SocEx, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co29 Ersatz u
+						 31 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f23_Dept2, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co31 Gläubiger u
+						 33 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f32_TaxP1, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co33 Verpf Pers u
+						 35 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f33_AliP1, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co35 AlimentPers u
+						 45 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f40_TxS10, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co45 Steuer u
+						 47 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f41_TxS20, col: col, cellVal: item.Value, valType: XTValType.Integer ),           // Co47 Steuer Vmgn u
+						 52 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f43_Souce, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co52 Quellensteuer u
+						 54 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f44_Tip1xJa, col: col, cellVal: item.Value, valType: XTValType.Integer ),           // Co54 Steuer andere Kt u
+						 56 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f45_Tip2xJa, col: col, cellVal: item.Value, valType: XTValType.Integer ),           // Co56 Steuer Ausland u
+						 67 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f48_Under_U, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co67 zu viel u
+						 69 => new( frm: zhn, view: 0, itm: EFrm_ZHN_HFA.f49_EffxxxU, col: col, cellVal: item.Value, valType: XTValType.Integer ),             // Co69 Steuerpfl u
 						 _  => new()
 					};
 					frmList.Add(fdat);

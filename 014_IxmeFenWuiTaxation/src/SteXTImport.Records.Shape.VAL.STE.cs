@@ -49,9 +49,9 @@ public partial class SteXTImport
 		public readonly bool IsValid { get => Frm != null; }
 		public readonly bool HasValue
 		{ get => IntegerExt.ToRndInt(CellVal.ToString()) != 0; }
-		public XTFrmData(object zn, int zx, object zz, IxmeFen.TaxDefines.EFrmCol col,
-			object defValue, XTValType defType = XTValType.Direct, XTFuncType calcFunc = XTFuncType.None)
-			{ Frm = zn; View = zx; Itm = zz; Col = col; CellVal = defValue; ValType = defType; FuncType = calcFunc; }
+		public XTFrmData(object frm, int view, object itm, IxmeFen.TaxDefines.EFrmCol col,
+			object cellVal, XTValType valType = XTValType.Direct, XTFuncType funcType = XTFuncType.None)
+			{ Frm = frm; View = view; Itm = itm; Col = col; CellVal = cellVal; ValType = valType; FuncType = funcType; }
 	}
 	private struct XTTblData
 	{
@@ -64,9 +64,9 @@ public partial class SteXTImport
 		public XTFuncType FuncType;
 		public bool IsManual;
 		public readonly bool IsValid { get => Tbl != null; }
-		public XTTblData(object tbl, int zx, int zz, object fld, object defValue,
-			XTValType defType = XTValType.Direct, XTFuncType ff = XTFuncType.None, bool clc = false)
-			{ Tbl = tbl; View = zx; Row = zz; Col = fld; CellVal = defValue; ValType = defType; FuncType = ff; IsManual = clc; }
+		public XTTblData(object tbl, int view, int row, object col, object cellVal,
+			XTValType valType = XTValType.Direct, XTFuncType funcType = XTFuncType.None, bool isManual = false)
+			{ Tbl = tbl; View = view; Row = row; Col = col; CellVal = cellVal; ValType = valType; FuncType = funcType; IsManual = isManual; }
 	}
 	private class XTPgyData
 	{
@@ -434,11 +434,11 @@ public partial class SteXTImport
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.AVS_Abzuege, 0, 0,
 				IxmeFen.TaxDefines.ECol_ZHN_AVS.Value, Val_HFA260));
 			lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP,
-				zx: 0, zz: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_SchuldZ, col: IxmeFen.TaxDefines.EFrmCol.HFA_Mietzins_v,
-				defValue: Val_HFA260S));
+				view: 0, itm: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_SchuldZ, col: IxmeFen.TaxDefines.EFrmCol.HFA_Mietzins_v,
+				cellVal: Val_HFA260S));
 			lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP,
-				zx: 0, zz: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_SchuldZ, col: IxmeFen.TaxDefines.EFrmCol.HFA_Eigentum_v,
-				defValue: Val_HFA260F));
+				view: 0, itm: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_SchuldZ, col: IxmeFen.TaxDefines.EFrmCol.HFA_Eigentum_v,
+				cellVal: Val_HFA260F));
 		}
 		//Eintrag Tbl 41
 		if (Val_HFA261 != 0)
@@ -446,11 +446,11 @@ public partial class SteXTImport
 			lstT.Add(new XTTblData(IxmeFen.TaxDefines.ETblZHN.AVS_Abzuege, 1, 0,
 				IxmeFen.TaxDefines.ECol_ZHN_AVS.Value, Val_HFA261));
 			lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP,
-				zx: 0, zz: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Versich, col: IxmeFen.TaxDefines.EFrmCol.HFA_Mietzins_v,
-				defValue: Val_HFA261S));
+				view: 0, itm: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Versich, col: IxmeFen.TaxDefines.EFrmCol.HFA_Mietzins_v,
+				cellVal: Val_HFA261S));
 			lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP,
-				zx: 0, zz: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Versich, col: IxmeFen.TaxDefines.EFrmCol.HFA_Eigentum_v,
-				defValue: Val_HFA261F));
+				view: 0, itm: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Versich, col: IxmeFen.TaxDefines.EFrmCol.HFA_Eigentum_v,
+				cellVal: Val_HFA261F));
 		}
 		if (Val_HFA280S != 0 || Val_HFA280F != 0)
 		{
@@ -459,15 +459,15 @@ public partial class SteXTImport
 			// when the values match, nothing is added.
 			if (Val_HFA280S != Tot_HFA280S)
 			{
-				lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP, zx: 0,
-					zz: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Abzug,
-					col: IxmeFen.TaxDefines.EFrmCol.HFA_Mietzins_v, defValue: Val_HFA280S - Tot_HFA280S));
+				lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP, view: 0,
+					itm: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Abzug,
+					col: IxmeFen.TaxDefines.EFrmCol.HFA_Mietzins_v, cellVal: Val_HFA280S - Tot_HFA280S));
 			}
 			if (Val_HFA280F != Tot_HFA280F)
 			{
-				lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP, zx: 0,
-					zz: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Abzug,
-					col: IxmeFen.TaxDefines.EFrmCol.HFA_Eigentum_v, defValue: Val_HFA280F - Tot_HFA280F));
+				lstF.Add(new XTFrmData(IxmeFen.TaxDefines.EDatZHN.ERP, view: 0,
+					itm: IxmeFen.TaxDefines.EFrm_ZHN_HFA.HFA_Abzug,
+					col: IxmeFen.TaxDefines.EFrmCol.HFA_Eigentum_v, cellVal: Val_HFA280F - Tot_HFA280F));
 			}
 		}
 		if (Val_HFA284S != 0 || Val_HFA284F != 0)
