@@ -589,25 +589,25 @@ namespace IxmeFen.WuiTaxation
     public override void ApplyDataForwarded()
     {
       var lcFrm = TaxData.Frm[EDatZHN.HAV].View[TableIndex];
-      var lcDtFrim_WP1_o_nice_day = lcFrm.Itm[EFrm_ZHN_HAV.HAV_14];
-      var lcDtFrim_WP1_f_nice_day = lcFrm.Itm[EFrm_ZHN_HAV.HAV_15];
-      var liLsthm = TaxData.TaxYear - 1;
+      var lcDteYearStart = lcFrm.Itm[EFrm_ZHN_HAV.HAV_14];
+      var lcDteYearEnd = lcFrm.Itm[EFrm_ZHN_HAV.HAV_15];
+      var liPrevYear = TaxData.TaxYear - 1;
 
-      if (lcDtFrim_WP1_f_nice_day.CCol.IsUsed)
+      if (lcDteYearEnd.CCol.IsUsed)
       {
-        if (lcDtFrim_WP1_f_nice_day.CCol.DateOnlyVal.Year == liLsthm)
+        if (lcDteYearEnd.CCol.DateOnlyVal.Year == liPrevYear)
         {
-          lcDtFrim_WP1_f_nice_day.CCol.SetTaxVal((ValDateOnly)lcDtFrim_WP1_f_nice_day.CCol.DateOnlyVal.AddYears(1));
+          lcDteYearEnd.CCol.SetTaxVal((ValDateOnly)lcDteYearEnd.CCol.DateOnlyVal.AddYears(1));
           // Clearing IsForwarded makes the shifted date count as a current value rather than a
           // carried-over one.
-          lcDtFrim_WP1_f_nice_day.CCol.IsForwarded = false;
+          lcDteYearEnd.CCol.IsForwarded = false;
 
-          if (lcDtFrim_WP1_o_nice_day.CCol.IsUsed)
+          if (lcDteYearStart.CCol.IsUsed)
           {
-            if (lcDtFrim_WP1_o_nice_day.CCol.DateOnlyVal.Year <= liLsthm)
+            if (lcDteYearStart.CCol.DateOnlyVal.Year <= liPrevYear)
             {
-              lcDtFrim_WP1_o_nice_day.CCol.SetTaxVal((ValDateOnly)lcDtFrim_WP1_o_nice_day.CCol.DateOnlyVal.AddYears(1));
-              lcDtFrim_WP1_o_nice_day.CCol.IsForwarded = false;
+              lcDteYearStart.CCol.SetTaxVal((ValDateOnly)lcDteYearStart.CCol.DateOnlyVal.AddYears(1));
+              lcDteYearStart.CCol.IsForwarded = false;
             }
           }
         }
