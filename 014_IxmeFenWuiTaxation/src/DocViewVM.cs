@@ -897,8 +897,8 @@ public class DocViewVM : ViewModelPage, IDxMergeAccessor
   {
     if (param is DxRichToolbar rtb)
     {
-      var misingList = GetMissingListText(true);
-      rtb.DxRichText.InsertTextAtSelection(misingList);
+      var missingList = GetMissingListText(true);
+      rtb.DxRichText.InsertTextAtSelection(missingList);
     }
   }
 
