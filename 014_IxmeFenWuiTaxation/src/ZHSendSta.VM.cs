@@ -538,19 +538,19 @@ namespace IxmeFen.WuiTaxation {
                     var taxPrsData = this.TaxData.TaxPrsData;
 
                     SysDocData sysDoc = null;
-                    var resslt = SysDocHelper.GetZHTaxResults(taxReceipt, taxResult, docCount);
+                    var results = SysDocHelper.GetZHTaxResults(taxReceipt, taxResult, docCount);
                     Byte[] itemDocData = null;
                     Int32 itemByteLen = 0;
                     // GetZHTaxResults must return exactly four entries, or nothing is filed. Entry
                     // 0 holds the byte lengths, and entries 1 to 3 hold the receipt, the document
                     // list and the forms copy. Length index 0 belongs to entry 1, index 1 to entry
                     // 2 and index 2 to entry 3.
-                    if (resslt?.Count == 4) {
-                        itemDocData = resslt[1];
+                    if (results?.Count == 4) {
+                        itemDocData = results[1];
                         if (itemDocData != null) {
                             // A document is filed only when its data is not null and its length is
                             // above zero. A null or empty part is skipped without a message.
-                            itemByteLen = resslt[0][0];
+                            itemByteLen = results[0][0];
                             if (itemByteLen > 0) {
                                 sysDoc = AppClient.Current.CreateObjItem<SysDocData>();
                                 sysDoc.FinalizeObjInit();
@@ -571,9 +571,9 @@ namespace IxmeFen.WuiTaxation {
                                 lstMessage.Add("- Einreichungs-Quittung in Beilagen abgelegt");
                             }
                         }
-                        itemDocData = resslt[2];
+                        itemDocData = results[2];
                         if (itemDocData != null) {
-                            itemByteLen = resslt[0][1];
+                            itemByteLen = results[0][1];
                             if (itemByteLen > 0) {
                                 sysDoc = AppClient.Current.CreateObjItem<SysDocData>();
                                 sysDoc.FinalizeObjInit();
@@ -594,9 +594,9 @@ namespace IxmeFen.WuiTaxation {
                                 lstMessage.Add("- Einreichungs-Belegliste in Beilagen abgelegt");
                             }
                         }
-                        itemDocData = resslt[3];
+                        itemDocData = results[3];
                         if (itemDocData != null) {
-                            itemByteLen = resslt[0][2];
+                            itemByteLen = results[0][2];
                             if (itemByteLen > 0) {
                                 sysDoc = AppClient.Current.CreateObjItem<SysDocData>();
                                 sysDoc.FinalizeObjInit();
