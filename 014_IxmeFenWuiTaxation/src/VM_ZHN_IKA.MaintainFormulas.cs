@@ -22,17 +22,17 @@ public partial class VM_ZHN_IKA: TaxFrmItem {
         // setup already sees the formulas as on.
         m_isFormulaActive = true;
         WasActive = true;
-        var Asm = TaxData;
+        var taxData = TaxData;
         //
-        var Frm1 = Asm.Frm[SteHFE].Default;
-        var Frm2 = Asm.Frm[SteHFA].Default;
-        var Frm3 = Asm.Frm[SteHFV].Default;
-        var Frm4 = Asm.Frm[SteHAB].View[0];
-        var Frm5 = Asm.Frm[SteHAB].View[1];
-        var Frm6 = Asm.Frm[SteHAV].View[0];
-        var Frm7 = Asm.Frm[SteHAV].View[1];
-        var Frm33 = Asm.Frm[DetMSE].View[0];
-        var Frm34 = Asm.Frm[DetMSE].View[1];
+        var Frm1 = taxData.Frm[SteHFE].Default;
+        var Frm2 = taxData.Frm[SteHFA].Default;
+        var Frm3 = taxData.Frm[SteHFV].Default;
+        var Frm4 = taxData.Frm[SteHAB].View[0];
+        var Frm5 = taxData.Frm[SteHAB].View[1];
+        var Frm6 = taxData.Frm[SteHAV].View[0];
+        var Frm7 = taxData.Frm[SteHAV].View[1];
+        var Frm33 = taxData.Frm[DetMSE].View[0];
+        var Frm34 = taxData.Frm[DetMSE].View[1];
         // Input Area
         var Itm1_SalT = Frm1.Itm[EFrm_ZHN_HFE.Itm01_SalT];
         var Itm2_IctT = Frm1.Itm[EFrm_ZHN_HFE.Itm02_IctT];
