@@ -69,7 +69,7 @@ namespace IxmeFen.Model
         /// </summary>
         [ObjMember(EField.fldPER_VALUE, EBtonSegment.Value, EBtonValue.Container, ObjContent = EBtonContent.Array, SubValType = EBtonValue.Money1K)]
 
-        private decimal[] m_fldPER_VALUE = new decimal[13];
+        private decimal[] m_fldPER_VALUE = new decimal[ePeriod.Count];
 
 
         [ObjProperty(EField.fldSALVALTYPE, EObjFldDisplay.Default)]

@@ -37,7 +37,7 @@ namespace IxmeFen.Model
 		/// </summary>
 		[ObjMember(	EField.fldPER_CSTVALUE, EBtonSegment.Value, EBtonValue.Container,
 					ObjContent = EBtonContent.Array, SubValType = EBtonValue.Money1K)]
-		private decimal[] m_fldPER_CSTVALUE = new decimal[13];
+		private decimal[] m_fldPER_CSTVALUE = new decimal[ePeriod.Count];
 
 		[ObjMember(	EField.fldPER_RENEWALMODE,	EBtonSegment.Value,
 												EBtonValue.Byte)]

@@ -30,9 +30,9 @@ namespace IxmeFen.Model
         [ObjMember(EField.fldPER_VALID, EBtonSegment.Value, EBtonValue.UInt32)]
         private EFlgPeriod m_fldPER_VALID = EFlgPeriod.None;
         [ObjMember(EField.fldPER_DAYCOUNT1, EBtonSegment.Value, EBtonValue.Container, ObjContent = EBtonContent.Array, SubValType = EBtonValue.Int32)]
-        private int[] m_fldPER_DAYCOUNT1 = new int[13];
+        private int[] m_fldPER_DAYCOUNT1 = new int[ePeriod.Count];
         [ObjMember(EField.fldPER_DAYCOUNT2, EBtonSegment.Value, EBtonValue.Container, ObjContent = EBtonContent.Array, SubValType = EBtonValue.Int32)]
-        private int[] m_fldPER_DAYCOUNT2 = new int[13];
+        private int[] m_fldPER_DAYCOUNT2 = new int[ePeriod.Count];
         [ObjMember(EField.fldPER_WORKLOADS, EBtonSegment.Value, EBtonValue.Container, ObjContent = EBtonContent.Array, SubValType = EBtonValue.Money01)]
         private decimal[]? m_fldPER_WORKLOADS;
         [ObjMember(EField.fldPER_DEPARTMENTS, EBtonSegment.Value, EBtonValue.Container, ObjContent = EBtonContent.Array, SubValType = EBtonValue.Int32)]
@@ -190,8 +190,8 @@ namespace IxmeFen.Model
         public void EvaluatePeriods()
         {
             var perValid = EFlgPeriod.None;
-            var dayCount1 = new int[13];
-            var dayCount2 = new int[13];
+            var dayCount1 = new int[ePeriod.Count];
+            var dayCount2 = new int[ePeriod.Count];
             var prsAssigns = m_fldPRSASSIGNS?.OrderBy(itm => itm.fldDATE1).ToArray() ?? Array.Empty<SalPrsAssign>();
 
             for (int period = (int)EPeriod.Jan; period <= (int)EPeriod.Dec; period++)
