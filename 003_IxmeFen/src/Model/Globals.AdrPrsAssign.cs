@@ -96,11 +96,7 @@ namespace IxmeFen.Model
 		[ObjMember(EField.fldDATE1, EBtonSegment.Value, EBtonValue.DateOnly)]
 		private DateOnly m_fldDATE1 = Date.CurDateOnly;
 
-		/// <summary>
-		/// The value type is given as a raw number rather than a named EBtonValue member. It must
-		/// keep matching how the nullable date is stored.
-		/// </summary>
-		[ObjMember(EField.fldDATE2, EBtonSegment.Value, (EBtonValue)48)]
+		[ObjMember(EField.fldDATE2, EBtonSegment.Value, EBtonValue.NDateOnly)]
 		private DateOnly? m_fldDATE2 = null;
 
 		[ObjMember(EField.fldEMPLOYMENT, EBtonSegment.Value, EBtonValue.Byte)]
