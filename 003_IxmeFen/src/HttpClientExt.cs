@@ -32,8 +32,8 @@ public static class HttpClientExt {
                     error = $"{(int)response.StatusCode} {response.ReasonPhrase}";
             }
         }
-        catch (Exception x0) {
-            error = x0.GetDescription();
+        catch (Exception ex) {
+            error = ex.GetDescription();
         }
 
         if (error == null)
@@ -58,8 +58,8 @@ public static class HttpClientExt {
                 }
             }
         }
-        catch (Exception x0) {
-            onError?.Invoke(x0.GetDescription());
+        catch (Exception ex) {
+            onError?.Invoke(ex.GetDescription());
         }
 
         if (fnResult)

@@ -11,8 +11,8 @@ public static class TaskExt {
         try {
             await task.ConfigureAwait(continueOnCapturedContext);
         }
-        catch (Exception x0) {
-            errAction?.Invoke(x0);
+        catch (Exception ex) {
+            errAction?.Invoke(ex);
         }
     }
 

@@ -13,7 +13,7 @@ namespace IxmeFen.WebSockets
                 MsgEnvelope msgEnvelope = new(rawMsg);
                 var syncId = msgEnvelope.SyncId;
                 // The sync id is read first so a handler error still releases the waiting request.
-                try { ExecuteMessage(msgEnvelope); } catch (Exception global) { wsSession.OnError?.Invoke(global.GetDescription()); }
+                try { ExecuteMessage(msgEnvelope); } catch (Exception ex) { wsSession.OnError?.Invoke(ex.GetDescription()); }
 
                 if (syncId.IsUsed())
                 {
