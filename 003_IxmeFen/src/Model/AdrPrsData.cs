@@ -251,11 +251,11 @@ namespace IxmeFen.Model
             if (objCmdInfo.CmdInfo == Objects.EObjCmdInfo.UpdateField && (EField)objCmdInfo.CmdArgument == EField.vrtISTAX)
             {
                 int taxDataCount = objStore.SearchForeignKeys(null, this, new object[] { Defines.ERecordFld.RecKEY }, new Defines.EObjView(Defines.EObjEnum.TaxPrsData, 0), new object[] { TaxPrsData.EField.keyADRPRS }, true, false, false, false);
-                Defines.EAdrScope tmpSCOPE = fldSCOPE;
+                Defines.EAdrScope oldScope = fldSCOPE;
                 if (taxDataCount > 0) { fldSCOPE |= Defines.EAdrScope.Tax; } else { fldSCOPE &= ~Defines.EAdrScope.Tax; }
                 // The comparison with the earlier value tells the caller whether anything needs to
                 // be stored or sent back.
-                result = fldSCOPE != tmpSCOPE;
+                result = fldSCOPE != oldScope;
             }
             return result;
         }
