@@ -459,9 +459,8 @@ namespace IxmeFen.XamlControls
 
                 // Dragging a left edge left (negative delta) grows the width by the same amount
                 // the left edge moves.
-                double widthTemp = addedWidth + -deltaHori;
+                addedWidth += -deltaHori;
                 leftStart += deltaHori;
-                addedWidth = widthTemp;
             }
             if (sModeRight.Contains(m_resizeType))
             {
