@@ -1,7 +1,7 @@
 // Stand-in for the content stream parser and the decoders of the renderer's document model
 // (Mivoza.Pdf.Content, .Imaging), which are outside code. The Docnet-based reader (Document.cs)
 // draws pages without them, so the parser here reads no content stream itself: it keeps the
-// graphics state stack and the resources for the interpreter (ProcessSet), checks operand counts,
+// graphics state stack and the resources for the interpreter (PdfContentInterpreter), checks operand counts,
 // looks resources up and hands images on as their decoded samples.
 using System.Collections.Generic;
 using Mivoza.Pdf.Core;

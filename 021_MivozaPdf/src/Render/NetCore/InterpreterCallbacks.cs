@@ -5,7 +5,7 @@ using Mivoza.Pdf.Rendering.Core;
 
 namespace Mivoza.Pdf.Render.NetCore
 {
-	// Callbacks through which the content interpreter (ProcessSet) hands what it meets to the
+	// Callbacks through which the content interpreter (PdfContentInterpreter) hands what it meets to the
 	// drawing device that its host wires in, as BoundingBoxDevice's methods show.
 
 	/// <summary>Strokes a path.</summary>

@@ -5,7 +5,7 @@ using Mivoza.Pdf.Graphics;
 
 namespace Mivoza.Pdf.Render.NetCore
 {
-	internal partial class ProcessSet
+	internal partial class PdfContentInterpreter
 	{
 		/// <summary>
 		/// CS: sets the stroke colour space and its initial colour.

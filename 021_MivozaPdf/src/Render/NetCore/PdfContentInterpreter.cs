@@ -16,7 +16,7 @@ using Mivoza.Pdf.Rendering.Core.Fonts;
 namespace Mivoza.Pdf.Render.NetCore
 {
 
-	internal partial class ProcessSet : PdfContentParser
+	internal partial class PdfContentInterpreter : PdfContentParser
 	{
 		private const int PathCommandMoveTo = 1;
 
@@ -95,7 +95,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Starts from a fresh default graphics state replacing the base one, with clip and text
 		/// depths at zero and errors ignored by default.
 		/// </summary>
-		internal ProcessSet(Dictionary<long, object> cachedGraphicObjects, int pageNumber, List<PdfRenderingError> invalidDataTokens)
+		internal PdfContentInterpreter(Dictionary<long, object> cachedGraphicObjects, int pageNumber, List<PdfRenderingError> invalidDataTokens)
 		{
 			this._documentId = Guid.NewGuid().ToString();
 
@@ -128,7 +128,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Copies the given state so the caller's object is not changed, and continues clip and
 		/// text numbering from it.
 		/// </summary>
-		internal ProcessSet(PdfRenderingGraphicsState initialGraphicsState, Dictionary<long, object> cachedGraphicObjects, int pageNumber, List<PdfRenderingError> invalidDataTokens)
+		internal PdfContentInterpreter(PdfRenderingGraphicsState initialGraphicsState, Dictionary<long, object> cachedGraphicObjects, int pageNumber, List<PdfRenderingError> invalidDataTokens)
 			: base(initialGraphicsState)
 		{
 
