@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	// drawing device that its host wires in, as BoundingBoxDevice's methods show.
 
 	/// <summary>Strokes a path.</summary>
-	internal delegate void OutlineQueue(GraphicPath path, PdfRenderingGraphicsState state, bool strokePath);
+	internal delegate void StrokePathHandler(GraphicPath path, PdfRenderingGraphicsState state, bool strokePath);
 
 	/// <summary>Fills a path.</summary>
 	internal delegate void TreeNodeInvoker(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);

@@ -54,7 +54,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal PdfFontSubstitution colorPosition;
 
-		internal OutlineQueue captionList;
+		internal StrokePathHandler captionList;
 
 		internal TreeNodeInvoker captionCount;
 
