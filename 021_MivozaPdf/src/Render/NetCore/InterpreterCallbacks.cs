@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void StrokePathHandler(GraphicPath path, PdfRenderingGraphicsState state, bool strokePath);
 
 	/// <summary>Fills a path.</summary>
-	internal delegate void TreeNodeInvoker(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);
+	internal delegate void FillPathHandler(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);
 
 	/// <summary>Fills and strokes a path.</summary>
 	internal delegate void ContextScope(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);

@@ -56,7 +56,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal StrokePathHandler captionList;
 
-		internal TreeNodeInvoker captionCount;
+		internal FillPathHandler captionCount;
 
 		internal ContextScope outputID;
 
