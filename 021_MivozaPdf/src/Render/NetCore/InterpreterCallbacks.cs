@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void FillPathHandler(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);
 
 	/// <summary>Fills and strokes a path.</summary>
-	internal delegate void ContextScope(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);
+	internal delegate void FillAndStrokePathHandler(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);
 
 	/// <summary>Intersects the clip with a path; the last argument marks a text clip.</summary>
 	internal delegate void ActionStack(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool textClip);

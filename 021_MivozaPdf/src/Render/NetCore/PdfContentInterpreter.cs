@@ -58,7 +58,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal FillPathHandler captionCount;
 
-		internal ContextScope outputID;
+		internal FillAndStrokePathHandler outputID;
 
 		internal ActionStack addressAvailable;
 
