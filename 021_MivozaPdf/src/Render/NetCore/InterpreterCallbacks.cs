@@ -18,7 +18,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void FillAndStrokePathHandler(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool strokePath);
 
 	/// <summary>Intersects the clip with a path; the last argument marks a text clip.</summary>
-	internal delegate void ActionStack(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool textClip);
+	internal delegate void ClipPathHandler(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool textClip);
 
 	/// <summary>Releases the last clip.</summary>
 	internal delegate void AssistantDesigner();

@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal FillAndStrokePathHandler outputID;
 
-		internal ActionStack addressAvailable;
+		internal ClipPathHandler addressAvailable;
 
 		internal AssistantDesigner lastCancel;
 
