@@ -21,7 +21,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void ClipPathHandler(GraphicPath path, PdfRenderingGraphicsState state, PdfFillMode fillMode, bool textClip);
 
 	/// <summary>Releases the last clip.</summary>
-	internal delegate void AssistantDesigner();
+	internal delegate void ReleaseClipHandler();
 
 	/// <summary>Paints a shading.</summary>
 	internal delegate void IconList(GraphicShading shading, PdfRenderingGraphicsState state);

@@ -62,7 +62,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ClipPathHandler addressAvailable;
 
-		internal AssistantDesigner lastCancel;
+		internal ReleaseClipHandler lastCancel;
 
 		internal DiskOptions colorCount;
 
