@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void ReleaseClipHandler();
 
 	/// <summary>Paints a shading.</summary>
-	internal delegate void IconList(GraphicShading shading, PdfRenderingGraphicsState state);
+	internal delegate void ShadingHandler(GraphicShading shading, PdfRenderingGraphicsState state);
 
 	/// <summary>Draws an image, an image mask or an image with its mask.</summary>
 	internal delegate void FunctionManager(GraphicImage image, PdfRenderingGraphicsState state);

@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ConnectionEditor idHeader;
 
-		internal IconList queryCount;
+		internal ShadingHandler queryCount;
 
 		internal PackageQueue userDataEnabled;
 
