@@ -27,7 +27,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void ShadingHandler(GraphicShading shading, PdfRenderingGraphicsState state);
 
 	/// <summary>Draws an image, an image mask or an image with its mask.</summary>
-	internal delegate void FunctionManager(GraphicImage image, PdfRenderingGraphicsState state);
+	internal delegate void ImageHandler(GraphicImage image, PdfRenderingGraphicsState state);
 
 	/// <summary>Draws a form XObject.</summary>
 	internal delegate void FunctionLoader(PdfCosStream form, PdfRenderingGraphicsState state, bool attachToGroup);

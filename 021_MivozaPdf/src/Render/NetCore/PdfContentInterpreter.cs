@@ -74,11 +74,11 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal IconSerializer queryInitialized;
 
-		internal FunctionManager optionsSet;
+		internal ImageHandler optionsSet;
 
-		internal FunctionManager idLength;
+		internal ImageHandler idLength;
 
-		internal FunctionManager keywordsCache;
+		internal ImageHandler keywordsCache;
 
 		internal FunctionLoader wrapperMap;
 
