@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void ImageHandler(GraphicImage image, PdfRenderingGraphicsState state);
 
 	/// <summary>Draws a form XObject.</summary>
-	internal delegate void FunctionLoader(PdfCosStream form, PdfRenderingGraphicsState state, bool attachToGroup);
+	internal delegate void FormHandler(PdfCosStream form, PdfRenderingGraphicsState state, bool attachToGroup);
 
 	/// <summary>Sets a tiling pattern as the stroke (true) or fill (false) paint.</summary>
 	internal delegate void AddinList(PdfCosDictionary pattern, PdfRenderingGraphicsState state, bool stroke);

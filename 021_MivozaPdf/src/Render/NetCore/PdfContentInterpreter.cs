@@ -80,7 +80,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ImageHandler keywordsCache;
 
-		internal FunctionLoader wrapperMap;
+		internal FormHandler wrapperMap;
 
 		internal AddinList previousMessage;
 
