@@ -33,7 +33,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void FormHandler(PdfCosStream form, PdfRenderingGraphicsState state, bool attachToGroup);
 
 	/// <summary>Sets a tiling pattern as the stroke (true) or fill (false) paint.</summary>
-	internal delegate void AddinList(PdfCosDictionary pattern, PdfRenderingGraphicsState state, bool stroke);
+	internal delegate void PatternHandler(PdfCosDictionary pattern, PdfRenderingGraphicsState state, bool stroke);
 
 	/// <summary>Reports the state pushed by q.</summary>
 	internal delegate void DiskOptions(PdfRenderingGraphicsState state);

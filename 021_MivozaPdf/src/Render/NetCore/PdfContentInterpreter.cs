@@ -82,7 +82,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal FormHandler wrapperMap;
 
-		internal AddinList previousMessage;
+		internal PatternHandler previousMessage;
 
 		internal BookmarkInvoker currentSyncObject;
 
