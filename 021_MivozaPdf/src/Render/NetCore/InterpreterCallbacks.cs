@@ -36,7 +36,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void PatternHandler(PdfCosDictionary pattern, PdfRenderingGraphicsState state, bool stroke);
 
 	/// <summary>Reports the state pushed by q.</summary>
-	internal delegate void DiskOptions(PdfRenderingGraphicsState state);
+	internal delegate void SaveStateHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Reports the state on top after Q.</summary>
 	internal delegate void ConnectionEditor(PdfRenderingGraphicsState state);

@@ -64,7 +64,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ReleaseClipHandler lastCancel;
 
-		internal DiskOptions colorCount;
+		internal SaveStateHandler colorCount;
 
 		internal ConnectionEditor idHeader;
 
