@@ -39,7 +39,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void SaveStateHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Reports the state on top after Q.</summary>
-	internal delegate void ConnectionEditor(PdfRenderingGraphicsState state);
+	internal delegate void RestoreStateHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Reports a soft mask set or cleared by gs.</summary>
 	internal delegate void PackageQueue(PdfRenderingGraphicsState state);

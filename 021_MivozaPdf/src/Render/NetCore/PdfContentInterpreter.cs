@@ -66,7 +66,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal SaveStateHandler colorCount;
 
-		internal ConnectionEditor idHeader;
+		internal RestoreStateHandler idHeader;
 
 		internal ShadingHandler queryCount;
 
