@@ -42,7 +42,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void RestoreStateHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Reports a soft mask set or cleared by gs.</summary>
-	internal delegate void PackageQueue(PdfRenderingGraphicsState state);
+	internal delegate void SoftMaskHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Reports a blend mode set by gs.</summary>
 	internal delegate void IconSerializer(PdfRenderingGraphicsState state);

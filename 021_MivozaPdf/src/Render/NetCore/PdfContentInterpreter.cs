@@ -70,7 +70,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ShadingHandler queryCount;
 
-		internal PackageQueue userDataEnabled;
+		internal SoftMaskHandler userDataEnabled;
 
 		internal IconSerializer queryInitialized;
 
