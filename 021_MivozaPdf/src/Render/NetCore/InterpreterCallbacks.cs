@@ -45,7 +45,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void SoftMaskHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Reports a blend mode set by gs.</summary>
-	internal delegate void IconSerializer(PdfRenderingGraphicsState state);
+	internal delegate void BlendModeHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Hands on the glyphs placed by one show-text operator.</summary>
 	internal delegate void BookmarkInvoker(PdfRenderingGraphicsState state);

@@ -72,7 +72,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal SoftMaskHandler userDataEnabled;
 
-		internal IconSerializer queryInitialized;
+		internal BlendModeHandler queryInitialized;
 
 		internal ImageHandler optionsSet;
 
