@@ -48,5 +48,5 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal delegate void BlendModeHandler(PdfRenderingGraphicsState state);
 
 	/// <summary>Hands on the glyphs placed by one show-text operator.</summary>
-	internal delegate void BookmarkInvoker(PdfRenderingGraphicsState state);
+	internal delegate void ShowTextHandler(PdfRenderingGraphicsState state);
 }

@@ -84,7 +84,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal PatternHandler previousMessage;
 
-		internal BookmarkInvoker currentSyncObject;
+		internal ShowTextHandler currentSyncObject;
 
 		private Dictionary<string, object> cachedGraphicObjects;
 
