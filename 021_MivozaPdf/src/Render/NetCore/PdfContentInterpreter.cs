@@ -54,7 +54,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal PdfFontSubstitution colorPosition;
 
-		internal StrokePathHandler captionList;
+		internal StrokePathHandler strokePath;
 
 		internal FillPathHandler captionCount;
 
@@ -702,7 +702,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			{
 				// The path is stroked before the pending clip is applied, so the clip does not
 				// affect this path's own painting.
-				this.captionList(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), false);
+				this.strokePath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), false);
 
 				if (this._fillClippingPath != null)
 				{
@@ -723,7 +723,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				this._graphicPath.AddGraphicPathItem(firstItem);
 
-				this.captionList(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), false);
+				this.strokePath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), false);
 
 				if (this._fillClippingPath != null)
 				{
