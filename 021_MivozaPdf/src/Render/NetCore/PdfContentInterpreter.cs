@@ -56,7 +56,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal StrokePathHandler strokePath;
 
-		internal FillPathHandler captionCount;
+		internal FillPathHandler fillPath;
 
 		internal FillAndStrokePathHandler outputID;
 
@@ -736,7 +736,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			}
 			else if ((op == PdfContentStreamOperatorType.PathFillEndNonzeroWinding) || (op == PdfContentStreamOperatorType.PathFillEndNonzeroWinding2))
 			{
-				this.captionCount(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.NonZero, false);
+				this.fillPath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.NonZero, false);
 
 				if (this._fillClippingPath != null)
 				{
@@ -749,7 +749,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			}
 			else if (op == PdfContentStreamOperatorType.PathFillEndEvenOddWinding)
 			{
-				this.captionCount(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.EvenOdd, false);
+				this.fillPath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.EvenOdd, false);
 
 				if (this._fillClippingPath != null)
 				{
