@@ -58,7 +58,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal FillPathHandler fillPath;
 
-		internal FillAndStrokePathHandler outputID;
+		internal FillAndStrokePathHandler fillAndStrokePath;
 
 		internal ClipPathHandler addressAvailable;
 
@@ -770,7 +770,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				this._graphicPath.AddGraphicPathItem(firstItem);
 
-				this.outputID(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.NonZero, false);
+				this.fillAndStrokePath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.NonZero, false);
 
 				if (this._fillClippingPath != null)
 				{
@@ -791,7 +791,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				this._graphicPath.AddGraphicPathItem(firstItem);
 
-				this.outputID(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.EvenOdd, false);
+				this.fillAndStrokePath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.EvenOdd, false);
 
 				if (this._fillClippingPath != null)
 				{
@@ -804,7 +804,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			}
 			else if (op == PdfContentStreamOperatorType.PathFillStrokeEndPath)
 			{
-				this.outputID(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.NonZero, false);
+				this.fillAndStrokePath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.NonZero, false);
 
 				if (this._fillClippingPath != null)
 				{
@@ -817,7 +817,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			}
 			else if (op == PdfContentStreamOperatorType.PathFillStrokeEndPathEOF)
 			{
-				this.outputID(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.EvenOdd, false);
+				this.fillAndStrokePath(this._graphicPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), PdfFillMode.EvenOdd, false);
 
 				if (this._fillClippingPath != null)
 				{
