@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal FillAndStrokePathHandler fillAndStrokePath;
 
-		internal ClipPathHandler addressAvailable;
+		internal ClipPathHandler clipPath;
 
 		internal ReleaseClipHandler lastCancel;
 
@@ -666,7 +666,7 @@ namespace Mivoza.Pdf.Render.NetCore
 				// applied here after any painting and then cleared.
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -706,7 +706,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -727,7 +727,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -740,7 +740,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -753,7 +753,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -774,7 +774,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -795,7 +795,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -808,7 +808,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -821,7 +821,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (this._fillClippingPath != null)
 				{
-					this.addressAvailable(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
+					this.clipPath(this._fillClippingPath, (PdfRenderingGraphicsState)this.graphicsState.Peek(), this._fillClippingPathFillMode, false);
 
 					this._fillClippingPath = null;
 				}
@@ -1127,7 +1127,7 @@ namespace Mivoza.Pdf.Render.NetCore
 				// text object ends.
 				if (sourceGraphicsState.OrderMethod != null)
 				{
-					this.addressAvailable(sourceGraphicsState.OrderMethod, sourceGraphicsState, PdfFillMode.NonZero, true);
+					this.clipPath(sourceGraphicsState.OrderMethod, sourceGraphicsState, PdfFillMode.NonZero, true);
 				}
 			}
 			else if (op == PdfContentStreamOperatorType.SetTextMatrixSetTextLineMatrix) // Set text matrix
