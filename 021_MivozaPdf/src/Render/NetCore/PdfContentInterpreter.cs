@@ -62,7 +62,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ClipPathHandler clipPath;
 
-		internal ReleaseClipHandler lastCancel;
+		internal ReleaseClipHandler releaseClip;
 
 		internal SaveStateHandler colorCount;
 
@@ -259,7 +259,7 @@ namespace Mivoza.Pdf.Render.NetCore
 					// now on top, so clips pushed inside the saved block are undone in order.
 					while (clipDepth > sourceGraphicsState.ClipDepth)
 					{
-						this.lastCancel();
+						this.releaseClip();
 						clipDepth--;
 					}
 
@@ -1313,7 +1313,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 			for (var i = clipDepth; i > this._initialGraphicsStateDepth; i--)
 			{
-				this.lastCancel();
+				this.releaseClip();
 			}
 		}
 
