@@ -64,7 +64,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ReleaseClipHandler releaseClip;
 
-		internal SaveStateHandler colorCount;
+		internal SaveStateHandler saveState;
 
 		internal RestoreStateHandler idHeader;
 
@@ -235,7 +235,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				this.graphicsState.Push(new PdfRenderingGraphicsState((sourceGraphicsState) as PdfRenderingGraphicsState));
 
-				this.colorCount(this.graphicsState.Peek() as PdfRenderingGraphicsState);
+				this.saveState(this.graphicsState.Peek() as PdfRenderingGraphicsState);
 			}
 			else if (op == PdfContentStreamOperatorType.RestoreGraphicsState)
 			{
