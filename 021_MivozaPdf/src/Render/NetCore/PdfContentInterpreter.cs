@@ -66,7 +66,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal SaveStateHandler saveState;
 
-		internal RestoreStateHandler idHeader;
+		internal RestoreStateHandler restoreState;
 
 		internal ShadingHandler queryCount;
 
@@ -265,7 +265,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 
 					// Called with the state now on top after all clip releases.
-					this.idHeader(sourceGraphicsState as PdfRenderingGraphicsState);
+					this.restoreState(sourceGraphicsState as PdfRenderingGraphicsState);
 				}
 				else
 				{
