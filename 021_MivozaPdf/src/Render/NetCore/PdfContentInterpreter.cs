@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal RestoreStateHandler restoreState;
 
-		internal ShadingHandler queryCount;
+		internal ShadingHandler paintShading;
 
 		internal SoftMaskHandler userDataEnabled;
 
@@ -869,7 +869,7 @@ namespace Mivoza.Pdf.Render.NetCore
 				// The shading fills the current clip area using the top graphics state.
 				GraphicShading shading = this.GetShading(this.graphicsState.Peek(), shadingName);
 
-				this.queryCount(shading, (PdfRenderingGraphicsState)this.graphicsState.Peek());
+				this.paintShading(shading, (PdfRenderingGraphicsState)this.graphicsState.Peek());
 			}
 			//Content Streams
 			else if (op == PdfContentStreamOperatorType.XObjectInvoke)
