@@ -70,7 +70,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ShadingHandler paintShading;
 
-		internal SoftMaskHandler userDataEnabled;
+		internal SoftMaskHandler softMaskChanged;
 
 		internal BlendModeHandler queryInitialized;
 
@@ -1350,7 +1350,7 @@ namespace Mivoza.Pdf.Render.NetCore
 					}
 				}
 
-				this.userDataEnabled(targetGraphicsState as PdfRenderingGraphicsState);
+				this.softMaskChanged(targetGraphicsState as PdfRenderingGraphicsState);
 
 				try
 				{
