@@ -72,7 +72,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal SoftMaskHandler softMaskChanged;
 
-		internal BlendModeHandler queryInitialized;
+		internal BlendModeHandler blendModeChanged;
 
 		internal ImageHandler optionsSet;
 
@@ -1361,7 +1361,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 					targetGraphicsState.BlendMode = ((PdfBlendMode)Enum.Parse(typeof(PdfBlendMode), blendMode.Substring(1), true));
 
-					queryInitialized(targetGraphicsState as PdfRenderingGraphicsState);
+					blendModeChanged(targetGraphicsState as PdfRenderingGraphicsState);
 				}
 				catch
 				{ }
