@@ -74,7 +74,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal BlendModeHandler blendModeChanged;
 
-		internal ImageHandler optionsSet;
+		internal ImageHandler drawImage;
 
 		internal ImageHandler idLength;
 
@@ -968,7 +968,7 @@ namespace Mivoza.Pdf.Render.NetCore
 							}
 							else if ((image.Mask == null) || ((image.Mask != null) && this.firstUrl.DecodeForNextGenEngine))
 							{
-								this.optionsSet(new GraphicImage(new ImageRenderingSurface(image, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
+								this.drawImage(new GraphicImage(new ImageRenderingSurface(image, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 							}
 							else if (image.Mask.ImageStream != null)
 							{
@@ -1061,7 +1061,7 @@ namespace Mivoza.Pdf.Render.NetCore
 					}
 					else if (inlineImage.Mask == null)
 					{
-						this.optionsSet(new GraphicImage(new ImageRenderingSurface(inlineImage, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
+						this.drawImage(new GraphicImage(new ImageRenderingSurface(inlineImage, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 					}
 					else
 					{
