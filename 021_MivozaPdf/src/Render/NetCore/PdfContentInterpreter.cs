@@ -76,7 +76,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ImageHandler drawImage;
 
-		internal ImageHandler idLength;
+		internal ImageHandler drawMaskedImage;
 
 		internal ImageHandler keywordsCache;
 
@@ -972,7 +972,7 @@ namespace Mivoza.Pdf.Render.NetCore
 							}
 							else if (image.Mask.ImageStream != null)
 							{
-								this.idLength(new GraphicImage(new ImageRenderingSurface(image, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
+								this.drawMaskedImage(new GraphicImage(new ImageRenderingSurface(image, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 							}
 						}
 						else
@@ -1065,7 +1065,7 @@ namespace Mivoza.Pdf.Render.NetCore
 					}
 					else
 					{
-						this.idLength(new GraphicImage(new ImageRenderingSurface(inlineImage, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
+						this.drawMaskedImage(new GraphicImage(new ImageRenderingSurface(inlineImage, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 					}
 				}
 				else
