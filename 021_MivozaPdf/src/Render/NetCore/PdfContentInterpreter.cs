@@ -78,7 +78,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ImageHandler drawMaskedImage;
 
-		internal ImageHandler keywordsCache;
+		internal ImageHandler drawStencilMask;
 
 		internal FormHandler wrapperMap;
 
@@ -964,7 +964,7 @@ namespace Mivoza.Pdf.Render.NetCore
 						{
 							if (image.IsImageMask)
 							{
-								this.keywordsCache(new GraphicImage(new ImageRenderingSurface(image, true)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
+								this.drawStencilMask(new GraphicImage(new ImageRenderingSurface(image, true)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 							}
 							else if ((image.Mask == null) || ((image.Mask != null) && this.firstUrl.DecodeForNextGenEngine))
 							{
@@ -1057,7 +1057,7 @@ namespace Mivoza.Pdf.Render.NetCore
 				{
 					if (inlineImage.IsImageMask)
 					{
-						this.keywordsCache(new GraphicImage(new ImageRenderingSurface(inlineImage, true)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
+						this.drawStencilMask(new GraphicImage(new ImageRenderingSurface(inlineImage, true)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 					}
 					else if (inlineImage.Mask == null)
 					{
