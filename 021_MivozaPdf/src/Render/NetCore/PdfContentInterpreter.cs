@@ -80,7 +80,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal ImageHandler drawStencilMask;
 
-		internal FormHandler wrapperMap;
+		internal FormHandler drawForm;
 
 		internal PatternHandler previousMessage;
 
@@ -1012,7 +1012,7 @@ namespace Mivoza.Pdf.Render.NetCore
 						// while it is drawn, and the link is removed afterwards.
 						xobjectStream[PdfNames.Parent] = (this.context as PdfContentStreamContainer).ContentStreamContainer;
 
-						this.wrapperMap(xobjectStream, this.graphicsState.Peek() as PdfRenderingGraphicsState, false);
+						this.drawForm(xobjectStream, this.graphicsState.Peek() as PdfRenderingGraphicsState, false);
 
 						xobjectStream[PdfNames.Parent] = null;
 					}
