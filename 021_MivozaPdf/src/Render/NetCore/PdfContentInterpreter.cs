@@ -82,7 +82,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal FormHandler drawForm;
 
-		internal PatternHandler previousMessage;
+		internal PatternHandler setPattern;
 
 		internal ShowTextHandler currentSyncObject;
 
@@ -351,7 +351,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 								// The final argument selects stroke (true) or fill (false) for the
 								// pattern callback.
-								this.previousMessage(patternDictionary, sourceGraphicsState as PdfRenderingGraphicsState, true);
+								this.setPattern(patternDictionary, sourceGraphicsState as PdfRenderingGraphicsState, true);
 							}
 							else if (patternType == 2)
 							{
@@ -408,7 +408,7 @@ namespace Mivoza.Pdf.Render.NetCore
 									sourceGraphicsState.FillColor = fillColor;
 								}
 
-								previousMessage(patternDictionary, sourceGraphicsState as PdfRenderingGraphicsState, false);
+								setPattern(patternDictionary, sourceGraphicsState as PdfRenderingGraphicsState, false);
 
 							}
 							else if (patternType == 2)
