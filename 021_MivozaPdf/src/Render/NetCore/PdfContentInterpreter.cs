@@ -84,7 +84,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal PatternHandler setPattern;
 
-		internal ShowTextHandler currentSyncObject;
+		internal ShowTextHandler showText;
 
 		private Dictionary<string, object> cachedGraphicObjects;
 
@@ -1628,7 +1628,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 			// Called even when the operand was neither a string nor an array, in which case the
 			// glyph list is empty.
-			this.currentSyncObject(graphicsState);
+			this.showText(graphicsState);
 		}
 
 		/// <summary>
