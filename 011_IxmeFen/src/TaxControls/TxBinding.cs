@@ -300,7 +300,7 @@ public class TxBinding : DependencyObject
             // A view of -1 asks the form item to pick the view for the resolved form data, so
             // frmData must be resolved first; likewise FrmItm is resolved against both the data
             // and the view.
-            frmView = txBind.FrmView == -1 ? txFrmItem.ResolveFrmView(frmData) : txBind.FrmView;
+            frmView = txBind.FrmView == TxBind.Evaluate ? txFrmItem.ResolveFrmView(frmData) : txBind.FrmView;
             frmItm  = txBind.FrmItm  is string keyFrmItm  ? txFrmItem.ResolveFrmItm(frmData, frmView, keyFrmItm) : txBind.FrmItm;
         }
         else if (tblCalc != null)
@@ -373,7 +373,7 @@ public class TxBinding : DependencyObject
         // A string table key and a view of -1 are resolved the same way as the form coordinates in
         // ResolveFrmCell.
         object txData = tblData is string txStr ? txFrmItem.ResolveTblData(txStr) : tblData;
-        int    txView = tblView == -1 ? txFrmItem.ResolveTblView(txData) : tblView;
+        int    txView = tblView == TxBind.Evaluate ? txFrmItem.ResolveTblView(txData) : tblView;
 
         // txFrmItem must not be null here, because both TaxData and the resolve calls are reached
         // without a check.
@@ -394,10 +394,10 @@ public class TxBinding : DependencyObject
         if (txFrmItem != null)
         {
             tblData = tblData is string txStr ? txFrmItem.ResolveTblData(txStr) : tblData;
-            tblView = tblView == -1 ? txFrmItem.ResolveTblView(tblData) : tblView;
+            tblView = tblView == TxBind.Evaluate ? txFrmItem.ResolveTblView(tblData) : tblView;
             // A page of -1 is resolved against the data and view that were already resolved, so
             // the order of these three lines matters.
-            tblPage = tblPage == -1 ? txFrmItem.ResolveTblPage(tblData, tblView) : tblPage;
+            tblPage = tblPage == TxBind.Evaluate ? txFrmItem.ResolveTblPage(tblData, tblView) : tblPage;
         }
 
         // The null check above only guards the resolve steps; a null form item yields no table
