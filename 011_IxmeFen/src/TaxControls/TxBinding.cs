@@ -216,7 +216,7 @@ public class TxBinding : DependencyObject
         // Only FrmView, FrmCol, TblView, TblPage and TblRow register this handler, so every new
         // value is an int or an enum; unboxing an enum as int succeeds, and the shown ints all
         // default to 0. A new value of -2 skips the rebind entirely.
-        if ((int)eArgs.NewValue != -2)
+        if ((int)eArgs.NewValue != TxBind.Binding)
         {
             if (dpObj is ITxCtrl txCtrl)
             {

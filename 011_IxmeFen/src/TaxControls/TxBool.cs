@@ -111,11 +111,11 @@ public class TxBool : FrameworkElement, ITxBind
     {
         object? knowContext = null;
         ITblLine? tblLine = DataContext as ITblLine;
-        if (FrmData != null && FrmView == -2)
+        if (FrmData != null && FrmView == TxBind.Binding)
             return;
         if (TblData != null)
         {
-            if (TblView == -2 || TblPage == -2 || TblRow == -2)
+            if (TblView == TxBind.Binding || TblPage == TxBind.Binding || TblRow == TxBind.Binding)
                 return;
         }
         if (m_taxFormRef == null && TblData != null && TblRow != -1)

@@ -95,7 +95,7 @@ namespace IxmeFen.TaxControls
             else if (dataContext is ITxFrmItem frmItem)
             {
                 // A page or view of -2 is treated as not set, and no line is resolved then.
-                if (TblData != null && TblPage != -2 && TblView != -2)
+                if (TblData != null && TblPage != TxBind.Binding && TblView != TxBind.Binding)
                 {
                     LineContext = TxBinding.EvaluateTblLine(frmItem, TblData, TblView, TblPage, TblRow);
                 }

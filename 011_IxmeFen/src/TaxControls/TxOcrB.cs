@@ -143,11 +143,11 @@ public class TxOcrB : TextBlock, ITxBind
         object? knowContext = null;
         ITblLine? tblLine = DataContext as ITblLine;
         // A value of -2 in any of the view, page or row properties stops all resolution.
-        if (FrmData != null && FrmView == -2)
+        if (FrmData != null && FrmView == TxBind.Binding)
             return;
         if (TblData != null)
         {
-            if (TblView == -2 || TblPage == -2 || TblRow == -2)
+            if (TblView == TxBind.Binding || TblPage == TxBind.Binding || TblRow == TxBind.Binding)
                 return;
         }
         if (m_taxFormRef == null && TblData != null && TblRow != -1)

@@ -51,7 +51,7 @@ namespace IxmeFen.TaxControls
 
       if (taxFrmVM != null) {
         // A view index of -2 means no table view is evaluated or watched.
-        if (TblData != null && TblView != -2) {
+        if (TblData != null && TblView != TxBind.Binding) {
           m_tblView = TxBinding.EvaluateTblView(taxFrmVM, TblData, TblView);
           // Each binding adds a handler; a second call without an unload between adds another one
           // on the new view.

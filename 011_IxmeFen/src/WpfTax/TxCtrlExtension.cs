@@ -115,12 +115,12 @@ public static class TxCtrlExtension
 
         // A value of -2 for a view, page or row means the control is not bound and nothing is
         // resolved.
-        if (txCtrl.FrmData != null && txCtrl.FrmView == -2)
+        if (txCtrl.FrmData != null && txCtrl.FrmView == TxBind.Binding)
             return;
 
         if (txCtrl.TblData != null)
         {
-            if (txCtrl.TblView == -2 || txCtrl.TblPage == -2 || txCtrl.TblRow == -2)
+            if (txCtrl.TblView == TxBind.Binding || txCtrl.TblPage == TxBind.Binding || txCtrl.TblRow == TxBind.Binding)
                 return;
         }
 
