@@ -545,18 +545,18 @@ public class TLine_CHN_EST : TblLine
     /// </summary>
     private void SetCountryCode(ECountry estCountry)
     {
-        EAdm1CH value = CellCanton.GetValue();
-        string value2 = CellCtryCode.GetValue();
+        EAdm1CH canton = CellCanton.GetValue();
+        string ctryCode = CellCtryCode.GetValue();
         string text = null;
-        if (estCountry == ECountry.Schweiz && value != 0)
+        if (estCountry == ECountry.Schweiz && canton != 0)
         {
-            text = value.ToString();
+            text = canton.ToString();
         }
         else if (estCountry.NotAnyOf(ECountry.none, ECountry.Schweiz))
         {
             text = $"[{estCountry}]";
         }
-        if (value2 != text)
+        if (ctryCode != text)
         {
             CellCtryCode.SetValue(text);
         }
