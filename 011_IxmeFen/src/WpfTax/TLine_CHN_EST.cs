@@ -548,7 +548,7 @@ public class TLine_CHN_EST : TblLine
         EAdm1CH canton = CellCanton.GetValue();
         string ctryCode = CellCtryCode.GetValue();
         string text = null;
-        if (estCountry == ECountry.Schweiz && canton != 0)
+        if (estCountry == ECountry.Schweiz && canton != EAdm1CH.None)
         {
             text = canton.ToString();
         }
