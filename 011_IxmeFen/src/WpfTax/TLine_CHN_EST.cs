@@ -730,11 +730,11 @@ public class TLine_CHN_EST : TblLine
     public static bool CheckEstIsSkip(ITblLine tblLine)
     {
         bool result = false;
-        if (tblLine is TLine_CHN_EST { IsActive: true } tLine_CHN_EST)
+        if (tblLine is TLine_CHN_EST { IsActive: true } estLine)
         {
             // An active line is skipped unless it is marked sold. Inactive lines, and lines with
             // no sold cell, are never skipped.
-            result = !(tLine_CHN_EST.GetColCell(ECol_CHN_EST.IsSold, false)?.BooleanVal ?? false);
+            result = !(estLine.GetColCell(ECol_CHN_EST.IsSold, false)?.BooleanVal ?? false);
         }
         return result;
     }
