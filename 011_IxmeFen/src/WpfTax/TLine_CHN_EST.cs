@@ -406,7 +406,7 @@ public class TLine_CHN_EST : TblLine
             // For a business property with a business form chosen, the simple value is cleared.
             // For the two SteAV forms the market value takes the business tax value; for any other
             // form it is cleared.
-            if (ownType == EOwnType_ZHN_EST.Business && (int)bizForm > 0)
+            if (ownType == EOwnType_ZHN_EST.Business && bizForm != EBizForm_ZHN_EST.None)
             {
                 ITaxCell cellEdit = GetColValCell(ECol_CHN_EST.EdtSimple);
                 ITaxCell cellMarket = GetColValCell(ECol_CHN_EST.ValMarket);
