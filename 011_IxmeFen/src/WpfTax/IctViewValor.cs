@@ -418,12 +418,12 @@ public class IctViewValor : PropNotify, ITblEditView {
       double[] stocks = { (double)m_ictLine.CellStockCount0.GetValue(), (double)m_ictLine.CellStockCount1.GetValue(),
                           (double)m_ictLine.CellStockCount2.GetValue(), (double)m_ictLine.CellStockCount3.GetValue(),
                           (double)m_ictLine.CellStockCount4.GetValue(), (double)m_ictLine.CellStockCount5.GetValue() };
-      var cancelist = new List<StockInfo>();
+      var stockSlots = new List<StockInfo>();
       StockInfo[] sortlist = null;
 
       // A null start-of-year count is skipped, but zero is kept as a valid entry.
       if (!stocks[0].IsNullVal()) {               // Der 1.1. muss immer entweder ein gültiger Wert oder 0 im Typ-Element sein
-        cancelist.Add(new StockInfo {
+        stockSlots.Add(new StockInfo {
           Begin = dates[0],
           Count = (decimal)stocks[0],
         });
@@ -432,7 +432,7 @@ public class IctViewValor : PropNotify, ITblEditView {
         // A date of January 1, or an empty date, marks the stock slot as unused.
         if (dates[ix].Day > 1 || dates[ix].Month > 1) {                   // Nur gültige Stock-Daten übernehmen
           dates[ix] = new DateOnly(m_taxYear, dates[ix].Month, dates[ix].Day);  // StockDate hat Jahr noch nicht bekannt
-          cancelist.Add(new StockInfo {
+          stockSlots.Add(new StockInfo {
             Begin = dates[ix],
             Count = (decimal)stocks[ix],
           });
@@ -440,7 +440,7 @@ public class IctViewValor : PropNotify, ITblEditView {
       }
       // The slots are sorted by date, so they may be entered in any order. The interval ends are
       // derived from the next start.
-      sortlist = cancelist.OrderBy(itm => itm.Begin).ToArray(); // Liste nach Jahr und Tag geordnet
+      sortlist = stockSlots.OrderBy(itm => itm.Begin).ToArray(); // Liste nach Jahr und Tag geordnet
       for (int ix = 0; ix < sortlist.Length; ix++) {
         if (ix == 0) {
           if ((sortlist[ix].Begin.DayOfYear > 1 && sortlist[ix].Count != 0)) {
