@@ -686,7 +686,7 @@ namespace IxmeFen.WpfTax
                     fxIncB = (int)((ValInt32)(int)(Math.Round((CellTaxIncB.Int32Val.ToDouble() / fxRate), 0)));
                 }
             }
-            CellFCValue.SetValue((ValDblK1)((double)fxValue));
+            CellFCValue.SetValue((ValDblK1)fxValue);
             CellFCIncA.SetValue((ValInt32)fxIncA);
             CellFCIncB.SetValue((ValInt32)fxIncB);
             // From here on the tax value and incomes are the product of foreign amount × rate. The
