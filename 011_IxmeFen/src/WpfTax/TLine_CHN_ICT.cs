@@ -851,13 +851,13 @@ namespace IxmeFen.WpfTax
                 var note = access.IdxCurrency.Get(currency.ToString()) as currencyNote;
                 if (note != null) {
                     double denomination = note.denomination.ToInteger().ToDouble();
-                    double itmMilli = note.FCRate.ToDouble();
+                    double curRate = note.FCRate.ToDouble();
                     // For tax years before 2021 the quotient is first converted through ValDblK100
                     // before it is stored as ValDblMicro. From 2021 on, the full quotient is kept.
                     if (taxYear < 2021) {
-                        itmMicro = (ValDblMicro)(double)(ValDblK100)(itmMilli / denomination);
+                        itmMicro = (ValDblMicro)(double)(ValDblK100)(curRate / denomination);
                     } else {
-                        itmMicro = (ValDblMicro)(itmMilli / denomination);
+                        itmMicro = (ValDblMicro)(curRate / denomination);
                     }
                 }
             }
