@@ -233,21 +233,21 @@ namespace IxmeFen.TaxControls
       // Activate TblLine wouldn't change the layout of the content in every cases.
       // So in any case, we jump the ScrollVerticalOffset in small steps.
       // This technic fixes the table design update problem partially.
-      double listBoxVerticalOffset = ((ScrollViewer)PART_ScrollViewer).VerticalOffset;
+      double listBoxVerticalOffset = PART_ScrollViewer.VerticalOffset;
       // The offset is nudged by one and then restored around InitLine so the list re-lays out; at
       // offsets below one it moves to one, e.g. 0.4 becomes 1.0, and 5.0 becomes 4.0.
       double listBoxMinOffset = listBoxVerticalOffset >= 1.0 ? listBoxVerticalOffset - 1.0 : 1.0;
 
-      ((ScrollViewer)PART_ScrollViewer).ScrollToVerticalOffset(listBoxMinOffset);
+      PART_ScrollViewer.ScrollToVerticalOffset(listBoxMinOffset);
 
-      ListBoxItem listBoxItem = UIHelper.TryFindVisualParent<ListBoxItem>(hitCtrl) as ListBoxItem;
+      ListBoxItem listBoxItem = UIHelper.TryFindVisualParent<ListBoxItem>(hitCtrl);
       IxmeFen.WpfTax.TblLine tblLine = listBoxItem.DataContext as IxmeFen.WpfTax.TblLine;
       // Only an inactive line is initialised; a hit on an already active line changes nothing but
       // the scroll jiggle.
       if (tblLine?.IsActive == false)
         tblLine.InitLine();
 
-      ((ScrollViewer)PART_ScrollViewer).ScrollToVerticalOffset(listBoxVerticalOffset);
+      PART_ScrollViewer.ScrollToVerticalOffset(listBoxVerticalOffset);
     }
 
     /// <summary>
@@ -256,7 +256,7 @@ namespace IxmeFen.TaxControls
     /// <param name="hitCtrl">The control, which has been hit.</param>
     private void ShutTblLine(FrameworkElement hitCtrl)
     {
-      ListBoxItem listBoxItem = UIHelper.TryFindVisualParent<ListBoxItem>(hitCtrl) as ListBoxItem;
+      ListBoxItem listBoxItem = UIHelper.TryFindVisualParent<ListBoxItem>(hitCtrl);
       IxmeFen.WpfTax.TblLine tblLine = listBoxItem.DataContext as IxmeFen.WpfTax.TblLine;
       // Only an active line is shut; an inactive one is left as is.
       if (tblLine?.IsActive == true)
@@ -335,7 +335,7 @@ namespace IxmeFen.TaxControls
     /// </summary>
     public object TblData
     {
-      get { return (object)GetValue(TxBinding.TblDataProperty); }
+      get { return GetValue(TxBinding.TblDataProperty); }
       set { SetValue(TxBinding.TblDataProperty, value); }
     }
 
