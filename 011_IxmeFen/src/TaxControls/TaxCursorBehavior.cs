@@ -188,10 +188,10 @@ namespace IxmeFen.TaxControls
 			else if (controlPrev == focusedControl)
 			{
 				ScrollPage(focusedControl, direction, false);
-				DispatcherExtension.InvokeForgetOnInput(curScrollViewer.Dispatcher, (Action)(() =>
+				DispatcherExtension.InvokeForgetOnInput(curScrollViewer.Dispatcher, () =>
 				{
 					MoveFocusPage(focusedControl, direction, ++entranceCount);
-				}));
+				});
 			}
 			else
 				ControlExtensions.DxMoveFocus(controlPrev, direction);
@@ -285,9 +285,9 @@ namespace IxmeFen.TaxControls
 						while (!isExit && (newCell > -1 && newCell < cellMax))
 						{
 							if (isHorz)
-								candidateFrameworkElement = ((Panel)parentGrid).Children.Cast<FrameworkElement>().FirstOrDefault(x => x.IsVisible && Grid.GetColumn(x) == newCell);
+								candidateFrameworkElement = parentGrid.Children.Cast<FrameworkElement>().FirstOrDefault(x => x.IsVisible && Grid.GetColumn(x) == newCell);
 							else
-								candidateFrameworkElement = ((Panel)parentGrid).Children.Cast<FrameworkElement>().FirstOrDefault(x => x.IsVisible && Grid.GetRow(x) == newCell);
+								candidateFrameworkElement = parentGrid.Children.Cast<FrameworkElement>().FirstOrDefault(x => x.IsVisible && Grid.GetRow(x) == newCell);
 							isExit = (candidateFrameworkElement is ITxCtrl);
 							newCell += cellDelta;
 							if (isExit)
