@@ -29,14 +29,14 @@ public class IctViewAccount : PropNotify, ITblEditView
     m_ictLine.LoadCurrencyFields();
     foreach (var viewCol in m_viewCols)
       m_ictLine.GetColCell(viewCol);
-    ((INotifyValueChanged)m_ictLine.CellCurrency).ValueChanged.AddHandler(m_ictLine.OnCurrency_ValueChanged);
+    m_ictLine.CellCurrency.ValueChanged.AddHandler(m_ictLine.OnCurrency_ValueChanged);
     if (m_ictLine.IsForeign)
       m_ictLine.InstallCurrencyHandler();
   }
 
   public void Shut()
   {
-    ((INotifyValueChanged)m_ictLine.CellCurrency).ValueChanged.DelHandler(m_ictLine.OnCurrency_ValueChanged);
+    m_ictLine.CellCurrency.ValueChanged.DelHandler(m_ictLine.OnCurrency_ValueChanged);
     m_ictLine.RemoveCurrencyHandler();
   }
 }
