@@ -26,8 +26,8 @@ public class IctViewSBEval : PropNotify, ITblEditView
     m_ictLine.LoadCurrencyFields();
 
     var currencyCell = m_ictLine.CellCurrency;
-    ((INotifyValueChanged)currencyCell).ValueChanged.AddHandler(m_ictLine.OnCurrency_ValueChanged);
-    ((INotifyValueChanged)currencyCell).ValueChanged.AddHandler(OnCurrency_ValueChanged);
+    currencyCell.ValueChanged.AddHandler(m_ictLine.OnCurrency_ValueChanged);
+    currencyCell.ValueChanged.AddHandler(OnCurrency_ValueChanged);
 
     if(m_ictLine.IsForeign)
       m_ictLine.InstallCurrencyHandler();
@@ -118,7 +118,7 @@ public class IctViewSBEval : PropNotify, ITblEditView
 
     m_ictLine.CellQBBNominal.SetMltVal(true, m_ictLine.CellSbeNomShare, m_ictLine.CellCount, 1.0M);
     m_ictLine.CellQBBNominal.NotifyFull();
-    ((INotifyValueChanged)m_ictLine.CellSbeNetValue).ValueChanged.AddHandler(OnCellSbeNetValue_ValueChanged);
+    m_ictLine.CellSbeNetValue.ValueChanged.AddHandler(OnCellSbeNetValue_ValueChanged);
 
     // Recalculation runs in dependency order: equity, years, profits, average, capitalised profit,
     // company value, then per-share and total values. Each step then reads already updated inputs.
@@ -145,11 +145,11 @@ public class IctViewSBEval : PropNotify, ITblEditView
 
   public void Shut()
   {
-    ((INotifyValueChanged)m_ictLine.CellSbeNetValue).ValueChanged.DelHandler(OnCellSbeNetValue_ValueChanged);
+    m_ictLine.CellSbeNetValue.ValueChanged.DelHandler(OnCellSbeNetValue_ValueChanged);
 
     var currencyCell = m_ictLine.CellCurrency;
-    ((INotifyValueChanged)currencyCell).ValueChanged.DelHandler(m_ictLine.OnCurrency_ValueChanged);
-    ((INotifyValueChanged)currencyCell).ValueChanged.DelHandler(OnCurrency_ValueChanged);
+    currencyCell.ValueChanged.DelHandler(m_ictLine.OnCurrency_ValueChanged);
+    currencyCell.ValueChanged.DelHandler(OnCurrency_ValueChanged);
 
     // Currency and value fields are reset before the calculations are cleared. The final
     // InheritSbeNetValue call then locks or unlocks the fields according to whatever net value
