@@ -254,7 +254,7 @@ public class IctViewValor : PropNotify, ITblEditView {
       if (this.TaxValorAccess.IsOpened) {
         var curObj = (this.TaxValorAccess.IdxCurrency.Get(currency.ToString()) as currencyNote)!;
         if (curObj != null) {
-          double denomi = ((double)curObj.denomination!.ToInteger());
+          double denomi = curObj.denomination!.ToInteger();
           double curRate = (double)curObj.FCRate!;
           // Before 2021 the rate is first cut to the K100 precision, then widened again. Example:
           // 1.23456 / 1 is stored as about 1.23 rather than 1.23456.
