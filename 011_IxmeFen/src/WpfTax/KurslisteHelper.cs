@@ -163,7 +163,7 @@ namespace IxmeFen.WpfTax
                 // then month and day. For example, bytes 0xE8,0x07,12,31 give 2024-12-31.
                 if (binDate != null && binDate.Length == 4)
                 {
-                    var xYear = (Int32)binDate[1] << 8 | binDate[0];
+                    var xYear = binDate[1] << 8 | binDate[0];
                     if (xYear > 0 && binDate.Length > 2)
                     {
                         // An invalid month or day makes the DateOnly constructor throw; this is
