@@ -143,9 +143,9 @@ namespace IxmeFen.WpfTax
 			var valTazW = calcCells[2].Int32Val;
 			var valTazC = calcCells[3].Int32Val;
 			if (valBoxC > 0 && valTazW > 0 && valTazC > 0) {
-				var prc260 = (decimal)valTazW * 100 / (decimal)valBoxC;
+				var prc260 = (decimal)valTazW * 100 / valBoxC;
 				// The cast to int drops the fraction, so the result is rounded toward zero.
-				valVala = (ValInt32)(int)((decimal)valTazC * prc260 * 0.01M);
+				valVala = (ValInt32)(int)(valTazC * prc260 * 0.01M);
 			}
 			return valVala;
 		}
@@ -160,7 +160,7 @@ namespace IxmeFen.WpfTax
 			// 0.
 			var valTot = val231 + val232 + val233;
 			if (valTot > 0 && prcFlat > 0.0M) {
-				valTaz = (ValInt32)(int)((decimal)valTot * prcFlat);
+				valTaz = (ValInt32)(int)(valTot * prcFlat);
 			}
 			return valTaz;
 		}
@@ -218,8 +218,8 @@ namespace IxmeFen.WpfTax
 					// The patent part is rounded down and the product part takes the remainder, so
 					// the two always add up to the write-off. For example, 1000 split 3 to 1 gives
 					// 750 and 250.
-					var prcPatent = (decimal)valPatent / (decimal)(valPatent + valProduct);
-					valParts[0] = (int)((decimal)valOffEntry * prcPatent);
+					var prcPatent = (decimal)valPatent / (valPatent + valProduct);
+					valParts[0] = (int)(valOffEntry * prcPatent);
 					valParts[1] = valOffEntry - valParts[0];
 				} else if (valPatent != 0) {
 					valParts[0] = valOffEntry;
