@@ -647,7 +647,7 @@ public class TLine_CHN_EST : TblLine
                 // when the return is not own-use, no market value and no simple value are entered,
                 // and there is positive rent. A zero rate cannot reach here unless the rent is
                 // positive, and then it divides by zero.
-                result = (ValInt32)((int)TaxHelper.RoundHalf((decimal)(totRent * 100) / chnProfitRate, calcCells[0].TaxYear));
+                result = (ValInt32)((int)TaxHelper.RoundHalf((totRent * 100) / chnProfitRate, calcCells[0].TaxYear));
             }
         }
         return result;
