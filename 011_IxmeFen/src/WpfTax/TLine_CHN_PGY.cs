@@ -1012,7 +1012,7 @@ namespace IxmeFen.WpfTax
          // in the childcare rule.
          if (percent != 0)
          {
-            potValue = (int)((decimal)percent * fix * 0.01m);
+            potValue = (int)(percent * fix * 0.01m);
 
             if (potValue > 0 && dayDelta && dayValue > 0 && dayValue < 360)
                potValue = (potValue * dayValue) / 360;
