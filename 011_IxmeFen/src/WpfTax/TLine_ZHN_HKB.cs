@@ -100,7 +100,7 @@ namespace IxmeFen.WpfTax
         {
             // True only for an active row of this type whose flat value is empty.
             return tblLine is TLine_ZHN_HKB lineZHN_VEK && lineZHN_VEK.IsActive &&
-                ((ITaxCell)lineZHN_VEK.CellFlatVal).IsEmpty;
+                lineZHN_VEK.CellFlatVal.IsEmpty;
         }
 
         internal static ValInt32 CalcFlatValue(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
