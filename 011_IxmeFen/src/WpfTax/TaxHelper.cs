@@ -119,7 +119,7 @@ namespace IxmeFen.WpfTax
                                     // Start and end fall in the same month, so the inclusive day
                                     // count is scaled on a 30-day month: 10th to 19th is 10 days,
                                     // giving 10 * 30 / 30 = 10 days when max is 360.
-                                    var dayCount = (decimal)(t2.Day - t1.Day) + 1.0M;
+                                    var dayCount = (t2.Day - t1.Day) + 1.0M;
                                     partialDays1 = dayCount * rateMonth1 / 30.0M;
                                     partialDays2 = dayCount * rateMonth2 / 30.0M;
                                 }
