@@ -99,8 +99,8 @@ namespace IxmeFen.WpfTax
         public static bool NotFlatRate(ITblLine tblLine)
         {
             // True only for an active row of this type whose flat value is empty.
-            return tblLine is TLine_ZHN_HKB lineZHN_VEK && lineZHN_VEK.IsActive &&
-                lineZHN_VEK.CellFlatVal.IsEmpty;
+            return tblLine is TLine_ZHN_HKB lineZHN_HKB && lineZHN_HKB.IsActive &&
+                lineZHN_HKB.CellFlatVal.IsEmpty;
         }
 
         internal static ValInt32 CalcFlatValue(ValInt32 curValue, object[] calcParams, ITaxCell[] calcCells)
