@@ -1028,14 +1028,14 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
         else if (this.IsStringVal)
         {
             m_editText = newValue.ToString();
-            m_editValue = (TValue)(object)newValue;
+            m_editValue = (TValue)newValue;
         }
         else
         {
             try
             {
                 m_editText = newValue.ToString();
-                m_editValue = (TValue)(object)newValue;
+                m_editValue = (TValue)newValue;
             }
             catch
             { 
@@ -1103,7 +1103,7 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
         if (!this.IsContent)
             return null;
 
-        return ((object)this.GetTaxVal()).ToString().TrimToNumberString();
+        return this.GetTaxVal().ToString().TrimToNumberString();
     }
 
     /// <summary>
@@ -1412,10 +1412,10 @@ public partial class TaxCell<TValue> : IxmeFen.Mvvm.ValueNotify, ITaxCell<TValue
     {
         switch (valFormat)
         {
-            case IxmeFen.Value.EValFormat.DebugVal: return ((object)taxValue.InnerVal).ToString();
+            case IxmeFen.Value.EValFormat.DebugVal: return taxValue.InnerVal.ToString();
             case IxmeFen.Value.EValFormat.FixSuffix: return taxValue.FixDecString;
             case IxmeFen.Value.EValFormat.Variable: return taxValue.VarDecString;
-            case IxmeFen.Value.EValFormat.FormatStr: return ((IFormattable)taxValue).ToString(fmtString, fmtCulture);
+            case IxmeFen.Value.EValFormat.FormatStr: return taxValue.ToString(fmtString, fmtCulture);
         }
         return string.Empty;
     }
