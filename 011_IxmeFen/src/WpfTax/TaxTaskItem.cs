@@ -37,7 +37,7 @@ namespace IxmeFen.WpfTax
         /// </summary>
         public int     FormKey              { get { return m_keyJump[9] == -1? 
                                                               m_keyJump[1] : m_keyJump[9]; } }
-        public string  FormName             { get { return m_taxData.DictTaxFrm.GetValue(FormKey, (Func<ITaxTreeItem>)null).DisplayName; } }
+        public string  FormName             { get { return m_taxData.DictTaxFrm.GetValue(FormKey, null).DisplayName; } }
         public bool    IsValid              { get { return DisplayName.IsUsed(); } }
 
     #region Serialize Decode / Encode Constructor
@@ -208,7 +208,7 @@ namespace IxmeFen.WpfTax
                 keysInt[0]   = 1;
                 keysInt[1]   = frmKey;
                 keysInt[2]   = (int)taxCell.DataKey;
-                keysInt[3]   = (int)taxCell.ViewKey;
+                keysInt[3]   = taxCell.ViewKey;
                 keysInt[4]   = (int)taxCell.TaxKey;
                 keysInt[5]   = (int)taxCell.FrmCol ;
                 }
@@ -224,16 +224,16 @@ namespace IxmeFen.WpfTax
             keysInt[0]   = 2;
             keysInt[1]   = frmKey;
             keysInt[2]   = (int)taxCell.TblLine.Calc.KeyData;
-            keysInt[3]   = (int)taxCell.TblLine.Calc.KeyView;
-            keysInt[4]   = (int)taxCell.TblLine.DatRow;
+            keysInt[3]   = taxCell.TblLine.Calc.KeyView;
+            keysInt[4]   = taxCell.TblLine.DatRow;
             keysInt[5]   = (int)taxCell.CalcCol ;
 
-            var    treeItm = taxCell.TaxData.DictTaxFrm.GetValue(frmKey, (Func<ITaxTreeItem>)null);
+            var    treeItm = taxCell.TaxData.DictTaxFrm.GetValue(frmKey, null);
             int[]  areaInf = treeItm?.GetJumpInfo(taxCell.TblLine);
             if (areaInf   != null) {
-                keysInt[6] = (int)areaInf[0];
-                keysInt[7] = (int)areaInf[1];
-                keysInt[8] = (int)areaInf[2];
+                keysInt[6] = areaInf[0];
+                keysInt[7] = areaInf[1];
+                keysInt[8] = areaInf[2];
                 }
             }
 
