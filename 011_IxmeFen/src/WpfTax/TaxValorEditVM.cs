@@ -366,8 +366,8 @@ namespace IxmeFen.WpfTax
                                 // grouping spaces.
                                 m_ictLine.CellKeyTitle.SetValue(titleCaption);
 
-                                ((ITaxCell)m_ictLine.CellTxtTitle).SetTextVal(m_buillonItem.TitleCaption);
-                                ((ITaxCell)m_ictLine.CellTitValue).SetCalcVal((ValDblK1)m_buillonItem.YearEndValue.ToDouble());
+                                m_ictLine.CellTxtTitle.SetTextVal(m_buillonItem.TitleCaption);
+                                m_ictLine.CellTitValue.SetCalcVal((ValDblK1)m_buillonItem.YearEndValue.ToDouble());
                         }
                 }
 
