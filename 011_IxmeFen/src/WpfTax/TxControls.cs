@@ -72,7 +72,7 @@ public class TxControls
             // if table tot binding
             if (txBind.TblTot != null)
             {
-                TblSum? tblTot = itemTblCalc.DictColTots.GetValue(txBind.TblTot) as TblSum;
+                TblSum? tblTot = itemTblCalc.DictColTots.GetValue(txBind.TblTot);
                 if (tblTot != null)
                     return tblTot.TotColumns[txBind.TblPage];
 
