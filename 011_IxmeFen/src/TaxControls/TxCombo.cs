@@ -442,7 +442,7 @@ namespace IxmeFen.TaxControls
                 if (Text?.Equals(newValue, StringComparison.OrdinalIgnoreCase) ?? false) return;
                 if (ItemList != null)
                 {
-                    string s = newValue.ToStringOrEmpty();
+                    string prefix = newValue.ToStringOrEmpty();
                     int count = ItemList.Count;
                     object itmObj = null;
                     object itmVal = null;
@@ -450,27 +450,27 @@ namespace IxmeFen.TaxControls
                     // Tries the typed text as a prefix and drops its last character after each
                     // miss; e.g. "Abx" tries "Abx", then "Ab", then "A", so the first item
                     // starting with the longest matching prefix wins.
-                    while (s.Length > 0)
+                    while (prefix.Length > 0)
                     {
                         for (int i = 0; i < count; i++)
                         {
                             itmObj = ItemList[i];
                             itmVal = ResolveValue(itmObj);
                             itmDis = ResolveDisplay(itmObj, itmVal);
-                            if (itmDis.StartsWith(s, StringComparison.OrdinalIgnoreCase))
+                            if (itmDis.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
                             {
                                 m_isTextUpdating = true;
                                 SelectedItem = itmObj;
                                 // The whole item name is shown with the untyped tail selected, so
                                 // the next keystroke replaces the suggestion.
                                 PART_InputCtrl.Text = itmDis;
-                                PART_InputCtrl.SelectionStart = s.Length;
-                                PART_InputCtrl.SelectionLength = itmDis.Length - s.Length;
+                                PART_InputCtrl.SelectionStart = prefix.Length;
+                                PART_InputCtrl.SelectionLength = itmDis.Length - prefix.Length;
                                 m_isTextUpdating = false;
                                 return;
                             }
                         }
-                        s = s.Left();
+                        prefix = prefix.Left();
                     }
                 }
                 // Reached when nothing matches or the text is empty: selection falls back to the
