@@ -439,7 +439,7 @@ namespace IxmeFen.WinConfig
                     int cdsErr = dsMgr.CreateDefaultsSystem(Guid.Empty, storeGuid, adminPwd);
                     if (cdsErr != 0) XamlControls.DxDialog.ShowError($"error CreateDefaultsSystem {cdsErr}");
                     dsMgr.CreateDefaultsContact(Guid.Empty, storeGuid);
-                    StoreList.RefreshListCustomer(true);
+                    StoreList.RefreshStoreInfos(true);
                     storeCreated = true;
                 }
                 catch (Exception ex) { XamlControls.DxDialog.ShowException("ExeStoreCreateCmd", ex, default); }

@@ -19,7 +19,7 @@ namespace IxmeFen.Store
             ServerId = serverId;
             IsDataUpdate = isDataUpdate;
             ListStoreFolder = (dataStoreFolders ?? []).Select(x => x.Split(CfgApiLib.cSepChr)).Where(x => x.Length > 1).ToList();
-            RefreshListCustomer(true);
+            RefreshStoreInfos(true);
         }
 
         public Guid ServerId { get; private set; }
@@ -33,14 +33,14 @@ namespace IxmeFen.Store
             StoreInfo storeInfo = StoreInfos.FirstOrDefault(x => x.StoreGuid == storeId);
             if (storeInfo == null && storeId != Guid.Empty)
             {
-                RefreshListCustomer(true);
+                RefreshStoreInfos(true);
                 storeInfo = StoreInfos.FirstOrDefault(x => x.StoreGuid == storeId);
             }
             return storeInfo;
         }
 
         /// <summary>Reads the stores of the data folders (again with isRefresh, else only once).</summary>
-        public void RefreshListCustomer(bool isRefresh)
+        public void RefreshStoreInfos(bool isRefresh)
         {
             if (!isRefresh && StoreInfos.Count > 0)
                 return;
