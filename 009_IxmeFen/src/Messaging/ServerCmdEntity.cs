@@ -1125,8 +1125,8 @@ public partial class ServerCmdEntity : IServerCmd
         {
             var query = BinaryFactory.GetReader(cmdInfo.QueryParams);
 
-            long[] objView = query.ReadInt64Array(true)!;
-            foreach (var elem in objView)
+            long[] viewValues = query.ReadInt64Array(true)!;
+            foreach (var elem in viewValues)
             {
                 resultOrder.Add(new(elem));
             }
