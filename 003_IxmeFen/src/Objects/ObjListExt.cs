@@ -185,7 +185,7 @@ namespace IxmeFen.Objects
             IEnumerable<TSource> enData = null;
             Expression left = null;
             Expression right = null;
-            var exprKeyName = (string)null;
+            string exprKeyName = null;
             var curExpr = predicate.Body.NodeType;
             // A null list yields a single default item and then stops without filtering.
             if (rowList == null)
