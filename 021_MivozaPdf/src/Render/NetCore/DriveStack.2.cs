@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore {
     /// receives the value pool that some of those rows index into. The rows and the pool are
     /// written to match each other by position, so neither can be edited alone.
     /// </summary>
-    internal partial class DriveStack {
+    internal partial class PdfCMap {
 
         /// <summary>
         /// Builds and returns a fully loaded instance. Each call allocates a new object, the whole
@@ -15,11 +15,11 @@ namespace Mivoza.Pdf.Render.NetCore {
         /// The three collections are filled in a fixed order: range, then tokens, then pool. Only
         /// the pool step is order-sensitive, because token rows store positions inside the pool.
         /// </summary>
-        private static DriveStack RemovePane() {
+        private static PdfCMap RemovePane() {
             // A fresh instance is used, so the loads below start from whatever its collections
             // hold after construction. The pool offsets in the token table assume FindEmulator
             // holds nothing before the pool is appended.
-            DriveStack ranges = new DriveStack();
+            PdfCMap ranges = new PdfCMap();
 
             ranges.Name = "Adobe-Korea1-UCS2";
             ranges.Horizontal = true;

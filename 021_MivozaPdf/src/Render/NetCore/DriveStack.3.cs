@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 
 namespace Mivoza.Pdf.Render.NetCore {
-	internal partial class DriveStack {
-		private static DriveStack JoinServer() {
-			DriveStack v0 = new DriveStack();
+	internal partial class PdfCMap {
+		private static PdfCMap JoinServer() {
+			PdfCMap v0 = new PdfCMap();
 			v0.Name = "UniJIS-UCS2-HW-H";
 			v0.Horizontal = true;
 			v0.NotMapRanges.Add(new DatabaseProvider(0, 0, 0));

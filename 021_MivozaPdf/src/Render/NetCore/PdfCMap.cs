@@ -7,17 +7,17 @@ using Mivoza.Pdf.Core.Cos;
 
 namespace Mivoza.Pdf.Render.NetCore
 {
-    internal partial class DriveStack
+    internal partial class PdfCMap
     {
         private string _name;
-        private DriveStack _parent;
+        private PdfCMap _parent;
 
         private bool _horizontal;
         private List<DatabaseProvider> _notMapRanges;
         private List<EmulatorToken> _ranges;
         private List<ushort> _singleMappings;
 
-        internal DriveStack()
+        internal PdfCMap()
         {
             _notMapRanges = new List<DatabaseProvider>();
             _ranges = new List<EmulatorToken>();
@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Render.NetCore
             set { _name = value; }
         }
 
-        internal DriveStack Parent
+        internal PdfCMap Parent
         {
             get { return _parent; }
             set { _parent = value; }
@@ -347,9 +347,9 @@ namespace Mivoza.Pdf.Render.NetCore
             return 0;
         }
 
-        internal static DriveStack CreateIdentity(bool horizontal, int valueField)
+        internal static PdfCMap CreateIdentity(bool horizontal, int valueField)
         {
-            var cidMap = new DriveStack()
+            var cidMap = new PdfCMap()
             {
                 Name = string.Concat("Identity-", horizontal ? "H" : "V"),
                 Horizontal = horizontal,
@@ -361,9 +361,9 @@ namespace Mivoza.Pdf.Render.NetCore
             return cidMap;
         }
 
-        internal static DriveStack Parse(PdfCosStream cmapStream)
+        internal static PdfCMap Parse(PdfCosStream cmapStream)
         {
-            var cidMap = new DriveStack();
+            var cidMap = new PdfCMap();
             cidMap.Horizontal = true;
 
             var byteBuffer = new byte[16 * 1024];
@@ -525,9 +525,9 @@ namespace Mivoza.Pdf.Render.NetCore
             return value;
         }
 
-        internal static DriveStack GetPredefined(string cmapName)
+        internal static PdfCMap GetPredefined(string cmapName)
         {
-            DriveStack driveStack = null;
+            PdfCMap driveStack = null;
 
             switch (cmapName)
             {
