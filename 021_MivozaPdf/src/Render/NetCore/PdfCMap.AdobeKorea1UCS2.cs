@@ -1,6 +1,6 @@
 namespace Mivoza.Pdf.Render.NetCore {
     /// <summary>
-    /// Holds the lookup that turns two-byte character codes into Unicode values. RemovePane fills
+    /// Holds the lookup that turns two-byte character codes into Unicode values. CreateAdobeKorea1UCS2 fills
     /// three collections on one instance: ViewClient receives the accepted code range,
     /// ChangeDatabase receives one EmulatorToken per row of the token table, and FindEmulator
     /// receives the value pool that some of those rows index into. The rows and the pool are
@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore {
         /// The three collections are filled in a fixed order: range, then tokens, then pool. Only
         /// the pool step is order-sensitive, because token rows store positions inside the pool.
         /// </summary>
-        private static PdfCMap RemovePane() {
+        private static PdfCMap CreateAdobeKorea1UCS2() {
             // A fresh instance is used, so the loads below start from whatever its collections
             // hold after construction. The pool offsets in the token table assume FindEmulator
             // holds nothing before the pool is appended.

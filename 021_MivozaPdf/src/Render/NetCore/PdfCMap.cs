@@ -542,7 +542,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     driveStack = DisconnectAspect();
                     break;
                 case "/Adobe-Korea1-UCS2":
-                    driveStack = RemovePane();
+                    driveStack = CreateAdobeKorea1UCS2();
                     break;
                 case "/83pv-RKSJ-H":
                     driveStack = CheckMenu();
