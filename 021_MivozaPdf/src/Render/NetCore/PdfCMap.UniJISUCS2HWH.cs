@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Mivoza.Pdf.Render.NetCore {
 	internal partial class PdfCMap {
-		private static PdfCMap JoinServer() {
+		private static PdfCMap CreateUniJISUCS2HWH() {
 			PdfCMap v0 = new PdfCMap();
 			v0.Name = "UniJIS-UCS2-HW-H";
 			v0.Horizontal = true;

@@ -578,7 +578,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     driveStack = UpdateSolution();
                     break;
                 case "/UniJIS-UCS2-HW-H":
-                    driveStack = JoinServer();
+                    driveStack = CreateUniJISUCS2HWH();
                     break;
                 case "/KSCpc-EUC-H":
                     driveStack = FindView();
