@@ -1,10 +1,10 @@
 namespace Mivoza.Pdf.Render.NetCore {
     /// <summary>
-    /// Holds the lookup that turns two-byte character codes into Unicode values. CreateAdobeKorea1UCS2 fills
-    /// three collections on one instance: ViewClient receives the accepted code range,
-    /// ChangeDatabase receives one EmulatorToken per row of the token table, and FindEmulator
-    /// receives the value pool that some of those rows index into. The rows and the pool are
-    /// written to match each other by position, so neither can be edited alone.
+    /// Holds the lookup that turns two-byte character codes into Unicode values.
+    /// CreateAdobeKorea1UCS2 fills three collections on one instance: NotMapRanges receives the
+    /// accepted code range, Ranges receives one EmulatorToken per row of the token table, and
+    /// SingleMappings receives the value pool that some of those rows index into. The rows and the
+    /// pool are written to match each other by position, so neither can be edited alone.
     /// </summary>
     internal partial class PdfCMap {
 
@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore {
         /// </summary>
         private static PdfCMap CreateAdobeKorea1UCS2() {
             // A fresh instance is used, so the loads below start from whatever its collections
-            // hold after construction. The pool offsets in the token table assume FindEmulator
+            // hold after construction. The pool offsets in the token table assume SingleMappings
             // holds nothing before the pool is appended.
             PdfCMap ranges = new PdfCMap();
 
@@ -3289,8 +3289,8 @@ namespace Mivoza.Pdf.Render.NetCore {
             // times 3 and would run the loop past the last row.
             int rows = tokens.GetLength(0);
             int i = 0;
-            // Rows are added in table order, so ChangeDatabase receives them in the same ascending
-            // order of first code. An empty table would add no tokens and leave ChangeDatabase as
+            // Rows are added in table order, so Ranges receives them in the same ascending
+            // order of first code. An empty table would add no tokens and leave Ranges as
             // constructed.
             while (i < rows) {
                 // The ushort is widened to int before the shift. In C#, >> binds tighter than &,
@@ -3706,7 +3706,7 @@ namespace Mivoza.Pdf.Render.NetCore {
             int length = findEmulator.Length;
             int i0 = 0;
             // Values are appended in array order, so a value's position in the array becomes its
-            // position in FindEmulator. This holds only if FindEmulator was empty before this
+            // position in SingleMappings. This holds only if SingleMappings was empty before this
             // loop; any earlier entry would shift every offset in the token table by that many
             // places.
             while (i0 < length) {
