@@ -3306,7 +3306,7 @@ namespace Mivoza.Pdf.Render.NetCore {
                 i++;
             }
 
-            ushort[] findEmulator = new ushort[] {
+            ushort[] pool = new ushort[] {
 2, 40, 40, 2, 41, 41, 2, 40, 40, 2, 41, 41, 2, 52685, 52685, 2, 40, 40, 2, 41, 41, 2, 40, 40, 2, 41, 41,
 2, 49, 8414, 2, 50, 8414, 2, 51, 8414, 2, 52, 8414, 2, 53, 8414, 2, 54, 8414, 2, 55, 8414, 2, 56, 8414, 2, 57, 8414,
 4, 91, 49, 48, 93, 4, 91, 49, 49, 93, 4, 91, 49, 50, 93, 4, 91, 49, 51, 93, 4, 91, 49, 52, 93, 4, 91, 49, 53, 93,
@@ -3703,14 +3703,14 @@ namespace Mivoza.Pdf.Render.NetCore {
             // The value count is taken once, before the loop. The loop copies every value,
             // including the counts of the count-prefixed runs, because layout-3 offsets point at
             // those counts.
-            int length = findEmulator.Length;
+            int length = pool.Length;
             int i0 = 0;
             // Values are appended in array order, so a value's position in the array becomes its
             // position in SingleMappings. This holds only if SingleMappings was empty before this
             // loop; any earlier entry would shift every offset in the token table by that many
             // places.
             while (i0 < length) {
-                ranges.SingleMappings.Add(findEmulator[i0]);
+                ranges.SingleMappings.Add(pool[i0]);
                 i0++;
             }
             // The instance is returned with all three collections loaded. No further step is
