@@ -527,76 +527,76 @@ namespace Mivoza.Pdf.Render.NetCore
 
         internal static PdfCMap GetPredefined(string cmapName)
         {
-            PdfCMap driveStack = null;
+            PdfCMap cmap = null;
 
             switch (cmapName)
             {
                 case "/Adobe-CNS1-UCS2":
-                    driveStack = BatchBuildDirectory();
+                    cmap = BatchBuildDirectory();
                     break;
                 case "/Adobe-GB1-UCS2":
-                    driveStack = GeneratePane();
+                    cmap = GeneratePane();
                     break;
                 case "/Adobe-Japan1-UCS2":
                 case "/Adobe-Japan2-UCS2":
-                    driveStack = DisconnectAspect();
+                    cmap = DisconnectAspect();
                     break;
                 case "/Adobe-Korea1-UCS2":
-                    driveStack = CreateAdobeKorea1UCS2();
+                    cmap = CreateAdobeKorea1UCS2();
                     break;
                 case "/83pv-RKSJ-H":
-                    driveStack = CheckMenu();
+                    cmap = CheckMenu();
                     break;
                 case "/90ms-RKSJ-H":
                 case "/90ms-RKSJ-V":
-                    driveStack = UncheckFile();
+                    cmap = UncheckFile();
                     break;
                 case "/90msp-RKSJ-H":
-                    driveStack = ProcessCondition();
+                    cmap = ProcessCondition();
                     break;
                 case "/UniCNS-UCS2-H":
-                    driveStack = ViewProject();
+                    cmap = ViewProject();
                     break;
                 case "/UniCNS-UTF16-H":
-                    driveStack = ReplaceProcess();
+                    cmap = ReplaceProcess();
                     break;
                 case "/UniGB-UCS2-H":
-                    driveStack = AllocateIcon();
+                    cmap = AllocateIcon();
                     break;
                 case "/UniGB-UTF16-H":
-                    driveStack = OpenToolbox();
+                    cmap = OpenToolbox();
                     break;
                 case "/GBK-EUC-H":
-                    driveStack = UnregisterEmulator();
+                    cmap = UnregisterEmulator();
                     break;
                 case "/GBK2K-H":
                 case "/GBK2K-V":
-                    driveStack = ResolvePane();
+                    cmap = ResolvePane();
                     break;
                 case "/UniJIS-UCS2-H":
                 case "/UniJIS-UTF16-H":
-                    driveStack = UpdateSolution();
+                    cmap = UpdateSolution();
                     break;
                 case "/UniJIS-UCS2-HW-H":
-                    driveStack = CreateUniJISUCS2HWH();
+                    cmap = CreateUniJISUCS2HWH();
                     break;
                 case "/KSCpc-EUC-H":
-                    driveStack = FindView();
+                    cmap = FindView();
                     break;
                 case "/KSCms-UHC-H":
-                    driveStack = ViewSymbol();
+                    cmap = ViewSymbol();
                     break;
                 case "/UniKS-UTF16-H":
-                    driveStack = HideImage();
+                    cmap = HideImage();
                     break;
                 case "/UniKS-UCS2-H":
-                    driveStack = EditDrive();
+                    cmap = EditDrive();
                     break;
                 default:
                     throw new NotSupportedException();
             }
 
-            return driveStack;
+            return cmap;
         }
     }
 }
