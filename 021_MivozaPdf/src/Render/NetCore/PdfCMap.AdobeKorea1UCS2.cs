@@ -28,7 +28,7 @@ namespace Mivoza.Pdf.Render.NetCore {
             // ushort, so every start code in it is at most 0xffff and can fall inside this range.
             // The highest row starts at 18349 and covers three codes, ending at 18351, so it is
             // well inside the bound. The leading 2 is passed through unchanged.
-            ranges.NotMapRanges.Add(new DatabaseProvider(2, 0, 0xffff));
+            ranges.NotMapRanges.Add(new CodeSpaceRange(2, 0, 0xffff));
 
             ushort[,] tokens = new ushort[,]
 {

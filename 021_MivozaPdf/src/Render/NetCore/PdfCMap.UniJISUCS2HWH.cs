@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore {
 			PdfCMap cmap = new PdfCMap();
 			cmap.Name = "UniJIS-UCS2-HW-H";
 			cmap.Horizontal = true;
-			cmap.NotMapRanges.Add(new DatabaseProvider(0, 0, 0));
+			cmap.NotMapRanges.Add(new CodeSpaceRange(0, 0, 0));
 			ushort[,] tokens = new ushort[,] {	{32, 237, 231},
 													{92, 0, 8719},
 													{93, 133, 292},

@@ -13,13 +13,13 @@ namespace Mivoza.Pdf.Render.NetCore
         private PdfCMap _parent;
 
         private bool _horizontal;
-        private List<DatabaseProvider> _notMapRanges;
+        private List<CodeSpaceRange> _notMapRanges;
         private List<EmulatorToken> _ranges;
         private List<ushort> _singleMappings;
 
         internal PdfCMap()
         {
-            _notMapRanges = new List<DatabaseProvider>();
+            _notMapRanges = new List<CodeSpaceRange>();
             _ranges = new List<EmulatorToken>();
             _singleMappings = new List<ushort>();
         }
@@ -42,7 +42,7 @@ namespace Mivoza.Pdf.Render.NetCore
             set { _horizontal = value; }
         }
 
-        internal List<DatabaseProvider> NotMapRanges
+        internal List<CodeSpaceRange> NotMapRanges
         {
             get { return _notMapRanges; }
         }
@@ -353,7 +353,7 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 Name = string.Concat("Identity-", horizontal ? "H" : "V"),
                 Horizontal = horizontal,
-                NotMapRanges = { new DatabaseProvider((ushort)valueField, 0, 65535) }
+                NotMapRanges = { new CodeSpaceRange((ushort)valueField, 0, 65535) }
             };
 
             cidMap.AddMapping(0, 65535, 0);
@@ -426,7 +426,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     items[itemCounter++] = (ushort)bytesCount;
                     if (itemCounter == 4)
                     {
-                        cidMap.NotMapRanges.Add(new DatabaseProvider(items[1], items[0], items[2]));
+                        cidMap.NotMapRanges.Add(new CodeSpaceRange(items[1], items[0], items[2]));
                         itemCounter = 0;
                     }
                 }

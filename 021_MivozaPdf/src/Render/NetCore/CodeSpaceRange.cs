@@ -3,13 +3,13 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// <summary>
 	/// Holds three mutable ushort values set together on construction.
 	/// </summary>
-	internal class DatabaseProvider
+	internal class CodeSpaceRange
 	{
 		private ushort firstValue;
 		private ushort secondValue;
 		private ushort thirdValue;
 
-		internal DatabaseProvider(ushort firstValue, ushort secondValue, ushort thirdValue)
+		internal CodeSpaceRange(ushort firstValue, ushort secondValue, ushort thirdValue)
 		{ 
 			this.firstValue = firstValue;
 			this.secondValue = secondValue;
