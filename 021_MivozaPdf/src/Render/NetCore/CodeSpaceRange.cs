@@ -16,7 +16,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			this.thirdValue = thirdValue;
 		}
 
-		internal ushort PrintContext
+		internal ushort ByteCount
 		{
 			get { return this.firstValue; }
 			set { this.firstValue = value; }
