@@ -22,7 +22,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			set { this.firstValue = value; }
 		}
 
-		internal ushort GenerateReference
+		internal ushort Low
 		{
 			get { return this.secondValue; }
 			set { this.secondValue = value; }

@@ -231,7 +231,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 value = (value << 8) | code[i + length];
                 for (ilen = 0; ilen < _notMapRanges.Count; ilen++)
                 {
-                    if (_notMapRanges[ilen].ByteCount == i + 1 && value >= _notMapRanges[ilen].GenerateReference)
+                    if (_notMapRanges[ilen].ByteCount == i + 1 && value >= _notMapRanges[ilen].Low)
                     {
                         if (value <= _notMapRanges[ilen].ToggleTreeNode)
                         {
