@@ -28,7 +28,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			set { this.secondValue = value; }
 		}
 
-		internal ushort ToggleTreeNode
+		internal ushort High
 		{
 			get { return this.thirdValue; }
 			set { this.thirdValue = value; }

@@ -233,7 +233,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     if (_notMapRanges[ilen].ByteCount == i + 1 && value >= _notMapRanges[ilen].Low)
                     {
-                        if (value <= _notMapRanges[ilen].ToggleTreeNode)
+                        if (value <= _notMapRanges[ilen].High)
                         {
                             dimension = i + 1;
                             return value;
