@@ -2,7 +2,7 @@ namespace Mivoza.Pdf.Render.NetCore {
     /// <summary>
     /// Holds the lookup that turns two-byte character codes into Unicode values.
     /// CreateAdobeKorea1UCS2 fills three collections on one instance: NotMapRanges receives the
-    /// accepted code range, Ranges receives one EmulatorToken per row of the token table, and
+    /// accepted code range, Ranges receives one CMapRange per row of the token table, and
     /// SingleMappings receives the value pool that some of those rows index into. The rows and the
     /// pool are written to match each other by position, so neither can be edited alone.
     /// </summary>
@@ -3302,7 +3302,7 @@ namespace Mivoza.Pdf.Render.NetCore {
                 // to 7084. The low two bits yield 0 to 3. A C# enum cast does not check that the
                 // enum declares a member for that number, so the cast succeeds either way. The
                 // first and third columns are passed to the constructor unchanged.
-                ranges.Ranges.Add(new EmulatorToken(tokens[i, 0], (ushort)((int)tokens[i, 1] >> 2 & 0xffff), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
+                ranges.Ranges.Add(new CMapRange(tokens[i, 0], (ushort)((int)tokens[i, 1] >> 2 & 0xffff), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
                 i++;
             }
 

@@ -18,7 +18,7 @@ namespace Mivoza.Pdf.Render.NetCore {
 				// Column 1 packs two fields: the low 2 bits give the PcitureLayout, the rest
 				// shifted right by 2 give the second argument, e.g. 237 gives layout 1 and value
 				// 59.
-				cmap.Ranges.Add(new EmulatorToken(tokens[i, 0], (ushort)((tokens[i, 1] >> 2) & ushort.MaxValue), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
+				cmap.Ranges.Add(new CMapRange(tokens[i, 0], (ushort)((tokens[i, 1] >> 2) & ushort.MaxValue), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
 			}
 
 			ushort[] characters = new ushort[] { 0 };

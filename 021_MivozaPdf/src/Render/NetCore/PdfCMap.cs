@@ -14,13 +14,13 @@ namespace Mivoza.Pdf.Render.NetCore
 
         private bool _horizontal;
         private List<CodeSpaceRange> _notMapRanges;
-        private List<EmulatorToken> _ranges;
+        private List<CMapRange> _ranges;
         private List<ushort> _singleMappings;
 
         internal PdfCMap()
         {
             _notMapRanges = new List<CodeSpaceRange>();
-            _ranges = new List<EmulatorToken>();
+            _ranges = new List<CMapRange>();
             _singleMappings = new List<ushort>();
         }
 
@@ -47,7 +47,7 @@ namespace Mivoza.Pdf.Render.NetCore
             get { return _notMapRanges; }
         }
 
-        internal List<EmulatorToken> Ranges
+        internal List<CMapRange> Ranges
         {
             get { return _ranges; }
         }
@@ -78,7 +78,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 return;
             }
 
-            var range = new EmulatorToken();
+            var range = new CMapRange();
             range.GenerateReference = codeLow;
             range.ToggleTreeNode = (ushort)(codeHigh - codeLow);
             range.DisableTemplate = toType;
@@ -108,13 +108,13 @@ namespace Mivoza.Pdf.Render.NetCore
             if (_ranges.Count <= 1)
                 return;
 
-            _ranges.Sort(EmulatorToken.ViewClient);
+            _ranges.Sort(CMapRange.ViewClient);
             int outputIndex = 0;
             int index = 1;
-            EmulatorToken input = _ranges[index];
+            CMapRange input = _ranges[index];
             for (; index < _ranges.Count; index++)
             {
-                EmulatorToken output = _ranges[outputIndex];
+                CMapRange output = _ranges[outputIndex];
 
                 if (input.DisableTemplate == PcitureLayout.parentManager)
                 {

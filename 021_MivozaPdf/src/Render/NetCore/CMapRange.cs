@@ -1,15 +1,15 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
-	internal class EmulatorToken
+	internal class CMapRange
 	{
 		private ushort firstValue;
 		private ushort secondValue;
 		private PcitureLayout layout;
 		private ushort fourthValue;
 
-		internal EmulatorToken() { }
+		internal CMapRange() { }
 
-		internal EmulatorToken(ushort firstValue, ushort secondValue, PcitureLayout layout, ushort fourthValue)
+		internal CMapRange(ushort firstValue, ushort secondValue, PcitureLayout layout, ushort fourthValue)
 		{
 			this.firstValue = firstValue;
 			this.secondValue = secondValue;
@@ -51,7 +51,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Comparison that orders tokens by GenerateReference ascending; ushort operands widen to
 		/// int, so the subtraction cannot overflow.
 		/// </summary>
-		internal static int ViewClient(EmulatorToken left, EmulatorToken right)
+		internal static int ViewClient(CMapRange left, CMapRange right)
 		{
 			return left.GenerateReference - right.GenerateReference;
 		}
