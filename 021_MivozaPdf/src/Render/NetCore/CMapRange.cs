@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			this.fourthValue = fourthValue;
 		}
 
-		internal ushort GenerateReference 
+		internal ushort CodeLow 
 		{
 			get { return this.firstValue; }
 			set { this.firstValue = value; }
@@ -53,7 +53,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// </summary>
 		internal static int ViewClient(CMapRange left, CMapRange right)
 		{
-			return left.GenerateReference - right.GenerateReference;
+			return left.CodeLow - right.CodeLow;
 		}
 	}
 }

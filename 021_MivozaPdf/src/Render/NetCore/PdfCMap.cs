@@ -79,7 +79,7 @@ namespace Mivoza.Pdf.Render.NetCore
             }
 
             var range = new CMapRange();
-            range.GenerateReference = codeLow;
+            range.CodeLow = codeLow;
             range.ToggleTreeNode = (ushort)(codeHigh - codeLow);
             range.DisableTemplate = toType;
             range.DetachPage = value;
@@ -122,16 +122,16 @@ namespace Mivoza.Pdf.Render.NetCore
                     continue;
                 }
 
-                if (output.JoinAddin + 1 == _ranges[index].GenerateReference)
+                if (output.JoinAddin + 1 == _ranges[index].CodeLow)
                 {
-                    if (((output.JoinAddin - output.GenerateReference) + output.DetachPage) + 1 == _ranges[index].DetachPage)
+                    if (((output.JoinAddin - output.CodeLow) + output.DetachPage) + 1 == _ranges[index].DetachPage)
                     {
                         if (output.DisableTemplate == PcitureLayout.firstCaption || output.DisableTemplate == PcitureLayout.firstPropStore)
                         {
-                            if ((_ranges[index].JoinAddin - output.GenerateReference) <= 16383)
+                            if ((_ranges[index].JoinAddin - output.CodeLow) <= 16383)
                             {
                                 output.DisableTemplate = PcitureLayout.firstPropStore;
-                                output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                 continue;
                             }
                         }
@@ -139,11 +139,11 @@ namespace Mivoza.Pdf.Render.NetCore
                         {
                             if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
                             {
-                                if ((_ranges[index].JoinAddin - output.GenerateReference) <= 16383)
+                                if ((_ranges[index].JoinAddin - output.CodeLow) <= 16383)
                                 {
                                     if (AddSingleMapping(_ranges[index].DetachPage))
                                     {
-                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                         continue;
                                     }
                                     else
@@ -176,7 +176,7 @@ namespace Mivoza.Pdf.Render.NetCore
                                 if (!(AddSingleMapping(output.DetachPage) | AddSingleMapping(_ranges[index].DetachPage)))
                                 {
                                     output.DisableTemplate = PcitureLayout.categoryEnabled;
-                                    output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                    output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                     output.DetachPage = (ushort)(_singleMappings.Count - 2);
                                     continue;
                                 }
@@ -191,11 +191,11 @@ namespace Mivoza.Pdf.Render.NetCore
                         {
                             if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
                             {
-                                if ((_ranges[index].JoinAddin - output.GenerateReference) <= 16383)
+                                if ((_ranges[index].JoinAddin - output.CodeLow) <= 16383)
                                 {
                                     if (!AddSingleMapping(_ranges[index].DetachPage))
                                     {
-                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.GenerateReference);
+                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                         continue;
                                     }
                                     else
@@ -253,7 +253,7 @@ namespace Mivoza.Pdf.Render.NetCore
             while (lo <= hi)
             {
                 int index = (lo + hi) >> 1;
-                if (code < _ranges[index].GenerateReference)
+                if (code < _ranges[index].CodeLow)
                 {
                     hi = index - 1;
                     continue;
@@ -265,7 +265,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     continue;
                 }
 
-                int offset = code - _ranges[index].GenerateReference + _ranges[index].DetachPage;
+                int offset = code - _ranges[index].CodeLow + _ranges[index].DetachPage;
 
                 if (_ranges[index].DisableTemplate == PcitureLayout.categoryEnabled)
                 {
@@ -297,7 +297,7 @@ namespace Mivoza.Pdf.Render.NetCore
             while (lo <= hi)
             {
                 int mid = (lo + hi) >> 1;
-                if (code < _ranges[mid].GenerateReference)
+                if (code < _ranges[mid].CodeLow)
                 {
                     hi = mid - 1;
                     continue;
@@ -308,7 +308,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     lo = mid + 1;
                     continue;
                 }
-                index = (code - _ranges[mid].GenerateReference) + _ranges[mid].DetachPage;
+                index = (code - _ranges[mid].CodeLow) + _ranges[mid].DetachPage;
 
                 if (_ranges[mid].DisableTemplate == PcitureLayout.categoryEnabled)
                 {
