@@ -23,7 +23,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			set { this.firstValue = value; }
 		}
 
-		internal ushort ToggleTreeNode
+		internal ushort Extent
 		{
 			get { return this.secondValue; }
 			set { this.secondValue = value; }

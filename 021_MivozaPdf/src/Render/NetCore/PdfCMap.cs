@@ -80,7 +80,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             var range = new CMapRange();
             range.CodeLow = codeLow;
-            range.ToggleTreeNode = (ushort)(codeHigh - codeLow);
+            range.Extent = (ushort)(codeHigh - codeLow);
             range.DisableTemplate = toType;
             range.DetachPage = value;
             _ranges.Add(range);
@@ -131,7 +131,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             if ((_ranges[index].JoinAddin - output.CodeLow) <= 16383)
                             {
                                 output.DisableTemplate = PcitureLayout.firstPropStore;
-                                output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                 continue;
                             }
                         }
@@ -143,7 +143,7 @@ namespace Mivoza.Pdf.Render.NetCore
                                 {
                                     if (AddSingleMapping(_ranges[index].DetachPage))
                                     {
-                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                        output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                         continue;
                                     }
                                     else
@@ -176,7 +176,7 @@ namespace Mivoza.Pdf.Render.NetCore
                                 if (!(AddSingleMapping(output.DetachPage) | AddSingleMapping(_ranges[index].DetachPage)))
                                 {
                                     output.DisableTemplate = PcitureLayout.categoryEnabled;
-                                    output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                    output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                     output.DetachPage = (ushort)(_singleMappings.Count - 2);
                                     continue;
                                 }
@@ -195,7 +195,7 @@ namespace Mivoza.Pdf.Render.NetCore
                                 {
                                     if (!AddSingleMapping(_ranges[index].DetachPage))
                                     {
-                                        output.ToggleTreeNode = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                        output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
                                         continue;
                                     }
                                     else
