@@ -29,7 +29,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			set { this.secondValue = value; }
 		}
 
-		internal ushort JoinAddin
+		internal ushort CodeHigh
 		{
 			// Sum of the first two values; the result wraps, e.g. 65535 + 2 gives 1.
 			get { return (ushort)(this.firstValue + this.secondValue); }

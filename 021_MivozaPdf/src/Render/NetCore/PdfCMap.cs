@@ -122,16 +122,16 @@ namespace Mivoza.Pdf.Render.NetCore
                     continue;
                 }
 
-                if (output.JoinAddin + 1 == _ranges[index].CodeLow)
+                if (output.CodeHigh + 1 == _ranges[index].CodeLow)
                 {
-                    if (((output.JoinAddin - output.CodeLow) + output.DetachPage) + 1 == _ranges[index].DetachPage)
+                    if (((output.CodeHigh - output.CodeLow) + output.DetachPage) + 1 == _ranges[index].DetachPage)
                     {
                         if (output.DisableTemplate == PcitureLayout.firstCaption || output.DisableTemplate == PcitureLayout.firstPropStore)
                         {
-                            if ((_ranges[index].JoinAddin - output.CodeLow) <= 16383)
+                            if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                             {
                                 output.DisableTemplate = PcitureLayout.firstPropStore;
-                                output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                 continue;
                             }
                         }
@@ -139,11 +139,11 @@ namespace Mivoza.Pdf.Render.NetCore
                         {
                             if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
                             {
-                                if ((_ranges[index].JoinAddin - output.CodeLow) <= 16383)
+                                if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
                                     if (AddSingleMapping(_ranges[index].DetachPage))
                                     {
-                                        output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                        output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                         continue;
                                     }
                                     else
@@ -176,7 +176,7 @@ namespace Mivoza.Pdf.Render.NetCore
                                 if (!(AddSingleMapping(output.DetachPage) | AddSingleMapping(_ranges[index].DetachPage)))
                                 {
                                     output.DisableTemplate = PcitureLayout.categoryEnabled;
-                                    output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                    output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                     output.DetachPage = (ushort)(_singleMappings.Count - 2);
                                     continue;
                                 }
@@ -191,11 +191,11 @@ namespace Mivoza.Pdf.Render.NetCore
                         {
                             if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
                             {
-                                if ((_ranges[index].JoinAddin - output.CodeLow) <= 16383)
+                                if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
                                     if (!AddSingleMapping(_ranges[index].DetachPage))
                                     {
-                                        output.Extent = (ushort)(_ranges[index].JoinAddin - output.CodeLow);
+                                        output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                         continue;
                                     }
                                     else
@@ -259,7 +259,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     continue;
                 }
 
-                if (code > _ranges[index].JoinAddin)
+                if (code > _ranges[index].CodeHigh)
                 {
                     lo = index + 1;
                     continue;
@@ -303,7 +303,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     continue;
                 }
 
-                if (code > _ranges[mid].JoinAddin)
+                if (code > _ranges[mid].CodeHigh)
                 {
                     lo = mid + 1;
                     continue;
