@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			get { return (ushort)(this.firstValue + this.secondValue); }
 		}
 
-		internal PcitureLayout DisableTemplate
+		internal PcitureLayout Type
 		{
 			get { return this.layout; }
 			set { this.layout = value; }

@@ -81,7 +81,7 @@ namespace Mivoza.Pdf.Render.NetCore
             var range = new CMapRange();
             range.CodeLow = codeLow;
             range.Extent = (ushort)(codeHigh - codeLow);
-            range.DisableTemplate = toType;
+            range.Type = toType;
             range.DetachPage = value;
             _ranges.Add(range);
         }
@@ -116,7 +116,7 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 CMapRange output = _ranges[outputIndex];
 
-                if (input.DisableTemplate == PcitureLayout.parentManager)
+                if (input.Type == PcitureLayout.parentManager)
                 {
                     _ranges[++outputIndex] = _ranges[index];
                     continue;
@@ -126,18 +126,18 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     if (((output.CodeHigh - output.CodeLow) + output.DetachPage) + 1 == _ranges[index].DetachPage)
                     {
-                        if (output.DisableTemplate == PcitureLayout.firstCaption || output.DisableTemplate == PcitureLayout.firstPropStore)
+                        if (output.Type == PcitureLayout.firstCaption || output.Type == PcitureLayout.firstPropStore)
                         {
                             if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                             {
-                                output.DisableTemplate = PcitureLayout.firstPropStore;
+                                output.Type = PcitureLayout.firstPropStore;
                                 output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                 continue;
                             }
                         }
-                        else if (output.DisableTemplate == PcitureLayout.categoryEnabled)
+                        else if (output.Type == PcitureLayout.categoryEnabled)
                         {
-                            if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
+                            if (_ranges[index].Type == PcitureLayout.firstCaption)
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
@@ -155,9 +155,9 @@ namespace Mivoza.Pdf.Render.NetCore
                             }
                         }
 
-                        if (output.DisableTemplate == PcitureLayout.categoryEnabled)
+                        if (output.Type == PcitureLayout.categoryEnabled)
                         {
-                            if (_ranges[index].DisableTemplate == PcitureLayout.firstPropStore)
+                            if (_ranges[index].Type == PcitureLayout.firstPropStore)
                             {
                                 _ranges[++outputIndex] = _ranges[index];
                                 continue;
@@ -169,13 +169,13 @@ namespace Mivoza.Pdf.Render.NetCore
                     }
                     else
                     {
-                        if (output.DisableTemplate == PcitureLayout.firstCaption)
+                        if (output.Type == PcitureLayout.firstCaption)
                         {
-                            if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
+                            if (_ranges[index].Type == PcitureLayout.firstCaption)
                             {
                                 if (!(AddSingleMapping(output.DetachPage) | AddSingleMapping(_ranges[index].DetachPage)))
                                 {
-                                    output.DisableTemplate = PcitureLayout.categoryEnabled;
+                                    output.Type = PcitureLayout.categoryEnabled;
                                     output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                     output.DetachPage = (ushort)(_singleMappings.Count - 2);
                                     continue;
@@ -187,9 +187,9 @@ namespace Mivoza.Pdf.Render.NetCore
                                 }
                             }
                         }
-                        else if (output.DisableTemplate == PcitureLayout.categoryEnabled)
+                        else if (output.Type == PcitureLayout.categoryEnabled)
                         {
-                            if (_ranges[index].DisableTemplate == PcitureLayout.firstCaption)
+                            if (_ranges[index].Type == PcitureLayout.firstCaption)
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
@@ -267,14 +267,14 @@ namespace Mivoza.Pdf.Render.NetCore
 
                 int offset = code - _ranges[index].CodeLow + _ranges[index].DetachPage;
 
-                if (_ranges[index].DisableTemplate == PcitureLayout.categoryEnabled)
+                if (_ranges[index].Type == PcitureLayout.categoryEnabled)
                 {
                     if (offset < 0 || offset >= _singleMappings.Count)
                         return -1;
 
                     return _singleMappings[offset];
                 }
-                else if (_ranges[index].DisableTemplate == PcitureLayout.parentManager)
+                else if (_ranges[index].Type == PcitureLayout.parentManager)
                 {
                     return -1;
                 }
@@ -310,7 +310,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
                 index = (code - _ranges[mid].CodeLow) + _ranges[mid].DetachPage;
 
-                if (_ranges[mid].DisableTemplate == PcitureLayout.categoryEnabled)
+                if (_ranges[mid].Type == PcitureLayout.categoryEnabled)
                 {
                     if (index < 0 || index >= _singleMappings.Count || mapping.Length < 1)
                         return 0;
@@ -319,7 +319,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     return 1;
                 }
 
-                if (_ranges[mid].DisableTemplate == PcitureLayout.parentManager)
+                if (_ranges[mid].Type == PcitureLayout.parentManager)
                 {
                     int offset = _ranges[mid].DetachPage;
                     if (offset >= _singleMappings.Count)
