@@ -41,7 +41,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			set { this.layout = value; }
 		}
 
-		internal ushort DetachPage
+		internal ushort Value
 		{
 			get { return this.fourthValue; }
 			set { this.fourthValue = value; }

@@ -82,7 +82,7 @@ namespace Mivoza.Pdf.Render.NetCore
             range.CodeLow = codeLow;
             range.Extent = (ushort)(codeHigh - codeLow);
             range.Type = toType;
-            range.DetachPage = value;
+            range.Value = value;
             _ranges.Add(range);
         }
 
@@ -124,7 +124,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                 if (output.CodeHigh + 1 == _ranges[index].CodeLow)
                 {
-                    if (((output.CodeHigh - output.CodeLow) + output.DetachPage) + 1 == _ranges[index].DetachPage)
+                    if (((output.CodeHigh - output.CodeLow) + output.Value) + 1 == _ranges[index].Value)
                     {
                         if (output.Type == PcitureLayout.firstCaption || output.Type == PcitureLayout.firstPropStore)
                         {
@@ -141,7 +141,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
-                                    if (AddSingleMapping(_ranges[index].DetachPage))
+                                    if (AddSingleMapping(_ranges[index].Value))
                                     {
                                         output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                         continue;
@@ -173,11 +173,11 @@ namespace Mivoza.Pdf.Render.NetCore
                         {
                             if (_ranges[index].Type == PcitureLayout.firstCaption)
                             {
-                                if (!(AddSingleMapping(output.DetachPage) | AddSingleMapping(_ranges[index].DetachPage)))
+                                if (!(AddSingleMapping(output.Value) | AddSingleMapping(_ranges[index].Value)))
                                 {
                                     output.Type = PcitureLayout.categoryEnabled;
                                     output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
-                                    output.DetachPage = (ushort)(_singleMappings.Count - 2);
+                                    output.Value = (ushort)(_singleMappings.Count - 2);
                                     continue;
                                 }
                                 else
@@ -193,7 +193,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
-                                    if (!AddSingleMapping(_ranges[index].DetachPage))
+                                    if (!AddSingleMapping(_ranges[index].Value))
                                     {
                                         output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                         continue;
@@ -265,7 +265,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     continue;
                 }
 
-                int offset = code - _ranges[index].CodeLow + _ranges[index].DetachPage;
+                int offset = code - _ranges[index].CodeLow + _ranges[index].Value;
 
                 if (_ranges[index].Type == PcitureLayout.categoryEnabled)
                 {
@@ -308,7 +308,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     lo = mid + 1;
                     continue;
                 }
-                index = (code - _ranges[mid].CodeLow) + _ranges[mid].DetachPage;
+                index = (code - _ranges[mid].CodeLow) + _ranges[mid].Value;
 
                 if (_ranges[mid].Type == PcitureLayout.categoryEnabled)
                 {
@@ -321,7 +321,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                 if (_ranges[mid].Type == PcitureLayout.parentManager)
                 {
-                    int offset = _ranges[mid].DetachPage;
+                    int offset = _ranges[mid].Value;
                     if (offset >= _singleMappings.Count)
                         return 0;
 
