@@ -48,10 +48,10 @@ namespace Mivoza.Pdf.Render.NetCore
 		}
 
 		/// <summary>
-		/// Comparison that orders tokens by GenerateReference ascending; ushort operands widen to
+		/// Comparison that orders ranges by CodeLow ascending; ushort operands widen to
 		/// int, so the subtraction cannot overflow.
 		/// </summary>
-		internal static int ViewClient(CMapRange left, CMapRange right)
+		internal static int CompareByCodeLow(CMapRange left, CMapRange right)
 		{
 			return left.CodeLow - right.CodeLow;
 		}

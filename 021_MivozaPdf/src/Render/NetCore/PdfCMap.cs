@@ -108,7 +108,7 @@ namespace Mivoza.Pdf.Render.NetCore
             if (_ranges.Count <= 1)
                 return;
 
-            _ranges.Sort(CMapRange.ViewClient);
+            _ranges.Sort(CMapRange.CompareByCodeLow);
             int outputIndex = 0;
             int index = 1;
             CMapRange input = _ranges[index];
