@@ -4,12 +4,12 @@ namespace Mivoza.Pdf.Render.NetCore
 	{
 		private ushort firstValue;
 		private ushort secondValue;
-		private PcitureLayout layout;
+		private CMapRangeType layout;
 		private ushort fourthValue;
 
 		internal CMapRange() { }
 
-		internal CMapRange(ushort firstValue, ushort secondValue, PcitureLayout layout, ushort fourthValue)
+		internal CMapRange(ushort firstValue, ushort secondValue, CMapRangeType layout, ushort fourthValue)
 		{
 			this.firstValue = firstValue;
 			this.secondValue = secondValue;
@@ -35,7 +35,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			get { return (ushort)(this.firstValue + this.secondValue); }
 		}
 
-		internal PcitureLayout Type
+		internal CMapRangeType Type
 		{
 			get { return this.layout; }
 			set { this.layout = value; }

@@ -3302,7 +3302,7 @@ namespace Mivoza.Pdf.Render.NetCore {
                 // to 7084. The low two bits yield 0 to 3. A C# enum cast does not check that the
                 // enum declares a member for that number, so the cast succeeds either way. The
                 // first and third columns are passed to the constructor unchanged.
-                ranges.Ranges.Add(new CMapRange(tokens[i, 0], (ushort)((int)tokens[i, 1] >> 2 & 0xffff), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
+                ranges.Ranges.Add(new CMapRange(tokens[i, 0], (ushort)((int)tokens[i, 1] >> 2 & 0xffff), (CMapRangeType)(tokens[i, 1] & 3), tokens[i, 2]));
                 i++;
             }
 

@@ -15,10 +15,10 @@ namespace Mivoza.Pdf.Render.NetCore {
 			// GetLength(0) counts rows, so each row of three values becomes one entry.
 			int rows = tokens.GetLength(0);
 			for (int i = 0; i < rows; i++) {
-				// Column 1 packs two fields: the low 2 bits give the PcitureLayout, the rest
+				// Column 1 packs two fields: the low 2 bits give the CMapRangeType, the rest
 				// shifted right by 2 give the second argument, e.g. 237 gives layout 1 and value
 				// 59.
-				cmap.Ranges.Add(new CMapRange(tokens[i, 0], (ushort)((tokens[i, 1] >> 2) & ushort.MaxValue), (PcitureLayout)(tokens[i, 1] & 3), tokens[i, 2]));
+				cmap.Ranges.Add(new CMapRange(tokens[i, 0], (ushort)((tokens[i, 1] >> 2) & ushort.MaxValue), (CMapRangeType)(tokens[i, 1] & 3), tokens[i, 2]));
 			}
 
 			ushort[] characters = new ushort[] { 0 };

@@ -66,7 +66,7 @@ namespace Mivoza.Pdf.Render.NetCore
             return true;
         }
 
-        internal void AddRange(ushort codeLow, ushort codeHigh, PcitureLayout toType, ushort value)
+        internal void AddRange(ushort codeLow, ushort codeHigh, CMapRangeType toType, ushort value)
         {
             if (codeLow > codeHigh)
                 return;
@@ -90,14 +90,14 @@ namespace Mivoza.Pdf.Render.NetCore
         {
             ushort singleCodeLow = codeLow;
             ushort singleCodeHigh = codeHigh;
-            PcitureLayout to;
+            CMapRangeType to;
             if (codeHigh - codeLow != 0)
             {
-                to = PcitureLayout.firstPropStore;
+                to = CMapRangeType.firstPropStore;
             }
             else
             {
-                to = PcitureLayout.firstCaption;
+                to = CMapRangeType.firstCaption;
             }
 
             AddRange(singleCodeLow, singleCodeHigh, to, value);
@@ -116,7 +116,7 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 CMapRange output = _ranges[outputIndex];
 
-                if (input.Type == PcitureLayout.parentManager)
+                if (input.Type == CMapRangeType.parentManager)
                 {
                     _ranges[++outputIndex] = _ranges[index];
                     continue;
@@ -126,18 +126,18 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     if (((output.CodeHigh - output.CodeLow) + output.Value) + 1 == _ranges[index].Value)
                     {
-                        if (output.Type == PcitureLayout.firstCaption || output.Type == PcitureLayout.firstPropStore)
+                        if (output.Type == CMapRangeType.firstCaption || output.Type == CMapRangeType.firstPropStore)
                         {
                             if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                             {
-                                output.Type = PcitureLayout.firstPropStore;
+                                output.Type = CMapRangeType.firstPropStore;
                                 output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                 continue;
                             }
                         }
-                        else if (output.Type == PcitureLayout.categoryEnabled)
+                        else if (output.Type == CMapRangeType.categoryEnabled)
                         {
-                            if (_ranges[index].Type == PcitureLayout.firstCaption)
+                            if (_ranges[index].Type == CMapRangeType.firstCaption)
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
@@ -155,9 +155,9 @@ namespace Mivoza.Pdf.Render.NetCore
                             }
                         }
 
-                        if (output.Type == PcitureLayout.categoryEnabled)
+                        if (output.Type == CMapRangeType.categoryEnabled)
                         {
-                            if (_ranges[index].Type == PcitureLayout.firstPropStore)
+                            if (_ranges[index].Type == CMapRangeType.firstPropStore)
                             {
                                 _ranges[++outputIndex] = _ranges[index];
                                 continue;
@@ -169,13 +169,13 @@ namespace Mivoza.Pdf.Render.NetCore
                     }
                     else
                     {
-                        if (output.Type == PcitureLayout.firstCaption)
+                        if (output.Type == CMapRangeType.firstCaption)
                         {
-                            if (_ranges[index].Type == PcitureLayout.firstCaption)
+                            if (_ranges[index].Type == CMapRangeType.firstCaption)
                             {
                                 if (!(AddSingleMapping(output.Value) | AddSingleMapping(_ranges[index].Value)))
                                 {
-                                    output.Type = PcitureLayout.categoryEnabled;
+                                    output.Type = CMapRangeType.categoryEnabled;
                                     output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                     output.Value = (ushort)(_singleMappings.Count - 2);
                                     continue;
@@ -187,9 +187,9 @@ namespace Mivoza.Pdf.Render.NetCore
                                 }
                             }
                         }
-                        else if (output.Type == PcitureLayout.categoryEnabled)
+                        else if (output.Type == CMapRangeType.categoryEnabled)
                         {
-                            if (_ranges[index].Type == PcitureLayout.firstCaption)
+                            if (_ranges[index].Type == CMapRangeType.firstCaption)
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
@@ -267,14 +267,14 @@ namespace Mivoza.Pdf.Render.NetCore
 
                 int offset = code - _ranges[index].CodeLow + _ranges[index].Value;
 
-                if (_ranges[index].Type == PcitureLayout.categoryEnabled)
+                if (_ranges[index].Type == CMapRangeType.categoryEnabled)
                 {
                     if (offset < 0 || offset >= _singleMappings.Count)
                         return -1;
 
                     return _singleMappings[offset];
                 }
-                else if (_ranges[index].Type == PcitureLayout.parentManager)
+                else if (_ranges[index].Type == CMapRangeType.parentManager)
                 {
                     return -1;
                 }
@@ -310,7 +310,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
                 index = (code - _ranges[mid].CodeLow) + _ranges[mid].Value;
 
-                if (_ranges[mid].Type == PcitureLayout.categoryEnabled)
+                if (_ranges[mid].Type == CMapRangeType.categoryEnabled)
                 {
                     if (index < 0 || index >= _singleMappings.Count || mapping.Length < 1)
                         return 0;
@@ -319,7 +319,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     return 1;
                 }
 
-                if (_ranges[mid].Type == PcitureLayout.parentManager)
+                if (_ranges[mid].Type == CMapRangeType.parentManager)
                 {
                     int offset = _ranges[mid].Value;
                     if (offset >= _singleMappings.Count)
@@ -446,7 +446,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     {
                         if (isCidChar == true)
                         {
-                            cidMap.AddRange(items[0], items[0], PcitureLayout.firstCaption, items[2]);
+                            cidMap.AddRange(items[0], items[0], CMapRangeType.firstCaption, items[2]);
                             itemCounter = 0;
                         }
                         else if (isCidRange == false)
@@ -459,7 +459,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     {
                         if (isCidRange == true)
                         {
-                            cidMap.AddRange(items[0], items[2], PcitureLayout.firstPropStore, items[4]);
+                            cidMap.AddRange(items[0], items[2], CMapRangeType.firstPropStore, items[4]);
                         }
                         itemCounter = 0;
                         continue;

@@ -4,7 +4,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// How a CMap range maps its codes: one code to one value, a run of codes to a run of values,
 	/// codes to entries of the value pool, or one code to a counted list in the pool.
 	/// </summary>
-	internal enum PcitureLayout
+	internal enum CMapRangeType
 	{
 		firstCaption,
 		firstPropStore,
