@@ -97,7 +97,7 @@ namespace Mivoza.Pdf.Render.NetCore
             }
             else
             {
-                to = CMapRangeType.firstCaption;
+                to = CMapRangeType.Single;
             }
 
             AddRange(singleCodeLow, singleCodeHigh, to, value);
@@ -126,7 +126,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     if (((output.CodeHigh - output.CodeLow) + output.Value) + 1 == _ranges[index].Value)
                     {
-                        if (output.Type == CMapRangeType.firstCaption || output.Type == CMapRangeType.firstPropStore)
+                        if (output.Type == CMapRangeType.Single || output.Type == CMapRangeType.firstPropStore)
                         {
                             if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                             {
@@ -137,7 +137,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         }
                         else if (output.Type == CMapRangeType.categoryEnabled)
                         {
-                            if (_ranges[index].Type == CMapRangeType.firstCaption)
+                            if (_ranges[index].Type == CMapRangeType.Single)
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
@@ -169,9 +169,9 @@ namespace Mivoza.Pdf.Render.NetCore
                     }
                     else
                     {
-                        if (output.Type == CMapRangeType.firstCaption)
+                        if (output.Type == CMapRangeType.Single)
                         {
-                            if (_ranges[index].Type == CMapRangeType.firstCaption)
+                            if (_ranges[index].Type == CMapRangeType.Single)
                             {
                                 if (!(AddSingleMapping(output.Value) | AddSingleMapping(_ranges[index].Value)))
                                 {
@@ -189,7 +189,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         }
                         else if (output.Type == CMapRangeType.categoryEnabled)
                         {
-                            if (_ranges[index].Type == CMapRangeType.firstCaption)
+                            if (_ranges[index].Type == CMapRangeType.Single)
                             {
                                 if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                                 {
@@ -446,7 +446,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     {
                         if (isCidChar == true)
                         {
-                            cidMap.AddRange(items[0], items[0], CMapRangeType.firstCaption, items[2]);
+                            cidMap.AddRange(items[0], items[0], CMapRangeType.Single, items[2]);
                             itemCounter = 0;
                         }
                         else if (isCidRange == false)
