@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal enum CMapRangeType
 	{
 		Single,
-		firstPropStore,
+		Run,
 		categoryEnabled,
 		parentManager
 	}

@@ -93,7 +93,7 @@ namespace Mivoza.Pdf.Render.NetCore
             CMapRangeType to;
             if (codeHigh - codeLow != 0)
             {
-                to = CMapRangeType.firstPropStore;
+                to = CMapRangeType.Run;
             }
             else
             {
@@ -126,11 +126,11 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     if (((output.CodeHigh - output.CodeLow) + output.Value) + 1 == _ranges[index].Value)
                     {
-                        if (output.Type == CMapRangeType.Single || output.Type == CMapRangeType.firstPropStore)
+                        if (output.Type == CMapRangeType.Single || output.Type == CMapRangeType.Run)
                         {
                             if ((_ranges[index].CodeHigh - output.CodeLow) <= 16383)
                             {
-                                output.Type = CMapRangeType.firstPropStore;
+                                output.Type = CMapRangeType.Run;
                                 output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                 continue;
                             }
@@ -157,7 +157,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                         if (output.Type == CMapRangeType.categoryEnabled)
                         {
-                            if (_ranges[index].Type == CMapRangeType.firstPropStore)
+                            if (_ranges[index].Type == CMapRangeType.Run)
                             {
                                 _ranges[++outputIndex] = _ranges[index];
                                 continue;
@@ -459,7 +459,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     {
                         if (isCidRange == true)
                         {
-                            cidMap.AddRange(items[0], items[2], CMapRangeType.firstPropStore, items[4]);
+                            cidMap.AddRange(items[0], items[2], CMapRangeType.Run, items[4]);
                         }
                         itemCounter = 0;
                         continue;
