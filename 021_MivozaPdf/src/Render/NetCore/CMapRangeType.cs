@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	{
 		Single,
 		Run,
-		categoryEnabled,
+		PoolEntry,
 		parentManager
 	}
 }

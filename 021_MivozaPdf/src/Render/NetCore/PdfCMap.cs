@@ -135,7 +135,7 @@ namespace Mivoza.Pdf.Render.NetCore
                                 continue;
                             }
                         }
-                        else if (output.Type == CMapRangeType.categoryEnabled)
+                        else if (output.Type == CMapRangeType.PoolEntry)
                         {
                             if (_ranges[index].Type == CMapRangeType.Single)
                             {
@@ -155,7 +155,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             }
                         }
 
-                        if (output.Type == CMapRangeType.categoryEnabled)
+                        if (output.Type == CMapRangeType.PoolEntry)
                         {
                             if (_ranges[index].Type == CMapRangeType.Run)
                             {
@@ -175,7 +175,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             {
                                 if (!(AddSingleMapping(output.Value) | AddSingleMapping(_ranges[index].Value)))
                                 {
-                                    output.Type = CMapRangeType.categoryEnabled;
+                                    output.Type = CMapRangeType.PoolEntry;
                                     output.Extent = (ushort)(_ranges[index].CodeHigh - output.CodeLow);
                                     output.Value = (ushort)(_singleMappings.Count - 2);
                                     continue;
@@ -187,7 +187,7 @@ namespace Mivoza.Pdf.Render.NetCore
                                 }
                             }
                         }
-                        else if (output.Type == CMapRangeType.categoryEnabled)
+                        else if (output.Type == CMapRangeType.PoolEntry)
                         {
                             if (_ranges[index].Type == CMapRangeType.Single)
                             {
@@ -267,7 +267,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                 int offset = code - _ranges[index].CodeLow + _ranges[index].Value;
 
-                if (_ranges[index].Type == CMapRangeType.categoryEnabled)
+                if (_ranges[index].Type == CMapRangeType.PoolEntry)
                 {
                     if (offset < 0 || offset >= _singleMappings.Count)
                         return -1;
@@ -310,7 +310,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
                 index = (code - _ranges[mid].CodeLow) + _ranges[mid].Value;
 
-                if (_ranges[mid].Type == CMapRangeType.categoryEnabled)
+                if (_ranges[mid].Type == CMapRangeType.PoolEntry)
                 {
                     if (index < 0 || index >= _singleMappings.Count || mapping.Length < 1)
                         return 0;
