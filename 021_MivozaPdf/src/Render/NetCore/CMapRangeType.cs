@@ -9,6 +9,6 @@ namespace Mivoza.Pdf.Render.NetCore
 		Single,
 		Run,
 		PoolEntry,
-		parentManager
+		PoolList
 	}
 }

@@ -116,7 +116,7 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 CMapRange output = _ranges[outputIndex];
 
-                if (input.Type == CMapRangeType.parentManager)
+                if (input.Type == CMapRangeType.PoolList)
                 {
                     _ranges[++outputIndex] = _ranges[index];
                     continue;
@@ -274,7 +274,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                     return _singleMappings[offset];
                 }
-                else if (_ranges[index].Type == CMapRangeType.parentManager)
+                else if (_ranges[index].Type == CMapRangeType.PoolList)
                 {
                     return -1;
                 }
@@ -319,7 +319,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     return 1;
                 }
 
-                if (_ranges[mid].Type == CMapRangeType.parentManager)
+                if (_ranges[mid].Type == CMapRangeType.PoolList)
                 {
                     int offset = _ranges[mid].Value;
                     if (offset >= _singleMappings.Count)
