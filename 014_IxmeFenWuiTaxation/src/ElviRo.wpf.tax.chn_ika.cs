@@ -40,7 +40,7 @@ namespace IxmeFen.WuiTaxation
         {
             // Column 7 is the total and is never given a location. When a column has both values
             // set, the canton wins and the country is not read back.
-            for (int i = 2; i <= 6; i++)
+            for (int i = cCanton1; i <= cCanton5; i++)
             {
                 m_colCantons[i] = 0;
                 m_colCountries[i] = 0;
@@ -59,7 +59,7 @@ namespace IxmeFen.WuiTaxation
         {
             bool flag1 = false;
             bool flag2 = false;
-            for (int i = 2; i <= 7; i++)
+            for (int i = cCanton1; i <= cColSum; i++)
             {
                 if (m_colCantons[i] != 0)
                 {
@@ -108,10 +108,10 @@ namespace IxmeFen.WuiTaxation
                     }
                 }
             }
-            m_colCountries[1] = 0;
+            m_colCountries[cColMain] = 0;
             // Column 1 is marked Ausland only once some column has been assigned.
-            m_colCantons[1] = flag2 ? EAdm1CH.Ausland : EAdm1CH.Unknown;
-            m_cellColCanton[1].SetValue(m_colCantons[1]);
+            m_colCantons[cColMain] = flag2 ? EAdm1CH.Ausland : EAdm1CH.Unknown;
+            m_cellColCanton[cColMain].SetValue(m_colCantons[cColMain]);
             // HasData in EvalData reads this flag, so the form shows as soon as lines carry a
             // location, even with no columns filled.
             m_isESTOutbound = flag2 || flag1;
@@ -138,7 +138,7 @@ namespace IxmeFen.WuiTaxation
             // Ausland is not a real canton, so it never gets a column of its own.
             txt = EAdm1CH.Ausland.ToString();
             list1.DelKey(txt);
-            for (int i = 2; i <= 7; i++)
+            for (int i = cCanton1; i <= cColSum; i++)
             {
                 txt = null;
                 if (m_colCantons[i] != 0)
@@ -162,7 +162,7 @@ namespace IxmeFen.WuiTaxation
                 // Locations left over once all five are used get no column.
                 foreach (string ctg in list1.KeyList)
                 {
-                    for (int i = 2; i <= 6; i++)
+                    for (int i = cCanton1; i <= cCanton5; i++)
                     {
                         if (m_colCantons[i] == 0 && m_colCountries[i] == 0)
                         {
@@ -299,17 +299,17 @@ namespace IxmeFen.WuiTaxation
                                 repMin = line.GetColValCell(ECol_CHN_EST._075).Int32Val;
                                 rep = line.GetColValCell(ECol_CHN_EST._073).Int32Val;
                                 repEx = line.GetColValCell(ECol_CHN_EST._076).Int32Val;
-                                vals[0] += profit;
-                                vals[1] += repVal;
-                                vals[4] += rep;
-                                vals[5] += repMin;
-                                vals[6] += repEx;
-                                vals[2] += repVal;
+                                vals[cEstProfit] += profit;
+                                vals[cTaxValSrc] += repVal;
+                                vals[cRepValSrc] += rep;
+                                vals[cTaxValMain] += repMin;
+                                vals[cRepValAdd] += repEx;
+                                vals[cTaxValSrcP] += repVal;
                                 // Slot 7 holds the gap between the value taken over and the source
                                 // value; slot 9 holds the gap between the minimum and the value
                                 // taken over.
-                                vals[7] += (rep - repVal);
-                                vals[9] += (repMin - rep);
+                                vals[cTaxSrcAddP] += (rep - repVal);
+                                vals[cRepValSubP] += (repMin - rep);
                             }
                             else
                             {
@@ -317,12 +317,12 @@ namespace IxmeFen.WuiTaxation
                                 repMin = line.GetColValCell(ECol_CHN_EST._075).Int32Val;
                                 rep = line.GetColValCell(ECol_CHN_EST._073).Int32Val;
                                 repEx = line.GetColValCell(ECol_CHN_EST._076).Int32Val;
-                                vals[1] += repVal;
-                                vals[4] += rep;
-                                vals[5] += repMin;
-                                vals[6] += repEx;
-                                vals[3] += repVal;
-                                vals[8] += (rep - repVal);
+                                vals[cTaxValSrc] += repVal;
+                                vals[cRepValSrc] += rep;
+                                vals[cTaxValMain] += repMin;
+                                vals[cRepValAdd] += repEx;
+                                vals[cTaxValSrcG] += repVal;
+                                vals[cTaxSrcAddG] += (rep - repVal);
                                 vals[cRepValSubG] += (repMin - rep);
                             }
                         }
@@ -332,7 +332,7 @@ namespace IxmeFen.WuiTaxation
                 // Column 1 carries the foreign group through m_colCantons[1] set to Ausland in
                 // CheckStatus; columns 2 to 6 are the individual locations and column 7 holds the
                 // grand total.
-                for (int iC = 1; iC < 8; iC++)
+                for (int iC = cColMain; iC < cColCount; iC++)
                 {
                     vals = null;
                     ctn = m_colCantons[iC];
@@ -352,41 +352,41 @@ namespace IxmeFen.WuiTaxation
                     else
                     {
                         lineWithValueUsed++;
-                        totVals[0] += vals[0];
-                        totVals[1] += vals[1];
-                        totVals[2] += vals[2];
-                        totVals[3] += vals[3];
-                        totVals[4] += vals[4];
-                        totVals[5] += vals[5];
-                        totVals[6] += vals[6];
-                        totVals[7] += vals[7];
-                        totVals[8] += vals[8];
-                        totVals[9] += vals[9];
+                        totVals[cEstProfit] += vals[cEstProfit];
+                        totVals[cTaxValSrc] += vals[cTaxValSrc];
+                        totVals[cTaxValSrcP] += vals[cTaxValSrcP];
+                        totVals[cTaxValSrcG] += vals[cTaxValSrcG];
+                        totVals[cRepValSrc] += vals[cRepValSrc];
+                        totVals[cTaxValMain] += vals[cTaxValMain];
+                        totVals[cRepValAdd] += vals[cRepValAdd];
+                        totVals[cTaxSrcAddP] += vals[cTaxSrcAddP];
+                        totVals[cTaxSrcAddG] += vals[cTaxSrcAddG];
+                        totVals[cRepValSubP] += vals[cRepValSubP];
                         totVals[cRepValSubG] += vals[cRepValSubG];
                     }
-                    m_cellColEstProfit[iC].SetValue((ValInt32)vals[0]);
-                    m_cellColTaxValSrc[iC].SetValue((ValInt32)vals[1]);
-                    m_cellColTaxValSrcP[iC].SetValue((ValInt32)vals[2]);
-                    m_cellColTaxValSrcG[iC].SetValue((ValInt32)vals[3]);
-                    m_cellColRepValSrc[iC].SetValue((ValInt32)vals[4]);
-                    m_cellColTaxValMain[iC].SetValue((ValInt32)vals[5]);
-                    m_cellColRepValAdd[iC].SetValue((ValInt32)vals[6]);
-                    m_cellColTaxSrcAddP[iC].SetValue((ValInt32)vals[7]);
-                    m_cellColTaxSrcAddG[iC].SetValue((ValInt32)vals[8]);
-                    m_cellColRepValSubP[iC].SetValue((ValInt32)vals[9]);
+                    m_cellColEstProfit[iC].SetValue((ValInt32)vals[cEstProfit]);
+                    m_cellColTaxValSrc[iC].SetValue((ValInt32)vals[cTaxValSrc]);
+                    m_cellColTaxValSrcP[iC].SetValue((ValInt32)vals[cTaxValSrcP]);
+                    m_cellColTaxValSrcG[iC].SetValue((ValInt32)vals[cTaxValSrcG]);
+                    m_cellColRepValSrc[iC].SetValue((ValInt32)vals[cRepValSrc]);
+                    m_cellColTaxValMain[iC].SetValue((ValInt32)vals[cTaxValMain]);
+                    m_cellColRepValAdd[iC].SetValue((ValInt32)vals[cRepValAdd]);
+                    m_cellColTaxSrcAddP[iC].SetValue((ValInt32)vals[cTaxSrcAddP]);
+                    m_cellColTaxSrcAddG[iC].SetValue((ValInt32)vals[cTaxSrcAddG]);
+                    m_cellColRepValSubP[iC].SetValue((ValInt32)vals[cRepValSubP]);
                     m_cellColRepValSubG[iC].SetValue((ValInt32)vals[cRepValSubG]);
                 }
-                m_cellColEstProfit[7].SetValue((ValInt32)totVals[0]);
-                m_cellColTaxValSrc[7].SetValue((ValInt32)totVals[1]);
-                m_cellColTaxValSrcP[7].SetValue((ValInt32)totVals[2]);
-                m_cellColTaxValSrcG[7].SetValue((ValInt32)totVals[3]);
-                m_cellColRepValSrc[7].SetValue((ValInt32)totVals[4]);
-                m_cellColTaxValMain[7].SetValue((ValInt32)totVals[5]);
-                m_cellColRepValAdd[7].SetValue((ValInt32)totVals[6]);
-                m_cellColTaxSrcAddP[7].SetValue((ValInt32)totVals[7]);
-                m_cellColTaxSrcAddG[7].SetValue((ValInt32)totVals[8]);
-                m_cellColRepValSubP[7].SetValue((ValInt32)totVals[9]);
-                m_cellColRepValSubG[7].SetValue((ValInt32)totVals[cRepValSubG]);
+                m_cellColEstProfit[cColSum].SetValue((ValInt32)totVals[cEstProfit]);
+                m_cellColTaxValSrc[cColSum].SetValue((ValInt32)totVals[cTaxValSrc]);
+                m_cellColTaxValSrcP[cColSum].SetValue((ValInt32)totVals[cTaxValSrcP]);
+                m_cellColTaxValSrcG[cColSum].SetValue((ValInt32)totVals[cTaxValSrcG]);
+                m_cellColRepValSrc[cColSum].SetValue((ValInt32)totVals[cRepValSrc]);
+                m_cellColTaxValMain[cColSum].SetValue((ValInt32)totVals[cTaxValMain]);
+                m_cellColRepValAdd[cColSum].SetValue((ValInt32)totVals[cRepValAdd]);
+                m_cellColTaxSrcAddP[cColSum].SetValue((ValInt32)totVals[cTaxSrcAddP]);
+                m_cellColTaxSrcAddG[cColSum].SetValue((ValInt32)totVals[cTaxSrcAddG]);
+                m_cellColRepValSubP[cColSum].SetValue((ValInt32)totVals[cRepValSubP]);
+                m_cellColRepValSubG[cColSum].SetValue((ValInt32)totVals[cRepValSubG]);
                 // The IKA part counts as active only when every listed line has a location and
                 // every location that was summed has its own column; a location without a column
                 // leaves the form inactive.
@@ -395,7 +395,7 @@ namespace IxmeFen.WuiTaxation
             else
             {
                 m_isIKAActive = false;
-                for (int iC = 1; iC < 8; iC++)
+                for (int iC = cColMain; iC < cColCount; iC++)
                 {
                     m_cellColEstProfit[iC].SetValue(ValInt32.Zero);
                     m_cellColTaxValSrc[iC].SetValue(ValInt32.Zero);
