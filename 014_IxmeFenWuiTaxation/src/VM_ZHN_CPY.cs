@@ -333,141 +333,141 @@ namespace IxmeFen.WuiTaxation
 
       // Index 0 is the current-year cell and index 1 the previous-year cell. The HFE sources are
       // read from their C column for the current year and their P1 column for the previous year.
-      vCellsTot[0].AddTotSum(vInputHFE1.CCol, vInputHFE3.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE1.P1Col, vInputHFE3.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE1.CCol, vInputHFE3.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE1.P1Col, vInputHFE3.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_3);
 
-      vCellsTot[0].AddTotSum(vInputHFE2.CCol, vInputHFE4.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE2.P1Col, vInputHFE4.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE2.CCol, vInputHFE4.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE2.P1Col, vInputHFE4.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_7);
 
-      vCellsTot[0].AddTotSum(vInputHFE5.CCol, vInputHFE7.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE5.P1Col, vInputHFE7.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE5.CCol, vInputHFE7.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE5.P1Col, vInputHFE7.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_9);
 
-      vCellsTot[0].AddTotSum(vInputHFE6.CCol, vInputHFE8.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE6.P1Col, vInputHFE8.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE6.CCol, vInputHFE8.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE6.P1Col, vInputHFE8.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_11);
 
-      vCellsTot[0].AddTotSum(vInputHFE9.CCol, vInputHFE10.CCol, vInputHFE11.CCol, vInputHFE13.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE9.P1Col, vInputHFE10.P1Col, vInputHFE11.P1Col, vInputHFE13.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE9.CCol, vInputHFE10.CCol, vInputHFE11.CCol, vInputHFE13.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE9.P1Col, vInputHFE10.P1Col, vInputHFE11.P1Col, vInputHFE13.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_13);
 
-      vCellsTot[0].AddTotSum(vInputHFE15.CCol, vInputHFE16.CCol, vInputHFE17.CCol, vInputHFE18.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE15.P1Col, vInputHFE16.P1Col, vInputHFE17.P1Col, vInputHFE18.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE15.CCol, vInputHFE16.CCol, vInputHFE17.CCol, vInputHFE18.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE15.P1Col, vInputHFE16.P1Col, vInputHFE17.P1Col, vInputHFE18.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_17);
 
-      vCellsTot[0].AddTotSum(vInputHFE20.CCol, vInputHFE21.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE20.P1Col, vInputHFE21.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE20.CCol, vInputHFE21.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE20.P1Col, vInputHFE21.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_19);
 
-      vCellsTot[0].AddTotSum(vInputHFE19.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE19.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE19.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE19.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_21);
 
-      vCellsTot[0].AddTotSum(vInputHFE25.CCol, vInputHFE26.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE25.P1Col, vInputHFE26.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE25.CCol, vInputHFE26.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE25.P1Col, vInputHFE26.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_23);
 
-      vCellsTot[0].AddTotSum(vInputHFE22.CCol, vInputHFE23.CCol, vInputHFE24.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE22.P1Col, vInputHFE23.P1Col, vInputHFE24.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE22.CCol, vInputHFE23.CCol, vInputHFE24.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE22.P1Col, vInputHFE23.P1Col, vInputHFE24.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_25);
 
-      vCellsTot[0].AddTotSum(vInputHFE27.CCol);
-      vCellsTot[1].AddTotSum(vInputHFE27.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFE27.CCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFE27.P1Col);
 
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_27);
 
       // From here the HFA and HFV sources are read from their S column for the current year
       // instead of the C column.
-      vCellsTot[0].AddTotSum(vInputHFA1.SCol, vInputHFA2.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA1.P1Col, vInputHFA2.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA1.SCol, vInputHFA2.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA1.P1Col, vInputHFA2.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmNbr_33);
 
-      vCellsTot[0].AddTotSum(vInputHFA3.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA3.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA3.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA3.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_1_a);
 
-      vCellsTot[0].AddTotSum(vInputHFA4.SCol, vInputHFA5.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA4.P1Col, vInputHFA5.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA4.SCol, vInputHFA5.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA4.P1Col, vInputHFA5.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_3_a);
 
-      vCellsTot[0].AddTotSum(vInputHFA8.SCol, vInputHFA9.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA8.P1Col, vInputHFA9.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA8.SCol, vInputHFA9.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA8.P1Col, vInputHFA9.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_7_a_1);
 
-      vCellsTot[0].AddTotSum(vInputHFA12.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA12.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA12.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA12.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_9);
 
-      vCellsTot[0].AddTotSum(vInputHFA32.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA32.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA32.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA32.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_11);
 
-      vCellsTot[0].AddTotSum(vInputHFA33.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA33.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA33.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA33.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_13);
 
-      vCellsTot[0].AddTotSum(vInputHFA6.SCol, vInputHFA13.SCol, vInputHFA19.SCol, vInputHFA20.SCol, vInputHFA22.SCol, vInputHFA23.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA6.P1Col, vInputHFA13.P1Col, vInputHFA19.P1Col, vInputHFA20.P1Col, vInputHFA22.P1Col, vInputHFA23.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA6.SCol, vInputHFA13.SCol, vInputHFA19.SCol, vInputHFA20.SCol, vInputHFA22.SCol, vInputHFA23.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA6.P1Col, vInputHFA13.P1Col, vInputHFA19.P1Col, vInputHFA20.P1Col, vInputHFA22.P1Col, vInputHFA23.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmSum_1_a);
 
-      vCellsTot[0].AddTotSum(vInputHFA38.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA38.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA38.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA38.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmSum_1_b);
 
-      vCellsTot[0].AddTotSum(vInputHFA40.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA40.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA40.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA40.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_17_a);
 
-      vCellsTot[0].AddTotSum(vInputHFA41.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA41.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA41.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA41.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_19_a);
 
-      vCellsTot[0].AddTotSum(vInputHFA42.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA42.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA42.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA42.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_21_a_1);
 
-      vCellsTot[0].AddTotSum(vInputHFA43.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA43.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA43.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA43.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_23);
 
-      vCellsTot[0].AddTotSum(vInputHFA44.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA44.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA44.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA44.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_25);
 
-      vCellsTot[0].AddTotSum(vInputHFA45.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA45.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA45.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA45.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmSum_2_a);
 
-      vCellsTot[0].AddTotSum(vInputHFA47.SCol);
-      vCellsTot[1].AddTotSum(vInputHFA47.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFA47.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFA47.P1Col);
 
 
       // These cells hold the amount that is only counted when VHnd_2 is false. The same cells are
@@ -488,47 +488,47 @@ namespace IxmeFen.WuiTaxation
 
       // The sum of the four Beg sources is reduced by the conditional amount, which is non-zero
       // only while VHnd_2 is false.
-      vCellsTot[0].AddTotSum(vInputHFV9.SCol, vInputHFV10.SCol, vInputHFV11.SCol, vInputHFV12.SCol);
-      vCellsTot[0].SubTotSum(vCellsSumEF[0]);
-      vCellsTot[1].AddTotSum(vInputHFV9.P1Col, vInputHFV10.P1Col, vInputHFV11.P1Col, vInputHFV12.P1Col);
-      vCellsTot[1].SubTotSum(vCellsSumEF[1]);
+      vCellsTot[cColCur].AddTotSum(vInputHFV9.SCol, vInputHFV10.SCol, vInputHFV11.SCol, vInputHFV12.SCol);
+      vCellsTot[cColCur].SubTotSum(vCellsSumEF[0]);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV9.P1Col, vInputHFV10.P1Col, vInputHFV11.P1Col, vInputHFV12.P1Col);
+      vCellsTot[cColPrv].SubTotSum(vCellsSumEF[1]);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_1_c);
 
-      vCellsTot[0].AddTotSum(vInputHFV13.SCol);
-      vCellsTot[1].AddTotSum(vInputHFV13.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFV13.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV13.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_7_b);
 
-      vCellsTot[0].AddTotSum(vInputHFV1.SCol, vInputHFV3.SCol);
-      vCellsTot[1].AddTotSum(vInputHFV1.P1Col, vInputHFV3.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFV1.SCol, vInputHFV3.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV1.P1Col, vInputHFV3.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_9_a);
 
-      vCellsTot[0].AddTotSum(vInputHFV4.SCol);
-      vCellsTot[1].AddTotSum(vInputHFV4.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFV4.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV4.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_11_a);
 
-      vCellsTot[0].AddTotSum(vInputHFV5.SCol);
-      vCellsTot[1].AddTotSum(vInputHFV5.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFV5.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV5.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_13_a);
 
-      vCellsTot[0].AddTotSum(vInputHFV6.SCol, vInputHFV8.SCol);
-      vCellsTot[1].AddTotSum(vInputHFV6.P1Col, vInputHFV8.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFV6.SCol, vInputHFV8.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV6.P1Col, vInputHFV8.P1Col);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_21_b);
 
-      vCellsTot[0].AddTotSum(vInputHFV14.SCol);
-      vCellsTot[0].SubTotSum(vCellsSumEF[0]);
-      vCellsTot[1].AddTotSum(vInputHFV14.P1Col);
-      vCellsTot[1].SubTotSum(vCellsSumEF[1]);
+      vCellsTot[cColCur].AddTotSum(vInputHFV14.SCol);
+      vCellsTot[cColCur].SubTotSum(vCellsSumEF[0]);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV14.P1Col);
+      vCellsTot[cColPrv].SubTotSum(vCellsSumEF[1]);
 
       vCellsTot = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_23_a);
 
-      vCellsTot[0].AddTotSum(vInputHFV15.SCol);
-      vCellsTot[1].AddTotSum(vInputHFV15.P1Col);
+      vCellsTot[cColCur].AddTotSum(vInputHFV15.SCol);
+      vCellsTot[cColPrv].AddTotSum(vInputHFV15.P1Col);
 
       vCellsSum2 = SetDiffCalcs(ECol_ZHN_CPY.ClmVal_33_a);
 
@@ -621,15 +621,15 @@ namespace IxmeFen.WuiTaxation
       };
       ITaxCell[] vCells = new ITaxCell[]
       {
-        vCPYItms[0].CCol,vCPYItms[1].CCol,vCPYItms[2].CCol,vCPYItms[3].CCol
+        vCPYItms[cColCur].CCol,vCPYItms[cColPrv].CCol,vCPYItms[cColDiff].CCol,vCPYItms[cColPrc].CCol
       };
 
-      vCells[2].AddTotSum(vCells[0]);
-      vCells[2].SubTotSum(vCells[1]);
+      vCells[cColDiff].AddTotSum(vCells[cColCur]);
+      vCells[cColDiff].SubTotSum(vCells[cColPrv]);
 
       // The percentage cell is computed by CalcDiffPrc from the difference cell and the
       // previous-year cell, so the previous year serves as the base of the change.
-      vCells[3].SetCalcFunc(false, CalcDiffPrc).UseCells(vCells[2], vCells[1]);
+      vCells[cColPrc].SetCalcFunc(false, CalcDiffPrc).UseCells(vCells[cColDiff], vCells[cColPrv]);
 
       return vCells;
     }
