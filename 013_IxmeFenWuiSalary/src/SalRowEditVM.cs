@@ -490,10 +490,10 @@ namespace IxmeFen.WuiSalary
         //-------------------------------------------------
         public void ExeDefBrowserCmd(object param) //ExecuteCommand
         {
-            var _workObj = new PerValEditVM<SalRowData>[] { RowValEditCount, RowValEditUnit, RowValEditRate, RowValEditValue }; 
+            var _valEditVMs = new PerValEditVM<SalRowData>[] { RowValEditCount, RowValEditUnit, RowValEditRate, RowValEditValue }; 
             // The definition dialog edits the row and its four value editors; the display texts
             // are refreshed after it closes.
-            new SalRowDefBrowser().ShowModal(EditObj, _workObj);
+            new SalRowDefBrowser().ShowModal(EditObj, _valEditVMs);
 
             RaisePropChanged(nameof(vrtCOUNT_DISPLAY));
             RaisePropChanged(nameof(vrtUNIT_DISPLAY));
