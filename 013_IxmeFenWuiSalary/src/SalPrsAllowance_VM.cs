@@ -329,11 +329,11 @@ public class SalPrsAllowance_VM : ViewModelSalPrsEditAssign<SalFakAssign, FAKAss
   protected override void ApplyChoices(IObjList objList)
   {
     // A null list means fill from the whole cached allowance list.
-    bool _selected = objList != null;
+    bool _isUpdate = objList != null;
     DxCollectionHelper.FillObjVMList<SalFakData, FAKModel_VM, int>(m_FAKModel_List,
                               m_salFakList.ObjView.ObjEnum,
-                              _selected,
-                              _selected ? objList : m_salFakList,
+                              _isUpdate,
+                              _isUpdate ? objList : m_salFakList,
                               x => x.RecKEY);
   }
 
