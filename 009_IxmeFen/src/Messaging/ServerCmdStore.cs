@@ -33,16 +33,16 @@ namespace IxmeFen.Messaging
                 switch (msgEnvelope.Content)
                 {
                     case EMsgContent.ListStoreRequest:
-                        ProcessStoreListResponse(new MsgBagStore(msgEnvelope.Buffer));
+                        ProcessStoreListRequest(new MsgBagStore(msgEnvelope.Buffer));
                         break;
                     case EMsgContent.ListStoreResponse:
-                        ProcessStoreListRequest(new MsgBagBinary(msgEnvelope.Buffer));
+                        ProcessStoreListResponse(new MsgBagBinary(msgEnvelope.Buffer));
                         break;
                 }
             }
         }
 
-        private void ProcessStoreListResponse(MsgBagStore msgBagStore)
+        private void ProcessStoreListRequest(MsgBagStore msgBagStore)
         {
             MsgBagStore msgBagResponse = new MsgBagStore(EMsgContent.ListStoreResponse)
             {
@@ -52,7 +52,7 @@ namespace IxmeFen.Messaging
             m_wsSession.SendEnvelope(new MsgEnvelope(EMsgTarget.Client, m_storeId, m_sessionId, m_syncId, msgBag: msgBagResponse));
         }
 
-        private void ProcessStoreListRequest(MsgBagBinary msgBagBinary)
+        private void ProcessStoreListResponse(MsgBagBinary msgBagBinary)
         {
         }
 
