@@ -45,12 +45,12 @@ namespace IxmeFen.Mvvm
 		}
 		public override bool ShutVMDataSync()
 		{
-			bool b = base.ShutVMDataSync();
+			bool isDone = base.ShutVMDataSync();
 			// Runs CancelWizPage only when the base shutdown succeeded and no dialog result was
 			// set.
-			if (b && !this.IsDialogResult)
+			if (isDone && !this.IsDialogResult)
 				this.CancelWizPage();
-			return b;
+			return isDone;
 		}
 		public override Task InjectVMData(object[] vmData)
 		{
