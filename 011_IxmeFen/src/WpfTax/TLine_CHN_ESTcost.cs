@@ -49,7 +49,7 @@ namespace IxmeFen.WpfTax
             int invoice = calcCells[0].Int32Val;
             int value = calcCells[1].Int32Val;
             decimal percent = calcCells[2].DecimalVal;
-            int result1 = invoice;
+            int deduct = invoice;
             // Zero or negative value yields 0. Percent zero or below passes value through
             // unchanged.
             if (value > 0)
@@ -59,11 +59,11 @@ namespace IxmeFen.WpfTax
                     percent = 100 - percent;
                     // Keeps the share left after the private-use percent. Example: value 1000,
                     // percent 30 gives 1000 * 70 * 0.01 = 700.
-                    result1 = (int)TaxHelper.RoundHalf(value * percent * (decimal)0.01, taxYear);
+                    deduct = (int)TaxHelper.RoundHalf(value * percent * (decimal)0.01, taxYear);
                     // For 2020 only, a differing positive value in calcCells[0] that was not
                     // entered by hand is kept as a manual entry rather than overwritten, while the
                     // data is not ready. This branch returns 0.
-                    if (taxYear == 2020 && result1 != invoice && invoice > 0
+                    if (taxYear == 2020 && deduct != invoice && invoice > 0
                         && !calcCells[0].IsManualEntry && !calcCells[0].TaxData.IsReady)
                     {
                         calcCells[0].InitValue(0);
@@ -72,7 +72,7 @@ namespace IxmeFen.WpfTax
                     }
                     else
                     {
-                        result = (ValInt32)result1;
+                        result = (ValInt32)deduct;
                     }
                 }
                 else
