@@ -642,7 +642,7 @@ namespace IxmeFen.WpfTax
         {
             // The value is truncated to a whole number before conversion, so fractions are
             // dropped.
-            return (ValDblC05)(double)(int)CalcTaxPartial(true, calcCells);
+            return (ValDblC05)(int)CalcTaxPartial(true, calcCells);
         }
 
         private static decimal CalcTaxPartial(bool doPartial, ITaxCell[] calcCells)
