@@ -280,10 +280,10 @@ public class VM_ZHN_HBG : TaxFrmItem {
       // GetCommon yields a boxed value. It is unboxed as decimal first and then narrowed to int.
       // Casting a boxed decimal straight to int would throw InvalidCastException. Each limit is
       // looked up for the return's tax year, so the caps follow the year being filed.
-      int _1명당_연금보험료공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst._C_4_연금연말정산세액공제변수_1사학, 올년도 );
-      int _1명당_보험료공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst._C_1_연금연말정산세액공제변수_1일반, 올년도 );
-      int _1명당_개인연금저축공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst._C_2_연금연말정산세액공제변수_1개인, 올년도 );
-      int _1명당_주택저축공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst._C_3_연금연말정산세액공제변수_1주택, 올년도 );
+      int _1명당_연금보험료공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst.AgrarNaturalOwnAdult, 올년도 );
+      int _1명당_보험료공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst.AgrarNaturalOwnTeen, 올년도 );
+      int _1명당_개인연금저축공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst.AgrarNaturalOwnChild, 올년도 );
+      int _1명당_주택저축공제한도액 = ( int )( decimal )TaxConstants.GetCommon( ETaxConst.AgrarNaturalOwnInfant, 올년도 );
 
       // The toggle is applied in both directions so that checking either box clears the other.
       // Setting it on only one side would let both end up checked, and then two amount fields

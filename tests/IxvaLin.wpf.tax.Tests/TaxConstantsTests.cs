@@ -12,7 +12,7 @@ public class TaxConstantsTests
         FurMax, IctSBEMinorNumPrc, IctSBEMinorOffPrc, IctSBEProfitPrc, JobBikeFlat, MaxAgeChildCare, MinAgeChildCare, MotoDays, PrsLegalAge,
         RedJobExpMainMax, RedJobExpMainMin, RedJobExpMainPrc, RedJobExpSideMax, RedJobExpSideMin, RedJobExpSidePrc, RedMaxEducation, RedPensionPrc,
         TaxYearDays, TotYearFoodFull, TotYearFoodPart, WariantFactor1, ZHN_HartFactor, ZHN_HartPercent, ZHN_HartTot, ZHN_VwPflege, ZHN_VwVermoegen,
-        _C_1_연금연말정산세액공제변수_1일반, _C_2_연금연말정산세액공제변수_1개인, _C_3_연금연말정산세액공제변수_1주택, _C_4_연금연말정산세액공제변수_1사학, limitDblInColumn };
+        AgrarNaturalOwnTeen, AgrarNaturalOwnChild, AgrarNaturalOwnInfant, AgrarNaturalOwnAdult, limitDblInColumn };
     static readonly ETaxConst[] Canton = { Beteiligung, CantonFixRate, Cst0004, FixHvpChild, FixHvpSupport, FixTaxChild, FixTaxSupport, HFP_Minimum,
         IdFactorCfg, IdFactorSp, IwBaseDiv, IwPercMin, JobMaxTravel, LegAssetRate, LegIncomeRate, MehCanton, PfCapChiMin, PfOutExtIllMax,
         PfOutMonMaxPartner, PfOutMonMaxSingle, PfOutMonMinPartner, PfOutMonMinSingle, PfOutProChaMax, PfOutProHomMax, PfOutSupHomMax, RateCanton,

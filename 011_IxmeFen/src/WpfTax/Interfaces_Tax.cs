@@ -58,7 +58,6 @@ namespace IxmeFen.WpfTax
 		// the persons form's maxima (PGY, HFP, HVP), withholding tax (ICT), pillar 3a (AVS), asset management costs (AVW), further education (HBA2)
 		AgzMaxPrc = RedMaxDonationPrc, AgzMinWage = RedMinDonationVal, limitDblInColumn = RedMaxDonationPrc,
 		CA2H_NaturalIncome = AgrarNaturalOwnAdult, CA2H_InheritPositive = AgrarNaturalOwnTeen, CA2H_InheritAdverse = AgrarNaturalOwnChild, CA2H_InheritParent = AgrarNaturalOwnInfant, CA2H_InheritPartner = AgrarNatural3rd,
-		_C_4_연금연말정산세액공제변수_1사학 = AgrarNaturalOwnAdult, _C_1_연금연말정산세액공제변수_1일반 = AgrarNaturalOwnTeen, _C_2_연금연말정산세액공제변수_1개인 = AgrarNaturalOwnChild, _C_3_연금연말정산세액공제변수_1주택 = AgrarNaturalOwnInfant,
 		Ct00051_ZH_Avg_Days_In_Month = LiqBuyFictRate, EDFX_SBASE = TaxDeduction, IdMinBase = TaxDeduction, TaxCorpRateExcessFactor = TaxDeduction,
 		EZH_SRATE = TaxRedDividend, IwBaseDiv = TaxRedDividend, TaxInvestMiscRateZH = TaxRedDividend, EZH_SRATE_WE = FixTaxPrsSingle, IdFactorSp = FixTaxPrsSingle, TaxExemptYmaxStateZH = FixTaxPrsSingle,
 		EZH_SRATE_WK = FixTaxPrsMarried, IdFactorCfg = FixTaxPrsMarried, TaxExemptYmaxRelZH = FixTaxPrsMarried, IwPercMin = CantonFixRate, MehCanton = CantonFixRate, TaxRel = CantonFixRate,
