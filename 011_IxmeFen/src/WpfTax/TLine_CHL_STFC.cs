@@ -90,85 +90,85 @@ namespace IxmeFen.WpfTax
         {
             // Rate placed in column E for this row. Rows 0 and any row outside 0 to 25 keep 0,
             // which makes F zero and leaves D-F equal to D.
-            int Exxx = 0;
+            int rateE = 0;
             switch (TblRow)
             {
                 case 0:
-                    Exxx = 0;
+                    rateE = 0;
                     break;
                 case 1:
-                    Exxx = 35;
+                    rateE = 35;
                     break;
                 case 2:
-                    Exxx = 45;
+                    rateE = 45;
                     break;
                 case 3:
-                    Exxx = 65;
+                    rateE = 65;
                     break;
                 case 4:
                 case 5:
                 case 6:
                 case 7:
-                    Exxx = 40;
+                    rateE = 40;
                     break;
                 case 8:
-                    Exxx = 35;
+                    rateE = 35;
                     break;
                 case 9:
-                    Exxx = 45;
+                    rateE = 45;
                     break;
                 case 10:
-                    Exxx = 65;
+                    rateE = 65;
                     break;
                 case 11:
-                    Exxx = 75;
+                    rateE = 75;
                     break;
                 case 12:
-                    Exxx = 15;
+                    rateE = 15;
                     break;
                 case 13:
-                    Exxx = 100;
+                    rateE = 100;
                     break;
                 case 14:
-                    Exxx = 40;
+                    rateE = 40;
                     break;
                 case 15:
-                    Exxx = 100;
+                    rateE = 100;
                     break;
                 case 16:
-                    Exxx = 75;
+                    rateE = 75;
                     break;
                 case 17:
-                    Exxx = 55;
+                    rateE = 55;
                     break;
                 case 18:
-                    Exxx = 45;
+                    rateE = 45;
                     break;
                 case 19:
-                    Exxx = 55;
+                    rateE = 55;
                     break;
                 case 20:
-                    Exxx = 100;
+                    rateE = 100;
                     break;
                 case 21:
-                    Exxx = 55;
+                    rateE = 55;
                     break;
                 case 22:
                 case 23:
                 case 24:
-                    Exxx = 100;
+                    rateE = 100;
                     break;
                 // Row 25 takes 15 for tax years after 2020 and 40 for earlier years. It is the
                 // only rate that depends on the tax year.
                 case 25:
-                    Exxx = (TaxYear > 2020) ? 15 : 40;
+                    rateE = (TaxYear > 2020) ? 15 : 40;
                     break;
             }
             CellColBC.AddTotSum(CellColB, CellColC);
             // The first argument is false, the same flag used for every product in this row.
             CellColD.SetMltVal(false, CellColBC, 0.5m);
             // E is given the row's rate as a fixed starting value, not a sum of other cells.
-            CellColE.InitValue(Exxx, true);
+            CellColE.InitValue(rateE, true);
             // F = D x E x 0.01, so E acts as a percentage. Example: D 100,000 with E 35 gives F
             // 35,000.
             CellColF.SetMltVal(false, CellColD, CellColE, 0.01m);
