@@ -34,7 +34,7 @@ namespace IxmeFen.WuiTaxation
 		}
 
 		public TCalc_ZHL_AAB  ()
-		{	base.InitMeta ( s_DictColMeta, (object)ECol_CHN_AAB.BasIdx, null);
+		{	base.InitMeta ( s_DictColMeta, ECol_CHN_AAB.BasIdx, null);
 		}
 	}
 }

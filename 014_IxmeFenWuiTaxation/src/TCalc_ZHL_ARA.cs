@@ -24,7 +24,7 @@ namespace IxmeFen.WuiTaxation
 		}
 
 		public TCalc_ZHL_ARA  ()
-		{	base.InitMeta ( s_DictColMeta, (object)ECol_CHL_ARA.BasIdx, null);
+		{	base.InitMeta ( s_DictColMeta, ECol_CHL_ARA.BasIdx, null);
 		}
 	}
 }

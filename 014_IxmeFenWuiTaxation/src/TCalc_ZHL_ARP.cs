@@ -25,7 +25,7 @@ namespace IxmeFen.WuiTaxation
 		/// The base index that is passed in anchors the column numbers in the dictionary.
 		/// </summary>
 		public TCalc_ZHL_ARP  ()
-		{	base.InitMeta ( s_DictColMeta, (object)ECol_CHL_ARP.BasIdx, null);
+		{	base.InitMeta ( s_DictColMeta, ECol_CHL_ARP.BasIdx, null);
 		}
 	}
 }

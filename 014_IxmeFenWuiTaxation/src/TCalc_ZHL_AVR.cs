@@ -25,7 +25,7 @@ namespace IxmeFen.WuiTaxation
 		}
 
 		public TCalc_ZHL_AVR  ()
-		{	base.InitMeta ( s_DictColMeta, (object)ECol_CHL_AVR.BasIdx, null);
+		{	base.InitMeta ( s_DictColMeta, ECol_CHL_AVR.BasIdx, null);
 		}
 	}
 }
