@@ -138,8 +138,8 @@ namespace IxmeFen.WuiTaxation
                          /*  hasTable setting goes along with HFV item 412  */
                        || m_hfvVal412.SCol.IsManualEntry;
 
-        // Boxed because SetObjVal takes an object; the flag is rewritten on every evaluation.
-        m_hasTable.CCol.SetObjVal ( (object) tableFlag );
+        // The flag is rewritten on every evaluation.
+        m_hasTable.CCol.SetObjVal ( tableFlag );
     }
 
 

@@ -138,7 +138,7 @@ namespace IxmeFen.WuiTaxation
         HasData  =  dataFlag;
 
         // The hasTable flag mirrors HasData exactly, without looking at the HFV item.
-        m_hasTable.CCol.SetObjVal ( (object) dataFlag );
+        m_hasTable.CCol.SetObjVal ( dataFlag );
     }
 
 
