@@ -43,14 +43,14 @@ namespace IxmeFen.WuiTaxation
 					switch ( rc.Col )
 					{
 						case 2:
-							tblItem = new XTTblData( tblZHN, tblIdx, tblRow, ECol_CHN_OWN.INF_IMGG_NOTIZ, (object)rc.Value, XTValType.String, XTFuncType.None, false );
+							tblItem = new XTTblData( tblZHN, tblIdx, tblRow, ECol_CHN_OWN.INF_IMGG_NOTIZ, rc.Value, XTValType.String, XTFuncType.None, false );
 							list.MapValue( tblRow, CleanText( rc.Value ), false );
 							break;
 						case 3:
-							tblItem = new XTTblData( tblZHN, tblIdx, tblRow, ECol_CHN_OWN.INF_IMGG_LOCA, (object)rc.Value, XTValType.String, XTFuncType.None, false );
+							tblItem = new XTTblData( tblZHN, tblIdx, tblRow, ECol_CHN_OWN.INF_IMGG_LOCA, rc.Value, XTValType.String, XTFuncType.None, false );
 							break;
 						case 4:
-							tblItem = new XTTblData( tblZHN, tblIdx, tblRow, ECol_CHN_OWN.INF_IMGG_AREA, (object)rc.Value, XTValType.Integer, XTFuncType.None, false );
+							tblItem = new XTTblData( tblZHN, tblIdx, tblRow, ECol_CHN_OWN.INF_IMGG_AREA, rc.Value, XTValType.Integer, XTFuncType.None, false );
 							// This counts every column 4 cell in range, whatever its content, so a
 							// blank area cell counts the same as a filled one.
 							++hasValue;
@@ -515,12 +515,12 @@ namespace IxmeFen.WuiTaxation
 			}
 			if ( useEmployee )
 			{
-				xtFrm = new XTFrmData( EDatZHN.DAT_ZHN_INC, col_B, EFrm_CHN_INC.CHK_USE_EMPLOYEE, EFrmCol.COL_B_DATA, (object)true, XTValType.Direct );
+				xtFrm = new XTFrmData( EDatZHN.DAT_ZHN_INC, col_B, EFrm_CHN_INC.CHK_USE_EMPLOYEE, EFrmCol.COL_B_DATA, true, XTValType.Direct );
 				frmList.Add( xtFrm );
 			}
 			if ( netSalary )
 			{
-				xtFrm = new XTFrmData( EDatZHN.DAT_ZHN_INC, col_B, EFrm_CHN_INC.CHK_NET_SALARY, EFrmCol.COL_B_DATA, (object)true, XTValType.Direct );
+				xtFrm = new XTFrmData( EDatZHN.DAT_ZHN_INC, col_B, EFrm_CHN_INC.CHK_NET_SALARY, EFrmCol.COL_B_DATA, true, XTValType.Direct );
 				frmList.Add( xtFrm );
 			}
 			List<XTMotData> xtMotDataList = new List<XTMotData>();
