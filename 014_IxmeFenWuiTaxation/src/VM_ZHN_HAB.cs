@@ -90,7 +90,7 @@ namespace IxmeFen.WuiTaxation
                 // Only the partner 1 instance creates the shared form data, including the offset
                 // table views. Partner 2 reads views from that data, so partner 1's Setup must run
                 // first.
-                taxData.Frm.InitData((object)TaxDefs.EDatZHN.SheetAHAB, cHAA_Offset, typeof(FmItm), typeof(FmItm));
+                taxData.Frm.InitData(TaxDefs.EDatZHN.SheetAHAB, cHAA_Offset, typeof(FmItm), typeof(FmItm));
             }
 
             m_frmView = view = taxData.Frm[TaxDefs.EDatZHN.SheetAHAB].View[TableIndex];
