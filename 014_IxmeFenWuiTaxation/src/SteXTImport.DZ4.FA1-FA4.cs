@@ -32,7 +32,7 @@ namespace IxmeFen.WuiTaxation
 			int cPer = -1;
 
 			for (int i = 0; i < xtItems.Count; i++) {
-				tmp = (XTRecord)xtItems[i];
+				tmp = xtItems[i];
 				cPer = -1;
 
 				switch (tmp.Col) {
@@ -225,7 +225,7 @@ namespace IxmeFen.WuiTaxation
 			int eMod = -1;
 
 			for (int j = 0; j < xtItems.Count; j++) {
-				tmp = (XTRecord)xtItems[j];
+				tmp = xtItems[j];
 				cEmp = -1;
 
 				// Both bounds are passed to IsWithin; the block arithmetic below assumes the row
@@ -233,7 +233,7 @@ namespace IxmeFen.WuiTaxation
 				if (IntegerExt.IsWithin(tmp.Row, 15, 29)) {
 					// Block number and offset within the block: row 22 gives (22 - 15) / 4 = 1.75,
 					// floored to block 1, offset 22 - 15 - 4 = 3.
-					cEmp = (int)Math.Floor((tmp.Row - 15) / (double)4);
+					cEmp = (int)Math.Floor((tmp.Row - 15) / 4.0);
 					eMod = tmp.Row - 15 - cEmp * 4;
 					// Never false here, since the row is at least 15; the check only guards the
 					// index.
@@ -263,7 +263,7 @@ namespace IxmeFen.WuiTaxation
 				if (IntegerExt.IsWithin(tmp.Row, 31, 49)) {
 					// Same scheme from row 31: row 40 gives (40 - 31) / 4 = 2.25, block 2, offset
 					// 1.
-					cEmp = (int)Math.Floor((tmp.Row - 31) / (double)4);
+					cEmp = (int)Math.Floor((tmp.Row - 31) / 4.0);
 					eMod = tmp.Row - 31 - cEmp * 4;
 					if (cEmp > -1) {
 						switch (eMod) {
@@ -347,7 +347,7 @@ namespace IxmeFen.WuiTaxation
 			string TextB;
 
 			for (int m = 0; m < xtItems.Count; m++) {
-				tmp = (XTRecord)xtItems[m];
+				tmp = xtItems[m];
 				cEmp = -1;
 
 				// Columns 9, 11 and 13 are not read; other columns leave cEmp at -1.
@@ -545,7 +545,7 @@ namespace IxmeFen.WuiTaxation
 			int cEmp = -1;
 
 			for (int n = 0; n < xtItems.Count; n++) {
-				tmp = (XTRecord)xtItems[n];
+				tmp = xtItems[n];
 				cEmp = -1;
 
 				switch (tmp.Col) {
@@ -630,7 +630,7 @@ namespace IxmeFen.WuiTaxation
 			EFrmCol ap = EFrmCol.Null;
 
 			for (int o = 0; o < xtItems.Count; o++) {
-				tmp = (XTRecord)xtItems[o];
+				tmp = xtItems[o];
 				// Only column 7 gives the left side; every other column, including ones outside
 				// the template, is written to the right side, so a stray cell in a mapped row can
 				// replace the right-hand value.
