@@ -22,7 +22,7 @@ namespace IxmeFen.WuiTaxation
 			List<XTFrmData> APeriod = new List<XTFrmData>();
 			XTFrmData PeriodItem = default (XTFrmData);
 
-			XTRecord tmp = null;
+			XTRecord xtRec = null;
 
 			ETblZHL tblZhl = ETblZHL.dbVariationsAnalysis;
 			List<XTTblData> SPeriodY1 = new List<XTTblData>();
@@ -32,10 +32,10 @@ namespace IxmeFen.WuiTaxation
 			int cPer = -1;
 
 			for (int i = 0; i < xtItems.Count; i++) {
-				tmp = xtItems[i];
+				xtRec = xtItems[i];
 				cPer = -1;
 
-				switch (tmp.Col) {
+				switch (xtRec.Col) {
 					case 10:
 						// Sheet columns 10, 12 and 14 become table row indexes 0, 1 and 2; columns
 						// 11 and 13 between them are not read.
@@ -52,78 +52,78 @@ namespace IxmeFen.WuiTaxation
 
 				if (cPer > -1) {
 					// Rows 6 to 8, 15 to 17 and 25 to 28 have no case and fall to the default.
-					switch (tmp.Row) {
+					switch (xtRec.Row) {
 						case 4:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column1a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column1a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 5:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column1b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column1b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 9:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column2a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column2a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 10:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column2b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column2b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 11:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column3a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column3a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 12:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column3b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column3b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 13:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column4a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column4a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 14:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column4b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column4b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 18:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column5a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column5a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 19:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column5b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column5b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 20:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column6a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column6a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 21:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column7a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column7a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 22:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column7b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column7b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 23:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column8a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column8a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 24:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column8b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column8b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 29:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column11, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column11, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 30:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column12, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column12, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 46:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column13a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column13a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 47:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column13b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column13b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 48:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column14a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column14a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 49:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column14b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column14b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 50:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column15a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column15a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 51:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column15b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column15b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 52:
-							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column16, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cPer, ECol_CHL_HDZ.column16, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						default:
 							// An unmapped row inside a mapped column still adds a default entry,
@@ -139,52 +139,52 @@ namespace IxmeFen.WuiTaxation
 				// Runs for every cell, so a cell can feed both a table column and a form field;
 				// rows 46 to 52 do so when the cell sits in column 4 here and column 10, 12 or 14
 				// above.
-				switch (tmp.Row) {
+				switch (xtRec.Row) {
 					case 46:
-						if (tmp.Col == 4) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numMergerAccounting, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 4) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numMergerAccounting, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 47:
-						if (tmp.Col == 4) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numEmolumentAccounting, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 4) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numEmolumentAccounting, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 48:
-						if (tmp.Col == 4) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numOtherYESAccounting, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 4) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numOtherYESAccounting, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 49:
-						if (tmp.Col == 4) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numPrivateUsageAccounting, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 4) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numPrivateUsageAccounting, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 50:
-						if (tmp.Col == 4) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numumRevenueAdditionsAccounting, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 4) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numumRevenueAdditionsAccounting, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 51:
-						if (tmp.Col == 4) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numumDepreciationAccounting, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 4) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numumDepreciationAccounting, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 52:
-						if (tmp.Col == 4) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numGiftsAccounting, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 4) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_HDZ.numGiftsAccounting, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
@@ -218,35 +218,35 @@ namespace IxmeFen.WuiTaxation
         /// </summary>
         private void GroupXTLeg_FA1(List<XTRecord> xtItems)
 		{
-			XTRecord tmp = null;
+			XTRecord xtRec = null;
 			List<XTTblData> losCol = new List<XTTblData>();
 			XTTblData losItem = default (XTTblData);
 			int cEmp = -1;
 			int eMod = -1;
 
 			for (int j = 0; j < xtItems.Count; j++) {
-				tmp = xtItems[j];
+				xtRec = xtItems[j];
 				cEmp = -1;
 
 				// Both bounds are passed to IsWithin; the block arithmetic below assumes the row
 				// is not below 15.
-				if (IntegerExt.IsWithin(tmp.Row, 15, 29)) {
+				if (IntegerExt.IsWithin(xtRec.Row, 15, 29)) {
 					// Block number and offset within the block: row 22 gives (22 - 15) / 4 = 1.75,
 					// floored to block 1, offset 22 - 15 - 4 = 3.
-					cEmp = (int)Math.Floor((tmp.Row - 15) / 4.0);
-					eMod = tmp.Row - 15 - cEmp * 4;
+					cEmp = (int)Math.Floor((xtRec.Row - 15) / 4.0);
+					eMod = xtRec.Row - 15 - cEmp * 4;
 					// Never false here, since the row is at least 15; the check only guards the
 					// index.
 					if (cEmp > -1) {
 						switch (eMod) {
 							case 0:
-								losItem = new XTTblData(ETblZHL.dtdProvisions, 0, cEmp, ECol_CHL_IKW.column1c, tmp.Value, XTValType.String, XTFuncType.None, false);
+								losItem = new XTTblData(ETblZHL.dtdProvisions, 0, cEmp, ECol_CHL_IKW.column1c, xtRec.Value, XTValType.String, XTFuncType.None, false);
 								break;
 							case 1:
-								losItem = new XTTblData(ETblZHL.dtdProvisions, 0, cEmp, ECol_CHL_IKW.column1d, tmp.Value, XTValType.String, XTFuncType.None, false);
+								losItem = new XTTblData(ETblZHL.dtdProvisions, 0, cEmp, ECol_CHL_IKW.column1d, xtRec.Value, XTValType.String, XTFuncType.None, false);
 								break;
 							case 2:
-								losItem = new XTTblData(ETblZHL.dtdProvisions, 0, cEmp, ECol_CHL_IKW.column1e, tmp.Value, XTValType.String, XTFuncType.None, false);
+								losItem = new XTTblData(ETblZHL.dtdProvisions, 0, cEmp, ECol_CHL_IKW.column1e, xtRec.Value, XTValType.String, XTFuncType.None, false);
 								break;
 							// Offset 3 of each block has no column and adds a default entry.
 							default:
@@ -260,20 +260,20 @@ namespace IxmeFen.WuiTaxation
 					}
 				}
 
-				if (IntegerExt.IsWithin(tmp.Row, 31, 49)) {
+				if (IntegerExt.IsWithin(xtRec.Row, 31, 49)) {
 					// Same scheme from row 31: row 40 gives (40 - 31) / 4 = 2.25, block 2, offset
 					// 1.
-					cEmp = (int)Math.Floor((tmp.Row - 31) / 4.0);
-					eMod = tmp.Row - 31 - cEmp * 4;
+					cEmp = (int)Math.Floor((xtRec.Row - 31) / 4.0);
+					eMod = xtRec.Row - 31 - cEmp * 4;
 					if (cEmp > -1) {
 						switch (eMod) {
 							case 0:
-								switch (tmp.Col) {
+								switch (xtRec.Col) {
 									case 6:
-										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1c, tmp.Value, XTValType.String, XTFuncType.None, false);
+										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1c, xtRec.Value, XTValType.String, XTFuncType.None, false);
 										break;
 									case 9:
-										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1d, tmp.Value, XTValType.String, XTFuncType.None, false);
+										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1d, xtRec.Value, XTValType.String, XTFuncType.None, false);
 										break;
 									default:
 										losItem = default (XTTblData);
@@ -281,12 +281,12 @@ namespace IxmeFen.WuiTaxation
 								}
 								break;
 							case 1:
-								switch (tmp.Col) {
+								switch (xtRec.Col) {
 									case 9:
-										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1e, tmp.Value, XTValType.String, XTFuncType.None, false);
+										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1e, xtRec.Value, XTValType.String, XTFuncType.None, false);
 										break;
 									case 11:
-										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1f, tmp.Value, XTValType.String, XTFuncType.None, false);
+										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1f, xtRec.Value, XTValType.String, XTFuncType.None, false);
 										break;
 									default:
 										losItem = default (XTTblData);
@@ -294,14 +294,14 @@ namespace IxmeFen.WuiTaxation
 								}
 								break;
 							case 2:
-								switch (tmp.Col) {
+								switch (xtRec.Col) {
 									case 9:
 										// The third row of each block is read as an integer, while
 										// the first two rows are read as strings.
-										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1g, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1g, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 										break;
 									case 11:
-										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1h, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+										losItem = new XTTblData(ETblZHL.dbStatistics, 0, cEmp, ECol_CHL_IKE.column1h, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 										break;
 									default:
 										losItem = default (XTTblData);
@@ -337,7 +337,7 @@ namespace IxmeFen.WuiTaxation
 			List<XTFrmData> APeriod = new List<XTFrmData>();
 			XTFrmData PeriodItem = default (XTFrmData);
 
-			XTRecord tmp = null;
+			XTRecord xtRec = null;
 
 			ETblZHL tblZhl = ETblZHL.dbCompanyActivity;
 			List<XTTblData> SPeriodY1 = new List<XTTblData>();
@@ -347,11 +347,11 @@ namespace IxmeFen.WuiTaxation
 			string TextB;
 
 			for (int m = 0; m < xtItems.Count; m++) {
-				tmp = xtItems[m];
+				xtRec = xtItems[m];
 				cEmp = -1;
 
 				// Columns 9, 11 and 13 are not read; other columns leave cEmp at -1.
-				switch (tmp.Col) {
+				switch (xtRec.Col) {
 					case 8:
 						cEmp = 0;
 						break;
@@ -367,49 +367,49 @@ namespace IxmeFen.WuiTaxation
 				}
 
 				if (cEmp > -1) {
-					switch (tmp.Row) {
+					switch (xtRec.Row) {
 						case 3:
 							// Row 3 is read as a string; all other mapped rows are integers.
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column1c, tmp.Value, XTValType.String, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column1c, xtRec.Value, XTValType.String, XTFuncType.None, false);
 							break;
 						case 5:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2a, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2a, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 7:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2b, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2b, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 9:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2c, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2c, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 11:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2d, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2d, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 13:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2e, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2e, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 15:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2f, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2f, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 17:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2g, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2g, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 19:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2h, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2h, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 25:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2k, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2k, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 27:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2l, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2l, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 29:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2m, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2m, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 31:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2n, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2n, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 33:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2p, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column2p, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						default:
 							SPeriodItem = default (XTTblData);
@@ -421,31 +421,31 @@ namespace IxmeFen.WuiTaxation
 
 				// Runs for every cell and adds one form entry per item, a default one when the row
 				// or column does not match.
-				switch (tmp.Row) {
+				switch (xtRec.Row) {
 					case 13:
-						if (tmp.Col == 3) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column3, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 3) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column3, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 15:
-						if (tmp.Col == 3) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column4, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 3) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column4, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 17:
-						if (tmp.Col == 3) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column5, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 3) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column5, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 33:
-						if (tmp.Col == 3) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column9, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 3) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column9, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
@@ -459,45 +459,45 @@ namespace IxmeFen.WuiTaxation
 
 				// Text from column 5 of these rows is not imported, only listed in the messages
 				// with its position label.
-				switch (tmp.Row) {
+				switch (xtRec.Row) {
 					case 5:
-						if (tmp.Col == 5) {
-							Text = "- (gelöscht) Pos 1.a Immobilien, Text > " + tmp.Value;
+						if (xtRec.Col == 5) {
+							Text = "- (gelöscht) Pos 1.a Immobilien, Text > " + xtRec.Value;
 						} else {
 							Text = null;
 						}
 						break;
 					case 7:
-						if (tmp.Col == 5) {
-							Text = "- (gelöscht) Pos 1.a Anlagen/Mobilien, Text > " + tmp.Value;
+						if (xtRec.Col == 5) {
+							Text = "- (gelöscht) Pos 1.a Anlagen/Mobilien, Text > " + xtRec.Value;
 						} else {
 							Text = null;
 						}
 						break;
 					case 9:
-						if (tmp.Col == 5) {
-							Text = "- (gelöscht) Pos 1.a Warenvorräte, Text > " + tmp.Value;
+						if (xtRec.Col == 5) {
+							Text = "- (gelöscht) Pos 1.a Warenvorräte, Text > " + xtRec.Value;
 						} else {
 							Text = null;
 						}
 						break;
 					case 25:
-						if (tmp.Col == 5) {
-							Text = "- (gelöscht) Pos 1.b Flüssige Mittel, Text > " + tmp.Value;
+						if (xtRec.Col == 5) {
+							Text = "- (gelöscht) Pos 1.b Flüssige Mittel, Text > " + xtRec.Value;
 						} else {
 							Text = null;
 						}
 						break;
 					case 27:
-						if (tmp.Col == 5) {
-							Text = "- (gelöscht) Pos 1.b Forderungen, Text > " + tmp.Value;
+						if (xtRec.Col == 5) {
+							Text = "- (gelöscht) Pos 1.b Forderungen, Text > " + xtRec.Value;
 						} else {
 							Text = null;
 						}
 						break;
 					case 29:
-						if (tmp.Col == 5) {
-							Text = "- (gelöscht) Pos 1.b übrige Aktiven, Text      > " + tmp.Value;
+						if (xtRec.Col == 5) {
+							Text = "- (gelöscht) Pos 1.b übrige Aktiven, Text      > " + xtRec.Value;
 						} else {
 							Text = null;
 						}
@@ -537,7 +537,7 @@ namespace IxmeFen.WuiTaxation
 			List<XTFrmData> APeriod = new List<XTFrmData>();
 			XTFrmData PeriodItem = default (XTFrmData);
 
-			XTRecord tmp = null;
+			XTRecord xtRec = null;
 
 			ETblZHL tblZhl = ETblZHL.dbCompanyActivity;
 			List<XTTblData> SPeriodY1 = new List<XTTblData>();
@@ -545,10 +545,10 @@ namespace IxmeFen.WuiTaxation
 			int cEmp = -1;
 
 			for (int n = 0; n < xtItems.Count; n++) {
-				tmp = xtItems[n];
+				xtRec = xtItems[n];
 				cEmp = -1;
 
-				switch (tmp.Col) {
+				switch (xtRec.Col) {
 					case 8:
 						cEmp = 0;
 						break;
@@ -564,18 +564,18 @@ namespace IxmeFen.WuiTaxation
 				}
 
 				if (cEmp > -1) {
-					switch (tmp.Row) {
+					switch (xtRec.Row) {
 						case 7:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column5h, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column5h, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 9:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column5j, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column5j, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 11:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column5k, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column5k, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						case 19:
-							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column6, tmp.Value, XTValType.Integer, XTFuncType.None, false);
+							SPeriodItem = new XTTblData(tblZhl, 0, cEmp, ECol_CHL_IKA.column6, xtRec.Value, XTValType.Integer, XTFuncType.None, false);
 							break;
 						default:
 							SPeriodItem = default (XTTblData);
@@ -585,19 +585,19 @@ namespace IxmeFen.WuiTaxation
 					SPeriodY1.Add(SPeriodItem);
 				}
 
-				switch (tmp.Row) {
+				switch (xtRec.Row) {
 					case 3:
-						if (tmp.Col == 3) {
+						if (xtRec.Col == 3) {
 							// Row 3 is read as an enum value and row 11 as a string; no other
 							// column-3 rows are used.
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.numPCConformityLabel, EFrmCol.Single, tmp.Value, XTValType.Enum, XTFuncType.None);
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.numPCConformityLabel, EFrmCol.Single, xtRec.Value, XTValType.Enum, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
 						break;
 					case 11:
-						if (tmp.Col == 3) {
-							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.numPenaltyPaymentAdmin, EFrmCol.Single, tmp.Value, XTValType.String, XTFuncType.None);
+						if (xtRec.Col == 3) {
+							PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.numPenaltyPaymentAdmin, EFrmCol.Single, xtRec.Value, XTValType.String, XTFuncType.None);
 						} else {
 							PeriodItem = default (XTFrmData);
 						}
@@ -624,45 +624,45 @@ namespace IxmeFen.WuiTaxation
 		{
 			EDatZHL datZhl = EDatZHL.dtdProvisions;
 
-			XTRecord tmp = null;
+			XTRecord xtRec = null;
 			List<XTFrmData> APeriod = new List<XTFrmData>();
 			XTFrmData PeriodItem = default (XTFrmData);
 			EFrmCol ap = EFrmCol.Null;
 
 			for (int o = 0; o < xtItems.Count; o++) {
-				tmp = xtItems[o];
+				xtRec = xtItems[o];
 				// Only column 7 gives the left side; every other column, including ones outside
 				// the template, is written to the right side, so a stray cell in a mapped row can
 				// replace the right-hand value.
-				if (tmp.Col == 7) {
+				if (xtRec.Col == 7) {
 					ap = EFrmCol.Left;
 				} else {
 					ap = EFrmCol.Right;
 				}
 
-				switch (tmp.Row) {
+				switch (xtRec.Row) {
 					case 3:
-						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1s, ap, tmp.Value, XTValType.Integer, XTFuncType.None);
+						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1s, ap, xtRec.Value, XTValType.Integer, XTFuncType.None);
 						break;
 					case 5:
-						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1t, ap, tmp.Value, XTValType.Integer, XTFuncType.None);
+						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1t, ap, xtRec.Value, XTValType.Integer, XTFuncType.None);
 						break;
 					case 7:
-						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1u, ap, tmp.Value, XTValType.Integer, XTFuncType.None);
+						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1u, ap, xtRec.Value, XTValType.Integer, XTFuncType.None);
 						break;
 					case 9:
-						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1v, ap, tmp.Value, XTValType.Integer, XTFuncType.None);
+						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column1v, ap, xtRec.Value, XTValType.Integer, XTFuncType.None);
 						break;
 					case 11:
-						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column2s, ap, tmp.Value, XTValType.Integer, XTFuncType.None);
+						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column2s, ap, xtRec.Value, XTValType.Integer, XTFuncType.None);
 						break;
 					case 13:
-						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column2t, ap, tmp.Value, XTValType.Integer, XTFuncType.None);
+						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.column2t, ap, xtRec.Value, XTValType.Integer, XTFuncType.None);
 						break;
 					case 15:
 						// Row 15 fills the conformity label field here as an integer, while FA3
 						// reads the form's PC label as an enum.
-						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.numfcConformityLabel, ap, tmp.Value, XTValType.Integer, XTFuncType.None);
+						PeriodItem = new XTFrmData(datZhl, 0, EFrm_CHL_IKA.numfcConformityLabel, ap, xtRec.Value, XTValType.Integer, XTFuncType.None);
 						break;
 					default:
 						PeriodItem = default (XTFrmData);
