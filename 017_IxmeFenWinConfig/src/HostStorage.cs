@@ -69,9 +69,9 @@ namespace IxmeFen.WinConfig
             Defines.EServerRole.SecondaryA);
 
         /// <summary>
-        /// Diag transport is allowed for every server role except the one whose enum value is 0.
+        /// Diag transport is allowed for every server role except None.
         /// </summary>
-        public bool AllowDiagTransport => (int)CfgValue.ServerRole != 0;
+        public bool AllowDiagTransport => CfgValue.ServerRole != Defines.EServerRole.None;
 
         public bool AllowSmsTransport => IsDatabase;
         public string BackupUsrDisplay
