@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Bilinear sampler over palette indices; the palette holds four bytes per entry, blended into
   /// A,R,G,B of the output.
   /// </summary>
-  internal class NetworkHelper : DiskProvider
+  internal class NetworkHelper : ImageSampler
   {
     private byte[] palette;
 

@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour sampler for three-byte RGB pixels; alpha is the overall opacity.
   /// </summary>
-  internal class ReferenceEventArgs : DiskProvider
+  internal class ReferenceEventArgs : ImageSampler
   {
     internal ReferenceEventArgs(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, alpha)

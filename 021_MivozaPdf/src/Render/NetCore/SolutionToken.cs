@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour sampler for four-byte RGBA pixels.
   /// </summary>
-  internal class SolutionToken : DiskProvider
+  internal class SolutionToken : ImageSampler
   {
     internal SolutionToken(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, alpha)

@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Bilinear sampler for three-byte RGB pixels; output alpha is the overall opacity.
   /// </summary>
-  internal class ViewQueue : DiskProvider
+  internal class ViewQueue : ImageSampler
   {
     internal ViewQueue(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, alpha)

@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Nearest-neighbour sampler over palette indices; palette entries are four bytes, written out as
   /// A,R,G,B.
   /// </summary>
-  internal class WindowTree : DiskProvider
+  internal class WindowTree : ImageSampler
   {
     private byte[] palette;
 

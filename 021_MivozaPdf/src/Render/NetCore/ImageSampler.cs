@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Base for image samplers: fills rows of 32-bit ARGB pixels from a raster image, stepping source
   /// coordinates in 24.8 fixed point.
   /// </summary>
-  internal class DiskProvider
+  internal class ImageSampler
   {
     #region FIELDS && CONSTANTS
 
@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     #region CONSTRUCTORS
 
-    internal DiskProvider(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal ImageSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
     {
       optionsHandle = image;
       generatorHeader = interpolator;
