@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour palette sampler for 1-, 2- or 4-bit packed indices.
   /// </summary>
-  internal class Addin : WindowTree
+  internal class Addin : NearestIndexedSampler
   {
     private int pixelMask; // pixel mask
     private int pixelsPerByte; // number of pixels per byte

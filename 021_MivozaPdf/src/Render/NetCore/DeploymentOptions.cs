@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour palette sampler with one byte per index.
   /// </summary>
-  internal class DeploymentOptions : WindowTree
+  internal class DeploymentOptions : NearestIndexedSampler
   {
     internal DeploymentOptions(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, image.Palette, alpha)

@@ -6,11 +6,11 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Nearest-neighbour sampler over palette indices; palette entries are four bytes, written out as
   /// A,R,G,B.
   /// </summary>
-  internal class WindowTree : ImageSampler
+  internal class NearestIndexedSampler : ImageSampler
   {
     private byte[] palette;
 
-    internal WindowTree(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
+    internal NearestIndexedSampler(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 1;
