@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Palette-indexed image with one byte per pixel, sampled bilinearly.
   /// </summary>
-  internal class DockingPaneContext : NetworkHelper
+  internal class DockingPaneContext : BilinearIndexedSampler
   {
     internal DockingPaneContext(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, image.Palette, alpha)

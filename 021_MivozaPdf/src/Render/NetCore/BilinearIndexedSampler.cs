@@ -6,11 +6,11 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Bilinear sampler over palette indices; the palette holds four bytes per entry, blended into
   /// A,R,G,B of the output.
   /// </summary>
-  internal class NetworkHelper : ImageSampler
+  internal class BilinearIndexedSampler : ImageSampler
   {
     private byte[] palette;
 
-    internal NetworkHelper(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
+    internal BilinearIndexedSampler(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 1;
