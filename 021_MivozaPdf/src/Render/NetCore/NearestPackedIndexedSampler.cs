@@ -5,14 +5,14 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour palette sampler for 1-, 2- or 4-bit packed indices.
   /// </summary>
-  internal class Addin : NearestIndexedSampler
+  internal class NearestPackedIndexedSampler : NearestIndexedSampler
   {
     private int pixelMask; // pixel mask
     private int pixelsPerByte; // number of pixels per byte
     private int bytesPerRow;
     private int bitsPerComponent; // number of bits per dot
 
-    internal Addin(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
+    internal NearestPackedIndexedSampler(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, palette, alpha)
     {
       dataEnabled = 1;
