@@ -5,9 +5,9 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour palette sampler with one byte per index.
   /// </summary>
-  internal class DeploymentOptions : NearestIndexedSampler
+  internal class NearestIndexed8Sampler : NearestIndexedSampler
   {
-    internal DeploymentOptions(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal NearestIndexed8Sampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, image.Palette, alpha)
     {
       dataEnabled = 1;
