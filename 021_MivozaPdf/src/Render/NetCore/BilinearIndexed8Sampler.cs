@@ -5,9 +5,9 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Palette-indexed image with one byte per pixel, sampled bilinearly.
   /// </summary>
-  internal class DockingPaneContext : BilinearIndexedSampler
+  internal class BilinearIndexed8Sampler : BilinearIndexedSampler
   {
-    internal DockingPaneContext(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal BilinearIndexed8Sampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, image.Palette, alpha)
     {
       dataEnabled = 1;
