@@ -6,11 +6,11 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Bilinear sampler for four-byte RGBA pixels, with an optional soft mask that replaces the image
   /// alpha.
   /// </summary>
-  internal class QueueInfo : ImageSampler
+  internal class BilinearRgbaSampler : ImageSampler
   {
     private ImageSampler maskProvider;
 
-    internal QueueInfo(PdfVisualImage image, EmulatorFactory interpolator, byte alpha, ImageSampler mask)
+    internal BilinearRgbaSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha, ImageSampler mask)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 4;
