@@ -5,9 +5,9 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour sampler for three-byte RGB pixels; alpha is the overall opacity.
   /// </summary>
-  internal class ReferenceEventArgs : ImageSampler
+  internal class NearestRgbSampler : ImageSampler
   {
-    internal ReferenceEventArgs(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal NearestRgbSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 3;
