@@ -5,9 +5,9 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Nearest-neighbour sampler for four-byte RGBA pixels.
   /// </summary>
-  internal class SolutionToken : ImageSampler
+  internal class NearestRgbaSampler : ImageSampler
   {
-    internal SolutionToken(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal NearestRgbaSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 4;
