@@ -5,9 +5,9 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Bilinear sampler for three-byte RGB pixels; output alpha is the overall opacity.
   /// </summary>
-  internal class ViewQueue : ImageSampler
+  internal class BilinearRgbSampler : ImageSampler
   {
-    internal ViewQueue(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal BilinearRgbSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 3;
