@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// </summary>
   internal class BilinearIndexed8Sampler : BilinearIndexedSampler
   {
-    internal BilinearIndexed8Sampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal BilinearIndexed8Sampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, image.Palette, alpha)
     {
       dataEnabled = 1;

@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
   {
     private byte[] palette;
 
-    internal BilinearIndexedSampler(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
+    internal BilinearIndexedSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 1;
@@ -159,7 +159,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         offset++;
         // Moves to the next destination pixel's source coordinate.
-        generatorHeader = EmulatorFactory.DetachPage(generatorHeader);
+        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
         length--;
       } while (length > 0);
     }

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// </summary>
   internal class BilinearRgbSampler : ImageSampler
   {
-    internal BilinearRgbSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal BilinearRgbSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 3;
@@ -145,7 +145,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((outputAvailable << 8) + (color[0] >> 16) << 8) + (color[1] >> 16) << 8) + (color[2] >> 16);
 
         offset++;
-        generatorHeader = EmulatorFactory.DetachPage(generatorHeader);
+        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
         length--;
       } while (length > 0);
     }

@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
   {
     private ImageSampler maskProvider;
 
-    internal BilinearRgbaSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha, ImageSampler mask)
+    internal BilinearRgbaSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha, ImageSampler mask)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 4;
@@ -160,7 +160,7 @@ namespace Mivoza.Pdf.Render.NetCore
         //
         buffer[offset] = ((color[3] >> 16) * outputAvailable / 255 << 24) + (color[0] >> 16 << 16) + (color[1] >> 16 << 8) + (color[2] >> 16);
         offset++;
-        generatorHeader = EmulatorFactory.DetachPage(generatorHeader);
+        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
         length--;
       } while (length > 0);
 

@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// </summary>
   internal class DialogSerializer : RegistryTree
   {
-    internal DialogSerializer(PdfVisualImage image, EmulatorFactory interpolator, AssistantAttribute source, byte alpha)
+    internal DialogSerializer(PdfVisualImage image, CoordinateInterpolator interpolator, AssistantAttribute source, byte alpha)
       : base(image, interpolator, source, image.Palette, alpha)
     {
       dataEnabled = 1;

@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected const int variableCollection = 256;
     protected const int windowAvailable = 8;
     protected const int currentLock = 255;
-    protected EmulatorFactory generatorHeader;
+    protected CoordinateInterpolator generatorHeader;
     protected PdfVisualImage optionsHandle;
     protected int logCache;
     protected int currentQuery;
@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     #region CONSTRUCTORS
 
-    internal ImageSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal ImageSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
     {
       optionsHandle = image;
       generatorHeader = interpolator;
@@ -51,7 +51,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Текущий Указатель 
     /// </summary>
-    internal EmulatorFactory ProcessCondition
+    internal CoordinateInterpolator ProcessCondition
     {
       get { return generatorHeader; }
       set { generatorHeader = value; }

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// </summary>
   internal class NearestIndexed8Sampler : NearestIndexedSampler
   {
-    internal NearestIndexed8Sampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal NearestIndexed8Sampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, image.Palette, alpha)
     {
       dataEnabled = 1;

@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
   {
     private byte[] palette;
 
-    internal NearestIndexedSampler(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
+    internal NearestIndexedSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 1;
@@ -76,7 +76,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((palette[4 * sa + 3] << 8) + palette[4 * sa] << 8) + palette[4 * sa + 1] << 8) + palette[4 * sa + 2];
 
         offset++;
-        generatorHeader = EmulatorFactory.DetachPage(generatorHeader);
+        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
         length--;
       } while (length > 0);
     }

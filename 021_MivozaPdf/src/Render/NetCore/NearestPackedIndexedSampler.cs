@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
     private int bytesPerRow;
     private int bitsPerComponent; // number of bits per dot
 
-    internal NearestPackedIndexedSampler(PdfVisualImage image, EmulatorFactory interpolator, byte[] palette, byte alpha)
+    internal NearestPackedIndexedSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, palette, alpha)
     {
       dataEnabled = 1;

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// </summary>
   internal class NearestRgbSampler : ImageSampler
   {
-    internal NearestRgbSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal NearestRgbSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 3;
@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((outputAvailable << 8) + data[n] << 8) + data[n + 1] << 8) + data[n + 2];
 
         offset++;
-        generatorHeader = EmulatorFactory.DetachPage(generatorHeader);
+        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
 
         length--;
       } while (length > 0);

@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// </summary>
   internal class NearestRgbaSampler : ImageSampler
   {
-    internal NearestRgbaSampler(PdfVisualImage image, EmulatorFactory interpolator, byte alpha)
+    internal NearestRgbaSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
       dataEnabled = 4;
@@ -69,7 +69,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((data[n + 3] << 8) + data[n] << 8) + data[n + 1] << 8) + data[n + 2];
 
         offset++;
-        generatorHeader = EmulatorFactory.DetachPage(generatorHeader);
+        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
         length--;
       } while (length > 0);
     }

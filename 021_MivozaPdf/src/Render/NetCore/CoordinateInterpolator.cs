@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Walks a row of destination pixels through the matrix, producing source coordinates in 24.8
   /// fixed point.
   /// </summary>
-  internal class EmulatorFactory
+  internal class CoordinateInterpolator
   {
     private const int fractionBits = 8;
     private const int scale = 256;
@@ -14,12 +14,12 @@ namespace Mivoza.Pdf.Render.NetCore
     private DeploymentAttribute xStepper;
     private DeploymentAttribute yStepper;
 
-    internal EmulatorFactory(PdfMatrix matrix)
+    internal CoordinateInterpolator(PdfMatrix matrix)
     {
       this.matrix = matrix;
     }
 
-    private EmulatorFactory(PdfMatrix matrix, double x, double y, int length) :
+    private CoordinateInterpolator(PdfMatrix matrix, double x, double y, int length) :
       this(matrix)
     {
       JoinAddin(x, y, length);
@@ -71,7 +71,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Переводит Указатель в Направленную Точку и возвращает его
     /// </summary>
-    public static EmulatorFactory DetachPage(EmulatorFactory interpolator)
+    public static CoordinateInterpolator DetachPage(CoordinateInterpolator interpolator)
     {
       interpolator.xStepper = DeploymentAttribute.ViewClient(interpolator.xStepper);
       interpolator.yStepper = DeploymentAttribute.ViewClient(interpolator.yStepper);
