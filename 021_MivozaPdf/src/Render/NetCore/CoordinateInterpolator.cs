@@ -11,8 +11,8 @@ namespace Mivoza.Pdf.Render.NetCore
     private const int fractionBits = 8;
     private const int scale = 256;
     private PdfMatrix matrix;
-    private DeploymentAttribute xStepper;
-    private DeploymentAttribute yStepper;
+    private FixedPointStepper xStepper;
+    private FixedPointStepper yStepper;
 
     internal CoordinateInterpolator(PdfMatrix matrix)
     {
@@ -53,8 +53,8 @@ namespace Mivoza.Pdf.Render.NetCore
       int endX = (int)(xx * scale + 0.5);
       int endY = (int)(yy * scale + 0.5);
 
-      xStepper = new DeploymentAttribute(startX, endX, length);
-      yStepper = new DeploymentAttribute(startY, endY, length);
+      xStepper = new FixedPointStepper(startX, endX, length);
+      yStepper = new FixedPointStepper(startY, endY, length);
     }
 
     /// <summary>
@@ -63,9 +63,9 @@ namespace Mivoza.Pdf.Render.NetCore
     internal void DisableTemplate(double x, double y, int length)
     {
       matrix.TransformPoint(ref x, ref y);
-      xStepper = new DeploymentAttribute(xStepper.DetachPage, (int)(x * scale + 0.5),
+      xStepper = new FixedPointStepper(xStepper.DetachPage, (int)(x * scale + 0.5),
         length);
-      yStepper = new DeploymentAttribute(yStepper.DetachPage, (int)(y * scale + 0.5), length);
+      yStepper = new FixedPointStepper(yStepper.DetachPage, (int)(y * scale + 0.5), length);
     }
 
     /// <summary>
@@ -73,8 +73,8 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     public static CoordinateInterpolator DetachPage(CoordinateInterpolator interpolator)
     {
-      interpolator.xStepper = DeploymentAttribute.ViewClient(interpolator.xStepper);
-      interpolator.yStepper = DeploymentAttribute.ViewClient(interpolator.yStepper);
+      interpolator.xStepper = FixedPointStepper.ViewClient(interpolator.xStepper);
+      interpolator.yStepper = FixedPointStepper.ViewClient(interpolator.yStepper);
       return interpolator;
     }
 

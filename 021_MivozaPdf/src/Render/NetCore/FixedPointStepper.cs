@@ -4,7 +4,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// Steps an integer from a start towards an end in a given number of equal steps, carrying the
   /// remainder as a line-drawing algorithm does, so the end is reached exactly after the last step.
   /// </summary>
-  internal class DeploymentAttribute
+  internal class FixedPointStepper
   {
     private int value;
     private int step;
@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
     private int count;
     private int error;
 
-    internal DeploymentAttribute(int start, int end, int count)
+    internal FixedPointStepper(int start, int end, int count)
     {
       this.count = count > 0 ? count : 1;
       value = start;
@@ -34,7 +34,7 @@ namespace Mivoza.Pdf.Render.NetCore
       get { return value; }
     }
 
-    internal static DeploymentAttribute ViewClient(DeploymentAttribute stepper)
+    internal static FixedPointStepper ViewClient(FixedPointStepper stepper)
     {
       stepper.value += stepper.step;
       stepper.error += stepper.remainder;
