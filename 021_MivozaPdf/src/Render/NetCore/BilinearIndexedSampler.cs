@@ -22,7 +22,7 @@ namespace Mivoza.Pdf.Render.NetCore
       return 0;
     }
 
-    internal override void UncheckFile(int[] buffer, int offset, int x, int y, int length)
+    internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
       // Restarts the coordinate stepper for this row; it is advanced once per output pixel.
       generatorHeader.JoinAddin(x + firstCancel, y + optionsAvailable, length);

@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
       maskProvider = mask;
     }
 
-    internal override void UncheckFile(int[] buffer, int offset, int x, int y, int length)
+    internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
       generatorHeader.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
@@ -37,7 +37,7 @@ namespace Mivoza.Pdf.Render.NetCore
       if (maskProvider != null)
       {
         // The mask sampler writes its result into the low byte of each entry, read back below.
-        maskProvider.UncheckFile(alpha, 0, x, y, length);
+        maskProvider.SampleRow(alpha, 0, x, y, length);
       }
 
       do

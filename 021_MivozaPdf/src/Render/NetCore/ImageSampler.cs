@@ -72,7 +72,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Writes length pixels into buffer from offset for destination row y starting at column x.
     /// </summary>
-    internal virtual void UncheckFile(int[] buffer, int offset, int x, int y, int length)
+    internal virtual void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
     }
 
