@@ -51,7 +51,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Текущий Указатель 
     /// </summary>
-    internal CoordinateInterpolator ProcessCondition
+    internal CoordinateInterpolator Interpolator
     {
       get { return generatorHeader; }
       set { generatorHeader = value; }
