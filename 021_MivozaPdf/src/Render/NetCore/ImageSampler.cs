@@ -57,7 +57,7 @@ namespace Mivoza.Pdf.Render.NetCore
       set { generatorHeader = value; }
     }
 
-    internal PdfVisualImage ViewProject
+    internal PdfVisualImage Image
     {
       get { return optionsHandle; }
     }
