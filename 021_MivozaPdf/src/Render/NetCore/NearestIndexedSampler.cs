@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
       this.palette = palette;
     }
 
-    internal virtual int RemovePane(int x, int y)
+    internal virtual int GetIndex(int x, int y)
     {
       return 0;
     }
@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Image rows are stored top-down, so the row index is flipped.
-        sa = RemovePane(xx, optionsHandle.Height - yy - 1);
+        sa = GetIndex(xx, optionsHandle.Height - yy - 1);
 
         //
         // Теперь переводим получившийся цвет и записываем в encode_data

@@ -44,7 +44,7 @@ namespace Mivoza.Pdf.Render.NetCore
       }
     }
 
-    internal override int RemovePane(int x, int y)
+    internal override int GetIndex(int x, int y)
     {
       byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
       int n = y * bytesPerRow + x / pixelsPerByte;
