@@ -13,7 +13,7 @@ namespace Mivoza.Pdf.Render.NetCore
       dataEnabled = 1;
     }
 
-    internal override int RemovePane(int x, int y)
+    internal override int GetIndex(int x, int y)
     {
       // One byte per pixel, rows of exactly Width bytes.
       return (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0][y * optionsHandle.Width + x];
