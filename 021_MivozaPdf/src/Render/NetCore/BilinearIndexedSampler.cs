@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
       // Restarts the coordinate stepper for this row; it is advanced once per output pixel.
-      generatorHeader.JoinAddin(x + firstCancel, y + optionsAvailable, length);
+      interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
       int width = optionsHandle.Width;
       int height = optionsHandle.Height;
@@ -39,7 +39,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int utx = 0;
         int uty = 0;
 
-        generatorHeader.ViewClient(ref utx, ref uty);
+        interpolator.ViewClient(ref utx, ref uty);
         // Measures from pixel centres: a coordinate exactly at a centre gives a fractional part of
         // 0, so one sample takes full weight.
         utx -= logCache;
@@ -159,7 +159,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         offset++;
         // Moves to the next destination pixel's source coordinate.
-        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
+        interpolator = CoordinateInterpolator.DetachPage(interpolator);
         length--;
       } while (length > 0);
     }

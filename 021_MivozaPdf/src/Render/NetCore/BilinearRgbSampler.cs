@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
-      generatorHeader.JoinAddin(x + firstCancel, y + optionsAvailable, length);
+      interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
       byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
 
@@ -33,7 +33,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int utx = 0;
         int uty = 0;
 
-        generatorHeader.ViewClient(ref utx, ref uty);
+        interpolator.ViewClient(ref utx, ref uty);
         utx -= logCache;
         uty -= currentQuery;
 
@@ -145,7 +145,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((outputAvailable << 8) + (color[0] >> 16) << 8) + (color[1] >> 16) << 8) + (color[2] >> 16);
 
         offset++;
-        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
+        interpolator = CoordinateInterpolator.DetachPage(interpolator);
         length--;
       } while (length > 0);
     }

@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected const int variableCollection = 256;
     protected const int windowAvailable = 8;
     protected const int currentLock = 255;
-    protected CoordinateInterpolator generatorHeader;
+    protected CoordinateInterpolator interpolator;
     protected PdfVisualImage optionsHandle;
     protected int logCache;
     protected int currentQuery;
@@ -33,7 +33,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal ImageSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
     {
       optionsHandle = image;
-      generatorHeader = interpolator;
+      this.interpolator = interpolator;
       outputAvailable = alpha;
       // Row and column positions are shifted by half a pixel so each destination pixel samples at
       // its centre.
@@ -53,8 +53,8 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal CoordinateInterpolator Interpolator
     {
-      get { return generatorHeader; }
-      set { generatorHeader = value; }
+      get { return interpolator; }
+      set { interpolator = value; }
     }
 
     internal PdfVisualImage Image

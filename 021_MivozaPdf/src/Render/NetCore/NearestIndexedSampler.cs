@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
-      generatorHeader.JoinAddin(x + firstCancel, y + optionsAvailable, length);
+      interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
       int width = optionsHandle.Width;
       int height = optionsHandle.Height;
@@ -38,7 +38,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int uty = 0;
 
         // No half-pixel shift here: the floor of the coordinate picks the pixel containing it.
-        generatorHeader.ViewClient(ref utx, ref uty);
+        interpolator.ViewClient(ref utx, ref uty);
 
         int ix = (utx >> 8);
         int iy = (uty >> 8);
@@ -76,7 +76,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((palette[4 * sa + 3] << 8) + palette[4 * sa] << 8) + palette[4 * sa + 1] << 8) + palette[4 * sa + 2];
 
         offset++;
-        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
+        interpolator = CoordinateInterpolator.DetachPage(interpolator);
         length--;
       } while (length > 0);
     }

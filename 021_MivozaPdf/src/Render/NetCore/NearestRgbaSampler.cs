@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
-      generatorHeader.JoinAddin(x + firstCancel, y + optionsAvailable, length);
+      interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
       byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
 
@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int utx = 0;
         int uty = 0;
 
-        generatorHeader.ViewClient(ref utx, ref uty);
+        interpolator.ViewClient(ref utx, ref uty);
 
         int ix = (utx >> 8);
         int iy = (uty >> 8);
@@ -69,7 +69,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((data[n + 3] << 8) + data[n] << 8) + data[n + 1] << 8) + data[n + 2];
 
         offset++;
-        generatorHeader = CoordinateInterpolator.DetachPage(generatorHeader);
+        interpolator = CoordinateInterpolator.DetachPage(interpolator);
         length--;
       } while (length > 0);
     }
