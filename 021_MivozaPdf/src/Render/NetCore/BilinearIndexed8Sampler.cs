@@ -16,7 +16,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal override int GetIndex(int x, int y)
     {
       // One byte per pixel, rows of exactly Width bytes.
-      return (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0][y * optionsHandle.Width + x];
+      return (image.ImageStream as Core.PdfImageStream).Strips[0][y * image.Width + x];
     }
   }
 }

@@ -27,8 +27,8 @@ namespace Mivoza.Pdf.Render.NetCore
       // Restarts the coordinate stepper for this row; it is advanced once per output pixel.
       interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
-      int width = optionsHandle.Width;
-      int height = optionsHandle.Height;
+      int width = image.Width;
+      int height = image.Height;
       int[] color = new int[4];
 
       do
@@ -79,7 +79,7 @@ namespace Mivoza.Pdf.Render.NetCore
           yy = height - 1;
         }
         // Image rows are stored top-down, so the row index is flipped.
-        sa = GetIndex(xx, optionsHandle.Height - yy - 1);
+        sa = GetIndex(xx, image.Height - yy - 1);
         // The four weights always total 65536; e.g. fractions 64 and 128 give 192*128 = 24576 for
         // this corner.
         int sp = (variableCollection - utx) * (variableCollection - uty);
@@ -98,7 +98,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        sa = GetIndex(xx, optionsHandle.Height - yy - 1);
+        sa = GetIndex(xx, image.Height - yy - 1);
         sp = utx * (variableCollection - uty);
         color[0] += sp * palette[4 * sa];
         color[1] += sp * palette[4 * sa + 1];
@@ -128,7 +128,7 @@ namespace Mivoza.Pdf.Render.NetCore
         {
           yy = height - 1;
         }
-        sa = GetIndex(xx, optionsHandle.Height - yy - 1);
+        sa = GetIndex(xx, image.Height - yy - 1);
         sp = (variableCollection - utx) * uty;
         color[0] += sp * palette[4 * sa];
         color[1] += sp * palette[4 * sa + 1];
@@ -145,7 +145,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        sa = GetIndex(xx, optionsHandle.Height - yy - 1);
+        sa = GetIndex(xx, image.Height - yy - 1);
         sp = utx * uty;
         color[0] += sp * palette[4 * sa];
         color[1] += sp * palette[4 * sa + 1];

@@ -17,10 +17,10 @@ namespace Mivoza.Pdf.Render.NetCore
     {
       interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
-      byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
+      byte[] data = (image.ImageStream as Core.PdfImageStream).Strips[0];
 
-      int width = optionsHandle.Width;
-      int height = optionsHandle.Height;
+      int width = image.Width;
+      int height = image.Height;
 
       // Three channels only; alpha comes from opacity, not the data.
       int[] color = new int[3];
@@ -71,7 +71,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Three bytes per pixel, rows flipped.
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         int sp = (variableCollection - utx) * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -87,7 +87,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         sp = utx * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -117,7 +117,7 @@ namespace Mivoza.Pdf.Render.NetCore
           yy = height - 1;
         }
 
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         sp = (variableCollection - utx) * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -133,7 +133,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         sp = utx * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];

@@ -21,10 +21,10 @@ namespace Mivoza.Pdf.Render.NetCore
     {
       interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
-      byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
+      byte[] data = (image.ImageStream as Core.PdfImageStream).Strips[0];
 
-      int width = optionsHandle.Width;
-      int height = optionsHandle.Height;
+      int width = image.Width;
+      int height = image.Height;
 
       int[] color = new int[4];
 
@@ -83,7 +83,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Byte index of the pixel: rows flipped, four bytes per pixel.
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         int sp = (variableCollection - utx) * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -100,7 +100,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         sp = utx * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -131,7 +131,7 @@ namespace Mivoza.Pdf.Render.NetCore
           yy = height - 1;
         }
 
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         sp = (variableCollection - utx) * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -148,7 +148,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
         sp = utx * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];

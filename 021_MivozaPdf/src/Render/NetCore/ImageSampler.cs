@@ -18,7 +18,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected const int windowAvailable = 8;
     protected const int currentLock = 255;
     protected CoordinateInterpolator interpolator;
-    protected PdfVisualImage optionsHandle;
+    protected PdfVisualImage image;
     protected int logCache;
     protected int currentQuery;
     protected double firstCancel;
@@ -32,7 +32,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal ImageSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
     {
-      optionsHandle = image;
+      this.image = image;
       this.interpolator = interpolator;
       outputAvailable = alpha;
       // Row and column positions are shifted by half a pixel so each destination pixel samples at
@@ -59,7 +59,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal PdfVisualImage Image
     {
-      get { return optionsHandle; }
+      get { return image; }
     }
     #endregion
 

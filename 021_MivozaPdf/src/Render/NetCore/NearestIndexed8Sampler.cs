@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override int GetIndex(int x, int y)
     {
-      return (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0][y * optionsHandle.Width + x];
+      return (image.ImageStream as Core.PdfImageStream).Strips[0][y * image.Width + x];
     }
   }
 }

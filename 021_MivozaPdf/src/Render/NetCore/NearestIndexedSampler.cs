@@ -26,8 +26,8 @@ namespace Mivoza.Pdf.Render.NetCore
     {
       interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
-      int width = optionsHandle.Width;
-      int height = optionsHandle.Height;
+      int width = image.Width;
+      int height = image.Height;
 
       do
       {
@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Image rows are stored top-down, so the row index is flipped.
-        sa = GetIndex(xx, optionsHandle.Height - yy - 1);
+        sa = GetIndex(xx, image.Height - yy - 1);
 
         //
         // Теперь переводим получившийся цвет и записываем в encode_data

@@ -46,7 +46,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override int GetIndex(int x, int y)
     {
-      byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
+      byte[] data = (image.ImageStream as Core.PdfImageStream).Strips[0];
       int n = y * bytesPerRow + x / pixelsPerByte;
       int c = x % pixelsPerByte;
       // The leftmost pixel sits in the high bits: with 2 bits, pixel 0 shifts by 6.

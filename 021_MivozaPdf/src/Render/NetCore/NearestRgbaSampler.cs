@@ -17,10 +17,10 @@ namespace Mivoza.Pdf.Render.NetCore
     {
       interpolator.JoinAddin(x + firstCancel, y + optionsAvailable, length);
 
-      byte[] data = (optionsHandle.ImageStream as Core.PdfImageStream).Strips[0];
+      byte[] data = (image.ImageStream as Core.PdfImageStream).Strips[0];
 
-      int width = optionsHandle.Width;
-      int height = optionsHandle.Height;
+      int width = image.Width;
+      int height = image.Height;
 
       do
       {
@@ -61,7 +61,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Four bytes per pixel, rows flipped.
-        n = ((optionsHandle.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
 
         //
         // Теперь переводим получившийся цвет и записываем в encode_data
