@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected double firstCancel;
     protected double optionsAvailable;
     protected int dataEnabled;
-    protected byte outputAvailable;
+    protected byte alpha;
 
     #endregion
 
@@ -34,7 +34,7 @@ namespace Mivoza.Pdf.Render.NetCore
     {
       this.image = image;
       this.interpolator = interpolator;
-      outputAvailable = alpha;
+      this.alpha = alpha;
       // Row and column positions are shifted by half a pixel so each destination pixel samples at
       // its centre.
       firstCancel = optionsAvailable = 0.5;
