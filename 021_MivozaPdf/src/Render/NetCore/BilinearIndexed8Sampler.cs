@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal BilinearIndexed8Sampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, image.Palette, alpha)
     {
-      dataEnabled = 1;
+      bytesPerPixel = 1;
     }
 
     internal override int GetIndex(int x, int y)

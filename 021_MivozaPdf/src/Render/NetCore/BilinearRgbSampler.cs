@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal BilinearRgbSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
-      dataEnabled = 3;
+      bytesPerPixel = 3;
     }
 
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
@@ -71,7 +71,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Three bytes per pixel, rows flipped.
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         int sp = (variableCollection - utx) * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -87,7 +87,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         sp = utx * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -117,7 +117,7 @@ namespace Mivoza.Pdf.Render.NetCore
           yy = height - 1;
         }
 
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         sp = (variableCollection - utx) * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -133,7 +133,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         sp = utx * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];

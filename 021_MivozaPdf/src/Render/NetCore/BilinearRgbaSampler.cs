@@ -13,7 +13,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal BilinearRgbaSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha, ImageSampler mask)
       : base(image, interpolator, alpha)
     {
-      dataEnabled = 4;
+      bytesPerPixel = 4;
       maskProvider = mask;
     }
 
@@ -83,7 +83,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Byte index of the pixel: rows flipped, four bytes per pixel.
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         int sp = (variableCollection - utx) * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -100,7 +100,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         sp = utx * (variableCollection - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -131,7 +131,7 @@ namespace Mivoza.Pdf.Render.NetCore
           yy = height - 1;
         }
 
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         sp = (variableCollection - utx) * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
@@ -148,7 +148,7 @@ namespace Mivoza.Pdf.Render.NetCore
           xx = width - 1;
         }
 
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
         sp = utx * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];

@@ -23,7 +23,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected int currentQuery;
     protected double firstCancel;
     protected double optionsAvailable;
-    protected int dataEnabled;
+    protected int bytesPerPixel;
     protected byte alpha;
 
     #endregion

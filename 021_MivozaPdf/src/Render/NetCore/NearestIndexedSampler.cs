@@ -13,7 +13,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal NearestIndexedSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, alpha)
     {
-      dataEnabled = 1;
+      bytesPerPixel = 1;
       this.palette = palette;
     }
 

@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal NearestPackedIndexedSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte[] palette, byte alpha)
       : base(image, interpolator, palette, alpha)
     {
-      dataEnabled = 1;
+      bytesPerPixel = 1;
 
       bitsPerComponent = image.BitsPerComponent;
 

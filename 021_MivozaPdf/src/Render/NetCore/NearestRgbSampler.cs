@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal NearestRgbSampler(PdfVisualImage image, CoordinateInterpolator interpolator, byte alpha)
       : base(image, interpolator, alpha)
     {
-      dataEnabled = 3;
+      bytesPerPixel = 3;
     }
 
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // Three bytes per pixel, rows flipped.
-        n = ((image.Height - yy - 1) * width + xx) * dataEnabled;
+        n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
 
         //
         // Теперь переводим получившийся цвет и записываем в encode_data
