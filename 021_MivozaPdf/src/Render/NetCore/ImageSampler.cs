@@ -21,7 +21,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected PdfVisualImage image;
     protected int logCache;
     protected int currentQuery;
-    protected double firstCancel;
+    protected double offsetX;
     protected double optionsAvailable;
     protected int bytesPerPixel;
     protected byte alpha;
@@ -37,7 +37,7 @@ namespace Mivoza.Pdf.Render.NetCore
       this.alpha = alpha;
       // Row and column positions are shifted by half a pixel so each destination pixel samples at
       // its centre.
-      firstCancel = optionsAvailable = 0.5;
+      offsetX = optionsAvailable = 0.5;
 
       // 128 = half a pixel in fixed point; bilinear samplers subtract it so weights are measured
       // from source pixel centres.
