@@ -22,7 +22,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected int logCache;
     protected int currentQuery;
     protected double offsetX;
-    protected double optionsAvailable;
+    protected double offsetY;
     protected int bytesPerPixel;
     protected byte alpha;
 
@@ -37,7 +37,7 @@ namespace Mivoza.Pdf.Render.NetCore
       this.alpha = alpha;
       // Row and column positions are shifted by half a pixel so each destination pixel samples at
       // its centre.
-      offsetX = optionsAvailable = 0.5;
+      offsetX = offsetY = 0.5;
 
       // 128 = half a pixel in fixed point; bilinear samplers subtract it so weights are measured
       // from source pixel centres.
