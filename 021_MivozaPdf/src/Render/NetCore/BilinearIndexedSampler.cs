@@ -42,7 +42,7 @@ namespace Mivoza.Pdf.Render.NetCore
         interpolator.ViewClient(ref utx, ref uty);
         // Measures from pixel centres: a coordinate exactly at a centre gives a fractional part of
         // 0, so one sample takes full weight.
-        utx -= logCache;
+        utx -= fixedOffsetX;
         uty -= currentQuery;
 
         // Arithmetic shift floors toward minus infinity, so coordinates left of or above the image

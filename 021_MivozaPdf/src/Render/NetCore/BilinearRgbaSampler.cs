@@ -47,7 +47,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int uty = 0;
 
         interpolator.ViewClient(ref utx, ref uty);
-        utx -= logCache;
+        utx -= fixedOffsetX;
         uty -= currentQuery;
 
         int ix = (utx >> 8);

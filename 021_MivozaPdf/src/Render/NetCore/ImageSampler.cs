@@ -19,7 +19,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected const int currentLock = 255;
     protected CoordinateInterpolator interpolator;
     protected PdfVisualImage image;
-    protected int logCache;
+    protected int fixedOffsetX;
     protected int currentQuery;
     protected double offsetX;
     protected double offsetY;
@@ -41,7 +41,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
       // 128 = half a pixel in fixed point; bilinear samplers subtract it so weights are measured
       // from source pixel centres.
-      logCache = currentQuery = variableCollection >> 1;
+      fixedOffsetX = currentQuery = variableCollection >> 1;
     }
 
     #endregion
