@@ -43,7 +43,7 @@ namespace Mivoza.Pdf.Render.NetCore
         // Measures from pixel centres: a coordinate exactly at a centre gives a fractional part of
         // 0, so one sample takes full weight.
         utx -= fixedOffsetX;
-        uty -= currentQuery;
+        uty -= fixedOffsetY;
 
         // Arithmetic shift floors toward minus infinity, so coordinates left of or above the image
         // give -1, later clamped to 0.

@@ -48,7 +48,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         interpolator.ViewClient(ref utx, ref uty);
         utx -= fixedOffsetX;
-        uty -= currentQuery;
+        uty -= fixedOffsetY;
 
         int ix = (utx >> 8);
         int iy = (uty >> 8);

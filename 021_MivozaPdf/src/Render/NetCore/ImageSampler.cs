@@ -20,7 +20,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected CoordinateInterpolator interpolator;
     protected PdfVisualImage image;
     protected int fixedOffsetX;
-    protected int currentQuery;
+    protected int fixedOffsetY;
     protected double offsetX;
     protected double offsetY;
     protected int bytesPerPixel;
@@ -41,7 +41,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
       // 128 = half a pixel in fixed point; bilinear samplers subtract it so weights are measured
       // from source pixel centres.
-      fixedOffsetX = currentQuery = variableCollection >> 1;
+      fixedOffsetX = fixedOffsetY = variableCollection >> 1;
     }
 
     #endregion
