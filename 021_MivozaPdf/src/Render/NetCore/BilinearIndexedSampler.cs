@@ -82,7 +82,7 @@ namespace Mivoza.Pdf.Render.NetCore
         sa = GetIndex(xx, image.Height - yy - 1);
         // The four weights always total 65536; e.g. fractions 64 and 128 give 192*128 = 24576 for
         // this corner.
-        int sp = (variableCollection - utx) * (variableCollection - uty);
+        int sp = (fixedOne - utx) * (fixedOne - uty);
         color[0] += sp * palette[4 * sa];
         color[1] += sp * palette[4 * sa + 1];
         color[2] += sp * palette[4 * sa + 2];
@@ -99,7 +99,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         sa = GetIndex(xx, image.Height - yy - 1);
-        sp = utx * (variableCollection - uty);
+        sp = utx * (fixedOne - uty);
         color[0] += sp * palette[4 * sa];
         color[1] += sp * palette[4 * sa + 1];
         color[2] += sp * palette[4 * sa + 2];
@@ -129,7 +129,7 @@ namespace Mivoza.Pdf.Render.NetCore
           yy = height - 1;
         }
         sa = GetIndex(xx, image.Height - yy - 1);
-        sp = (variableCollection - utx) * uty;
+        sp = (fixedOne - utx) * uty;
         color[0] += sp * palette[4 * sa];
         color[1] += sp * palette[4 * sa + 1];
         color[2] += sp * palette[4 * sa + 2];

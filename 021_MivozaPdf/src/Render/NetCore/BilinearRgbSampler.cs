@@ -72,7 +72,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         // Three bytes per pixel, rows flipped.
         n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
-        int sp = (variableCollection - utx) * (variableCollection - uty);
+        int sp = (fixedOne - utx) * (fixedOne - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
         color[2] += sp * data[n];
@@ -88,7 +88,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
-        sp = utx * (variableCollection - uty);
+        sp = utx * (fixedOne - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
         color[2] += sp * data[n];
@@ -118,7 +118,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
-        sp = (variableCollection - utx) * uty;
+        sp = (fixedOne - utx) * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
         color[2] += sp * data[n];

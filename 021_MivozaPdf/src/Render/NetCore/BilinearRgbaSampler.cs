@@ -84,7 +84,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         // Byte index of the pixel: rows flipped, four bytes per pixel.
         n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
-        int sp = (variableCollection - utx) * (variableCollection - uty);
+        int sp = (fixedOne - utx) * (fixedOne - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
         color[2] += sp * data[n++];
@@ -101,7 +101,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
-        sp = utx * (variableCollection - uty);
+        sp = utx * (fixedOne - uty);
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
         color[2] += sp * data[n++];
@@ -132,7 +132,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         n = ((image.Height - yy - 1) * width + xx) * bytesPerPixel;
-        sp = (variableCollection - utx) * uty;
+        sp = (fixedOne - utx) * uty;
         color[0] += sp * data[n++];
         color[1] += sp * data[n++];
         color[2] += sp * data[n++];

@@ -14,7 +14,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// One whole source pixel in fixed point (256 = 1.0); half of it is the centring offset set
     /// below.
     /// </summary>
-    protected const int variableCollection = 256;
+    protected const int fixedOne = 256;
     protected const int windowAvailable = 8;
     protected const int currentLock = 255;
     protected CoordinateInterpolator interpolator;
@@ -41,7 +41,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
       // 128 = half a pixel in fixed point; bilinear samplers subtract it so weights are measured
       // from source pixel centres.
-      fixedOffsetX = fixedOffsetY = variableCollection >> 1;
+      fixedOffsetX = fixedOffsetY = fixedOne >> 1;
     }
 
     #endregion
