@@ -15,7 +15,7 @@ public class FormCellTests
     [Fact]
     public void FormItemsGetTheColumnsTheirFormsRead()
     {
-        // items built as FrmView.InitItm builds them for VM_ZHN_HFV.Setup and vm_ZHN_HFA (its error dialog keeps FrmView itself off this
+        // items built as FrmView.InitItm builds them for VM_ZHN_HFV.Setup and VM_ZHN_HFA (its error dialog keeps FrmView itself off this
         // test host); the forms' Init reads HFV's SCol and P1Col..P3Col, HFA's SCol and FCol
         var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
         var wealth = new FrmItm(EFrm_ZHN_HFV.Itm01_Val);

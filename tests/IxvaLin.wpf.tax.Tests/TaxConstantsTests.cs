@@ -44,7 +44,7 @@ public class TaxConstantsTests
             foreach (var c in FederalNextYear) Get("GetFederal", c, y + 1, () => TaxConstants.GetFederal(c, y + 1));
         }
         Assert.Empty(missing);
-        // the pillar-3a maximum with a pension fund (BVV 3 Art. 7: 6883 for 2021/2022) that vm_zhn_avs caps at, and the federal
+        // the pillar-3a maximum with a pension fund (BVV 3 Art. 7: 6883 for 2021/2022) that VM_ZHN_AVS caps at, and the federal
         // deduction for married persons (DBG Art. 35 Abs. 1 lit. c: 2600) that VM_ZHN_PGY labels and grants a couple
         Assert.Equal(6883.0, TaxConstants.GetCommon(ZHN_HartTot, 2022));
         Assert.Equal(2600.0, TaxConstants.GetFederal(FedCCGrossMax, 2022));

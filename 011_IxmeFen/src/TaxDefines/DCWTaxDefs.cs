@@ -542,7 +542,7 @@ namespace IxmeFen.TaxDefines
         Val284j2,
         Val284k1,
         Val284k2,
-        // 014 names: vm_ZHN_HFA's cells in the order above (EDV code beside each); _NNN, HFA_NNN, FANNN are the member of value NNN
+        // 014 names: VM_ZHN_HFA's cells in the order above (EDV code beside each); _NNN, HFA_NNN, FANNN are the member of value NNN
         DeductJobExPers1 = Val220, DeductJobExPers2 = Val240, DeductAmountInt = Val250, DeductAmountMntd = Val254,
         DeductAmountMntc = Val255, DeductAmount4Art = Val256, DeductAmount4Rnt = Val2561, DeductPens3aP1 = Val260,
         DeductPens3aP2 = Val261, Deduct3aP1Amount = Val262, Deduct3aP2Amount = Val263, DeductInsurance = Val270,
@@ -572,7 +572,7 @@ namespace IxmeFen.TaxDefines
         PensionBuyInP2 = Val280b2, SelfAhv = Val280a1, PartSelfAhv = Val280a2, SelfBvg = Val280b1,
         PartSelfBvg = Val280b2, FA028 = Val284e, _34 = Chk290, Value13 = Val280, Value23 = Val284,
         CalTax = Val284h,
-        // VM_ZHN_AMC's names (ValAHV23 also VM_ZHN_APP's: the [284] party cell its total feeds), else by the labels of vm_ZHN_HFA's
+        // VM_ZHN_AMC's names (ValAHV23 also VM_ZHN_APP's: the [284] party cell its total feeds), else by the labels of VM_ZHN_HFA's
         // cells: block 13 the [280] cells without (G) and the [284] cells of the same name; block 23's other AHV/BVG names the (G)
         // cells (BVG-Einkauf: the one without); no own cell for BGE23 (taken as P1 Teil Grundstückgew.); ValSum23 the [284] sum
         ValAHV13 = Val280c1, ValAHV13b = Val280c2, ValBVG13 = Val280d1, ValBVG13b = Val280d2, ValBVGE13 = Val280e1, ValBVGE13b = Val280e2,
@@ -727,7 +727,7 @@ namespace IxmeFen.TaxDefines
         MinPFR = HasPkFonds, MaxPFR = ChkPkFonds, Txt_Yr = Professsion, Txt_Cn = Employer, Txt_Fe = WorkPlace,
         _3 = Employer, _04_Res_Person = WorkPlace,
         MailAdr = 6,
-        // VM_ZHN_PRS's eCH-0119 job, employer, place of work and pension flag; vm_zhn_avs's pension-fund flag (3a rule)
+        // VM_ZHN_PRS's eCH-0119 job, employer, place of work and pension flag; VM_ZHN_AVS's pension-fund flag (3a rule)
         WColGender = Professsion, WColCongregation = Employer, WColEthnProfession = WorkPlace, WColLegalName = HasPkFonds,
         Prs_ZHN = HasPkFonds,
         // import names: PNN is the member of value NN (the flag, the two texts)
@@ -993,9 +993,9 @@ namespace IxmeFen.TaxDefines
         ValBrtPrc, ValNetPrc, ValTotPrc, ValNewPrc,
         VatMemo, TaxMemo,
         ShowChart, TxtComment,
-        // 46 stays free: vm_zhn_rgd sets up EFrm_ZHN_RGP.qtyTaxBaseAdjST (46) on this view too
+        // 46 stays free: VM_ZHN_RGD sets up EFrm_ZHN_RGP.qtyTaxBaseAdjST (46) on this view too
         idYear = 47, rgxTaxCredit, inpTaxAdjust, ptgFedFactor, rgxTaxPersonFed, rgxTaxBalance,
-        // 014 names (vm_zhn_rgd's cells by block: tariff, keys, income 390/398, dividends 151, wealth 490/498, canton/city/church tax and rates); _NN is the member of value NN
+        // 014 names (VM_ZHN_RGD's cells by block: tariff, keys, income 390/398, dividends 151, wealth 490/498, canton/city/church tax and rates); _NN is the member of value NN
         idTarFed = TariffCH, idTarZH = TariffZH, popMunicipality = KeyBFS, popCityCode = KeySection,
         inpKonfessionP1 = KeyRel1, inpKonfessionP2 = KeyRel2, qtyIncomeRate = Val390Ste, qtyPersonRate = ValPerson,
         qtyIncomeStep = Val390Rate, qtyIncomeTax = Val398Ste, rgxTaxIncome = Val398Tax, qtyIncomeDiv = Val151Ste,
