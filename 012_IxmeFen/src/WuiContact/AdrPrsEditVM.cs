@@ -189,7 +189,7 @@ public class AdrPrsEditVM : ViewModelPage
 				// An entry is kept while it is open for editing or carries an address or a
 				// non-zero category. A blank, closed entry is dropped from the person here,
 				// although it stays in the screen list.
-				if (vcMSG.fldEDITING || vcMSG.EditObj.fldADDRESS.IsUsed() || vcMSG.EditObj.fldMSGCAT != 0)
+				if (vcMSG.fldEDITING || vcMSG.EditObj.fldADDRESS.IsUsed() || vcMSG.EditObj.fldMSGCAT != EMsgCat.None)
 					{
 					isDirty |= vcMSG.EditObj.IsDirty;
 					lstMSG.Add(vcMSG.EditObj);
@@ -212,7 +212,7 @@ public class AdrPrsEditVM : ViewModelPage
 			bool isDirty = false;
 			foreach (AdrTelAssign_VM vcTEL in TELAssign_List)
 				{
-				if (vcTEL.fldEDITING || vcTEL.EditObj.fldADDRESS.IsUsed() || vcTEL.EditObj.fldTELCAT != 0)
+				if (vcTEL.fldEDITING || vcTEL.EditObj.fldADDRESS.IsUsed() || vcTEL.EditObj.fldTELCAT != ETelCat.None)
 					{
 					isDirty |= vcTEL.IsDirty;
 					lstTEL.Add(vcTEL.EditObj);
@@ -235,7 +235,7 @@ public class AdrPrsEditVM : ViewModelPage
 				{
 				// Locations count as filled by their place value rather than by an address field,
 				// so a location with only a place and category 0 is still kept.
-				if (vcLOC.fldEDITING || vcLOC.EditObj.vrtLOC_PLACE.IsUsed() || vcLOC.EditObj.fldLOCCAT != 0)
+				if (vcLOC.fldEDITING || vcLOC.EditObj.vrtLOC_PLACE.IsUsed() || vcLOC.EditObj.fldLOCCAT != ELocCat.None)
 					{
 					isDirty |= vcLOC.EditObj.IsDirty;
 					lstLOC.Add(vcLOC.EditObj);
