@@ -40,92 +40,92 @@ namespace IxmeFen.WuiTaxation
                     // This is the only cell read as a date. The other mapped cells are read as
                     // integers or strings, as their cases state.
                     case 9 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_PE1future, (EFrmCol)1, item.Value, XTValType.Date, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_PE1future, EFrmCol.Col1, item.Value, XTValType.Date, XTFuncType.None);
                         break;
                     case 11 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_PE1question1, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_PE1question1, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 13 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_1gruendung, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_1gruendung, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 14 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_2fusion, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_2fusion, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 15 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_3liquidation, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_3liquidation, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 16 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_4verschmelzung, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_4verschmelzung, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 17 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_5spaltung, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_5spaltung, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 18 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_6umwandlung, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_6umwandlung, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 19 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_7transferSitz, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_7transferSitz, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 20 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_8anderes, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_8anderes, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 21 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_9nation, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_9nation, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 22 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_10ZHsitz, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_10ZHsitz, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 23 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_11kapital, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R1P1_11kapital, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 28 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R2reingewinn, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R2reingewinn, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 29 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R3reinverlust, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P1R3reinverlust, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 31 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P2Abschreibungen, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P2Abschreibungen, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     // Row 32 maps two cells: column 5 holds the text and column 12 holds the
                     // amount.
                     case 32 when item.Col == 5:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P2FirmenWohnungText, (EFrmCol)1, item.Value, XTValType.String, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P2FirmenWohnungText, EFrmCol.Col1, item.Value, XTValType.String, XTFuncType.None);
                         break;
                     case 32 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P2FirmenWohnung, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P2FirmenWohnung, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     // In row 38 all three columns are typed as String, while the same columns in
                     // rows 40 and 41 are typed as Integer.
                     case 38 when item.Col == 8:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt1_schuldenName, (EFrmCol)1, item.Value, XTValType.String, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt1_schuldenName, EFrmCol.Col1, item.Value, XTValType.String, XTFuncType.None);
                         break;
                     case 38 when item.Col == 10:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt2_schuldenSchulden, (EFrmCol)1, item.Value, XTValType.String, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt2_schuldenSchulden, EFrmCol.Col1, item.Value, XTValType.String, XTFuncType.None);
                         break;
                     case 38 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt3_schuldenZins, (EFrmCol)1, item.Value, XTValType.String, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt3_schuldenZins, EFrmCol.Col1, item.Value, XTValType.String, XTFuncType.None);
                         break;
                     case 40 when item.Col == 8:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt4_schuldenName, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt4_schuldenName, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 40 when item.Col == 10:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt5_schuldenSchulden, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt5_schuldenSchulden, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 40 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt6_schuldenZins, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt6_schuldenZins, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 41 when item.Col == 8:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt7_schuldenName, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt7_schuldenName, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 41 when item.Col == 10:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt8_schuldenSchulden, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt8_schuldenSchulden, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 41 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt9_schuldenZins, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_bt9_schuldenZins, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
                     case 45 when item.Col == 12:
-                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P4stillegung, (EFrmCol)1, item.Value, XTValType.Integer, XTFuncType.None);
+                        valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_P4stillegung, EFrmCol.Col1, item.Value, XTValType.Integer, XTFuncType.None);
                         break;
 
                     default:
@@ -208,10 +208,10 @@ namespace IxmeFen.WuiTaxation
             {
                 // These flags are written as Direct with a boolean value, not taken from a cell.
                 // They come after all cell entries in the list.
-                valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_page2chk, (EFrmCol)1, true, XTValType.Direct, XTFuncType.None);
+                valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_page2chk, EFrmCol.Col1, true, XTValType.Direct, XTFuncType.None);
                 xTFrmDats.Add(valueToCheck);
 
-                valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_page5chk, (EFrmCol)1, true, XTValType.Direct, XTFuncType.None);
+                valueToCheck = new XTFrmData(endat, 0, EFrm_ZHN_HBB.BB1_page5chk, EFrmCol.Col1, true, XTValType.Direct, XTFuncType.None);
                 xTFrmDats.Add(valueToCheck);
             }
 
