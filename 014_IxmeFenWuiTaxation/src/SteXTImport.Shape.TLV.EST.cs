@@ -72,15 +72,15 @@ namespace IxmeFen.WuiTaxation
                 {
                     // The negative column values -1, -2 and -3 select the three pension sums
                     // within the same form field; zero sums are not written.
-                    listFrmData.Add(new XTFrmData(EDatZHN.VEREINFACHTESVERFAHREN, 0, EFrm_ZHN_HFV.VSLV, (EFrmCol)(-1), vlvPrv1));
+                    listFrmData.Add(new XTFrmData(EDatZHN.VEREINFACHTESVERFAHREN, 0, EFrm_ZHN_HFV.VSLV, EFrmCol.Prv1, vlvPrv1));
                 }
                 if (vlvPrv2 != 0)
                 {
-                    listFrmData.Add(new XTFrmData(EDatZHN.VEREINFACHTESVERFAHREN, 0, EFrm_ZHN_HFV.VSLV, (EFrmCol)(-2), vlvPrv2));
+                    listFrmData.Add(new XTFrmData(EDatZHN.VEREINFACHTESVERFAHREN, 0, EFrm_ZHN_HFV.VSLV, EFrmCol.Prv2, vlvPrv2));
                 }
                 if (vlvPrv3 != 0)
                 {
-                    listFrmData.Add(new XTFrmData(EDatZHN.VEREINFACHTESVERFAHREN, 0, EFrm_ZHN_HFV.VSLV, (EFrmCol)(-3), vlvPrv3));
+                    listFrmData.Add(new XTFrmData(EDatZHN.VEREINFACHTESVERFAHREN, 0, EFrm_ZHN_HFV.VSLV, EFrmCol.Prv3, vlvPrv3));
                 }
                 // count is the index of the last policy, so more than 11 means more than 12
                 // policies and some rows were dropped.
