@@ -184,8 +184,8 @@ namespace IxmeFen.WuiTaxation
 				var keyDict = new Dict<ETaxFormYear, PrsTaxAssign>();
 				var taxAssign = (PrsTaxAssign)null;
 
-				var minYear = (TaxPerson.fldMINYEAR != 0 ? TaxPerson.fldMINYEAR : (ETaxFormYear)2010);
-				var maxYear = (TaxPerson.fldMAXYEAR != 0 ? TaxPerson.fldMAXYEAR : (ETaxFormYear)2022);
+				var minYear = (TaxPerson.fldMINYEAR != 0 ? TaxPerson.fldMINYEAR : ETaxFormYear.Tax2010);
+				var maxYear = (TaxPerson.fldMAXYEAR != 0 ? TaxPerson.fldMAXYEAR : ETaxFormYear.Tax2022);
 				var validYear = (TaxPerson.fldTAXYEAR != 0 ? TaxPerson.fldTAXYEAR : minYear);
 
 				validYear += 1;
