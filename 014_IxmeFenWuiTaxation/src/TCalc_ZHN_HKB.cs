@@ -19,7 +19,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000101,
                 new TblMeta(
                     typeof(string),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -28,7 +28,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000102,
                 new TblMeta(
                     typeof(string),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -37,7 +37,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000103,
                 new TblMeta(
                     typeof(string),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -46,7 +46,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000104,
                 new TblMeta(
                     typeof(string),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -55,7 +55,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000201,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -64,7 +64,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000202,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -73,7 +73,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000203,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -82,7 +82,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000204,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -91,7 +91,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000205,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -100,7 +100,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000206,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -109,7 +109,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000207,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -118,7 +118,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000208,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -127,7 +127,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000209,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -136,7 +136,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000210,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -145,7 +145,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000211,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
@@ -154,19 +154,19 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000212,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
 
             // This is the only column typed ETaxDisableType. It is also the only one whose format
-            // adds 0x200 and 0x800 to the 0x100 that every other column uses, so its cells are
-            // formatted unlike the rest.
+            // adds LstChoice and LstLocales to the TblStop that every other column uses, so its
+            // cells are formatted unlike the rest.
             s_DictColMeta.MapValue(
                 (int)ECol_ZHN_HKB.KM02_I01_02_000213,
                 new TblMeta(
                     typeof(TaxDefines.ETaxDisableType),
-                    (ECellFmts)(0x200 | 0x800 | 0x100),
+                    ECellFmts.LstChoice | ECellFmts.LstLocales | ECellFmts.TblStop,
                     0
                 )
             );
@@ -177,7 +177,7 @@ namespace IxmeFen.WuiTaxation {
                 (int)ECol_ZHN_HKB.KM02_I01_02_000214,
                 new TblMeta(
                     typeof(ValInt32),
-                    (ECellFmts)0x100,
+                    ECellFmts.TblStop,
                     0
                 )
             );
