@@ -125,7 +125,6 @@ namespace IxmeFen.WpfTax
 		}
 
 		public override void ShutLine() {
-			var boolIsActive = IsActive;
 			base.ShutLine();
 		}
 		#endregion
