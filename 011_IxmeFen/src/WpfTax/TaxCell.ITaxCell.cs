@@ -442,7 +442,7 @@ public partial class TaxCell<TValue> : ITaxCell
     public System.DateOnly DateOnlyVal
     {
         // A cell that is not a date yields the default DateOnly, 0001-01-01, instead of throwing.
-        get { return this.IsDateVal ? (System.DateOnly)(object)(m_editValue as IxmeFen.Value.IVal).InnerVal : new System.DateOnly(); }
+        get { return this.IsDateVal ? (System.DateOnly)(m_editValue as IxmeFen.Value.IVal).InnerVal : new System.DateOnly(); }
     }
 
     public TEnum GetEnumVal<TEnum>()
