@@ -41,106 +41,106 @@ namespace IxmeFen.WuiTaxation
       // types, ValBool, ValInt16/32, the ValDbl variants, ValDateOnly, string, ECurrency and
       // ECountry are all used as cell types. The other two TblMeta arguments and the last MapValue
       // argument are the same for every column in this table.
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.的, new TblMeta(typeof(TaxDefines.ETaxValorInput), (ECellFmts.CENTERED | ECellFmts.LOCKED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.类, new TblMeta(typeof(TaxDefines.EItmType_ZHN_ICT), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.价, new TblMeta(typeof(TaxDefines.EValType_ZHN_ICT), (ECellFmts.CENTERED | ECellFmts.LOCKED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.形, new TblMeta(typeof(TaxDefines.EBizForm_ZHN_ICT), (ECellFmts.CENTERED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.同, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.供, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.关, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.票, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.发, new TblMeta(typeof(ECurrency), (ECellFmts.RIGHTED | ECellFmts.LOCKED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.売, new TblMeta(typeof(ValDblK1), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.社, new TblMeta(typeof(ValDblK100), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.账, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.品, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.与, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.争, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.路, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.支, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.间, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.一, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.次, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.调, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.整, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.基, new TblMeta(typeof(ValDblMicro), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.逻, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.信, new TblMeta(typeof(ValDateOnly), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.回, new TblMeta(typeof(ValDateOnly), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.负, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.均, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.衡, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.总, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.期, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.初, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.及, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.延, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.KeyInput, new TblMeta(typeof(TaxDefines.ETaxValorInput), (ECellFmts.CENTERED | ECellFmts.LOCKED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.KeyType, new TblMeta(typeof(TaxDefines.EItmType_ZHN_ICT), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.KeyCode, new TblMeta(typeof(TaxDefines.EValType_ZHN_ICT), (ECellFmts.CENTERED | ECellFmts.LOCKED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.KeyBizForm, new TblMeta(typeof(TaxDefines.EBizForm_ZHN_ICT), (ECellFmts.CENTERED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.IsOverwrite, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.IsSavings, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.IsExternal, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TxtMemo, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.KeyCurrency, new TblMeta(typeof(ECurrency), (ECellFmts.RIGHTED | ECellFmts.LOCKED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.ValCount, new TblMeta(typeof(ValDblK1), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.ValNominal, new TblMeta(typeof(ValDblK100), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.KeyTitle, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TxtTitle, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrcInterest, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TaxValue, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TaxIncA, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TaxIncB, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TaxIncTot, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TaxIncFree, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.FCValue, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.FCIncA, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.FCIncB, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.FCRate, new TblMeta(typeof(ValDblMicro), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TitDescription, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TitDateStart, new TblMeta(typeof(ValDateOnly), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TitDateEnd, new TblMeta(typeof(ValDateOnly), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TitDatePay, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TitPercent, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.TitValue, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.QBPercent, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.QBBNominal, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.QBRateState, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.QBRateFederal, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.QBBEquity, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
       // This column and the entries at the start of the table combine CENTERED with LOCKED. The
       // currency column combines RIGHTED with LOCKED. The country column on the next line uses
       // LOCC instead of LOCKED, so it does not share this flag combination.
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.期间, new TblMeta(typeof(TaxDefines.EDA1Type_ZHN_ICT), (ECellFmts.CENTERED | ECellFmts.LOCKED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.国, new TblMeta(typeof(ECountry), (ECellFmts.CENTERED | ECellFmts.LOCC), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.付, new TblMeta(typeof(ValDblK1), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.收, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.始y, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.税, new TblMeta(typeof(ValDblC01), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.辆, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.挂, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.折, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.如, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.DA1IncType, new TblMeta(typeof(TaxDefines.EDA1Type_ZHN_ICT), (ECellFmts.CENTERED | ECellFmts.LOCKED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.DA1Country, new TblMeta(typeof(ECountry), (ECellFmts.CENTERED | ECellFmts.LOCC), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.DA1Percent, new TblMeta(typeof(ValDblK1), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.DA1ValueTax, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.DA1HoldUSA, new TblMeta(typeof(ValInt32), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrcPartP2, new TblMeta(typeof(ValDblC01), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.IsDocETax, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.DocETax, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.ValorSearch, new TblMeta(typeof(string), (ECellFmts.RIGHTED), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockIsActive, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
       // This block of six amount columns is the only place in the table where the DATA format flag
       // is used. Every other entry uses NONE, CENTERED, RIGHTED or a locked combination.
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.进, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.出, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.货, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.运, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.增, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.新, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.案, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.聚, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.落, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.自, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.至, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.结, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.段, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.起, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.截, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.止, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.实, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.际, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.日, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.算, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.式, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockCount0, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockCount1, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockCount2, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockCount3, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockCount4, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockCount5, new TblMeta(typeof(ValDblK1), (ECellFmts.DATA), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockDate0, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockDate1, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockDate2, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockDate3, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockDate4, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.StockDate5, new TblMeta(typeof(ValDateOnly), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeIsActive, new TblMeta(typeof(ValBool), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeCompanyName, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeCapital, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeReserves, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeValFwd, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeValOther, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeBrtSubstVal, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeAdjSubstVal, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeNetSubstVal, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
       // This column and one further below are the only ones typed ValInt16. All other integer
       // columns use ValInt32.
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.零, new TblMeta(typeof(ValInt16), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.星, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.月, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.文, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.韩, new TblMeta(typeof(ValInt16), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.已, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.实际, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.完, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.基准, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.裤, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.乙y, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.数, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.度, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.ask, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.x, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.y, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.末, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.终, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
-      // The eight string columns up to 注8 share the same type and format. Adding another one means
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeCYEndYear, new TblMeta(typeof(ValInt16), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeCYBrtProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeCYAdjProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeCYNetProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbePYEndYear, new TblMeta(typeof(ValInt16), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbePYBrtProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbePYAdjProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbePYNetProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeInterest, new TblMeta(typeof(ValDblK1), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeShareCount, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeAvgProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeCapProfit, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeValCompany, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeNomShare, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeBrtShare, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeAdjShare, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeNetShare, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.SbeNetValue, new TblMeta(typeof(ValInt32), (ECellFmts.NONE), 0), false);
+      // The eight string columns up to PrintEnd share the same type and format. Adding another one means
       // adding a matching enum member and a matching entry here.
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注1, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注2, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注3, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注4, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注5, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注6, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注7, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
-      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.注8, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.KeyValorVM, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrintOcrHead, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrintOcrTail, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrintVolume, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrintValor, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrintDescr, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrintStart, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
+      s_DictColMeta.MapValue((int)TaxDefines.ECol_CHN_ICT.PrintEnd, new TblMeta(typeof(string), (ECellFmts.NONE), 0), false);
     }
 
     #endregion
@@ -152,10 +152,10 @@ namespace IxmeFen.WuiTaxation
     /// </summary>
     public TCalc_ZHN_ICT() : base()
     {
-      // The instance is set up from the shared column metadata, with 价 passed as the second
+      // The instance is set up from the shared column metadata, with KeyCode passed as the second
       // argument and null as the third. Because of the static constructor, s_DictColMeta is fully
       // populated by the time this line runs.
-      InitMeta(s_DictColMeta, TaxDefines.ECol_CHN_ICT.价, null);
+      InitMeta(s_DictColMeta, TaxDefines.ECol_CHN_ICT.KeyCode, null);
     }
 
     #endregion

@@ -421,14 +421,6 @@ namespace IxmeFen.TaxDefines {
       // qualified holdings (QBB) and the printed list columns
       Name = TxtTitle, Kapital = QBBNominal, Kapitaleinlage = QBBEquity, EigenkapitalSummer = QBBEquity,
       MEMO01 = PrintOcrHead, MEMO02 = PrintOcrTail, KeyItem = PrintVolume, KeyDescrShort = PrintValor, StrTit2 = PrintDescr, SaBtrag = PrintStart, SaEtrag = PrintEnd,
-      // the column table of TCalc_ZHN_ICT, by the cell type TLine_CHN_ICT reads each column as
-      的 = KeyInput, 类 = KeyType, 价 = KeyCode, 形 = KeyBizForm, 同 = IsOverwrite, 供 = IsSavings, 关 = IsExternal, 票 = TxtMemo, 发 = KeyCurrency, 売 = ValCount, 社 = ValNominal, 账 = KeyTitle, 品 = TxtTitle, 与 = PrcInterest,
-      争 = TaxValue, 路 = TaxIncA, 支 = TaxIncB, 间 = TaxIncTot, 一 = TaxIncFree, 次 = FCValue, 调 = FCIncA, 整 = FCIncB, 基 = FCRate, 逻 = TitDescription, 信 = TitDateStart, 回 = TitDateEnd, 负 = TitDatePay, 均 = TitPercent, 衡 = TitValue,
-      总 = QBPercent, 期 = QBBNominal, 初 = QBRateState, 及 = QBRateFederal, 延 = QBBEquity, 期间 = DA1IncType, 国 = DA1Country, 付 = DA1Percent, 收 = DA1ValueTax, 始y = DA1HoldUSA, 税 = PrcPartP2, 辆 = IsDocETax, 挂 = DocETax, 折 = ValorSearch,
-      如 = StockIsActive, 进 = StockCount0, 出 = StockCount1, 货 = StockCount2, 运 = StockCount3, 增 = StockCount4, 新 = StockCount5, 案 = StockDate0, 聚 = StockDate1, 落 = StockDate2, 自 = StockDate3, 至 = StockDate4, 结 = StockDate5,
-      段 = SbeIsActive, 起 = SbeCompanyName, 截 = SbeCapital, 止 = SbeReserves, 实 = SbeValFwd, 际 = SbeValOther, 日 = SbeBrtSubstVal, 算 = SbeAdjSubstVal, 式 = SbeNetSubstVal, 零 = SbeCYEndYear, 星 = SbeCYBrtProfit, 月 = SbeCYAdjProfit, 文 = SbeCYNetProfit,
-      韩 = SbePYEndYear, 已 = SbePYBrtProfit, 实际 = SbePYAdjProfit, 完 = SbePYNetProfit, 基准 = SbeInterest, 裤 = SbeShareCount, 乙y = SbeAvgProfit, 数 = SbeCapProfit, 度 = SbeValCompany, ask = SbeNomShare, x = SbeBrtShare, y = SbeAdjShare, 末 = SbeNetShare, 终 = SbeNetValue,
-      注1 = KeyValorVM, 注2 = PrintOcrHead, 注3 = PrintOcrTail, 注4 = PrintVolume, 注5 = PrintValor, 注6 = PrintDescr, 注7 = PrintStart, 注8 = PrintEnd
       }
 
     /// <summary>
