@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// below.
     /// </summary>
     protected const int fixedOne = 256;
-    protected const int windowAvailable = 8;
+    protected const int fractionBits = 8;
     protected const int currentLock = 255;
     protected CoordinateInterpolator interpolator;
     protected PdfVisualImage image;
