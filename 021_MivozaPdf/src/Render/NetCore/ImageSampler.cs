@@ -16,7 +16,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     protected const int fixedOne = 256;
     protected const int fractionBits = 8;
-    protected const int currentLock = 255;
+    protected const int fractionMask = 255;
     protected CoordinateInterpolator interpolator;
     protected PdfVisualImage image;
     protected int fixedOffsetX;
