@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Render.NetCore
       JoinAddin(x, y, length);
     }
 
-    internal PdfMatrix ToggleTreeNode
+    internal PdfMatrix Matrix
     {
       get { return matrix; }
     }
