@@ -22,7 +22,7 @@ namespace Mivoza.Pdf.Render.NetCore
     private CoordinateInterpolator(PdfMatrix matrix, double x, double y, int length) :
       this(matrix)
     {
-      JoinAddin(x, y, length);
+      BeginRow(x, y, length);
     }
 
     internal PdfMatrix Matrix
@@ -34,7 +34,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Maps the row from (x, y) to (x + length, y) and sets up steppers that split that span into
     /// length equal steps.
     /// </summary>
-    internal void JoinAddin(double x, double y, int length)
+    internal void BeginRow(double x, double y, int length)
     {
       double xx = x;
       double yy = y;

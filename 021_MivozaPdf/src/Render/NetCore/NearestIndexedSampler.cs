@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
-      interpolator.JoinAddin(x + offsetX, y + offsetY, length);
+      interpolator.BeginRow(x + offsetX, y + offsetY, length);
 
       int width = image.Width;
       int height = image.Height;

@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal override void SampleRow(int[] buffer, int offset, int x, int y, int length)
     {
-      interpolator.JoinAddin(x + offsetX, y + offsetY, length);
+      interpolator.BeginRow(x + offsetX, y + offsetY, length);
 
       byte[] data = (image.ImageStream as Core.PdfImageStream).Strips[0];
 
