@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Restarts the steppers from their current position toward a new end point over length steps.
     /// </summary>
-    internal void DisableTemplate(double x, double y, int length)
+    internal void RestartToward(double x, double y, int length)
     {
       matrix.TransformPoint(ref x, ref y);
       xStepper = new FixedPointStepper(xStepper.DetachPage, (int)(x * scale + 0.5),
