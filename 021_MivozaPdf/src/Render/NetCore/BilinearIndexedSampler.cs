@@ -159,7 +159,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
         offset++;
         // Moves to the next destination pixel's source coordinate.
-        interpolator = CoordinateInterpolator.DetachPage(interpolator);
+        interpolator = CoordinateInterpolator.Advance(interpolator);
         length--;
       } while (length > 0);
     }

@@ -145,7 +145,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((alpha << 8) + (color[0] >> 16) << 8) + (color[1] >> 16) << 8) + (color[2] >> 16);
 
         offset++;
-        interpolator = CoordinateInterpolator.DetachPage(interpolator);
+        interpolator = CoordinateInterpolator.Advance(interpolator);
         length--;
       } while (length > 0);
     }

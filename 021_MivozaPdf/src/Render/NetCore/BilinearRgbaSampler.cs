@@ -160,7 +160,7 @@ namespace Mivoza.Pdf.Render.NetCore
         //
         buffer[offset] = ((color[3] >> 16) * base.alpha / 255 << 24) + (color[0] >> 16 << 16) + (color[1] >> 16 << 8) + (color[2] >> 16);
         offset++;
-        interpolator = CoordinateInterpolator.DetachPage(interpolator);
+        interpolator = CoordinateInterpolator.Advance(interpolator);
         length--;
       } while (length > 0);
 

@@ -71,7 +71,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Переводит Указатель в Направленную Точку и возвращает его
     /// </summary>
-    public static CoordinateInterpolator DetachPage(CoordinateInterpolator interpolator)
+    public static CoordinateInterpolator Advance(CoordinateInterpolator interpolator)
     {
       interpolator.xStepper = FixedPointStepper.ViewClient(interpolator.xStepper);
       interpolator.yStepper = FixedPointStepper.ViewClient(interpolator.yStepper);

@@ -76,7 +76,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((palette[4 * sa + 3] << 8) + palette[4 * sa] << 8) + palette[4 * sa + 1] << 8) + palette[4 * sa + 2];
 
         offset++;
-        interpolator = CoordinateInterpolator.DetachPage(interpolator);
+        interpolator = CoordinateInterpolator.Advance(interpolator);
         length--;
       } while (length > 0);
     }

@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((alpha << 8) + data[n] << 8) + data[n + 1] << 8) + data[n + 2];
 
         offset++;
-        interpolator = CoordinateInterpolator.DetachPage(interpolator);
+        interpolator = CoordinateInterpolator.Advance(interpolator);
 
         length--;
       } while (length > 0);

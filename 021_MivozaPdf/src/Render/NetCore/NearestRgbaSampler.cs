@@ -69,7 +69,7 @@ namespace Mivoza.Pdf.Render.NetCore
         buffer[offset] = (((data[n + 3] << 8) + data[n] << 8) + data[n + 1] << 8) + data[n + 2];
 
         offset++;
-        interpolator = CoordinateInterpolator.DetachPage(interpolator);
+        interpolator = CoordinateInterpolator.Advance(interpolator);
         length--;
       } while (length > 0);
     }
