@@ -39,7 +39,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int utx = 0;
         int uty = 0;
 
-        interpolator.ViewClient(ref utx, ref uty);
+        interpolator.GetPosition(ref utx, ref uty);
         // Measures from pixel centres: a coordinate exactly at a centre gives a fractional part of
         // 0, so one sample takes full weight.
         utx -= fixedOffsetX;

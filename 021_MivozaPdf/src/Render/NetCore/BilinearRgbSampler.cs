@@ -33,7 +33,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int utx = 0;
         int uty = 0;
 
-        interpolator.ViewClient(ref utx, ref uty);
+        interpolator.GetPosition(ref utx, ref uty);
         utx -= fixedOffsetX;
         uty -= fixedOffsetY;
 

@@ -78,7 +78,7 @@ namespace Mivoza.Pdf.Render.NetCore
       return interpolator;
     }
 
-    internal void ViewClient(ref int x, ref int y)
+    internal void GetPosition(ref int x, ref int y)
     {
       x = xStepper.DetachPage;
       y = yStepper.DetachPage;

@@ -38,7 +38,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int uty = 0;
 
         // No half-pixel shift here: the floor of the coordinate picks the pixel containing it.
-        interpolator.ViewClient(ref utx, ref uty);
+        interpolator.GetPosition(ref utx, ref uty);
 
         int ix = (utx >> 8);
         int iy = (uty >> 8);

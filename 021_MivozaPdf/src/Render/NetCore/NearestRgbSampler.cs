@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Render.NetCore
         int utx = 0;
         int uty = 0;
 
-        interpolator.ViewClient(ref utx, ref uty);
+        interpolator.GetPosition(ref utx, ref uty);
 
         int ix = (utx >> 8);
         int iy = (uty >> 8);
