@@ -63,9 +63,9 @@ namespace Mivoza.Pdf.Render.NetCore
     internal void RestartToward(double x, double y, int length)
     {
       matrix.TransformPoint(ref x, ref y);
-      xStepper = new FixedPointStepper(xStepper.DetachPage, (int)(x * scale + 0.5),
+      xStepper = new FixedPointStepper(xStepper.Value, (int)(x * scale + 0.5),
         length);
-      yStepper = new FixedPointStepper(yStepper.DetachPage, (int)(y * scale + 0.5), length);
+      yStepper = new FixedPointStepper(yStepper.Value, (int)(y * scale + 0.5), length);
     }
 
     /// <summary>
@@ -80,8 +80,8 @@ namespace Mivoza.Pdf.Render.NetCore
 
     internal void GetPosition(ref int x, ref int y)
     {
-      x = xStepper.DetachPage;
-      y = yStepper.DetachPage;
+      x = xStepper.Value;
+      y = yStepper.Value;
     }
   }
 }

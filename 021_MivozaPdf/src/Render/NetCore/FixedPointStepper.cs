@@ -29,7 +29,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// The current value.
     /// </summary>
-    internal int DetachPage
+    internal int Value
     {
       get { return value; }
     }
