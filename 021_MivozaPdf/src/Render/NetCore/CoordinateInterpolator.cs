@@ -73,8 +73,8 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     public static CoordinateInterpolator Advance(CoordinateInterpolator interpolator)
     {
-      interpolator.xStepper = FixedPointStepper.ViewClient(interpolator.xStepper);
-      interpolator.yStepper = FixedPointStepper.ViewClient(interpolator.yStepper);
+      interpolator.xStepper = FixedPointStepper.Advance(interpolator.xStepper);
+      interpolator.yStepper = FixedPointStepper.Advance(interpolator.yStepper);
       return interpolator;
     }
 

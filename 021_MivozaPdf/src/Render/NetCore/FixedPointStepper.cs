@@ -34,7 +34,7 @@ namespace Mivoza.Pdf.Render.NetCore
       get { return value; }
     }
 
-    internal static FixedPointStepper ViewClient(FixedPointStepper stepper)
+    internal static FixedPointStepper Advance(FixedPointStepper stepper)
     {
       stepper.value += stepper.step;
       stepper.error += stepper.remainder;
