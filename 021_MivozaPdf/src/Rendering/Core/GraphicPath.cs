@@ -86,7 +86,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// Walks the coordinates as x,y pairs across all items, and a trailing odd value is skipped. An
     /// empty path leaves the bounds at the 999999 sentinels, so min stays greater than max.
     /// </summary>
-    internal void DisableTemplate(ref double minX, ref double minY, ref double maxX,
+    internal void GetBounds(ref double minX, ref double minY, ref double maxX,
       ref double maxY)
     {
       minX = 999999;
