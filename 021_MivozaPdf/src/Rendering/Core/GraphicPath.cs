@@ -39,7 +39,7 @@ namespace Mivoza.Pdf.Rendering.Core
 
     internal GraphicPath()
     {
-      this.DetachPage();
+      this.Reset();
     }
 
     /// <summary>
@@ -124,7 +124,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// <summary>
     /// Resets to a single move to (0,0), so the chain always has a tail item to link onto.
     /// </summary>
-    internal void DetachPage()
+    internal void Reset()
     {
       lastGraphicPathItem = new GraphicPathItem();
       lastAddedGraphicPathItem = lastGraphicPathItem;
