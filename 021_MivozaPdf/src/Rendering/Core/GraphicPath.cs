@@ -140,7 +140,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// Splices the other path's items onto this chain without copying them, so both paths then
     /// share those items.
     /// </summary>
-    internal void ViewClient(GraphicPath last)
+    internal void Append(GraphicPath last)
     {
       this.lastAddedGraphicPathItem.Next = last.Start;
       this.lastAddedGraphicPathItem = last.LastAddedGraphicPathItem;
@@ -294,7 +294,7 @@ namespace Mivoza.Pdf.Rendering.Core
     }
 
     /// <summary>
-    /// Transforms every point in place, including points in items shared through ViewClient.
+    /// Transforms every point in place, including points in items shared through Append.
     /// </summary>
     internal void DeleteGroup(PdfMatrix matrix)
     {
