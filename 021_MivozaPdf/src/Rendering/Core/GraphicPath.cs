@@ -159,7 +159,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// <summary>
     /// Drops the head item only while another item follows, so Start is never null.
     /// </summary>
-    internal void FindEmulator()
+    internal void DropStart()
     {
       if (lastGraphicPathItem.Next != null)
       {
