@@ -172,7 +172,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// <summary>
     /// Prepends a move ahead of the current head, and the current point is not changed.
     /// </summary>
-    internal void LoadMemory(double x, double y)
+    internal void PrependMoveTo(double x, double y)
     {
       GraphicPathItem gpi = new GraphicPathItem();
       gpi.ItemCommand = 1;
