@@ -183,7 +183,7 @@ namespace Mivoza.Pdf.Rendering.Core
       OperatorCount++;
     }
 
-    internal void AddDevice()
+    internal void ClosePath()
     {
       var gpi = new GraphicPathItem();
       gpi.ItemCommand = 6;
