@@ -13,7 +13,7 @@ namespace Mivoza.Pdf.Rendering.Core
   public class GraphicPath
   {
     /// <summary>
-    /// Pending offset set by DisableCommand and folded into the next relative move, then cleared.
+    /// Pending offset set by SetPendingOffset and folded into the next relative move, then cleared.
     /// </summary>
     private double dxInternal;
 
@@ -197,7 +197,7 @@ namespace Mivoza.Pdf.Rendering.Core
       y = this.ltInternal0;
     }
 
-    internal void DisableCommand(double dx, double dy)
+    internal void SetPendingOffset(double dx, double dy)
     {
       this.dxInternal = dx;
       this.dyInternal = dy;
