@@ -203,7 +203,7 @@ namespace Mivoza.Pdf.Rendering.Core
       this.dyInternal = dy;
     }
 
-    internal void DetachTextFile(double x, double y)
+    internal void MoveTo(double x, double y)
     {
       var b = new GraphicPathItem();
       b.ItemCommand = 1;
@@ -222,7 +222,7 @@ namespace Mivoza.Pdf.Rendering.Core
       double a;
       double b;
       GetCurrentPoint(out a, out b);
-      DetachTextFile((this.dxInternal + a + dx), (this.dyInternal + b + dy));
+      MoveTo((this.dxInternal + a + dx), (this.dyInternal + b + dy));
       this.dxInternal = (this.dyInternal = 0);
     }
 
