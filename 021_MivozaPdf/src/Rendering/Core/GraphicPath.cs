@@ -217,7 +217,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// Relative move whose target is the current point plus the pending offset plus (dx, dy). The
     /// pending offset is used once and then reset.
     /// </summary>
-    internal void DisconnectSymbol(double dx, double dy)
+    internal void RelativeMoveTo(double dx, double dy)
     {
       double a;
       double b;
