@@ -226,7 +226,7 @@ namespace Mivoza.Pdf.Rendering.Core
       this.dxInternal = (this.dyInternal = 0);
     }
 
-    internal void UnregisterAspect(double x, double y)
+    internal void LineTo(double x, double y)
     {
       var a = new GraphicPathItem();
       a.ItemCommand = 2;
@@ -241,7 +241,7 @@ namespace Mivoza.Pdf.Rendering.Core
       double a;
       double b;
       GetCurrentPoint(out a, out b);
-      UnregisterAspect((a + dx), (b + dy));
+      LineTo((a + dx), (b + dy));
     }
 
     internal void FreeAspect(double x1, double y1, double x2, double y2,
