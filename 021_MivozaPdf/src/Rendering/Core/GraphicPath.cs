@@ -236,7 +236,7 @@ namespace Mivoza.Pdf.Rendering.Core
       this.ltInternal0 = y;
     }
 
-    internal void BatchBuildFunction(double dx, double dy)
+    internal void RelativeLineTo(double dx, double dy)
     {
       double a;
       double b;
