@@ -244,7 +244,7 @@ namespace Mivoza.Pdf.Rendering.Core
       LineTo((a + dx), (b + dy));
     }
 
-    internal void FreeAspect(double x1, double y1, double x2, double y2,
+    internal void CurveTo(double x1, double y1, double x2, double y2,
       double x3, double y3)
     {
       var gpi = new GraphicPathItem();
@@ -261,7 +261,7 @@ namespace Mivoza.Pdf.Rendering.Core
       double a;
       double b;
       this.GetCurrentPoint(out a, out b);
-      this.FreeAspect((a + dx1), (b + dy1), (a + dx1 + dx2), (b + dy1 + dy2),
+      this.CurveTo((a + dx1), (b + dy1), (a + dx1 + dx2), (b + dy1 + dy2),
         (a + dx1 + dx2 + dx3), (b + dy1 + dy2 + dy3));
     }
 
@@ -290,7 +290,7 @@ namespace Mivoza.Pdf.Rendering.Core
       double e = ((x + cx * 2) / 3);
       double f = ((y + cy * 2) / 3);
 
-      FreeAspect(c, d, e, f, x, y);
+      CurveTo(c, d, e, f, x, y);
     }
 
     /// <summary>
