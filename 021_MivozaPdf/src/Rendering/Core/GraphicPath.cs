@@ -255,7 +255,7 @@ namespace Mivoza.Pdf.Rendering.Core
       this.ltInternal0 = y3;
     }
 
-    internal void FindServer(double dx1, double dy1, double dx2, double dy2,
+    internal void RelativeCurveTo(double dx1, double dy1, double dx2, double dy2,
       double dx3, double dy3)
     {
       double a;
