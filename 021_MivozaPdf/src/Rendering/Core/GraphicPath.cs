@@ -271,7 +271,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// of 3 and x of 6, the control points are 2 and 4. After a close or an empty item the start
     /// stays at (0,0).
     /// </summary>
-    internal void DisposePath(double cx, double cy, double x, double y)
+    internal void QuadraticCurveTo(double cx, double cy, double x, double y)
     {
       double a = 0;
       double b = 0;
