@@ -296,7 +296,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// <summary>
     /// Transforms every point in place, including points in items shared through Append.
     /// </summary>
-    internal void DeleteGroup(PdfMatrix matrix)
+    internal void Transform(PdfMatrix matrix)
     {
       for (GraphicPathItem a = lastGraphicPathItem; a != null; a = a.Next)
       {
