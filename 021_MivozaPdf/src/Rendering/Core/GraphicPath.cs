@@ -300,7 +300,7 @@ namespace Mivoza.Pdf.Rendering.Core
     {
       for (GraphicPathItem a = lastGraphicPathItem; a != null; a = a.Next)
       {
-        a.ViewClient(matrix);
+        a.Transform(matrix);
       }
     }
 

@@ -82,7 +82,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// Applies the affine map x' = M11*x + M21*y + TX and y' = M12*x + M22*y + TY to each x,y pair
     /// in place. A trailing odd value is left as it is.
     /// </summary>
-    internal void ViewClient(PdfMatrix value)
+    internal void Transform(PdfMatrix value)
     {
       if (points != null)
       {
