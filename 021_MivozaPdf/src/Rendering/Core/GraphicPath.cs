@@ -23,7 +23,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// Current point x, updated by every move, line and curve so that relative steps can build on
     /// it.
     /// </summary>
-    private double ltInternal;
+    private double currentX;
 
     private double ltInternal0;
 
@@ -50,7 +50,7 @@ namespace Mivoza.Pdf.Rendering.Core
       this.lastGraphicPathItem = value;
       this.lastAddedGraphicPathItem = value;
       this.dxInternal = (this.dyInternal = 0);
-      this.ltInternal = (this.ltInternal0 = 0);
+      this.currentX = (this.ltInternal0 = 0);
       this.PointCount = value.Points.Length;
       this.OperatorCount = 1;
     }
@@ -129,7 +129,7 @@ namespace Mivoza.Pdf.Rendering.Core
       lastGraphicPathItem = new GraphicPathItem();
       lastAddedGraphicPathItem = lastGraphicPathItem;
       dxInternal = dyInternal = 0;
-      ltInternal = ltInternal0 = 0;
+      currentX = ltInternal0 = 0;
       lastGraphicPathItem.ItemCommand = 1;
       lastGraphicPathItem.Points = new double[2];
       PointCount = 2;
@@ -193,7 +193,7 @@ namespace Mivoza.Pdf.Rendering.Core
 
     private void GetCurrentPoint(out double x, out double y)
     {
-      x = this.ltInternal;
+      x = this.currentX;
       y = this.ltInternal0;
     }
 
@@ -209,7 +209,7 @@ namespace Mivoza.Pdf.Rendering.Core
       b.ItemCommand = 1;
       b.Points = new double[2] { x, y };
       this.AddGraphicPathItem(b);
-      this.ltInternal = x;
+      this.currentX = x;
       this.ltInternal0 = y;
     }
 
@@ -232,7 +232,7 @@ namespace Mivoza.Pdf.Rendering.Core
       a.ItemCommand = 2;
       a.Points = new double[2] { x, y };
       this.AddGraphicPathItem(a);
-      this.ltInternal = x;
+      this.currentX = x;
       this.ltInternal0 = y;
     }
 
@@ -251,7 +251,7 @@ namespace Mivoza.Pdf.Rendering.Core
       gpi.ItemCommand = 3;
       gpi.Points = new double[6] { x1, y1, x2, y2, x3, y3 };
       AddGraphicPathItem(gpi);
-      this.ltInternal = x3;
+      this.currentX = x3;
       this.ltInternal0 = y3;
     }
 
