@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// </summary>
     private double currentX;
 
-    private double ltInternal0;
+    private double currentY;
 
     private GraphicPathItem lastGraphicPathItem;
 
@@ -50,7 +50,7 @@ namespace Mivoza.Pdf.Rendering.Core
       this.lastGraphicPathItem = value;
       this.lastAddedGraphicPathItem = value;
       this.dxInternal = (this.dyInternal = 0);
-      this.currentX = (this.ltInternal0 = 0);
+      this.currentX = (this.currentY = 0);
       this.PointCount = value.Points.Length;
       this.OperatorCount = 1;
     }
@@ -129,7 +129,7 @@ namespace Mivoza.Pdf.Rendering.Core
       lastGraphicPathItem = new GraphicPathItem();
       lastAddedGraphicPathItem = lastGraphicPathItem;
       dxInternal = dyInternal = 0;
-      currentX = ltInternal0 = 0;
+      currentX = currentY = 0;
       lastGraphicPathItem.ItemCommand = 1;
       lastGraphicPathItem.Points = new double[2];
       PointCount = 2;
@@ -194,7 +194,7 @@ namespace Mivoza.Pdf.Rendering.Core
     private void GetCurrentPoint(out double x, out double y)
     {
       x = this.currentX;
-      y = this.ltInternal0;
+      y = this.currentY;
     }
 
     internal void SetPendingOffset(double dx, double dy)
@@ -210,7 +210,7 @@ namespace Mivoza.Pdf.Rendering.Core
       b.Points = new double[2] { x, y };
       this.AddGraphicPathItem(b);
       this.currentX = x;
-      this.ltInternal0 = y;
+      this.currentY = y;
     }
 
     /// <summary>
@@ -233,7 +233,7 @@ namespace Mivoza.Pdf.Rendering.Core
       a.Points = new double[2] { x, y };
       this.AddGraphicPathItem(a);
       this.currentX = x;
-      this.ltInternal0 = y;
+      this.currentY = y;
     }
 
     internal void RelativeLineTo(double dx, double dy)
@@ -252,7 +252,7 @@ namespace Mivoza.Pdf.Rendering.Core
       gpi.Points = new double[6] { x1, y1, x2, y2, x3, y3 };
       AddGraphicPathItem(gpi);
       this.currentX = x3;
-      this.ltInternal0 = y3;
+      this.currentY = y3;
     }
 
     internal void RelativeCurveTo(double dx1, double dy1, double dx2, double dy2,
