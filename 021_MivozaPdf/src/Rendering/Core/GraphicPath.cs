@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// <summary>
     /// Pending offset set by SetPendingOffset and folded into the next relative move, then cleared.
     /// </summary>
-    private double dxInternal;
+    private double pendingDx;
 
     private double dyInternal;
 
@@ -49,7 +49,7 @@ namespace Mivoza.Pdf.Rendering.Core
     {
       this.lastGraphicPathItem = value;
       this.lastAddedGraphicPathItem = value;
-      this.dxInternal = (this.dyInternal = 0);
+      this.pendingDx = (this.dyInternal = 0);
       this.currentX = (this.currentY = 0);
       this.PointCount = value.Points.Length;
       this.OperatorCount = 1;
@@ -128,7 +128,7 @@ namespace Mivoza.Pdf.Rendering.Core
     {
       lastGraphicPathItem = new GraphicPathItem();
       lastAddedGraphicPathItem = lastGraphicPathItem;
-      dxInternal = dyInternal = 0;
+      pendingDx = dyInternal = 0;
       currentX = currentY = 0;
       lastGraphicPathItem.ItemCommand = 1;
       lastGraphicPathItem.Points = new double[2];
@@ -199,7 +199,7 @@ namespace Mivoza.Pdf.Rendering.Core
 
     internal void SetPendingOffset(double dx, double dy)
     {
-      this.dxInternal = dx;
+      this.pendingDx = dx;
       this.dyInternal = dy;
     }
 
@@ -222,8 +222,8 @@ namespace Mivoza.Pdf.Rendering.Core
       double a;
       double b;
       GetCurrentPoint(out a, out b);
-      MoveTo((this.dxInternal + a + dx), (this.dyInternal + b + dy));
-      this.dxInternal = (this.dyInternal = 0);
+      MoveTo((this.pendingDx + a + dx), (this.dyInternal + b + dy));
+      this.pendingDx = (this.dyInternal = 0);
     }
 
     internal void LineTo(double x, double y)
