@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Rendering.Core
     /// </summary>
     private double pendingDx;
 
-    private double dyInternal;
+    private double pendingDy;
 
     /// <summary>
     /// Current point x, updated by every move, line and curve so that relative steps can build on
@@ -49,7 +49,7 @@ namespace Mivoza.Pdf.Rendering.Core
     {
       this.lastGraphicPathItem = value;
       this.lastAddedGraphicPathItem = value;
-      this.pendingDx = (this.dyInternal = 0);
+      this.pendingDx = (this.pendingDy = 0);
       this.currentX = (this.currentY = 0);
       this.PointCount = value.Points.Length;
       this.OperatorCount = 1;
@@ -128,7 +128,7 @@ namespace Mivoza.Pdf.Rendering.Core
     {
       lastGraphicPathItem = new GraphicPathItem();
       lastAddedGraphicPathItem = lastGraphicPathItem;
-      pendingDx = dyInternal = 0;
+      pendingDx = pendingDy = 0;
       currentX = currentY = 0;
       lastGraphicPathItem.ItemCommand = 1;
       lastGraphicPathItem.Points = new double[2];
@@ -200,7 +200,7 @@ namespace Mivoza.Pdf.Rendering.Core
     internal void SetPendingOffset(double dx, double dy)
     {
       this.pendingDx = dx;
-      this.dyInternal = dy;
+      this.pendingDy = dy;
     }
 
     internal void MoveTo(double x, double y)
@@ -222,8 +222,8 @@ namespace Mivoza.Pdf.Rendering.Core
       double a;
       double b;
       GetCurrentPoint(out a, out b);
-      MoveTo((this.pendingDx + a + dx), (this.dyInternal + b + dy));
-      this.pendingDx = (this.dyInternal = 0);
+      MoveTo((this.pendingDx + a + dx), (this.pendingDy + b + dy));
+      this.pendingDx = (this.pendingDy = 0);
     }
 
     internal void LineTo(double x, double y)
