@@ -273,7 +273,7 @@ namespace Mivoza.Pdf.Rendering
 				{
 					PdfBlackWhiteRenderingSurface bwRenderingSurface = new PdfBlackWhiteRenderingSurface(RenderingSurface.pixelWidth, RenderingSurface.pixelHeight);
 
-					BinarizationFilterToUse.ToggleTreeNode(RenderingSurface as PdfByteRenderingSurface, bwRenderingSurface);
+					BinarizationFilterToUse.Binarize(RenderingSurface as PdfByteRenderingSurface, bwRenderingSurface);
 
 					RenderingSurface = bwRenderingSurface;
 

@@ -353,7 +353,7 @@ namespace Mivoza.Pdf.Rendering
 				{
 					ibpp = 1;
 					PdfBlackWhiteRenderingSurface pdfBlackWhiteRenderingSurface = settings.RenderingSurface as PdfBlackWhiteRenderingSurface;
-					pdfBlackWhiteRenderingSurface.BinarizationFilter.ToggleTreeNode(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
+					pdfBlackWhiteRenderingSurface.BinarizationFilter.Binarize(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
 					surface = pdfBlackWhiteRenderingSurface;
 				}
 			}
@@ -378,7 +378,7 @@ namespace Mivoza.Pdf.Rendering
 				{
 					ibpp = 1;
 					PdfBlackWhiteRenderingSurface pdfBlackWhiteRenderingSurface = settings.RenderingSurface as PdfBlackWhiteRenderingSurface;
-					pdfBlackWhiteRenderingSurface.BinarizationFilter.ToggleTreeNode(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
+					pdfBlackWhiteRenderingSurface.BinarizationFilter.Binarize(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
 					surface = pdfBlackWhiteRenderingSurface;
 					CcittEncoder ccittEncoder = new CcittEncoder(pdfBlackWhiteRenderingSurface.pixelWidth, pdfBlackWhiteRenderingSurface.pixelHeight, pdfBlackWhiteRenderingSurface.CreateStream(), true);
 					pdfStream = ccittEncoder.Encode();

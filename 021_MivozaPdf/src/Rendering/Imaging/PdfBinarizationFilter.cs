@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Rendering.Imaging
 	/// </summary>
 	public abstract class PdfBinarizationFilter
 	{
-		internal abstract void ToggleTreeNode(PdfByteRenderingSurface source, PdfBlackWhiteRenderingSurface destination);
+		internal abstract void Binarize(PdfByteRenderingSurface source, PdfBlackWhiteRenderingSurface destination);
 	}
 
 	/// <summary>
@@ -17,7 +17,7 @@ namespace Mivoza.Pdf.Rendering.Imaging
 	/// </summary>
 	public class PdfFloydSteinbergDitheringFilter : PdfBinarizationFilter
 	{
-		internal override void ToggleTreeNode(PdfByteRenderingSurface source, PdfBlackWhiteRenderingSurface destination)
+		internal override void Binarize(PdfByteRenderingSurface source, PdfBlackWhiteRenderingSurface destination)
 		{
 			int width = source.Width;
 			int height = source.Height;
