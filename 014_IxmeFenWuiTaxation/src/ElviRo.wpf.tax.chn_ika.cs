@@ -170,7 +170,7 @@ namespace IxmeFen.WuiTaxation
                             {
                                 m_colCantons[i] = ctg.ToEnum<EAdm1CH>();
                                 m_cellColCanton[i].SetValue(m_colCantons[i]);
-                                m_cellColCountry[i].SetValue((ECountry)0);
+                                m_cellColCountry[i].SetValue(ECountry.Unknown);
                                 break;
                             }
                             if (ctg.Length == 4)
