@@ -68,8 +68,7 @@ namespace IxmeFen.WuiTaxation
 
     public override bool ShutVMDataSync()
     {
-      var ret = base.ShutVMDataSync();
-      return ret;
+      return base.ShutVMDataSync();
     }
 
     public override Task InjectVMData(object[]? vmData)
