@@ -32,9 +32,9 @@ namespace IxmeFen.WuiTaxation
             // Records are handled one at a time in input order, and fList keeps that order. No
             // sorting or de-duplication happens here, so a repeated row/column pair yields a
             // second entry for the same field.
-            for (int argList = 0; argList < xtItems.Count; argList++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                rB = xtItems[argList];
+                rB = xtItems[i];
 
                 // Row picks the form line and Col picks the worksheet column. Col 8 always goes to
                 // form column 3 and col 10 to form column 2. The text cells (cols 3 or 5) go to
