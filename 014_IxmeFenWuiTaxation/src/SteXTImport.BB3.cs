@@ -20,9 +20,9 @@ namespace IxmeFen.WuiTaxation {
             string? message = null;
 
             // Records are handled in input order. Form items and messages keep that order.
-            for (int row = 0; row < xtItems.Count; row++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[row];
+                xtItem = xtItems[i];
                 // Each record is matched on its (Row, Col) pair, so a value cell and its text cell
                 // in the same row are handled separately. For example, (7, 10) is mapped to a form
                 // field here, while (7, 6) is reported as deleted text by the second switch.

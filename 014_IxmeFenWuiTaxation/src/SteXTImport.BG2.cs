@@ -27,9 +27,9 @@ namespace IxmeFen.WuiTaxation {
       string msgItemValue = null;
 
 
-      for (int xtFrmIDatKey = 0; xtFrmIDatKey < xtItems.Count; xtFrmIDatKey++) {
+      for (int i = 0; i < xtItems.Count; i++) {
 
-        xtRecItem = xtItems[xtFrmIDatKey];
+        xtRecItem = xtItems[i];
         // Reset for each record so that a known row with an unmapped column does not carry over
         // the previous record's field. Without it, a row-3/col-4 cell would add the field built
         // for the record before it a second time.

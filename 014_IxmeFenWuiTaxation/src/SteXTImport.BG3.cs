@@ -19,8 +19,8 @@ public partial class SteXTImport {
 
         // Each record is checked against both tables, so each iteration runs the field switch and
         // then the note switch for the same record.
-        for (int rec = 0; rec < xtItems.Count; rec++) {
-            dataRec = xtItems[rec];
+        for (int i = 0; i < xtItems.Count; i++) {
+            dataRec = xtItems[i];
             // Rows are matched together with a column guard. A row can hold several cells, such as
             // a text at column 2 or 3 and an amount at column 8. Only the exact row and column
             // pair is taken.

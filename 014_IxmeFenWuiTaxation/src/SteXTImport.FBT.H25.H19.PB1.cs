@@ -25,9 +25,9 @@ namespace IxmeFen.WuiTaxation
             XTTblData xtTbl = new XTTblData();
             int row = -1;
 
-            for (int iQut = 0; iQut <  xtItems.Count; iQut++)
+            for (int i = 0; i <  xtItems.Count; i++)
             {
-                xtItem = xtItems[iQut];
+                xtItem = xtItems[i];
                 // Reset so a row value from an earlier item is never reused when this item lies
                 // outside both table ranges.
                 row = -1;
@@ -145,9 +145,9 @@ namespace IxmeFen.WuiTaxation
             int nValErh = 0;
             double nEstVal = 0d;
 
-            for (int iQut = 0; iQut < xtItems.Count; iQut++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[iQut];
+                xtItem = xtItems[i];
 
                 if (xtItem.Row == 3)
                 {
@@ -407,9 +407,9 @@ namespace IxmeFen.WuiTaxation
 
             string sBuffer = null;
 
-            for (int iQut = 0; iQut < xtItems.Count; iQut++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[iQut];
+                xtItem = xtItems[i];
 
                 // Änderungs-Update
                 if (xtItem.Row.IsWithin(17, 37))
@@ -450,9 +450,9 @@ namespace IxmeFen.WuiTaxation
             List<XTFrmData> allFrm = new List<XTFrmData>();
             XTFrmData xtFrm = new XTFrmData();
 
-            for (int iQut = 0; iQut < xtItems.Count; iQut++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[iQut];
+                xtItem = xtItems[i];
 
                 // Person entries and form entries are kept in two lists. Each item adds exactly
                 // one entry to each, empty where unmapped.

@@ -21,9 +21,9 @@ namespace IxmeFen.WuiTaxation
             int index = 0;
             string xtVal = null;
 
-            for (int xtItemCo = 0; xtItemCo < xtItems.Count; xtItemCo++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[xtItemCo];
+                xtItem = xtItems[i];
                 if (xtItem.Row.IsWithin(75, 79))
                 {
                     // Export rows 75 to 79 map to keys 0 to 4, so more rows can arrive than the
@@ -147,9 +147,9 @@ namespace IxmeFen.WuiTaxation
 
             int tblZeikRow = -1;
 
-            for (int xtItemCo = 0; xtItemCo < xtItems.Count; xtItemCo++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[xtItemCo];
+                xtItem = xtItems[i];
                 if (xtItem.Row.IsWithin(11, 36))
                 {
                     // Export rows 11 to 36 become table rows 0 to 25; row 20, for example, lands
@@ -199,9 +199,9 @@ namespace IxmeFen.WuiTaxation
             string tabName = "Versicherungsprämien";
             string msgValue = null;
 
-            for (int xtItemCo = 0; xtItemCo < xtItems.Count; xtItemCo++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[xtItemCo];
+                xtItem = xtItems[i];
                 xtData = (xtItem.Row, xtItem.Col) switch
                 {
                     (10, 13) => new XTFrmData(datZHN, 0, EFrm_ZHN_HVP.Prämie_1Bezeichnung, EFrmCol.Value_1, xtItem.Value, XTValType.String),
@@ -260,9 +260,9 @@ namespace IxmeFen.WuiTaxation
             List<XTFrmData> xtFrm = new List<XTFrmData>();
             XTFrmData xtData = default;
 
-            for (int xtItemCo = 0; xtItemCo < xtItems.Count; xtItemCo++)
+            for (int i = 0; i < xtItems.Count; i++)
             {
-                xtItem = xtItems[xtItemCo];
+                xtItem = xtItems[i];
                 xtData = (xtItem.Row, xtItem.Col) switch
                 {
                     (17, 8) => new XTFrmData(datZHN, 0, EFrm_ZHN_HKK.UebrigeVergKK_Bez, EFrmCol.Value_1, xtItem.Value, XTValType.String),
