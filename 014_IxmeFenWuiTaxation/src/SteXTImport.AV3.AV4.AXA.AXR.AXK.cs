@@ -23,8 +23,8 @@ namespace IxmeFen.WuiTaxation {
             string act = "Hilfsblatt A ohne Seite 3 " + prsIdx.ToString();
             string msg = null!;
 
-            for(int nd = 0; nd < xtItems.Count; nd++) {
-                xtRec = xtItems[nd];
+            for(int i = 0; i < xtItems.Count; i++) {
+                xtRec = xtItems[i];
 
                 // Test als Summe für HFA 280
                 if(xtRec.Row == 26 && xtRec.Col == 14 && xtRec.Value.ToRndInt() != 0) {
@@ -83,8 +83,8 @@ namespace IxmeFen.WuiTaxation {
             XTFrmData colFrm = new();
             XTRecord? xtRec = null;
 
-            for(int nd = 0; nd < xtItems.Count; nd++) {
-                xtRec = xtItems[nd];
+            for(int i = 0; i < xtItems.Count; i++) {
+                xtRec = xtItems[i];
 
                 // This cell is the same one mapped to Suddat below. Its rounded value also goes
                 // into both HFA 280 totals.
@@ -119,8 +119,8 @@ namespace IxmeFen.WuiTaxation {
             int idx = -1;
             string dat = null!;
 
-            for(int nd = 0; nd < xtItems.Count; nd++) {
-                xtRec = xtItems[nd];
+            for(int i = 0; i < xtItems.Count; i++) {
+                xtRec = xtItems[i];
                 idx = -1;
 
                 // HaaData erfassen
@@ -179,8 +179,8 @@ namespace IxmeFen.WuiTaxation {
                 // block. Table rows are numbered by position in the sorted list and not by key, so
                 // an empty slot leaves no gap. Example: keys 0, 1 and 5 give rows 0, 1 and 2.
                 keyList.Sort();
-                for(int nd = 0; nd < keyList.Count; nd++) {
-                    row_dat = ent1_dat.GetValue(keyList[nd]);
+                for(int i = 0; i < keyList.Count; i++) {
+                    row_dat = ent1_dat.GetValue(keyList[i]);
                     idx++;
                     // Only non-empty or non-zero values are written. A zero amount on the sheet
                     // therefore leaves that table cell untouched.
@@ -220,8 +220,8 @@ namespace IxmeFen.WuiTaxation {
             int idx = -1;
             string dat = null!;
 
-            for(int nd = 0; nd < xtItems.Count; nd++) {
-                xtRec = xtItems[nd];
+            for(int i = 0; i < xtItems.Count; i++) {
+                xtRec = xtItems[i];
                 idx = -1;
 
                 // AraData erfassen
@@ -295,8 +295,8 @@ namespace IxmeFen.WuiTaxation {
                 // Same ordering and row numbering as the other table: the position in the sorted
                 // key list becomes the table row.
                 keyList.Sort();
-                for(int nd = 0; nd < keyList.Count; nd++) {
-                    row_dat = ent1_dat.GetValue(keyList[nd]);
+                for(int i = 0; i < keyList.Count; i++) {
+                    row_dat = ent1_dat.GetValue(keyList[i]);
                     idx++;
                     if(row_dat.PropName.IsUsed()) {
                         itemsTbl.Add(new XTTblData(curTblIdx, tblVar, idx, ECol_CHN_ARA.bezKind, row_dat.PropName, XTValType.Direct, XTFuncType.None, false));
@@ -320,8 +320,8 @@ namespace IxmeFen.WuiTaxation {
                 // This list is numbered from zero on its own, independent of the list above,
                 // because it goes to a different table.
                 keyList.Sort();
-                for(int nd = 0; nd < keyList.Count; nd++) {
-                    row_vers = ent2_dat.GetValue(keyList[nd]);
+                for(int i = 0; i < keyList.Count; i++) {
+                    row_vers = ent2_dat.GetValue(keyList[i]);
                     idx++;
                     if(row_vers.PropName.IsUsed()) {
                         itemsTbl.Add(new XTTblData(curTblIdx, tblVar, idx, ECol_CHN_ARP.rentAnspr, row_vers.PropName, XTValType.Direct, XTFuncType.None, false));
@@ -347,8 +347,8 @@ namespace IxmeFen.WuiTaxation {
             List<XTTblData> itemsTbl = [];
             XTTblData rowTbl = new();
             int idx = -1;
-            for(int nd = 0; nd < xtItems.Count; nd++) {
-                xtRec = xtItems[nd];
+            for(int i = 0; i < xtItems.Count; i++) {
+                xtRec = xtItems[i];
                 idx = -1;
 
                 if(xtRec.Row.IsWithin(11, 40)) {
