@@ -217,56 +217,56 @@ namespace IxmeFen.WuiTaxation {
         }
       }
       ECountry GetCountry() {
-        ECountry cxd = ECountry.Undefined;
+        ECountry country = ECountry.Undefined;
         string ort = Ort?.Trim();
         // Names of three or more characters starting with a letter are checked. A letter followed
         // by a non-letter is read as a one-letter country prefix, and two letters followed by a
         // non-letter as a two-letter one. Otherwise the first country name found in the list wins.
         if (ort?.Length > 2 && Char.IsLetter(ort[0])) {
-          if (!Char.IsLetter(ort[1])) cxd = StringEnumExt.ToCountry(ort.Left(1));
-          else if (!Char.IsLetter(ort[2])) cxd = StringEnumExt.ToCountry(ort.Left(2));
-          else if (ort.Contains("Deutschland")) cxd = ECountry.DE;
-          else if (ort.Contains("Italien")) cxd = ECountry.IT;
-          else if (ort.Contains("Österreich")) cxd = ECountry.AT;
-          else if (ort.Contains("Frankreich")) cxd = ECountry.FR;
-          else if (ort.Contains("Spanien")) cxd = ECountry.ES;
-          else if (ort.Contains("Portugal")) cxd = ECountry.PT;
-          else if (ort.Contains("Belgien")) cxd = ECountry.BE;
-          else if (ort.Contains("Dänemark")) cxd = ECountry.DK;
-          else if (ort.Contains("Schweden")) cxd = ECountry.SE;
-          else if (ort.Contains("Norwegen")) cxd = ECountry.NO;
-          else if (ort.Contains("Island")) cxd = ECountry.IS;
-          else if (ort.Contains("Finnland")) cxd = ECountry.FI;
-          else if (ort.Contains("Polen")) cxd = ECountry.PL;
-          else if (ort.Contains("Tschechien")) cxd = ECountry.CZ;
-          else if (ort.Contains("Slowakei")) cxd = ECountry.SK;
-          else if (ort.Contains("Slowenien")) cxd = ECountry.SI;
-          else if (ort.Contains("Ungarn")) cxd = ECountry.HU;
-          else if (ort.Contains("Kroatien")) cxd = ECountry.HR;
-          else if (ort.Contains("Serbien")) cxd = ECountry.RS;
-          else if (ort.Contains("Kosovo")) cxd = ECountry.XK;
-          else if (ort.Contains("Albanien")) cxd = ECountry.AL;
-          else if (ort.Contains("Griechenland")) cxd = ECountry.GR;
-          else if (ort.Contains("Malta")) cxd = ECountry.MT;
+          if (!Char.IsLetter(ort[1])) country = StringEnumExt.ToCountry(ort.Left(1));
+          else if (!Char.IsLetter(ort[2])) country = StringEnumExt.ToCountry(ort.Left(2));
+          else if (ort.Contains("Deutschland")) country = ECountry.DE;
+          else if (ort.Contains("Italien")) country = ECountry.IT;
+          else if (ort.Contains("Österreich")) country = ECountry.AT;
+          else if (ort.Contains("Frankreich")) country = ECountry.FR;
+          else if (ort.Contains("Spanien")) country = ECountry.ES;
+          else if (ort.Contains("Portugal")) country = ECountry.PT;
+          else if (ort.Contains("Belgien")) country = ECountry.BE;
+          else if (ort.Contains("Dänemark")) country = ECountry.DK;
+          else if (ort.Contains("Schweden")) country = ECountry.SE;
+          else if (ort.Contains("Norwegen")) country = ECountry.NO;
+          else if (ort.Contains("Island")) country = ECountry.IS;
+          else if (ort.Contains("Finnland")) country = ECountry.FI;
+          else if (ort.Contains("Polen")) country = ECountry.PL;
+          else if (ort.Contains("Tschechien")) country = ECountry.CZ;
+          else if (ort.Contains("Slowakei")) country = ECountry.SK;
+          else if (ort.Contains("Slowenien")) country = ECountry.SI;
+          else if (ort.Contains("Ungarn")) country = ECountry.HU;
+          else if (ort.Contains("Kroatien")) country = ECountry.HR;
+          else if (ort.Contains("Serbien")) country = ECountry.RS;
+          else if (ort.Contains("Kosovo")) country = ECountry.XK;
+          else if (ort.Contains("Albanien")) country = ECountry.AL;
+          else if (ort.Contains("Griechenland")) country = ECountry.GR;
+          else if (ort.Contains("Malta")) country = ECountry.MT;
           //
-          else if (ort.Contains("Thailand")) cxd = ECountry.TH;
-          else if (ort.Contains("Philippinen")) cxd = ECountry.PH;
-          else if (ort.Contains("China")) cxd = ECountry.CN;
-          else if (ort.Contains("Japan")) cxd = ECountry.JP;
-          else if (ort.Contains("Korea")) cxd = ECountry.KR;
-          else if (ort.Contains("Taiwan")) cxd = ECountry.TW;
+          else if (ort.Contains("Thailand")) country = ECountry.TH;
+          else if (ort.Contains("Philippinen")) country = ECountry.PH;
+          else if (ort.Contains("China")) country = ECountry.CN;
+          else if (ort.Contains("Japan")) country = ECountry.JP;
+          else if (ort.Contains("Korea")) country = ECountry.KR;
+          else if (ort.Contains("Taiwan")) country = ECountry.TW;
           //
-          else if (ort.Contains("Australien")) cxd = ECountry.AU;
-          else if (ort.Contains("Neuseeland")) cxd = ECountry.NZ;
-          else if (ort.Contains("Südafrika")) cxd = ECountry.ZA;
+          else if (ort.Contains("Australien")) country = ECountry.AU;
+          else if (ort.Contains("Neuseeland")) country = ECountry.NZ;
+          else if (ort.Contains("Südafrika")) country = ECountry.ZA;
           //
-          else if (ort.Contains("Brasilien")) cxd = ECountry.BR;
-          else if (ort.Contains("Kolumbien")) cxd = ECountry.CO;
-          else if (ort.Contains("Mexico")) cxd = ECountry.MX;
-          else if (ort.Contains("USA")) cxd = ECountry.US;
-          else if (ort.Contains("Canada")) cxd = ECountry.CA;
+          else if (ort.Contains("Brasilien")) country = ECountry.BR;
+          else if (ort.Contains("Kolumbien")) country = ECountry.CO;
+          else if (ort.Contains("Mexico")) country = ECountry.MX;
+          else if (ort.Contains("USA")) country = ECountry.US;
+          else if (ort.Contains("Canada")) country = ECountry.CA;
         }
-        return cxd;
+        return country;
       }
     }
     class XTLschInc { // eXchange-Tables (XT) - Rents
@@ -448,20 +448,20 @@ namespace IxmeFen.WuiTaxation {
         }
         // prio2: Kontonummern?
         if (XTValor.IsUsed()) {
-          string cxd = XTValor.Replace(" ", "").Trim();
-          if (cxd == "281712") cxd = "281720"; // seltsame Valoren-Zahl, die bei einer Fremdsoftware vorkam: Alte CS-Namibia-Pfandbriefanleihe
-          if (cxd == "KaObl") KeyInput = ETaxValorInput.MTBond;
-          else if (cxd.Length == 6 && cVALBUILLON.IndexOf(cxd) > -1) {
+          string valor = XTValor.Replace(" ", "").Trim();
+          if (valor == "281712") valor = "281720"; // seltsame Valoren-Zahl, die bei einer Fremdsoftware vorkam: Alte CS-Namibia-Pfandbriefanleihe
+          if (valor == "KaObl") KeyInput = ETaxValorInput.MTBond;
+          else if (valor.Length == 6 && cVALBUILLON.IndexOf(valor) > -1) {
             KeyInput = ETaxValorInput.Bullion;
-            KeyTitle = cxd;
-          } else if (cxd.ToInteger() > 0) {
-            int code = StringExt.TrimToNumberString(cxd).ToInteger();
+            KeyTitle = valor;
+          } else if (valor.ToInteger() > 0) {
+            int code = StringExt.TrimToNumberString(valor).ToInteger();
             if (taxValorAccess.IdxValor.Get(code) != null) {
               KeyInput = ETaxValorInput.Fonds;
-              KeyTitle = cxd;
+              KeyTitle = valor;
             } else {
               KeyInput = ETaxValorInput.Valor;
-              KeyTitle = "? " + cxd;
+              KeyTitle = "? " + valor;
             }
           }
         } else if (QBPercent > 0) {
@@ -556,25 +556,25 @@ namespace IxmeFen.WuiTaxation {
       void ReadXTRange() {
         if (XTZugang.IsUsed()) {
           foreach (string dat in XTZugang.Split('\n')) {
-            string vox = dat;
-            if (vox.Length > 0) {
+            string dateText = dat;
+            if (dateText.Length > 0) {
               // A leading 'a' or 'k' is stripped before parsing the date; the last parsable line
               // sets the start.
-              if (vox[0].IsAnyOf('a', 'k')) vox = vox.Substring(1);
-              DateTime? val = vox.ToDateTimeOrNull(cDTEFmt);
+              if (dateText[0].IsAnyOf('a', 'k')) dateText = dateText.Substring(1);
+              DateTime? val = dateText.ToDateTimeOrNull(cDTEFmt);
               if (val != null) TitDateStart = val;
             }
           }
         }
         if (XTAbgang.IsUsed()) {
           foreach (string dat in XTAbgang.Split('\n')) {
-            string vox = dat;
-            if (vox.Length > 0) {
-              char chr = vox[0];
+            string dateText = dat;
+            if (dateText.Length > 0) {
+              char chr = dateText[0];
               // 'e' marks a payment date. A 'v' or unmarked line sets the end date, and later
               // lines overwrite earlier ones.
-              if (chr.IsAnyOf('e', 'v')) vox = vox.Substring(1);
-              DateTime? val = vox.ToDateTimeOrNull(cDTEFmt);
+              if (chr.IsAnyOf('e', 'v')) dateText = dateText.Substring(1);
+              DateTime? val = dateText.ToDateTimeOrNull(cDTEFmt);
               if (val != null) {
                 switch (chr) {
                   case 'e':
