@@ -30,89 +30,89 @@ namespace IxmeFen.WuiTaxation
 			s_DictColMeta = new DictIntOf<TblMeta>();
 			// The first column combines check boxes with the text-line format, so the employment
 			// kind is chosen from the enum flags but shown on one line.
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฉ_eTaxJobsEmployed, new TblMeta(typeof(DecTax.ETaxJobsEmployment), ECellFmts.Checks | ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฑ_bTaxPaying, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ง_tsTaxDocFrom, new TblMeta(typeof(string), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._จ_tsTaxDocTo, new TblMeta(typeof(string), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ช_bEmployPensum, new TblMeta(typeof(ValBool)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ซ_dtPensumBeg, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฌ_dtPensumEnd, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.Employment, new TblMeta(typeof(DecTax.ETaxJobsEmployment), ECellFmts.Checks | ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.Occupation, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.Employer, new TblMeta(typeof(string), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.Location, new TblMeta(typeof(string), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.DateCustom, new TblMeta(typeof(ValBool)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.DateFrom, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.DateTo, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
 			// The two pensum day columns differ in kind: one holds a typed count and the other an
 			// enum picked by check box. Both appear in the trigger list, so changing either one
 			// recalculates the line.
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฌr_iPensumDays1, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ซr_sPensumDays2, new TblMeta(typeof(ETaxPensumDays), ECellFmts.Checks));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ษc_tsPensumDays2, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ด_iAdressNum, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ต_iAdressNum, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ถ_iAdressNum, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฝ_iMotoNum, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฝa_iMotoKm, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฝb_tsMotoKm, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พฯ_sMotoVehicle, new TblMeta(typeof(ETaxMotoVehicle), ECellFmts.Checks));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พพc_tsMotoVehicle, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พก_sMotoOwner, new TblMeta(typeof(ETaxMotoOwner), ECellFmts.Combo));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พข_iMotoCC, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.PensumDays, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.PensumPrc, new TblMeta(typeof(ETaxPensumDays), ECellFmts.Checks));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.Filler, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.EditSalary, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MainSalary, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.SideSalary, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MainCostExp, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.SideCostExp, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoMemoPublic, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoVehicle, new TblMeta(typeof(ETaxMotoVehicle), ECellFmts.Checks));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoRateKM, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoOwnership, new TblMeta(typeof(ETaxMotoOwner), ECellFmts.Combo));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDistance, new TblMeta(typeof(ValInt32)));
 			// This column is typed by the journeys enum, not by a cc enum, despite its name. Keep
 			// the type in step with the combo items the cell expects.
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พค_sMotoCC, new TblMeta(typeof(ETaxMotoJourneys), ECellFmts.Combo));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พคc_tsMotoCC, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พง_bLoanLimited, new TblMeta(typeof(ValBool)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พจ_dtLoanLimit, new TblMeta(typeof(ValDateOnly)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พช_sdtLoanMoneys, new TblMeta(typeof(ValDateOnly)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฟc_tsLoanMoney, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ำ_ธShareGrant1, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoJourneys, new TblMeta(typeof(ETaxMotoJourneys), ECellFmts.Combo));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoYearKM, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDateCustom, new TblMeta(typeof(ValBool)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDateFrom, new TblMeta(typeof(ValDateOnly)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDateTo, new TblMeta(typeof(ValDateOnly)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDaysYear, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDaysWork, new TblMeta(typeof(ValInt32)));
 			// Rate and grant share columns use the double value type while the neighbouring money
 			// columns hold integers. Changing a type here changes how the cell stores and rounds
 			// its value.
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ิ_GrantRate, new TblMeta(typeof(ValDblC01)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฬc_ShareGrant2, new TblMeta(typeof(ValDblC01)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ำc_MoneyPersonCOST, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ุ_MoneyCostIn, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ำrr_MoneyCostOut, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ำcc_MoneyCostProfit, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ำc1_MoneyCostTaxed, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อฮ_iFoodCatering, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อฯ_iFoodCatering, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อฯр_tsFoodCatering, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อม_sFoodCatering2, new TblMeta(typeof(ETaxFoodCatering), ECellFmts.Checks));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อց_dbMoneyCatering, new TblMeta(typeof(ValDblC01)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อม2_bInFoodCatering, new TblMeta(typeof(ValBool)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อม2a_dtInFoodCatering, new TblMeta(typeof(ValDateOnly)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อม2с_dtInFoodCatering, new TblMeta(typeof(ValDateOnly)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อѐс_nDays_InFoodCatering, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อѐ_dbInFoodCatering, new TblMeta(typeof(ValDblK1)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อս_iNumFoodCatering, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อս2_nDaysFoodCatering, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อս2c_nDaysFoodCatering, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อս3_nDaysFoodCatering, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อส_bFoodCatering, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อշ_bWeekFoodCatering, new TblMeta(typeof(ValBool)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อշ2_dtWeekFoodCatering, new TblMeta(typeof(ValDateOnly)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อշ2c_dtWeekFoodCatering, new TblMeta(typeof(ValDateOnly)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อշ3_nDaysWeekFoodCatering, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อշ4_nNumWeekFoodCatering, new TblMeta(typeof(ValDblK1)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อယ_bInWeek, new TblMeta(typeof(ValBool)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อև_sInWeek, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อα_cInWeek, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อβ_iInWeek, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อγ_sInWeek, new TblMeta(typeof(ETaxWeekFoodMode), ECellFmts.Checks));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อε_dbInWeek, new TblMeta(typeof(ValDblC01)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อζ_iInWeek, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDaysFabi, new TblMeta(typeof(ValDblC01)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoDaysFood, new TblMeta(typeof(ValDblC01)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoPrcService, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoValDrive2, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoValDrive4, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoValLimit4, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoEditTravel, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoCostTravel, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoFabiTravel, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoMemoTravel, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodCatering, new TblMeta(typeof(ETaxFoodCatering), ECellFmts.Checks));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodRateDay, new TblMeta(typeof(ValDblC01)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodDateCustom, new TblMeta(typeof(ValBool)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodDateFrom, new TblMeta(typeof(ValDateOnly)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodDateTo, new TblMeta(typeof(ValDateOnly)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodDaysYear, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodDaysCalc, new TblMeta(typeof(ValDblK1)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodEditCost, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodPartCost, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodFullCost, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodXtraCost, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.FoodMemoCost, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekDateCustom, new TblMeta(typeof(ValBool)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekDateFrom, new TblMeta(typeof(ValDateOnly)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekDateTo, new TblMeta(typeof(ValDateOnly)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekDaysYear, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekDaysCalc, new TblMeta(typeof(ValDblK1)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekIsStay, new TblMeta(typeof(ValBool)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekLocation, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekRoom, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekRentCost, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekFoodMode, new TblMeta(typeof(ETaxWeekFoodMode), ECellFmts.Checks));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekRateDay, new TblMeta(typeof(ValDblC01)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekFoodCost, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
 			// Two distinct enum members share the ζ stem, and both are registered and both trigger
 			// recalculation.
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อζ_iInWeek2, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อη_sInWeek, new TblMeta(typeof(ETaxWeekTransport), ECellFmts.Combo));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อθ_sInWeek, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อι_iInWeek, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekExpenses, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekTransport, new TblMeta(typeof(ETaxWeekTransport), ECellFmts.Combo));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekJourney, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekTravelCost, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
 			// The allowance cut columns are typed as integers even though their names carry the db
 			// prefix.
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ต_dbAlowCut1, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._ฝ_dbAlowCut2, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._พธ_dbAlowCut3, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อό_dbAlowCut4, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อρc_dbMoneyFoodCateAllow, new TblMeta(typeof(ValInt32)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC._อς_dbMoneyWeekFoodAllow, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekTravelTrain, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.WeekTravelMoto, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.BVGDeduct, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.BVGBuyIn, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoCostPublic, new TblMeta(typeof(ValInt32)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INC.MotoCostBicycle, new TblMeta(typeof(ValInt32)));
 		}
 
 		#endregion Tax table META DATA ========================
@@ -126,7 +126,7 @@ namespace IxmeFen.WuiTaxation
 		{
 			// The second argument is the table's leading column, and it is passed as the first
 			// column of the map.
-			this.InitMeta(s_DictColMeta, DecTax.ECol_CHN_INC._ฉ_eTaxJobsEmployed);
+			this.InitMeta(s_DictColMeta, DecTax.ECol_CHN_INC.Employment);
 		}
 
 		/// <summary>
@@ -143,21 +143,21 @@ namespace IxmeFen.WuiTaxation
 			// false. A new input column that feeds a calculated value must be added here, or edits
 			// to it will not recalculate. The leading "false ||" has no effect and only keeps the
 			// groups aligned.
-			return false || key.IsAnyOf(DecTax.ECol_CHN_INC._ฉ_eTaxJobsEmployed,
-									   DecTax.ECol_CHN_INC._อယ_bInWeek,
-									   DecTax.ECol_CHN_INC._พก_sMotoOwner, DecTax.ECol_CHN_INC._พฯ_sMotoVehicle)
-				|| key.IsAnyOf(DecTax.ECol_CHN_INC._ต_iAdressNum, DecTax.ECol_CHN_INC._ถ_iAdressNum,
-								DecTax.ECol_CHN_INC._พธ_dbAlowCut3, DecTax.ECol_CHN_INC._อό_dbAlowCut4,
-								DecTax.ECol_CHN_INC._อβ_iInWeek, DecTax.ECol_CHN_INC._อζ_iInWeek, DecTax.ECol_CHN_INC._อζ_iInWeek2,
-								DecTax.ECol_CHN_INC._ต_dbAlowCut1, DecTax.ECol_CHN_INC._ฝ_dbAlowCut2)
-				|| key.IsAnyOf(DecTax.ECol_CHN_INC._ช_bEmployPensum, DecTax.ECol_CHN_INC._ซ_dtPensumBeg, DecTax.ECol_CHN_INC._ฌ_dtPensumEnd)
-				|| key.IsAnyOf(DecTax.ECol_CHN_INC._ฌr_iPensumDays1, DecTax.ECol_CHN_INC._ซr_sPensumDays2)
-				|| key.IsAnyOf(DecTax.ECol_CHN_INC._พง_bLoanLimited, DecTax.ECol_CHN_INC._อม2_bInFoodCatering, DecTax.ECol_CHN_INC._อշ_bWeekFoodCatering)
-				|| key.IsAnyOf(DecTax.ECol_CHN_INC._ฟc_tsLoanMoney, DecTax.ECol_CHN_INC._อѐс_nDays_InFoodCatering, DecTax.ECol_CHN_INC._อշ3_nDaysWeekFoodCatering,
-								DecTax.ECol_CHN_INC._อม_sFoodCatering2, DecTax.ECol_CHN_INC._ำc_MoneyPersonCOST)
-				|| key.IsAnyOf(DecTax.ECol_CHN_INC._ำ_ธShareGrant1, DecTax.ECol_CHN_INC._ิ_GrantRate,
-								DecTax.ECol_CHN_INC._อѐ_dbInFoodCatering, DecTax.ECol_CHN_INC._อշ4_nNumWeekFoodCatering)
-				|| key.IsAnyOf(DecTax.ECol_CHN_INC._ฝa_iMotoKm, DecTax.ECol_CHN_INC._อฮ_iFoodCatering, DecTax.ECol_CHN_INC._อฯ_iFoodCatering);
+			return false || key.IsAnyOf(DecTax.ECol_CHN_INC.Employment,
+									   DecTax.ECol_CHN_INC.WeekIsStay,
+									   DecTax.ECol_CHN_INC.MotoOwnership, DecTax.ECol_CHN_INC.MotoVehicle)
+				|| key.IsAnyOf(DecTax.ECol_CHN_INC.MainSalary, DecTax.ECol_CHN_INC.SideSalary,
+								DecTax.ECol_CHN_INC.BVGDeduct, DecTax.ECol_CHN_INC.BVGBuyIn,
+								DecTax.ECol_CHN_INC.WeekRentCost, DecTax.ECol_CHN_INC.WeekFoodCost, DecTax.ECol_CHN_INC.WeekExpenses,
+								DecTax.ECol_CHN_INC.WeekTravelTrain, DecTax.ECol_CHN_INC.WeekTravelMoto)
+				|| key.IsAnyOf(DecTax.ECol_CHN_INC.DateCustom, DecTax.ECol_CHN_INC.DateFrom, DecTax.ECol_CHN_INC.DateTo)
+				|| key.IsAnyOf(DecTax.ECol_CHN_INC.PensumDays, DecTax.ECol_CHN_INC.PensumPrc)
+				|| key.IsAnyOf(DecTax.ECol_CHN_INC.MotoDateCustom, DecTax.ECol_CHN_INC.FoodDateCustom, DecTax.ECol_CHN_INC.WeekDateCustom)
+				|| key.IsAnyOf(DecTax.ECol_CHN_INC.MotoDaysYear, DecTax.ECol_CHN_INC.FoodDaysYear, DecTax.ECol_CHN_INC.WeekDaysYear,
+								DecTax.ECol_CHN_INC.FoodCatering, DecTax.ECol_CHN_INC.MotoPrcService)
+				|| key.IsAnyOf(DecTax.ECol_CHN_INC.MotoDaysWork, DecTax.ECol_CHN_INC.MotoDaysFabi,
+								DecTax.ECol_CHN_INC.FoodDaysCalc, DecTax.ECol_CHN_INC.WeekDaysCalc)
+				|| key.IsAnyOf(DecTax.ECol_CHN_INC.SideCostExp, DecTax.ECol_CHN_INC.MotoCostTravel, DecTax.ECol_CHN_INC.MotoFabiTravel);
 		}
 	}
 

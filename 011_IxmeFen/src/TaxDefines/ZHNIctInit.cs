@@ -535,20 +535,6 @@ namespace IxmeFen.TaxDefines {
       EmplCustomDate = DateCustom, EmplDateBegin = DateFrom, EmplDateEnd = DateTo, EmplLocation = Location, EmployerLabel = Employer, SalaryYear = EditSalary, IncEmployer = Employer, IncProfession = Occupation, IncWorkplace = Location,
       BvgContrib = BVGDeduct, BvgBuyIn = BVGBuyIn, BVGcontri = BVGDeduct, BVGpurcha = BVGBuyIn, TotBVG2 = BVGDeduct, HN_INC_val13 = Employer, INC_Control = Employment,
       IncMoto = MotoCostTravel, IncFabi = MotoFabiTravel, IncVenturingI1 = MotoCostPublic, IncVenturingI2 = MotoCostBicycle, IncCompensationOther = FoodFullCost, _Todo07 = MotoDaysWork, _Todo11 = MainCostExp,
-      // TCalc_ZHN_INC's 70 columns on the 70 members: the same runs between the enum-typed columns (Employment, MotoVehicle, MotoOwnership, MotoJourneys,
-      // FoodCatering, WeekFoodMode, WeekTransport), the bool/date/date triples and the K1 day counts fall where TLine_CHN_INC types them
-      _ฉ_eTaxJobsEmployed = Employment, _ฑ_bTaxPaying = Occupation, _ง_tsTaxDocFrom = Employer, _จ_tsTaxDocTo = Location, _ช_bEmployPensum = DateCustom, _ซ_dtPensumBeg = DateFrom, _ฌ_dtPensumEnd = DateTo,
-      _ฌr_iPensumDays1 = PensumDays, _ซr_sPensumDays2 = PensumPrc, _ษc_tsPensumDays2 = Filler, _ด_iAdressNum = EditSalary, _ต_iAdressNum = MainSalary, _ถ_iAdressNum = SideSalary, _ฝ_iMotoNum = MainCostExp, _ฝa_iMotoKm = SideCostExp,
-      _ฝb_tsMotoKm = MotoMemoPublic, _พฯ_sMotoVehicle = MotoVehicle, _พพc_tsMotoVehicle = MotoRateKM, _พก_sMotoOwner = MotoOwnership, _พข_iMotoCC = MotoDistance, _พค_sMotoCC = MotoJourneys, _พคc_tsMotoCC = MotoYearKM,
-      _พง_bLoanLimited = MotoDateCustom, _พจ_dtLoanLimit = MotoDateFrom, _พช_sdtLoanMoneys = MotoDateTo, _ฟc_tsLoanMoney = MotoDaysYear, _ำ_ธShareGrant1 = MotoDaysWork, _ิ_GrantRate = MotoDaysFabi, _ฬc_ShareGrant2 = MotoDaysFood,
-      _ำc_MoneyPersonCOST = MotoPrcService, _ุ_MoneyCostIn = MotoValDrive2, _ำrr_MoneyCostOut = MotoValDrive4, _ำcc_MoneyCostProfit = MotoValLimit4, _ำc1_MoneyCostTaxed = MotoEditTravel,
-      _อฮ_iFoodCatering = MotoCostTravel, _อฯ_iFoodCatering = MotoFabiTravel, _อฯр_tsFoodCatering = MotoMemoTravel, _อม_sFoodCatering2 = FoodCatering, _อց_dbMoneyCatering = FoodRateDay,
-      _อม2_bInFoodCatering = FoodDateCustom, _อม2a_dtInFoodCatering = FoodDateFrom, _อม2с_dtInFoodCatering = FoodDateTo, _อѐс_nDays_InFoodCatering = FoodDaysYear, _อѐ_dbInFoodCatering = FoodDaysCalc,
-      _อս_iNumFoodCatering = FoodEditCost, _อս2_nDaysFoodCatering = FoodPartCost, _อս2c_nDaysFoodCatering = FoodFullCost, _อս3_nDaysFoodCatering = FoodXtraCost, _อส_bFoodCatering = FoodMemoCost,
-      _อշ_bWeekFoodCatering = WeekDateCustom, _อշ2_dtWeekFoodCatering = WeekDateFrom, _อշ2c_dtWeekFoodCatering = WeekDateTo, _อշ3_nDaysWeekFoodCatering = WeekDaysYear, _อշ4_nNumWeekFoodCatering = WeekDaysCalc,
-      _อယ_bInWeek = WeekIsStay, _อև_sInWeek = WeekLocation, _อα_cInWeek = WeekRoom, _อβ_iInWeek = WeekRentCost, _อγ_sInWeek = WeekFoodMode, _อε_dbInWeek = WeekRateDay, _อζ_iInWeek = WeekFoodCost, _อζ_iInWeek2 = WeekExpenses,
-      _อη_sInWeek = WeekTransport, _อθ_sInWeek = WeekJourney, _อι_iInWeek = WeekTravelCost, _ต_dbAlowCut1 = WeekTravelTrain, _ฝ_dbAlowCut2 = WeekTravelMoto, _พธ_dbAlowCut3 = BVGDeduct, _อό_dbAlowCut4 = BVGBuyIn,
-      _อρc_dbMoneyFoodCateAllow = MotoCostPublic, _อς_dbMoneyWeekFoodAllow = MotoCostBicycle,
       // totals of VM_ZHN_INC that no column of the table stands for
       IncCompensationFabi = 101, IncCompensationMoto = 102, ncPension1 = 103, ncPension2 = 104, ncPension3 = 105, ncPension4 = 106, _Todo06 = 107, _Todo08 = 108, _Todo09 = 109, _Todo10 = 110, _Todo12 = 111
       }
