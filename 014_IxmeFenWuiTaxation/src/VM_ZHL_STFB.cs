@@ -89,7 +89,7 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         // Sets up two detail views. The switch value for view i is the 查账征收 switch minus i, so
         // view 0 uses that switch and view 1 uses the switch one step below it in EFrmZHL.
         for (int i = 0; i < 2; i++) td.Tbl[ETblZHL.组合利得税计算表_损益归集明细].View[i].InitView<TCalc_ZHL_STFN>(
-            (en = (EFrmZHL)(EFrmZHL.SteSTFB2 - i)),
+            (en = EFrmZHL.SteSTFB2 - i),
             11, null, 0, ECol_ZHL_STFN.名_称
         );
         //----

@@ -22,7 +22,7 @@ namespace IxmeFen.WuiTaxation
         /// <summary>
         /// Form id counts down from ECT1 by the table index, so each index gets its own form id.
         /// </summary>
-        public VM_ZHN_ECX(int tableIndex) : base(ETaxFrmDisplay.Data, (EFrmZHN)(EFrmZHN.SteEC0 - tableIndex), EFrmZHN.SteECX)
+        public VM_ZHN_ECX(int tableIndex) : base(ETaxFrmDisplay.Data, EFrmZHN.SteEC0 - tableIndex, EFrmZHN.SteECX)
         {
             TableIndex = tableIndex; // fix - dat_chn_prx_dtl table index
             IsFormVirtual = true;

@@ -21,7 +21,7 @@ namespace IxmeFen.WuiTaxation
         /// <summary>
         /// Form id counts down from EET1 by the table index, so each index gets its own form id.
         /// </summary>
-        public VM_ZHN_EEX(int tableIndex) : base(ETaxFrmDisplay.Data, (EFrmZHN)(EFrmZHN.SteEE0 - tableIndex), EFrmZHN.SteEEX)
+        public VM_ZHN_EEX(int tableIndex) : base(ETaxFrmDisplay.Data, EFrmZHN.SteEE0 - tableIndex, EFrmZHN.SteEEX)
         {
             TableIndex = tableIndex; // fix - dat_chn_prx_dtl table index
             IsFormVirtual = true;

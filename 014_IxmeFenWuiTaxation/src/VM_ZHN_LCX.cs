@@ -19,7 +19,7 @@ namespace IxmeFen.WuiTaxation
         private TblData m_tblData;
         private Int32 m_tblDatRow = -1;
 
-        public VM_ZHN_LCX(int tableIndex) : base(ETaxFrmDisplay.Data, (EFrmZHN)(EFrmZHN.DetLC0 - tableIndex), EFrmZHN.DetLCX)
+        public VM_ZHN_LCX(int tableIndex) : base(ETaxFrmDisplay.Data, EFrmZHN.DetLC0 - tableIndex, EFrmZHN.DetLCX)
         {
             TableIndex = tableIndex; // fix - dat_chn_prx_dtl table index
             IsFormVirtual = true;
