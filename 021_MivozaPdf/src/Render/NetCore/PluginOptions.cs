@@ -2,7 +2,7 @@ namespace Mivoza.Pdf.Render.NetCore
 {
   internal class PluginOptions
   {
-    internal StreamInvoker[][] firstCaption;
+    internal Vector2D[][] firstCaption;
     internal double[][] firstPropStore;
 
     /// <summary>
@@ -14,12 +14,12 @@ namespace Mivoza.Pdf.Render.NetCore
       this.firstPropStore = new double[4][];
       for (int index = 0; index < 4; ++index)
         this.firstPropStore[index] = new double[32];
-      this.firstCaption = new StreamInvoker[4][];
+      this.firstCaption = new Vector2D[4][];
       for (int index1 = 0; index1 < this.firstCaption.Length; ++index1)
       {
-        this.firstCaption[index1] = new StreamInvoker[4];
+        this.firstCaption[index1] = new Vector2D[4];
         for (int index2 = 0; index2 < this.firstCaption[index1].Length; ++index2)
-          this.firstCaption[index1][index2] = new StreamInvoker();
+          this.firstCaption[index1][index2] = new Vector2D();
       }
     }
   }

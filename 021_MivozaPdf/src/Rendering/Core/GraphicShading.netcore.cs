@@ -599,8 +599,8 @@ namespace Mivoza.Pdf.Rendering.Core
 			int componentCount;
 			int index;
 			int component;
-			StreamInvoker[] previousPoints = new StreamInvoker[12];
-			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new StreamInvoker();
+			Vector2D[] previousPoints = new Vector2D[12];
+			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new Vector2D();
 			TextFileScope parameters = ReadMeshParameters(cosShading);
 			if (functions.Count > 0)
 			{
@@ -613,8 +613,8 @@ namespace Mivoza.Pdf.Rendering.Core
 			}
 			hasPrevious = false;
 			BitStreamReader reader = new BitStreamReader(stream);
-			StreamInvoker[] points = new StreamInvoker[12];
-			for (index = 0; index < points.Length; index++) points[index] = new StreamInvoker();
+			Vector2D[] points = new Vector2D[12];
+			for (index = 0; index < points.Length; index++) points[index] = new Vector2D();
 			double[][] colors = Mivoza.Pdf.Render.NetCore.Deployment.DisableTemplate<double>(4, GraphicShading.MaxComponents);
 			while (reader.MoreData)
 			{
@@ -706,8 +706,8 @@ namespace Mivoza.Pdf.Rendering.Core
 			int componentCount;
 			int index;
 			int component;
-			StreamInvoker[] previousPoints = new StreamInvoker[16];
-			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new StreamInvoker();
+			Vector2D[] previousPoints = new Vector2D[16];
+			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new Vector2D();
 			TextFileScope parameters = ReadMeshParameters(cosShading);
 			if (functions.Count > 0)
 			{
@@ -720,8 +720,8 @@ namespace Mivoza.Pdf.Rendering.Core
 			}
 			hasPrevious = false;
 			BitStreamReader reader = new BitStreamReader(stream);
-			StreamInvoker[] points = new StreamInvoker[16];
-			for (index = 0; index < points.Length; index++) points[index] = new StreamInvoker();
+			Vector2D[] points = new Vector2D[16];
+			for (index = 0; index < points.Length; index++) points[index] = new Vector2D();
 			double[][] colors = Mivoza.Pdf.Render.NetCore.Deployment.DisableTemplate<double>(4, GraphicShading.MaxComponents);
 			while (reader.MoreData)
 			{
@@ -942,7 +942,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			return min + (reader.ReadBits(bits) * (max - min) * scale);
 		}
 
-		internal static PluginOptions BuildPatch(int shadingType, StreamInvoker[] points)
+		internal static PluginOptions BuildPatch(int shadingType, Vector2D[] points)
 		{
 			PluginOptions patch = new PluginOptions();
 			if (shadingType == 6)
@@ -994,10 +994,10 @@ namespace Mivoza.Pdf.Rendering.Core
 			return patch;
 		}
 
-		internal static StreamInvoker ComputeInnerPoint(StreamInvoker corner, StreamInvoker adjacent1, StreamInvoker adjacent2, StreamInvoker opposite1,
-								StreamInvoker opposite2, StreamInvoker far1, StreamInvoker far2, StreamInvoker farCorner)
+		internal static Vector2D ComputeInnerPoint(Vector2D corner, Vector2D adjacent1, Vector2D adjacent2, Vector2D opposite1,
+								Vector2D opposite2, Vector2D far1, Vector2D far2, Vector2D farCorner)
 		{
-			StreamInvoker result = new StreamInvoker();
+			Vector2D result = new Vector2D();
 			result.SearchPciture = (-4 * corner.SearchPciture);
 			result.SearchPciture += 6 * (adjacent1.SearchPciture + adjacent2.SearchPciture);
 			result.SearchPciture += (-2) * (opposite1.SearchPciture + opposite2.SearchPciture);
@@ -1056,7 +1056,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			}
 		}
 
-		internal static void SplitCurve(StreamInvoker[] curve, StreamInvoker[] first, StreamInvoker[] second, int step)
+		internal static void SplitCurve(Vector2D[] curve, Vector2D[] first, Vector2D[] second, int step)
 		{
 			double midX = (curve[step].SearchPciture + curve[2 * step].SearchPciture) * 0.5;
 			double midY = (curve[step].PrintContext + curve[2 * step].PrintContext) * 0.5;

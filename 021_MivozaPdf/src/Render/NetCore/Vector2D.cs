@@ -3,7 +3,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// A 2d Vector: SearchPciture is x, PrintContext is y.
   /// </summary>
-  internal class StreamInvoker
+  internal class Vector2D
   {
     private double m_x;
     private double m_y;
@@ -11,9 +11,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Both coordinates start at zero.
     /// </summary>
-    internal StreamInvoker() { }
+    internal Vector2D() { }
 
-    internal StreamInvoker(double x, double y)
+    internal Vector2D(double x, double y)
     {
       m_x = x;
       m_y = y;
