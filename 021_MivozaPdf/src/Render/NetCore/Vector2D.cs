@@ -19,7 +19,7 @@ namespace Mivoza.Pdf.Render.NetCore
       m_y = y;
     }
 
-    internal double SearchPciture
+    internal double X
     {
       get { return m_x; }
       set { m_x = value; }

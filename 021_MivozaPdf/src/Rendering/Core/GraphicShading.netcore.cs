@@ -633,7 +633,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 12; index++)
 				{
-					points[index].SearchPciture = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 					points[index].PrintContext = ReadScaledValue(
 						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 				}
@@ -740,7 +740,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 16; index++)
 				{
-					points[index].SearchPciture = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 					points[index].PrintContext = ReadScaledValue(
 						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 				}
@@ -998,12 +998,12 @@ namespace Mivoza.Pdf.Rendering.Core
 								Vector2D opposite2, Vector2D far1, Vector2D far2, Vector2D farCorner)
 		{
 			Vector2D result = new Vector2D();
-			result.SearchPciture = (-4 * corner.SearchPciture);
-			result.SearchPciture += 6 * (adjacent1.SearchPciture + adjacent2.SearchPciture);
-			result.SearchPciture += (-2) * (opposite1.SearchPciture + opposite2.SearchPciture);
-			result.SearchPciture += 3 * (far1.SearchPciture + far2.SearchPciture);
-			result.SearchPciture += (-1) * farCorner.SearchPciture;
-			result.SearchPciture /= 9;
+			result.X = (-4 * corner.X);
+			result.X += 6 * (adjacent1.X + adjacent2.X);
+			result.X += (-2) * (opposite1.X + opposite2.X);
+			result.X += 3 * (far1.X + far2.X);
+			result.X += (-1) * farCorner.X;
+			result.X /= 9;
 			result.PrintContext = (-4 * corner.PrintContext);
 			result.PrintContext += 6 * (adjacent1.PrintContext + adjacent2.PrintContext);
 			result.PrintContext += (-2) * (opposite1.PrintContext + opposite2.PrintContext);
@@ -1058,23 +1058,23 @@ namespace Mivoza.Pdf.Rendering.Core
 
 		internal static void SplitCurve(Vector2D[] curve, Vector2D[] first, Vector2D[] second, int step)
 		{
-			double midX = (curve[step].SearchPciture + curve[2 * step].SearchPciture) * 0.5;
+			double midX = (curve[step].X + curve[2 * step].X) * 0.5;
 			double midY = (curve[step].PrintContext + curve[2 * step].PrintContext) * 0.5;
-			first[step].SearchPciture = (curve[0].SearchPciture + curve[step].SearchPciture) * 0.5;
+			first[step].X = (curve[0].X + curve[step].X) * 0.5;
 			first[step].PrintContext = (curve[0].PrintContext + curve[step].PrintContext) * 0.5;
-			second[2 * step].SearchPciture = (curve[2 * step].SearchPciture + curve[3 * step].SearchPciture) * 0.5;
+			second[2 * step].X = (curve[2 * step].X + curve[3 * step].X) * 0.5;
 			second[2 * step].PrintContext = (curve[2 * step].PrintContext + curve[3 * step].PrintContext) * 0.5;
-			first[2 * step].SearchPciture = (first[step].SearchPciture + midX) * 0.5;
+			first[2 * step].X = (first[step].X + midX) * 0.5;
 			first[2 * step].PrintContext = (first[step].PrintContext + midY) * 0.5;
-			second[step].SearchPciture = (midX + second[2 * step].SearchPciture) * 0.5;
+			second[step].X = (midX + second[2 * step].X) * 0.5;
 			second[step].PrintContext = (midY + second[2 * step].PrintContext) * 0.5;
-			first[3 * step].SearchPciture = (first[2 * step].SearchPciture + second[step].SearchPciture) * 0.5;
+			first[3 * step].X = (first[2 * step].X + second[step].X) * 0.5;
 			first[3 * step].PrintContext = (first[2 * step].PrintContext + second[step].PrintContext) * 0.5;
-			second[0].SearchPciture = (first[2 * step].SearchPciture + second[step].SearchPciture) * 0.5;
+			second[0].X = (first[2 * step].X + second[step].X) * 0.5;
 			second[0].PrintContext = (first[2 * step].PrintContext + second[step].PrintContext) * 0.5;
-			first[0].SearchPciture = curve[0].SearchPciture;
+			first[0].X = curve[0].X;
 			first[0].PrintContext = curve[0].PrintContext;
-			second[3 * step].SearchPciture = curve[3 * step].SearchPciture;
+			second[3 * step].X = curve[3 * step].X;
 			second[3 * step].PrintContext = curve[3 * step].PrintContext;
 		}
 
@@ -1116,16 +1116,16 @@ namespace Mivoza.Pdf.Rendering.Core
 			StreamTable v1 = new StreamTable();
 			StreamTable v2 = new StreamTable();
 			StreamTable v3 = new StreamTable();
-			v0.firstCaption = patch.firstCaption[0][0].SearchPciture;
+			v0.firstCaption = patch.firstCaption[0][0].X;
 			v0.firstPropStore = patch.firstCaption[0][0].PrintContext;
 			Array.Copy(patch.firstPropStore[0], v0.categoryEnabled, v0.categoryEnabled.Length);
-			v1.firstCaption = patch.firstCaption[0][3].SearchPciture;
+			v1.firstCaption = patch.firstCaption[0][3].X;
 			v1.firstPropStore = patch.firstCaption[0][3].PrintContext;
 			Array.Copy(patch.firstPropStore[1], v1.categoryEnabled, v1.categoryEnabled.Length);
-			v2.firstCaption = patch.firstCaption[3][3].SearchPciture;
+			v2.firstCaption = patch.firstCaption[3][3].X;
 			v2.firstPropStore = patch.firstCaption[3][3].PrintContext;
 			Array.Copy(patch.firstPropStore[2], v2.categoryEnabled, v2.categoryEnabled.Length);
-			v3.firstCaption = patch.firstCaption[3][0].SearchPciture;
+			v3.firstCaption = patch.firstCaption[3][0].X;
 			v3.firstPropStore = patch.firstCaption[3][0].PrintContext;
 			Array.Copy(patch.firstPropStore[3], v3.categoryEnabled, v3.categoryEnabled.Length);
 			AddQuad(shading, v0, v1, v2, v3);
