@@ -1,7 +1,7 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
   /// <summary>
-  /// A 2d Vector: SearchPciture is x, PrintContext is y.
+  /// A 2d Vector: X is x, Y is y.
   /// </summary>
   internal class Vector2D
   {
@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Render.NetCore
       set { m_x = value; }
     }
 
-    internal double PrintContext
+    internal double Y
     {
       get { return m_y; }
       set { m_y = value; }

@@ -634,7 +634,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				for (index = firstPoint; index < 12; index++)
 				{
 					points[index].X = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-					points[index].PrintContext = ReadScaledValue(
+					points[index].Y = ReadScaledValue(
 						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 				}
 				for (index = firstColor; index < 4; index++)
@@ -741,7 +741,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				for (index = firstPoint; index < 16; index++)
 				{
 					points[index].X = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-					points[index].PrintContext = ReadScaledValue(
+					points[index].Y = ReadScaledValue(
 						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 				}
 				for (index = firstColor; index < 4; index++)
@@ -1004,12 +1004,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			result.X += 3 * (far1.X + far2.X);
 			result.X += (-1) * farCorner.X;
 			result.X /= 9;
-			result.PrintContext = (-4 * corner.PrintContext);
-			result.PrintContext += 6 * (adjacent1.PrintContext + adjacent2.PrintContext);
-			result.PrintContext += (-2) * (opposite1.PrintContext + opposite2.PrintContext);
-			result.PrintContext += 3 * (far1.PrintContext + far2.PrintContext);
-			result.PrintContext += (-1) * farCorner.PrintContext;
-			result.PrintContext /= 9;
+			result.Y = (-4 * corner.Y);
+			result.Y += 6 * (adjacent1.Y + adjacent2.Y);
+			result.Y += (-2) * (opposite1.Y + opposite2.Y);
+			result.Y += 3 * (far1.Y + far2.Y);
+			result.Y += (-1) * farCorner.Y;
+			result.Y /= 9;
 			return result;
 		}
 
@@ -1059,23 +1059,23 @@ namespace Mivoza.Pdf.Rendering.Core
 		internal static void SplitCurve(Vector2D[] curve, Vector2D[] first, Vector2D[] second, int step)
 		{
 			double midX = (curve[step].X + curve[2 * step].X) * 0.5;
-			double midY = (curve[step].PrintContext + curve[2 * step].PrintContext) * 0.5;
+			double midY = (curve[step].Y + curve[2 * step].Y) * 0.5;
 			first[step].X = (curve[0].X + curve[step].X) * 0.5;
-			first[step].PrintContext = (curve[0].PrintContext + curve[step].PrintContext) * 0.5;
+			first[step].Y = (curve[0].Y + curve[step].Y) * 0.5;
 			second[2 * step].X = (curve[2 * step].X + curve[3 * step].X) * 0.5;
-			second[2 * step].PrintContext = (curve[2 * step].PrintContext + curve[3 * step].PrintContext) * 0.5;
+			second[2 * step].Y = (curve[2 * step].Y + curve[3 * step].Y) * 0.5;
 			first[2 * step].X = (first[step].X + midX) * 0.5;
-			first[2 * step].PrintContext = (first[step].PrintContext + midY) * 0.5;
+			first[2 * step].Y = (first[step].Y + midY) * 0.5;
 			second[step].X = (midX + second[2 * step].X) * 0.5;
-			second[step].PrintContext = (midY + second[2 * step].PrintContext) * 0.5;
+			second[step].Y = (midY + second[2 * step].Y) * 0.5;
 			first[3 * step].X = (first[2 * step].X + second[step].X) * 0.5;
-			first[3 * step].PrintContext = (first[2 * step].PrintContext + second[step].PrintContext) * 0.5;
+			first[3 * step].Y = (first[2 * step].Y + second[step].Y) * 0.5;
 			second[0].X = (first[2 * step].X + second[step].X) * 0.5;
-			second[0].PrintContext = (first[2 * step].PrintContext + second[step].PrintContext) * 0.5;
+			second[0].Y = (first[2 * step].Y + second[step].Y) * 0.5;
 			first[0].X = curve[0].X;
-			first[0].PrintContext = curve[0].PrintContext;
+			first[0].Y = curve[0].Y;
 			second[3 * step].X = curve[3 * step].X;
-			second[3 * step].PrintContext = curve[3 * step].PrintContext;
+			second[3 * step].Y = curve[3 * step].Y;
 		}
 
 		internal static void SubdividePatchColumns(PluginOptions patch, GraphicShading shading, int level)
@@ -1117,16 +1117,16 @@ namespace Mivoza.Pdf.Rendering.Core
 			StreamTable v2 = new StreamTable();
 			StreamTable v3 = new StreamTable();
 			v0.firstCaption = patch.firstCaption[0][0].X;
-			v0.firstPropStore = patch.firstCaption[0][0].PrintContext;
+			v0.firstPropStore = patch.firstCaption[0][0].Y;
 			Array.Copy(patch.firstPropStore[0], v0.categoryEnabled, v0.categoryEnabled.Length);
 			v1.firstCaption = patch.firstCaption[0][3].X;
-			v1.firstPropStore = patch.firstCaption[0][3].PrintContext;
+			v1.firstPropStore = patch.firstCaption[0][3].Y;
 			Array.Copy(patch.firstPropStore[1], v1.categoryEnabled, v1.categoryEnabled.Length);
 			v2.firstCaption = patch.firstCaption[3][3].X;
-			v2.firstPropStore = patch.firstCaption[3][3].PrintContext;
+			v2.firstPropStore = patch.firstCaption[3][3].Y;
 			Array.Copy(patch.firstPropStore[2], v2.categoryEnabled, v2.categoryEnabled.Length);
 			v3.firstCaption = patch.firstCaption[3][0].X;
-			v3.firstPropStore = patch.firstCaption[3][0].PrintContext;
+			v3.firstPropStore = patch.firstCaption[3][0].Y;
 			Array.Copy(patch.firstPropStore[3], v3.categoryEnabled, v3.categoryEnabled.Length);
 			AddQuad(shading, v0, v1, v2, v3);
 		}
