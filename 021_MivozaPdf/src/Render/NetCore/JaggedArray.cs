@@ -1,6 +1,6 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
-	internal static class Deployment
+	internal static class JaggedArray
 	{
 		/// <summary>
 		/// A jagged array of the given rows, each allocated with the given columns.
