@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>
 		/// A jagged array of the given rows, each allocated with the given columns.
 		/// </summary>
-		internal static T[][] DisableTemplate<T>(int rows, int columns)
+		internal static T[][] Create<T>(int rows, int columns)
 		{
 			T[][] result = new T[rows][];
 			for (int i = 0; i < rows; i++)

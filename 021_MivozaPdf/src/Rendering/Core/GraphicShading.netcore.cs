@@ -595,7 +595,7 @@ namespace Mivoza.Pdf.Rendering.Core
 		{
 			bool addPatch;
 			bool hasPrevious;
-			double[][] previousColors = Mivoza.Pdf.Render.NetCore.JaggedArray.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			double[][] previousColors = Mivoza.Pdf.Render.NetCore.JaggedArray.Create<double>(4, GraphicShading.MaxComponents);
 			int componentCount;
 			int index;
 			int component;
@@ -615,7 +615,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			BitStreamReader reader = new BitStreamReader(stream);
 			Vector2D[] points = new Vector2D[12];
 			for (index = 0; index < points.Length; index++) points[index] = new Vector2D();
-			double[][] colors = Mivoza.Pdf.Render.NetCore.JaggedArray.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			double[][] colors = Mivoza.Pdf.Render.NetCore.JaggedArray.Create<double>(4, GraphicShading.MaxComponents);
 			while (reader.MoreData)
 			{
 				int firstColor;
@@ -702,7 +702,7 @@ namespace Mivoza.Pdf.Rendering.Core
 		{
 			bool addPatch;
 			bool hasPrevious;
-			double[][] previousColors = Mivoza.Pdf.Render.NetCore.JaggedArray.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			double[][] previousColors = Mivoza.Pdf.Render.NetCore.JaggedArray.Create<double>(4, GraphicShading.MaxComponents);
 			int componentCount;
 			int index;
 			int component;
@@ -722,7 +722,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			BitStreamReader reader = new BitStreamReader(stream);
 			Vector2D[] points = new Vector2D[16];
 			for (index = 0; index < points.Length; index++) points[index] = new Vector2D();
-			double[][] colors = Mivoza.Pdf.Render.NetCore.JaggedArray.DisableTemplate<double>(4, GraphicShading.MaxComponents);
+			double[][] colors = Mivoza.Pdf.Render.NetCore.JaggedArray.Create<double>(4, GraphicShading.MaxComponents);
 			while (reader.MoreData)
 			{
 				int firstColor;
