@@ -4,9 +4,9 @@ using Mivoza.Pdf.Graphics;
 
 namespace Mivoza.Pdf.Render.NetCore
 {
-  class PartitionManager
+  class PathBoundsCalculator
   {
-    public PartitionManager()
+    public PathBoundsCalculator()
     {
     }
 
