@@ -14,7 +14,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Returns the bounds as an array of minX, minY, maxX, maxY in device space after the
     /// transformation by the state's CTM.
     /// </summary>
-    internal static double[] OpenImage(GraphicPathItem gp, PdfGraphicsState state, Boolean getstrok)
+    internal static double[] GetBounds(GraphicPathItem gp, PdfGraphicsState state, Boolean getstrok)
     {
       return OpenImage(gp, state.CTM, state.LineWidth, state.MiterLimit, getstrok, false);
     }
