@@ -136,7 +136,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		{
 			PdfMatrix matrix = new PdfMatrix(gs.CTM);
 			matrix.Multiply(renderingMatrix, true);
-			return PathBoundsCalculator.OpenImage(path.Start, matrix, gs.LineWidth, gs.MiterLimit, isStroke, false);
+			return PathBoundsCalculator.GetBounds(path.Start, matrix, gs.LineWidth, gs.MiterLimit, isStroke, false);
 		}
 
 		public void StrokePath(PdfRenderNode node, PdfMatrix renderingMatrix) { }

@@ -34,7 +34,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			PdfMatrix m = new PdfMatrix(state.CTM);
 			m.Multiply(transMatrix, true);
 			// The trailing true here asks for stroke bounds; FillPath passes false.
-			double[] pathbbox = PathBoundsCalculator.OpenImage(path.Start, m,
+			double[] pathbbox = PathBoundsCalculator.GetBounds(path.Start, m,
 				state.LineWidth, state.MiterLimit, true, false);
 			BoundingBox box = new BoundingBox(pathbbox[0], pathbbox[1], 
 				pathbbox[2], pathbbox[3]);
@@ -45,7 +45,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		{
 			PdfMatrix m = new PdfMatrix(state.CTM);
 			m.Multiply(transMatrix, true);
-			double[] pathbbox = PathBoundsCalculator.OpenImage(path.Start, m,
+			double[] pathbbox = PathBoundsCalculator.GetBounds(path.Start, m,
 				state.LineWidth, state.MiterLimit, false, false);
 			BoundingBox box = new BoundingBox(pathbbox[0], pathbbox[1], 
 				pathbbox[2], pathbbox[3]);

@@ -16,10 +16,10 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal static double[] GetBounds(GraphicPathItem gp, PdfGraphicsState state, Boolean getstrok)
     {
-      return OpenImage(gp, state.CTM, state.LineWidth, state.MiterLimit, getstrok, false);
+      return GetBounds(gp, state.CTM, state.LineWidth, state.MiterLimit, getstrok, false);
     }
 
-    internal static double[] OpenImage(GraphicPathItem gp, PdfMatrix tm,
+    internal static double[] GetBounds(GraphicPathItem gp, PdfMatrix tm,
     double linewidth, double miterlimit, Boolean getstrok, Boolean isMask)
     {
       double[] bounds = new double[4];
