@@ -2,9 +2,9 @@ using Mivoza.Pdf.Core.Cos;
 
 namespace Mivoza.Pdf.Render.NetCore
 {
-	internal class VectorScope
+	internal class CosArrayConverter
 	{
-		public VectorScope() { }
+		public CosArrayConverter() { }
 
 		/// <summary>
 		/// Each element must be a PdfCosNumber; values are truncated toward zero, e.g. 2.9 becomes
