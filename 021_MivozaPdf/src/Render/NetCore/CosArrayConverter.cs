@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// Each element must be a PdfCosNumber; values are truncated toward zero, e.g. 2.9 becomes
 		/// 2.
 		/// </summary>
-		internal static int[] OpenImage(PdfCosArray directArray)
+		internal static int[] ToIntArray(PdfCosArray directArray)
 		{
 			int[] Numbers = new int[directArray.Length];
 
