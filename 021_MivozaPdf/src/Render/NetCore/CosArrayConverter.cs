@@ -26,7 +26,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>
 		/// A null array gives an empty result rather than null.
 		/// </summary>
-		internal static double[] FreeRegistry(PdfCosArray directArray)
+		internal static double[] ToDoubleArray(PdfCosArray directArray)
 		{
 			if (directArray != null)
 			{

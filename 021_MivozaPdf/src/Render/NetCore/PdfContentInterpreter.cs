@@ -695,7 +695,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				// The dash array is taken from the first object operand while the phase comes from
 				// the numeric operands.
-				sourceGraphicsState.DashPattern = CosArrayConverter.FreeRegistry((objectOperands[0]) as PdfCosArray);
+				sourceGraphicsState.DashPattern = CosArrayConverter.ToDoubleArray((objectOperands[0]) as PdfCosArray);
 			}
 			//Painting
 			else if (op == PdfContentStreamOperatorType.PathStrokeEndPath)
@@ -1393,7 +1393,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 					if (matrixArray != null)
 					{
-						double[] matrixValues = CosArrayConverter.FreeRegistry(matrixArray);
+						double[] matrixValues = CosArrayConverter.ToDoubleArray(matrixArray);
 						// At least six values are read; a shorter Matrix array fails here.
 						matrix = new PdfMatrix(matrixValues[0], matrixValues[1], matrixValues[2], matrixValues[3], matrixValues[4], matrixValues[5]);
 					}

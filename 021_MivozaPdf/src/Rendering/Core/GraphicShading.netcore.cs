@@ -217,11 +217,11 @@ namespace Mivoza.Pdf.Rendering.Core
 			if (cosShading[PdfNames.Background] is PdfCosArray Background)
 			{
 				shading.UseBackground = true;
-				shading.Background = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(Background);
+				shading.Background = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Background);
 			}
 			if (cosShading[PdfNames.BBox] is PdfCosArray BBox)
 			{
-				shading.Bbox = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(BBox);
+				shading.Bbox = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(BBox);
 			}
 			if (cosShading[PdfNames.Function] is PdfCosDictionary function)
 			{
@@ -294,7 +294,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				if (Domain.Length == 4)
 				{
-					double[] Domains = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(Domain);
+					double[] Domains = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Domain);
 					xMin = Domains[0];
 					xMax = Domains[1];
 					yMin = Domains[2];
@@ -304,7 +304,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			PdfMatrix Matrix = new PdfMatrix();
 			if (cosShading[PdfNames.Matrix] is PdfCosArray matrix && matrix.Length == 6)
 			{
-				double[] matrices = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(matrix);
+				double[] matrices = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(matrix);
 				Matrix = new PdfMatrix(matrices[0], matrices[1], matrices[2], matrices[3], matrices[4], matrices[5]);
 			}
 			PdfPoint point = new PdfPoint();
@@ -358,7 +358,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				if (Coords.Length == 4)
 				{
-					double[] Coords1 = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(Coords);
+					double[] Coords1 = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Coords);
 					x0 = Coords1[0];
 					y0 = Coords1[1];
 					x1 = Coords1[2];
@@ -371,7 +371,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				if (Domain.Length == 2)
 				{
-					double[] Domains = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(Domain);
+					double[] Domains = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Domain);
 					t0 = Domains[0];
 					t1 = Domains[1];
 				}
@@ -414,7 +414,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				if (Coords.Length == 6)
 				{
-					double[] Coords1 = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(Coords);
+					double[] Coords1 = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Coords);
 					x0 = Coords1[0];
 					y0 = Coords1[1];
 					r0 = Coords1[2];
@@ -429,7 +429,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				if (Domain.Length == 2)
 				{
-					double[] Domains = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(Domain);
+					double[] Domains = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Domain);
 					t0 = Domains[0];
 					t1 = Domains[1];
 				}
@@ -899,7 +899,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				if (Decode.Length >= 6)
 				{
-					double[] Decodes = Mivoza.Pdf.Render.NetCore.CosArrayConverter.FreeRegistry(Decode);
+					double[] Decodes = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Decode);
 					componentCount = Math.Min((Decodes.Length - 4) / 2, parameters.optionsCollection.Length);
 					parameters.lineCount = Decodes[0];
 					parameters.queryPosition = Decodes[1];
