@@ -682,7 +682,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				if (addPatch)
 				{
-					PluginOptions patch = BuildPatch(6, points);
+					ShadingPatch patch = BuildPatch(6, points);
 					for (index = 0; index < 4; index++)
 					{
 						Array.Copy(colors[index], patch.firstPropStore[index], componentCount);
@@ -789,7 +789,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				if (addPatch)
 				{
-					PluginOptions patch = BuildPatch(7, points);
+					ShadingPatch patch = BuildPatch(7, points);
 					for (index = 0; index < 4; index++)
 					{
 						Array.Copy(colors[index], patch.firstPropStore[index], componentCount);
@@ -942,9 +942,9 @@ namespace Mivoza.Pdf.Rendering.Core
 			return min + (reader.ReadBits(bits) * (max - min) * scale);
 		}
 
-		internal static PluginOptions BuildPatch(int shadingType, Vector2D[] points)
+		internal static ShadingPatch BuildPatch(int shadingType, Vector2D[] points)
 		{
-			PluginOptions patch = new PluginOptions();
+			ShadingPatch patch = new ShadingPatch();
 			if (shadingType == 6)
 			{
 				patch.firstCaption[0][0] = points[0];
@@ -1015,10 +1015,10 @@ namespace Mivoza.Pdf.Rendering.Core
 
 		// Part of the patch mesh algorithm, subdivides the patch rows
 		// level indicates recursion level
-		internal static void SubdividePatchRows(GraphicShading shading, PluginOptions patch, int rowLevel, int columnLevel)
+		internal static void SubdividePatchRows(GraphicShading shading, ShadingPatch patch, int rowLevel, int columnLevel)
 		{
-			PluginOptions first = new PluginOptions();
-			PluginOptions second = new PluginOptions();
+			ShadingPatch first = new ShadingPatch();
+			ShadingPatch second = new ShadingPatch();
 			SplitPatchRows(patch, first, second);
 			rowLevel--;
 			if (rowLevel == 0)
@@ -1031,7 +1031,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			SubdividePatchRows(shading, second, rowLevel, columnLevel);
 		}
 
-		internal static void SplitPatchRows(PluginOptions patch, PluginOptions first, PluginOptions second)
+		internal static void SplitPatchRows(ShadingPatch patch, ShadingPatch first, ShadingPatch second)
 		{
 			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 1);
 			SplitCurve(patch.firstCaption[1], first.firstCaption[1], second.firstCaption[1], 1);
@@ -1078,10 +1078,10 @@ namespace Mivoza.Pdf.Rendering.Core
 			second[3 * step].Y = curve[3 * step].Y;
 		}
 
-		internal static void SubdividePatchColumns(PluginOptions patch, GraphicShading shading, int level)
+		internal static void SubdividePatchColumns(ShadingPatch patch, GraphicShading shading, int level)
 		{
-			PluginOptions first = new PluginOptions();
-			PluginOptions second = new PluginOptions();
+			ShadingPatch first = new ShadingPatch();
+			ShadingPatch second = new ShadingPatch();
 			SplitPatchColumns(patch, first, second);
 			level--;
 			if (level == 0)
@@ -1094,7 +1094,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			SubdividePatchColumns(second, shading, level);
 		}
 
-		internal static void SplitPatchColumns(PluginOptions patch, PluginOptions first, PluginOptions second)
+		internal static void SplitPatchColumns(ShadingPatch patch, ShadingPatch first, ShadingPatch second)
 		{
 			for (int column = 0; column < 4; column++)
 			{
@@ -1110,7 +1110,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			Array.Copy(patch.firstPropStore[3], second.firstPropStore[3], patch.firstPropStore[3].Length);
 		}
 
-		internal static void AddPatch(PluginOptions patch, GraphicShading shading)
+		internal static void AddPatch(ShadingPatch patch, GraphicShading shading)
 		{
 			StreamTable v0 = new StreamTable();
 			StreamTable v1 = new StreamTable();

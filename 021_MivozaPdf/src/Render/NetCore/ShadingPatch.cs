@@ -1,6 +1,6 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
-  internal class PluginOptions
+  internal class ShadingPatch
   {
     internal Vector2D[][] firstCaption;
     internal double[][] firstPropStore;
@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Builds four rows of 32 doubles and a 4 by 4 grid of StreamInvoker. Every slot is filled
     /// here, so no entry is null after construction.
     /// </summary>
-    internal PluginOptions()
+    internal ShadingPatch()
     {
       this.firstPropStore = new double[4][];
       for (int index = 0; index < 4; ++index)
