@@ -2,7 +2,7 @@ namespace Mivoza.Pdf.Render.NetCore
 {
   internal class ShadingPatch
   {
-    internal Vector2D[][] firstCaption;
+    internal Vector2D[][] points;
     internal double[][] firstPropStore;
 
     /// <summary>
@@ -14,12 +14,12 @@ namespace Mivoza.Pdf.Render.NetCore
       this.firstPropStore = new double[4][];
       for (int index = 0; index < 4; ++index)
         this.firstPropStore[index] = new double[32];
-      this.firstCaption = new Vector2D[4][];
-      for (int index1 = 0; index1 < this.firstCaption.Length; ++index1)
+      this.points = new Vector2D[4][];
+      for (int index1 = 0; index1 < this.points.Length; ++index1)
       {
-        this.firstCaption[index1] = new Vector2D[4];
-        for (int index2 = 0; index2 < this.firstCaption[index1].Length; ++index2)
-          this.firstCaption[index1][index2] = new Vector2D();
+        this.points[index1] = new Vector2D[4];
+        for (int index2 = 0; index2 < this.points[index1].Length; ++index2)
+          this.points[index1][index2] = new Vector2D();
       }
     }
   }

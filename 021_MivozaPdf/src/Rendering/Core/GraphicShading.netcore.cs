@@ -947,49 +947,49 @@ namespace Mivoza.Pdf.Rendering.Core
 			ShadingPatch patch = new ShadingPatch();
 			if (shadingType == 6)
 			{
-				patch.firstCaption[0][0] = points[0];
-				patch.firstCaption[0][1] = points[1];
-				patch.firstCaption[0][2] = points[2];
-				patch.firstCaption[0][3] = points[3];
-				patch.firstCaption[1][3] = points[4];
-				patch.firstCaption[2][3] = points[5];
-				patch.firstCaption[3][3] = points[6];
-				patch.firstCaption[3][2] = points[7];
-				patch.firstCaption[3][1] = points[8];
-				patch.firstCaption[3][0] = points[9];
-				patch.firstCaption[2][0] = points[10];
-				patch.firstCaption[1][0] = points[11];
-				patch.firstCaption[1][1] = ComputeInnerPoint(patch.firstCaption[0][0], patch.firstCaption[0][1], patch.firstCaption[1][0],
-														patch.firstCaption[0][3], patch.firstCaption[3][0], patch.firstCaption[3][1],
-														patch.firstCaption[1][3], patch.firstCaption[3][3]);
-				patch.firstCaption[1][2] = ComputeInnerPoint(patch.firstCaption[0][3], patch.firstCaption[0][2], patch.firstCaption[1][3],
-														patch.firstCaption[0][0], patch.firstCaption[3][3], patch.firstCaption[3][2],
-														patch.firstCaption[1][0], patch.firstCaption[3][0]);
-				patch.firstCaption[2][1] = ComputeInnerPoint(patch.firstCaption[3][0], patch.firstCaption[3][1], patch.firstCaption[2][0],
-														patch.firstCaption[3][3], patch.firstCaption[0][0], patch.firstCaption[0][1],
-														patch.firstCaption[2][3], patch.firstCaption[0][3]);
-				patch.firstCaption[2][2] = ComputeInnerPoint(patch.firstCaption[3][3], patch.firstCaption[3][2], patch.firstCaption[2][3],
-														patch.firstCaption[3][0], patch.firstCaption[0][3], patch.firstCaption[0][2],
-														patch.firstCaption[2][0], patch.firstCaption[0][0]);
+				patch.points[0][0] = points[0];
+				patch.points[0][1] = points[1];
+				patch.points[0][2] = points[2];
+				patch.points[0][3] = points[3];
+				patch.points[1][3] = points[4];
+				patch.points[2][3] = points[5];
+				patch.points[3][3] = points[6];
+				patch.points[3][2] = points[7];
+				patch.points[3][1] = points[8];
+				patch.points[3][0] = points[9];
+				patch.points[2][0] = points[10];
+				patch.points[1][0] = points[11];
+				patch.points[1][1] = ComputeInnerPoint(patch.points[0][0], patch.points[0][1], patch.points[1][0],
+														patch.points[0][3], patch.points[3][0], patch.points[3][1],
+														patch.points[1][3], patch.points[3][3]);
+				patch.points[1][2] = ComputeInnerPoint(patch.points[0][3], patch.points[0][2], patch.points[1][3],
+														patch.points[0][0], patch.points[3][3], patch.points[3][2],
+														patch.points[1][0], patch.points[3][0]);
+				patch.points[2][1] = ComputeInnerPoint(patch.points[3][0], patch.points[3][1], patch.points[2][0],
+														patch.points[3][3], patch.points[0][0], patch.points[0][1],
+														patch.points[2][3], patch.points[0][3]);
+				patch.points[2][2] = ComputeInnerPoint(patch.points[3][3], patch.points[3][2], patch.points[2][3],
+														patch.points[3][0], patch.points[0][3], patch.points[0][2],
+														patch.points[2][0], patch.points[0][0]);
 			}
 			else if (shadingType == 7)
 			{
-				patch.firstCaption[0][0] = points[0];
-				patch.firstCaption[0][1] = points[1];
-				patch.firstCaption[0][2] = points[2];
-				patch.firstCaption[0][3] = points[3];
-				patch.firstCaption[1][3] = points[4];
-				patch.firstCaption[2][3] = points[5];
-				patch.firstCaption[3][3] = points[6];
-				patch.firstCaption[3][2] = points[7];
-				patch.firstCaption[3][1] = points[8];
-				patch.firstCaption[3][0] = points[9];
-				patch.firstCaption[2][0] = points[10];
-				patch.firstCaption[1][0] = points[11];
-				patch.firstCaption[1][1] = points[12];
-				patch.firstCaption[1][2] = points[13];
-				patch.firstCaption[2][2] = points[14];
-				patch.firstCaption[2][1] = points[15];
+				patch.points[0][0] = points[0];
+				patch.points[0][1] = points[1];
+				patch.points[0][2] = points[2];
+				patch.points[0][3] = points[3];
+				patch.points[1][3] = points[4];
+				patch.points[2][3] = points[5];
+				patch.points[3][3] = points[6];
+				patch.points[3][2] = points[7];
+				patch.points[3][1] = points[8];
+				patch.points[3][0] = points[9];
+				patch.points[2][0] = points[10];
+				patch.points[1][0] = points[11];
+				patch.points[1][1] = points[12];
+				patch.points[1][2] = points[13];
+				patch.points[2][2] = points[14];
+				patch.points[2][1] = points[15];
 			}
 			return patch;
 		}
@@ -1033,10 +1033,10 @@ namespace Mivoza.Pdf.Rendering.Core
 
 		internal static void SplitPatchRows(ShadingPatch patch, ShadingPatch first, ShadingPatch second)
 		{
-			SplitCurve(patch.firstCaption[0], first.firstCaption[0], second.firstCaption[0], 1);
-			SplitCurve(patch.firstCaption[1], first.firstCaption[1], second.firstCaption[1], 1);
-			SplitCurve(patch.firstCaption[2], first.firstCaption[2], second.firstCaption[2], 1);
-			SplitCurve(patch.firstCaption[3], first.firstCaption[3], second.firstCaption[3], 1);
+			SplitCurve(patch.points[0], first.points[0], second.points[0], 1);
+			SplitCurve(patch.points[1], first.points[1], second.points[1], 1);
+			SplitCurve(patch.points[2], first.points[2], second.points[2], 1);
+			SplitCurve(patch.points[3], first.points[3], second.points[3], 1);
 			Array.Copy(patch.firstPropStore[0], first.firstPropStore[0], patch.firstPropStore[0].Length);
 			Average(first.firstPropStore[1], patch.firstPropStore[0], patch.firstPropStore[1]);
 			Average(first.firstPropStore[2], patch.firstPropStore[2], patch.firstPropStore[3]);
@@ -1098,7 +1098,7 @@ namespace Mivoza.Pdf.Rendering.Core
 		{
 			for (int column = 0; column < 4; column++)
 			{
-				SplitCurve(Array.ConvertAll(patch.firstCaption, row => row[column]), Array.ConvertAll(first.firstCaption, row => row[column]), Array.ConvertAll(second.firstCaption, row => row[column]), 1);
+				SplitCurve(Array.ConvertAll(patch.points, row => row[column]), Array.ConvertAll(first.points, row => row[column]), Array.ConvertAll(second.points, row => row[column]), 1);
 			}
 			Array.Copy(patch.firstPropStore[0], first.firstPropStore[0], patch.firstPropStore[0].Length);
 			Array.Copy(patch.firstPropStore[1], first.firstPropStore[1], patch.firstPropStore[1].Length);
@@ -1116,17 +1116,17 @@ namespace Mivoza.Pdf.Rendering.Core
 			StreamTable v1 = new StreamTable();
 			StreamTable v2 = new StreamTable();
 			StreamTable v3 = new StreamTable();
-			v0.firstCaption = patch.firstCaption[0][0].X;
-			v0.firstPropStore = patch.firstCaption[0][0].Y;
+			v0.firstCaption = patch.points[0][0].X;
+			v0.firstPropStore = patch.points[0][0].Y;
 			Array.Copy(patch.firstPropStore[0], v0.categoryEnabled, v0.categoryEnabled.Length);
-			v1.firstCaption = patch.firstCaption[0][3].X;
-			v1.firstPropStore = patch.firstCaption[0][3].Y;
+			v1.firstCaption = patch.points[0][3].X;
+			v1.firstPropStore = patch.points[0][3].Y;
 			Array.Copy(patch.firstPropStore[1], v1.categoryEnabled, v1.categoryEnabled.Length);
-			v2.firstCaption = patch.firstCaption[3][3].X;
-			v2.firstPropStore = patch.firstCaption[3][3].Y;
+			v2.firstCaption = patch.points[3][3].X;
+			v2.firstPropStore = patch.points[3][3].Y;
 			Array.Copy(patch.firstPropStore[2], v2.categoryEnabled, v2.categoryEnabled.Length);
-			v3.firstCaption = patch.firstCaption[3][0].X;
-			v3.firstPropStore = patch.firstCaption[3][0].Y;
+			v3.firstCaption = patch.points[3][0].X;
+			v3.firstPropStore = patch.points[3][0].Y;
 			Array.Copy(patch.firstPropStore[3], v3.categoryEnabled, v3.categoryEnabled.Length);
 			AddQuad(shading, v0, v1, v2, v3);
 		}
