@@ -3,7 +3,7 @@ namespace Mivoza.Pdf.Render.NetCore
   internal class ShadingPatch
   {
     internal Vector2D[][] points;
-    internal double[][] firstPropStore;
+    internal double[][] colors;
 
     /// <summary>
     /// Builds four rows of 32 doubles and a 4 by 4 grid of StreamInvoker. Every slot is filled
@@ -11,9 +11,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal ShadingPatch()
     {
-      this.firstPropStore = new double[4][];
+      this.colors = new double[4][];
       for (int index = 0; index < 4; ++index)
-        this.firstPropStore[index] = new double[32];
+        this.colors[index] = new double[32];
       this.points = new Vector2D[4][];
       for (int index1 = 0; index1 < this.points.Length; ++index1)
       {

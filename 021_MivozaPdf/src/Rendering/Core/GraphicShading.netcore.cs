@@ -685,7 +685,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					ShadingPatch patch = BuildPatch(6, points);
 					for (index = 0; index < 4; index++)
 					{
-						Array.Copy(colors[index], patch.firstPropStore[index], componentCount);
+						Array.Copy(colors[index], patch.colors[index], componentCount);
 					}
 					SubdividePatchRows(shading, patch, 3, 3);
 					for (index = 0; index < 12; index++) previousPoints[index] = points[index];
@@ -792,7 +792,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					ShadingPatch patch = BuildPatch(7, points);
 					for (index = 0; index < 4; index++)
 					{
-						Array.Copy(colors[index], patch.firstPropStore[index], componentCount);
+						Array.Copy(colors[index], patch.colors[index], componentCount);
 					}
 					SubdividePatchRows(shading, patch, 3, 3);
 					for (index = 0; index < 16; index++) previousPoints[index] = points[index];
@@ -1037,14 +1037,14 @@ namespace Mivoza.Pdf.Rendering.Core
 			SplitCurve(patch.points[1], first.points[1], second.points[1], 1);
 			SplitCurve(patch.points[2], first.points[2], second.points[2], 1);
 			SplitCurve(patch.points[3], first.points[3], second.points[3], 1);
-			Array.Copy(patch.firstPropStore[0], first.firstPropStore[0], patch.firstPropStore[0].Length);
-			Average(first.firstPropStore[1], patch.firstPropStore[0], patch.firstPropStore[1]);
-			Average(first.firstPropStore[2], patch.firstPropStore[2], patch.firstPropStore[3]);
-			Array.Copy(patch.firstPropStore[3], first.firstPropStore[3], patch.firstPropStore[3].Length);
-			Array.Copy(first.firstPropStore[1], second.firstPropStore[0], first.firstPropStore[1].Length);
-			Array.Copy(patch.firstPropStore[1], second.firstPropStore[1], patch.firstPropStore[1].Length);
-			Array.Copy(patch.firstPropStore[2], second.firstPropStore[2], patch.firstPropStore[2].Length);
-			Array.Copy(first.firstPropStore[2], second.firstPropStore[3], first.firstPropStore[2].Length);
+			Array.Copy(patch.colors[0], first.colors[0], patch.colors[0].Length);
+			Average(first.colors[1], patch.colors[0], patch.colors[1]);
+			Average(first.colors[2], patch.colors[2], patch.colors[3]);
+			Array.Copy(patch.colors[3], first.colors[3], patch.colors[3].Length);
+			Array.Copy(first.colors[1], second.colors[0], first.colors[1].Length);
+			Array.Copy(patch.colors[1], second.colors[1], patch.colors[1].Length);
+			Array.Copy(patch.colors[2], second.colors[2], patch.colors[2].Length);
+			Array.Copy(first.colors[2], second.colors[3], first.colors[2].Length);
 		}
 
 		internal static void Average(double[] result, double[] first, double[] second)
@@ -1100,14 +1100,14 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				SplitCurve(Array.ConvertAll(patch.points, row => row[column]), Array.ConvertAll(first.points, row => row[column]), Array.ConvertAll(second.points, row => row[column]), 1);
 			}
-			Array.Copy(patch.firstPropStore[0], first.firstPropStore[0], patch.firstPropStore[0].Length);
-			Array.Copy(patch.firstPropStore[1], first.firstPropStore[1], patch.firstPropStore[1].Length);
-			Average(first.firstPropStore[2], patch.firstPropStore[1], patch.firstPropStore[2]);
-			Average(first.firstPropStore[3], patch.firstPropStore[0], patch.firstPropStore[3]);
-			Array.Copy(first.firstPropStore[3], second.firstPropStore[0], first.firstPropStore[3].Length);
-			Array.Copy(first.firstPropStore[2], second.firstPropStore[1], first.firstPropStore[2].Length);
-			Array.Copy(patch.firstPropStore[2], second.firstPropStore[2], patch.firstPropStore[2].Length);
-			Array.Copy(patch.firstPropStore[3], second.firstPropStore[3], patch.firstPropStore[3].Length);
+			Array.Copy(patch.colors[0], first.colors[0], patch.colors[0].Length);
+			Array.Copy(patch.colors[1], first.colors[1], patch.colors[1].Length);
+			Average(first.colors[2], patch.colors[1], patch.colors[2]);
+			Average(first.colors[3], patch.colors[0], patch.colors[3]);
+			Array.Copy(first.colors[3], second.colors[0], first.colors[3].Length);
+			Array.Copy(first.colors[2], second.colors[1], first.colors[2].Length);
+			Array.Copy(patch.colors[2], second.colors[2], patch.colors[2].Length);
+			Array.Copy(patch.colors[3], second.colors[3], patch.colors[3].Length);
 		}
 
 		internal static void AddPatch(ShadingPatch patch, GraphicShading shading)
@@ -1118,16 +1118,16 @@ namespace Mivoza.Pdf.Rendering.Core
 			StreamTable v3 = new StreamTable();
 			v0.firstCaption = patch.points[0][0].X;
 			v0.firstPropStore = patch.points[0][0].Y;
-			Array.Copy(patch.firstPropStore[0], v0.categoryEnabled, v0.categoryEnabled.Length);
+			Array.Copy(patch.colors[0], v0.categoryEnabled, v0.categoryEnabled.Length);
 			v1.firstCaption = patch.points[0][3].X;
 			v1.firstPropStore = patch.points[0][3].Y;
-			Array.Copy(patch.firstPropStore[1], v1.categoryEnabled, v1.categoryEnabled.Length);
+			Array.Copy(patch.colors[1], v1.categoryEnabled, v1.categoryEnabled.Length);
 			v2.firstCaption = patch.points[3][3].X;
 			v2.firstPropStore = patch.points[3][3].Y;
-			Array.Copy(patch.firstPropStore[2], v2.categoryEnabled, v2.categoryEnabled.Length);
+			Array.Copy(patch.colors[2], v2.categoryEnabled, v2.categoryEnabled.Length);
 			v3.firstCaption = patch.points[3][0].X;
 			v3.firstPropStore = patch.points[3][0].Y;
-			Array.Copy(patch.firstPropStore[3], v3.categoryEnabled, v3.categoryEnabled.Length);
+			Array.Copy(patch.colors[3], v3.categoryEnabled, v3.categoryEnabled.Length);
 			AddQuad(shading, v0, v1, v2, v3);
 		}
 	}
