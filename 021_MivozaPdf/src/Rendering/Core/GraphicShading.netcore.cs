@@ -281,12 +281,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			double yMin;
 			double xMax;
 			double yMax;
-			StreamTable[] corners = new StreamTable[4]
+			ShadingVertex[] corners = new ShadingVertex[4]
 			{
-				new StreamTable(),
-				new StreamTable(),
-				new StreamTable(),
-				new StreamTable()
+				new ShadingVertex(),
+				new ShadingVertex(),
+				new ShadingVertex(),
+				new ShadingVertex()
 			};
 			xMin = yMin = 0;
 			xMax = yMax = 1.0;
@@ -390,12 +390,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			shading.Type = 0;
 			shading.Extend[0] = extendStart;
 			shading.Extend[1] = extendEnd;
-			StreamTable start = new StreamTable();
+			ShadingVertex start = new ShadingVertex();
 			start.firstCaption = x0;
 			start.firstPropStore = y0;
 			start.categoryEnabled[0] = 0;
 			AddVertex(shading, start);
-			StreamTable end = new StreamTable();
+			ShadingVertex end = new ShadingVertex();
 			end.firstCaption = x1;
 			end.firstPropStore = y1;
 			end.categoryEnabled[0] = 0;
@@ -449,12 +449,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			shading.Type = 1;
 			shading.Extend[0] = extendStart;
 			shading.Extend[1] = extendEnd;
-			StreamTable start = new StreamTable();
+			ShadingVertex start = new ShadingVertex();
 			start.firstCaption = x0;
 			start.firstPropStore = y0;
 			start.categoryEnabled[0] = r0;
 			AddVertex(shading, start);
-			StreamTable end = new StreamTable();
+			ShadingVertex end = new ShadingVertex();
 			end.firstCaption = x1;
 			end.firstPropStore = y1;
 			end.categoryEnabled[0] = r1;
@@ -476,10 +476,10 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				componentCount = shading.ColorSpace.ColorComponentCount;
 			}
-			StreamTable first = new StreamTable();
-			StreamTable second = new StreamTable();
-			StreamTable third = new StreamTable();
-			StreamTable vertex = new StreamTable();
+			ShadingVertex first = new ShadingVertex();
+			ShadingVertex second = new ShadingVertex();
+			ShadingVertex third = new ShadingVertex();
+			ShadingVertex vertex = new ShadingVertex();
 			BitStreamReader reader = new BitStreamReader(stream);
 			while (reader.MoreData)
 			{
@@ -532,8 +532,8 @@ namespace Mivoza.Pdf.Rendering.Core
 		{
 			BitStreamReader reader;
 			int componentCount;
-			StreamTable[] currentRow;
-			StreamTable[] previousRow;
+			ShadingVertex[] currentRow;
+			ShadingVertex[] previousRow;
 			bool firstRow;
 			int column;
 			int component;
@@ -554,13 +554,13 @@ namespace Mivoza.Pdf.Rendering.Core
 				// the data cannot hold more than one row, so no quad can be formed
 				return;
 			}
-			currentRow = new StreamTable[parameters.firstCaption];
-			previousRow = new StreamTable[parameters.firstCaption];
+			currentRow = new ShadingVertex[parameters.firstCaption];
+			previousRow = new ShadingVertex[parameters.firstCaption];
 			column = 0;
 			for (; column < parameters.firstCaption; column++)
 			{
-				currentRow[column] = new StreamTable();
-				previousRow[column] = new StreamTable();
+				currentRow[column] = new ShadingVertex();
+				previousRow[column] = new ShadingVertex();
 			}
 			firstRow = true;
 			reader = new BitStreamReader(stream);
@@ -584,7 +584,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						AddQuad(shading, previousRow[column], previousRow[column + 1], currentRow[column + 1], currentRow[column]);
 					}
 				}
-				StreamTable[] swap = previousRow;
+				ShadingVertex[] swap = previousRow;
 				previousRow = currentRow;
 				currentRow = swap;
 				firstRow = false;
@@ -805,20 +805,20 @@ namespace Mivoza.Pdf.Rendering.Core
 			}
 		}
 
-		private static void AddQuad(GraphicShading shading, StreamTable first, StreamTable second, StreamTable third, StreamTable fourth)
+		private static void AddQuad(GraphicShading shading, ShadingVertex first, ShadingVertex second, ShadingVertex third, ShadingVertex fourth)
 		{
 			AddTriangle(shading, first, second, fourth);
 			AddTriangle(shading, second, fourth, third);
 		}
 
-		private static void AddTriangle(GraphicShading shading, StreamTable first, StreamTable second, StreamTable third)
+		private static void AddTriangle(GraphicShading shading, ShadingVertex first, ShadingVertex second, ShadingVertex third)
 		{
 			AddVertex(shading, first);
 			AddVertex(shading, second);
 			AddVertex(shading, third);
 		}
 
-		private static void AddVertex(GraphicShading shading, StreamTable vertex)
+		private static void AddVertex(GraphicShading shading, ShadingVertex vertex)
 		{
 			int componentCount = (shading.UseFunction) ? 1 : shading.ColorSpace.ColorComponentCount;
 			shading.Mesh.Add(vertex.firstCaption);
@@ -1112,10 +1112,10 @@ namespace Mivoza.Pdf.Rendering.Core
 
 		internal static void AddPatch(ShadingPatch patch, GraphicShading shading)
 		{
-			StreamTable v0 = new StreamTable();
-			StreamTable v1 = new StreamTable();
-			StreamTable v2 = new StreamTable();
-			StreamTable v3 = new StreamTable();
+			ShadingVertex v0 = new ShadingVertex();
+			ShadingVertex v1 = new ShadingVertex();
+			ShadingVertex v2 = new ShadingVertex();
+			ShadingVertex v3 = new ShadingVertex();
 			v0.firstCaption = patch.points[0][0].X;
 			v0.firstPropStore = patch.points[0][0].Y;
 			Array.Copy(patch.colors[0], v0.categoryEnabled, v0.categoryEnabled.Length);

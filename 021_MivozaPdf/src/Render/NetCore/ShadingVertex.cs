@@ -1,6 +1,6 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
-  internal class StreamTable
+  internal class ShadingVertex
   {
     internal double firstCaption = 0.0;
     internal double firstPropStore = 0.0;
@@ -9,6 +9,6 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Fixed 32-slot buffer, allocated once per instance and reused.
     /// </summary>
-    internal StreamTable() => this.categoryEnabled = new double[32];
+    internal ShadingVertex() => this.categoryEnabled = new double[32];
   }
 }
