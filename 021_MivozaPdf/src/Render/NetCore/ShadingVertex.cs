@@ -2,7 +2,7 @@ namespace Mivoza.Pdf.Render.NetCore
 {
   internal class ShadingVertex
   {
-    internal double firstCaption = 0.0;
+    internal double x = 0.0;
     internal double firstPropStore = 0.0;
     internal double[] categoryEnabled;
 

@@ -324,23 +324,23 @@ namespace Mivoza.Pdf.Rendering.Core
 				{
 					cellX0 = xMin + (xMax - xMin) * column / 32;
 					cellX1 = xMin + (xMax - xMin) * (column + 1) / 32;
-					corners[0].firstCaption = cellX0;
+					corners[0].x = cellX0;
 					corners[0].firstPropStore = cellY0;
-					corners[1].firstCaption = cellX1;
+					corners[1].x = cellX1;
 					corners[1].firstPropStore = cellY0;
-					corners[2].firstCaption = cellX1;
+					corners[2].x = cellX1;
 					corners[2].firstPropStore = cellY1;
-					corners[3].firstCaption = cellX0;
+					corners[3].x = cellX0;
 					corners[3].firstPropStore = cellY1;
 					for (corner = 0; corner < 4; corner++)
 					{
-						input[0] = corners[corner].firstCaption;
+						input[0] = corners[corner].x;
 						input[1] = corners[corner].firstPropStore;
 						corners[corner].categoryEnabled = function.Calculate(input);
-						point.X = corners[corner].firstCaption;
+						point.X = corners[corner].x;
 						point.Y = corners[corner].firstPropStore;
 						point = Matrix.TransformPoint(point.X, point.Y);
-						corners[corner].firstCaption = point.X;
+						corners[corner].x = point.X;
 						corners[corner].firstPropStore = point.Y;
 					}
 					AddQuad(shading, corners[0], corners[1], corners[2], corners[3]);
@@ -391,12 +391,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			shading.Extend[0] = extendStart;
 			shading.Extend[1] = extendEnd;
 			ShadingVertex start = new ShadingVertex();
-			start.firstCaption = x0;
+			start.x = x0;
 			start.firstPropStore = y0;
 			start.categoryEnabled[0] = 0;
 			AddVertex(shading, start);
 			ShadingVertex end = new ShadingVertex();
-			end.firstCaption = x1;
+			end.x = x1;
 			end.firstPropStore = y1;
 			end.categoryEnabled[0] = 0;
 			AddVertex(shading, end);
@@ -450,12 +450,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			shading.Extend[0] = extendStart;
 			shading.Extend[1] = extendEnd;
 			ShadingVertex start = new ShadingVertex();
-			start.firstCaption = x0;
+			start.x = x0;
 			start.firstPropStore = y0;
 			start.categoryEnabled[0] = r0;
 			AddVertex(shading, start);
 			ShadingVertex end = new ShadingVertex();
-			end.firstCaption = x1;
+			end.x = x1;
 			end.firstPropStore = y1;
 			end.categoryEnabled[0] = r1;
 			AddVertex(shading, end);
@@ -484,7 +484,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			while (reader.MoreData)
 			{
 				flag = reader.ReadBits(parameters.firstPropStore);
-				vertex.firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+				vertex.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 				vertex.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 				component = 0;
 				for (; component < componentCount; component++)
@@ -496,7 +496,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					case 0:
 						first = vertex;
 						reader.ReadBits(parameters.firstPropStore);
-						second.firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+						second.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 						second.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
@@ -504,7 +504,7 @@ namespace Mivoza.Pdf.Rendering.Core
 							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
 						}
 						reader.ReadBits(parameters.firstPropStore);
-						third.firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+						third.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 						third.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
@@ -569,7 +569,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				column = 0;
 				for (; column < parameters.firstCaption; column++)
 				{
-					currentRow[column].firstCaption = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					currentRow[column].x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 					currentRow[column].firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 					for (component = 0; component < componentCount; component++)
 					{
@@ -821,7 +821,7 @@ namespace Mivoza.Pdf.Rendering.Core
 		private static void AddVertex(GraphicShading shading, ShadingVertex vertex)
 		{
 			int componentCount = (shading.UseFunction) ? 1 : shading.ColorSpace.ColorComponentCount;
-			shading.Mesh.Add(vertex.firstCaption);
+			shading.Mesh.Add(vertex.x);
 			shading.Mesh.Add(vertex.firstPropStore);
 			for (int component = 0; component < componentCount; component++)
 			{
@@ -1116,16 +1116,16 @@ namespace Mivoza.Pdf.Rendering.Core
 			ShadingVertex v1 = new ShadingVertex();
 			ShadingVertex v2 = new ShadingVertex();
 			ShadingVertex v3 = new ShadingVertex();
-			v0.firstCaption = patch.points[0][0].X;
+			v0.x = patch.points[0][0].X;
 			v0.firstPropStore = patch.points[0][0].Y;
 			Array.Copy(patch.colors[0], v0.categoryEnabled, v0.categoryEnabled.Length);
-			v1.firstCaption = patch.points[0][3].X;
+			v1.x = patch.points[0][3].X;
 			v1.firstPropStore = patch.points[0][3].Y;
 			Array.Copy(patch.colors[1], v1.categoryEnabled, v1.categoryEnabled.Length);
-			v2.firstCaption = patch.points[3][3].X;
+			v2.x = patch.points[3][3].X;
 			v2.firstPropStore = patch.points[3][3].Y;
 			Array.Copy(patch.colors[2], v2.categoryEnabled, v2.categoryEnabled.Length);
-			v3.firstCaption = patch.points[3][0].X;
+			v3.x = patch.points[3][0].X;
 			v3.firstPropStore = patch.points[3][0].Y;
 			Array.Copy(patch.colors[3], v3.categoryEnabled, v3.categoryEnabled.Length);
 			AddQuad(shading, v0, v1, v2, v3);
