@@ -3,7 +3,7 @@ namespace Mivoza.Pdf.Render.NetCore
   internal class ShadingVertex
   {
     internal double x = 0.0;
-    internal double firstPropStore = 0.0;
+    internal double y = 0.0;
     internal double[] categoryEnabled;
 
     /// <summary>

@@ -325,23 +325,23 @@ namespace Mivoza.Pdf.Rendering.Core
 					cellX0 = xMin + (xMax - xMin) * column / 32;
 					cellX1 = xMin + (xMax - xMin) * (column + 1) / 32;
 					corners[0].x = cellX0;
-					corners[0].firstPropStore = cellY0;
+					corners[0].y = cellY0;
 					corners[1].x = cellX1;
-					corners[1].firstPropStore = cellY0;
+					corners[1].y = cellY0;
 					corners[2].x = cellX1;
-					corners[2].firstPropStore = cellY1;
+					corners[2].y = cellY1;
 					corners[3].x = cellX0;
-					corners[3].firstPropStore = cellY1;
+					corners[3].y = cellY1;
 					for (corner = 0; corner < 4; corner++)
 					{
 						input[0] = corners[corner].x;
-						input[1] = corners[corner].firstPropStore;
+						input[1] = corners[corner].y;
 						corners[corner].categoryEnabled = function.Calculate(input);
 						point.X = corners[corner].x;
-						point.Y = corners[corner].firstPropStore;
+						point.Y = corners[corner].y;
 						point = Matrix.TransformPoint(point.X, point.Y);
 						corners[corner].x = point.X;
-						corners[corner].firstPropStore = point.Y;
+						corners[corner].y = point.Y;
 					}
 					AddQuad(shading, corners[0], corners[1], corners[2], corners[3]);
 				}
@@ -392,12 +392,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			shading.Extend[1] = extendEnd;
 			ShadingVertex start = new ShadingVertex();
 			start.x = x0;
-			start.firstPropStore = y0;
+			start.y = y0;
 			start.categoryEnabled[0] = 0;
 			AddVertex(shading, start);
 			ShadingVertex end = new ShadingVertex();
 			end.x = x1;
-			end.firstPropStore = y1;
+			end.y = y1;
 			end.categoryEnabled[0] = 0;
 			AddVertex(shading, end);
 		}
@@ -451,12 +451,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			shading.Extend[1] = extendEnd;
 			ShadingVertex start = new ShadingVertex();
 			start.x = x0;
-			start.firstPropStore = y0;
+			start.y = y0;
 			start.categoryEnabled[0] = r0;
 			AddVertex(shading, start);
 			ShadingVertex end = new ShadingVertex();
 			end.x = x1;
-			end.firstPropStore = y1;
+			end.y = y1;
 			end.categoryEnabled[0] = r1;
 			AddVertex(shading, end);
 		}
@@ -485,7 +485,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				flag = reader.ReadBits(parameters.firstPropStore);
 				vertex.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-				vertex.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+				vertex.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 				component = 0;
 				for (; component < componentCount; component++)
 				{
@@ -497,7 +497,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						first = vertex;
 						reader.ReadBits(parameters.firstPropStore);
 						second.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-						second.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						second.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
 						{
@@ -505,7 +505,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						}
 						reader.ReadBits(parameters.firstPropStore);
 						third.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-						third.firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						third.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
 						{
@@ -570,7 +570,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				for (; column < parameters.firstCaption; column++)
 				{
 					currentRow[column].x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-					currentRow[column].firstPropStore = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+					currentRow[column].y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 					for (component = 0; component < componentCount; component++)
 					{
 						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
@@ -822,7 +822,7 @@ namespace Mivoza.Pdf.Rendering.Core
 		{
 			int componentCount = (shading.UseFunction) ? 1 : shading.ColorSpace.ColorComponentCount;
 			shading.Mesh.Add(vertex.x);
-			shading.Mesh.Add(vertex.firstPropStore);
+			shading.Mesh.Add(vertex.y);
 			for (int component = 0; component < componentCount; component++)
 			{
 				shading.Mesh.Add(vertex.categoryEnabled[component]);
@@ -1117,16 +1117,16 @@ namespace Mivoza.Pdf.Rendering.Core
 			ShadingVertex v2 = new ShadingVertex();
 			ShadingVertex v3 = new ShadingVertex();
 			v0.x = patch.points[0][0].X;
-			v0.firstPropStore = patch.points[0][0].Y;
+			v0.y = patch.points[0][0].Y;
 			Array.Copy(patch.colors[0], v0.categoryEnabled, v0.categoryEnabled.Length);
 			v1.x = patch.points[0][3].X;
-			v1.firstPropStore = patch.points[0][3].Y;
+			v1.y = patch.points[0][3].Y;
 			Array.Copy(patch.colors[1], v1.categoryEnabled, v1.categoryEnabled.Length);
 			v2.x = patch.points[3][3].X;
-			v2.firstPropStore = patch.points[3][3].Y;
+			v2.y = patch.points[3][3].Y;
 			Array.Copy(patch.colors[2], v2.categoryEnabled, v2.categoryEnabled.Length);
 			v3.x = patch.points[3][0].X;
-			v3.firstPropStore = patch.points[3][0].Y;
+			v3.y = patch.points[3][0].Y;
 			Array.Copy(patch.colors[3], v3.categoryEnabled, v3.categoryEnabled.Length);
 			AddQuad(shading, v0, v1, v2, v3);
 		}
