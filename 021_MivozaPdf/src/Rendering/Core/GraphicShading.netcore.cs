@@ -466,7 +466,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			int componentCount;
 			int flag;
 			int component;
-			TextFileScope parameters = ReadMeshParameters(cosShading);
+			MeshParameters parameters = ReadMeshParameters(cosShading);
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
@@ -537,7 +537,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			bool firstRow;
 			int column;
 			int component;
-			TextFileScope parameters = ReadMeshParameters(cosShading);
+			MeshParameters parameters = ReadMeshParameters(cosShading);
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
@@ -601,7 +601,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			int component;
 			Vector2D[] previousPoints = new Vector2D[12];
 			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new Vector2D();
-			TextFileScope parameters = ReadMeshParameters(cosShading);
+			MeshParameters parameters = ReadMeshParameters(cosShading);
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
@@ -708,7 +708,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			int component;
 			Vector2D[] previousPoints = new Vector2D[16];
 			for (index = 0; index < previousPoints.Length; index++) previousPoints[index] = new Vector2D();
-			TextFileScope parameters = ReadMeshParameters(cosShading);
+			MeshParameters parameters = ReadMeshParameters(cosShading);
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
@@ -878,11 +878,11 @@ namespace Mivoza.Pdf.Rendering.Core
 		}
 
 		// Gets variables that are common for all mesh shading types
-		internal static TextFileScope ReadMeshParameters(PdfCosDictionary cosShading)
+		internal static MeshParameters ReadMeshParameters(PdfCosDictionary cosShading)
 		{
 			int index;
 			int componentCount;
-			TextFileScope parameters = new TextFileScope();
+			MeshParameters parameters = new MeshParameters();
 			parameters.lineCount = parameters.versionList = 0;
 			parameters.queryPosition = parameters.nameInitialized = 1;
 			index = 0;

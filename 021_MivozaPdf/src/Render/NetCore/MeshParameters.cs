@@ -1,6 +1,6 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
-  internal class TextFileScope
+  internal class MeshParameters
   {
     internal int firstCaption = 0;
     internal int firstPropStore = 0;
