@@ -2,7 +2,7 @@ namespace Mivoza.Pdf.Render.NetCore
 {
   internal class MeshParameters
   {
-    internal int firstCaption = 0;
+    internal int verticesPerRow = 0;
     internal int firstPropStore = 0;
     internal int categoryEnabled = 0;
     internal int parentManager = 0;

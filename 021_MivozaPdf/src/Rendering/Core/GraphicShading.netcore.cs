@@ -549,15 +549,15 @@ namespace Mivoza.Pdf.Rendering.Core
 			}
 			long bitsPerVertex = (2L * parameters.categoryEnabled) + ((long)componentCount * parameters.parentManager);
 			if ((stream != null) && stream.CanSeek
-				&& ((long)parameters.firstCaption * bitsPerVertex > (stream.Length - stream.Position) * 8))
+				&& ((long)parameters.verticesPerRow * bitsPerVertex > (stream.Length - stream.Position) * 8))
 			{
 				// the data cannot hold more than one row, so no quad can be formed
 				return;
 			}
-			currentRow = new ShadingVertex[parameters.firstCaption];
-			previousRow = new ShadingVertex[parameters.firstCaption];
+			currentRow = new ShadingVertex[parameters.verticesPerRow];
+			previousRow = new ShadingVertex[parameters.verticesPerRow];
 			column = 0;
-			for (; column < parameters.firstCaption; column++)
+			for (; column < parameters.verticesPerRow; column++)
 			{
 				currentRow[column] = new ShadingVertex();
 				previousRow[column] = new ShadingVertex();
@@ -567,7 +567,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			while (reader.MoreData)
 			{
 				column = 0;
-				for (; column < parameters.firstCaption; column++)
+				for (; column < parameters.verticesPerRow; column++)
 				{
 					currentRow[column].x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 					currentRow[column].y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
@@ -579,7 +579,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				if (!firstRow)
 				{
 					column = 0;
-					for (; column < (parameters.firstCaption - 1); column++)
+					for (; column < (parameters.verticesPerRow - 1); column++)
 					{
 						AddQuad(shading, previousRow[column], previousRow[column + 1], currentRow[column + 1], currentRow[column]);
 					}
@@ -891,7 +891,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				parameters.optionsCollection[index] = 0;
 				parameters.lockPosition[index] = 1;
 			}
-			parameters.firstCaption = (int)cosShading.GetKeyValueAsNumber(PdfNames.VerticesPerRow, 0.0);
+			parameters.verticesPerRow = (int)cosShading.GetKeyValueAsNumber(PdfNames.VerticesPerRow, 0.0);
 			parameters.firstPropStore = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerFlag, 0.0);
 			parameters.categoryEnabled = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerCoordinate, 0.0);
 			parameters.parentManager = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerComponent, 0.0);
@@ -913,9 +913,9 @@ namespace Mivoza.Pdf.Rendering.Core
 					}
 				}
 			}
-			if (parameters.firstCaption < 2)
+			if (parameters.verticesPerRow < 2)
 			{
-				parameters.firstCaption = 2; // Minimum value required
+				parameters.verticesPerRow = 2; // Minimum value required
 			}
 			if ((parameters.firstPropStore != 2) && (parameters.firstPropStore != 4) && (parameters.firstPropStore != 8))
 			{
