@@ -3,7 +3,7 @@ namespace Mivoza.Pdf.Render.NetCore
   internal class MeshParameters
   {
     internal int verticesPerRow = 0;
-    internal int firstPropStore = 0;
+    internal int bitsPerFlag = 0;
     internal int categoryEnabled = 0;
     internal int parentManager = 0;
     internal double lineCount = 0.0;

@@ -483,7 +483,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			BitStreamReader reader = new BitStreamReader(stream);
 			while (reader.MoreData)
 			{
-				flag = reader.ReadBits(parameters.firstPropStore);
+				flag = reader.ReadBits(parameters.bitsPerFlag);
 				vertex.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 				vertex.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 				component = 0;
@@ -495,7 +495,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				{
 					case 0:
 						first = vertex;
-						reader.ReadBits(parameters.firstPropStore);
+						reader.ReadBits(parameters.bitsPerFlag);
 						second.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 						second.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 						component = 0;
@@ -503,7 +503,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						{
 							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
 						}
-						reader.ReadBits(parameters.firstPropStore);
+						reader.ReadBits(parameters.bitsPerFlag);
 						third.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
 						third.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
 						component = 0;
@@ -620,7 +620,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				int firstColor;
 				int firstPoint;
-				int flag = reader.ReadBits(parameters.firstPropStore);
+				int flag = reader.ReadBits(parameters.bitsPerFlag);
 				if (flag == 0)
 				{
 					firstPoint = 0;
@@ -727,7 +727,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				int firstColor;
 				int firstPoint;
-				int flag = reader.ReadBits(parameters.firstPropStore);
+				int flag = reader.ReadBits(parameters.bitsPerFlag);
 				if (flag == 0)
 				{
 					firstPoint = 0;
@@ -892,7 +892,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				parameters.lockPosition[index] = 1;
 			}
 			parameters.verticesPerRow = (int)cosShading.GetKeyValueAsNumber(PdfNames.VerticesPerRow, 0.0);
-			parameters.firstPropStore = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerFlag, 0.0);
+			parameters.bitsPerFlag = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerFlag, 0.0);
 			parameters.categoryEnabled = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerCoordinate, 0.0);
 			parameters.parentManager = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerComponent, 0.0);
 			if (cosShading[PdfNames.Decode] is PdfCosArray Decode)
@@ -917,9 +917,9 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				parameters.verticesPerRow = 2; // Minimum value required
 			}
-			if ((parameters.firstPropStore != 2) && (parameters.firstPropStore != 4) && (parameters.firstPropStore != 8))
+			if ((parameters.bitsPerFlag != 2) && (parameters.bitsPerFlag != 4) && (parameters.bitsPerFlag != 8))
 			{
-				parameters.firstPropStore = 8;
+				parameters.bitsPerFlag = 8;
 			}
 			if ((parameters.categoryEnabled != 1) && (parameters.categoryEnabled != 2) && (parameters.categoryEnabled != 4)
 				&& (parameters.categoryEnabled != 8) && (parameters.categoryEnabled != 12) && (parameters.categoryEnabled != 16)
