@@ -484,8 +484,8 @@ namespace Mivoza.Pdf.Rendering.Core
 			while (reader.MoreData)
 			{
 				flag = reader.ReadBits(parameters.bitsPerFlag);
-				vertex.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-				vertex.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+				vertex.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+				vertex.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				component = 0;
 				for (; component < componentCount; component++)
 				{
@@ -496,16 +496,16 @@ namespace Mivoza.Pdf.Rendering.Core
 					case 0:
 						first = vertex;
 						reader.ReadBits(parameters.bitsPerFlag);
-						second.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-						second.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						second.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+						second.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
 						{
 							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
 						}
 						reader.ReadBits(parameters.bitsPerFlag);
-						third.x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-						third.y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+						third.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
 						{
@@ -547,7 +547,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				componentCount = shading.ColorSpace.ColorComponentCount;
 			}
-			long bitsPerVertex = (2L * parameters.categoryEnabled) + ((long)componentCount * parameters.parentManager);
+			long bitsPerVertex = (2L * parameters.bitsPerCoordinate) + ((long)componentCount * parameters.parentManager);
 			if ((stream != null) && stream.CanSeek
 				&& ((long)parameters.verticesPerRow * bitsPerVertex > (stream.Length - stream.Position) * 8))
 			{
@@ -569,8 +569,8 @@ namespace Mivoza.Pdf.Rendering.Core
 				column = 0;
 				for (; column < parameters.verticesPerRow; column++)
 				{
-					currentRow[column].x = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
-					currentRow[column].y = ReadScaledValue(reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+					currentRow[column].x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 					for (component = 0; component < componentCount; component++)
 					{
 						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
@@ -633,9 +633,9 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 12; index++)
 				{
-					points[index].X = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
 					points[index].Y = ReadScaledValue(
-						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				}
 				for (index = firstColor; index < 4; index++)
 				{
@@ -740,9 +740,9 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 16; index++)
 				{
-					points[index].X = ReadScaledValue(reader, parameters.categoryEnabled, parameters.lineCount, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
 					points[index].Y = ReadScaledValue(
-						reader, parameters.categoryEnabled, parameters.versionList, parameters.nameInitialized);
+						reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				}
 				for (index = firstColor; index < 4; index++)
 				{
@@ -893,7 +893,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			}
 			parameters.verticesPerRow = (int)cosShading.GetKeyValueAsNumber(PdfNames.VerticesPerRow, 0.0);
 			parameters.bitsPerFlag = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerFlag, 0.0);
-			parameters.categoryEnabled = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerCoordinate, 0.0);
+			parameters.bitsPerCoordinate = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerCoordinate, 0.0);
 			parameters.parentManager = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerComponent, 0.0);
 			if (cosShading[PdfNames.Decode] is PdfCosArray Decode)
 			{
@@ -921,11 +921,11 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				parameters.bitsPerFlag = 8;
 			}
-			if ((parameters.categoryEnabled != 1) && (parameters.categoryEnabled != 2) && (parameters.categoryEnabled != 4)
-				&& (parameters.categoryEnabled != 8) && (parameters.categoryEnabled != 12) && (parameters.categoryEnabled != 16)
-				&& (parameters.categoryEnabled != 24) && (parameters.categoryEnabled != GraphicShading.MaxComponents))
+			if ((parameters.bitsPerCoordinate != 1) && (parameters.bitsPerCoordinate != 2) && (parameters.bitsPerCoordinate != 4)
+				&& (parameters.bitsPerCoordinate != 8) && (parameters.bitsPerCoordinate != 12) && (parameters.bitsPerCoordinate != 16)
+				&& (parameters.bitsPerCoordinate != 24) && (parameters.bitsPerCoordinate != GraphicShading.MaxComponents))
 			{
-				parameters.categoryEnabled = 8;
+				parameters.bitsPerCoordinate = 8;
 			}
 			if ((parameters.parentManager != 1) && (parameters.parentManager != 2) && (parameters.parentManager != 4)
 				&& (parameters.parentManager != 8) && (parameters.parentManager != 12) && (parameters.parentManager != 16))
