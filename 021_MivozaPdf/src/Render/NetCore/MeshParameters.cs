@@ -5,7 +5,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal int verticesPerRow = 0;
     internal int bitsPerFlag = 0;
     internal int bitsPerCoordinate = 0;
-    internal int parentManager = 0;
+    internal int bitsPerComponent = 0;
     internal double lineCount = 0.0;
     internal double queryPosition = 0.0;
     internal double versionList = 0.0;

@@ -489,7 +489,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				component = 0;
 				for (; component < componentCount; component++)
 				{
-					vertex.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+					vertex.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 				}
 				switch (flag)
 				{
@@ -501,7 +501,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						component = 0;
 						for (; component < componentCount; component++)
 						{
-							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 						}
 						reader.ReadBits(parameters.bitsPerFlag);
 						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
@@ -509,7 +509,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						component = 0;
 						for (; component < componentCount; component++)
 						{
-							third.categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+							third.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 						}
 						AddTriangle(shading, first, second, third);
 						break;
@@ -547,7 +547,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				componentCount = shading.ColorSpace.ColorComponentCount;
 			}
-			long bitsPerVertex = (2L * parameters.bitsPerCoordinate) + ((long)componentCount * parameters.parentManager);
+			long bitsPerVertex = (2L * parameters.bitsPerCoordinate) + ((long)componentCount * parameters.bitsPerComponent);
 			if ((stream != null) && stream.CanSeek
 				&& ((long)parameters.verticesPerRow * bitsPerVertex > (stream.Length - stream.Position) * 8))
 			{
@@ -573,7 +573,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 					for (component = 0; component < componentCount; component++)
 					{
-						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 					}
 				}
 				if (!firstRow)
@@ -642,7 +642,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					for (component = 0; component < componentCount; component++)
 					{
 						colors[index][component] = ReadScaledValue(
-							reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+							reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 					}
 				}
 				addPatch = false;
@@ -749,7 +749,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					for (component = 0; component < componentCount; component++)
 					{
 						colors[index][component] = ReadScaledValue(
-							reader, parameters.parentManager, parameters.optionsCollection[component], parameters.lockPosition[component]);
+							reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 					}
 				}
 				addPatch = false;
@@ -894,7 +894,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			parameters.verticesPerRow = (int)cosShading.GetKeyValueAsNumber(PdfNames.VerticesPerRow, 0.0);
 			parameters.bitsPerFlag = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerFlag, 0.0);
 			parameters.bitsPerCoordinate = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerCoordinate, 0.0);
-			parameters.parentManager = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerComponent, 0.0);
+			parameters.bitsPerComponent = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerComponent, 0.0);
 			if (cosShading[PdfNames.Decode] is PdfCosArray Decode)
 			{
 				if (Decode.Length >= 6)
@@ -927,10 +927,10 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				parameters.bitsPerCoordinate = 8;
 			}
-			if ((parameters.parentManager != 1) && (parameters.parentManager != 2) && (parameters.parentManager != 4)
-				&& (parameters.parentManager != 8) && (parameters.parentManager != 12) && (parameters.parentManager != 16))
+			if ((parameters.bitsPerComponent != 1) && (parameters.bitsPerComponent != 2) && (parameters.bitsPerComponent != 4)
+				&& (parameters.bitsPerComponent != 8) && (parameters.bitsPerComponent != 12) && (parameters.bitsPerComponent != 16))
 			{
-				parameters.parentManager = 8;
+				parameters.bitsPerComponent = 8;
 			}
 			return parameters;
 		}
