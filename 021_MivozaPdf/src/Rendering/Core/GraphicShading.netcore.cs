@@ -484,7 +484,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			while (reader.MoreData)
 			{
 				flag = reader.ReadBits(parameters.bitsPerFlag);
-				vertex.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+				vertex.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
 				vertex.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				component = 0;
 				for (; component < componentCount; component++)
@@ -496,7 +496,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					case 0:
 						first = vertex;
 						reader.ReadBits(parameters.bitsPerFlag);
-						second.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+						second.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
 						second.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
@@ -504,7 +504,7 @@ namespace Mivoza.Pdf.Rendering.Core
 							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 						}
 						reader.ReadBits(parameters.bitsPerFlag);
-						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
 						third.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
@@ -569,7 +569,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				column = 0;
 				for (; column < parameters.verticesPerRow; column++)
 				{
-					currentRow[column].x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+					currentRow[column].x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
 					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 					for (component = 0; component < componentCount; component++)
 					{
@@ -633,7 +633,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 12; index++)
 				{
-					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
 					points[index].Y = ReadScaledValue(
 						reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				}
@@ -740,7 +740,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 16; index++)
 				{
-					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.lineCount, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
 					points[index].Y = ReadScaledValue(
 						reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				}
@@ -883,7 +883,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			int index;
 			int componentCount;
 			MeshParameters parameters = new MeshParameters();
-			parameters.lineCount = parameters.versionList = 0;
+			parameters.xMin = parameters.versionList = 0;
 			parameters.queryPosition = parameters.nameInitialized = 1;
 			index = 0;
 			for (; index < parameters.optionsCollection.Length; index++)
@@ -901,7 +901,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				{
 					double[] Decodes = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Decode);
 					componentCount = Math.Min((Decodes.Length - 4) / 2, parameters.optionsCollection.Length);
-					parameters.lineCount = Decodes[0];
+					parameters.xMin = Decodes[0];
 					parameters.queryPosition = Decodes[1];
 					parameters.versionList = Decodes[2];
 					parameters.nameInitialized = Decodes[3];
