@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal int bitsPerCoordinate = 0;
     internal int bitsPerComponent = 0;
     internal double xMin = 0.0;
-    internal double queryPosition = 0.0;
+    internal double xMax = 0.0;
     internal double versionList = 0.0;
     internal double nameInitialized = 0.0;
     /// <summary>

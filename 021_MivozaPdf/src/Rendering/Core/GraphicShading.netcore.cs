@@ -484,7 +484,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			while (reader.MoreData)
 			{
 				flag = reader.ReadBits(parameters.bitsPerFlag);
-				vertex.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
+				vertex.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 				vertex.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				component = 0;
 				for (; component < componentCount; component++)
@@ -496,7 +496,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					case 0:
 						first = vertex;
 						reader.ReadBits(parameters.bitsPerFlag);
-						second.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
+						second.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 						second.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
@@ -504,7 +504,7 @@ namespace Mivoza.Pdf.Rendering.Core
 							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
 						}
 						reader.ReadBits(parameters.bitsPerFlag);
-						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
+						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 						third.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 						component = 0;
 						for (; component < componentCount; component++)
@@ -569,7 +569,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				column = 0;
 				for (; column < parameters.verticesPerRow; column++)
 				{
-					currentRow[column].x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
+					currentRow[column].x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 					for (component = 0; component < componentCount; component++)
 					{
@@ -633,7 +633,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 12; index++)
 				{
-					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 					points[index].Y = ReadScaledValue(
 						reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				}
@@ -740,7 +740,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				}
 				for (index = firstPoint; index < 16; index++)
 				{
-					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.queryPosition);
+					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 					points[index].Y = ReadScaledValue(
 						reader, parameters.bitsPerCoordinate, parameters.versionList, parameters.nameInitialized);
 				}
@@ -884,7 +884,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			int componentCount;
 			MeshParameters parameters = new MeshParameters();
 			parameters.xMin = parameters.versionList = 0;
-			parameters.queryPosition = parameters.nameInitialized = 1;
+			parameters.xMax = parameters.nameInitialized = 1;
 			index = 0;
 			for (; index < parameters.optionsCollection.Length; index++)
 			{
@@ -902,7 +902,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					double[] Decodes = Mivoza.Pdf.Render.NetCore.CosArrayConverter.ToDoubleArray(Decode);
 					componentCount = Math.Min((Decodes.Length - 4) / 2, parameters.optionsCollection.Length);
 					parameters.xMin = Decodes[0];
-					parameters.queryPosition = Decodes[1];
+					parameters.xMax = Decodes[1];
 					parameters.versionList = Decodes[2];
 					parameters.nameInitialized = Decodes[3];
 					index = 0;
