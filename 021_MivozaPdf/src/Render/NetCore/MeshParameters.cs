@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal int bitsPerComponent = 0;
     internal double xMin = 0.0;
     internal double xMax = 0.0;
-    internal double versionList = 0.0;
+    internal double yMin = 0.0;
     internal double nameInitialized = 0.0;
     /// <summary>
     /// Both arrays have a fixed 32 slots; callers must stay within that bound.
