@@ -9,7 +9,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal double xMin = 0.0;
     internal double xMax = 0.0;
     internal double yMin = 0.0;
-    internal double nameInitialized = 0.0;
+    internal double yMax = 0.0;
     /// <summary>
     /// Both arrays have a fixed 32 slots; callers must stay within that bound.
     /// </summary>

@@ -485,7 +485,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			{
 				flag = reader.ReadBits(parameters.bitsPerFlag);
 				vertex.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
-				vertex.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.nameInitialized);
+				vertex.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 				component = 0;
 				for (; component < componentCount; component++)
 				{
@@ -497,7 +497,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						first = vertex;
 						reader.ReadBits(parameters.bitsPerFlag);
 						second.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
-						second.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.nameInitialized);
+						second.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 						component = 0;
 						for (; component < componentCount; component++)
 						{
@@ -505,7 +505,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						}
 						reader.ReadBits(parameters.bitsPerFlag);
 						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
-						third.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.nameInitialized);
+						third.y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 						component = 0;
 						for (; component < componentCount; component++)
 						{
@@ -570,7 +570,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				for (; column < parameters.verticesPerRow; column++)
 				{
 					currentRow[column].x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
-					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.nameInitialized);
+					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 					for (component = 0; component < componentCount; component++)
 					{
 						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.optionsCollection[component], parameters.lockPosition[component]);
@@ -635,7 +635,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				{
 					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 					points[index].Y = ReadScaledValue(
-						reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.nameInitialized);
+						reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 				}
 				for (index = firstColor; index < 4; index++)
 				{
@@ -742,7 +742,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				{
 					points[index].X = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
 					points[index].Y = ReadScaledValue(
-						reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.nameInitialized);
+						reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 				}
 				for (index = firstColor; index < 4; index++)
 				{
@@ -884,7 +884,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			int componentCount;
 			MeshParameters parameters = new MeshParameters();
 			parameters.xMin = parameters.yMin = 0;
-			parameters.xMax = parameters.nameInitialized = 1;
+			parameters.xMax = parameters.yMax = 1;
 			index = 0;
 			for (; index < parameters.optionsCollection.Length; index++)
 			{
@@ -904,7 +904,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					parameters.xMin = Decodes[0];
 					parameters.xMax = Decodes[1];
 					parameters.yMin = Decodes[2];
-					parameters.nameInitialized = Decodes[3];
+					parameters.yMax = Decodes[3];
 					index = 0;
 					for (; index < componentCount; index++)
 					{
