@@ -13,7 +13,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Both arrays have a fixed 32 slots; callers must stay within that bound.
     /// </summary>
-    internal double[] optionsCollection = new double[32];
+    internal double[] componentMin = new double[32];
     internal double[] lockPosition = new double[32];
   }
 }
