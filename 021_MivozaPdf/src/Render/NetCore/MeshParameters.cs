@@ -14,6 +14,6 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Both arrays have a fixed 32 slots; callers must stay within that bound.
     /// </summary>
     internal double[] componentMin = new double[32];
-    internal double[] lockPosition = new double[32];
+    internal double[] componentMax = new double[32];
   }
 }

@@ -470,7 +470,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
-				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.lockPosition[0]);
+				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.componentMax[0]);
 			}
 			else
 			{
@@ -489,7 +489,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				component = 0;
 				for (; component < componentCount; component++)
 				{
-					vertex.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.lockPosition[component]);
+					vertex.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 				}
 				switch (flag)
 				{
@@ -501,7 +501,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						component = 0;
 						for (; component < componentCount; component++)
 						{
-							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.lockPosition[component]);
+							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 						}
 						reader.ReadBits(parameters.bitsPerFlag);
 						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
@@ -509,7 +509,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						component = 0;
 						for (; component < componentCount; component++)
 						{
-							third.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.lockPosition[component]);
+							third.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 						}
 						AddTriangle(shading, first, second, third);
 						break;
@@ -541,7 +541,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
-				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.lockPosition[0]);
+				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.componentMax[0]);
 			}
 			else
 			{
@@ -573,7 +573,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 					for (component = 0; component < componentCount; component++)
 					{
-						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.lockPosition[component]);
+						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 					}
 				}
 				if (!firstRow)
@@ -605,7 +605,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
-				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.lockPosition[0]);
+				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.componentMax[0]);
 			}
 			else
 			{
@@ -642,7 +642,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					for (component = 0; component < componentCount; component++)
 					{
 						colors[index][component] = ReadScaledValue(
-							reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.lockPosition[component]);
+							reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 					}
 				}
 				addPatch = false;
@@ -712,7 +712,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			if (functions.Count > 0)
 			{
 				componentCount = 1;
-				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.lockPosition[0]);
+				BuildFunctionTable(shading, functions, parameters.componentMin[0], parameters.componentMax[0]);
 			}
 			else
 			{
@@ -749,7 +749,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					for (component = 0; component < componentCount; component++)
 					{
 						colors[index][component] = ReadScaledValue(
-							reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.lockPosition[component]);
+							reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 					}
 				}
 				addPatch = false;
@@ -889,7 +889,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			for (; index < parameters.componentMin.Length; index++)
 			{
 				parameters.componentMin[index] = 0;
-				parameters.lockPosition[index] = 1;
+				parameters.componentMax[index] = 1;
 			}
 			parameters.verticesPerRow = (int)cosShading.GetKeyValueAsNumber(PdfNames.VerticesPerRow, 0.0);
 			parameters.bitsPerFlag = (int)cosShading.GetKeyValueAsNumber(PdfNames.BitsPerFlag, 0.0);
@@ -909,7 +909,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					for (; index < componentCount; index++)
 					{
 						parameters.componentMin[index] = Decodes[4 + (index * 2)];
-						parameters.lockPosition[index] = Decodes[5 + (index * 2)];
+						parameters.componentMax[index] = Decodes[5 + (index * 2)];
 					}
 				}
 			}
