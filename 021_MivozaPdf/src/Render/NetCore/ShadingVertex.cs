@@ -4,11 +4,11 @@ namespace Mivoza.Pdf.Render.NetCore
   {
     internal double x = 0.0;
     internal double y = 0.0;
-    internal double[] categoryEnabled;
+    internal double[] color;
 
     /// <summary>
     /// Fixed 32-slot buffer, allocated once per instance and reused.
     /// </summary>
-    internal ShadingVertex() => this.categoryEnabled = new double[32];
+    internal ShadingVertex() => this.color = new double[32];
   }
 }

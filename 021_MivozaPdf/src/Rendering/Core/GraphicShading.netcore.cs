@@ -336,7 +336,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					{
 						input[0] = corners[corner].x;
 						input[1] = corners[corner].y;
-						corners[corner].categoryEnabled = function.Calculate(input);
+						corners[corner].color = function.Calculate(input);
 						point.X = corners[corner].x;
 						point.Y = corners[corner].y;
 						point = Matrix.TransformPoint(point.X, point.Y);
@@ -393,12 +393,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			ShadingVertex start = new ShadingVertex();
 			start.x = x0;
 			start.y = y0;
-			start.categoryEnabled[0] = 0;
+			start.color[0] = 0;
 			AddVertex(shading, start);
 			ShadingVertex end = new ShadingVertex();
 			end.x = x1;
 			end.y = y1;
-			end.categoryEnabled[0] = 0;
+			end.color[0] = 0;
 			AddVertex(shading, end);
 		}
 
@@ -452,12 +452,12 @@ namespace Mivoza.Pdf.Rendering.Core
 			ShadingVertex start = new ShadingVertex();
 			start.x = x0;
 			start.y = y0;
-			start.categoryEnabled[0] = r0;
+			start.color[0] = r0;
 			AddVertex(shading, start);
 			ShadingVertex end = new ShadingVertex();
 			end.x = x1;
 			end.y = y1;
-			end.categoryEnabled[0] = r1;
+			end.color[0] = r1;
 			AddVertex(shading, end);
 		}
 
@@ -489,7 +489,7 @@ namespace Mivoza.Pdf.Rendering.Core
 				component = 0;
 				for (; component < componentCount; component++)
 				{
-					vertex.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
+					vertex.color[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 				}
 				switch (flag)
 				{
@@ -501,7 +501,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						component = 0;
 						for (; component < componentCount; component++)
 						{
-							second.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
+							second.color[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 						}
 						reader.ReadBits(parameters.bitsPerFlag);
 						third.x = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.xMin, parameters.xMax);
@@ -509,7 +509,7 @@ namespace Mivoza.Pdf.Rendering.Core
 						component = 0;
 						for (; component < componentCount; component++)
 						{
-							third.categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
+							third.color[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 						}
 						AddTriangle(shading, first, second, third);
 						break;
@@ -573,7 +573,7 @@ namespace Mivoza.Pdf.Rendering.Core
 					currentRow[column].y = ReadScaledValue(reader, parameters.bitsPerCoordinate, parameters.yMin, parameters.yMax);
 					for (component = 0; component < componentCount; component++)
 					{
-						currentRow[column].categoryEnabled[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
+						currentRow[column].color[component] = ReadScaledValue(reader, parameters.bitsPerComponent, parameters.componentMin[component], parameters.componentMax[component]);
 					}
 				}
 				if (!firstRow)
@@ -825,7 +825,7 @@ namespace Mivoza.Pdf.Rendering.Core
 			shading.Mesh.Add(vertex.y);
 			for (int component = 0; component < componentCount; component++)
 			{
-				shading.Mesh.Add(vertex.categoryEnabled[component]);
+				shading.Mesh.Add(vertex.color[component]);
 			}
 		}
 		
@@ -1118,16 +1118,16 @@ namespace Mivoza.Pdf.Rendering.Core
 			ShadingVertex v3 = new ShadingVertex();
 			v0.x = patch.points[0][0].X;
 			v0.y = patch.points[0][0].Y;
-			Array.Copy(patch.colors[0], v0.categoryEnabled, v0.categoryEnabled.Length);
+			Array.Copy(patch.colors[0], v0.color, v0.color.Length);
 			v1.x = patch.points[0][3].X;
 			v1.y = patch.points[0][3].Y;
-			Array.Copy(patch.colors[1], v1.categoryEnabled, v1.categoryEnabled.Length);
+			Array.Copy(patch.colors[1], v1.color, v1.color.Length);
 			v2.x = patch.points[3][3].X;
 			v2.y = patch.points[3][3].Y;
-			Array.Copy(patch.colors[2], v2.categoryEnabled, v2.categoryEnabled.Length);
+			Array.Copy(patch.colors[2], v2.color, v2.color.Length);
 			v3.x = patch.points[3][0].X;
 			v3.y = patch.points[3][0].Y;
-			Array.Copy(patch.colors[3], v3.categoryEnabled, v3.categoryEnabled.Length);
+			Array.Copy(patch.colors[3], v3.color, v3.color.Length);
 			AddQuad(shading, v0, v1, v2, v3);
 		}
 	}
