@@ -498,7 +498,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// Grows the surface so that it also covers the given bounds, and keeps the existing pixels
         /// at their page positions. It does nothing when the bounds already fit.
         /// </summary>
-        internal void ViewProject(BoundingBox bounds)
+        internal void GrowToCover(BoundingBox bounds)
         {
             BoundingBox union = BoundingBox.Union(this.Bounds, bounds);
 
