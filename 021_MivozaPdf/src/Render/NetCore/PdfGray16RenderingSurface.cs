@@ -51,7 +51,7 @@ namespace Mivoza.Pdf.Render.NetCore
             Bounds = new BoundingBox(x, y, x + m_width, y + m_height);
         }
 
-        internal override BuilderList FindEmulator(byte[] color)
+        internal override BuilderList CreateGlyphRenderer(byte[] color)
         {
             return new GlyphRendererGray16(this, color);
         }

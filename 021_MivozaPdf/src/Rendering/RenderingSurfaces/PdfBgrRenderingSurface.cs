@@ -57,7 +57,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             return new PdfBgrRenderingSurface(0, 0) { bitmap = bitmap };
         }
 
-        internal override BuilderList FindEmulator(byte[] color)
+        internal override BuilderList CreateGlyphRenderer(byte[] color)
         {
             return new GlyphRendererBGR(this, color);
         }

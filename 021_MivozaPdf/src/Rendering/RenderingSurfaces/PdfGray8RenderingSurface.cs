@@ -46,7 +46,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             Bounds = new BoundingBox(x, y, x + m_width, y + m_height);
         }
 
-        internal override BuilderList FindEmulator(byte[] color)
+        internal override BuilderList CreateGlyphRenderer(byte[] color)
         {
             return new GlyphRendererGray(this, color);
         }

@@ -26,7 +26,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         }
         
 
-        internal override Render.NetCore.BuilderList FindEmulator(byte[] data)
+        internal override Render.NetCore.BuilderList CreateGlyphRenderer(byte[] data)
         {
             return new Render.NetCore.ResourceConverter(this, data);
         }

@@ -278,7 +278,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
         }
 
-        internal virtual Render.NetCore.BuilderList FindEmulator(byte[] buffer)
+        internal virtual Render.NetCore.BuilderList CreateGlyphRenderer(byte[] buffer)
         {
             return null;
         }

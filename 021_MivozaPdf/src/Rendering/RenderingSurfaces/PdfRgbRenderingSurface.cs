@@ -51,7 +51,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
             };
         }
 
-        internal override Render.NetCore.BuilderList FindEmulator(byte[] buffer)
+        internal override Render.NetCore.BuilderList CreateGlyphRenderer(byte[] buffer)
         {
             return new Render.NetCore.SelectionList(this, buffer);
         }
