@@ -221,7 +221,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// Builds a gray plus alpha mask with the same bounds. Luminance uses the 0.299, 0.587 and
         /// 0.114 weights, so pure red becomes 76. Alpha is copied unchanged.
         /// </summary>
-        internal PdfGray16RenderingSurface RemovePane()
+        internal PdfGray16RenderingSurface ToGrayMask()
         {
             PdfGray16RenderingSurface grayScaleMaskSurface = new PdfGray16RenderingSurface(Bounds.X1, Bounds.Y1, Bounds.Width, Bounds.Height);
             byte[] grayScaleBitmap = grayScaleMaskSurface.Bitmap;
