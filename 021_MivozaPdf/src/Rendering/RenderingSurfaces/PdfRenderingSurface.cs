@@ -68,11 +68,11 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// everything else. Any type not listed throws, so a new PdfRenderingSurfaceType value must
         /// be added to one of these groups.
         /// </summary>
-        internal Render.NetCore.ReferenceTree ProcessCondition
+        internal Render.NetCore.SurfaceLayout ProcessCondition
         {
             get
             {
-                Render.NetCore.ReferenceTree result = Render.NetCore.ReferenceTree.categoryEnabled;
+                Render.NetCore.SurfaceLayout result = Render.NetCore.SurfaceLayout.categoryEnabled;
 
                 switch (this.type)
                 {
@@ -81,7 +81,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     case PdfRenderingSurfaceType.RgbaInt:
 
                     case PdfRenderingSurfaceType.BgraInt:
-                        result = Render.NetCore.ReferenceTree.firstCaption;
+                        result = Render.NetCore.SurfaceLayout.firstCaption;
 
                         break;
 
@@ -90,7 +90,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     case PdfRenderingSurfaceType.RgbaByte:
 
                     case PdfRenderingSurfaceType.BgraByte:
-                        result = Render.NetCore.ReferenceTree.firstPropStore;
+                        result = Render.NetCore.SurfaceLayout.firstPropStore;
 
                         break;
 
@@ -101,7 +101,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     case PdfRenderingSurfaceType.Gray8:
 
                     case PdfRenderingSurfaceType.BlackWhite:
-                        result = Render.NetCore.ReferenceTree.categoryEnabled;
+                        result = Render.NetCore.SurfaceLayout.categoryEnabled;
 
                         break;
 

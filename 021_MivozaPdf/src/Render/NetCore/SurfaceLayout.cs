@@ -4,7 +4,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Pixel layout group of a surface: one int per pixel, four bytes per pixel, or any other
     /// byte layout.
     /// </summary>
-    internal enum ReferenceTree
+    internal enum SurfaceLayout
     {
         categoryEnabled,
         firstCaption,
