@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal enum SurfaceLayout
     {
-        categoryEnabled,
+        Other,
         firstCaption,
         firstPropStore
     }

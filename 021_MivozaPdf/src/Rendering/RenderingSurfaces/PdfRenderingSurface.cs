@@ -72,7 +72,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             get
             {
-                Render.NetCore.SurfaceLayout result = Render.NetCore.SurfaceLayout.categoryEnabled;
+                Render.NetCore.SurfaceLayout result = Render.NetCore.SurfaceLayout.Other;
 
                 switch (this.type)
                 {
@@ -101,7 +101,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     case PdfRenderingSurfaceType.Gray8:
 
                     case PdfRenderingSurfaceType.BlackWhite:
-                        result = Render.NetCore.SurfaceLayout.categoryEnabled;
+                        result = Render.NetCore.SurfaceLayout.Other;
 
                         break;
 
