@@ -7,7 +7,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal enum SurfaceLayout
     {
         Other,
-        firstCaption,
+        PackedInt,
         firstPropStore
     }
 }

@@ -81,7 +81,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     case PdfRenderingSurfaceType.RgbaInt:
 
                     case PdfRenderingSurfaceType.BgraInt:
-                        result = Render.NetCore.SurfaceLayout.firstCaption;
+                        result = Render.NetCore.SurfaceLayout.PackedInt;
 
                         break;
 
