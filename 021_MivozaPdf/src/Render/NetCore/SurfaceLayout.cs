@@ -8,6 +8,6 @@ namespace Mivoza.Pdf.Render.NetCore
     {
         Other,
         PackedInt,
-        firstPropStore
+        FourByte
     }
 }

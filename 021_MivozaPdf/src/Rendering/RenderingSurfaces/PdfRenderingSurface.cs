@@ -90,7 +90,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                     case PdfRenderingSurfaceType.RgbaByte:
 
                     case PdfRenderingSurfaceType.BgraByte:
-                        result = Render.NetCore.SurfaceLayout.firstPropStore;
+                        result = Render.NetCore.SurfaceLayout.FourByte;
 
                         break;
 
