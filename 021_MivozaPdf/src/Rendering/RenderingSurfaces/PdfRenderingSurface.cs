@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// everything else. Any type not listed throws, so a new PdfRenderingSurfaceType value must
         /// be added to one of these groups.
         /// </summary>
-        internal Render.NetCore.SurfaceLayout ProcessCondition
+        internal Render.NetCore.SurfaceLayout Layout
         {
             get
             {
