@@ -177,10 +177,10 @@ namespace IxmeFen.WuiTaxation
 		static TCalc_ZHN_INCmCost()
 		{
 			s_DictColMeta = new DictIntOf<TblMeta>();
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ฌ_dtPensumBeg, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ฌr_tsAbstract, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ซr_tsPressStores, new TblMeta(typeof(string), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ฌr_iMonthPress, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Date, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Type, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Recipient, new TblMeta(typeof(string), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Value, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
 		}
 
 		#endregion Tax table META DATA ========================
@@ -194,7 +194,7 @@ namespace IxmeFen.WuiTaxation
 		{
 			// Both cost tables start from the same leading column, and their maps are currently
 			// identical. A change to one map does not change the other.
-			this.InitMeta(s_DictColMeta, DecTax.ECol_CHN_INCcost._ฌ_dtPensumBeg);
+			this.InitMeta(s_DictColMeta, DecTax.ECol_CHN_INCcost.Date);
 		}
 	}
 
@@ -214,10 +214,10 @@ namespace IxmeFen.WuiTaxation
 		static TCalc_ZHN_INCsCost()
 		{
 			s_DictColMeta = new DictIntOf<TblMeta>();
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ฌ_dtPensumBeg, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ฌr_tsAbstract, new TblMeta(typeof(string)));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ซr_tsPressStores, new TblMeta(typeof(string), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost._ฌr_iMonthPress, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Date, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Type, new TblMeta(typeof(string)));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Recipient, new TblMeta(typeof(string), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_CHN_INCcost.Value, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
 		}
 
 		#endregion Tax table META DATA ========================
@@ -229,7 +229,7 @@ namespace IxmeFen.WuiTaxation
 		/// </summary>
 		public TCalc_ZHN_INCsCost()
 		{
-			this.InitMeta(s_DictColMeta, DecTax.ECol_CHN_INCcost._ฌ_dtPensumBeg);
+			this.InitMeta(s_DictColMeta, DecTax.ECol_CHN_INCcost.Date);
 		}
 	}
 }

@@ -545,7 +545,7 @@ namespace IxmeFen.TaxDefines {
       Type,                        // +List
       Recipient = 14,              
       Value = 18,                  // PWeight
-      _ฌ_dtPensumBeg = Date, _ฌr_tsAbstract = Type, _ซr_tsPressStores = Recipient, _ฌr_iMonthPress = Value, _Todo01 = Value, INCcost_cost1 = Date
+      _Todo01 = Value, INCcost_cost1 = Date
       }
 
     public enum ECol_CHN_OWN : int {
