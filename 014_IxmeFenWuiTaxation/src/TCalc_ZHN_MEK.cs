@@ -21,14 +21,14 @@ namespace IxmeFen.WuiTaxation
 		static TCalc_ZHN_MEK()
 		{
 			s_DictColMeta = new DictIntOf<TblMeta>();
-			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK._ฉ_dtShareDate, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK._บ_eShareType, new TblMeta(typeof(ETaxShareType), ECellFmts.Checks | ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK._ดด_tsName, new TblMeta(typeof(string), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK._ษม_sOtherScheme, new TblMeta(typeof(string), ECellFmts.TxtLine));
-			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK._๗_ShareRateTot, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK.Date, new TblMeta(typeof(ValDateOnly), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK.ShareType, new TblMeta(typeof(ETaxShareType), ECellFmts.Checks | ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK.Address, new TblMeta(typeof(string), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK.Progeny, new TblMeta(typeof(string), ECellFmts.TxtLine));
+			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK.ValIncome, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine));
 			// The rate holds an integer value shown with the percent format. Only the display
 			// changes, not the stored number.
-			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK._ภ_ShareRate, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine | ECellFmts.Percent));
+			s_DictColMeta.MapValue((int)DecTax.ECol_ZHN_MEK.ValProperty, new TblMeta(typeof(ValInt32), ECellFmts.TxtLine | ECellFmts.Percent));
 		}
 
 		#endregion Tax table META DATA ========================
@@ -42,7 +42,7 @@ namespace IxmeFen.WuiTaxation
 		{
 			// The third argument is called for each line as it is initialised, so the first line
 			// can be linked to the form totals.
-			this.InitMeta(s_DictColMeta, DecTax.ECol_ZHN_MEK._ฉ_dtShareDate, tblLine => RunInitLineData(tblLine));
+			this.InitMeta(s_DictColMeta, DecTax.ECol_ZHN_MEK.Date, tblLine => RunInitLineData(tblLine));
 		}
 
 		/// <summary>
@@ -76,7 +76,7 @@ namespace IxmeFen.WuiTaxation
 				// is raised.
 				if (null != m_frmItmTot162)
 				{
-					var cCol = tblLine.GetColValCell(ECol_ZHN_MEK._๗_ShareRateTot);
+					var cCol = tblLine.GetColValCell(ECol_ZHN_MEK.ValIncome);
 					// Only a cell without existing references is bound, so a link already set up
 					// is never overwritten when a line is initialised again.
 					if (cCol.RefCells == null || cCol.RefCells.Count == 0)
@@ -87,7 +87,7 @@ namespace IxmeFen.WuiTaxation
 
 				if (null != m_frmItmTot414)
 				{
-					var cCol = tblLine.GetColValCell(ECol_ZHN_MEK._ภ_ShareRate);
+					var cCol = tblLine.GetColValCell(ECol_ZHN_MEK.ValProperty);
 					if (cCol.RefCells == null || cCol.RefCells.Count == 0)
 					{
 						cCol.SetGetInfo(m_frmItmTot414.CCol);

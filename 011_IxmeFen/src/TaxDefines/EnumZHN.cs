@@ -591,8 +591,7 @@ namespace IxmeFen.TaxDefines
         ValIncome = 16,
         ValProperty = 18,
         // 014 names: TCalc_ZHN_MEK's columns by kind and order
-        _ฉ_dtShareDate = Date, _บ_eShareType = ShareType, _ดด_tsName = Address, _ษม_sOtherScheme = Progeny,
-        _๗_ShareRateTot = ValIncome, _ภ_ShareRate = ValProperty, Val1460 = ValIncome, Val1480 = ValProperty,
+        Val1460 = ValIncome, Val1480 = ValProperty,
         Num1208 = Date,
         // import name (as FENLEVEL, VEA, VEE)
         Steuerwert = ValProperty
