@@ -65,11 +65,11 @@ namespace IxmeFen.WuiTaxation
 				var rootForm = this.KeyView;
 
 				if (m_frmItmTot162 == null)
-				{ m_frmItmTot162 = this.TaxData.Frm[EDatZHN.FrmZHN_MEK].Default.Itm[EFrm_ZHN_MEK._พՄ_tsShareGrant]; }
+				{ m_frmItmTot162 = this.TaxData.Frm[EDatZHN.FrmZHN_MEK].Default.Itm[EFrm_ZHN_MEK.Tot162]; }
 
 				if (m_frmItmTot414 == null)
 				{
-					m_frmItmTot414 = this.TaxData.Frm[EDatZHN.FrmZHN_MEK].Default.Itm[EFrm_ZHN_MEK._ฅ_tsTaxPayable];
+					m_frmItmTot414 = this.TaxData.Frm[EDatZHN.FrmZHN_MEK].Default.Itm[EFrm_ZHN_MEK.Tot414];
 				}
 
 				// If the form item lookup returned null, the column is left unlinked and no error

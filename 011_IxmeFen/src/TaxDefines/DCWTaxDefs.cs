@@ -917,8 +917,7 @@ namespace IxmeFen.TaxDefines
         HasTable,
         Tot162, Tot414,
         // 014 names; _NNN, ItmNN_Val are the member of value NNN
-        _001 = HasTable, _002 = Tot162, _003 = Tot414, _2 = Tot162, Itm03_Val = Tot414, _พՄ_tsShareGrant = Tot162,
-        _ฅ_tsTaxPayable = Tot414
+        _001 = HasTable, _002 = Tot162, _003 = Tot414, _2 = Tot162, Itm03_Val = Tot414,
     }
     /// <summary>
     /// Shares its layout with EFrm_ZHN_MEK: HasTable is 1 and the totals follow it.
