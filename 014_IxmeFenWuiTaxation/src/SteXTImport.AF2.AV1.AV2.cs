@@ -88,11 +88,11 @@ namespace IxmeFen.WuiTaxation
                             // Compare row 2 can only come from absolute row 14, because the upper
                             // block starts at row 3. Its value is kept as a string, not an
                             // integer.
-                            case 2: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.만료일, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                            case 3: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.생계보조, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 4: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.증가장애, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 5: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.증가간병, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 8: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.감액금액, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 2: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.PropName, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                            case 3: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValStart, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 4: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValInc, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 5: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValSum, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 8: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValOff, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                             default: xtNum = new XTTblData(); break;
                         }
                         xtNums.Add(xtNum);
@@ -181,11 +181,11 @@ namespace IxmeFen.WuiTaxation
                     {
                         switch (cmpRow)
                         {
-                            case 0: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.만료일, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                            case 1: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.생계보조, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 2: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.증가장애, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 3: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.증가간병, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 6: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.감액금액, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 0: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.PropName, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                            case 1: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValStart, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 2: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValInc, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 3: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValSum, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 6: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_AAB.ValOff, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                             default: xtNum = new XTTblData(); break;
                         }
                         xtNums.Add(xtNum);

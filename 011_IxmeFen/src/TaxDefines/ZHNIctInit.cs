@@ -50,7 +50,7 @@ namespace IxmeFen.TaxDefines {
       // XXX_NN = the member of value NN; the asset view's names, import names, and TCalc_ZHN_AAB's columns in order
       CST_11 = PropName, CST_12 = ValStart, RWP_13 = ValInc, CST_15 = ValDec, RWP_16 = ValBrt, CST_17 = ValOff, RWP_18 = PrcOff, DIF_19 = ValNet,
       Comment = PropName, CostValueFYBegin = ValStart, Additions = ValInc, Disposals = ValDec, ValueBeforeWriteOff = ValBrt, WriteOffTot = ValOff, PercentageV = PrcOff, ValueFYEnd = ValNet, BasIdx = PropName,
-      bezKind = PropName, verArt = ValStart, ansprAb = ValInc, kaseGeld = ValDec, nextKind = ValOff, 만료일 = PropName, 생계보조 = ValStart, 증가장애 = ValInc, 증가간병 = ValSum, 감액금액 = ValOff,
+      bezKind = PropName, verArt = ValStart, ansprAb = ValInc, kaseGeld = ValDec, nextKind = ValOff,
       ChildNameFN = PropName, ChildBirthD = ValStart, ChildMonthsC = ValInc, AlimonyAmt = ValSum, BeginIndexI = ValDec, ChildYearsC = ValBrt, ChildMonthsC2 = ValOff, ChildPercC = PrcOff, EndIndexT = ValNet
       }
 
