@@ -349,13 +349,13 @@ namespace IxmeFen.WuiTaxation {
             // Validates the prepared XML with the server and collects the problems that block
             // sending.
             Byte[] byteXML = this.XmlData;
-            var biztLogDir = IxmeFenFolder.GetFolder(ECfgLocation.LocalApp, EAppFolder.Log);
-            var biztNow = DateTime.Now;
+            var logDir = IxmeFenFolder.GetFolder(ECfgLocation.LocalApp, EAppFolder.Log);
+            var now = DateTime.Now;
             // Colons are removed because Windows file names cannot contain them. The log file name
             // is unique only to the minute, so a second check within the same minute overwrites
             // it.
-            var biztTime = $"ZHService {biztNow.ToShortDateString()} [{biztNow.ToShortTimeString()}h]".Replace(":", "");
-            var _logCheckPath = Path.Combine(biztLogDir, $"{biztTime} TaxCheckResult.log");
+            var logStamp = $"ZHService {now.ToShortDateString()} [{now.ToShortTimeString()}h]".Replace(":", "");
+            var _logCheckPath = Path.Combine(logDir, $"{logStamp} TaxCheckResult.log");
             var lstErrors = new List<string>();
             try {
                 //---
@@ -369,10 +369,10 @@ namespace IxmeFen.WuiTaxation {
                     declarationData = byteXML,
                     sourceSoftware = cSourceSoftware
                 };
-                var biztRslt = await this.Proxy.WebSvc.checkDeclarationDataAsync(checkInput);
+                var checkResponse = await this.Proxy.WebSvc.checkDeclarationDataAsync(checkInput);
 
                 //---
-                var checkResult = biztRslt.checkDeclarationDataResponse;
+                var checkResult = checkResponse.checkDeclarationDataResponse;
                 // Infos are ignored. Errors and fatal problems always count. Warnings count unless
                 // they match one of the two skipped texts.
                 var lstProblems = checkResult.declarationDataCheckResult.validationProblem;
@@ -421,7 +421,7 @@ namespace IxmeFen.WuiTaxation {
                 }
                 this.SendState = null;
                 this.IsShowProgress = false;
-                DxDialog.ShowException($"Prüfung ZH-Steuererklärung\r\nLog Dateien:\r\n{biztLogDir}", ex, new Size(540.0, 600.0));
+                DxDialog.ShowException($"Prüfung ZH-Steuererklärung\r\nLog Dateien:\r\n{logDir}", ex, new Size(540.0, 600.0));
             } finally {
                 this.SendState = null;
                 this.IsShowProgress = false;
