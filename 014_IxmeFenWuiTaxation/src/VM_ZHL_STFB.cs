@@ -39,8 +39,8 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         int ty = td.TaxYear;
         var fr = this.TaxForm;
         //----
-        td.Frm.InitData(EDatZHL.组合利得税计算表_所得税, 1, typeof(EFrm_ZHL_STFB));
-        var fv = m_frmView = td.Frm[EDatZHL.组合利得税计算表_所得税].Default;
+        td.Frm.InitData(EDatZHL.SteSTFB, 1, typeof(EFrm_ZHL_STFB));
+        var fv = m_frmView = td.Frm[EDatZHL.SteSTFB].Default;
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.第行, ECellFmts.Int32);
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.份_数, ECellFmts.Int32);
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.第__列, ECellFmts.Int32);

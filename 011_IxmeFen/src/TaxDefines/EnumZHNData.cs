@@ -60,7 +60,7 @@ namespace IxmeFen.TaxDefines
         gZHL_Frm_HVL = SteHVL, gZHL_Frm_HPB = SteHPB, QPB1 = SteHPB, I_020_Frm_H03 = SteH03, H03 = SteH03,
         I_021_Frm_H11 = SteH11, Data_DatH11 = SteH11, I_022_Frm_R25 = SteR25, ZHLH25 = SteR25, HWA = SteHWA,
         RGS = SteRGS, STE = SteRGD, QRG1 = SteRGD, SGT = SteRGP, AufteilungStfAnteile = SteSTF, ZHL_STF = SteSTF,
-        STF = SteSTF, Addr_Worker = SteSTFA, SteueraufteilungA = SteSTFA, 组合利得税计算表_所得税 = SteSTFB,
+        STF = SteSTF, Addr_Worker = SteSTFA, SteueraufteilungA = SteSTFA,
         FIN_BND_WERTE = SteSTFB, SteueraufteilungB = SteSTFB, Sum_Worker = SteSTFB, STFC_Prm = SteSTFC,
         SteueraufteilungC = SteSTFC, STFD_Prm = SteSTFD, SteueraufteilungD = SteSTFD, STAF = SteSTFE, STFEr1 = SteSTFE,
         AdmRGP = SteRGP, AdmHSE = SteHSE, AdmHSK = SteHSK
