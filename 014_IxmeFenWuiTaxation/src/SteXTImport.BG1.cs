@@ -23,7 +23,7 @@ namespace IxmeFen.WuiTaxation
         /// </summary>
         private void GroupXTNat_BG1(List<XTRecord> xtItems)
         {
-            EDatZHN datZhn = EDatZHN.C自然人;
+            EDatZHN datZhn = EDatZHN.SteHBG;
             XTRecord xt = null;
             List<XTFrmData> ltData = new List<XTFrmData>();
             // This starting value is always replaced inside the loop, because every switch path

@@ -177,7 +177,7 @@ namespace IxmeFen.TaxDefines
         NatWertschriftenmiete = SteWBK, NatVersicherungPrivat = SteHVP, NatKrankenkasse = SteHKK, DAT_ZPS2 = DetOWN,
         DAT_ZPS3 = SteHBA, DAT_ZHN_HBA = SteHBA, DAT_ZHN_INC = DatINC, VAP = SteWVT, DAP = SteDAT, AF1 = SteHAB,
         SSO_STE = SteHAV, L_B_AAB = SteHAA, L_B_ARB = SteHAR, CH2025 = SteHBB, DataTax = SteHBB, NatPfl = SteHBB,
-        SteV_211 = SteHBB, C自然人 = SteHBG, BG2 = SteHBG, Nat = SteHBG, B = SteHBG, TaxFF = SteHLG, Rgd = SteRGD,
+        SteV_211 = SteHBB, BG2 = SteHBG, Nat = SteHBG, B = SteHBG, TaxFF = SteHLG, Rgd = SteRGD,
         Est = SteIKA, P13_Nat_HFP = SteHFP,
         // import name (SteXTImport.Records.Shape.VAL.STE writes HFA cells under it)
         ERP = SteHFA,
