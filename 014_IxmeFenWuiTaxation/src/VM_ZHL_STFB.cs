@@ -85,10 +85,10 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         fv.InitItm<ValInt32>(fr, EFrm_ZHL_STFB.LfdDGd, ECellFmts.Int32, null, "Lfd. DGd");
         //----
         var en = default(EFrmZHL);
-        td.Tbl.InitData(ETblZHL.组合利得税计算表_损益归集明细, 2, typeof(ECol_ZHL_STFN), ETblDepth.Upper);
+        td.Tbl.InitData(ETblZHL.TblSTFN, 2, typeof(ECol_ZHL_STFN), ETblDepth.Upper);
         // Sets up two detail views. The switch value for view i is the 查账征收 switch minus i, so
         // view 0 uses that switch and view 1 uses the switch one step below it in EFrmZHL.
-        for (int i = 0; i < 2; i++) td.Tbl[ETblZHL.组合利得税计算表_损益归集明细].View[i].InitView<TCalc_ZHL_STFN>(
+        for (int i = 0; i < 2; i++) td.Tbl[ETblZHL.TblSTFN].View[i].InitView<TCalc_ZHL_STFN>(
             (en = EFrmZHL.SteSTFB2 - i),
             11, null, 0, ECol_ZHL_STFN.名_称
         );
@@ -112,7 +112,7 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         };
         // The summary table has one view. Its column list cx fixes which columns appear, and Init
         // reads their totals.
-        m_tblView = td.Tbl.InitData(ETblZHL.组合利得税计算, 1, typeof(ECol_ZHL_STFB), ETblDepth.Bottom).Default;
+        m_tblView = td.Tbl.InitData(ETblZHL.TblSTFB, 1, typeof(ECol_ZHL_STFB), ETblDepth.Bottom).Default;
         m_tblView.InitView<TCalc_ZHL_STFB>(fr, 2, null, 0, cx);
     }   //* Setup()
 

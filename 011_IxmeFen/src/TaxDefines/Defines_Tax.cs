@@ -454,11 +454,11 @@ namespace IxmeFen.TaxDefines
         TblSTFB, TblSTFN, TblSTFC,
         QRV1, _HZR, Worker, STFB_Krdt, ztID_KOV_HVR, dbCompanyActivity, dbVariationsAnalysis, ZusammenstellungNichtselbst_StfAnteil,
         HS = TblHVS, DIR = TblAVR, HIA = TblIKA, HIE = TblIKE, HIW = TblIKW, Null = None, STFB = TblSTFB, STFN = TblSTFN, DepAAB = TblAAB,
-        DepARA = TblARA, DepARP = TblARP, AKP_FEK = TblFEK, Beteil1 = TblAAB, ResEBAA = TblARA, 组合利得税计算 = TblSTFB, FBT_Calc = TblFBT,
+        DepARA = TblARA, DepARP = TblARP, AKP_FEK = TblFEK, Beteil1 = TblAAB, ResEBAA = TblARA, FBT_Calc = TblFBT,
         LoanEBAA = TblARP, STFC_Calc = TblSTFC, SharePaper = TblH03, Tbl_TblFHI = TblFHI, Tbl_TblH11 = TblH11, FBT_Addition = TblFBK,
         I_115_Tb_CAK = TblH03, dbStatistics = TblIKE, ztID_ABV_FHI = TblFHI, ztID_ABV_HDZ = TblHDZ, ztID_KOV_HVL = TblHVL, ztID_STL_HAA = TblAAB,
         ztID_STL_HAP = TblARP, ztID_STL_HAR = TblARA, I_116_Tb_CFAM = TblH11, I_117_Tb_CANL = TblR25, Tbl_HvlBauArt = TblHVL, dtdProvisions = TblIKW,
-        组合利得税计算表_损益归集明细 = TblSTFN, Investitionen_FBT = TblFBT,
+        Investitionen_FBT = TblFBT,
         FBE = TblFBK, HXE = TblFBT
     }
     public enum ETblZHN
