@@ -272,10 +272,10 @@ public class VM_ZHN_HBG : TaxFrmItem {
       var form = TaxForm;
       var view = m_frmView;
       var axNum = TaxData.Frm[ EDatZHN._D_HFE ].Default.Itm;
-      var cNum1 = axNum[EFrm_ZHN_HFE.가족수1];
-      var cNum2 = axNum[EFrm_ZHN_HFE.가족수2];
-      var cNum3 = axNum[EFrm_ZHN_HFE.가족수3];
-      var cNum4 = axNum[EFrm_ZHN_HFE.가족수4];
+      var cNum1 = axNum[EFrm_ZHN_HFE.Val120];
+      var cNum2 = axNum[EFrm_ZHN_HFE.Val121];
+      var cNum3 = axNum[EFrm_ZHN_HFE.Val122];
+      var cNum4 = axNum[EFrm_ZHN_HFE.Val123];
 
       // GetCommon yields a boxed value. It is unboxed as decimal first and then narrowed to int.
       // Casting a boxed decimal straight to int would throw InvalidCastException. Each limit is

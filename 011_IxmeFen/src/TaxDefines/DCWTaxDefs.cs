@@ -663,7 +663,7 @@ namespace IxmeFen.TaxDefines
         _78 = Tax131, _79 = Tax134, _80 = Tax136, _81 = Tax140, _82 = Tax141, _83 = Tax142, _84 = Tax143, _85 = Tax150,
         _86 = Tax160, _87 = Tax161, _88 = Tax162, _89 = Tax163, _90 = Tax164, _91 = Tax186, _92 = Tax188, _93 = Tax199,
         HFE_Six181 = Val120, HFE_Six182 = Val121, HFE_Six183 = Val122, HFE_Six184 = Val123, HFE_Five01 = Val142,
-        HFE_Five02 = Val143, 가족수1 = Val120, 가족수2 = Val121, 가족수3 = Val122, 가족수4 = Val123, HAB = Val120, HAB2 = Val121,
+        HFE_Five02 = Val143, HAB = Val120, HAB2 = Val121,
         HABSide = Val122, HABSide2 = Val123, P1InkSelbstP1 = Val120, P1WfhSelbstP1 = Val122, P2InkSelbstP1 = Val121,
         P2WfhSelbstP1 = Val123, CalTax = Val163,
         // VM_ZHN_IKA.MaintainFormulas's names: ItmNN_* is the member of value NN (its sums agree: IncSalP1 = 1 + 3, IncSalP2 = 2 + 4)
