@@ -103,14 +103,14 @@ namespace IxmeFen.WuiTaxation
                 {
                     // A form field is mapped only when the row and column both match. For any
                     // other column, xfNum stays the empty instance created at the top of the loop.
-                    case 26: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.배우자공제종류1, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 28: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.배우자공제종류2, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 32: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.장애가족공제1, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 36: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.자녀세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 38: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.출산양육세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 46: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.연금저축보험료, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 54: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.월세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 58: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.주택임차차입금원리금상환액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 26: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.배우자공제종류1, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 28: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.배우자공제종류2, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 32: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.장애가족공제1, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 36: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.자녀세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 38: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.출산양육세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 46: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.연금저축보험료, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 54: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.월세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 58: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAB.주택임차차입금원리금상환액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                     default: xfNum = new XTFrmData(); break;
                 }
                 // An entry is added for every record, including empty ones, so xfNums always has
@@ -200,31 +200,31 @@ namespace IxmeFen.WuiTaxation
                     case 7:
                         switch (xtRcd.Col)
                         {
-                            case 7: xfNum = new XTFrmData(datZHN, 0, EFrm_ZHN_HAV.결정신청, EFrmCol.개별OBJ, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
-                            case 13: xfNum = new XTFrmData(datZHN, 1, EFrm_ZHN_HAV.결정신청, EFrmCol.개별OBJ, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
+                            case 7: xfNum = new XTFrmData(datZHN, 0, EFrm_ZHN_HAV.결정신청, EFrmCol.Common, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
+                            case 13: xfNum = new XTFrmData(datZHN, 1, EFrm_ZHN_HAV.결정신청, EFrmCol.Common, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
                         }
                         break;
                     case 8:
                         switch (xtRcd.Col)
                         {
-                            case 7: xfNum = new XTFrmData(datZHN, 0, EFrm_ZHN_HAV.자발개폐, EFrmCol.개별OBJ, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
-                            case 13: xfNum = new XTFrmData(datZHN, 1, EFrm_ZHN_HAV.자발개폐, EFrmCol.개별OBJ, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
+                            case 7: xfNum = new XTFrmData(datZHN, 0, EFrm_ZHN_HAV.자발개폐, EFrmCol.Common, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
+                            case 13: xfNum = new XTFrmData(datZHN, 1, EFrm_ZHN_HAV.자발개폐, EFrmCol.Common, xtRcd.Value, XTValType.BoolTrue, XTFuncType.None); break;
                         }
                         break;
-                    case 10: if (xtRcd.Col == 9) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업이지구역법인명, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                    case 12: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.구분기호, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                    case 14: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.공제한도, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                    case 16: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.지구이구비율, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                    case 18: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.지구이구고용, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                    case 20: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.사업자등록번호, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                    case 24: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.업종코드, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                    case 26: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.주업태, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 10: if (xtRcd.Col == 9) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업이지구역법인명, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 12: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.구분기호, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 14: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.공제한도, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 16: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.지구이구비율, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 18: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.지구이구고용, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 20: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.사업자등록번호, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 24: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.업종코드, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                    case 26: if (xtRcd.Col == 6) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.주업태, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
                     case 28:
                         switch (xtRcd.Col)
                         {
                             // Columns 6 and 10 on row 28 are read as dates, not as strings.
-                            case 6: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.설립연월일, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Date, XTFuncType.None); break;
-                            case 10: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.최초승인일, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Date, XTFuncType.None); break;
+                            case 6: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.설립연월일, EFrmCol.Common, xtRcd.Value, XTValType.Date, XTFuncType.None); break;
+                            case 10: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.최초승인일, EFrmCol.Common, xtRcd.Value, XTValType.Date, XTFuncType.None); break;
                         }
                         break;
                     case 30:
@@ -233,22 +233,22 @@ namespace IxmeFen.WuiTaxation
                             // Columns 7 and 11 both write the same field, 소득구분1, through different
                             // toggle functions. If both are present, the one that comes later in
                             // xtItems is applied last.
-                            case 7: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.소득구분1, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Func, XTFuncType.EToggleVal1); break;
-                            case 11: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.소득구분1, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Func, XTFuncType.EToggleVal2); break;
+                            case 7: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.소득구분1, EFrmCol.Common, xtRcd.Value, XTValType.Func, XTFuncType.EToggleVal1); break;
+                            case 11: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.소득구분1, EFrmCol.Common, xtRcd.Value, XTValType.Func, XTFuncType.EToggleVal2); break;
                         }
                         break;
                     case 32:
                         switch (xtRcd.Col)
                         {
-                            case 16: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.환경보전설치기간산입, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 19: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.임시투자세액공제, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 16: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.환경보전설치기간산입, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 19: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.임시투자세액공제, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                         }
                         break;
                     case 33:
                         switch (xtRcd.Col)
                         {
-                            case 16: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업근로공제, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                            case 19: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.전기사업법시행전사업설치자, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 16: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업근로공제, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 19: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.전기사업법시행전사업설치자, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                         }
                         break;
                     default: xfNum = new XTFrmData(); break;
@@ -302,36 +302,36 @@ namespace IxmeFen.WuiTaxation
 
                 switch (xtRcd.Row)
                 {
-                    case 13: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원1, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 15: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소추가고용, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 17: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원2, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 19: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원3, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 21: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원4, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 25: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업감면, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 27: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원5, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 13: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원1, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 15: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소추가고용, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 17: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원2, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 19: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원3, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 21: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원4, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 25: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업감면, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 27: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.중소기업지원5, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                     // Rows 31 to 37 read column 11, while the other rows read column 13.
-                    case 31: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.청년15이후입사한도, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 32: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.청년15이후10이상입사, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 33: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.청년15이후중복차감, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 36: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.탄력근로전체, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 37: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.가업승계재산, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 44: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용재난감면세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 46: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용유지감면세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                    case 48: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용위기감면세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 31: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.청년15이후입사한도, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 32: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.청년15이후10이상입사, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 33: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.청년15이후중복차감, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 36: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.탄력근로전체, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 37: if (xtRcd.Col == 11) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.가업승계재산, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 44: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용재난감면세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 46: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용유지감면세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                    case 48: if (xtRcd.Col == 13) xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용위기감면세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                     case 50:
                         switch (xtRcd.Col)
                         {
                             // Row 50, column 10 and row 52, column 9 are text fields that sit
                             // beside the amounts in column 13 on the same rows.
-                            case 10: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.단서7과27, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                            case 13: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용증대감면세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 10: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.단서7과27, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                            case 13: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.고용증대감면세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                         }
                         break;
                     case 52:
                         switch (xtRcd.Col)
                         {
-                            case 9: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.적용명2호, EFrmCol.개별OBJ, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                            case 13: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.사회보험료감면세액, EFrmCol.개별OBJ, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                            case 9: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.적용명2호, EFrmCol.Common, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                            case 13: xfNum = new XTFrmData(datZHN, prsNmbr, EFrm_ZHN_HAV.사회보험료감면세액, EFrmCol.Common, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                         }
                         break;
                     default: xfNum = new XTFrmData(); break;

@@ -44,12 +44,12 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B09,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B10,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -63,12 +63,12 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Q其中B11,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Q其中B12,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -82,12 +82,12 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.W未婚B13,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.W未婚B14,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -103,12 +103,12 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.J家庭人口B17,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.J家庭人口B18,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -125,22 +125,22 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 5:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B21,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B22,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B23,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B24,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -154,22 +154,22 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 5:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B25,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B26,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B27,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B28,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -183,22 +183,22 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 5:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B29,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B30,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B31,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B32,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -214,22 +214,22 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 5:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B37,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B38,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B39,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B40,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -244,22 +244,22 @@ namespace IxmeFen.WuiTaxation
                         {
                             case 5:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B41,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B42,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B43,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
                                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B44,
-                                    EFrmCol.V填表人数C1, xt.Value, XTValType.Integer);
+                                    EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             default:
@@ -290,10 +290,10 @@ namespace IxmeFen.WuiTaxation
                 // the value true, not a cell count. They go after the cell entries, so they come
                 // last in the list handed to AddFrmList.
                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.T填表B01,
-                    EFrmCol.V填表人数C1, true, XTValType.Direct);
+                    EFrmCol.Common, true, XTValType.Direct);
                 ltData.Add(frmData);
                 frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Z造价额B03,
-                    EFrmCol.V填表人数C1, true, XTValType.Direct);
+                    EFrmCol.Common, true, XTValType.Direct);
                 ltData.Add(frmData);
             }
             // Called even when ltData is empty, so the stored batch may contain no entries at all.

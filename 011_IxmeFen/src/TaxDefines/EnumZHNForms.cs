@@ -34,7 +34,7 @@ namespace IxmeFen.TaxDefines
         Amount = Common, C1 = Common, COL_B_DATA = Common, Col00 = Common, Col1 = Common, Haupt = Common, I001 = Common,
         Inhalt = Common, P1 = Common, Single = Common, Spa1 = Common, Summe = Common, ValTxt = Common, Value = Common,
         Value01 = Common, Value1 = Common, Value_1 = Common, Zahl = Common, _01 = Common, _Val = Common, cVal = Common,
-        cbRev = Common, V填表人数C1 = Common, 개별OBJ = Common,
+        cbRev = Common,
         // the S and F of one line (SteXTImport.HFA reads S from column 13, F from 14; the HFV amounts stand in SCol)
         COL_C_ADD = State, Col01 = State, Col2 = State, Left = State, ValDbl = State, Value_2 = State, _Val2 = State,
         COL_D_ADD = Fed, Col02 = Fed, Col3 = Fed, Right = Fed, Value_3 = Fed, _Val3 = Fed,
