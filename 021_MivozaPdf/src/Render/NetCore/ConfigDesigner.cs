@@ -1,7 +1,7 @@
 namespace Mivoza.Pdf.Render.NetCore
 {
 	/// <summary>
-	/// Token kinds of the PDF tokenizer (ConditionSet).
+	/// Token kinds of the PDF tokenizer (PdfTokenizer).
 	/// </summary>
 	internal enum ConfigDesigner
 	{

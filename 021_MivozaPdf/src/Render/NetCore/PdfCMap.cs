@@ -375,7 +375,7 @@ namespace Mivoza.Pdf.Render.NetCore
             int bytesCount = 0;
             int itemCounter = 0;
             ushort[] items = new ushort[128];
-            var instructionsReader = new ConditionSet(pdfBlockStream);
+            var instructionsReader = new PdfTokenizer(pdfBlockStream);
             ConfigDesigner instructionToken = ConfigDesigner.parentCategory;
             while (!endStream)
             {

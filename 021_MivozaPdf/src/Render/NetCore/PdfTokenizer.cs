@@ -8,11 +8,11 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Tokenizer over a PDF stream. Each reader leaves the stream positioned just after the token
     /// it consumed, pushing back one look-ahead byte with Seek(-1) where needed.
     /// </summary>
-    internal class ConditionSet
+    internal class PdfTokenizer
     {
         private PdfStream stream;
 
-        internal ConditionSet(PdfStream stream)
+        internal PdfTokenizer(PdfStream stream)
         {
             this.stream = stream;
         }
