@@ -376,11 +376,11 @@ namespace Mivoza.Pdf.Render.NetCore
             int itemCounter = 0;
             ushort[] items = new ushort[128];
             var instructionsReader = new PdfTokenizer(pdfBlockStream);
-            ConfigDesigner instructionToken = ConfigDesigner.parentCategory;
+            PdfTokenType instructionToken = PdfTokenType.parentCategory;
             while (!endStream)
             {
                 bytesCount = instructionsReader.ChangeDatabase(byteBuffer, out instructionToken);
-                if (bytesCount < 0 || instructionToken == ConfigDesigner.parentCategory)
+                if (bytesCount < 0 || instructionToken == PdfTokenType.parentCategory)
                 {
                     endStream = true;
                     break;
@@ -432,7 +432,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
                 else if (isCidChar || isCidRange)
                 {
-                    if (instructionToken == ConfigDesigner.firstCancel)
+                    if (instructionToken == PdfTokenType.firstCancel)
                     {
                         items[itemCounter++] = ReadHexValue(byteBuffer, bytesCount);
                     }

@@ -70,7 +70,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// candidates, then each is matched by exact length and bytes. Anything unmatched becomes
         /// namesSet.
         /// </summary>
-        internal static ConfigDesigner PrintContext(byte[] sb, int len)
+        internal static PdfTokenType PrintContext(byte[] sb, int len)
         {
             if (len > 0)
             {
@@ -79,78 +79,78 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 82:
                         if (len == 1 && sb[0] == 82)
                         {
-                            return ConfigDesigner.categoryEnabled;
+                            return PdfTokenType.categoryEnabled;
                         }
 
                         break;
                     case 116:
                         if (len == 4 && sb[0] == 116 && sb[1] == 114 && sb[2] == 117 && sb[3] == 101)
                         {
-                            return ConfigDesigner.parentManager;
+                            return PdfTokenType.parentManager;
                         }
 
                         if (len == 7 && sb[0] == 116 && sb[1] == 114 && sb[2] == 97 && sb[3] == 105 && sb[4] == 108 && sb[5] == 101 && sb[6] == 114)
                         {
-                            return ConfigDesigner.queryPosition;
+                            return PdfTokenType.queryPosition;
                         }
 
                         break;
                     case 102:
                         if (len == 5 && sb[0] == 102 && sb[1] == 97 && sb[2] == 108 && sb[3] == 115 && sb[4] == 101)
                         {
-                            return ConfigDesigner.lineCount;
+                            return PdfTokenType.lineCount;
                         }
 
                         break;
                     case 110:
                         if (len == 4 && sb[0] == 110 && sb[1] == 117 && sb[2] == 108 && sb[3] == 108)
                         {
-                            return ConfigDesigner.optionsCollection;
+                            return PdfTokenType.optionsCollection;
                         }
 
                         break;
                     case 111:
                         if (len == 3 && sb[0] == 111 && sb[1] == 98 && sb[2] == 106)
                         {
-                            return ConfigDesigner.versionList;
+                            return PdfTokenType.versionList;
                         }
 
                         break;
                     case 101:
                         if (len == 6 && sb[0] == 101 && sb[1] == 110 && sb[2] == 100 && sb[3] == 111 && sb[4] == 98 && sb[5] == 106)
                         {
-                            return ConfigDesigner.nameInitialized;
+                            return PdfTokenType.nameInitialized;
                         }
 
                         if (len == 9 && sb[0] == 101 && sb[1] == 110 && sb[2] == 100 && sb[3] == 115 && sb[4] == 116 && sb[5] == 114 && sb[6] == 101 && sb[7] == 97 && sb[8] == 109)
                         {
-                            return ConfigDesigner.lastContainer;
+                            return PdfTokenType.lastContainer;
                         }
 
                         break;
                     case 115:
                         if (len == 6 && sb[0] == 115 && sb[1] == 116 && sb[2] == 114 && sb[3] == 101 && sb[4] == 97 && sb[5] == 109)
                         {
-                            return ConfigDesigner.lockPosition;
+                            return PdfTokenType.lockPosition;
                         }
 
                         if (len == 9 && sb[0] == 115 && sb[1] == 116 && sb[2] == 97 && sb[3] == 114 && sb[4] == 116 && sb[5] == 120 && sb[6] == 114 && sb[7] == 101 && sb[8] == 102)
                         {
-                            return ConfigDesigner.currentManager;
+                            return PdfTokenType.currentManager;
                         }
 
                         break;
                     case 120:
                         if (len == 4 && sb[0] == 120 && sb[1] == 114 && sb[2] == 101 && sb[3] == 102)
                         {
-                            return ConfigDesigner.nameHandle;
+                            return PdfTokenType.nameHandle;
                         }
 
                         break;
                 }
             }
 
-            return ConfigDesigner.namesSet;
+            return PdfTokenType.namesSet;
         }
 
         /// <summary>
@@ -189,10 +189,10 @@ namespace Mivoza.Pdf.Render.NetCore
         /// and becomes firstPropStore once a '.' is seen. If the first byte cannot start a number,
         /// it is pushed back and 0 is returned.
         /// </summary>
-        internal int JoinAddin(byte[] sb, out ConfigDesigner token)
+        internal int JoinAddin(byte[] sb, out PdfTokenType token)
         {
             int length = 0;
-            token = ConfigDesigner.firstCaption;
+            token = PdfTokenType.firstCaption;
             bool isReal = false;
             bool isNumber = false;
             int b = stream.ReadByte();
@@ -202,7 +202,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     case 46:
                         sb[length++] = (byte)b;
-                        token = ConfigDesigner.firstPropStore;
+                        token = PdfTokenType.firstPropStore;
                         isReal = true;
                         break;
                     case 43:
@@ -242,7 +242,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             // accepts digits only.
                             case 46:
                                 sb[length++] = (byte)b;
-                                token = ConfigDesigner.firstPropStore;
+                                token = PdfTokenType.firstPropStore;
                                 isReal = true;
                                 done = true;
                                 break;
@@ -678,7 +678,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// kind in token. White space and comments loop. At end of stream the token is
         /// parentCategory.
         /// </summary>
-        internal int ChangeDatabase(byte[] sb, out ConfigDesigner token)
+        internal int ChangeDatabase(byte[] sb, out PdfTokenType token)
         {
             int result = 0;
             bool reading = true;
@@ -688,7 +688,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 switch (b)
                 {
                     case -1:
-                        token = ConfigDesigner.parentCategory;
+                        token = PdfTokenType.parentCategory;
                         return result;
                     case 0:
                     case 9:
@@ -703,15 +703,15 @@ namespace Mivoza.Pdf.Render.NetCore
                         break;
                     case 47:
                         result = DisableTemplate(sb);
-                        token = ConfigDesigner.currentQuery;
+                        token = PdfTokenType.currentQuery;
                         return result;
                     case 40:
                         result = DetachPage(sb);
-                        token = ConfigDesigner.firstCancel;
+                        token = PdfTokenType.firstCancel;
                         return result;
                     // A stray ')' ends the loop and reports cancelCache with -1.
                     case 41:
-                        token = ConfigDesigner.cancelCache;
+                        token = PdfTokenType.cancelCache;
                         reading = false;
                         break;
                     case 60:
@@ -720,13 +720,13 @@ namespace Mivoza.Pdf.Render.NetCore
                         b = stream.ReadByte();
                         if (b == 60)
                         {
-                            token = ConfigDesigner.variableCollection;
+                            token = PdfTokenType.variableCollection;
                         }
                         else
                         {
                             stream.Seek(-1L, SeekOrigin.Current);
                             result = ViewClient(sb);
-                            token = ConfigDesigner.firstCancel;
+                            token = PdfTokenType.firstCancel;
                         }
 
                         return result;
@@ -736,24 +736,24 @@ namespace Mivoza.Pdf.Render.NetCore
                         b = stream.ReadByte();
                         if (b == 62)
                         {
-                            token = ConfigDesigner.windowAvailable;
+                            token = PdfTokenType.windowAvailable;
                             return result;
                         }
 
-                        token = ConfigDesigner.cancelCache;
+                        token = PdfTokenType.cancelCache;
                         reading = false;
                         break;
                     case 91:
-                        token = ConfigDesigner.currentLock;
+                        token = PdfTokenType.currentLock;
                         return result;
                     case 93:
-                        token = ConfigDesigner.generatorHeader;
+                        token = PdfTokenType.generatorHeader;
                         return result;
                     case 123:
-                        token = ConfigDesigner.optionsHandle;
+                        token = PdfTokenType.optionsHandle;
                         return result;
                     case 125:
-                        token = ConfigDesigner.logCache;
+                        token = PdfTokenType.logCache;
                         return result;
                     case 43:
                     case 45:
@@ -788,7 +788,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
             }
 
-            token = ConfigDesigner.cancelCache;
+            token = PdfTokenType.cancelCache;
             return -1;
         }
     }

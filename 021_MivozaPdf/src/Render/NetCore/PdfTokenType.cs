@@ -3,7 +3,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	/// <summary>
 	/// Token kinds of the PDF tokenizer (PdfTokenizer).
 	/// </summary>
-	internal enum ConfigDesigner
+	internal enum PdfTokenType
 	{
 		/// <summary>Integer number.</summary>
 		firstCaption,
