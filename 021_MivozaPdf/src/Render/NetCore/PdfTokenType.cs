@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
 	internal enum PdfTokenType
 	{
 		/// <summary>Integer number.</summary>
-		firstCaption,
+		Integer,
 		/// <summary>Real number.</summary>
 		firstPropStore,
 		/// <summary>Keyword R.</summary>

@@ -192,7 +192,7 @@ namespace Mivoza.Pdf.Render.NetCore
         internal int JoinAddin(byte[] sb, out PdfTokenType token)
         {
             int length = 0;
-            token = PdfTokenType.firstCaption;
+            token = PdfTokenType.Integer;
             bool isReal = false;
             bool isNumber = false;
             int b = stream.ReadByte();
