@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Integer number.</summary>
 		Integer,
 		/// <summary>Real number.</summary>
-		firstPropStore,
+		Real,
 		/// <summary>Keyword R.</summary>
 		categoryEnabled,
 		/// <summary>Keyword true.</summary>

@@ -202,7 +202,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 {
                     case 46:
                         sb[length++] = (byte)b;
-                        token = PdfTokenType.firstPropStore;
+                        token = PdfTokenType.Real;
                         isReal = true;
                         break;
                     case 43:
@@ -242,7 +242,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             // accepts digits only.
                             case 46:
                                 sb[length++] = (byte)b;
-                                token = PdfTokenType.firstPropStore;
+                                token = PdfTokenType.Real;
                                 isReal = true;
                                 done = true;
                                 break;
