@@ -10,7 +10,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Real number.</summary>
 		Real,
 		/// <summary>Keyword R.</summary>
-		categoryEnabled,
+		R,
 		/// <summary>Keyword true.</summary>
 		parentManager,
 		/// <summary>Keyword trailer.</summary>

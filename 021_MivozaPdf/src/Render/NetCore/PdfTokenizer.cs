@@ -79,7 +79,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 82:
                         if (len == 1 && sb[0] == 82)
                         {
-                            return PdfTokenType.categoryEnabled;
+                            return PdfTokenType.R;
                         }
 
                         break;
