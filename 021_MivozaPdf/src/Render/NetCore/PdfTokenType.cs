@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword R.</summary>
 		R,
 		/// <summary>Keyword true.</summary>
-		parentManager,
+		True,
 		/// <summary>Keyword trailer.</summary>
 		queryPosition,
 		/// <summary>Keyword false.</summary>

@@ -86,7 +86,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 116:
                         if (len == 4 && sb[0] == 116 && sb[1] == 114 && sb[2] == 117 && sb[3] == 101)
                         {
-                            return PdfTokenType.parentManager;
+                            return PdfTokenType.True;
                         }
 
                         if (len == 7 && sb[0] == 116 && sb[1] == 114 && sb[2] == 97 && sb[3] == 105 && sb[4] == 108 && sb[5] == 101 && sb[6] == 114)
