@@ -14,7 +14,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword true.</summary>
 		True,
 		/// <summary>Keyword trailer.</summary>
-		queryPosition,
+		Trailer,
 		/// <summary>Keyword false.</summary>
 		lineCount,
 		/// <summary>Keyword null.</summary>

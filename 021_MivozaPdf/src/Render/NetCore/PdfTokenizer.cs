@@ -91,7 +91,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                         if (len == 7 && sb[0] == 116 && sb[1] == 114 && sb[2] == 97 && sb[3] == 105 && sb[4] == 108 && sb[5] == 101 && sb[6] == 114)
                         {
-                            return PdfTokenType.queryPosition;
+                            return PdfTokenType.Trailer;
                         }
 
                         break;
