@@ -16,7 +16,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword trailer.</summary>
 		Trailer,
 		/// <summary>Keyword false.</summary>
-		lineCount,
+		False,
 		/// <summary>Keyword null.</summary>
 		optionsCollection,
 		/// <summary>Keyword obj.</summary>

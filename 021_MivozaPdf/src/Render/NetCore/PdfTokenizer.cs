@@ -98,7 +98,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 102:
                         if (len == 5 && sb[0] == 102 && sb[1] == 97 && sb[2] == 108 && sb[3] == 115 && sb[4] == 101)
                         {
-                            return PdfTokenType.lineCount;
+                            return PdfTokenType.False;
                         }
 
                         break;
