@@ -18,7 +18,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword false.</summary>
 		False,
 		/// <summary>Keyword null.</summary>
-		optionsCollection,
+		Null,
 		/// <summary>Keyword obj.</summary>
 		versionList,
 		/// <summary>Keyword endobj.</summary>

@@ -105,7 +105,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 110:
                         if (len == 4 && sb[0] == 110 && sb[1] == 117 && sb[2] == 108 && sb[3] == 108)
                         {
-                            return PdfTokenType.optionsCollection;
+                            return PdfTokenType.Null;
                         }
 
                         break;
