@@ -20,7 +20,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword null.</summary>
 		Null,
 		/// <summary>Keyword obj.</summary>
-		versionList,
+		Obj,
 		/// <summary>Keyword endobj.</summary>
 		nameInitialized,
 		/// <summary>Keyword endstream.</summary>

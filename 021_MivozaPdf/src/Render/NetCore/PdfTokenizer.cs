@@ -112,7 +112,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 111:
                         if (len == 3 && sb[0] == 111 && sb[1] == 98 && sb[2] == 106)
                         {
-                            return PdfTokenType.versionList;
+                            return PdfTokenType.Obj;
                         }
 
                         break;
