@@ -22,7 +22,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword obj.</summary>
 		Obj,
 		/// <summary>Keyword endobj.</summary>
-		nameInitialized,
+		EndObj,
 		/// <summary>Keyword endstream.</summary>
 		lastContainer,
 		/// <summary>Keyword stream.</summary>

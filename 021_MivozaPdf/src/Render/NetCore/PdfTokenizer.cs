@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 101:
                         if (len == 6 && sb[0] == 101 && sb[1] == 110 && sb[2] == 100 && sb[3] == 111 && sb[4] == 98 && sb[5] == 106)
                         {
-                            return PdfTokenType.nameInitialized;
+                            return PdfTokenType.EndObj;
                         }
 
                         if (len == 9 && sb[0] == 101 && sb[1] == 110 && sb[2] == 100 && sb[3] == 115 && sb[4] == 116 && sb[5] == 114 && sb[6] == 101 && sb[7] == 97 && sb[8] == 109)
