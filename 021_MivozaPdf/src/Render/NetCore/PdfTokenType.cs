@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword endobj.</summary>
 		EndObj,
 		/// <summary>Keyword endstream.</summary>
-		lastContainer,
+		EndStream,
 		/// <summary>Keyword stream.</summary>
 		lockPosition,
 		/// <summary>Keyword startxref.</summary>

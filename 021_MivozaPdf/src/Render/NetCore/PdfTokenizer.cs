@@ -124,7 +124,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                         if (len == 9 && sb[0] == 101 && sb[1] == 110 && sb[2] == 100 && sb[3] == 115 && sb[4] == 116 && sb[5] == 114 && sb[6] == 101 && sb[7] == 97 && sb[8] == 109)
                         {
-                            return PdfTokenType.lastContainer;
+                            return PdfTokenType.EndStream;
                         }
 
                         break;
