@@ -26,7 +26,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword endstream.</summary>
 		EndStream,
 		/// <summary>Keyword stream.</summary>
-		lockPosition,
+		Stream,
 		/// <summary>Keyword startxref.</summary>
 		currentManager,
 		/// <summary>Keyword xref.</summary>

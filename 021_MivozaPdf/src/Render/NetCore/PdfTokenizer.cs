@@ -131,7 +131,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 115:
                         if (len == 6 && sb[0] == 115 && sb[1] == 116 && sb[2] == 114 && sb[3] == 101 && sb[4] == 97 && sb[5] == 109)
                         {
-                            return PdfTokenType.lockPosition;
+                            return PdfTokenType.Stream;
                         }
 
                         if (len == 9 && sb[0] == 115 && sb[1] == 116 && sb[2] == 97 && sb[3] == 114 && sb[4] == 116 && sb[5] == 120 && sb[6] == 114 && sb[7] == 101 && sb[8] == 102)
