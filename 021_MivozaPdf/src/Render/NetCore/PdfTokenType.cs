@@ -28,7 +28,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword stream.</summary>
 		Stream,
 		/// <summary>Keyword startxref.</summary>
-		currentManager,
+		StartXRef,
 		/// <summary>Keyword xref.</summary>
 		nameHandle,
 		/// <summary>Any other bare keyword, such as an operator.</summary>

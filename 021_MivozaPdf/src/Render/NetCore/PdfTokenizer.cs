@@ -136,7 +136,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
                         if (len == 9 && sb[0] == 115 && sb[1] == 116 && sb[2] == 97 && sb[3] == 114 && sb[4] == 116 && sb[5] == 120 && sb[6] == 114 && sb[7] == 101 && sb[8] == 102)
                         {
-                            return PdfTokenType.currentManager;
+                            return PdfTokenType.StartXRef;
                         }
 
                         break;
