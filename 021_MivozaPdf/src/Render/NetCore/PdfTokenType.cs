@@ -30,7 +30,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword startxref.</summary>
 		StartXRef,
 		/// <summary>Keyword xref.</summary>
-		nameHandle,
+		XRef,
 		/// <summary>Any other bare keyword, such as an operator.</summary>
 		namesSet,
 		/// <summary>End of the stream.</summary>

@@ -143,7 +143,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 120:
                         if (len == 4 && sb[0] == 120 && sb[1] == 114 && sb[2] == 101 && sb[3] == 102)
                         {
-                            return PdfTokenType.nameHandle;
+                            return PdfTokenType.XRef;
                         }
 
                         break;
