@@ -32,7 +32,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Keyword xref.</summary>
 		XRef,
 		/// <summary>Any other bare keyword, such as an operator.</summary>
-		namesSet,
+		Keyword,
 		/// <summary>End of the stream.</summary>
 		parentCategory,
 		/// <summary>Name.</summary>

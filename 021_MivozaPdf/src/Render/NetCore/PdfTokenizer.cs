@@ -150,7 +150,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
             }
 
-            return PdfTokenType.namesSet;
+            return PdfTokenType.Keyword;
         }
 
         /// <summary>
