@@ -376,11 +376,11 @@ namespace Mivoza.Pdf.Render.NetCore
             int itemCounter = 0;
             ushort[] items = new ushort[128];
             var instructionsReader = new PdfTokenizer(pdfBlockStream);
-            PdfTokenType instructionToken = PdfTokenType.parentCategory;
+            PdfTokenType instructionToken = PdfTokenType.EndOfStream;
             while (!endStream)
             {
                 bytesCount = instructionsReader.ChangeDatabase(byteBuffer, out instructionToken);
-                if (bytesCount < 0 || instructionToken == PdfTokenType.parentCategory)
+                if (bytesCount < 0 || instructionToken == PdfTokenType.EndOfStream)
                 {
                     endStream = true;
                     break;

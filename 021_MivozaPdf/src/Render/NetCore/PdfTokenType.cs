@@ -34,7 +34,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Any other bare keyword, such as an operator.</summary>
 		Keyword,
 		/// <summary>End of the stream.</summary>
-		parentCategory,
+		EndOfStream,
 		/// <summary>Name.</summary>
 		currentQuery,
 		/// <summary>Literal or hex string.</summary>

@@ -688,7 +688,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 switch (b)
                 {
                     case -1:
-                        token = PdfTokenType.parentCategory;
+                        token = PdfTokenType.EndOfStream;
                         return result;
                     case 0:
                     case 9:
