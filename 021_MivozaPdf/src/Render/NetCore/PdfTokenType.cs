@@ -36,7 +36,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>End of the stream.</summary>
 		EndOfStream,
 		/// <summary>Name.</summary>
-		currentQuery,
+		Name,
 		/// <summary>Literal or hex string.</summary>
 		firstCancel,
 		/// <summary>A byte that starts no token.</summary>

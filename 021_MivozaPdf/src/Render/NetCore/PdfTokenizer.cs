@@ -703,7 +703,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         break;
                     case 47:
                         result = DisableTemplate(sb);
-                        token = PdfTokenType.currentQuery;
+                        token = PdfTokenType.Name;
                         return result;
                     case 40:
                         result = DetachPage(sb);
