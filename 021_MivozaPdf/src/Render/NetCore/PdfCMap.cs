@@ -432,7 +432,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
                 else if (isCidChar || isCidRange)
                 {
-                    if (instructionToken == PdfTokenType.firstCancel)
+                    if (instructionToken == PdfTokenType.String)
                     {
                         items[itemCounter++] = ReadHexValue(byteBuffer, bytesCount);
                     }

@@ -38,7 +38,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Name.</summary>
 		Name,
 		/// <summary>Literal or hex string.</summary>
-		firstCancel,
+		String,
 		/// <summary>A byte that starts no token.</summary>
 		cancelCache,
 		/// <summary>Dictionary start.</summary>

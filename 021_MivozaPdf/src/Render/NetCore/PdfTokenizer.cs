@@ -707,7 +707,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         return result;
                     case 40:
                         result = DetachPage(sb);
-                        token = PdfTokenType.firstCancel;
+                        token = PdfTokenType.String;
                         return result;
                     // A stray ')' ends the loop and reports cancelCache with -1.
                     case 41:
@@ -726,7 +726,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         {
                             stream.Seek(-1L, SeekOrigin.Current);
                             result = ViewClient(sb);
-                            token = PdfTokenType.firstCancel;
+                            token = PdfTokenType.String;
                         }
 
                         return result;
