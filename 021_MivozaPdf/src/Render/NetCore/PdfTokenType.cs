@@ -40,7 +40,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Literal or hex string.</summary>
 		String,
 		/// <summary>A byte that starts no token.</summary>
-		cancelCache,
+		Invalid,
 		/// <summary>Dictionary start.</summary>
 		variableCollection,
 		/// <summary>Dictionary end.</summary>

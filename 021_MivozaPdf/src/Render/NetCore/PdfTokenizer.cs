@@ -711,7 +711,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         return result;
                     // A stray ')' ends the loop and reports cancelCache with -1.
                     case 41:
-                        token = PdfTokenType.cancelCache;
+                        token = PdfTokenType.Invalid;
                         reading = false;
                         break;
                     case 60:
@@ -740,7 +740,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             return result;
                         }
 
-                        token = PdfTokenType.cancelCache;
+                        token = PdfTokenType.Invalid;
                         reading = false;
                         break;
                     case 91:
@@ -788,7 +788,7 @@ namespace Mivoza.Pdf.Render.NetCore
                 }
             }
 
-            token = PdfTokenType.cancelCache;
+            token = PdfTokenType.Invalid;
             return -1;
         }
     }
