@@ -42,7 +42,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>A byte that starts no token.</summary>
 		Invalid,
 		/// <summary>Dictionary start.</summary>
-		variableCollection,
+		DictionaryStart,
 		/// <summary>Dictionary end.</summary>
 		windowAvailable,
 		/// <summary>Array start.</summary>

@@ -720,7 +720,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         b = stream.ReadByte();
                         if (b == 60)
                         {
-                            token = PdfTokenType.variableCollection;
+                            token = PdfTokenType.DictionaryStart;
                         }
                         else
                         {
