@@ -44,7 +44,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Dictionary start.</summary>
 		DictionaryStart,
 		/// <summary>Dictionary end.</summary>
-		windowAvailable,
+		DictionaryEnd,
 		/// <summary>Array start.</summary>
 		currentLock,
 		/// <summary>Array end.</summary>

@@ -736,7 +736,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         b = stream.ReadByte();
                         if (b == 62)
                         {
-                            token = PdfTokenType.windowAvailable;
+                            token = PdfTokenType.DictionaryEnd;
                             return result;
                         }
 
