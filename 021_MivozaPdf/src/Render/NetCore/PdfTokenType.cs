@@ -46,7 +46,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Dictionary end.</summary>
 		DictionaryEnd,
 		/// <summary>Array start.</summary>
-		currentLock,
+		ArrayStart,
 		/// <summary>Array end.</summary>
 		generatorHeader,
 		/// <summary>Brace open.</summary>

@@ -744,7 +744,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         reading = false;
                         break;
                     case 91:
-                        token = PdfTokenType.currentLock;
+                        token = PdfTokenType.ArrayStart;
                         return result;
                     case 93:
                         token = PdfTokenType.generatorHeader;
