@@ -48,7 +48,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Array start.</summary>
 		ArrayStart,
 		/// <summary>Array end.</summary>
-		generatorHeader,
+		ArrayEnd,
 		/// <summary>Brace open.</summary>
 		optionsHandle,
 		/// <summary>Brace close.</summary>

@@ -747,7 +747,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         token = PdfTokenType.ArrayStart;
                         return result;
                     case 93:
-                        token = PdfTokenType.generatorHeader;
+                        token = PdfTokenType.ArrayEnd;
                         return result;
                     case 123:
                         token = PdfTokenType.optionsHandle;
