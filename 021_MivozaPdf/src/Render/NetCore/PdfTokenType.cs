@@ -50,7 +50,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Array end.</summary>
 		ArrayEnd,
 		/// <summary>Brace open.</summary>
-		optionsHandle,
+		BraceOpen,
 		/// <summary>Brace close.</summary>
 		logCache
 	}

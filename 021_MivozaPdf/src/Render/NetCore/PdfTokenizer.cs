@@ -750,7 +750,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         token = PdfTokenType.ArrayEnd;
                         return result;
                     case 123:
-                        token = PdfTokenType.optionsHandle;
+                        token = PdfTokenType.BraceOpen;
                         return result;
                     case 125:
                         token = PdfTokenType.logCache;
