@@ -52,6 +52,6 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// <summary>Brace open.</summary>
 		BraceOpen,
 		/// <summary>Brace close.</summary>
-		logCache
+		BraceClose
 	}
 }

@@ -753,7 +753,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         token = PdfTokenType.BraceOpen;
                         return result;
                     case 125:
-                        token = PdfTokenType.logCache;
+                        token = PdfTokenType.BraceClose;
                         return result;
                     case 43:
                     case 45:
