@@ -32,7 +32,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// True for ASCII hex digits 0 to 9, A to F and a to f.
         /// </summary>
-        internal static bool NavigateSolution(int b)
+        internal static bool IsHexDigit(int b)
         {
             if ((b >= 48 && b <= 57) || (b >= 65 && b <= 70))
             {
