@@ -45,7 +45,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Value of a hex digit byte. Non-hex input returns 0.
         /// </summary>
-        internal static int SearchPciture(int b)
+        internal static int HexValue(int b)
         {
             if (b >= 48 && b <= 57)
             {
@@ -653,12 +653,12 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 70:
                         if (hasHighNibble)
                         {
-                            sb[length] = (byte)(high * 16 + SearchPciture(b));
+                            sb[length] = (byte)(high * 16 + HexValue(b));
                             length++;
                         }
                         else
                         {
-                            high = SearchPciture(b);
+                            high = HexValue(b);
                         }
 
                         hasHighNibble = !hasHighNibble;
