@@ -70,7 +70,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// candidates, then each is matched by exact length and bytes. Anything unmatched becomes
         /// namesSet.
         /// </summary>
-        internal static PdfTokenType PrintContext(byte[] sb, int len)
+        internal static PdfTokenType GetKeywordType(byte[] sb, int len)
         {
             if (len > 0)
             {
@@ -782,7 +782,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             // reader so escapes and terminators behave alike, then classified.
                             stream.Seek(-1L, SeekOrigin.Current);
                             result = DisableTemplate(sb);
-                            token = PrintContext(sb, result);
+                            token = GetKeywordType(sb, result);
                             return result;
                         }
                 }
