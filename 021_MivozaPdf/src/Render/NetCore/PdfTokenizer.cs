@@ -157,7 +157,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// Skips white space and leaves the first non-blank byte unread. At end of stream nothing
         /// is pushed back, since nothing was read.
         /// </summary>
-        internal void GenerateReference()
+        internal void SkipWhiteSpace()
         {
             int b;
             do
@@ -696,7 +696,7 @@ namespace Mivoza.Pdf.Render.NetCore
                     case 12:
                     case 13:
                     case 32:
-                        GenerateReference();
+                        SkipWhiteSpace();
                         break;
                     case 37:
                         ToggleTreeNode();
