@@ -174,7 +174,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Skips a comment up to and including the first CR or LF, or to end of stream.
         /// </summary>
-        internal void ToggleTreeNode()
+        internal void SkipComment()
         {
             int b;
             do
@@ -699,7 +699,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         SkipWhiteSpace();
                         break;
                     case 37:
-                        ToggleTreeNode();
+                        SkipComment();
                         break;
                     case 47:
                         result = DisableTemplate(sb);
