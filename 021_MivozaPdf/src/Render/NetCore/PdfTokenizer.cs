@@ -189,7 +189,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// and becomes firstPropStore once a '.' is seen. If the first byte cannot start a number,
         /// it is pushed back and 0 is returned.
         /// </summary>
-        internal int JoinAddin(byte[] sb, out PdfTokenType token)
+        internal int ReadNumber(byte[] sb, out PdfTokenType token)
         {
             int length = 0;
             token = PdfTokenType.Integer;
@@ -772,7 +772,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             // The first byte is pushed back so that JoinAddin sees the sign, digit
                             // or point itself.
                             stream.Seek(-1L, SeekOrigin.Current);
-                            result = JoinAddin(sb, out token);
+                            result = ReadNumber(sb, out token);
                             return result;
                         }
 
