@@ -315,7 +315,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// a delimiter, leaving that byte unread. A '#' not followed by two hex digits is kept
         /// literally.
         /// </summary>
-        internal int DisableTemplate(byte[] sb)
+        internal int ReadName(byte[] sb)
         {
             int length = 0;
             bool done = false;
@@ -702,7 +702,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         SkipComment();
                         break;
                     case 47:
-                        result = DisableTemplate(sb);
+                        result = ReadName(sb);
                         token = PdfTokenType.Name;
                         return result;
                     case 40:
@@ -781,7 +781,7 @@ namespace Mivoza.Pdf.Render.NetCore
                             // Any other byte starts a bare keyword. It is read with the name
                             // reader so escapes and terminators behave alike, then classified.
                             stream.Seek(-1L, SeekOrigin.Current);
-                            result = DisableTemplate(sb);
+                            result = ReadName(sb);
                             token = GetKeywordType(sb, result);
                             return result;
                         }
