@@ -476,7 +476,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// sb.Length is how each exit case ends the loop. If the buffer fills first, the result
         /// stays 0.
         /// </summary>
-        internal int DetachPage(byte[] sb)
+        internal int ReadLiteralString(byte[] sb)
         {
             int length = 0;
             int result = 0;
@@ -706,7 +706,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         token = PdfTokenType.Name;
                         return result;
                     case 40:
-                        result = DetachPage(sb);
+                        result = ReadLiteralString(sb);
                         token = PdfTokenType.String;
                         return result;
                     // A stray ')' ends the loop and reports cancelCache with -1.
