@@ -614,7 +614,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// such as white space are ignored. A dangling odd nibble at '&gt;' is discarded, so
         /// "&lt;41 4&gt;" yields one byte. If the buffer fills before '&gt;', the result stays 0.
         /// </summary>
-        internal int ViewClient(byte[] sb)
+        internal int ReadHexString(byte[] sb)
         {
             int length = 0;
             int result = 0;
@@ -725,7 +725,7 @@ namespace Mivoza.Pdf.Render.NetCore
                         else
                         {
                             stream.Seek(-1L, SeekOrigin.Current);
-                            result = ViewClient(sb);
+                            result = ReadHexString(sb);
                             token = PdfTokenType.String;
                         }
 
