@@ -379,7 +379,7 @@ namespace Mivoza.Pdf.Render.NetCore
             PdfTokenType instructionToken = PdfTokenType.EndOfStream;
             while (!endStream)
             {
-                bytesCount = instructionsReader.ChangeDatabase(byteBuffer, out instructionToken);
+                bytesCount = instructionsReader.ReadToken(byteBuffer, out instructionToken);
                 if (bytesCount < 0 || instructionToken == PdfTokenType.EndOfStream)
                 {
                     endStream = true;

@@ -678,7 +678,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// kind in token. White space and comments loop. At end of stream the token is
         /// parentCategory.
         /// </summary>
-        internal int ChangeDatabase(byte[] sb, out PdfTokenType token)
+        internal int ReadToken(byte[] sb, out PdfTokenType token)
         {
             int result = 0;
             bool reading = true;
