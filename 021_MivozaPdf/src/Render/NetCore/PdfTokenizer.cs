@@ -68,7 +68,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Maps a bare keyword in the first len bytes to its token. The first byte selects the
         /// candidates, then each is matched by exact length and bytes. Anything unmatched becomes
-        /// namesSet.
+        /// Keyword.
         /// </summary>
         internal static PdfTokenType GetKeywordType(byte[] sb, int len)
         {
@@ -185,8 +185,8 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         /// <summary>
-        /// Reads a number into sb and returns its length. The token stays firstCaption for integers
-        /// and becomes firstPropStore once a '.' is seen. If the first byte cannot start a number,
+        /// Reads a number into sb and returns its length. The token stays Integer for integers
+        /// and becomes Real once a '.' is seen. If the first byte cannot start a number,
         /// it is pushed back and 0 is returned.
         /// </summary>
         internal int ReadNumber(byte[] sb, out PdfTokenType token)
@@ -676,7 +676,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Reads the next token, writing any value bytes into sb, and returns their length with the
         /// kind in token. White space and comments loop. At end of stream the token is
-        /// parentCategory.
+        /// EndOfStream.
         /// </summary>
         internal int ReadToken(byte[] sb, out PdfTokenType token)
         {
