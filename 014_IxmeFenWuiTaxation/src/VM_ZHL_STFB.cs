@@ -177,7 +177,7 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         it5.CCol.SetMltVal     (false , it4.CCol   , 0.9m                   );
         // it6 takes it5 only while jO is greater than zero; otherwise it gets null, so the 90%
         // share applies only when profit is positive.
-        it6.CCol.SetCndVal     (true  , jO.CCol    , ETaxValCheck.大于, 0, it5.CCol, null);
+        it6.CCol.SetCndVal     (true  , jO.CCol    , ETaxValCheck.GreaterThan, 0, it5.CCol, null);
         // iD is the net of two additions less four deductions. For example, it7=100, it8=20,
         // it9=30, iA=5, iB=10 and iC=0 give 75.
         iD .CCol.AddTotSum     (it7.CCol , it8.CCol                         )
@@ -204,7 +204,7 @@ public class VM_ZHL_STFB : TaxFrmItem {   //》组合利得税计算表【所得
         iZ .CCol.SetRefVal     (false    , xx_iE                            );
         jA .CCol.SetMltVal     (false    , iZ.CCol  , 0.9m                  );
         // Same rule as it6: jB takes the 90% share in jA only while jO is above zero.
-        jB .CCol.SetCndVal     (true     , jO.CCol  , ETaxValCheck.大于, 0, jA.CCol, null);
+        jB .CCol.SetCndVal     (true     , jO.CCol  , ETaxValCheck.GreaterThan, 0, jA.CCol, null);
         jO .CCol.AddTotSum     (xx_i6    , xx_iD                            );
         // Combined total of the two conditional shares; when jO is zero or negative both are null,
         // so this total carries neither share.

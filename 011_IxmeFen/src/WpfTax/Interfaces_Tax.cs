@@ -178,7 +178,7 @@ namespace IxmeFen.WpfTax
 	public enum ETaxValCheck : byte
 	{ 
 		EqualTo = 0x00, NotEqualTo = 0x01, GreaterThan = 0x02, LessThen = 0x03, gt = GreaterThan, Equal = EqualTo,
-		None = EqualTo, EQ = EqualTo, CHECK = EqualTo, BothValues = EqualTo, EqZero = EqualTo, ExcludeFalse = EqualTo, Int32Equ = EqualTo, ValueInList = EqualTo, ZERO = EqualTo, Greater = GreaterThan, GreaterZero = GreaterThan, 大于 = GreaterThan, LessZero = LessThen, Sm02r = LessThen
+		None = EqualTo, EQ = EqualTo, CHECK = EqualTo, BothValues = EqualTo, EqZero = EqualTo, ExcludeFalse = EqualTo, Int32Equ = EqualTo, ValueInList = EqualTo, ZERO = EqualTo, Greater = GreaterThan, GreaterZero = GreaterThan, LessZero = LessThen, Sm02r = LessThen
 	}
 	public enum ETaxValString
 	{
