@@ -290,9 +290,9 @@ namespace IxmeFen.WuiTaxation
                     kind = xtRcd.Row - 3;
                     switch (xtRcd.Col)
                     {
-                        case 2: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_DBT.성명, xtRcd.Value, XTValType.String, XTFuncType.None); break;
-                        case 10: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_DBT.중소기업, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
-                        case 13: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_DBT.탄력근로, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                        case 2: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_DBT.Name, xtRcd.Value, XTValType.String, XTFuncType.None); break;
+                        case 10: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_DBT.Amount, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
+                        case 13: xtNum = new XTTblData(tblZHN, tblSlot, kind, ECol_CHN_DBT.Interest, xtRcd.Value, XTValType.Integer, XTFuncType.None); break;
                         // Columns other than 2, 10 and 13 still add an empty table entry for that
                         // row.
                         default: xtNum = new XTTblData(); break;

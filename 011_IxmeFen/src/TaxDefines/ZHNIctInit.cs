@@ -89,7 +89,7 @@ namespace IxmeFen.TaxDefines {
       /// </summary>
       Amount = 21,          
       Interest,               // PWeight
-      BAL_21 = Amount, LWB_22 = Interest, Betrag_Hypothek_Grudstueck = Amount, Betrag_Zinsen_Hypothek = Interest, Kontonr = Name, Darlehen = Amount, ZinsBetrag = Interest, 성명 = Name, 중소기업 = Amount, 탄력근로 = Interest,
+      BAL_21 = Amount, LWB_22 = Interest, Betrag_Hypothek_Grudstueck = Amount, Betrag_Zinsen_Hypothek = Interest, Kontonr = Name, Darlehen = Amount, ZinsBetrag = Interest,
       ChildNameFN = Name, ChildKindR = Type, ChildBirthD = Date1, ChildDeathD = Date2, ChildWeeksK1 = Rate, BeginIndexI = Amount, EndIndexT = Interest, RdoKindR = DocETax,
       SrcContractNr = Type, SrcCreditor = Name, SrcTateFirm = Date1, SrcUntilDate = Date2, SrcMaxValue = Rate, SrcTran_DbtOrRgt = Amount, SrcTran_Code = Interest, Text = DocETax
       }
