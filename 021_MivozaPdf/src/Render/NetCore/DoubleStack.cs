@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Stack object.
     /// </summary>
-    internal class ServerResolver
+    internal class DoubleStack
     {
         /// <summary>
         /// The circular buffer flag.
@@ -31,7 +31,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Creates a new Stack object with default capacity of 128.
         /// </summary>
-        internal ServerResolver() :
+        internal DoubleStack() :
             this(128) { }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// Capacity is increased by 128 if push operation exceeds the capacity.
         /// </summary>
         /// <param name="capacity">Initial stack capacity.</param>
-        internal ServerResolver(int capacity) :
+        internal DoubleStack(int capacity) :
             this(capacity, false) { }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// </summary>
         /// <param name="capacity">Initial stack capacity.</param>
         /// <param name="circular">The circular buffer flag.</param>
-        internal ServerResolver(int capacity, bool circular)
+        internal DoubleStack(int capacity, bool circular)
         {
             // Capacity must be zero or more. Zero is allowed, because the first push grows the
             // array.
