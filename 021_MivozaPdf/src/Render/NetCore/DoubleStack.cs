@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Gets item count in the stack.
         /// </summary>
-        internal int GenerateReference
+        internal int Count
         {
             // Items live between _bottom and _top inclusive. An empty stack has _top = _bottom -
             // 1, which gives a count of 0.
@@ -105,7 +105,7 @@ namespace Mivoza.Pdf.Render.NetCore
         {
             // An empty stack reads as 0 instead of throwing, so callers cannot tell an empty stack
             // from a stored 0.
-            if (GenerateReference == 0)
+            if (Count == 0)
                 return 0;
 
             return _values[_top];
@@ -119,7 +119,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// </returns>
         internal double DisableTemplate()
         {
-            if (GenerateReference == 0)
+            if (Count == 0)
                 return 0;
 
             double item = _values[_top];
@@ -128,7 +128,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
             // Once the last item is gone, both indexes reset so later pushes start again at slot
             // 0.
-            if (GenerateReference == 0)
+            if (Count == 0)
                 ViewClient();
 
             return item;
@@ -145,14 +145,14 @@ namespace Mivoza.Pdf.Render.NetCore
         {
             // Removing from the bottom only moves _bottom forward. The array slot is not cleared,
             // and the space is only reclaimed when the stack empties.
-            if (GenerateReference == 0)
+            if (Count == 0)
                 return 0;
 
             double item = _values[_bottom];
 
             _bottom++;
 
-            if (GenerateReference == 0)
+            if (Count == 0)
                 ViewClient();
 
             return item;
