@@ -74,7 +74,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// If the stack is full Push will increase array by 128 items.
         /// </remarks>
         /// <param name="value">Item to be inserted in stack.</param>
-        internal void ToggleTreeNode(double value)
+        internal void Push(double value)
         {
             // Grow by 128 slots once the next push would pass the end of the array. Space freed at
             // the bottom by DetachPage is only reused after the stack empties. For example, a full
