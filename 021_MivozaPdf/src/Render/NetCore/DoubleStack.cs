@@ -101,7 +101,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <returns>
         /// top item in the stack
         /// </returns>
-        internal double JoinAddin()
+        internal double Peek()
         {
             // An empty stack reads as 0 instead of throwing, so callers cannot tell an empty stack
             // from a stored 0.
