@@ -117,7 +117,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <returns>
         /// The removed item.
         /// </returns>
-        internal double DisableTemplate()
+        internal double Pop()
         {
             if (Count == 0)
                 return 0;
