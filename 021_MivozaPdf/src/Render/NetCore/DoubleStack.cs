@@ -77,7 +77,7 @@ namespace Mivoza.Pdf.Render.NetCore
         internal void Push(double value)
         {
             // Grow by 128 slots once the next push would pass the end of the array. Space freed at
-            // the bottom by DetachPage is only reused after the stack empties. For example, a full
+            // the bottom by PopBottom is only reused after the stack empties. For example, a full
             // array of 128 becomes 256, with existing items copied to the same indexes.
             if (_top + 1 >= _values.Length)
             {
@@ -141,7 +141,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <returns>
         /// The removed item.
         /// </returns>
-        internal double DetachPage()
+        internal double PopBottom()
         {
             // Removing from the bottom only moves _bottom forward. The array slot is not cleared,
             // and the space is only reclaimed when the stack empties.
