@@ -129,7 +129,7 @@ namespace Mivoza.Pdf.Render.NetCore
             // Once the last item is gone, both indexes reset so later pushes start again at slot
             // 0.
             if (Count == 0)
-                ViewClient();
+                Clear();
 
             return item;
         }
@@ -153,7 +153,7 @@ namespace Mivoza.Pdf.Render.NetCore
             _bottom++;
 
             if (Count == 0)
-                ViewClient();
+                Clear();
 
             return item;
         }
@@ -161,7 +161,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Clear the stack.
         /// </summary>
-        internal void ViewClient()
+        internal void Clear()
         {
             // Clearing only resets the indexes. The array keeps its size and its old values.
             _top = -1;
