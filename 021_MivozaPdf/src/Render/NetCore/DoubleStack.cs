@@ -188,7 +188,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// </summary>
         /// <param name="shiftCount">The number of elements to shift in a stack. Elements are counted from the top of the stack.</param>
         /// <param name="elementsCount">The number of positions by which to shift elements in a stack.</param>
-        internal void FindEmulator(int shiftCount, int elementsCount)
+        internal void Shift(int shiftCount, int elementsCount)
         {
             // Rotating by a multiple of the window size leaves the window unchanged, so nothing is
             // moved.
