@@ -8,11 +8,11 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Static helpers for PDF matrices and for transforming bounding boxes.
     /// </summary>
-    internal class MemorySettings
+    internal class MatrixHelper
     {
         private const double tolerance = 2.220446049250313E-16;
 
-        public MemorySettings()
+        public MatrixHelper()
         {
         }
 
