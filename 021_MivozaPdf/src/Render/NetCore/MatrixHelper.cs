@@ -20,7 +20,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// Uniform scale factor, the square root of the absolute determinant. For a matrix of 2, 0,
         /// 0, 8 the determinant is 16, so the scale is 4.
         /// </summary>
-        internal static double OpenImage(PdfMatrix m)
+        internal static double GetScale(PdfMatrix m)
         {
             return Math.Sqrt(Math.Abs(m.M11 * m.M22 - m.M12 * m.M21));
         }
