@@ -29,7 +29,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// True when the matrix has no skew (a pure scale) or is a pure 90-degree style swap, with
         /// the tolerance set to double epsilon.
         /// </summary>
-        internal static bool FreeRegistry(PdfMatrix m)
+        internal static bool IsRectilinear(PdfMatrix m)
         {
             return (Math.Abs(m.M12) < tolerance && Math.Abs(m.M21) < tolerance) || (Math.Abs(m.M11) < tolerance && Math.Abs(m.M22) < tolerance);
         }
