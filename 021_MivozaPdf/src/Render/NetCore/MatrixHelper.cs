@@ -38,7 +38,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// Reads six numbers in PDF matrix order a, b, c, d, e, f; the array must hold at least six
         /// elements.
         /// </summary>
-        internal static PdfMatrix NavigateSolution(PdfCosArray cosArray)
+        internal static PdfMatrix FromCosArray(PdfCosArray cosArray)
         {
             double m11 = cosArray.GetElementAsNumber(0);
             double m12 = cosArray.GetElementAsNumber(1);
