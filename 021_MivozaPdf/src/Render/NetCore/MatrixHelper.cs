@@ -53,7 +53,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// Transforms a box stored as x1, y1, x2, y2 in place and keeps the result ordered so that
         /// index 0 and 1 hold the minimum and 2 and 3 the maximum.
         /// </summary>
-        internal static void SearchPciture(PdfMatrix matrix, double[] _quad)
+        internal static void TransformBox(PdfMatrix matrix, double[] _quad)
         {
             // Without rotation or skew, only the two opposite corners are needed.
             if (Math.Abs(matrix.M12) < tolerance && Math.Abs(matrix.M21) < tolerance)
