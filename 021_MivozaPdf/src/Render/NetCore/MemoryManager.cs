@@ -3,7 +3,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// Point carrying an extra integer value.
   /// </summary>
-  internal class MemoryManager : ContextTable
+  internal class MemoryManager : DistancePoint
   {
     internal int lineCount;
 

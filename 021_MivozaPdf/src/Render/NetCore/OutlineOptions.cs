@@ -4,18 +4,18 @@ namespace Mivoza.Pdf.Render.NetCore
 
   internal class OutlineOptions
   {
-    internal List<ContextTable> firstCaption;
+    internal List<DistancePoint> firstCaption;
 
     internal OutlineOptions()
     {
-      firstCaption = new List<ContextTable>();
+      firstCaption = new List<DistancePoint>();
     }
 
     /// <summary>
     /// Before adding, drops the last point if it coincides with the one before it, so no
     /// zero-length segment stays inside.
     /// </summary>
-    internal void NavigateSolution(ContextTable point)
+    internal void NavigateSolution(DistancePoint point)
     {
       int n = this.firstCaption.Count;
       if (n > 1)
@@ -32,7 +32,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Overwrites the last point, or adds the first one when the list is empty.
     /// </summary>
-    internal void SearchPciture(ContextTable point)
+    internal void SearchPciture(DistancePoint point)
     {
       if (this.firstCaption.Count > 0)
       {
@@ -60,7 +60,7 @@ namespace Mivoza.Pdf.Render.NetCore
         }
 
         // The last point is kept and moved into the slot of its duplicate.
-        ContextTable c = this.firstCaption[n - 1];
+        DistancePoint c = this.firstCaption[n - 1];
         this.firstCaption.RemoveAt(n - 1);
         n = this.firstCaption.Count;
         this.firstCaption[n - 1] = c;

@@ -3,7 +3,7 @@ namespace Mivoza.Pdf.Render.NetCore
   /// <summary>
   /// A 2D point that also stores its distance to another point.
   /// </summary>
-  internal class ContextTable
+  internal class DistancePoint
   {
     /// <summary>
     /// Points closer than about 1e-14 count as the same.
@@ -12,7 +12,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal double firstPropStore, categoryEnabled;
     internal double parentManager;
 
-    internal ContextTable(double x, double y)
+    internal DistancePoint(double x, double y)
     {
       this.firstPropStore = x;
       this.categoryEnabled = y;
@@ -22,13 +22,13 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Records the distance to other and returns true only if the two points differ.
     /// </summary>
-    internal bool ToggleTreeNode(ContextTable other)
+    internal bool ToggleTreeNode(DistancePoint other)
     {
       double dx = other.firstPropStore - firstPropStore;
       double dy = other.categoryEnabled - categoryEnabled;
 
       this.parentManager = System.Math.Sqrt(dx * dx + dy * dy);
-      return parentManager > ContextTable.firstCaption;
+      return parentManager > DistancePoint.firstCaption;
     }
   }
 }
