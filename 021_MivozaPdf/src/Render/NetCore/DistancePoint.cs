@@ -8,7 +8,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Points closer than about 1e-14 count as the same.
     /// </summary>
-    internal const double firstCaption = 9.9999998245167E-15;
+    internal const double epsilon = 9.9999998245167E-15;
     internal double firstPropStore, categoryEnabled;
     internal double parentManager;
 
@@ -28,7 +28,7 @@ namespace Mivoza.Pdf.Render.NetCore
       double dy = other.categoryEnabled - categoryEnabled;
 
       this.parentManager = System.Math.Sqrt(dx * dx + dy * dy);
-      return parentManager > DistancePoint.firstCaption;
+      return parentManager > DistancePoint.epsilon;
     }
   }
 }
