@@ -9,12 +9,12 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Points closer than about 1e-14 count as the same.
     /// </summary>
     internal const double epsilon = 9.9999998245167E-15;
-    internal double firstPropStore, categoryEnabled;
+    internal double x, categoryEnabled;
     internal double parentManager;
 
     internal DistancePoint(double x, double y)
     {
-      this.firstPropStore = x;
+      this.x = x;
       this.categoryEnabled = y;
       parentManager = 0;
     }
@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal bool ToggleTreeNode(DistancePoint other)
     {
-      double dx = other.firstPropStore - firstPropStore;
+      double dx = other.x - x;
       double dy = other.categoryEnabled - categoryEnabled;
 
       this.parentManager = System.Math.Sqrt(dx * dx + dy * dy);
