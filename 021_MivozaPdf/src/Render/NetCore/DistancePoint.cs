@@ -9,13 +9,13 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Points closer than about 1e-14 count as the same.
     /// </summary>
     internal const double epsilon = 9.9999998245167E-15;
-    internal double x, categoryEnabled;
+    internal double x, y;
     internal double parentManager;
 
     internal DistancePoint(double x, double y)
     {
       this.x = x;
-      this.categoryEnabled = y;
+      this.y = y;
       parentManager = 0;
     }
 
@@ -25,7 +25,7 @@ namespace Mivoza.Pdf.Render.NetCore
     internal bool ToggleTreeNode(DistancePoint other)
     {
       double dx = other.x - x;
-      double dy = other.categoryEnabled - categoryEnabled;
+      double dy = other.y - y;
 
       this.parentManager = System.Math.Sqrt(dx * dx + dy * dy);
       return parentManager > DistancePoint.epsilon;
