@@ -10,13 +10,13 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal const double epsilon = 9.9999998245167E-15;
     internal double x, y;
-    internal double parentManager;
+    internal double distance;
 
     internal DistancePoint(double x, double y)
     {
       this.x = x;
       this.y = y;
-      parentManager = 0;
+      distance = 0;
     }
 
     /// <summary>
@@ -27,8 +27,8 @@ namespace Mivoza.Pdf.Render.NetCore
       double dx = other.x - x;
       double dy = other.y - y;
 
-      this.parentManager = System.Math.Sqrt(dx * dx + dy * dy);
-      return parentManager > DistancePoint.epsilon;
+      this.distance = System.Math.Sqrt(dx * dx + dy * dy);
+      return distance > DistancePoint.epsilon;
     }
   }
 }
