@@ -22,7 +22,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Records the distance to other and returns true only if the two points differ.
     /// </summary>
-    internal bool ToggleTreeNode(DistancePoint other)
+    internal bool DiffersFrom(DistancePoint other)
     {
       double dx = other.x - x;
       double dy = other.y - y;

@@ -20,7 +20,7 @@ namespace Mivoza.Pdf.Render.NetCore
       int n = this.firstCaption.Count;
       if (n > 1)
       {
-        if (!this.firstCaption[n - 2].ToggleTreeNode(this.firstCaption[n - 1]))
+        if (!this.firstCaption[n - 2].DiffersFrom(this.firstCaption[n - 1]))
         {
           this.firstCaption.RemoveAt(n - 1);
         }
@@ -54,7 +54,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
       while (n > 1)
       {
-        if (this.firstCaption[n - 2].ToggleTreeNode(this.firstCaption[n - 1]))
+        if (this.firstCaption[n - 2].DiffersFrom(this.firstCaption[n - 1]))
         {
           break;
         }
@@ -70,7 +70,7 @@ namespace Mivoza.Pdf.Render.NetCore
       {
         while (n > 1)
         {
-          if (this.firstCaption[n - 1].ToggleTreeNode(this.firstCaption[0]))
+          if (this.firstCaption[n - 1].DiffersFrom(this.firstCaption[0]))
           {
             break;
           }
