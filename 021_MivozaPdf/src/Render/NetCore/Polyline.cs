@@ -2,11 +2,11 @@ namespace Mivoza.Pdf.Render.NetCore
 {
   using System.Collections.Generic;
 
-  internal class OutlineOptions
+  internal class Polyline
   {
     internal List<DistancePoint> firstCaption;
 
-    internal OutlineOptions()
+    internal Polyline()
     {
       firstCaption = new List<DistancePoint>();
     }
