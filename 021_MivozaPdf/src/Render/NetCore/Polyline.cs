@@ -4,11 +4,11 @@ namespace Mivoza.Pdf.Render.NetCore
 
   internal class Polyline
   {
-    internal List<DistancePoint> firstCaption;
+    internal List<DistancePoint> points;
 
     internal Polyline()
     {
-      firstCaption = new List<DistancePoint>();
+      points = new List<DistancePoint>();
     }
 
     /// <summary>
@@ -17,16 +17,16 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal void NavigateSolution(DistancePoint point)
     {
-      int n = this.firstCaption.Count;
+      int n = this.points.Count;
       if (n > 1)
       {
-        if (!this.firstCaption[n - 2].DiffersFrom(this.firstCaption[n - 1]))
+        if (!this.points[n - 2].DiffersFrom(this.points[n - 1]))
         {
-          this.firstCaption.RemoveAt(n - 1);
+          this.points.RemoveAt(n - 1);
         }
       }
 
-      this.firstCaption.Add(point);
+      this.points.Add(point);
     }
 
     /// <summary>
@@ -34,13 +34,13 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal void SearchPciture(DistancePoint point)
     {
-      if (this.firstCaption.Count > 0)
+      if (this.points.Count > 0)
       {
-        this.firstCaption[this.firstCaption.Count - 1] = point;
+        this.points[this.points.Count - 1] = point;
       }
       else
       {
-        this.firstCaption.Add(point);
+        this.points.Add(point);
       }
     }
 
@@ -50,33 +50,33 @@ namespace Mivoza.Pdf.Render.NetCore
     /// </summary>
     internal void PrintContext(bool closed)
     {
-      int n = this.firstCaption.Count;
+      int n = this.points.Count;
 
       while (n > 1)
       {
-        if (this.firstCaption[n - 2].DiffersFrom(this.firstCaption[n - 1]))
+        if (this.points[n - 2].DiffersFrom(this.points[n - 1]))
         {
           break;
         }
 
         // The last point is kept and moved into the slot of its duplicate.
-        DistancePoint c = this.firstCaption[n - 1];
-        this.firstCaption.RemoveAt(n - 1);
-        n = this.firstCaption.Count;
-        this.firstCaption[n - 1] = c;
+        DistancePoint c = this.points[n - 1];
+        this.points.RemoveAt(n - 1);
+        n = this.points.Count;
+        this.points[n - 1] = c;
       }
 
       if (closed)
       {
         while (n > 1)
         {
-          if (this.firstCaption[n - 1].DiffersFrom(this.firstCaption[0]))
+          if (this.points[n - 1].DiffersFrom(this.points[0]))
           {
             break;
           }
 
-          this.firstCaption.RemoveAt(n - 1);
-          n = this.firstCaption.Count;
+          this.points.RemoveAt(n - 1);
+          n = this.points.Count;
         }
       }
     }
