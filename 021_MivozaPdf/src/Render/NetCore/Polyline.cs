@@ -15,7 +15,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Before adding, drops the last point if it coincides with the one before it, so no
     /// zero-length segment stays inside.
     /// </summary>
-    internal void NavigateSolution(DistancePoint point)
+    internal void Add(DistancePoint point)
     {
       int n = this.points.Count;
       if (n > 1)
