@@ -32,7 +32,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Overwrites the last point, or adds the first one when the list is empty.
     /// </summary>
-    internal void SearchPciture(DistancePoint point)
+    internal void ReplaceLast(DistancePoint point)
     {
       if (this.points.Count > 0)
       {
