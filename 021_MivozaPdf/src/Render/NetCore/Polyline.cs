@@ -48,7 +48,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Drops trailing duplicates while keeping the newest point; if closed, also drops end points
     /// equal to the first.
     /// </summary>
-    internal void PrintContext(bool closed)
+    internal void DropDuplicateEnds(bool closed)
     {
       int n = this.points.Count;
 
