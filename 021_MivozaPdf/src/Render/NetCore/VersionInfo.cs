@@ -6,7 +6,7 @@ namespace Mivoza.Pdf.Render.NetCore
     /// Version strings held as constants so other code can read them without reflecting over
     /// assembly attributes.
     /// </summary>
-    internal class ToolboxEditor
+    internal class VersionInfo
     {
         private const string shortVersion = "10.2.0";
         internal const string firstPropStore = "10.2.0.1";
