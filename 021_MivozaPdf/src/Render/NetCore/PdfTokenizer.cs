@@ -164,7 +164,7 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 b = stream.ReadByte();
             }
-            while (FileEditor.PrintContext(b));
+            while (TokenizerHelper.PrintContext(b));
             if (b != -1)
             {
                 stream.Seek(-1L, SeekOrigin.Current);

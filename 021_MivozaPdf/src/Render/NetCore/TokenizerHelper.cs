@@ -8,9 +8,9 @@ namespace Mivoza.Pdf.Render.NetCore
     /// <summary>
     /// Static byte, name and random helpers shared by the tokenizer.
     /// </summary>
-    internal class FileEditor
+    internal class TokenizerHelper
     {
-        private FileEditor()
+        private TokenizerHelper()
         {
         }
 
