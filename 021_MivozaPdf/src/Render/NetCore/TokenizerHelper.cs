@@ -21,7 +21,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// the pattern's end and skips using a last-occurrence table. Bytes absent from the pattern
         /// keep a table value of 0.
         /// </summary>
-        internal static int NavigateSolution(byte[] sb, int it, byte[] bytePat)
+        internal static int IndexOf(byte[] sb, int it, byte[] bytePat)
         {
             int position = 0;
             byte[] skipTable = new byte[256];
