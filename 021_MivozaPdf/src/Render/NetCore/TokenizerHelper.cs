@@ -59,7 +59,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// Compares count bytes at the two offsets. The caller must keep both ranges inside their
         /// arrays.
         /// </summary>
-        internal static bool SearchPciture(byte[] sb, int itLocal, byte[] bytePat, int itPat, int count)
+        internal static bool BytesEqual(byte[] sb, int itLocal, byte[] bytePat, int itPat, int count)
         {
             bool result = true;
             for (int i = 0; i < count; i++)
