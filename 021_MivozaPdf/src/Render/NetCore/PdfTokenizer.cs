@@ -164,7 +164,7 @@ namespace Mivoza.Pdf.Render.NetCore
             {
                 b = stream.ReadByte();
             }
-            while (TokenizerHelper.PrintContext(b));
+            while (TokenizerHelper.IsWhiteSpace(b));
             if (b != -1)
             {
                 stream.Seek(-1L, SeekOrigin.Current);

@@ -77,7 +77,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// PDF white-space bytes: NUL, tab, line feed, form feed, carriage return and space.
         /// </summary>
-        internal static bool PrintContext(int b)
+        internal static bool IsWhiteSpace(int b)
         {
             if (b != 0 && b != 9 && b != 10 && b != 12 && b != 13)
             {
@@ -115,7 +115,7 @@ namespace Mivoza.Pdf.Render.NetCore
             StringBuilder stringBuilder = new StringBuilder(twoForwardSlashes ? "/" : "");
             for (int i = (twoForwardSlashes ? 1 : 0); i < sb.Length; i++)
             {
-                if (GenerateReference(sb[i]) || PrintContext(sb[i]) || sb[i] > '\u007f' || sb[i] == '#' || sb[i] == '%')
+                if (GenerateReference(sb[i]) || IsWhiteSpace(sb[i]) || sb[i] > '\u007f' || sb[i] == '#' || sb[i] == '%')
                 {
                     // The cast to byte keeps only the low 8 bits of characters above U+00FF.
                     stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "#{0:X2}", (byte)sb[i]);
