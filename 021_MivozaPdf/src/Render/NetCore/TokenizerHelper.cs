@@ -91,7 +91,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// PDF delimiter bytes: the parentheses, angle brackets, square brackets, braces and the
         /// solidus.
         /// </summary>
-        internal static bool GenerateReference(int b)
+        internal static bool IsDelimiter(int b)
         {
             if (b != 40 && b != 41 && b != 60 && b != 62 && b != 91 && b != 93 && b != 123 && b != 125)
             {
@@ -115,7 +115,7 @@ namespace Mivoza.Pdf.Render.NetCore
             StringBuilder stringBuilder = new StringBuilder(twoForwardSlashes ? "/" : "");
             for (int i = (twoForwardSlashes ? 1 : 0); i < sb.Length; i++)
             {
-                if (GenerateReference(sb[i]) || IsWhiteSpace(sb[i]) || sb[i] > '\u007f' || sb[i] == '#' || sb[i] == '%')
+                if (IsDelimiter(sb[i]) || IsWhiteSpace(sb[i]) || sb[i] > '\u007f' || sb[i] == '#' || sb[i] == '%')
                 {
                     // The cast to byte keeps only the low 8 bits of characters above U+00FF.
                     stringBuilder.AppendFormat(CultureInfo.InvariantCulture, "#{0:X2}", (byte)sb[i]);
