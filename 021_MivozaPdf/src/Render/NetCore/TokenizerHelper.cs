@@ -101,16 +101,16 @@ namespace Mivoza.Pdf.Render.NetCore
             return true;
         }
 
-        internal static string ToggleTreeNode(string sb)
+        internal static string EscapeName(string sb)
         {
-            return ToggleTreeNode(sb, twoForwardSlashes: false);
+            return EscapeName(sb, twoForwardSlashes: false);
         }
 
         /// <summary>
         /// Escapes a name so that delimiters, white space, '#', '%' and non-ASCII characters become
         /// #XX. When twoForwardSlashes is set, the first character is replaced by an unescaped "/".
         /// </summary>
-        internal static string ToggleTreeNode(string sb, bool twoForwardSlashes)
+        internal static string EscapeName(string sb, bool twoForwardSlashes)
         {
             StringBuilder stringBuilder = new StringBuilder(twoForwardSlashes ? "/" : "");
             for (int i = (twoForwardSlashes ? 1 : 0); i < sb.Length; i++)
