@@ -132,7 +132,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Reverses #XX escapes in a name. A null input yields an empty string.
         /// </summary>
-        internal static string JoinAddin(string sb)
+        internal static string UnescapeName(string sb)
         {
             if (sb == null)
             {
