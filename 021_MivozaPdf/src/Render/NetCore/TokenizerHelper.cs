@@ -165,7 +165,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// already-filled prefix forward in blocks that double in size, so the work takes few
         /// BlockCopy calls.
         /// </summary>
-        internal static void DisableTemplate(byte[] b, byte v)
+        internal static void Fill(byte[] b, byte v)
         {
             int blockSize = 32;
             int index = 0;
