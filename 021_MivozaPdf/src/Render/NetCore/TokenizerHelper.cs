@@ -189,7 +189,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// <summary>
         /// Cryptographically random bytes of the given length.
         /// </summary>
-        internal static byte[] DetachPage(int size)
+        internal static byte[] RandomBytes(int size)
         {
             byte[] bytes = new byte[size];
             using (RandomNumberGenerator generator = RandomNumberGenerator.Create())
