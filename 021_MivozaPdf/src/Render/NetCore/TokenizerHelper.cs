@@ -204,7 +204,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// Random alphanumeric string, not suitable for secrets. The seed mixes time and memory
         /// values, and the cast may wrap, which does not matter for a seed.
         /// </summary>
-        internal static string ViewClient(int size)
+        internal static string RandomString(int size)
         {
             Random random = new Random((int)(GC.GetTotalMemory(false) + DateTime.Now.Ticks + Environment.TickCount));
             StringBuilder stringBuilder = new StringBuilder();
