@@ -221,7 +221,7 @@ namespace Mivoza.Pdf.Render.NetCore
         /// returns nodefault for names of length 1 or less or for names not defined in T. IsDefined
         /// is case-sensitive, so the ignoreCase flag on Parse never changes the result.
         /// </summary>
-        internal static T ChangeDatabase<T>(string sb, T nodefault)
+        internal static T ParseEnum<T>(string sb, T nodefault)
         {
             T result = nodefault;
             if (sb.Length > 1)
