@@ -43,12 +43,12 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B09,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010101a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B10,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010101b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -62,12 +62,12 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Q其中B11,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010102a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Q其中B12,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010102b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -81,12 +81,12 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.W未婚B13,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010103a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.W未婚B14,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010103b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -102,12 +102,12 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.J家庭人口B17,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010105a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.J家庭人口B18,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010105b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -124,22 +124,22 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 5:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B21,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010201a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B22,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010201b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B23,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010201c,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B24,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010201d,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -153,22 +153,22 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 5:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B25,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010202a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B26,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010202b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B27,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010202c,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B28,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010202d,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -182,22 +182,22 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 5:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B29,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010203a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B30,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010203b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B31,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010203c,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B32,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010203d,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -213,22 +213,22 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 5:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B37,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010205a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B38,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010205b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B39,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010205c,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B40,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010205d,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -243,22 +243,22 @@ namespace IxmeFen.WuiTaxation
                         switch (xt.Col)
                         {
                             case 5:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.H户主B41,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010206a,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 6:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C产权人B42,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010206b,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 7:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.C承租人B43,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010206c,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
                             case 8:
-                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.O其他B44,
+                                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Pos010206d,
                                     EFrmCol.Common, xt.Value, XTValType.Integer);
                                 break;
 
@@ -289,10 +289,10 @@ namespace IxmeFen.WuiTaxation
                 // The "form filled" line B01 and line B03 are set with the Direct value type and
                 // the value true, not a cell count. They go after the cell entries, so they come
                 // last in the list handed to AddFrmList.
-                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.T填表B01,
+                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.ChkMain,
                     EFrmCol.Common, true, XTValType.Direct);
                 ltData.Add(frmData);
-                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.Z造价额B03,
+                frmData = new XTFrmData(datZhn, 0, EFrm_ZHN_HBG.ChkP1,
                     EFrmCol.Common, true, XTValType.Direct);
                 ltData.Add(frmData);
             }
