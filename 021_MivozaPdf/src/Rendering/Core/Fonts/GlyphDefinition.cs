@@ -18,7 +18,7 @@ namespace Mivoza.Pdf.Rendering.Core.Fonts
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         public GlyphDefinition()
         {
-            // The list is created here and never replaced, so NavigateSolution never returns null.
+            // The list is created here and never replaced, so Paths never returns null.
             _paths = new List<GraphicPath>();
         }
 
@@ -26,7 +26,7 @@ namespace Mivoza.Pdf.Rendering.Core.Fonts
         /// Gets the paths.
         /// </summary>
         /// <value>The paths.</value>
-        internal List<GraphicPath> NavigateSolution
+        internal List<GraphicPath> Paths
         {
             // Returns the live list rather than a copy, so callers add and remove paths on the
             // glyph itself.
