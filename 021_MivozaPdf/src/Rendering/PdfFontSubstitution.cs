@@ -28,7 +28,7 @@ namespace Mivoza.Pdf.Rendering
 			this.fontSets = new Dictionary<string, EditorSet>();
 		}
 
-		internal Dictionary<string, EditorSet> SearchPciture
+		internal Dictionary<string, EditorSet> FontSets
 		{
 			get { return fontSets; }
 		}
