@@ -108,7 +108,7 @@ namespace Mivoza.Pdf.Rendering
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		internal GraphicSoftMask TestFunction
+		internal GraphicSoftMask SoftMask
 		{
 			get
 			{

@@ -1335,7 +1335,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				if (smaskDictionary != null)
 				{
-					(targetGraphicsState as PdfRenderingGraphicsState).TestFunction = (GraphicSoftMask.DetachPage(smaskDictionary));
+					(targetGraphicsState as PdfRenderingGraphicsState).SoftMask = (GraphicSoftMask.DetachPage(smaskDictionary));
 				}
 				else
 				{
@@ -1345,7 +1345,7 @@ namespace Mivoza.Pdf.Render.NetCore
 					{
 						if (smaskName.Value == "/None")
 						{
-							(targetGraphicsState as PdfRenderingGraphicsState).TestFunction = null;
+							(targetGraphicsState as PdfRenderingGraphicsState).SoftMask = null;
 						}
 					}
 				}
