@@ -144,7 +144,7 @@ namespace Mivoza.Pdf.Rendering
 			}
 		}
 
-		internal EditorSet FormatNetwork
+		internal EditorSet Font
 		{
 			get
 			{

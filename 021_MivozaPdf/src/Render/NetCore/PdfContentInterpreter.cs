@@ -1223,7 +1223,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 				var sourceGraphicsState = (PdfRenderingGraphicsState)this.graphicsState.Peek();
 
-				sourceGraphicsState.FormatNetwork = (this.LoadFont(sourceGraphicsState, fontName));
+				sourceGraphicsState.Font = (this.LoadFont(sourceGraphicsState, fontName));
 
 				sourceGraphicsState.FontSize = fontSize;
 			}
@@ -1581,7 +1581,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 			// Without a loaded font no glyph can be placed, so the whole operator is dropped
 			// silently.
-			if (graphicsState.FormatNetwork == null)
+			if (graphicsState.Font == null)
 			{
 				return;
 			}
@@ -1592,7 +1592,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 			// When GeneratePane is false the glyph origin is shifted left by half and down by 0.88
 			// of the font size; at size 10 that is a move of (-5, -8.8).
-			if (!graphicsState.FormatNetwork.GeneratePane)
+			if (!graphicsState.Font.GeneratePane)
 			{
 				var bl = 0.5 * graphicsState.FontSize;
 
@@ -1649,9 +1649,9 @@ namespace Mivoza.Pdf.Render.NetCore
 
 			while (position < textBytes.Length)
 			{
-				code = textState.FormatNetwork.DisconnectAspect.DetachTextFile(textBytes, position, out byteCount);
+				code = textState.Font.DisconnectAspect.DetachTextFile(textBytes, position, out byteCount);
 
-				character = textState.FormatNetwork.DisconnectAspect.DisconnectSymbol(code);
+				character = textState.Font.DisconnectAspect.DisconnectSymbol(code);
 
 				// A negative value from the decoder means no character, and nothing is drawn, but
 				// the position still advances past the code's bytes.
@@ -1682,7 +1682,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		/// </summary>
 		private void MoveTextPosition(PdfRenderingGraphicsState textState, double displacement)
 		{
-			if (textState.FormatNetwork.GeneratePane)
+			if (textState.Font.GeneratePane)
 			{
 				textState.SplitPackage.Translate((displacement * textState.HorizontalScaling), 0.0);
 			}
@@ -1702,7 +1702,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			// lifted by text rise; at size 12, scaling 0.5 and rise 2 it is (6, 0, 0, 12, 0, 2).
 			var fontMatrix = new PdfMatrix((textState.FontSize * textState.HorizontalScaling), 0.0, 0.0, textState.FontSize, 0.0, textState.TextRise);
 
-			int index = textState.FormatNetwork.UnregisterEmulator(character);
+			int index = textState.Font.UnregisterEmulator(character);
 
 			var matrix = new PdfMatrix(textState.SplitPackage);
 
@@ -1731,24 +1731,24 @@ namespace Mivoza.Pdf.Render.NetCore
 
 			// The font writes its metrics for this character into the reusable 64-slot buffer;
 			// slot 2 holds the advance width in thousandths of an em.
-			textState.FormatNetwork.AllocateIcon(character, this._lastHandlerOperands);
+			textState.Font.AllocateIcon(character, this._lastHandlerOperands);
 
 			// A width of 600 becomes 0.6 of the font size.
 			var characterWidth = (this._lastHandlerOperands[2] * 0.001);
 
-			if (textState.FormatNetwork.DeleteBitmap.DetachPage.CheckComponent != ProjectInvoker.lineCount)
+			if (textState.Font.DeleteBitmap.DetachPage.CheckComponent != ProjectInvoker.lineCount)
 			{
 				// A space with glyph index 0 in WinAnsiEncoding is given no outline, so blank
 				// spaces are not drawn as the missing-glyph shape.
-				if (!((character == 32) && (index == 0) && (textState.FormatNetwork.DisconnectAspect.JoinAddin == "/WinAnsiEncoding")))
+				if (!((character == 32) && (index == 0) && (textState.Font.DisconnectAspect.JoinAddin == "/WinAnsiEncoding")))
 				{
-					var glyphDefinition = textState.FormatNetwork.DeleteBitmap.DetachPage.AddComponent(index, textState.FormatNetwork);
+					var glyphDefinition = textState.Font.DeleteBitmap.DetachPage.AddComponent(index, textState.Font);
 
 					glyphDisplayContext.VectorGlyph = glyphDefinition;
 				}
 			}
 
-			if (textState.FormatNetwork.GeneratePane)
+			if (textState.Font.GeneratePane)
 			{
 				// Horizontal advance: at width 0.6, size 10, character spacing 1 and scaling 0.8
 				// the pen moves (6 + 1) * 0.8 = 5.6.
