@@ -260,7 +260,7 @@ namespace Mivoza.Pdf.Rendering
 			PdfRenderList list = new PdfRenderList(_Interpreter.LoadMemory(null, 0.0, 0.0, settings, capabilities));
 			// The list carries the page rotation so drawing it later can apply the same
 			// orientation.
-			list.PrintContext = m_page.Rotation;
+			list.PageRotation = m_page.Rotation;
 			_RenderingErrors = null;
 			if (pdfRenderingErrorList.Count > 0)
 			{

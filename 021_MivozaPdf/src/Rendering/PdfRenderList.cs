@@ -27,7 +27,7 @@ namespace Mivoza.Pdf.Rendering
 		/// <summary>
 		/// Holds the page rotation in degrees, saved when the list is built.
 		/// </summary>
-		internal int PrintContext
+		internal int PageRotation
 		{
 			get
 			{
