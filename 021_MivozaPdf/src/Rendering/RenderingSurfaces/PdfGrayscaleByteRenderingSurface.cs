@@ -259,7 +259,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// cover that box. Zero in either mask gives zero, and 255 in one passes the other through
         /// unchanged.
         /// </summary>
-        internal PdfGrayscaleByteRenderingSurface DisconnectAspect(PdfGrayscaleByteRenderingSurface surface, BoundingBox backgroundSurfaceBbox)
+        internal PdfGrayscaleByteRenderingSurface MultiplyMask(PdfGrayscaleByteRenderingSurface surface, BoundingBox backgroundSurfaceBbox)
         {
             int lc = backgroundSurfaceBbox.Height;
             int wc = backgroundSurfaceBbox.Width;
