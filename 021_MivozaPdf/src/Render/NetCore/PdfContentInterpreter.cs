@@ -48,7 +48,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		private int _savedGraphicsStateDepth;
 
-		protected PdfImageDecoderContext firstUrl;
+		protected PdfImageDecoderContext imageDecoderContext;
 
 		private PdfRenderingErrorHandling _pdfRenderingErrorHandling;
 
@@ -175,8 +175,8 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		internal PdfImageDecoderContext SplitResource
 		{
-			get { return firstUrl; }
-			set { firstUrl = value; }
+			get { return imageDecoderContext; }
+			set { imageDecoderContext = value; }
 		}
 
 
@@ -959,14 +959,14 @@ namespace Mivoza.Pdf.Render.NetCore
 
 					if (subtype.Value == "/Image")
 					{
-						var image = PdfImageDecoder.Decode(xobjectStream, true, true, false, this.firstUrl);
+						var image = PdfImageDecoder.Decode(xobjectStream, true, true, false, this.imageDecoderContext);
 						if (((image != null) && (image.ImageStream != null)))
 						{
 							if (image.IsImageMask)
 							{
 								this.drawStencilMask(new GraphicImage(new ImageRenderingSurface(image, true)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 							}
-							else if ((image.Mask == null) || ((image.Mask != null) && this.firstUrl.DecodeForNextGenEngine))
+							else if ((image.Mask == null) || ((image.Mask != null) && this.imageDecoderContext.DecodeForNextGenEngine))
 							{
 								this.drawImage(new GraphicImage(new ImageRenderingSurface(image, false)), (PdfRenderingGraphicsState)this.graphicsState.Peek());
 							}
@@ -1051,7 +1051,7 @@ namespace Mivoza.Pdf.Render.NetCore
 			}
 			else if (op == PdfContentStreamOperatorType.InlineImage)
 			{
-				var inlineImage = this.HandleInlineImage(this.context as PdfContentStreamContainer, null, true, this.firstUrl);
+				var inlineImage = this.HandleInlineImage(this.context as PdfContentStreamContainer, null, true, this.imageDecoderContext);
 
 				if ((inlineImage != null) && (inlineImage.ImageStream != null))
 				{
