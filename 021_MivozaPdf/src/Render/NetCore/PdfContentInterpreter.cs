@@ -173,7 +173,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		}
 
 
-		internal PdfImageDecoderContext SplitResource
+		internal PdfImageDecoderContext ImageDecoderContext
 		{
 			get { return imageDecoderContext; }
 			set { imageDecoderContext = value; }
