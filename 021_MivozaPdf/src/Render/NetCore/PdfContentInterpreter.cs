@@ -52,7 +52,7 @@ namespace Mivoza.Pdf.Render.NetCore
 
 		private PdfRenderingErrorHandling _pdfRenderingErrorHandling;
 
-		internal PdfFontSubstitution colorPosition;
+		internal PdfFontSubstitution fontSubstitution;
 
 		internal StrokePathHandler strokePath;
 
@@ -1520,19 +1520,19 @@ namespace Mivoza.Pdf.Render.NetCore
 				{
 					if (subtype.Value == "/Type0")
 					{
-						characterContainer = QueueType.FreeRegistry(fontResource, this.colorPosition);
+						characterContainer = QueueType.FreeRegistry(fontResource, this.fontSubstitution);
 					}
 					else if (subtype.Value == "/Type1")
 					{
-						characterContainer = QueueType.OpenImage(fontResource, this.colorPosition);
+						characterContainer = QueueType.OpenImage(fontResource, this.fontSubstitution);
 					}
 					else if (subtype.Value == "/MMType1")
 					{
-						characterContainer = QueueType.OpenImage(fontResource, this.colorPosition);
+						characterContainer = QueueType.OpenImage(fontResource, this.fontSubstitution);
 					}
 					else if (subtype.Value == "/TrueType")
 					{
-						characterContainer = QueueType.OpenImage(fontResource, this.colorPosition);
+						characterContainer = QueueType.OpenImage(fontResource, this.fontSubstitution);
 					}
 					else if (subtype.Value == "/Type3")
 					{
@@ -1540,7 +1540,7 @@ namespace Mivoza.Pdf.Render.NetCore
 					}
 					else
 					{
-						characterContainer = QueueType.OpenImage(fontResource, this.colorPosition);
+						characterContainer = QueueType.OpenImage(fontResource, this.fontSubstitution);
 					}
 				}
 				else if (charProcsDictionary != null) // Subtype is null and CharProcs is not null.
@@ -1549,11 +1549,11 @@ namespace Mivoza.Pdf.Render.NetCore
 				}
 				else if (firstDescendantFonts != null) // Subtype is null and DescendantFonts is not null.
 				{
-					characterContainer = QueueType.FreeRegistry(fontResource, this.colorPosition);
+					characterContainer = QueueType.FreeRegistry(fontResource, this.fontSubstitution);
 				}
 				else // Subtype is null.
 				{
-					characterContainer = QueueType.OpenImage(fontResource, this.colorPosition);
+					characterContainer = QueueType.OpenImage(fontResource, this.fontSubstitution);
 				}
 
 				// A null result is not cached, so a failing font is parsed again on each use.
