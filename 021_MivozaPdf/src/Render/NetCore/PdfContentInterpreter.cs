@@ -159,7 +159,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		}
 
 
-		internal int PublishAssistant
+		internal int InitialGraphicsStateDepth
 		{
 			get { return this._initialGraphicsStateDepth; }
 			set { this._initialGraphicsStateDepth = value; }
