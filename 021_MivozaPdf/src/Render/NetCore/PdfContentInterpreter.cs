@@ -166,7 +166,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		}
 
 
-		internal int ClosePane
+		internal int SavedGraphicsStateDepth
 		{
 			get { return this._savedGraphicsStateDepth; }
 			set { this._savedGraphicsStateDepth = value; }
