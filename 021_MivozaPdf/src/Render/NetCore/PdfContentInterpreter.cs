@@ -180,7 +180,7 @@ namespace Mivoza.Pdf.Render.NetCore
 		}
 
 
-		internal PdfRenderingErrorHandling ReduceSymbol
+		internal PdfRenderingErrorHandling RenderingErrorHandling
 		{
 			get { return this._pdfRenderingErrorHandling; }
 			set { this._pdfRenderingErrorHandling = value; }
