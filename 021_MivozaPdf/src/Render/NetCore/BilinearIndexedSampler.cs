@@ -155,7 +155,7 @@ namespace Mivoza.Pdf.Render.NetCore
         //
         // Теперь переводим получившийся цвет и записываем в encode_data
         //
-        buffer[offset] = ((255 + (color[3] >> 16) * alpha >> 8) << 24) + (color[0] >> 16 << 16) + (color[1] >> 16 << 8) + (color[2] >> 16);
+        buffer[offset] = ((255 + (color[3] >> 16) * opacity >> 8) << 24) + (color[0] >> 16 << 16) + (color[1] >> 16 << 8) + (color[2] >> 16);
 
         offset++;
         // Moves to the next destination pixel's source coordinate.

@@ -142,7 +142,7 @@ namespace Mivoza.Pdf.Render.NetCore
         //
         // Теперь переводим получившийся цвет и записываем в encode_data
         //
-        buffer[offset] = (((alpha << 8) + (color[0] >> 16) << 8) + (color[1] >> 16) << 8) + (color[2] >> 16);
+        buffer[offset] = (((opacity << 8) + (color[0] >> 16) << 8) + (color[1] >> 16) << 8) + (color[2] >> 16);
 
         offset++;
         interpolator = CoordinateInterpolator.Advance(interpolator);

@@ -158,7 +158,7 @@ namespace Mivoza.Pdf.Render.NetCore
         //
         // Now put color, encode_data
         //
-        buffer[offset] = ((color[3] >> 16) * base.alpha / 255 << 24) + (color[0] >> 16 << 16) + (color[1] >> 16 << 8) + (color[2] >> 16);
+        buffer[offset] = ((color[3] >> 16) * opacity / 255 << 24) + (color[0] >> 16 << 16) + (color[1] >> 16 << 8) + (color[2] >> 16);
         offset++;
         interpolator = CoordinateInterpolator.Advance(interpolator);
         length--;
@@ -171,7 +171,7 @@ namespace Mivoza.Pdf.Render.NetCore
         {
           // Keeps RGB and replaces alpha with the mask value times opacity, rounded: 255*255+255
           // >> 8 = 255.
-          buffer[z + i] = (buffer[z + i] & 16777215) + ((alpha[i] & 255) * base.alpha + 255 >> 8 << 24);
+          buffer[z + i] = (buffer[z + i] & 16777215) + ((alpha[i] & 255) * opacity + 255 >> 8 << 24);
         }
       }
     }

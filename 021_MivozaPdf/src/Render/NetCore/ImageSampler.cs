@@ -24,7 +24,7 @@ namespace Mivoza.Pdf.Render.NetCore
     protected double offsetX;
     protected double offsetY;
     protected int bytesPerPixel;
-    protected byte alpha;
+    protected byte opacity;
 
     #endregion
 
@@ -34,7 +34,7 @@ namespace Mivoza.Pdf.Render.NetCore
     {
       this.image = image;
       this.interpolator = interpolator;
-      this.alpha = alpha;
+      opacity = alpha;
       // Row and column positions are shifted by half a pixel so each destination pixel samples at
       // its centre.
       offsetX = offsetY = 0.5;

@@ -65,7 +65,7 @@ namespace Mivoza.Pdf.Render.NetCore
         //
         // Теперь переводим получившийся цвет и записываем в encode_data
         //
-        buffer[offset] = (((alpha << 8) + data[n] << 8) + data[n + 1] << 8) + data[n + 2];
+        buffer[offset] = (((opacity << 8) + data[n] << 8) + data[n + 1] << 8) + data[n + 2];
 
         offset++;
         interpolator = CoordinateInterpolator.Advance(interpolator);
