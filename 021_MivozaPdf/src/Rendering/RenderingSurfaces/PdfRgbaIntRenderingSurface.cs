@@ -43,7 +43,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         [EditorBrowsable(EditorBrowsableState.Never)]
         public PdfRgbaIntRenderingSurface(int[] bitmap, int x, int y, int width, int height)
         {
-            BatchBuildDirectory(bitmap, x, y, width, height);
+            SetUp(bitmap, x, y, width, height);
         }
         internal PdfRgbaIntRenderingSurface(int x, int y, int width, int height)
         {
@@ -56,13 +56,13 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         {
             // Allocates one int per pixel. The shared setup method below also serves the public
             // constructor that adopts a caller's array.
-            BatchBuildDirectory(new int[width * height], x, y, width, height);
+            SetUp(new int[width * height], x, y, width, height);
         }
         /// <summary>
         /// A non-null bitmap is adopted without copying and without checking its length against
         /// width * height. A null bitmap gets a fresh zeroed array.
         /// </summary>
-        internal void BatchBuildDirectory(int[] bitmap, int x, int y, int width, int height)
+        internal void SetUp(int[] bitmap, int x, int y, int width, int height)
         {
             hasAlphaChannel = true;
             pixelWidth = width;
