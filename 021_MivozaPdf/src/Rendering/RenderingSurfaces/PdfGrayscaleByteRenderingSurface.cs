@@ -226,7 +226,7 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
         /// Returns this same instance when bbox equals Bounds, so the caller may receive a shared
         /// surface rather than a copy.
         /// </summary>
-        internal PdfGrayscaleByteRenderingSurface GeneratePane(BoundingBox bbox)
+        internal PdfGrayscaleByteRenderingSurface Crop(BoundingBox bbox)
         {
             if (bbox.X1 == Bounds.X1 && bbox.Y1 == Bounds.Y1)
             {
