@@ -214,4 +214,15 @@ public class ObjDataTests
         Assert.Equal(9.10m, 8.50m.AddAsMinutes(0.20m));
         Assert.Equal(4.15m, 1.45m.AddAsMinutes(2.30m));
     }
+
+    [Fact]
+    public void IndexedJoinSkipsKeysOnlyTheInnerListHas()
+    {
+        var accounts = new ObjList<FinAccData>(0, false, true);
+        accounts.InitDataList([new FinAccData { keyFINVAT = 1, RecGUID = Guid.NewGuid() }, new FinAccData { keyFINVAT = 2, RecGUID = Guid.NewGuid() }]);
+        var items = new ObjList<SalEqpData>(0, false, true);
+        items.InitDataList([new SalEqpData { keyFINVAT = 1, RecGUID = Guid.NewGuid() }]);
+        var joined = items.Join(accounts, eqp => eqp.keyFINVAT, acc => acc.keyFINVAT, (eqp, acc) => acc).ToList();
+        Assert.Equal(1, Assert.Single(joined).keyFINVAT);
+    }
 }

@@ -50,9 +50,9 @@ namespace IxmeFen.Objects
                     foreach (int key in innerIndex.Keys)
                     {
                         var innerList = innerIndex.GetForeignKeys(key);
-                        // A hash present only on the inner side may give a null outer list here.
+                        // A hash present only on the inner side gives a null outer list: nothing joins.
                         var outerList = outerIndex.GetForeignKeys(key);
-                        if (innerList != null && innerList.Length > 0)
+                        if (innerList != null && innerList.Length > 0 && outerList != null)
                         {
                             var innerRows = innerList.AsEnumerable();
                             // The selectors are compiled once per bucket, which costs a compile
