@@ -232,7 +232,7 @@ public class declarationAnnex
         Defines.ETaxZHAnnex.edv0292f => annexType.ann292,
         Defines.ETaxZHAnnex.edv0283_ => annexType.ann283,
         Defines.ETaxZHAnnex.edv0284_ => annexType.ann284,
-        Defines.ETaxZHAnnex.edv0284a => annexType.ann281,
+        Defines.ETaxZHAnnex.edv0284a => annexType.ann284,
         Defines.ETaxZHAnnex.edv0284b => annexType.ann284,
         Defines.ETaxZHAnnex.edv0284c => annexType.ann284,
         Defines.ETaxZHAnnex.edv0284d => annexType.ann284,

@@ -96,6 +96,13 @@ public sealed class ZHServiceTests : IDisposable
   }
 
   [Fact]
+  public void FurtherDeductionsAreAllFiledUnder284()
+  {
+    var kinds = new[] { IxmeFen.Defines.ETaxZHAnnex.edv0284_, IxmeFen.Defines.ETaxZHAnnex.edv0284a, IxmeFen.Defines.ETaxZHAnnex.edv0284b, IxmeFen.Defines.ETaxZHAnnex.edv0284f };
+    Assert.All(kinds, kind => Assert.Equal(annexType.ann284, declarationAnnex.CreateZHAnnex(kind).annexType));
+  }
+
+  [Fact]
   public async Task DeadlineExtensionsAnswerEachRow()
   {
     var proxy = await LoggedIn();
