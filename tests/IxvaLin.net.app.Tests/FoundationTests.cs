@@ -120,6 +120,12 @@ public class MoneyTests
     }
 
     [Fact]
+    public void ProductsOfAmountsKeepTheirFraction()
+    {
+        Assert.Equal(3.75m, (new Money(EMoney.CENT, 2.50m) * new Money(EMoney.CENT, 1.50m)).ToDecimal());
+    }
+
+    [Fact]
     public void ValuesRoundToTheirScale()
     {
         Assert.Equal(12.35m, ValFunc.CreateValFromText(EBtonValue.Money01, EMoney.Euro05, "12.37").DecimalVal);

@@ -131,7 +131,7 @@ static readonly string[] StringFormats = {
         var lEm = m_money;
         var rEm = argValue.m_money;
         if (lEm == rEm)	// Same Money, use a quick formula
-            return new Money((D.EMoney)(byte)lEm, m_value * (argValue.m_value / Scale.Factor));
+            return new Money((D.EMoney)(byte)lEm, MoneyExt.DivideTowards(IntegerExt.MultiplyBy(m_value, argValue.m_value), Scale.Factor));
         else { // Different Money, needs conversion
             // Both operands are rescaled to the kind with the larger index before they are
             // combined.
