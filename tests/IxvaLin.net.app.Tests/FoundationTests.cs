@@ -120,9 +120,11 @@ public class MoneyTests
     }
 
     [Fact]
-    public void ProductsOfAmountsKeepTheirFraction()
+    public void ProductsAndQuotientsOfAmountsKeepTheirFraction()
     {
         Assert.Equal(3.75m, (new Money(EMoney.CENT, 2.50m) * new Money(EMoney.CENT, 1.50m)).ToDecimal());
+        Assert.Equal(2.50m, (new Money(EMoney.CENT, 10m) / new Money(EMoney.CENT, 4m)).ToDecimal());
+        Assert.Equal(2.50m, (new Money(EMoney.CENT, 10m) / new Money(EMoney.MIL, 4m)).ToDecimal());
     }
 
     [Fact]

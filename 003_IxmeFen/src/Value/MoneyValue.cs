@@ -150,13 +150,13 @@ static readonly string[] StringFormats = {
         var lEm = m_money;
         var rEm = argValue.m_money;
         if (lEm == rEm) {// Same Money, use a quick formula
-            return new Money((D.EMoney)(byte)lEm, (m_value / argValue.m_value) * Scale.Factor);
+            return new Money((D.EMoney)(byte)lEm, MoneyExt.DivideTowards(IntegerExt.MultiplyBy(m_value, Scale.Factor), argValue.m_value));
         }
         else {// Different Money, needs conversion
             var scaleMax = Math.Max(lEm, rEm);
             var valLMoney = MoneyExt.RescaleTo(m_value, lEm, scaleMax);
             var valRMoney = MoneyExt.RescaleTo(argValue.m_value, rEm, scaleMax);
-            var valResult = valLMoney / valRMoney * MoneyExt.EnumScales[scaleMax].Factor;
+            var valResult = MoneyExt.DivideTowards(IntegerExt.MultiplyBy(valLMoney, MoneyExt.EnumScales[scaleMax].Factor), valRMoney);
             valResult = MoneyExt.RescaleTo(valResult, scaleMax, lEm);
             return new Money((D.EMoney)(byte)lEm, valResult);
         }
