@@ -245,7 +245,7 @@ namespace IxmeFen.WuiTaxation
                                                 newData = new XTFrmData(eEstData, nLoc, ECol_ZHN_IKA.Value17, EFrmCol.Amount, num11, XTValType.Direct, XTFuncType.None);
                                                 break;
                                             case 64:
-                                                newData = new XTFrmData(eEstData, nLoc, ECol_ZHN_IKA.Value17, EFrmCol.Amount, num11, XTValType.Direct, XTFuncType.None);
+                                                newData = new XTFrmData(eEstData, nLoc, ECol_ZHN_IKA.AssPos2, EFrmCol.Amount, num11, XTValType.Direct, XTFuncType.None);
                                                 break;
                                             case 67:
                                                 newData = new XTFrmData(eEstData, nLoc, ECol_ZHN_IKA.Value15, EFrmCol.Amount, num11, XTValType.Direct, XTFuncType.None);

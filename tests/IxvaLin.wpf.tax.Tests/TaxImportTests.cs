@@ -122,6 +122,33 @@ public class TaxImportTests
         Directory.Delete(dir, true);
     }
 
+    // Steuerausscheidung (sheet HSA, SteXTImport.Nat.IKA): row 57 names the canton of a column, rows 63 and 64 are the
+    // two further asset lines, each with its own name and amount
+    [Fact]
+    public void AssetRows63And64OfTheTaxAllocationFillTheirOwnLines()
+    {
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        string pathXTKdn = Path.Combine(dir, "Muster");
+        string pathFile = pathXTKdn + "\\Dat\\nat_4713.dbf";
+        Directory.CreateDirectory(Path.GetDirectoryName(pathFile)!);
+        File.WriteAllBytes(pathFile, DbfFile(("OHSA057010", "v", "ZH"),
+            ("OHSA063004", "v", "Ferienhaus"), ("OHSA063010", "v", "1000"),
+            ("OHSA064004", "v", "Bauland"), ("OHSA064010", "v", "2000")));
+
+        var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
+        Assert.True(import.ReadFileXT("4713"));
+        import.GroupXTData();
+
+        var frm = ((IEnumerable)Get(import, "DictFrmData")).Cast<object>()
+            .SelectMany(p => ((IEnumerable)Get(p, "Value")).Cast<object>())
+            .Select(e => (Convert.ToInt32(Get(e, "Itm")), (int)Get(e, "View"), Get(e, "CellVal"))).ToList();
+        Assert.Contains(((int)EFrm_ZHN_IKA.Name01_1, 0, (object)"Ferienhaus"), frm);
+        Assert.Contains(((int)EFrm_ZHN_IKA.Name01_2, 0, (object)"Bauland"), frm);
+        Assert.Contains(((int)ECol_ZHN_IKA.AssPos1, 3, (object)1000), frm);
+        Assert.Contains(((int)ECol_ZHN_IKA.AssPos2, 3, (object)2000), frm);
+        Directory.Delete(dir, true);
+    }
+
     // CsvImpCatalog's records as ReadImport reads a line and CreateContacts takes its person, or its couple
     // (Ehepaar: the spouse's names too): columns 4/5 the names, 6/7 gender and first name of the client, 8/9 of the spouse
     [Fact]
