@@ -23,6 +23,18 @@ public class DialogVMTests
     }
 
     [Fact]
+    public async Task ModelessDialogClosedBeforeTheCallerWaitsEndsTheWait()
+    {
+        // as 017's service checks: the user presses OK while the check still runs, then the check awaits the close
+        dynamic dialog = Activator.CreateInstance(typeof(DxDialogVM));
+        dialog.SetOpened();
+        dialog.SetClosed();
+        Task<bool> wait = dialog.WaitForClosed();
+        Assert.Same(wait, await Task.WhenAny(wait, Task.Delay(2000)));
+        Assert.True(await wait);
+    }
+
+    [Fact]
     public void InputBoxRefusesInputAgainstItsPattern()
     {
         // 017's store name: letters and digits, at least 3, with a password of at least 4

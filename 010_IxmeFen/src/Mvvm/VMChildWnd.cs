@@ -98,7 +98,7 @@ namespace IxmeFen.Mvvm
     //--------------------------------------------------
     public void SetClosed()
     {
-      AsyncShut?.SignalStart();
+      AsyncShut?.SignalState(true);
     }
 
     //--------------------------------------------------
