@@ -96,6 +96,14 @@ public class ModelTests
     }
 
     [Fact]
+    public void VatRatesFollowTheYear()
+    {
+        var vat = new FinVatData { fldVATRATE1 = EFinVatRate.CHOrdinary, fldVATRATE2 = EFinVatRate.CHReduced };
+        Assert.Equal((0.077M, 0.025M), (vat.GetVatRate1(2023), vat.GetVatRate2(2023)));
+        Assert.Equal((0.081M, 0.026M, 0.038M), (vat.GetVatRate1(2024), vat.GetVatRate2(2024), vat.GetVatRate(EFinVatRate.CHTourism, 2025)));
+    }
+
+    [Fact]
     public void SysUserReadsBackWhatWasWritten()
     {
         var usr = new SysUsrData { RecKEY = 2, fldNAME = "Anna Muster", fldLOGIN = ESysLogin.Mail, fldPASS = [1, 2, 3] };

@@ -187,7 +187,7 @@ namespace IxmeFen.Model
     public string vrtVATRATE1
     {
       // The text is derived on every read from the current year's rate, so it never goes stale.
-      // For example CHOrdinary gives 0.077 * 100 = 7.7, shown as "7.7%".
+      // For example CHOrdinary gives 0.081 * 100 = 8.1 from 2024 on, shown as "8.1%".
       get
       {
         int year = Date.CurDateOnly.Year;
@@ -257,7 +257,7 @@ namespace IxmeFen.Model
     public string vrtVATRATE2
     {
       // Computed the same way as vrtVATRATE1, but from fldVATRATE2. For example CHReduced gives
-      // "2.5%".
+      // "2.6%" from 2024 on.
       get
       {
         int year = Date.CurDateOnly.Year;
@@ -312,15 +312,16 @@ namespace IxmeFen.Model
     public decimal GetVatRate2(int curYear) => GetVatRate(fldVATRATE2, curYear);
 
     /// <summary>
-    /// Fixed rates are returned whatever curYear is. Any rate code not listed here gives zero.
+    /// From curYear 2024 on the rates in force since then, before it the earlier ones. Any rate
+    /// code not listed here gives zero.
     /// </summary>
     public decimal GetVatRate(EFinVatRate vatRate, int curYear)
     {
       switch (vatRate)
       {
-        case EFinVatRate.CHOrdinary: return 0.077M;
-        case EFinVatRate.CHReduced: return 0.025M;
-        case EFinVatRate.CHTourism: return 0.037M;
+        case EFinVatRate.CHOrdinary: return curYear >= 2024 ? 0.081M : 0.077M;
+        case EFinVatRate.CHReduced: return curYear >= 2024 ? 0.026M : 0.025M;
+        case EFinVatRate.CHTourism: return curYear >= 2024 ? 0.038M : 0.037M;
       }
       return decimal.Zero;
     }
