@@ -259,24 +259,30 @@ namespace IxmeFen.WuiSalary
             EditObjMain.IsDirty = false;
             EditObjMain.InvalidateBags();
 
-            vrtADRLOC_DPTY.IsDirty = false;
-            vrtADRLOC_DPTY.InvalidateBags();
-            // The deputy always stores exactly one address.
-            EditObjDpty!.fldLOCASSIGNS = new AdrLocAssign[] { vrtADRLOC_DPTY };
+            // A page without a deputy record writes the headquarters alone.
+            if (null != EditObjDpty) {
+                vrtADRLOC_DPTY.IsDirty = false;
+                vrtADRLOC_DPTY.InvalidateBags();
+                // The deputy always stores exactly one address.
+                EditObjDpty.fldLOCASSIGNS = new AdrLocAssign[] { vrtADRLOC_DPTY };
 
-            EditObjDpty.IsDirty = false;
-            EditObjDpty.InvalidateBags();
+                EditObjDpty.IsDirty = false;
+                EditObjDpty.InvalidateBags();
+            }
 
             // The write is fire-and-forget, so the baseline count is updated without waiting for
             // the server.
-            EntityRequest.Compose().AddEntityWrite(EditObjMain).AddEntityWrite(EditObjDpty).InvokeForget();
+            IEntityRequest request = EntityRequest.Compose().AddEntityWrite(EditObjMain);
+            if (null != EditObjDpty)
+                request.AddEntityWrite(EditObjDpty);
+            request.InvokeForget();
 
             m_adrLocCount = EditViewModels.Count;
         }
 
         public void RevertChanges() {
             EditObjMain!.RevertChanges();
-            EditObjDpty!.RevertChanges();
+            EditObjDpty?.RevertChanges();
             ApplyAssigns(true);
         }
 

@@ -171,4 +171,28 @@ public class SalaryTests
         page.FormCancelCmd.Execute(null);
         Assert.Equal(["1|A|100"], ((IEnumerable<SubNumber>)page.EditViewModel.ListSubNumbers).Select(n => n.ToString()));
     }
+
+    [Fact]
+    public async Task HeadquarterPageWithoutDeputySavesTheHeadquarter()
+    {
+        // the company's address page, loaded from a person list that holds the headquarters record but no deputy
+        var main = new AdrPrsData { RecKEY = 21, RecGUID = Guid.NewGuid(), fldAPPPRS = EAppPrs.UniqueSalaryCompany };
+        main.FinalizeObjInit();
+        AppClient.Current.ObjStore.EnsureObjResult(new EObjView(EObjEnum.AdrPrsData, 0)).GetCatalogList().InitDataList([main]);
+        dynamic page = Activator.CreateInstance(typeof(SalAdrEdit_VM));
+        await page.InitVMDataAsync();
+
+        // a branch added, then Cancel: the headquarters alone again
+        page.BranchNewCmd.Execute(null);
+        Assert.True(page.FormCancelCmd.CanExecute(null));
+        page.RevertChanges();
+        Assert.Equal(1, page.EditViewModels.Count);
+
+        // a branch added, then Save: the headquarters record is written with both addresses
+        page.BranchNewCmd.Execute(null);
+        Assert.True(page.FormSaveCmd.CanExecute(null));
+        page.SaveModel();
+        var written = (AdrPrsData)Assert.Single(AppClient.Current.ObjStore.SetCatalogTrackDone(main.RecGUID) ?? []).ObjData;
+        Assert.Equal(2, written.fldLOCASSIGNS.Length);
+    }
 }
