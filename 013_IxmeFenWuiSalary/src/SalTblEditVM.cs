@@ -67,11 +67,14 @@ public class SalTblEditVM : ViewModelSalEdit<SalTblData>
   }
 
   //----
-  private void OnSalaryValueChanged(object sender, ValueChangedArgs e)
+  private async void OnSalaryValueChanged(object sender, ValueChangedArgs e)
   {
-    // Only a change of salary year reloads values, dropping unsaved edits to them.
+    // Only a change of salary year reloads values, dropping unsaved edits to them. The values
+    // are then looked up in the new year's list, once it is loaded.
     if (e.PropertyName.Equals(nameof(Globals.Salary.SalaryYear)))
     {
+      m_salValList = AppClient.Current.GetCachedObjList(EObjEnum.SalVal, Globals.Salary.SalaryYear);
+      await m_salValList.CacheReady();
       ApplySalValData(true);
     }
   }

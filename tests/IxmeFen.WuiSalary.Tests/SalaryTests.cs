@@ -195,4 +195,29 @@ public class SalaryTests
         var written = (AdrPrsData)Assert.Single(AppClient.Current.ObjStore.SetCatalogTrackDone(main.RecGUID) ?? []).ObjData;
         Assert.Equal(2, written.fldLOCASSIGNS.Length);
     }
+
+    static void Cache(EObjEnum objEnum, int recView, params IObjData[] items) =>
+        AppClient.Current.ObjStore.EnsureObjResult(new EObjView(objEnum, recView)).GetCatalogList().InitDataList(items);
+
+    [Fact]
+    public async Task SalaryTableEditorTakesTheValuesOfTheChosenSalaryYear()
+    {
+        // the value records of the salary years 2024 and 2025 as the cache holds them, one per year
+        var values = new[] { new SalValData { RecKEY = 31, RecGUID = Guid.NewGuid() }, new SalValData { RecKEY = 32, RecGUID = Guid.NewGuid() } };
+        Cache(EObjEnum.SalVal, 2024, values[0]);
+        Cache(EObjEnum.SalVal, 2025, values[1]);
+        Cache(EObjEnum.SalSysData, 0);
+        dynamic editor = Activator.CreateInstance(typeof(SalTblEditVM));
+        await editor.InitVMDataAsync();
+        editor.SetEditValue(new SalTblData { keySALVAL = 31 });
+        Assert.Same(values[0], editor.ValEditVM.EditObj);
+        try
+        {
+            // the year switched to 2025: the table list gives that year's table, whose values are those of 2025
+            Globals.Salary.SalaryYear = 2025;
+            editor.SetEditValue(new SalTblData { keySALVAL = 32 });
+            Assert.Same(values[1], editor.ValEditVM.EditObj);
+        }
+        finally { Globals.Salary.SalaryYear = 2024; }
+    }
 }
