@@ -556,7 +556,7 @@ public partial class SteXTImport
             if (exlDay > 2099) {
                 var refZero = new DateOnly(1899, 12, 30);
                 refZero = refZero.AddDays(exlDay);
-                cellStr = refZero.ToShortDateString();
+                cellStr = refZero.ToString(cDTEFmt);
             }
             else {
                 cellStr = string.Empty;

@@ -101,6 +101,23 @@ public class TaxImportTests
         Directory.Delete(dir, true);
     }
 
+    // A date cell holding the day as a serial number (days from 30.12.1899) is read as that day, whatever the
+    // machine's date format (here the invariant culture's, month first with slashes)
+    [Fact]
+    public void DateCellGivenAsASerialNumberIsReadAsThatDay()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+        try {
+            var import = new SteXTImport("Muster", ETaxFormType.Natural, null);
+            MethodInfo createValue = typeof(SteXTImport).GetMethod("CreateValue", cAll)!;
+            Assert.Equal(new DateTime(1980, 3, 12), createValue.Invoke(import, [SteXTImport.XTValType.Date, SteXTImport.XTFuncType.None, "29292"]));
+        }
+        finally {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
     // Hilfsblatt G page 4 (SteXTImport.BG4): the tick of row 47 goes to its own check box, the one after row 47's text,
     // not to row 41's
     [Fact]
