@@ -166,4 +166,17 @@ public class SchemaXmlTests
         Assert.Equal(("Bahnhofstrasse", "12", "Zürich"), (taxpayer.addressInformation.postalAddress.addressInformation.street,
             taxpayer.addressInformation.postalAddress.addressInformation.houseNumber, taxpayer.addressInformation.postalAddress.addressInformation.town));
     }
+
+    [Fact]
+    public void OverheadDetailTakesTheLinesCostsAsItsAmount()
+    {
+        // a line of the business expense table (VM_ZHN_HAU): costs of 1000, of which 200 private
+        var line = new TblLine();
+        line.Init(new TaxLineTests.Table((TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData))), 0, true);
+        line.GetColCell(ECol_ZHN_HAU.ValCost).InitValue((IxmeFen.Value.ValInt32)1000);
+        line.GetColCell(ECol_ZHN_HAU.ValSelf).InitValue((IxmeFen.Value.ValInt32)200);
+
+        var detail = businessExpenseOverheadDetailType.Create(line);
+        Assert.Equal(("1000", "200"), (detail.amount, detail.privateAmount));
+    }
 }

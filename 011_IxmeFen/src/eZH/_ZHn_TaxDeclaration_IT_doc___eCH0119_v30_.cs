@@ -423,6 +423,7 @@ namespace IxmeFen.eZH {
             var detail = new businessExpenseOverheadDetailType();
 
             detail.description    = hauLine.GetXmlString(IxmeFen.TaxDefines.ECol_ZHN_HAU.Description);
+            detail.amount         = hauLine.GetXmlIntString(IxmeFen.TaxDefines.ECol_ZHN_HAU.ValCost);
             detail.privateAmount  = hauLine.GetXmlIntString(IxmeFen.TaxDefines.ECol_ZHN_HAU.ValSelf);
             detail.businessAmount = hauLine.GetXmlIntString(IxmeFen.TaxDefines.ECol_ZHN_HAU.ValCost);
 
