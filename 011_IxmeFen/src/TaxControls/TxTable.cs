@@ -302,6 +302,9 @@ namespace IxmeFen.TaxControls
       BindingHelper.ClearTaxBinding(this, TxTable.CurrentLineProperty);
 
       if (tblView != null) {
+        // The view is set before the one-time CurrentLine binding fires, so OnCurrentLineChanged
+        // selects the calculator's current line.
+        m_tblView = tblView;
         // establish new connection for the datacontext ...............................
         if (UseTblFilter)
           BindingHelper.CreateTaxBinding(this, System.Windows.Controls.ItemsControl.ItemsSourceProperty, System.Windows.Data.BindingMode.OneTime, tblView.Calc, "TblLinesUsed");
@@ -313,7 +316,6 @@ namespace IxmeFen.TaxControls
         BindingHelper.CreateTaxBinding(this, TxTable.CurrentLineProperty, System.Windows.Data.BindingMode.OneTime, tblView.Calc, "CurrentLine");
 
         // bind to new calculator
-        m_tblView = tblView;
         m_tblView.Calc.PropChanged.AddHandler(OnCalcPropertyChanged);
       }
     }
