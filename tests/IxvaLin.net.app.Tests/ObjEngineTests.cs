@@ -216,7 +216,7 @@ public class ObjDataTests
     }
 
     [Fact]
-    public void IndexedJoinSkipsKeysOnlyTheInnerListHas()
+    public void IndexedJoinAndFilterOnAHashedKeyFindTheirRows()
     {
         var accounts = new ObjList<FinAccData>(0, false, true);
         accounts.InitDataList([new FinAccData { keyFINVAT = 1, RecGUID = Guid.NewGuid() }, new FinAccData { keyFINVAT = 2, RecGUID = Guid.NewGuid() }]);
@@ -224,5 +224,6 @@ public class ObjDataTests
         items.InitDataList([new SalEqpData { keyFINVAT = 1, RecGUID = Guid.NewGuid() }]);
         var joined = items.Join(accounts, eqp => eqp.keyFINVAT, acc => acc.keyFINVAT, (eqp, acc) => acc).ToList();
         Assert.Equal(1, Assert.Single(joined).keyFINVAT);
+        Assert.Equal(2, Assert.Single(accounts.Where<FinAccData>(acc => acc.keyFINVAT != 1, true)).keyFINVAT);
     }
 }

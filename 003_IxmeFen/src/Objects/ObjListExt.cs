@@ -238,8 +238,7 @@ namespace IxmeFen.Objects
             }
             if (isIndexed)
             {
-                // Only equality uses the index; every other indexed operator yields nothing,
-                // because the full scan below runs only when no index applies.
+                // Only equality uses the index; every other operator takes the full scan below.
                 switch (curExpr)
                 {
                     case ExpressionType.Equal:
@@ -298,7 +297,7 @@ namespace IxmeFen.Objects
                 foreach (var rowObj in enData)
                     yield return rowObj;
             }
-            if (rowList != null && (!checkIndexes || !isIndexed))
+            if (rowList != null && (!checkIndexes || !isIndexed || curExpr != ExpressionType.Equal))
             {
                 foreach (var rowObj in rowList.Where(predicate.Compile()))
                     yield return rowObj;
