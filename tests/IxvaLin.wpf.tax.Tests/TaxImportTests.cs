@@ -40,14 +40,29 @@ public class TaxImportTests
     static object Get(object obj, string name) => obj.GetType().GetField(name, cAll) is FieldInfo fld
         ? fld.GetValue(obj) : obj.GetType().GetProperty(name, cAll)!.GetValue(obj);
 
+    // The previous year's file nat_<code>.dbf with these records, under dir's customer folder Muster where ReadFileXT
+    // looks for it (one file name off Windows), read and grouped.
+    static SteXTImport GroupedImport(string dir, string code, params (string Key, string State, string Value)[] records)
+    {
+        string pathXTKdn = Path.Combine(dir, "Muster");
+        string pathFile = pathXTKdn + "\\Dat\\nat_" + code + ".dbf";
+        Directory.CreateDirectory(Path.GetDirectoryName(pathFile)!);
+        File.WriteAllBytes(pathFile, DbfFile(records));
+
+        var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
+        Assert.True(import.ReadFileXT(code));
+        import.GroupXTData();
+        return import;
+    }
+
+    static IEnumerable<object> FrmEntries(SteXTImport import) => ((IEnumerable)Get(import, "DictFrmData")).Cast<object>()
+        .SelectMany(p => ((IEnumerable)Get(p, "Value")).Cast<object>());
+
     [Fact]
     public void PreviousYearFileIsReadGroupedAndShapedIntoTheReturnsValues()
     {
         string dir = Directory.CreateTempSubdirectory().FullName;
-        string pathXTKdn = Path.Combine(dir, "Muster");
-        string pathFile = pathXTKdn + "\\Dat\\nat_4711.dbf";   // as ReadFileXT builds it (one file name off Windows)
-        Directory.CreateDirectory(Path.GetDirectoryName(pathFile)!);
-        File.WriteAllBytes(pathFile, DbfFile(
+        var import = GroupedImport(dir, "4711",
             ("OHFP024009", "v", "12.03.1980"),          // birth date P1
             ("OHFP025009", "v", "verheiratet"),
             ("NHFP025009", "v", "ledig"),               // another year: not read
@@ -59,11 +74,7 @@ public class TaxImportTests
             ("OSVZ011008", "v", "3100"),
             ("OSVZ011012", "v", "250000"),
             ("OHKR005003", "", "Brille 450"),           // a sheet the return has no form for, its state blank
-            ("OHFP030009", "v", "")));                  // blank value: not read
-
-        var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
-        Assert.True(import.ReadFileXT("4711"));
-        import.GroupXTData();
+            ("OHFP030009", "v", ""));                   // blank value: not read
 
         // each entry with the value ApplyXTData hands to the cell (SetValue: Direct as it is, else CreateValue)
         MethodInfo createValue = typeof(SteXTImport).GetMethod("CreateValue", cAll)!;
@@ -124,17 +135,9 @@ public class TaxImportTests
     public void TickOfSheetG4Row47FillsItsOwnCheckBox()
     {
         string dir = Directory.CreateTempSubdirectory().FullName;
-        string pathXTKdn = Path.Combine(dir, "Muster");
-        string pathFile = pathXTKdn + "\\Dat\\nat_4712.dbf";
-        Directory.CreateDirectory(Path.GetDirectoryName(pathFile)!);
-        File.WriteAllBytes(pathFile, DbfFile(("OBG4047004", "v", "Reitpferde"), ("OBG4047008", "v", "x")));
+        var import = GroupedImport(dir, "4712", ("OBG4047004", "v", "Reitpferde"), ("OBG4047008", "v", "x"));
 
-        var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
-        Assert.True(import.ReadFileXT("4712"));
-        import.GroupXTData();
-
-        var frm = ((IEnumerable)Get(import, "DictFrmData")).Cast<object>()
-            .SelectMany(p => ((IEnumerable)Get(p, "Value")).Cast<object>()).Select(e => Get(e, "Itm")).ToList();
+        var frm = FrmEntries(import).Select(e => Get(e, "Itm")).ToList();
         Assert.Equal([(object)EFrm_ZHN_HBG.Txt030801, EFrm_ZHN_HBG.Chk030801], frm);
         Directory.Delete(dir, true);
     }
@@ -145,20 +148,11 @@ public class TaxImportTests
     public void AssetRows63And64OfTheTaxAllocationFillTheirOwnLines()
     {
         string dir = Directory.CreateTempSubdirectory().FullName;
-        string pathXTKdn = Path.Combine(dir, "Muster");
-        string pathFile = pathXTKdn + "\\Dat\\nat_4713.dbf";
-        Directory.CreateDirectory(Path.GetDirectoryName(pathFile)!);
-        File.WriteAllBytes(pathFile, DbfFile(("OHSA057010", "v", "ZH"),
+        var import = GroupedImport(dir, "4713", ("OHSA057010", "v", "ZH"),
             ("OHSA063004", "v", "Ferienhaus"), ("OHSA063010", "v", "1000"),
-            ("OHSA064004", "v", "Bauland"), ("OHSA064010", "v", "2000")));
+            ("OHSA064004", "v", "Bauland"), ("OHSA064010", "v", "2000"));
 
-        var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
-        Assert.True(import.ReadFileXT("4713"));
-        import.GroupXTData();
-
-        var frm = ((IEnumerable)Get(import, "DictFrmData")).Cast<object>()
-            .SelectMany(p => ((IEnumerable)Get(p, "Value")).Cast<object>())
-            .Select(e => (Convert.ToInt32(Get(e, "Itm")), (int)Get(e, "View"), Get(e, "CellVal"))).ToList();
+        var frm = FrmEntries(import).Select(e => (Convert.ToInt32(Get(e, "Itm")), (int)Get(e, "View"), Get(e, "CellVal"))).ToList();
         Assert.Contains(((int)EFrm_ZHN_IKA.Name01_1, 0, (object)"Ferienhaus"), frm);
         Assert.Contains(((int)EFrm_ZHN_IKA.Name01_2, 0, (object)"Bauland"), frm);
         Assert.Contains(((int)ECol_ZHN_IKA.AssPos1, 3, (object)1000), frm);
