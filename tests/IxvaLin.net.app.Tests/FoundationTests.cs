@@ -142,6 +142,14 @@ public class MoneyTests
         Assert.Equal($"1 234{point}50", new ValDecC01(1234.5m, null).FixDecString);
         Assert.Equal($"1 234{point}5", new ValDecC01(1234.5m, null).VarDecString);
     }
+
+    [Fact]
+    public void FlagSubtractedKeepsThisOnlyWhereTheOtherIsNotSet()
+    {
+        Assert.True(ValBool.True.SubValue(ValBool.False).BooleanVal);
+        Assert.False(ValBool.True.SubValue(ValBool.True).BooleanVal);
+        Assert.False(ValBool.False.SubValue(ValBool.True).BooleanVal);
+    }
 }
 
 public class ConfigIniTests

@@ -66,8 +66,8 @@ namespace IxmeFen.Value {
         }
 
         public IVal SubValue(IVal newValue) {
-            // Subtracting ignores this value and returns the other operand's flag.
-            return new ValBool(newValue.BooleanVal, null);
+            // Subtracting keeps this flag only where the other one is not set (the reverse of OR).
+            return new ValBool(this.m_innerVal && !newValue.BooleanVal, null);
         }
 
         public IVal SumUpdate(IVal oldValue, IVal newValue, bool isAddition) {
