@@ -216,6 +216,13 @@ public class ObjDataTests
     }
 
     [Fact]
+    public void RowsGroupedOnTwoLevelsFlattenToEachRowOnce()
+    {
+        var rows = new List<(string City, int Amount)> { ("Bern", 10), ("Aarau", 5), ("Bern", 30) };
+        Assert.Equal([("Bern", 10), ("Bern", 30), ("Aarau", 5)], rows.GroupByMany(r => r.City, r => r.Amount).ToFlatList());
+    }
+
+    [Fact]
     public void IndexedJoinAndFilterOnAHashedKeyFindTheirRows()
     {
         var accounts = new ObjList<FinAccData>(0, false, true);

@@ -16,13 +16,14 @@ namespace IxmeFen.Linq
         public List<GroupResult<TSource>> SubGroups { get; set; }
 
         /// <summary>
-        /// Rows of this node come first, then each subgroup's rows depth-first; null or empty lists
-        /// add nothing.
+        /// Rows of this node count only when it has no subgroups, since GroupByMany gives a node
+        /// all its rows and its subgroups hold them again; then each subgroup's rows depth-first;
+        /// null or empty lists add nothing.
         /// </summary>
         public List<TSource> GetFlatList()
         {
             var allItems = new List<TSource>();
-            if (RowItems != null && RowItems.Count > 0)
+            if (RowItems != null && RowItems.Count > 0 && (SubGroups == null || SubGroups.Count == 0))
             {
                 allItems.AddRange(RowItems);
             }
