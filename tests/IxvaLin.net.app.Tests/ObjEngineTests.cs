@@ -232,5 +232,8 @@ public class ObjDataTests
         var joined = items.Join(accounts, eqp => eqp.keyFINVAT, acc => acc.keyFINVAT, (eqp, acc) => acc).ToList();
         Assert.Equal(1, Assert.Single(joined).keyFINVAT);
         Assert.Equal(2, Assert.Single(accounts.Where<FinAccData>(acc => acc.keyFINVAT != 1, true)).keyFINVAT);
+        // the guid index finds nothing for a guid that no row has
+        var unknown = Guid.NewGuid();
+        Assert.Empty(accounts.Where<FinAccData>(acc => acc.RecGUID == unknown, true));
     }
 }

@@ -246,10 +246,10 @@ namespace IxmeFen.Objects
                             if (isGuidIndex)
                             {
                                 var guidValue = GetGuidFilterValue(left, right);
-                                // The guid lookup is wrapped in a one-item list even if it returns
-                                // null.
+                                // A guid that matches no row leaves enData null, so nothing is yielded.
                                 var rowObj = (TSource)rowList.GetObjDataByGuid(guidValue.Value);
-                                enData = new List<TSource>() { rowObj };
+                                if (rowObj != null)
+                                    enData = new List<TSource>() { rowObj };
                             }
                             else
                             {
