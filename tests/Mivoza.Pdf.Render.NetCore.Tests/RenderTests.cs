@@ -203,6 +203,19 @@ public class RenderTests
 	}
 
 	[Fact]
+	public void RgbAreaIsCopiedFromAPlacedSurface()
+	{
+		var surface = new PdfRgbRenderingSurface(4, 3);
+		surface.SetLocation(10, 20);
+		surface.SetPixel(2, 1, new byte[] { 1, 2, 3 }, 0);
+
+		var copy = (PdfRgbaByteRenderingSurface)surface.CreateCompatibleSurface(11, 20, 2, 2, true);
+
+		// Page pixel (12, 21) is the surface's pixel (2, 1) and the copy's (1, 1).
+		Assert.Equal(new byte[] { 1, 2, 3, 255 }, Pixel(copy.Bitmap, 2, 1, 1));
+	}
+
+	[Fact]
 	public void GraySpanStartingWithinAByteReadsItsOwnSamples()
 	{
 		// One row of 4-bit samples 1, 2, 3, 4 and one of 2-bit samples 0, 1, 2, 3, 3, 2, 1, 0.

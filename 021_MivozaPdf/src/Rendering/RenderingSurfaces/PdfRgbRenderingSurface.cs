@@ -72,9 +72,10 @@ namespace Mivoza.Pdf.Rendering.RenderingSurfaces
                 {
                     for (int col = 0; col < width; col++)
                     {
-                        // Source pixels are 3 bytes and destination pixels are 4. For example, row
-                        // 1, col 2 at x=y=0 with width 10 reads byte 36 and writes byte 48.
-                        srcIndex = ((row + y) * this.pixelWidth + col + x) * 3;
+                        // Source pixels are 3 bytes and destination pixels are 4, and x and y are
+                        // made relative to Bounds. For example, row 1, col 2 at the surface's
+                        // origin with width 10 reads byte 36 and writes byte 48.
+                        srcIndex = ((row + y - this.Bounds.Y1) * this.pixelWidth + col + x - this.Bounds.X1) * 3;
                         destIndex = (row * width + col) * 4;
 
                         newSurface.Bitmap[destIndex] = this.bitmap[srcIndex];
