@@ -203,6 +203,20 @@ public class RenderTests
 	}
 
 	[Fact]
+	public void BlackWhiteSurfaceIsFilledWithoutAStream()
+	{
+		var document = new PdfFixedDocument(MakePdf("0 g 10 10 50 30 re f"));
+		var surface = new PdfBlackWhiteRenderingSurface();
+
+		new PdfPageRenderer(document.Pages[0]).ConvertPageToImage(new PdfRendererSettings(72, 72, surface));
+
+		// 25 bytes a row; row 75 from the top crosses the black box, x 10..60; a set bit is white.
+		Assert.Equal((200, 100), (surface.Width, surface.Height));
+		Assert.Equal(0, surface.Bitmap[75 * 25 + 4]);
+		Assert.Equal(0xFF, surface.Bitmap[75 * 25 + 12]);
+	}
+
+	[Fact]
 	public void RgbAreaIsCopiedFromAPlacedSurface()
 	{
 		var surface = new PdfRgbRenderingSurface(4, 3);

@@ -108,7 +108,7 @@ namespace Mivoza.Pdf.Rendering
 
 		/// <summary>
 		/// Raw output into a caller-supplied surface; with no stream nothing is encoded, the pixels
-		/// stay in the surface.
+		/// stay in the surface (a black-and-white one gets the binarized gray pixels).
 		/// </summary>
 		public PdfSize ConvertPageToImage(PdfRendererSettings settings)
 		{
@@ -149,7 +149,8 @@ namespace Mivoza.Pdf.Rendering
 			if (surface != null)
 			{
 				// A black-and-white surface cannot be drawn into directly; drawing goes to an
-				// 8-bit gray surface and is binarized only when the PNG or TIFF is written.
+				// 8-bit gray surface and is binarized when the PNG or TIFF is written, or with no
+				// stream into the caller's surface.
 				surface = surface.BaseSurface;
 				if (surface.Type == PdfRenderingSurfaceType.BlackWhite)
 				{
@@ -207,6 +208,11 @@ namespace Mivoza.Pdf.Rendering
 					surface.WritePixels(stream);
 					break;
 				}
+			}
+			else if (settings.RenderingSurface != null && settings.RenderingSurface.Type == PdfRenderingSurfaceType.BlackWhite)
+			{
+				PdfBlackWhiteRenderingSurface pdfBlackWhiteRenderingSurface = settings.RenderingSurface as PdfBlackWhiteRenderingSurface;
+				pdfBlackWhiteRenderingSurface.BinarizationFilter.Binarize(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
 			}
 			// Cleared on each call, so a page drawn without problems leaves null rather than an
 			// empty array.
@@ -336,6 +342,11 @@ namespace Mivoza.Pdf.Rendering
 					surface.WritePixels(stream);
 					break;
 				}
+			}
+			else if (settings.RenderingSurface != null && settings.RenderingSurface.Type == PdfRenderingSurfaceType.BlackWhite)
+			{
+				PdfBlackWhiteRenderingSurface pdfBlackWhiteRenderingSurface = settings.RenderingSurface as PdfBlackWhiteRenderingSurface;
+				pdfBlackWhiteRenderingSurface.BinarizationFilter.Binarize(surface as PdfByteRenderingSurface, pdfBlackWhiteRenderingSurface);
 			}
 			return new PdfSize(bbox.X2 - bbox.X1, bbox.Y2 - bbox.Y1);
 		}
