@@ -341,20 +341,19 @@ namespace IxmeFen.WuiTaxation
 							}
 						}
 					}
-				// The cost list is only created when at least one row qualified.
+				// The result is only created when at least one row qualified.
 				if (listCost.Count > 0)
 					{
 					result = new jobOrientedFurtherEducationCostType();
 					result.furtherEducationCost = listCost.ToArray();
+					result.furtherEducationTotalCost = partnerAmountType.Create(aggTableTotalCost, aggTableTotalDeduction);
+					result.furtherEducationEmployerContribution = partnerAmountType.Create(itemFurEdu.CCol, itemSelfEducation.CCol);
+					result.furtherEducationOwnCost = partnerAmountType.Create(itemCost.CCol, itemContribution.CCol);
+					result.furtherEducationAllowableDeduction = partnerAmountType.Create(itemOthers.CCol, itemMaximum.CCol);
+					result.furtherEducationTotalDeduction = itemDeduction.CCol.GetXmlIntString(false);
+					// The year element carries the tax year, the same year used for the cap lookup.
+					result.year = yearVal.ToString();
 					}
-
-				result.furtherEducationTotalCost = partnerAmountType.Create(aggTableTotalCost, aggTableTotalDeduction);
-				result.furtherEducationEmployerContribution = partnerAmountType.Create(itemFurEdu.CCol, itemSelfEducation.CCol);
-				result.furtherEducationOwnCost = partnerAmountType.Create(itemCost.CCol, itemContribution.CCol);
-				result.furtherEducationAllowableDeduction = partnerAmountType.Create(itemOthers.CCol, itemMaximum.CCol);
-				result.furtherEducationTotalDeduction = itemDeduction.CCol.GetXmlIntString(false);
-				// The year element carries the tax year, the same year used for the cap lookup.
-				result.year = yearVal.ToString();
 				}
 
 			return result;

@@ -108,4 +108,35 @@ public class FormCellTests
         // row, column and income input all -1, which SetJumpInfo reads as "keep"
         Assert.Equal([-1, -1, -1], form.GetJumpInfo(null));
     }
+
+    [Fact]
+    public void FurtherEducationFormPrintedEmptyExportsNoCosts()
+    {
+        // VM_ZHN_WBK as Setup builds it in 2024 (its items as FrmView.InitItm builds them, whose error dialog keeps it off this
+        // test host) with no table line filled, and its print option "print anyway" ticked
+        var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
+        void Set(object target, string name, object value) => target.GetType().GetProperty(name).DeclaringType.GetProperty(name).SetValue(target, value);
+        Set(taxData, nameof(TaxData.TaxYear), 2024);
+        Set(taxData, nameof(TaxData.TaxKeyDatType), typeof(EDatZHN));
+        Set(taxData, nameof(TaxData.TaxKeyTblType), typeof(ETblZHN));
+        Set(taxData, nameof(TaxData.Frm), new FrmDict(taxData));
+        Set(taxData, nameof(TaxData.Tbl), new TblDict(taxData));
+        var view = taxData.Frm.InitData(EDatZHN.WBK, 1, typeof(EFrm_ZHN_WBK)).Default;
+        var items = (FrmItm[])typeof(FrmView).GetField("m_arrFrmItm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+        foreach (var itemKey in Enum.GetValues<EFrm_ZHN_WBK>())
+            if ((int)itemKey > 0 && items[(int)itemKey] == null)
+                (items[(int)itemKey] = new FrmItm(itemKey)).InitItm<ValInt32>(taxData, null, EDatZHN.WBK, 0, ECellFmts.ValFrmTot);
+        taxData.Tbl.InitData(ETblZHN.KWBK, 1, typeof(ECol_ZHN_WBK), ETblDepth.NO_1To2);
+        var table = taxData.Tbl[ETblZHN.KWBK].Default;
+        table.InitView<IxmeFen.WuiTaxation.TCalc_ZHN_WBK>(null, 25, null, 1, ECol_ZHN_WBK.PayForOwn, ECol_ZHN_WBK.PayForChild);
+        var editVM = (IxmeFen.WuiTaxation.TaxEditVM)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.TaxEditVM));
+        Set(editVM, nameof(editVM.TaxData), taxData);
+        var form = (IxmeFen.WuiTaxation.VM_ZHN_WBK)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHN_WBK));
+        Set(form, nameof(form.TaxEditVM), editVM);
+        typeof(IxmeFen.WuiTaxation.VM_ZHN_WBK).GetField("m_tblView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(form, table);
+        form.IsPrintAnyway = true;
+
+        var errors = new List<string>();
+        Assert.Null(form.GetXml0119(ref errors));
+    }
 }
