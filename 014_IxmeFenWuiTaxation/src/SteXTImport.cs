@@ -125,7 +125,7 @@ public partial class SteXTImport
 
     public bool ReadFileXT(string steCode)
     {
-        string pathFile = PathXTKdn + "\\Dat\\nat_" + steCode + ".dbf";
+        string pathFile = PathXTKdn + "\\Dat\\" + FormTypeCode + "_" + steCode + ".dbf";
         if (!File.Exists(pathFile)) {
             return false;
         }

@@ -40,16 +40,19 @@ public class TaxImportTests
     static object Get(object obj, string name) => obj.GetType().GetField(name, cAll) is FieldInfo fld
         ? fld.GetValue(obj) : obj.GetType().GetProperty(name, cAll)!.GetValue(obj);
 
-    // The previous year's file nat_<code>.dbf with these records, under dir's customer folder Muster where ReadFileXT
-    // looks for it (one file name off Windows), read and grouped.
+    // The previous year's file nat_<code>.dbf (a legal entity's jur_<code>.dbf) with these records, under dir's customer
+    // folder Muster where ReadFileXT looks for it (one file name off Windows), read and grouped.
     static SteXTImport GroupedImport(string dir, string code, params (string Key, string State, string Value)[] records)
+        => GroupedImport(dir, code, ETaxFormType.Natural, records);
+
+    static SteXTImport GroupedImport(string dir, string code, ETaxFormType formType, params (string Key, string State, string Value)[] records)
     {
         string pathXTKdn = Path.Combine(dir, "Muster");
-        string pathFile = pathXTKdn + "\\Dat\\nat_" + code + ".dbf";
+        string pathFile = pathXTKdn + "\\Dat\\" + (formType == ETaxFormType.Natural ? "nat_" : "jur_") + code + ".dbf";
         Directory.CreateDirectory(Path.GetDirectoryName(pathFile)!);
         File.WriteAllBytes(pathFile, DbfFile(records));
 
-        var import = new SteXTImport(pathXTKdn, ETaxFormType.Natural, null);
+        var import = new SteXTImport(pathXTKdn, formType, null);
         Assert.True(import.ReadFileXT(code));
         import.GroupXTData();
         return import;
@@ -157,6 +160,18 @@ public class TaxImportTests
         Assert.Contains(((int)EFrm_ZHN_IKA.Name01_2, 0, (object)"Bauland"), frm);
         Assert.Contains(((int)ECol_ZHN_IKA.AssPos1, 3, (object)1000), frm);
         Assert.Contains(((int)ECol_ZHN_IKA.AssPos2, 3, (object)2000), frm);
+        Directory.Delete(dir, true);
+    }
+
+    // A legal entity's previous-year file is jur_<code>.dbf: its sheets are read from there, here FA3's penalty
+    // payments (row 11, column 3)
+    [Fact]
+    public void LegalEntitysFileIsReadUnderItsOwnPrefix()
+    {
+        string dir = Directory.CreateTempSubdirectory().FullName;
+        var import = GroupedImport(dir, "4714", ETaxFormType.Legal, ("OFA3011003", "v", "Busse"));
+
+        Assert.Equal([(object)EFrm_CHL_IKA.numPenaltyPaymentAdmin], FrmEntries(import).Select(e => Get(e, "Itm")).ToList());
         Directory.Delete(dir, true);
     }
 
