@@ -112,4 +112,18 @@ public class ValorDocTests
         line.ReadInstrumentItem(new bond { IssuerName = "Eidgenossenschaft", securityType = securityTypeType.BONDBOND, currency = "CHF", country = "CH" });
         Assert.Equal("Eidgenossenschaft", line.CellTxtTitle.StringVal);
     }
+
+    // a legal entity's cover document (the first of its missing-documents covers) reads and writes its template text in the
+    // record's first cover slot for legal entities, as its letters use their letter slots
+    [Fact]
+    public void LegalEntitysCoverKeepsItsTextInItsOwnField()
+    {
+        var doc = new IxmeFen.WuiTaxation.TaxDocItem(ETaxFormType.Legal, ETaxDocGroup.eOtherInformation, ETaxDocLeg.DocCoverLB80);
+        doc.LoadXamlTemplate(new IxmeFen.Model.TaxDocData { RecKEY = -1, fldMISSING1_XAMLLEG = "<Section />" });
+        Assert.Equal("<Section />", doc.DocXamlContent);
+
+        var saved = new IxmeFen.Model.TaxDocData { RecKEY = -1 };
+        doc.SaveXamlTemplate(saved);
+        Assert.Equal("<Section />", saved.fldMISSING1_XAMLLEG);
+    }
 }
