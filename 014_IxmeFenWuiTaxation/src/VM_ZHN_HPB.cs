@@ -196,7 +196,7 @@ namespace IxmeFen.WuiTaxation
 		{
 			int n_TaxFormYr = TaxData.TaxYear;
 			// The label covers seventeen years before the tax year; for a tax year of 2020 it
-			// reads "2001-2020".
+			// reads "2003-2020".
 			int n_RefFormYr = n_TaxFormYr - 17;
 
 			FormLabels[0] = $"{n_RefFormYr}-{n_TaxFormYr}";
