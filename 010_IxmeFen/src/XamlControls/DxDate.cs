@@ -117,7 +117,7 @@ namespace IxmeFen.XamlControls
         /// </summary>
         public static readonly DependencyProperty DateValueProperty = DependencyProperty.Register(
             "DateValue", typeof(DateOnly?), ThisType, new FrameworkPropertyMetadata(
-                null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnDateValueChanged));
+                null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnDateValueChanged, OnDateValueCoerce));
 
         #endregion DateValue
 
@@ -674,6 +674,22 @@ namespace IxmeFen.XamlControls
             {
                 dxCtrl.CoerceValue(DateValueProperty);
             }
+        }
+
+        /// <summary>
+        /// Methode, die DateValue auf MinDate bis MaxDate (mit IsMaxDateNow bis heute) begrenzt.
+        /// </summary>
+        private static object OnDateValueCoerce(DependencyObject dpObj, object baseValue)
+        {
+            // The range is the popup's. Typed input (inside SetText) stays as typed, since the text
+            // shown there is not rebuilt from a coerced value; an empty date stays empty.
+            if ((dpObj is DxDate dxCtrl) && !dxCtrl.m_isDateValueUpdate && (baseValue is DateOnly dateValue) && (dateValue != DateOnly.MinValue))
+            {
+                DateOnly? maxDate = !dxCtrl.IsMaxDateNow ? dxCtrl.MaxDate : Date.CurDateOnly;
+                if (dateValue < dxCtrl.MinDate) { return dxCtrl.MinDate; }
+                if (dateValue > maxDate) { return maxDate; }
+            }
+            return baseValue;
         }
 
         /// <summary>
