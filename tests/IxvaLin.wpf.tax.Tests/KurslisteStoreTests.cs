@@ -87,4 +87,14 @@ public class KurslisteStoreTests
             File.Delete(file);
         }
     }
+
+    [Fact]
+    public void MoreThan255ItemsAreRefusedNotWrittenBehindAWrappedCount()
+    {
+        // the count is one byte, as the stores read it: 256 legends would be written as 0 and desync the reader
+        var legends = Enumerable.Range(0, 256).Select(_ => new legend { RemarkText = "x" }).ToArray();
+        var writer = new ObjectWriter(new MemoryStream());
+        Assert.Throws<OverflowException>(() => writer.WriteItemArray(legends));
+        Assert.Throws<OverflowException>(() => writer.WriteItemArray(legends, itm => itm.HasText));
+    }
 }

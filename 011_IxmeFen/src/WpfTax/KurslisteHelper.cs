@@ -31,10 +31,10 @@ namespace IxmeFen.WpfTax
             }
             if (criteria == null)
             {
-                // The count is a single byte, so it must stay below 256. A longer array wraps the
-                // count, for example 300 is stored as 44, while all 300 items are still packed,
-                // and the reader then falls out of step.
-                writer.Write((Byte)itemArray.Length);
+                // The count is a single byte, as ReadItemArray and the existing stores read it, so
+                // it must stay below 256. A longer array throws an OverflowException instead of
+                // wrapping the count (300 as 44) with all 300 items packed behind it.
+                writer.Write(checked((Byte)itemArray.Length));
                 for (int i = 0; i < itemArray.Length; i++)
                 {
                     itemArray[i].Pack(writer);
@@ -51,7 +51,7 @@ namespace IxmeFen.WpfTax
                 {
                     count += criteria(itemArray[i]) ? 1 : 0;
                 }
-                writer.Write((Byte)count);
+                writer.Write(checked((Byte)count));
                 for (int i = 0; i < itemArray.Length; i++)
                 {
                     if (criteria(itemArray[i]))
