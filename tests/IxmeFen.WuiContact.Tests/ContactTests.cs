@@ -2,6 +2,7 @@ using IxmeFen.Client;
 using IxmeFen.Defines;
 using IxmeFen.GeoData;
 using IxmeFen.Model;
+using IxmeFen.Objects;
 using IxmeFen.WuiContact;
 using IxmeFen.WuiSystem;
 
@@ -80,6 +81,26 @@ public class ContactTests
         Assert.Equal(EAdrScope.Admin, written.fldSCOPE);
         Assert.Equal(person.RecGUID, browser.ResultData);
         Assert.Contains(person, (IEnumerable<AdrPrsData>)editor.ContactChoices);
+    }
+
+    // the client's cached list as the server's answer to its read leaves it: these records, and ready
+    static void Answer(EObjEnum objEnum, params IObjData[] items)
+    {
+        var list = AppClient.Current.GetCachedObjList(objEnum);
+        list.InitDataList(items);
+        list.ProcessQueryResult(AppClient.Current.ObjStore, null, true);
+    }
+
+    [Fact]
+    public async Task TaxpayerListFilterWorksForAnyEditView()
+    {
+        // a person with one location and no tax person: the taxpayer list shows it, also where a plain person is created
+        var person = new AdrPrsData { RecKEY = 8, RecGUID = Guid.NewGuid(), fldKEY = "MUELLER", fldLASTNAME = "Müller", fldLOCASSIGNS = [new AdrLocAssign { RecKEY = 1, fldZIP = "8165", fldREGION = "ZH" }] };
+        Answer(EObjEnum.AdrPerson, person);
+        Answer(EObjEnum.TaxPrsData);
+        dynamic browser = new ContactBrowserVM(true, EContactView.Taxpayer, false, EContactView.Person, "Kontakt");
+        await browser.InitVMDataAsync();
+        Assert.True(browser.TaxContactFilter(person));
     }
 
     [Fact]

@@ -97,9 +97,9 @@ namespace IxmeFen.WuiContact {
                 PrsEditVM.InitVMData(true);
                 PrsEditVM.ContactEditView = EditView;
                 m_adrPrsList = AppClient.Current.GetCachedObjList(EObjEnum.AdrPerson);
-                // The tax person list is loaded only for the taxpayer view; elsewhere it stays
-                // null and the tax filter and lookups must not run.
-                if (EditView == EContactView.Taxpayer) {
+                // The tax person list is loaded only for the taxpayer view or list filter;
+                // elsewhere it stays null and the tax filter and lookups must not run.
+                if (EditView == EContactView.Taxpayer || ListFilter == EContactView.Taxpayer) {
                     m_taxPrsList = AppClient.Current.GetCachedObjList(EObjEnum.TaxPrsData);
                 }
                 // create a temporary instance for enforcing data flag
