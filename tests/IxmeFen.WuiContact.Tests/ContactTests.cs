@@ -104,6 +104,25 @@ public class ContactTests
     }
 
     [Fact]
+    public async Task ReselectedTaxpayerKeepsTheTaxPersonOfItsLocation()
+    {
+        // a person whose Zurich location has its tax person, the other location none
+        var person = new AdrPrsData { RecKEY = 9, RecGUID = Guid.NewGuid(), fldKEY = "KELLER", fldLASTNAME = "Keller",
+            fldLOCASSIGNS = [new AdrLocAssign { RecKEY = 1, fldZIP = "5000", fldREGION = "AG" }, new AdrLocAssign { RecKEY = 2, fldZIP = "8165", fldREGION = "ZH" }] };
+        var taxPerson = new TaxPrsData { RecKEY = 5, RecGUID = Guid.NewGuid(), keyADRPRS = 9, keyLOCASSIGN = 2 };
+        Answer(EObjEnum.AdrPerson, person);
+        Answer(EObjEnum.TaxPrsData, taxPerson);
+        dynamic browser = new ContactBrowserVM(true, EContactView.Taxpayer, false, EContactView.Taxpayer, "Kontakt");
+        await browser.InitVMDataAsync();
+
+        // the row picked, then picked again: the Zurich location stays, and so does its tax person
+        browser.CurrentRow = person;
+        browser.CurrentRow = person;
+        Assert.Same(taxPerson, browser.CurrentTaxPerson);
+        Assert.False(browser.BrowserChooseCmd.CanExecute(null));
+    }
+
+    [Fact]
     public async Task ImageDialogOffersSaveOnlyOnceItHasAFile()
     {
         // the image dialog's view-model as its window builds it: the save button asks before ShowModal hands it the file

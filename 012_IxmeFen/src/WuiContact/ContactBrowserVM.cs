@@ -248,9 +248,10 @@ namespace IxmeFen.WuiContact {
             get { return m_currentLocAssign; }
             set {
                 CurrentLocAssign?.PropChanged.DelHandler(OnLocAssign_PropertyChanged);
-                // Setting a location fires a synthetic city change so the tax town list and tax
-                // person refresh as if the city had been edited.
-                SetPropChanged(ref m_currentLocAssign, value, () => OnLocAssign_PropertyChanged(null, new PropertyChangedEventArgs("vrtLOC_CITY")));
+                // Setting a location, also the same one again, fires a synthetic city change so the
+                // tax town list and tax person refresh as if the city had been edited.
+                SetPropChanged(ref m_currentLocAssign, value);
+                OnLocAssign_PropertyChanged(null, new PropertyChangedEventArgs("vrtLOC_CITY"));
                 CurrentLocAssign?.PropChanged.AddHandler(OnLocAssign_PropertyChanged);
             }
         }
