@@ -78,8 +78,8 @@ namespace IxmeFen.WuiSalary
 
 #region Test ELM
         /// <summary>
-        /// Setup errors end the run before any file dialog opens; a cancelled file dialog ends it
-        /// before the progress dialog appears.
+        /// Setup errors end the run before any file dialog opens; a cancelled file dialog, or a file
+        /// that does not load (reported like a setup error), ends it before the progress dialog appears.
         /// </summary>
         private async Task SendELMData()
 		{
@@ -109,7 +109,15 @@ namespace IxmeFen.WuiSalary
 								.ShowDialog();
 			if (dlgRes == true)
 			{
-				xmlDocSalary.Load(dlgOpen.FileName);
+				try
+				{
+					xmlDocSalary.Load(dlgOpen.FileName);
+				}
+				catch (Exception exc)
+				{
+					DxDialog.ShowException("ELM", exc);
+					return;
+				}
 			}
 			else return;
 
@@ -117,7 +125,15 @@ namespace IxmeFen.WuiSalary
 								.ShowDialog();
 			if (dlgRes == true)
 			{
-				xmlDocMonth.Load(dlgOpen.FileName);
+				try
+				{
+					xmlDocMonth.Load(dlgOpen.FileName);
+				}
+				catch (Exception exc)
+				{
+					DxDialog.ShowException("ELM", exc);
+					return;
+				}
 			}
 			else return;
 
