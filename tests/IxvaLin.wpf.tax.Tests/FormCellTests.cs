@@ -12,6 +12,19 @@ public class FormCellTests
         WpfStandIn.ResolveViewModelHost();
     }
 
+    static void Set(object target, string name, object value) => target.GetType().GetProperty(name).DeclaringType.GetProperty(name).SetValue(target, value);
+
+    // every item of a form's view, built as FrmView.InitItm builds one (its error dialog keeps InitItm off this test host)
+    static FrmView FormView(TaxData taxData, object key, Type itemType, ECellFmts cellFmts)
+    {
+        var view = taxData.Frm.InitData(key, 1, itemType).Default;
+        var items = (FrmItm[])typeof(FrmView).GetField("m_arrFrmItm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+        foreach (var itemKey in Enum.GetValues(itemType))
+            if ((int)itemKey > 0 && items[(int)itemKey] == null)
+                (items[(int)itemKey] = new FrmItm(itemKey)).InitItm<ValInt32>(taxData, null, key, 0, cellFmts);
+        return view;
+    }
+
     [Fact]
     public void FormItemsGetTheColumnsTheirFormsRead()
     {
@@ -53,27 +66,16 @@ public class FormCellTests
         // VM_ZHL_HSK.Init in 2019 over the forms it reads; profit carried forward INC17 = 1000 and HSK23 = 500 in the state
         // column reach the equity total HSK39 (through HSK20 and HSK37)
         var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
-        void Set(object target, string name, object value) => target.GetType().GetProperty(name).DeclaringType.GetProperty(name).SetValue(target, value);
         Set(taxData, nameof(TaxData.TaxYear), 2019);
         Set(taxData, nameof(TaxData.TaxKeyDatType), typeof(EDatZHL));
         Set(taxData, nameof(TaxData.IsLoaded), true);
         Set(taxData, nameof(TaxData.Frm), new FrmDict(taxData));
-        // every item of the forms Init reads, built as FrmView.InitItm builds one (its error dialog keeps InitItm off this
-        // test host); HSK's with all three columns, the others' with the columns Init links
-        FrmView View(EDatZHL key, Type itemType, ECellFmts cellFmts)
-        {
-            var view = taxData.Frm.InitData(key, 1, itemType).Default;
-            var items = (FrmItm[])typeof(FrmView).GetField("m_arrFrmItm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
-            foreach (var itemKey in Enum.GetValues(itemType))
-                if ((int)itemKey > 0 && items[(int)itemKey] == null)
-                    (items[(int)itemKey] = new FrmItm(itemKey)).InitItm<ValInt32>(taxData, null, key, 0, cellFmts);
-            return view;
-        }
-        var hsk = View(EDatZHL.HSK, typeof(EFrm_ZHL_HSK), ECellFmts.ColA_);
-        var inc = View(EDatZHL.INC, typeof(EFrm_CHL_INC), ECellFmts.ColC_);
-        View(EDatZHL.FEK, typeof(EFrm_CHL_FEK), ECellFmts.ColC_);
-        View(EDatZHL.IKA, typeof(EFrm_CHL_IKA), ECellFmts.ColC_);
-        View(EDatZHL.HSE, typeof(EFrm_ZHL_HSE), ECellFmts.ColD_);
+        // the forms Init reads: HSK's items with all three columns, the others' with the columns Init links
+        var hsk = FormView(taxData, EDatZHL.HSK, typeof(EFrm_ZHL_HSK), ECellFmts.ColA_);
+        var inc = FormView(taxData, EDatZHL.INC, typeof(EFrm_CHL_INC), ECellFmts.ColC_);
+        FormView(taxData, EDatZHL.FEK, typeof(EFrm_CHL_FEK), ECellFmts.ColC_);
+        FormView(taxData, EDatZHL.IKA, typeof(EFrm_CHL_IKA), ECellFmts.ColC_);
+        FormView(taxData, EDatZHL.HSE, typeof(EFrm_ZHL_HSE), ECellFmts.ColD_);
         var editVM = (IxmeFen.WuiTaxation.TaxEditVM)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.TaxEditVM));
         Set(editVM, nameof(editVM.TaxData), taxData);
         var form = (IxmeFen.WuiTaxation.VM_ZHL_HSK)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHL_HSK));
@@ -112,20 +114,14 @@ public class FormCellTests
     [Fact]
     public void FurtherEducationFormPrintedEmptyExportsNoCosts()
     {
-        // VM_ZHN_WBK as Setup builds it in 2024 (its items as FrmView.InitItm builds them, whose error dialog keeps it off this
-        // test host) with no table line filled, and its print option "print anyway" ticked
+        // VM_ZHN_WBK as Setup builds it in 2024 with no table line filled, and its print option "print anyway" ticked
         var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
-        void Set(object target, string name, object value) => target.GetType().GetProperty(name).DeclaringType.GetProperty(name).SetValue(target, value);
         Set(taxData, nameof(TaxData.TaxYear), 2024);
         Set(taxData, nameof(TaxData.TaxKeyDatType), typeof(EDatZHN));
         Set(taxData, nameof(TaxData.TaxKeyTblType), typeof(ETblZHN));
         Set(taxData, nameof(TaxData.Frm), new FrmDict(taxData));
         Set(taxData, nameof(TaxData.Tbl), new TblDict(taxData));
-        var view = taxData.Frm.InitData(EDatZHN.WBK, 1, typeof(EFrm_ZHN_WBK)).Default;
-        var items = (FrmItm[])typeof(FrmView).GetField("m_arrFrmItm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
-        foreach (var itemKey in Enum.GetValues<EFrm_ZHN_WBK>())
-            if ((int)itemKey > 0 && items[(int)itemKey] == null)
-                (items[(int)itemKey] = new FrmItm(itemKey)).InitItm<ValInt32>(taxData, null, EDatZHN.WBK, 0, ECellFmts.ValFrmTot);
+        FormView(taxData, EDatZHN.WBK, typeof(EFrm_ZHN_WBK), ECellFmts.ValFrmTot);
         taxData.Tbl.InitData(ETblZHN.KWBK, 1, typeof(ECol_ZHN_WBK), ETblDepth.NO_1To2);
         var table = taxData.Tbl[ETblZHN.KWBK].Default;
         table.InitView<IxmeFen.WuiTaxation.TCalc_ZHN_WBK>(null, 25, null, 1, ECol_ZHN_WBK.PayForOwn, ECol_ZHN_WBK.PayForChild);
