@@ -181,6 +181,22 @@ public class RenderTests
 	}
 
 	[Fact]
+	public void TileRendererDrawsAgainAfterACancel()
+	{
+		var document = new PdfFixedDocument(MakePdf(RedBox));
+		var list = new PdfPageRenderer(document.Pages[0]).ConvertPageToRenderList();
+		var page = document.Pages[0].MediaBox;
+		var tile = new int[200 * 100];
+		var renderer = new PdfTileRenderer(true);
+
+		// A cancel stops the render then running, not the next one, such as a thumbnail.
+		renderer.CancelRendering();
+		renderer.RenderTile(0, tile, new BoundingBox(0, 0, 200, 100), page, 0, page, 0, 0, 200, 100, 1, list, new Dictionary<object, object>());
+
+		Assert.Equal(unchecked((int)0xFFFF0000), tile[75 * 200 + 30]);
+	}
+
+	[Fact]
 	public void BlackWhiteSurfaceGivesGroup4Tiff()
 	{
 		var document = new PdfFixedDocument(MakePdf("0 g 10 10 50 30 re f"));

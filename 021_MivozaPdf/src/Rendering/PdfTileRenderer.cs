@@ -151,6 +151,7 @@ namespace Mivoza.Pdf.Rendering
         {
             this.tileID = tileID;//mark tile being rendered
             this.threadLocalStorage = threadLocalStorage;
+            isStopRendering = false;
 
             // The visible box goes into globalPageBox; pageBox drives the rendering matrix below.
             globalPageBox = new double[4]{ visibleBox.LLX, visibleBox.LLY, visibleBox.URX, visibleBox.URY }; //bounding box of page box for rendering
@@ -202,6 +203,7 @@ namespace Mivoza.Pdf.Rendering
         internal void InitializeRendering(PdfRenderingSurface surface, BoundingBox pageImageBounds, PdfStandardRectangle pageBox, 
                                       PdfStandardRectangle visibleBox, PdfRendererSettings settings, int rotation)
         {
+            isStopRendering = false;
             this.globalPageBox = new double[4] { visibleBox.LLX, visibleBox.LLY, visibleBox.URX, visibleBox.URY };
 
             //clear surface
@@ -234,8 +236,8 @@ namespace Mivoza.Pdf.Rendering
 
         /// <summary>
         /// Walks the render list as a linked list through Next. A null start draws nothing. After a
-        /// cancel, the loop stops before the next node, and the flag is never reset in the code
-        /// shown.
+        /// cancel, the loop stops before the next node, until RenderTile or InitializeRendering
+        /// starts the next render.
         /// </summary>
         internal void RenderNodes(PdfRenderNode node, PdfRendererSettings settings)
         {
