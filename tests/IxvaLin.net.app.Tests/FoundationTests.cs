@@ -120,6 +120,12 @@ public class MoneyTests
     }
 
     [Fact]
+    public void FinerScalesShowTheirFractionDigits()
+    {
+        Assert.Equal("1.00005", new Money(EMoney.MIL05, 100005L).StringValue);
+    }
+
+    [Fact]
     public void ProductsAndQuotientsOfAmountsKeepTheirFraction()
     {
         Assert.Equal(3.75m, (new Money(EMoney.CENT, 2.50m) * new Money(EMoney.CENT, 1.50m)).ToDecimal());

@@ -74,7 +74,7 @@ public struct Money : global::System.IFormattable, global::System.IEquatable<Mon
 /// </summary>
 static readonly string[] StringFormats = {
               "{0:F0}", "{0:#,#} {1}/2", "{0:#,#} {1}/3", "{0:#,#} {1}/4", "{0:#,#} {1}/5", "{0:#,#} {1}/6", "{0:#,#} {1}/8", "{0:#,#} {1}/10", "{0:#,#} {1}/12"
-            , "{0:N0}.{1:D2}", "{0:N0}.{1:D2}", "{0:F0}.{1:D3}", "{0:F0}.{1:D4}", "{0:F0}.{1:D4+}", "{0:F0}.{1:D4+}", "{0:F0}.{1:D4+}" };
+            , "{0:N0}.{1:D2}", "{0:N0}.{1:D2}", "{0:F0}.{1:D3}", "{0:F0}.{1:D4}", "{0:F0}.{1:D5}", "{0:F0}.{1:D6}", "{0:F0}.{1:D9}" };
 
     /// <summary>
     /// Money0 is unscaled and returned as is. Other kinds truncate toward zero: 250 at factor 100
