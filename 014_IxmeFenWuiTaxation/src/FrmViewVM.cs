@@ -1255,12 +1255,11 @@ namespace IxmeFen.WuiTaxation
                 xmlHeader.sourceDescription = "DoubleCount";
                 xmlHeader.taxPeriod = taxYear.ToString();
 
-                // For interim taxation both period bounds are taken from the InterimUntil cell.
-                // Otherwise, or when that date is empty, the full calendar year of the tax year is
-                // used.
+                // For interim taxation the period runs from the tax time start to the InterimUntil
+                // cell. Otherwise, or where a date is empty, the calendar year's bound is used.
                 if (timeStart.BooleanVal)
                 {
-                    xmlHeader.periodFrom = timeStop.GetXmlDateTime();
+                    xmlHeader.periodFrom = taxPerson[EPrsZHN.TaxTimeFrom].P0Col.GetXmlDateTime();
                     xmlHeader.periodTo = timeStop.GetXmlDateTime();
                 }
                 xmlHeader.periodFrom = xmlHeader.periodFrom == default ? new System.DateTime(taxYear, 1, 1) : xmlHeader.periodFrom;
