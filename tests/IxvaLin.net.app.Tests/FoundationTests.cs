@@ -126,6 +126,12 @@ public class MoneyTests
     }
 
     [Fact]
+    public void AnAmountBelowOneUnitKeepsItsSign()
+    {
+        Assert.Equal("-0.50", new Money(EMoney.CENT, -50L).StringValue);
+    }
+
+    [Fact]
     public void ProductsAndQuotientsOfAmountsKeepTheirFraction()
     {
         Assert.Equal(3.75m, (new Money(EMoney.CENT, 2.50m) * new Money(EMoney.CENT, 1.50m)).ToDecimal());

@@ -53,13 +53,14 @@ public struct Money : global::System.IFormattable, global::System.IEquatable<Mon
                 return string.Empty;
 
             var parts = GetNumberParts(m_value);
-            return string.Format(StringFormats[m_money], parts[0], Math.Abs(parts[1]));
+            return (m_value < 0 && parts[0] == 0 ? "-" : string.Empty) + string.Format(StringFormats[m_money], parts[0], Math.Abs(parts[1]));
         }
     }
     /// <summary>
     /// Splits the value into a whole part and a fraction multiplied by FmtDigits. Division
     /// truncates toward zero: with Factor 100 and FmtDigits 1, 12345 gives 123 and 45, and -12345
-    /// gives -123 and -45. The caller applies Math.Abs to the fraction.
+    /// gives -123 and -45. The caller applies Math.Abs to the fraction and, when the whole part is
+    /// zero, writes the minus sign itself.
     /// </summary>
     Int64[] GetNumberParts(long intValue) {
         var scaleInfo = MoneyExt.EnumScales[m_money];
