@@ -132,6 +132,12 @@ public class MoneyTests
     }
 
     [Fact]
+    public void AnAmountWritesItsFractionWithAFormatProvider()
+    {
+        Assert.Equal("12.35", new Money(EMoney.CENT, 1235L).ToString(System.Globalization.CultureInfo.InvariantCulture));
+    }
+
+    [Fact]
     public void ProductsAndQuotientsOfAmountsKeepTheirFraction()
     {
         Assert.Equal(3.75m, (new Money(EMoney.CENT, 2.50m) * new Money(EMoney.CENT, 1.50m)).ToDecimal());

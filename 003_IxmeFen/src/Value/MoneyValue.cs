@@ -338,7 +338,11 @@ static readonly string[] StringFormats = {
     public double ToDouble() { return (double)ToDecimal(); }
     public decimal ToDecimal() { return MoneyExt.ToDecimal(m_value, (D.EMoney)(byte)m_money); }
     public string ToString(IFormatProvider provider) {
-        return this.ToString(StringFormats[m_money], provider);
+        if (m_value == 0L && !m_fmtShowZero)
+            return string.Empty;
+
+        var parts = GetNumberParts(m_value);
+        return (m_value < 0 && parts[0] == 0 ? "-" : string.Empty) + string.Format(provider, StringFormats[m_money], parts[0], Math.Abs(parts[1]));
     }
 
     //variables
