@@ -22,11 +22,10 @@ namespace IxmeFen.Value {
         public static readonly ValDateOnly Min = new ValDateOnly(DateOnly.MinValue, null);
         public static readonly ValDateOnly Max = new ValDateOnly(DateOnly.MaxValue, null);
         /// <summary>
-        /// Now and UtcNow are taken once, when the type is first used, and do not move forward
-        /// afterwards.
+        /// Now and UtcNow are taken anew on each read, so they move on past midnight.
         /// </summary>
-        public static readonly ValDateOnly Now = new ValDateOnly(DateTime.Now, null);
-        public static readonly ValDateOnly UtcNow = new ValDateOnly(DateTime.UtcNow, null);
+        public static ValDateOnly Now => new ValDateOnly(DateTime.Now, null);
+        public static ValDateOnly UtcNow => new ValDateOnly(DateTime.UtcNow, null);
 
         private readonly DateOnly m_innerVal;
 
