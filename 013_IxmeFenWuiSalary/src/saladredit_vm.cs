@@ -382,7 +382,8 @@ namespace IxmeFen.WuiSalary
             CurrentViewModel.EditObj?.PropChanged.AddHandler(OnAdrLocAssign_PropertyChanged);
         }
         bool CanBranchNewCmd(object? param) {
-            return true;
+            // Branches follow the headquarters entry, so none is added while its record is missing.
+            return null != EditObjMain;
         }
 
         public VMCommand BranchDelCmd { get; private set; }

@@ -196,6 +196,17 @@ public class SalaryTests
         Assert.Equal(2, written.fldLOCASSIGNS.Length);
     }
 
+    [Fact]
+    public async Task CompanyPageWithoutHeadquarterOffersNoBranch()
+    {
+        // the company's address page, loaded from a person list that holds no headquarters record yet
+        AppClient.Current.ObjStore.EnsureObjResult(new EObjView(EObjEnum.AdrPrsData, 0)).GetCatalogList().InitDataList([]);
+        dynamic page = Activator.CreateInstance(typeof(SalAdrEdit_VM));
+        await page.InitVMDataAsync();
+        Assert.True(page.IsMissing);
+        Assert.False(page.BranchNewCmd.CanExecute(null));
+    }
+
     static void Cache(EObjEnum objEnum, int recView, params IObjData[] items) =>
         AppClient.Current.ObjStore.EnsureObjResult(new EObjView(objEnum, recView)).GetCatalogList().InitDataList(items);
 
