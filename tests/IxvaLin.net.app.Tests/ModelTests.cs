@@ -10,6 +10,8 @@ namespace IxvaLin.net.app.Tests;
 /// </summary>
 public class ModelTests
 {
+    static ModelTests() => _ = IxmeFen.Objects.ObjInfoMgr.Current;   // the program's start makes it: the reader's maker of records
+
     [Fact]
     public void AdrPersonReadsBackWhatWasWritten()
     {

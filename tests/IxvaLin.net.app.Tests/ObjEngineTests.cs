@@ -72,6 +72,13 @@ public class BtonWriterTests
         Assert.True(zipped.Length < 500);
         Assert.Equal(list, BtonFactory.ReadPackage<IList>(zipped).Cast<int>());
     }
+
+    [Fact]
+    public void AnEntityTheReaderCannotMakeFailsTheReadInsteadOfReadingAsNull()
+    {
+        byte[] raw = BtonFactory.WriteEntityPackage(new Poco());
+        Assert.ThrowsAny<Exception>(() => BtonFactory.ReadPackage<Poco>(raw));   // no resolver knows the type
+    }
 }
 
 public class ObjDataTests

@@ -170,26 +170,23 @@ namespace IxmeFen.Serializer {
 
     internal object GetResult() {
       object retVal     = null;
-      try {
-        switch(m_tagContent) {
-        case EBtonContent.Binary:
-          retVal        = GetResultBinary();
-          break;
+      switch(m_tagContent) {
+      case EBtonContent.Binary:
+        retVal          = GetResultBinary();
+        break;
 
-        case EBtonContent.Array:
-          retVal        = GetResultArray();
-          break;
+      case EBtonContent.Array:
+        retVal          = GetResultArray();
+        break;
 
-        case EBtonContent.Dict:
-          retVal        = GetResultDict();
-          break;
+      case EBtonContent.Dict:
+        retVal          = GetResultDict();
+        break;
 
-        case EBtonContent.Entity:
-          retVal        = GetResultEntity();
-          break;
-          }
+      case EBtonContent.Entity:
+        retVal          = GetResultEntity();
+        break;
         }
-      catch { }
       return retVal;
       }
 
