@@ -650,15 +650,12 @@ namespace IxmeFen.Query
 				return;
 			}
 
-			// With no list or an empty list, the result and all group info are cleared and no
-			// groups are built.
+			// With no list or an empty list, the result and all group info are cleared, the
+			// summaries are tallied over no rows and no groups are built.
 			if (this.m_objList == null || this.m_objList.Count == 0)
 			{
 				this.m_isRebuilding = true;
-				lock (this.m_lockGridQuery)
-				{
-					this.m_resultSource.Clear();
-				}
+				this.ApplyDisplayResult(displayResult, false);
 				this.m_grpInfoCache.Clear();
 				this.m_isRebuilding = false;
 				return;
