@@ -339,6 +339,7 @@ namespace IxmeFen.WuiSalary
                                    OccupationVM.SetPerson( AdrPerson, SalPerson, FamPerson ),
                                    AllowanceVM.SetPerson( AdrPerson, SalPerson, FamPerson ),
                                    PaymentVM.SetPerson( AdrPerson, SalPerson, FamPerson ),
+                                   DocumentVM.SetPerson( AdrPerson, SalPerson, FamPerson ),
                                    SalaryRateVM.SetPerson( AdrPerson, SalPerson, FamPerson ),
                                    EquipmentVM.SetPerson( AdrPerson, SalPerson, FamPerson ),
                                    TableVM.SetPerson( AdrPerson, SalPerson, FamPerson ),

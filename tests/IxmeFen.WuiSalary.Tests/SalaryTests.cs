@@ -211,6 +211,27 @@ public class SalaryTests
         AppClient.Current.ObjStore.EnsureObjResult(new EObjView(objEnum, recView)).GetCatalogList().InitDataList(items);
 
     [Fact]
+    public async Task ChosenEmployeeReachesTheDocumentSection()
+    {
+        // the employee editor with the lists its start takes from the cache and its documents tab started (its own start names
+        // a WPF dialog, which does not load here), then an employee with no family or salary record yet is chosen
+        var person = Person(41, "Meier", EAdrScope.Salary);
+        Cache(EObjEnum.AdrPrsData, 0, person);
+        Cache(EObjEnum.AdrFamData, 0);
+        Cache(EObjEnum.SalPrsData, 2024);
+        Cache(EObjEnum.SalSysData, 0);
+        var editor = Activator.CreateInstance(typeof(EmployeeEditVM));
+        const System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        foreach (var (field, objEnum) in new[] { ("m_adrPrsList", EObjEnum.AdrPrsData), ("m_adrFamList", EObjEnum.AdrFamData), ("m_salSysList", EObjEnum.SalSysData) })
+            typeof(EmployeeEditVM).GetField(field, own).SetValue(editor, AppClient.Current.GetCachedObjList(objEnum, 0));
+        await ((dynamic)editor).DocumentVM.InitVMDataAsync();
+        await (Task)typeof(EmployeeEditVM).GetMethod("SetPerson", own).Invoke(editor, [person]);
+        await (Task)typeof(EmployeeEditVM).GetMethod("UpdateViewModels", own).Invoke(editor, []);
+        // the documents tab can take a document of that employee
+        Assert.True(((dynamic)editor).DocumentVM.ItemOBJNewCmd.CanExecute(null));
+    }
+
+    [Fact]
     public async Task SalaryTableEditorTakesTheValuesOfTheChosenSalaryYear()
     {
         // the value records of the salary years 2024 and 2025 as the cache holds them, one per year
