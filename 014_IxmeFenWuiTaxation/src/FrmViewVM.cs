@@ -786,7 +786,7 @@ namespace IxmeFen.WuiTaxation
             {
                 // The package holds two parallel lists: form codes at index 0 and raw tree data at
                 // index 1. Codes that no longer map to a form are skipped.
-                var result = BtonFactory.ReadPackage<IList[]>(treeData, EBtonOutput.Array, null);
+                var result = BtonFactory.ReadPackage<IList[]>(treeData, EBtonOutput.Object, null);
                 var formList = result[0];
                 var viewList = result[1];
                 var count = formList.Count;
@@ -822,7 +822,7 @@ namespace IxmeFen.WuiTaxation
             }
             if (formList.Count > 0)
             {
-                treeKey = BtonFactory.WriteDictPackage((IList)formList, (IList)viewList, EBtonValue.Int32, EBtonZip.None, EBtonSegment.None, EBtonValue.Array);
+                treeKey = BtonFactory.WriteDictPackage((IList)formList, (IList)viewList, EBtonValue.Array, EBtonZip.None, EBtonSegment.None, EBtonValue.Int32);
             }
             return treeKey;
         }

@@ -135,4 +135,25 @@ public class FormCellTests
         var errors = new List<string>();
         Assert.Null(form.GetXml0119(ref errors));
     }
+    [Fact]
+    public void FormsPrintChoiceIsKeptInTheSavedTree()
+    {
+        // the editor saves each form's tree state with the return (TaxData.OnFormTreePersist) and gives it back on load
+        var taxData = (TaxData)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(TaxData));
+        Set(taxData, nameof(TaxData.DictTaxFrm), new IxmeFen.List.DictIntOf<ITaxTreeItem>());
+        var form = (IxmeFen.WuiTaxation.VM_ZHN_WBK)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.VM_ZHN_WBK));
+        Set(form, nameof(form.TaxForm), EDatZHN.WBK);
+        taxData.DictTaxFrm.MapValue((int)EDatZHN.WBK, form);
+        var editVM = (IxmeFen.WuiTaxation.TaxEditVM)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.TaxEditVM));
+        Set(editVM, nameof(editVM.TaxData), taxData);
+        Set(form, nameof(form.TaxEditVM), editVM);
+        var view = (IxmeFen.WuiTaxation.FrmViewVM)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(IxmeFen.WuiTaxation.FrmViewVM));
+        typeof(IxmeFen.WuiTaxation.FrmViewVM).GetField("m_taxEditVM", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(view, editVM);
+        form.IsPrintAnyway = true;
+
+        var tree = typeof(IxmeFen.WuiTaxation.FrmViewVM).GetMethod("SaveTreeValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, null);
+        form.IsPrintAnyway = false;
+        typeof(IxmeFen.WuiTaxation.FrmViewVM).GetMethod("LoadTreeValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(view, [tree]);
+        Assert.True(form.IsPrintAnyway);
+    }
 }
