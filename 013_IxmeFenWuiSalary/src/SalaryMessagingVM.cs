@@ -322,7 +322,7 @@ namespace IxmeFen.WuiSalary
 					foreach (DataYearType item in workState.DataYear)
 					{
 						msgList.Append($" ({count++}) {item.Year}/{item.NbBill}");
-						foreach (NotificationType notify in item.Notification)
+						foreach (NotificationType notify in item.Notification ?? [])
 						{
 							msgList.Append($",  {notify.DescriptionCode}: {notify.Description}");
 						}
@@ -334,7 +334,7 @@ namespace IxmeFen.WuiSalary
 					foreach (DataMonthType item in workState.DataMonth)
 					{
 						msgList.Append($" ({count++}) {item.NotificationData.MonthNr}");
-						foreach (NotificationType notify in item.Notification)
+						foreach (NotificationType notify in item.Notification ?? [])
 						{
 							msgList.Append($",  {notify.DescriptionCode}: {notify.Description}");
 						}

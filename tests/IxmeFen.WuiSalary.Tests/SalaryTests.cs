@@ -207,6 +207,17 @@ public class SalaryTests
         Assert.False(page.BranchNewCmd.CanExecute(null));
     }
 
+    [Fact]
+    public void DeclarationStateListsEntriesWithoutNotifications()
+    {
+        // the declaration's answer for AHV: a year and a month the receiver took without any notification
+        var state = new WorkingStateMultiType { DataYear = [new DataYearType { Year = 2024, NbBill = 2 }], DataMonth = [new DataMonthType { NotificationData = new NotificationDataType { MonthNr = 3 } }] };
+        var text = new System.Text.StringBuilder();
+        dynamic messaging = Activator.CreateInstance(typeof(SalaryMessagingVM));
+        messaging.GetWorkingState("AHV", state, text);
+        Assert.Equal($" > state AHV: Year: (1) 2024/2 Month: (2) 3{Environment.NewLine}", text.ToString());
+    }
+
     static void Cache(EObjEnum objEnum, int recView, params IObjData[] items) =>
         AppClient.Current.ObjStore.EnsureObjResult(new EObjView(objEnum, recView)).GetCatalogList().InitDataList(items);
 
