@@ -49,11 +49,7 @@ public struct Money : global::System.IFormattable, global::System.IEquatable<Mon
     /// </summary>
     public string StringValue {
         get {
-            if (m_value == 0L && !m_fmtShowZero)
-                return string.Empty;
-
-            var parts = GetNumberParts(m_value);
-            return (m_value < 0 && parts[0] == 0 ? "-" : string.Empty) + string.Format(StringFormats[m_money], parts[0], Math.Abs(parts[1]));
+            return ToString((IFormatProvider)null);
         }
     }
     /// <summary>
