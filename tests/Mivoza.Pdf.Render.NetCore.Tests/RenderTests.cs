@@ -164,16 +164,23 @@ public class RenderTests
 		Assert.Equal(new byte[] { 255, 0, 0, 255 }, Pixel(image.Pixels, 200, 30, 75));
 	}
 
-	[Fact]
-	public void TileIsRenderedWithTheStoragePassedForItsThread()
+	// The red box's page drawn by the given renderer as one 200 x 100 tile.
+	static int[] RedBoxTile(PdfTileRenderer renderer, Dictionary<object, object> storage)
 	{
 		var document = new PdfFixedDocument(MakePdf(RedBox));
 		var list = new PdfPageRenderer(document.Pages[0]).ConvertPageToRenderList();
 		var page = document.Pages[0].MediaBox;
 		var tile = new int[200 * 100];
+		renderer.RenderTile(0, tile, new BoundingBox(0, 0, 200, 100), page, 0, page, 0, 0, 200, 100, 1, list, storage);
+		return tile;
+	}
+
+	[Fact]
+	public void TileIsRenderedWithTheStoragePassedForItsThread()
+	{
 		var storage = new Dictionary<object, object>();
 
-		new PdfTileRenderer(true).RenderTile(0, tile, new BoundingBox(0, 0, 200, 100), page, 0, page, 0, 0, 200, 100, 1, list, storage);
+		var tile = RedBoxTile(new PdfTileRenderer(true), storage);
 
 		// With the cache on, the scaled page image stays in the storage given for the thread.
 		Assert.NotEmpty(storage);
@@ -183,15 +190,11 @@ public class RenderTests
 	[Fact]
 	public void TileRendererDrawsAgainAfterACancel()
 	{
-		var document = new PdfFixedDocument(MakePdf(RedBox));
-		var list = new PdfPageRenderer(document.Pages[0]).ConvertPageToRenderList();
-		var page = document.Pages[0].MediaBox;
-		var tile = new int[200 * 100];
 		var renderer = new PdfTileRenderer(true);
 
 		// A cancel stops the render then running, not the next one, such as a thumbnail.
 		renderer.CancelRendering();
-		renderer.RenderTile(0, tile, new BoundingBox(0, 0, 200, 100), page, 0, page, 0, 0, 200, 100, 1, list, new Dictionary<object, object>());
+		var tile = RedBoxTile(renderer, new Dictionary<object, object>());
 
 		Assert.Equal(unchecked((int)0xFFFF0000), tile[75 * 200 + 30]);
 	}
